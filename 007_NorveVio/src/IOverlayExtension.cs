@@ -58,11 +58,11 @@ namespace NorveVio
                                                        , [CallerMemberName] string caller = "") 
         {
 
-            // MenuViewModel is static and resolved once from the first overlay that calls in.
-            // Every later call reuses it, whichever overlay it comes from.
+            // MenuViewModel is static and resolved once, on the first call: the one main view
+            // model. Every later call reuses it, whichever overlay it comes from.
             if (MenuViewModel == null)
             {
-                MenuViewModel = (ViewModelMain)ViewModelMain.Find(overlay, out _);
+                MenuViewModel = ViewModelMain.Instance;
             }
 
             // The windows of closeTargetWindowType are cleared before the new screen is resolved
@@ -71,16 +71,16 @@ namespace NorveVio
 
             // Top-level menu items are searched first. Submenus are only searched when no
             // top-level item has this MenuID.
-            var originMainMenu = MenuViewModel.MainMenuItemViewModels.FirstOrDefault(m => m.MenuID == targetMenu);
+            var originMainMenu = MenuViewModel.AllMenuList?.FirstOrDefault(m => m.MenuID == targetMenu);
 
             if (originMainMenu == null)
             {
                 // Only one level of submenus is searched, and the first parent whose submenu
                 // matches wins. If nothing matches, originMainMenu stays null and the window below
                 // is still opened.
-                foreach (var item in MenuViewModel.MainMenuItemViewModels)
+                foreach (var item in MenuViewModel.AllMenuGroupList ?? new())
                 {
-                    originMainMenu = item.SubMenuItemViewModels.FirstOrDefault(m => m.MenuID == targetMenu);
+                    originMainMenu = item.GroupedMenuItems?.FirstOrDefault(m => m.MenuID == targetMenu);
 
                     if (originMainMenu != null)
                         break;
@@ -101,77 +101,113 @@ namespace NorveVio
             {
                    
 
-                case var _ when targetMenu == MenuType.MAIN:
-                    // When asDialog is true, RequestWindow returns null, so callers in dialog mode
-                    // get a null WindowBase here and in every case below.
-                    dialog = await RequestWindow<MainWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                // The overall (TOTAL_MENU) menus open no window: they switch the main window's
+                // centre and side panels (LoadWithMenuTypeAsync), with loadParam delivered as is.
+                case var _ when targetMenu is MenuType.사업추진종합정보
+                                                    or MenuType.사업관리종합정보
+                                                    or MenuType.사업관리종합정보_사업구분
+                                                    or MenuType.사업관리종합정보_업체구분
+                                                    or MenuType.사업관리종합정보_통신타입구분
+                                                    or MenuType.사업관리종합정보_프로토콜구분
+                                                    or MenuType.설치현황종합정보
+                                                    or MenuType.검침관리종합정보_일_시단위통합조회
+                                                    or MenuType.검침관리종합정보_일단위이력조회
+                                                    or MenuType.검침관리종합정보_시단위이력조회
+                                                    or MenuType.검침관리종합정보_실시간검침조회
+                                                    or MenuType.검침관리종합정보_기간별사용량비교
+                                                    or MenuType.검침관리종합정보_경보이상알람분석현황
+                                                    or MenuType.검침관리종합정보_월과금사용량분석
+                                                    or MenuType.원격단말기종합정보
+                                                    or MenuType.유지관리종합정보_원격대상변동현황게시판
+                                                    or MenuType.유지관리종합정보_수용가메모관리게시판
+                                                    or MenuType.유지관리종합정보_유지관리게시판
+                                                    or MenuType.유지관리종합정보_AS요청게시판
+                                                    or MenuType.유지관리종합정보_AS승인게시판
+                                                    or MenuType.유지관리종합정보_업무관리게시판
+                                                    or MenuType.유지관리종합정보_민원관리게시판
+                                                    or MenuType.유지관리종합정보
+                                                    or MenuType.계량기종합정보
+                                                    or MenuType.통신관리종합정보:
+                    await MenuViewModel.LoadWithMenuTypeAsync(targetMenu, loadParam as DeliveredItem<object> ?? new DeliveredItem<object>(targetMenu.ToString(), loadParam));
                     break;
 
 
+                case var _ when targetMenu == MenuType.MAIN:
+                    // When asDialog is true, RequestWindow returns null, so callers in dialog mode
+                    // get a null WindowBase here and in every case below.
+                    dialog = await RequestWindow<MainWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: null);
+                    break;
+
+
+                // The mini view, the authentication and the login windows run on their own view
+                // models (their loads and close requests are theirs), kept in MenuViewModel. Like
+                // the main window they are top-level (no overlay, so no owner): closing the window
+                // that asked for one does not close it.
                 case var _ when targetMenu == MenuType.MINI_VIEW:
-                    dialog = await RequestWindow<MainWindowMiniView, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<MainWindowMiniView, MiniViewViewModel>(targetMenu, MenuViewModel.MiniViewVM ??= new MiniViewViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: null);
                     break;
 
 
                 case var _ when targetMenu == MenuType.AUTHENTICATION:
-                    dialog = await RequestWindow<AuthenticationWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<AuthenticationWindow, AuthenticationViewModel>(targetMenu, MenuViewModel.AuthenticationVM, asDialog, loadParam: loadParam, overlay: null);
                     break;
 
 
                 case var _ when targetMenu == MenuType.LOGIN:
-                    dialog = await RequestWindow<LoginWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    MenuViewModel.CreateLoginViewModel();
+                    dialog = await RequestWindow<LoginWindow, LoginViewModel>(targetMenu, MenuViewModel.LoginVM, asDialog, loadParam: loadParam, overlay: null);
                     break;
 
 
                 case var _ when targetMenu == MenuType.MANUAL:
-                    dialog = await RequestWindow<ManualWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<ManualWindow, ManualViewModel>(targetMenu, targetViewModel as ManualViewModel ?? new ManualViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
                 case var _ when targetMenu == MenuType.MANUAL_WEB:
-                    dialog = await RequestWindow<ManualWebWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<ManualWebWindow, ManualWebViewModel>(targetMenu, targetViewModel as ManualWebViewModel ?? new ManualWebViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
                 case var _ when targetMenu == MenuType.WEB_PAGE:
-                    dialog = await RequestWindow<WebPageWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<WebPageWindow, WebPageViewModel>(targetMenu, targetViewModel as WebPageViewModel ?? new WebPageViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.미니뷰알람공지팝업:
-                    dialog = await RequestWindow<CommonMiniViewAlarmWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<CommonMiniViewAlarmWindow, CommonMiniViewAlarmPopupViewModel>(targetMenu, new CommonMiniViewAlarmPopupViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가검색결과:
-                    dialog = await RequestWindow<SuyonggaSearchResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaSearchResultDialog, SuyonggaSearchResultViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as SuyonggaSearchResultViewModel ?? MenuViewModel.SuyonggaSearchResultVM ?? new SuyonggaSearchResultViewModel(MenuViewModel.CustomerInfoVM, parent: MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기검색결과:
-                    dialog = await RequestWindow<RemoteUnitSearchResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitSearchResultDialog, RemoteUnitSearchResultViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RemoteUnitSearchResultViewModel ?? new RemoteUnitSearchResultViewModel(MenuViewModel.CustomerInfoVM, true, MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.결선_리셋_방법예시:
-                    dialog = await RequestWindow<PhotoExampleByWiringAndResetDialog, ViewModelMain>
+                    dialog = await RequestWindow<PhotoExampleByWiringAndResetDialog, PhotoExampleByWiringAndResetViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as PhotoExampleByWiringAndResetViewModel ?? new PhotoExampleByWiringAndResetViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.IMAGE_VIEW:
-                    dialog = await RequestWindow<AttatchedFileItemsViewerDialog, ViewModelMain>
+                    dialog = await RequestWindow<AttatchedFileItemsViewerDialog, FileItemsViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as FileItemsViewModel ?? new FileItemsViewModel(isReadOnly: true, parent: MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -200,25 +236,25 @@ namespace NorveVio
                     // back from the tuple as p.Item1 and p.Item2.
                     await new FileDownloadProgressDialog().ShowDialog<FileDownloadProgressDialog, FileDownloadProgressViewModel, Tuple<string, string>>
                         ( overlay
-                        , () => new FileDownloadProgressViewModel()
+                        , () => new FileDownloadProgressViewModel(MenuViewModel)
                         , (vm, p) => vm.DownloadFileAsync(originFilePath, p.Item1  , p.Item2)
-                        , new Tuple<string, string>(originFilePath, System.Text.Json.JsonSerializer.Serialize(new FileItemCommon[] { }) ));
+                        , new Tuple<string, string>(originFilePath, System.Text.Json.JsonSerializer.Serialize(new FileItemInfo[] { }) ));
                     break;
 
                 case var _ when targetMenu == MenuType.사업정보등록관리_상세보기:
 
-                    dialog = await RequestWindow<ProjectInfoDetailWindow, ViewModelMain>
+                    dialog = await RequestWindow<ProjectInfoDetailWindow, ProjectInfoDetailViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectInfoDetailViewModel ?? new ProjectInfoDetailViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam 
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.사업정보등록관리:
-                    dialog = await RequestWindow<ProjectInfoRegisterManagementDialog, ViewModelMain>
+                    dialog = await RequestWindow<ProjectInfoRegisterManagementDialog, ProjectInfoRegisterManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectInfoRegisterManagementViewModel ?? new ProjectInfoRegisterManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -228,9 +264,9 @@ namespace NorveVio
 
                     // This is the only menu that maximizes, and asFullScreen follows asDialog, so
                     // maximizing is tied to the same flag as modal mode.
-                    dialog = await RequestWindow<ProjectManagementWorkBoardWindow, ViewModelMain>
+                    dialog = await RequestWindow<ProjectManagementWorkBoardWindow, ProjectManagementWorkBoardViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectManagementWorkBoardViewModel ?? new ProjectManagementWorkBoardViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay
@@ -239,9 +275,9 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.사업관리업무게시판_상세보기:
-                    dialog = await RequestWindow<ProjectManagementWorkBoardItemDetailDialog, ViewModelMain>
+                    dialog = await RequestWindow<ProjectManagementWorkBoardItemDetailDialog, ProjectManagementWorkBoardItemDetailViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectManagementWorkBoardItemDetailViewModel ?? new ProjectManagementWorkBoardItemDetailViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -257,7 +293,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.사업별수용가등록관리_신규등록:
+                case var _ when targetMenu is MenuType.사업별수용가등록관리_신규등록 or MenuType.사업별수용가등록관리_등록취소:
 
                     dialog = await RequestWindow<RegisterSuyonggaManagementByProjectWindow, ViewModelMain>
                                                             (          targetMenu
@@ -345,7 +381,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_설치이전:
+                case var _ when targetMenu is MenuType.설치관리_설치변경요청관리_설치이전 or MenuType.설치관리_설치변경요청관리_설치취소 or MenuType.설치관리_설치변경요청관리_교체목록일괄등록 or MenuType.설치관리_설치변경요청관리_설치맞교환:
                     dialog = await RequestWindow<InstallChangeReqestManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -363,7 +399,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_거절사유등록:
+                case var _ when targetMenu is MenuType.설치관리_설치변경요청관리_거절사유등록 or MenuType.계량기_설치변경요청관리_거절사유등록:
                     dialog = await RequestWindow<RegisterRejectReasonDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -422,7 +458,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.원격단말기작업자간대상관리:
+                case var _ when targetMenu is MenuType.원격단말기작업자간대상관리 or MenuType.원격단말기작업자간대상관리_작업자간대상관리 or MenuType.원격단말기작업자간대상관리_작업자대상초기화:
                     dialog = await RequestWindow<RemoteUnitWorkManTargetManagementOverallDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -460,26 +496,26 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.월과금사용량연계이력:
-                    dialog = await RequestWindow<TaxMonthUsageLinkHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<TaxMonthUsageLinkHistoryWindow, TaxMonthUsageLinkHistoryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as TaxMonthUsageLinkHistoryViewModel ?? new TaxMonthUsageLinkHistoryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수기검침내역관리:
-                    dialog = await RequestWindow<ManualMeterHistoryManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<ManualMeterHistoryManagementWindow, ManualMeterHistoryManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ManualMeterHistoryManagementViewModel ?? new ManualMeterHistoryManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
                 case var _ when targetMenu == MenuType.수기검침내역등록:
-                    dialog = await RequestWindow<RegisterManualMeterHistoryDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterManualMeterHistoryDialog, RegisterManualMeterHistoryViewModel>
                                                (targetMenu
-                                              , MenuViewModel
+                                              , targetViewModel as RegisterManualMeterHistoryViewModel ?? new RegisterManualMeterHistoryViewModel(MenuViewModel)
                                               , asDialog
                                               , loadParam: loadParam
                                               , overlay: overlay);
@@ -489,27 +525,27 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.검침값SNS알림관리:
 
-                    dialog = await RequestWindow<MeteringSnsNotificationManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeteringSnsNotificationManagementWindow, MeteringSnsNotificationManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as MeteringSnsNotificationManagementViewModel ?? new MeteringSnsNotificationManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.검침값SNS알림관리_전송이력:
-                    dialog = await RequestWindow<MeteringSnsNotificationManagementBySendHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeteringSnsNotificationManagementBySendHistoryWindow, MeteringSnsNotificationManagementBySendHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as MeteringSnsNotificationManagementBySendHistoryViewModel ?? new MeteringSnsNotificationManagementBySendHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.검침값SNS알림관리_대상관리:
-                    dialog = await RequestWindow<MeteringSnsNotificationManagementByTargetWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeteringSnsNotificationManagementByTargetWindow, MeteringSnsNotificationManagementByTargetViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as MeteringSnsNotificationManagementByTargetViewModel ?? new MeteringSnsNotificationManagementByTargetViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -517,9 +553,9 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.GIS분포분석:
-                    dialog = await RequestWindow<GisDistributionAnalysisWindow, ViewModelMain>
+                    dialog = await RequestWindow<GisDistributionAnalysisWindow, GisDistributionAnalysisViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as GisDistributionAnalysisViewModel ?? new GisDistributionAnalysisViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -527,36 +563,36 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.유수율연계분석:
-                    dialog = await RequestWindow<LinkedAnalysisRevenueWaterRateWindow, ViewModelMain>
+                    dialog = await RequestWindow<LinkedAnalysisRevenueWaterRateWindow, LinkedAnalysisRevenueWaterRateViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as LinkedAnalysisRevenueWaterRateViewModel ?? new LinkedAnalysisRevenueWaterRateViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.구역사용량조회_일:
-                    dialog = await RequestWindow<RemoteUsagedbyDayWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUsagedbyDayWindow, RemoteUsagedbyDayViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as RemoteUsagedbyDayViewModel ?? new RemoteUsagedbyDayViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.구역사용량조회_시:
-                    dialog = await RequestWindow<RemoteUsagedbyHourWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUsagedbyHourWindow, RemoteUsagedbyHourViewModel>
                                                     (          targetMenu
-                                                             , MenuViewModel
+                                                             , targetViewModel as RemoteUsagedbyHourViewModel ?? new RemoteUsagedbyHourViewModel(MenuViewModel)
                                                              , asDialog
                                                              , loadParam: loadParam
                                                              , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.구역사용량조회_과금:
-                    dialog = await RequestWindow<RemoteUsagedbyTaxWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUsagedbyTaxWindow, RemoteUsagedbyTaxViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as RemoteUsagedbyTaxViewModel ?? new RemoteUsagedbyTaxViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -564,27 +600,27 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.장비별이력조회:
-                    dialog = await RequestWindow<WaterDeviceHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<WaterDeviceHistoryWindow, WaterDeviceHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as WaterDeviceHistoryViewModel ?? new WaterDeviceHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.월과금_정례일_지침출력:
-                    dialog = await RequestWindow<TaxMonthUsageHistoryByVelsanixWindow, ViewModelMain>
+                    dialog = await RequestWindow<TaxMonthUsageHistoryByVelsanixWindow, TaxMonthUsageHistoryByVelsanixViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as TaxMonthUsageHistoryByVelsanixViewModel ?? new TaxMonthUsageHistoryByVelsanixViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수기검침_일괄업로드_검증결과확인:
-                    dialog = await RequestWindow<ManualMeterUploadResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<ManualMeterUploadResultDialog, ManualMeterUploadResultViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as ManualMeterUploadResultViewModel ?? new ManualMeterUploadResultViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -592,127 +628,127 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.수기검침_업로드_검증:
-                    dialog = await RequestWindow<ManualMeterRegistManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<ManualMeterRegistManagementWindow, ManualMeterRegistManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as ManualMeterRegistManagementViewModel ?? new ManualMeterRegistManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
 
                     break;
 
-                case var _ when targetMenu == MenuType.통신현황분석:
-                    dialog = await RequestWindow<CommunicationStatusAnalysisOverallWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.통신현황분석 or MenuType.통신현황분석_일 or MenuType.통신현황분석_시:
+                    dialog = await RequestWindow<CommunicationStatusAnalysisOverallWindow, CommunicationStatusAnalysisOverallViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationStatusAnalysisOverallViewModel ?? new CommunicationStatusAnalysisOverallViewModel(MenuViewModel) { SelectedMenuType = targetMenu == MenuType.통신현황분석_시 ? MenuType.통신현황분석_시 : MenuType.통신현황분석_일 }
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황분석_일_표보기:
-                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByDayWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByDayWindow, CommunicationStatusAnalysisGridViewByDayViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationStatusAnalysisGridViewByDayViewModel ?? new CommunicationStatusAnalysisGridViewByDayViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황분석_시_표보기:
-                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByHourWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByHourWindow, CommunicationStatusAnalysisGridViewByHourViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationStatusAnalysisGridViewByHourViewModel ?? new CommunicationStatusAnalysisGridViewByHourViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.통신시험:
-                    dialog = await RequestWindow<CommunicationTestOverallWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.통신시험 or MenuType.통신시험_지정기기서버수신데이터검증 or MenuType.통신시험_지정기기수신로그조회:
+                    dialog = await RequestWindow<CommunicationTestOverallWindow, CommunicationTestOverallViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationTestOverallViewModel ?? new CommunicationTestOverallViewModel(MenuViewModel) { SelectedMenuType = targetMenu == MenuType.통신시험 ? MenuType.통신시험_지정기기서버수신데이터검증 : targetMenu }
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.통신현황기간별분석:
-                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodOverallWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.통신현황기간별분석 or MenuType.통신현황기간별분석_통신타입별 or MenuType.통신현황기간별분석_단말기업체제조사별 or MenuType.통신현황기간별분석_사업_단말기업체제조사별:
+                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodOverallWindow, AnalysisByCommunicationStatusPeriodOverallViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AnalysisByCommunicationStatusPeriodOverallViewModel ?? new AnalysisByCommunicationStatusPeriodOverallViewModel(targetMenu, MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황기간별분석_표보기:
-                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodGridWindow, ViewModelMain>
+                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodGridWindow, AnalysisByCommunicationStatusPeriodGridViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AnalysisByCommunicationStatusPeriodGridViewModel ?? new AnalysisByCommunicationStatusPeriodGridViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황수용가별현황분석:
-                    dialog = await RequestWindow<AnalysisByCommunicationStatusSuyonggaWindow, ViewModelMain>
+                    dialog = await RequestWindow<AnalysisByCommunicationStatusSuyonggaWindow, AnalysisByCommunicationStatusSuyonggaViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AnalysisByCommunicationStatusSuyonggaViewModel ?? new AnalysisByCommunicationStatusSuyonggaViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신원본검증유틸:
-                    dialog = await RequestWindow<OriginalCommunicationVerificationUtilWindow, ViewModelMain>
+                    dialog = await RequestWindow<OriginalCommunicationVerificationUtilWindow, OriginalCommunicationVerificationUtilViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as OriginalCommunicationVerificationUtilViewModel ?? new OriginalCommunicationVerificationUtilViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신원본분석:
-                    dialog = await RequestWindow<OriginalCommunicationAnalysisWindow, ViewModelMain>
+                    dialog = await RequestWindow<OriginalCommunicationAnalysisWindow, OriginalCommunicationAnalysisViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as OriginalCommunicationAnalysisViewModel ?? new OriginalCommunicationAnalysisViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.수용가별종합정보:
-                    dialog = await RequestWindow<OverallBySuyonggaWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.수용가별종합정보 or MenuType.수용가별종합정보_수용가정보 or MenuType.수용가별종합정보_단말기정보 or MenuType.수용가별종합정보_검침이력_일 or MenuType.수용가별종합정보_검침이력_시 or MenuType.수용가별종합정보_월과금연계이력 or MenuType.수용가별종합정보_경보_이상_알람 or MenuType.수용가별종합정보_AS요청현황 or MenuType.수용가별종합정보_통신현황:
+                    dialog = await RequestWindow<OverallBySuyonggaWindow, OverallBySuyonggaViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as OverallBySuyonggaViewModel ?? new OverallBySuyonggaViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가별유지관리이력:
-                    dialog = await RequestWindow<SuyonggaMaintenanceManagementHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaMaintenanceManagementHistoryWindow, SuyonggaMaintenanceManagementHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as SuyonggaMaintenanceManagementHistoryViewModel ?? new SuyonggaMaintenanceManagementHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.이상사용량감지기준설정관리:
-                    dialog = await RequestWindow<AbnormalUsagedDetectSettingManagementDialog, ViewModelMain>
+                    dialog = await RequestWindow<AbnormalUsagedDetectSettingManagementDialog, AbnormalUsagedDetectSettingManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AbnormalUsagedDetectSettingManagementViewModel ?? new AbnormalUsagedDetectSettingManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.이상사용량감지예외등록:
-                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionRegisterDialog, ViewModelMain>
+                case var _ when targetMenu is MenuType.이상사용량감지예외등록 or MenuType.이상사용량감지예외등록_수용가별 or MenuType.이상사용량감지예외등록_업종_구경별:
+                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionRegisterDialog, AbnormalUsagedDetectExceptionRegisterViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AbnormalUsagedDetectExceptionRegisterViewModel ?? new AbnormalUsagedDetectExceptionRegisterViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -720,18 +756,18 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.이상사용량감지예외관리:
-                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionManagementWindow, AbnormalUsagedDetectExceptionManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AbnormalUsagedDetectExceptionManagementViewModel ?? new AbnormalUsagedDetectExceptionManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.경보감지_대상관리:
-                    dialog = await RequestWindow<AlarmDetectionTargetManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<AlarmDetectionTargetManagementWindow, AlarmDetectionTargetManagementViewModel>
                             (         targetMenu
-                                    , MenuViewModel
+                                    , targetViewModel as AlarmDetectionTargetManagementViewModel ?? new AlarmDetectionTargetManagementViewModel(MenuViewModel)
                                     , asDialog
                                     , loadParam: loadParam
                                     , overlay: overlay);
@@ -739,207 +775,207 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.경보감지_제외등록:
-                    dialog = await RequestWindow<AlarmDetectionExceptionDialog, ViewModelMain>
+                    dialog = await RequestWindow<AlarmDetectionExceptionDialog, AlarmDetectionExceptionViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AlarmDetectionExceptionViewModel ?? new AlarmDetectionExceptionViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가_변동이력:
-                    dialog = await RequestWindow<SuyonggaInfoChangeHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaInfoChangeHistoryWindow, SuyonggaInfoChangeHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as SuyonggaInfoChangeHistoryViewModel ?? new SuyonggaInfoChangeHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기_변동이력:
-                    dialog = await RequestWindow<RemoteUnitInfoChangeHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitInfoChangeHistoryWindow, RemoteUnitInfoChangeHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitInfoChangeHistoryViewModel ?? new RemoteUnitInfoChangeHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가메모게시판_등록:
-                    dialog = await RequestWindow<RegisterSuyonggaMemoDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterSuyonggaMemoDialog, RegisterSuyonggaMemoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterSuyonggaMemoViewModel ?? new RegisterSuyonggaMemoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가메모게시판_상세보기:
-                    dialog = await RequestWindow<DetailViewSuyonggaMemoDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewSuyonggaMemoDialog, DetailViewSuyonggaMemoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewSuyonggaMemoViewModel ?? new DetailViewSuyonggaMemoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_접수:
-                    dialog = await RequestWindow<RegisterAfterServiceRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterAfterServiceRequestDialog, RegisterAfterServiceRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterAfterServiceRequestViewModel ?? new RegisterAfterServiceRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_결과등록:
-                    dialog = await RequestWindow<RegisterAfterServiceRequestResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterAfterServiceRequestResultDialog, RegisterAfterServiceRequestResultViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterAfterServiceRequestResultViewModel ?? new RegisterAfterServiceRequestResultViewModel()
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_이력등록:
-                    dialog = await RequestWindow<RegisterAfterServiceRequestHistoryDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterAfterServiceRequestHistoryDialog, RegisterAfterServiceRequestHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterAfterServiceRequestHistoryViewModel ?? new RegisterAfterServiceRequestHistoryViewModel()
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_상세:
-                    dialog = await RequestWindow<DetailViewAfterServiceRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewAfterServiceRequestDialog, DetailViewAfterServiceRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewAfterServiceRequestViewModel ?? new DetailViewAfterServiceRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청승인:
-                    dialog = await RequestWindow<ASGrantDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASGrantDialog, ASGrantViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASGrantViewModel ?? new ASGrantViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청거절:
-                    dialog = await RequestWindow<ASRejectDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASRejectDialog, ASRejectViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASRejectViewModel ?? new ASRejectViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS결과_처리등록_연결안내:
-                    dialog = await RequestWindow<AfterServiceResultRoutingDialog, ViewModelMain>
+                    dialog = await RequestWindow<AfterServiceResultRoutingDialog, AfterServiceResultRoutingViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as AfterServiceResultRoutingViewModel ?? new AfterServiceResultRoutingViewModel()
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.업무관리게시판_문의_요청등록:
-                    dialog = await RequestWindow<RegisterWorkBoardItemRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterWorkBoardItemRequestDialog, RegisterWorkBoardItemRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterWorkBoardItemRequestViewModel ?? new RegisterWorkBoardItemRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.업무관리게시판_처리등록:
-                    dialog = await RequestWindow<RegisterWorkBoardItemRequestResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterWorkBoardItemRequestResultDialog, RegisterWorkBoardItemRequestResultViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterWorkBoardItemRequestResultViewModel ?? new RegisterWorkBoardItemRequestResultViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.업무관리게시판_상세보기:
-                    dialog = await RequestWindow<DetailViewWorkBoardItemRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewWorkBoardItemRequestDialog, DetailViewWorkBoardItemRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewWorkBoardItemRequestViewModel ?? new DetailViewWorkBoardItemRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체_대상관리_단말기:
-                    dialog = await RequestWindow<ASCompanyManagementByRemoteUnitDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyManagementByRemoteUnitDialog, ASCompanyManagementByRemoteUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyManagementByRemoteUnitViewModel ?? new ASCompanyManagementByRemoteUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체_대상관리_단말기_등록수정:
-                    dialog = await RequestWindow<RegisterASCompanyByRemoteUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<RegisterASCompanyByRemoteUnitWindow, RegisterASCompanyByRemoteUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterASCompanyByRemoteUnitViewModel ?? new RegisterASCompanyByRemoteUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체_유지관리이력_단말기:
-                    dialog = await RequestWindow<ASCompanyHistoryByRemoteUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyHistoryByRemoteUnitWindow, ASCompanyHistoryByRemoteUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyHistoryByRemoteUnitViewModel ?? new ASCompanyHistoryByRemoteUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체설정현황:
-                    dialog = await RequestWindow<ASCompanyStatusWindow, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyStatusWindow, ASCompanyStatusViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyStatusViewModel ?? new ASCompanyStatusViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체설정현황_계량기:
-                    dialog = await RequestWindow<ASCompanyStatusByMeterUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyStatusByMeterUnitWindow, ASCompanyStatusByMeterUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyStatusByMeterUnitViewModel ?? new ASCompanyStatusByMeterUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.유지관리게시판_상세보기:
-                    dialog = await RequestWindow<DetailViewMaintenanceBoardItemDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewMaintenanceBoardItemDialog, DetailViewMaintenanceBoardItemViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewMaintenanceBoardItemViewModel ?? new DetailViewMaintenanceBoardItemViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.유지관리_작업사진촬영예시:
-                    dialog = await RequestWindow<PhotoExampleByWorkDialog, ViewModelMain>
+                    dialog = await RequestWindow<PhotoExampleByWorkDialog, PhotoExampleByWorkViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as PhotoExampleByWorkViewModel ?? new PhotoExampleByWorkViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.대표사진등록:
-                    dialog = await RequestWindow<RegisterCoverPhotoDialog, ViewModelMain>
+                case var _ when targetMenu is MenuType.대표사진등록 or MenuType.대표사진등록_원격단말기 or MenuType.대표사진등록_계량기:
+                    dialog = await RequestWindow<RegisterCoverPhotoDialog, RegisterCoverPhotoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterCoverPhotoViewModel ?? new RegisterCoverPhotoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -947,27 +983,27 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.AS접수현황SNS알림관리:
 
-                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementWindow, AsRequestStatusSnsNotificationManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AsRequestStatusSnsNotificationManagementViewModel ?? new AsRequestStatusSnsNotificationManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS접수현황SNS알림관리_전송이력:
-                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementBySendHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementBySendHistoryWindow, AsRequestStatusSnsNotificationManagementBySendHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AsRequestStatusSnsNotificationManagementBySendHistoryViewModel ?? new AsRequestStatusSnsNotificationManagementBySendHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS접수현황SNS알림관리_대상관리:
-                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementByTargetWindow, ViewModelMain>
+                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementByTargetWindow, AsRequestStatusSnsNotificationManagementByTargetViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AsRequestStatusSnsNotificationManagementByTargetViewModel ?? new AsRequestStatusSnsNotificationManagementByTargetViewModel()
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -975,63 +1011,63 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.통신이상AS접수자동설정:
-                    dialog = await RequestWindow<CommAnomalyASRegisterAutoSetDialog, ViewModelMain>
+                    dialog = await RequestWindow<CommAnomalyASRegisterAutoSetDialog, CommAnomalyASRegisterAutoSetViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as CommAnomalyASRegisterAutoSetViewModel ?? new CommAnomalyASRegisterAutoSetViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS자동승인설정:
-                    dialog = await RequestWindow<ASGranAutoSetDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASGranAutoSetDialog, ASGranAutoSetViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASGranAutoSetViewModel ?? new ASGranAutoSetViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.현장정보_재등록_이력:
-                    dialog = await RequestWindow<SiteInfoReRegistHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<SiteInfoReRegistHistoryWindow, SiteInfoReRegistHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as SiteInfoReRegistHistoryViewModel ?? new SiteInfoReRegistHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.현장정보_재등록:
-                    dialog = await RequestWindow<ReRegistSiteInfoDialog, ViewModelMain>
+                    dialog = await RequestWindow<ReRegistSiteInfoDialog, ReRegistSiteInfoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ReRegistSiteInfoViewModel ?? new ReRegistSiteInfoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.현장정보_재등록_상세보기:
-                    dialog = await RequestWindow<DetailViewReRegistSiteInfoDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewReRegistSiteInfoDialog, DetailViewReRegistSiteInfoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewReRegistSiteInfoViewModel ?? new DetailViewReRegistSiteInfoViewModel { MainVM = MenuViewModel, UserInfo = MenuViewModel.AppConfig.UserInfo }
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기자산관리:
-                    dialog = await RequestWindow<RemoteUnitAssetManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitAssetManagementWindow, RemoteUnitAssetManagementViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitAssetManagementViewModel ?? new RemoteUnitAssetManagementViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.통신비트렌드분석:
-                    dialog = await RequestWindow<CommunicationCostTrendAnalysisWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.통신비트렌드분석 or MenuType.통신비트렌드분석_통신타입별 or MenuType.통신비트렌드분석_단기품목별 or MenuType.통신비트렌드분석_기기상태별:
+                    dialog = await RequestWindow<CommunicationCostTrendAnalysisWindow, CommunicationCostTrendAnalysisViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as CommunicationCostTrendAnalysisViewModel ?? new CommunicationCostTrendAnalysisViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1047,63 +1083,63 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기등록관리:
-                    dialog = await RequestWindow<RemoteUnitRegistManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitRegistManagementWindow, RemoteUnitRegistManagementViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitRegistManagementViewModel ?? new RemoteUnitRegistManagementViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.설치취소_회수_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitInstallCancelTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitInstallCancelTargetConfirmDialog, RemoteUnitInstallCancelTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitInstallCancelTargetConfirmViewModel ?? new RemoteUnitInstallCancelTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.자산취소_등록취소_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitAssetRegisterCancelTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitAssetRegisterCancelTargetConfirmDialog, RemoteUnitAssetRegisterCancelTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitAssetRegisterCancelTargetConfirmViewModel ?? new RemoteUnitAssetRegisterCancelTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.폐기처리_불용_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitDumpAsNotAvailableTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitDumpAsNotAvailableTargetConfirmDialog, RemoteUnitDumpAsNotAvailableTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitDumpAsNotAvailableTargetConfirmViewModel ?? new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.폐기처리_분실_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitDumpAsLostTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitDumpAsLostTargetConfirmDialog, RemoteUnitDumpAsLostTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitDumpAsLostTargetConfirmViewModel ?? new RemoteUnitDumpAsLostTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.신규원격단말기등록및검증:
-                    dialog = await RequestWindow<NewRemoteUnitRegistWindow, ViewModelMain>
+                    dialog = await RequestWindow<NewRemoteUnitRegistWindow, NewRemoteUnitRegistViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as NewRemoteUnitRegistViewModel ?? new NewRemoteUnitRegistViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.관리필요단말기현황:
-                    dialog = await RequestWindow<ManagementRequiredRmUnitStatusOverallWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.관리필요단말기현황 or MenuType.관리필요단말기현황_설치취소_회수_단말관리 or MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리 or MenuType.관리필요단말기현황_재약정필요_단말관리 or MenuType.관리필요단말기현황_확인불가_서버수신_단말관리 or MenuType.관리필요단말기현황_재전송_과다_단말관리:
+                    dialog = await RequestWindow<ManagementRequiredRmUnitStatusOverallWindow, ManagementRequiredRmUnitStatusOverallViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ManagementRequiredRmUnitStatusOverallViewModel ?? new ManagementRequiredRmUnitStatusOverallViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1111,9 +1147,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.단말기_회수등록:
-                    dialog = await RequestWindow<RemoteUnitRecallRegisterDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitRecallRegisterDialog, RemoteUnitRecallRegisterViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitRecallRegisterViewModel ?? new RemoteUnitRecallRegisterViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1121,9 +1157,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.해지신청_출력방식_재확인:
-                    dialog = await RequestWindow<RemoteUniCloseRequestExportTypeConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUniCloseRequestExportTypeConfirmDialog, RemoteUniCloseRequestExportTypeConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUniCloseRequestExportTypeConfirmViewModel ?? new RemoteUniCloseRequestExportTypeConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1132,9 +1168,9 @@ namespace NorveVio
                     
 
                 case var _ when targetMenu == MenuType.통신해지_목록_출력이력:
-                    dialog = await RequestWindow<CommunicationCloseListExportHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationCloseListExportHistoryWindow, CommunicationCloseListExportHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as CommunicationCloseListExportHistoryViewModel ?? new CommunicationCloseListExportHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1142,9 +1178,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.단말기일괄설정변경:
-                    dialog = await RequestWindow<RemoteUnitSettingChangeDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitSettingChangeDialog, RemoteUnitSettingChangeDialogViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitSettingChangeDialogViewModel ?? new RemoteUnitSettingChangeDialogViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1153,25 +1189,25 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.계량기사업등록관리_상세보기:
 
-                    dialog = await RequestWindow<ProjectInfoDetailByMeterUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<ProjectInfoDetailByMeterUnitWindow, ProjectInfoDetailByMeterUnitViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectInfoDetailByMeterUnitViewModel ?? new ProjectInfoDetailByMeterUnitViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기사업등록관리:
-                    dialog = await RequestWindow<MeterUnitProjectInfoRegisterManagementDialog, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitProjectInfoRegisterManagementDialog, MeterUnitProjectInfoRegisterManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitProjectInfoRegisterManagementViewModel ?? new MeterUnitProjectInfoRegisterManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
 
-                case var _ when targetMenu == MenuType.계량기작업등록관리:
+                case var _ when targetMenu is MenuType.계량기작업등록관리 or MenuType.계량기작업등록관리_신규등록 or MenuType.계량기작업등록관리_작업취소관리:
 
                     dialog = await RequestWindow<RegisterWorkManagementByDeviceWindow, ViewModelMain>
                                                             (          targetMenu
@@ -1258,7 +1294,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.계량기작업자간대상관리:
+                case var _ when targetMenu is MenuType.계량기작업자간대상관리 or MenuType.계량기작업자간대상관리_작업자간대상관리 or MenuType.계량기작업자간대상관리_작업자대상초기화:
                     dialog = await RequestWindow<MeterUnitWorkManTargetManagementOverallDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1295,7 +1331,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.계량기_설치변경요청관리_설치이전:
+                case var _ when targetMenu is MenuType.계량기_설치변경요청관리_설치이전 or MenuType.계량기_설치변경요청관리_설치취소 or MenuType.계량기_설치변경요청관리_교체목록일괄등록:
                     dialog = await RequestWindow<MeterUnitInstallChangeReqestManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1313,7 +1349,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.계량기수용가연결관리:
+                case var _ when targetMenu is MenuType.계량기수용가연결관리 or MenuType.계량기수용가연결관리_수용가연결 or MenuType.계량기수용가연결관리_수용가연결이력:
                     dialog = await RequestWindow<SuyonggaLinkManagementWindow, ViewModelMain>
                                                                 (           targetMenu
                                                                          , MenuViewModel
@@ -1359,12 +1395,25 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.환경설정:
-                    dialog = await RequestWindow<SystemConfigWindow, ViewModelMain>
+                case var _ when targetMenu == MenuType.환경설정
+                              || targetMenu == MenuType.환경설정_권한관리
+                              || targetMenu == MenuType.환경설정_사용자관리
+                              || targetMenu == MenuType.환경설정_사업소관리
+                              || targetMenu == MenuType.환경설정_업체관리
+                              || targetMenu == MenuType.환경설정_업체별통신타입관리
+                              || targetMenu == MenuType.환경설정_공통코드관리
+                              || targetMenu == MenuType.환경설정_기술지원
+                              || targetMenu == MenuType.환경설정_라이선스관리:
+                    // A tab menu opens the settings window on that tab (SystemConfigViewModel takes the
+                    // tab from the parameter's SelectedMenuType); the group menu opens it on the first tab.
+                    dialog = await RequestWindow<SystemConfigWindow, SystemConfigViewModel>
                                                                 (           targetMenu
-                                                                         , MenuViewModel
+                                                                         , targetViewModel as SystemConfigViewModel ?? new SystemConfigViewModel(MenuViewModel)
                                                                          , asDialog
-                                                                         , loadParam: loadParam
+                                                                         , loadParam: loadParam ?? new SystemConfigQueryParameterDtoViewModel(MenuViewModel)
+                                                                           {
+                                                                               SelectedMenuType = targetMenu == MenuType.환경설정 ? MenuType.환경설정_권한관리 : targetMenu
+                                                                           }
                                                                          , overlay: overlay);
 
                     break;
@@ -1372,9 +1421,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_권한관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementAuthorityRegisterDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementAuthorityRegisterDialog, SystemConfigManagementAuthorityRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementAuthorityRegisterViewModel ?? new SystemConfigManagementAuthorityRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1382,9 +1431,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_사용자관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementUserRegisterDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementUserRegisterDialog, SystemConfigManagementUserRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementUserRegisterViewModel ?? new SystemConfigManagementUserRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1392,9 +1441,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_사업소관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementDivisionRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementDivisionRegistDialog, SystemConfigManagementDivisionRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementDivisionRegisterViewModel ?? new SystemConfigManagementDivisionRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1402,9 +1451,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_업체관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementCompanyRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementCompanyRegistDialog, SystemConfigManagementCompanyRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementCompanyRegisterViewModel ?? new SystemConfigManagementCompanyRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1412,9 +1461,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_업체별통신타입관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementIspCommTypeByCompanyRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementIspCommTypeByCompanyRegistDialog, SystemConfigManagementCommTypeByCompanyRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementCommTypeByCompanyRegisterViewModel ?? new SystemConfigManagementCommTypeByCompanyRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1422,27 +1471,27 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_공통코드관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementCommonCodeRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementCommonCodeRegistDialog, SystemConfigManagementCommonCodeRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementCommonCodeRegisterViewModel ?? new SystemConfigManagementCommonCodeRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.관심그룹:
-                    dialog = await RequestWindow<InterestGroupManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<InterestGroupManagementWindow, InterestGroupManagementViewModel>
                                                                 (           targetMenu
-                                                                              , MenuViewModel
+                                                                              , targetViewModel as InterestGroupManagementViewModel ?? MenuViewModel.InterestGroupManagementVM ?? new InterestGroupManagementViewModel(MenuViewModel)
                                                                               , asDialog
                                                                               , loadParam: loadParam
                                                                               , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가검색:
-                    dialog = await RequestWindow<SuyonggaSearchDialog, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaSearchDialog, SuyonggaSearchViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as SuyonggaSearchViewModel ?? MenuViewModel.SuyonggaSearchVM ?? new SuyonggaSearchViewModel(MenuViewModel.CustomerInfoVM, MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1450,18 +1499,18 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.화면캡쳐:
-                    dialog = await RequestWindow<CaptureQueryDialog, ViewModelMain>
+                    dialog = await RequestWindow<CaptureQueryDialog, CaptureQueryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as CaptureQueryViewModel ?? MenuViewModel.CaptureQueryVM ?? new CaptureQueryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.위치지도:
-                    dialog = await RequestWindow<LocationMapWindow, ViewModelMain>
+                    dialog = await RequestWindow<LocationMapWindow, LocationMapWindowViewModel>
                                                 (           targetMenu
-                                                         , MenuViewModel
+                                                         , targetViewModel as LocationMapWindowViewModel ?? new LocationMapWindowViewModel(MenuViewModel)
                                                          , asDialog
                                                          , loadParam: loadParam
                                                          , overlay: overlay);
@@ -1469,13 +1518,13 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.로드뷰:
-                    // The road view uses a new RoadMapDialogViewModel set to RoadView, not the
-                    // shared MenuViewModel. Each request therefore starts with fresh map state.
+                    // The road view uses a new RoadViewModel on the requested URL (loadParam), not
+                    // the shared MenuViewModel. Each request therefore starts with fresh map state.
                     // The MenuType is passed as a literal, and it is equal to targetMenu in this
                     // case.
-                    dialog = await RequestWindow<AlraVio.RoadViewDialog, RoadMapDialogViewModel>(
+                    dialog = await RequestWindow<AlraVio.RoadViewDialog, AlraVio.RoadViewModel>(
                           MenuType.로드뷰
-                        , new RoadMapDialogViewModel() { RoadMapType = RoadMapDialogType.RoadView }
+                        , new AlraVio.RoadViewModel(loadParam as string)
                         , asDialog
                         , loadParam: loadParam
                         , overlay: overlay
@@ -1483,27 +1532,27 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.TEST:
-                    dialog = await RequestWindow<TestWindow, ViewModelMain>
+                    dialog = await RequestWindow<TestWindow, TestViewModel>
                                             (           targetMenu
-                                                     , MenuViewModel
+                                                     , targetViewModel as TestViewModel ?? new TestViewModel(MenuViewModel)
                                                      , asDialog
                                                      , loadParam: loadParam
                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.TEST2:
-                    dialog = await RequestWindow<Test2Window, ViewModelMain>
+                    dialog = await RequestWindow<Test2Window, Test2ViewModel>
                                         (           targetMenu
-                                                 , MenuViewModel
+                                                 , targetViewModel as Test2ViewModel ?? new Test2ViewModel(MenuViewModel)
                                                  , asDialog
                                                  , loadParam: loadParam
                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.DEBUG:
-                    dialog = await RequestWindow<DebugDialog, ViewModelMain>
+                    dialog = await RequestWindow<DebugDialog, DebugViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as DebugViewModel ?? new DebugViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -1525,14 +1574,20 @@ namespace NorveVio
         private static async Task<TWindow> RequestWindow<TWindow, TViewModel>(MenuType targetMenu, TViewModel viewModel, bool asDialog = false, bool asFullScreen = false
                                                                     , int delayToFullScreenMSec = 100, object loadParam = null, IOverlay overlay = null
                                                                     , bool isNewWindow = false ) where TWindow : WindowBase
-                                                                                                 where TViewModel : DialogViewModel
+                                                                                                 where TViewModel : WindowViewModel
         {
             TWindow window = null;
 
-            // The view model is initialized before it is handed to the window. Shared instances
-            // such as MenuViewModel are re-initialized on every request, so state from a previous
-            // screen does not carry over.
-            viewModel.InitiaizeVM();
+            // The view model is initialized before it is handed to the window. The shared
+            // MenuViewModel was initialized once at start (App) and holds what the login set up,
+            // so it is not initialized again; its load is the main window's (the start menu), so
+            // other windows sharing it do not run it.
+            bool isSharedMainVM = ReferenceEquals(viewModel, MenuViewModel);
+            if (!isSharedMainVM)
+            {
+                viewModel.InitiaizeVM();
+            }
+            Func<TViewModel, Task> load = (vm) => isSharedMainVM && typeof(TWindow) != typeof(MainWindow) ? Task.CompletedTask : vm.LoadAsync(loadParam);
 
             if (asDialog)
             {
@@ -1541,20 +1596,21 @@ namespace NorveVio
                 // close time.
                 viewModel = DorleZo.NewWindow.ShowWindow<TWindow, TViewModel>(
                                         () => viewModel,
-                                        (vm) => vm.LoadAsync(loadParam),
+                                        load,
                                         overlay: overlay);
                 // SelectedRestult may be null, for example when the dialog was closed without a
-                // choice. The null-conditional logs an empty result in that case.
-                LogUtil.AddLog($"IsOk={viewModel.IsOk} / DialogResult={viewModel.SelectedRestult?.Result}", LogType.INFO, LogSrcType.PC);
+                // choice, and a view model that is no dialog has neither. The null-conditionals
+                // log empty values in those cases.
+                LogUtil.AddLog($"IsOk={(viewModel as DialogViewModel)?.IsOk} / DialogResult={(viewModel as DialogViewModel)?.SelectedRestult?.Result}", LogType.INFO, LogSrcType.PC);
             }
             else
             {
-                // showWindow is false, so ShowWindowAsync decides when the window actually
-                // appears. isNewWindow is forwarded unchanged, and it is false for every caller in
+                // ShowWindowAsync closes an open window of the same type first and shows the new
+                // one. isNewWindow is forwarded unchanged, and it is false for every caller in
                 // this file.
                 window = await DorleZo.NewWindow.ShowWindowAsync<TWindow, TViewModel>(
                                         () => viewModel,
-                                        (vm) => vm.LoadAsync(loadParam), isNewWindow, overlay: overlay, showWindow : false);
+                                        load, isNewWindow, overlay: overlay);
             }
 
             if (asFullScreen)

@@ -334,7 +334,7 @@ base(parentViewModel)
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            _ = this.Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: this.ManualLinkUrl);
+            _ = this.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: this.ManualLinkUrl);
 
         }
 
@@ -355,7 +355,7 @@ base(parentViewModel)
                 // An empty grid shows a toast and opens no file dialog.
                 if (SuyonggaTotalInfoListVM.Items.Count() == 0)
                 {
-                    _ = base.ToastAsync("조회된 이력정보가 없습니다.");
+                    base.ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
@@ -376,7 +376,7 @@ base(parentViewModel)
                         return;
                     }
 
-                    _ = await base.RunActionInProgressAsync(async (progress) =>
+                    await base.RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
@@ -472,7 +472,7 @@ base(parentViewModel)
 
                 if (DetailSuyonggaTotalInfoListVM.Items.Count() == 0)
                 {
-                    _ = base.ToastAsync("조회된 이력정보가 없습니다.");
+                    base.ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
@@ -488,7 +488,7 @@ base(parentViewModel)
                         return;
                     }
 
-                    _ = await base.RunActionInProgressAsync(async (progress) =>
+                    await base.RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
@@ -703,7 +703,7 @@ base(parentViewModel)
             {
                 if (loadParam is LinkedAnalysisRevenueWaterRateQueryParameterDtoViewModel)
                 {
-                    _ = await base.RunActionInProgressAsync(async (progress) =>
+                    await base.RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
@@ -719,7 +719,7 @@ base(parentViewModel)
                         // block comes back in one call. AsAsync is false, so Execute finishes the
                         // load inside Task.Run, and the await covers the whole query before
                         // progress reports its end.
-                        this.LastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, pageIndex: (int)0, totalPagesCount: 1, pageSize: (int)40000, this.QueryParameterVM)
+                        this.LastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 40000, this.QueryParameterVM)
                         { AsAsync = false };
 
                         // Task.Run keeps the UI thread free while the query runs, and the results
@@ -785,7 +785,7 @@ base(parentViewModel)
                     }
                     else
                     {
-                        _ = await base.RunActionInProgressAsync(async (progress) =>
+                        await base.RunActionInProgressAsync(async (progress) =>
                         {
                             LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
@@ -799,7 +799,7 @@ base(parentViewModel)
                             }
                             // The detail query also asks for one page of up to 40000 rows, built
                             // from DetailQueryParameterVM and not from the loadParam argument.
-                            this.DetailLastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateDetailQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, pageIndex: (int)0, totalPagesCount: 1, pageSize: (int)40000, this.DetailQueryParameterVM)
+                            this.DetailLastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateDetailQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 40000, this.DetailQueryParameterVM)
                             { AsAsync = false };
 
                             await Task.Run(() => DetailSuyonggaTotalInfoListVM.PageQueryCommand.Execute(DetailLastPageQueryParam));
@@ -993,7 +993,7 @@ base(parentViewModel)
             {
                 string? errLog = null;
                 errLog = runResult.Reason;
-                _ = this.BeginInvoke(() =>
+                this.BeginInvoke(() =>
                 {
                     _ = DialogManager.Alert(this.Overlay,
                         errLog);
@@ -1158,7 +1158,7 @@ base(parentViewModel)
             {
                 string? errLog = null;
                 errLog = runResult.Reason;
-                _ = this.BeginInvoke(() =>
+                this.BeginInvoke(() =>
                 {
                     _ = DialogManager.Alert(this.Overlay,
                         errLog);

@@ -49,11 +49,16 @@ public partial class LoginViewModel : DialogViewModel
 
                 // 서버 연결 주소
                 if (customerInfoViewModel.AccessServerList.IsNullOrEmpty()) { throw new ArgumentNullException("AccessServerList"); }
-                // Only the first address in the list is used. Other entries are never tried as
-                // fallbacks.
-                string targetAddress = customerInfoViewModel.AccessServerList.FirstOrDefault();
+                // The config's ServerUrl, when set, names the server; otherwise only the first
+                // address in the list is used. Other entries are never tried as fallbacks.
+                string targetAddress = MainVM.AppConfig.ServerUrl ?? customerInfoViewModel.AccessServerList.FirstOrDefault();
                 if (string.IsNullOrWhiteSpace(targetAddress)) { throw new ArgumentNullException("targetAddress"); }
                 if (targetAddress.IsValidURL() == false) { throw new Exception("targetAddress is Invalid: " + targetAddress); }
+                // The config's ServerUrl, when set, names the site's geo server as well.
+                if (MainVM.AppConfig.ServerUrl != null && Uri.TryCreate(MainVM.AppConfig.ServerUrl, UriKind.Absolute, out Uri serverUri))
+                {
+                    (customerInfoViewModel.GeoServerUrl, customerInfoViewModel.GeoServerPort) = ($"{serverUri.Scheme}://{serverUri.Host}", serverUri.Port);
+                }
 
                 // These are read before any change is made. The VPN check below uses
                 // AccessServerUrl and AccessServerPort, not the entry taken from VpnServerList.
@@ -83,10 +88,10 @@ public partial class LoginViewModel : DialogViewModel
                 MainVM.AppConfig.IsUseKeyLock = customerInfoViewModel.IsUseKeyLock;
 
                 // 고객사별 에셋 처리
-                string logoCustomerPath = Path.Combine(MainVM.DownloadAssetsSaveFolderPath, customerInfoViewModel.CustomerSiteGroupName, "LogoCustomer.png");
+                string logoCustomerPath = System.IO.Path.Combine(MainVM.DownloadAssetsSaveFolderPath, customerInfoViewModel.CustomerSiteGroupName, "LogoCustomer.png");
                 // A zero-byte LogoCustomer.png is treated as missing, so the code falls through to
                 // the built-in logo check below.
-                if (File.Exists(logoCustomerPath) && GetFileSizeInBytes(logoCustomerPath) > 0) // 만약 LogoCustomer.png 파일이 존재한다면
+                if (File.Exists(logoCustomerPath) && new FileInfo(logoCustomerPath).Length > 0) // 만약 LogoCustomer.png 파일이 존재한다면
                 {
                     BitmapImage bitmap = new BitmapImage();
                     bitmap.BeginInit();
@@ -172,7 +177,7 @@ public partial class LoginViewModel : DialogViewModel
                 {
                     // The product logo folder is named after CustomerSite.ToString(), while the
                     // customer logo folder uses CustomerSiteGroupName.
-                    string productLogoPath = Path.Combine(MainVM.DownloadAssetsSaveFolderPath, customerInfoViewModel.CustomerSite.ToString(), "LogoProduct.png");
+                    string productLogoPath = System.IO.Path.Combine(MainVM.DownloadAssetsSaveFolderPath, customerInfoViewModel.CustomerSite.ToString(), "LogoProduct.png");
                     if (File.Exists(productLogoPath))
                     {
                         BitmapImage bitmap = new BitmapImage();
@@ -199,7 +204,7 @@ public partial class LoginViewModel : DialogViewModel
                     if (vps != null)
                     {
                         vpnServerAddress = vpnServerAddress.StripHttpProtocolPart();
-                        bool online = await IsNetworkReacheableByTcpConnect(vpnServerAddress, vpnServerPort, waitMs: 1500);
+                        bool online = await IsNetworkReacheableByTcpConnect(vpnServerAddress, vpnServerPort, timeoutMilliseconds: 1500);
                         if (!online)
                         {
                             LogUtil.AddLog(Res.common_NeedVPN + " (" + targetAddress + ")", LogType.ERROR);

@@ -873,11 +873,11 @@ namespace NorveVio
 				// add and remove lists joined.
 				if (HasOnlyRemoveItems)
 				{
-					LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.DEBUG);
+					LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logType: LogType.DEBUG);
 
 					await RunActionInProgressAsync(async (progress) =>
 					{
-						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
 						progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
@@ -938,9 +938,9 @@ namespace NorveVio
 						throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 					}
 
-					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.DEBUG);
+					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logType: LogType.DEBUG);
 
-					MainVM.RequestMenu(MenuType.관심그룹, param: bookmarkTargetItems, overlayType: MenuType.검침관리종합정보_경보이상알람분석현황, externalProgress: null);
+					MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.검침관리종합정보_경보이상알람분석현황, loadParam: bookmarkTargetItems);
 				}
 
 			}
@@ -952,7 +952,7 @@ namespace NorveVio
 
 		private bool CanShowMemo(object? obj)
 		{
-			if(obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoListToShowMemo && suyonggaInfoListToShowMemo.IsNotNullOrEmpty())
+			if(obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoListToShowMemo && !suyonggaInfoListToShowMemo.IsNullOrEmpty())
 			{
 				//수용가 인식완료
 				return true;
@@ -977,7 +977,7 @@ namespace NorveVio
 
 				// 여러 수용가가 합쳐진 enumerable을 받을 수 있는 구조로 변경
 
-				if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoListToShowMemo && suyonggaInfoListToShowMemo.IsNotNullOrEmpty())
+				if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoListToShowMemo && !suyonggaInfoListToShowMemo.IsNullOrEmpty())
 				{
 					// 체크된 수용가가 있는지 확인
 					if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
@@ -997,7 +997,7 @@ namespace NorveVio
 					// toast reports that no memo exists.
 					if (checkedSUyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: checkedSUyonggaInfo);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: checkedSUyonggaInfo);
 					}
 					else//NoMemoInfo
 					{
@@ -1008,7 +1008,7 @@ namespace NorveVio
 				{
 					if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: suyonggaInfo);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyonggaInfo);
 					}
 					else//NoMemoInfo
 					{
@@ -1072,7 +1072,7 @@ namespace NorveVio
 						}
 						await RunActionInProgressAsync(async (progress) =>
 						{
-							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
+							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
 
 							progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -1130,7 +1130,7 @@ namespace NorveVio
 						// The current-screen export uses this view's own RunActionInProgressAsync.
 						await MainVM.RunActionInProgressAsync(async (progress) =>
 						{
-							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
+							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
 
 							progress?.Report(Res.common_Begin);
 
@@ -1147,10 +1147,7 @@ namespace NorveVio
 							// goes ahead.
 							foreach (int lpage in totalpagelist)
 							{
-								var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage,
-																																 pageNumber: lpage,
-																																 pageSize: 500,
-																																 queryParam: QueryParameterVM)
+								var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, lpage, 500, QueryParameterVM)
 								{
 									AsAsync = true,  //백그라운드 조회
 								};
@@ -1163,7 +1160,7 @@ namespace NorveVio
 
 									LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
-									if (items.IsNotNullOrEmpty())
+									if (!items.IsNullOrEmpty())
 									{
 										await Task.Run(() =>
 										{
@@ -1232,7 +1229,7 @@ namespace NorveVio
 		private bool CanAlertExclude(object? obj)
 		{
 			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList
-				&& suyonggaTotalInfoList.IsNotNullOrEmpty())
+				&& !suyonggaTotalInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1287,10 +1284,10 @@ namespace NorveVio
 						foreach (var suyonggaInfo in suyongga)
 						{
 							var suyonggaAlerts = suyonggaInfo.AlertAbnormalAlarmStatusByDeviceAlarmStatusList;
-							if (suyonggaAlerts?.IsNotNullOrEmpty() ?? false)
+							if (!suyonggaAlerts.IsNullOrEmpty())
 							{
 								suyonggaAlerts = suyonggaAlerts.Distinct();
-								if (suyonggaAlerts?.IsNotNullOrEmpty() ?? false)
+								if (!suyonggaAlerts.IsNullOrEmpty())
 								{
 									var list = suyonggaAlerts.Select(i => (suyonggaInfo, i));
 									alertAbnormalList.AddRange(list);
@@ -1299,7 +1296,7 @@ namespace NorveVio
 						}
 					}
 
-					await this.Overlay.RequestMenu(MenuType.경보감지_제외등록, param: alertAbnormalList);//118
+					await this.Overlay.RequestMenu(MenuType.경보감지_제외등록, loadParam: alertAbnormalList);//118
 				}
 				else
 				{
@@ -1336,7 +1333,7 @@ namespace NorveVio
 					// A non-empty one opens the queue screen.
 					if (suyonggaTotalInfoList.IsNullOrEmpty()) //null or Empty
 					{
-						await this.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, param: queryParam);//117
+						await this.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, loadParam: queryParam);//117
 					}
 					else
 					{
@@ -1353,7 +1350,7 @@ namespace NorveVio
 						}	
 
 						queryParam.SuyonggaTotalInfoList = distinctItems.ToList();
-						await this.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, param: queryParam);//116
+						await this.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, loadParam: queryParam);//116
 					}
 				}
 				else
@@ -1370,7 +1367,7 @@ namespace NorveVio
 		private bool CanRegisterMemo(object? obj)
 		{
 			//선택된 수용가가 있을때
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1390,7 +1387,7 @@ namespace NorveVio
 
 				if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList)
 				{
-					await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, param: suyonggaInfoList);//128
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: suyonggaInfoList);//128
 				}
 				else
 				{
@@ -1407,7 +1404,7 @@ namespace NorveVio
 		private bool CanRegisterAS(object? obj)
 		{
 			//AS접수 등록은 선택된 수용가가 있을때만
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1433,7 +1430,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param: (suyonggaInfoList, EditModeType.MODIFY) );//121
+					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (suyonggaInfoList, EditModeType.MODIFY) );//121
 				}
 				else
 				{
@@ -1451,7 +1448,7 @@ namespace NorveVio
 		private bool CanRegisterASHistory(object? obj)
 		{
 			//AS이력 등록은 선택된 수용가가 있을때만
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1485,7 +1482,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, param: (suyonggaInfoList, EditModeType.MODIFY));//124
+					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (suyonggaInfoList, EditModeType.MODIFY));//124
 
 				}
 				else
@@ -1534,7 +1531,7 @@ namespace NorveVio
 		private bool CanRemoteUnitDumpAsNotAvailable(object? obj)
 		{
 			//선택된 수용가가 있을때
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1562,7 +1559,7 @@ namespace NorveVio
 
 					// The confirm screen is given this vm instance, so after the await its IsOk
 					// and target list show what the user chose. The result is only logged here.
-					await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, param: suyonggaInfoList);
+					await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, loadParam: suyonggaInfoList);
 
 					if (vm != null)
 					{
@@ -1591,7 +1588,7 @@ namespace NorveVio
 		private bool CanRemoteUnitDumpAsLost(object? obj)
 		{
 			//선택된 수용가가 있을때
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1617,7 +1614,7 @@ namespace NorveVio
 						OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
 					};
 
-					await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, param: suyonggaInfoList);
+					await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, loadParam: suyonggaInfoList);
 
 					if (vm != null)
 					{
@@ -1646,7 +1643,7 @@ namespace NorveVio
 		private bool CanRemoteUnitInstallCancelRetrieve(object? obj)
 		{
 			//선택된 수용가가 있을때
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1672,7 +1669,7 @@ namespace NorveVio
 						OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")"
 					};
 
-					await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, param: suyonggaInfoList);
+					await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, loadParam: suyonggaInfoList);
 
 					if (vm != null)
 					{
@@ -1701,7 +1698,7 @@ namespace NorveVio
 		private bool CanMeterHistoryByDayPerSuyongga(object? obj)
 		{
 
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1751,7 +1748,7 @@ namespace NorveVio
 						IsCheckBoxSelected = filter.IsCheckBoxSelected,
 					};
 
-				await Overlay.RequestMenu(MenuType.수용가별종합정보, param: queryParam);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParam);
 
 			}
 			catch (Exception ex)
@@ -1958,7 +1955,7 @@ namespace NorveVio
 							}
 					}
 
-					await Overlay.RequestMenu(menuType, param: queryParam);
+					await Overlay.RequestMenu(menuType, loadParam: queryParam);
 				}
 
 				else
@@ -2031,7 +2028,7 @@ namespace NorveVio
             // Errors gathered in LogStr are shown to the user as a dialog.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -2144,7 +2141,7 @@ namespace NorveVio
 					//조회 버튼 메시지 출력 문제 수정함.
 					await RunActionInProgressAsync(async (progress) =>
 					{
-						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
+						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
 
 						progress?.Report($"{Res.common_Begin}");
 
@@ -2160,9 +2157,7 @@ namespace NorveVio
 						}
 
 						//페이지 조회는 서버에서 조회 공용함수 적용 사항임: PaginationQueryItemViewModel
-						var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage,
-																																				pageSize: 100,
-																																				queryParam: QueryParameterVM)
+						var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
 						{
 							AsAsync = false,
 						};
@@ -2196,7 +2191,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
@@ -2307,7 +2302,7 @@ namespace NorveVio
                 }
                 else//NoDataFound
                 {
-                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", type: LogType.ERROR);
+                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", logType: LogType.ERROR);
                 }
 
                 return listVM;
@@ -2440,7 +2435,7 @@ namespace NorveVio
             SuyonggaTotalInfoListVM.PaginationInfo = 
                 SuyonggaTotalInfoListVM.CheckedItems
                     .Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle) // 필요한 텍스트 정보
-                    .AggregatedPrint(prefix: false, separator: ",", itemCount: 1, itemUnitName:"항목"); // 출력 포맷 설정 가능
+                    .AggregatedPrint(false, ",", 1, "항목"); // 출력 포맷 설정 가능
 		}
 
 		/// <summary>
@@ -2518,7 +2513,7 @@ namespace NorveVio
 						EndDate = filter.EndDate,
 					};
 
-				await Overlay.RequestMenu(MenuType.수용가별종합정보, param: queryParam);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParam);
             }
         }
 

@@ -721,7 +721,7 @@ namespace NorveVio
                     }
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
                     // 팝업메뉴 호출
-                    _ = MainVM.RequestMenu(MenuType.관심그룹, relatedTarget: MenuType.검침관리종합정보_일단위이력조회, data: bookmarkTargetItems);
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.검침관리종합정보_일단위이력조회, loadParam: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -778,7 +778,7 @@ namespace NorveVio
                     // says there is none.
                     if (rowItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, data: rowItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: rowItem);
                     }
                     else
                     {
@@ -789,7 +789,7 @@ namespace NorveVio
                 {
                     if (rowItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, data: rowItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: rowItem);
                     }
                     else
                     {
@@ -1019,7 +1019,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedRowItemList)
                 {
                     // 팝업메뉴 호출 및 대기, 결과값 확인
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: checkedRowItemList);
                 }
                 else
                 {
@@ -1069,7 +1069,7 @@ namespace NorveVio
                     }
                     // The service-request menu receives the checked rows together with Insert mode
                     // as one tuple.
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, data: (checkedRowItemList, EditModeType.NEW));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (checkedRowItemList, EditModeType.NEW));
                 }
                 else
                 {
@@ -1119,7 +1119,7 @@ namespace NorveVio
                         return; // Ensure only one row is selected
                     }
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, data: (checkedRowItemList, EditModeType.NEW));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (checkedRowItemList, EditModeType.NEW));
                 }
                 else
                 {
@@ -1158,42 +1158,14 @@ namespace NorveVio
                     return;
                 }
 
-                InstallDoneManagementParameterViewModel vm = new InstallDoneManagementParameterViewModel
+                // The install-info screen takes the customer and the kind of install work.
+                var vm = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel
                 {
-                    IsOk = false,
-                    InstallDoneLisDto = new InstallDoneLisDTO
-                    {
-                        PersonInCharge = SelectedSuyongga.SuyonggaInfo.MeterManId,
-                        SuyPk = SelectedSuyongga.SuyonggaInfo.SuyPk,
-                        ContractCustomer = SelectedSuyongga.SuyonggaInfo.Customer,
-                        ContractAddress = SelectedSuyongga.SuyonggaInfo.ContractAddress,
-                        MeterSite = SelectedSuyongga.SuyonggaInfo.MeterSite,
-                        PocketMeterCard = SelectedSuyongga.SuyonggaInfo.MeterUnitInfo.PocketMeterCardManTime,
-                        R = SelectedSuyongga.MeteringResultInfo.MeteringResultItemList.ElementAtOrDefault(0)?.MeterReadingValue,
-                        RMkmk = SelectedSuyongga.SuyonggaInfo.R_Mkmk,
-                        RNo = SelectedSuyongga.SuyonggaInfo.R_No,
-                        RInch = SelectedSuyongga.SuyonggaInfo.R_Inch,
-                        RYear = SelectedSuyongga.SuyonggaInfo.R_Year,
-                        I1 = SelectedSuyongga.MeteringResultInfo.MeteringResultItemList.ElementAtOrDefault(1)?.MeterReadingValue,
-                        I1Mkmk = SelectedSuyongga.SuyonggaInfo.I1_Mkmk,
-                        I1No = SelectedSuyongga.SuyonggaInfo.I1_No,
-                        I1Inch = SelectedSuyongga.SuyonggaInfo.I1_Inch,
-                        I1Year = SelectedSuyongga.SuyonggaInfo.I1_Year,
-                        I2 = SelectedSuyongga.MeteringResultInfo.MeteringResultItemList.ElementAtOrDefault(2)?.MeterReadingValue,
-                        I2Mkmk = SelectedSuyongga.SuyonggaInfo.I2_Mkmk,
-                        I2No = SelectedSuyongga.SuyonggaInfo.I2_No,
-                        I2Inch = SelectedSuyongga.SuyonggaInfo.I2_Inch,
-                        I2Year = SelectedSuyongga.SuyonggaInfo.I2_Year,
-                        MmrChkMk = MmrCheckType.Type_10,
-                        SStat = $"{(uint)SelectedSuyongga.SuyonggaInfo.SStat:000}",
-                        Cc = SelectedSuyongga.SuyonggaInfo.Cc,
-                    }
+                    SuyonggaTotalInfo = SelectedSuyongga,
+                    MngType = MngType.원격단말기_신규설치,
                 };
 
-                if (vm != null)
-                {
-                    await Overlay.RequestMenu(MenuType.단말기설치정보, relatedTarget: MenuType.검침관리종합정보_일단위이력조회, vm, modal: true);
-                }
+                await Overlay.RequestMenu(MenuType.단말기설치정보, null, true, null, MenuType.검침관리종합정보_일단위이력조회, vm);
             }
             catch (Exception ex)
             {
@@ -1259,7 +1231,7 @@ namespace NorveVio
                     // The confirm view model is created here so its result (IsOk and the target
                     // list) can be read after the modal menu closes. The results are only logged.
                     var vm = new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };
-                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, modal: true, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, asDialog: true, loadParam: checkedRowItemList);
 
 
                     if (vm != null)
@@ -1309,7 +1281,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedRowItemList)
                 {
                     var vm = new RemoteUnitDumpAsLostTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };
-                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, modal: true, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, asDialog: true, loadParam: checkedRowItemList);
 
 
                     if (vm != null)
@@ -1361,7 +1333,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedRowItemList)
                 {
                     var vm = new RemoteUnitInstallCancelTargetConfirmViewModel(this) { OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")" };
-                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, modal: true, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, asDialog: true, loadParam: checkedRowItemList);
 
                     if (vm != null)
                     {
@@ -1438,7 +1410,7 @@ namespace NorveVio
                     EndDate = currFilterItem.EndDate,
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, data: data);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: data);
 
 
             }
@@ -1751,8 +1723,8 @@ namespace NorveVio
                 chartVM.ShowCustomLegend = true;
                 chartVM.ClearAxesX();
                 chartVM.ClearAxesY();
-                chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, firstXDataName: "XDataDateTime", stringFormat: "MM-dd", toolTipStringFormat: "HH시mm분");
-                chartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, firstYDataName: "YDataRxMeterRate", stringFormat: $"###0", toolTipStringFormat: "HH시mm분ss초", verticalVisibility: Visibility.Visible);
+                chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
+                chartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", $"###0", "HH시mm분ss초", Visibility.Visible);
                 return chartVM;
             }
             catch (Exception ex)
@@ -1838,7 +1810,7 @@ namespace NorveVio
 
                 // The parented instance with display-name and category delegates replaces the one
                 // made just above.
-                listVM = new ItemsControlViewModel<object, DataColumnItem>(parentViewModel: this)
+                listVM = new ItemsControlViewModel<object, DataColumnItem>(this)
                 {
                     GetItemDisplayNameDelegate = (item) => item.ColumnName,
                     GetItemCategoryDelegate = (item) => item.ColumnGroup,
@@ -1892,7 +1864,7 @@ namespace NorveVio
                     int notSelItemsCount = listVM.Items.Where(i => i.IsSelected == false).Count();
                     LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}");
                     // The footer summarises the checked column names, showing one sample name.
-                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(multiLine: false, ",", sampleCount: 1, itemName: "항목");
+                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(false, ",", 1, "항목");
                 };
 
                 if (!MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget].IsNullOrEmpty())
@@ -1900,7 +1872,7 @@ namespace NorveVio
                     // The list is filled from the saved column configuration for this target, and
                     // each item's check state is copied from the saved IsSelected of the same
                     // column type.
-                    listVM.LoadData(MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget], isResetIsDataLoadingComplete: false, isReload: true);
+                    listVM.LoadData(MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget]);
                     foreach (var listItem in listVM.Items)
                     {
                         foreach (var dataItem in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
@@ -2065,7 +2037,7 @@ namespace NorveVio
             var rowItem = e.Items.FirstOrDefault();
 
             // The footer lists the checked customers' titles, showing one sample name.
-            SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint(multiLine: false, ",", sampleCount: 1, itemName: "항목");
+            SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint(false, ",", 1, "항목");
         }
         private void SelectedCellCollectionChanged(object? sender, ItemsControlViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs e)
         {
@@ -2227,7 +2199,7 @@ namespace NorveVio
                         EndDate = currFilterItem.EndDate,
                     };
 
-                    await Overlay.RequestMenu(MenuType.수용가별종합정보, data: data);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: data);
                 }
             }
 

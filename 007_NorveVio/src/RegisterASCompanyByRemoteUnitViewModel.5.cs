@@ -137,7 +137,7 @@ namespace NorveVio
                     // Each file is tagged with the project maintenance map key, so the attachment
                     // belongs to this project company entry.
                     file.CustomKey = projectCompanyInfo.ProjectMaintenanceMapKey;
-                    file.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, time: time, modifierUserInfo: UserInfo, saveTran: false);
+                    file.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, time: time, userInfo: UserInfo, updateSaveInfo: false);
                 }
             }
 
@@ -145,7 +145,7 @@ namespace NorveVio
             // the query message. It does no work that could set errorLog.
             await RunActionInProgressAsync(async (progress) =>
             {
-            }, Localization.Res.common_OnQuery);
+            }, FensaTia.Localization.Res.common_OnQuery);
 
             // errorLog is never assigned in this method, so as written this branch is never taken
             // and every file list that passes the type check is reported as a success.

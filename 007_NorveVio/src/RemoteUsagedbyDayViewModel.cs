@@ -76,8 +76,8 @@ namespace NorveVio
                 QueryCommand = this.QueryCommand,
                 ExcelExportCommand = this.ExcelExportCommand,
             };
-            // The filter is reset, excluding the search period. isInit is false.
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, isInit: false);
+            // The filter is reset, excluding the search period.
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE);
             IsMeterHistoryByDayEnabled = true;
             IsRegisterMemoEnabled= true;
             IsShowMemoEnabled=true;
@@ -443,7 +443,7 @@ namespace NorveVio
                              EndDate = currentQueryTime.EndDate
                          };
 
-                         await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParamVM: queryParamVM);
+                         await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParamVM);
                      }
                  });
 
@@ -927,9 +927,7 @@ namespace NorveVio
                         var queryResultContainer = await MainVM.FundamentalDataSaveInterestGroupItem(
                               this.SuyonggaInfoListToBookmarkRemove,
                           SetType.UPDATE
-                            , isShowToastMessage: true
-                            , paginationQueryResult: true
-                            , isIndivisual: false);
+                            , showMessagePopup: true);
 
                         var queryResult = queryResultContainer.QueryResult;
 
@@ -942,7 +940,7 @@ namespace NorveVio
 
                             var paramReloadRequest = new DataReloadRequestMessageWithTarget<MenuType>(
                             new List<MenuType>() { MenuType.구역사용량조회_일, MenuType.수용가검색결과 }.Distinct().ToList()
-                                , fromMenu: MenuType.구역사용량조회_일);
+                                , sender: MenuType.구역사용량조회_일);
                             MessagingService.SendMessage(paramReloadRequest);
 
 
@@ -972,7 +970,7 @@ namespace NorveVio
                     if (bookmarkTargetItems.Count() <= 0)
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
-                    MainVM.RequestMenu(MenuType.관심그룹, caller: MenuType.구역사용량조회_일, queryParamVM: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.구역사용량조회_일, loadParam: bookmarkTargetItems);
                 }
             }
             catch (Exception e)
@@ -1024,7 +1022,7 @@ namespace NorveVio
                     var result = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                     if (result.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, queryParamVM: result);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: result);
                     }
                     else MainVM.ToastAsync("등록된 메모가 없습니다!");
                 }
@@ -1033,7 +1031,7 @@ namespace NorveVio
                 {
                     if (suyonggaTotalDto.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, queryParamVM: suyonggaTotalDto);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyonggaTotalDto);
                     }
                     else MainVM.ToastAsync("등록된 메모가 없습니다!");
                 }
@@ -1068,7 +1066,7 @@ namespace NorveVio
                 dics = new List<Dictionary<string, string>>(); // 초기화 필요
 
                 var excelType = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null
-                    , buttonLabels: new List<string>() { "현재", "전체", "취소" });
+                    , isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
 
 
                 // DialogReturnType.OK is the first button ("현재"), which exports only the rows
@@ -1257,7 +1255,7 @@ namespace NorveVio
                     // Excel export uses its own page size of 500.
                     PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> queryParam =
                      new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100
-                     , queryParamVM: QueryParameterVM)
+                     , QueryParameterVM)
                     {
                         AsAsync = false
                     };
@@ -1350,7 +1348,7 @@ namespace NorveVio
                     EndDate = currentQueryTime.EndDate
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParamVM: queryParamVM);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParamVM);
 
             }
             catch (Exception e)
@@ -1375,7 +1373,7 @@ namespace NorveVio
                 LogUtil.AddLog($"메모등록: obj={obj}");
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> container)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, queryParamVM: container);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: container);
                 }
                 else Overlay.ToastAsync(Res.common_NoSelectedItems);
             }

@@ -19,6 +19,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
+using Action = System.Action;
 
 namespace NorveVio
 {
@@ -815,7 +816,7 @@ namespace NorveVio
                         }
                         progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_End}");
 
-                    }, FensaTia.Localization.Res.common_BookmarkSuyongga, isHardCancellationEnabled: true);
+                    }, FensaTia.Localization.Res.common_BookmarkSuyongga);
 
                     return;
                 }
@@ -971,7 +972,7 @@ namespace NorveVio
 
                 // The button list maps Lhs to "현재" (current rows only) and Cancel to "전체" (all
                 // pages). The third button falls through both branches and exports nothing.
-                var hlr_1 = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, buttons: new List<string> { "현재", "전체", "취소" });
+                var hlr_1 = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: new List<string> { "현재", "전체", "취소" });
 
                 if (hlr_1 == DialogReturnType.OK)
                 {
@@ -1015,7 +1016,7 @@ namespace NorveVio
                         UtilExcel.PagingExcelExport(filepath, "구역사용량조회_시", addinfo, dt);
                         progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_End}");
 
-                    }, ""/* 메시지에 이미 {0} 포함됨*/, isHardCancellationEnabled: true);
+                    }, ""/* 메시지에 이미 {0} 포함됨*/);
                 }
                 else if (hlr_1 == DialogReturnType.APPLY)
                 {
@@ -1040,11 +1041,7 @@ namespace NorveVio
                         foreach (var i in Enumerable.Range(1, totalpage))
                         {
                             PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> pqparam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(
-                                pageMoveKind: PageMoveType.InitPage,
-                                pageIndex: 0,
-                                page: i,
-                                pagSize: 500,
-                                queryParameterVM: QueryParameterVM)
+                                PageMoveType.InitPage, 0, i, 500, QueryParameterVM)
                             {
                                 AsAsync = true,
                             };
@@ -1101,7 +1098,7 @@ namespace NorveVio
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "구역사용량조회_시", null, 10000);
 
 
-                    }, ""/* 메시지에 이미 {0} 포함됨*/, isHardCancellationEnabled: true);
+                    }, ""/* 메시지에 이미 {0} 포함됨*/);
                 }
             }
             catch (Exception ex)
@@ -1319,8 +1316,8 @@ namespace NorveVio
             usageTrendByDayChartVM.ClearAxesX();
             usageTrendByDayChartVM.ClearAxesY();
 
-            usageTrendByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, dataSeriesName: "XDataDateTime", axisTitle: "", strFormatMajor: "MM-dd", strFormatMinor: "HH시mm분");
-            usageTrendByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", strFormatMajor: "###0", strFormatMinor: "HH시mm분ss초", Visibility.Visible);
+            usageTrendByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
+            usageTrendByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0", "HH시mm분ss초", Visibility.Visible);
 
             try
             {
@@ -1351,10 +1348,8 @@ namespace NorveVio
                 usageTrendByDayChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "검침값", brushHmNo));
                 usageTrendByDayChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "사용량", (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush")));
 
-                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.HourDouble, nullableDateTimeOrder1stArray: hmNullableDateTimeOrder, nullableDoubleYArray: nullableDoubleHmNoArray,
-                    pointMetadata: pointMatedataArray, ChartGraphType.Line, brushHmNo, brushHmNo.Color, legendName: "사용량");
-                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.HourDouble, nullableDateTimeOrder1stArray: hmNullableDateTimeOrder, nullableDoubleYArray: nullableDoubleDailyMeterNoArray,
-                    pointMetadata: pointMatedataArray, ChartGraphType.Line, brushDailyMeterNo, brushDailyMeterNo.Color, legendName: "사용량 패턴");
+                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.HourDouble, hmNullableDateTimeOrder, nullableDoubleHmNoArray, pointMatedataArray, ChartGraphType.Line, brushHmNo, brushHmNo.Color, "사용량");
+                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.HourDouble, hmNullableDateTimeOrder, nullableDoubleDailyMeterNoArray, pointMatedataArray, ChartGraphType.Line, brushDailyMeterNo, brushDailyMeterNo.Color, "사용량 패턴");
 
                 usageTrendByDayChartVM.InsertAnnotaionData(markerAnnotationArray);
 

@@ -575,9 +575,9 @@ namespace NorveVio
 
                 // Nothing is sent unless the user answers OK. Any other answer leaves the dialog
                 // open with its entries intact.
-                var resultDialog = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk, status: MessageBoxIconType.INFO);
+                var resultDialog = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk, iconType: MessageBoxIconType.INFO);
                 Console.WriteLine($"확인메시지 결과={resultDialog}");
-                if (resultDialog == DialogReturnType.OK)
+                if (resultDialog == DialogReturnType.YES)
                 {
                     string errorLog = null;
                     await RunActionInProgressAsync(async (progress) =>
@@ -607,14 +607,14 @@ namespace NorveVio
                         SystemConfigItemByCommonCode.IsReadOnly = IsCodeReadOnly;
                         if (this.EditMode == EditModeType.MODIFY)
                         {
-                            setType = SetType.Modify;
+                            setType = SetType.UPDATE;
                         }
 
                         SystemConfigItemByCommonCode.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, todayEnd, UserInfo);
 
                         // The dialog flag is false, so errors come back in ErrorLog and are shown
                         // once, after the progress run ends.
-                        var result = await MainVM.DataQueryConfigSetCommonCodeInfo(SystemConfigItemByCommonCode, setType, DB저장여부: true, 에러로그보냄: true, 다이얼로그표시: false);
+                        var result = await MainVM.DataQueryConfigSetCommonCodeInfo(SystemConfigItemByCommonCode, setType, allSuccess: true, containsData: true, showMessagePopup: false);
                         RunResult runResult = result.QueryResult;
                         if (runResult.IsSuccess)
                         {
@@ -646,7 +646,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: true);
+                    }, Res.common_OnQuery);
 
                     // A non-empty errorLog keeps the dialog open so the user can fix the input and
                     // retry. Only a clean run closes it through base.Ok.
@@ -682,9 +682,9 @@ namespace NorveVio
         /// </summary>
         public override void Cancel(object obj)
         {
-            var resultDialog = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, status: MessageBoxIconType.WARN);
+            var resultDialog = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, iconType: MessageBoxIconType.WARN);
             Console.WriteLine($"확인메시지 결과={resultDialog}");
-            if (resultDialog == DialogReturnType.OK)
+            if (resultDialog == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }
@@ -872,7 +872,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: true);
+                    }, Res.common_OnQuery);
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
@@ -917,7 +917,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_Begin ?? "");
 
-                        var queryParamX = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, currentPageIndex: 0, delta: 1, pageSize: 1000, param: QueryParameterVM)
+                        var queryParamX = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, currentPageIndex: 0, targetPageIndex: 1, itemsPerPageCount: 1000, payload: QueryParameterVM)
                         { AsAsync = false };
 
                         var result = await MainVM.DataQueryConfigGetCommonCodeInfoList(queryParamX);
@@ -954,7 +954,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: true);
+                    }, Res.common_OnQuery);
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))

@@ -1,4 +1,4 @@
-using LanvoRix;
+﻿using LanvoRix;
 using FensaTia;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
@@ -188,7 +188,7 @@ namespace NorveVio
             base.OnManualView(obj);
             // Opens the general help manual at this dialog's ManualLinkUrl after the base
             // handling.
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         //when query command invoked
@@ -307,20 +307,15 @@ namespace NorveVio
                     }
                     else
                     {
-                        // The progress wrapper runs the action with status updates and sibling
-                        // refresh, but without a dashboard refresh.
                         await RunActionInProgressAsync(
                            async (progress) =>
                             {
                                 LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
-                                progress?.Report(Localization.Res.common_Begin ?? "");
-                                progress?.Report(Localization.Res.common_End ?? "");
+                                progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
+                                progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                                 return;
                             },
-                        Localization.Res.common_OnQuery,
-                        updateStatus: true,
-                        refreshSibling: true,
-                        refreshDashboard: false);
+                        FensaTia.Localization.Res.common_OnQuery);
                     }
                 }
                 else
