@@ -694,7 +694,7 @@ namespace NorveVio
                 };
 
 
-                await MainVM.RequestMenu(MenuType.작업진행트렌드, param: param);
+                await MainVM.RequestMenu(MenuType.작업진행트렌드, loadParam: param);
             }
             catch (Exception ex)
             {
@@ -721,7 +721,7 @@ namespace NorveVio
                 // other links that pass a query DTO.
                 var param = (projectId: SelectedProjectId, projectCompanyMapId: SelectedProjectCompanyMapId); 
 
-                await MainVM.RequestMenu(MenuType.통신현황분석, param: param);
+                await MainVM.RequestMenu(MenuType.통신현황분석, loadParam: param);
             }
             catch (Exception ex)
             {
@@ -753,7 +753,7 @@ namespace NorveVio
 
                 // The trigger menu tells the target screen it was opened from the install-status
                 // overview.
-                await MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, param: param, trigerType: MenuType.설치현황종합정보);
+                await MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, loadParam: param, fromMenu: MenuType.설치현황종합정보);
             }
             catch (Exception ex)
             {
@@ -777,7 +777,7 @@ namespace NorveVio
 
                 // Only the source menu type is passed here; no project id or company map id goes
                 // to the complaint board.
-                await MainVM.RequestMenu(MenuType.유지관리종합정보_민원관리게시판, param: MenuType.설치현황종합정보);
+                await MainVM.RequestMenu(MenuType.유지관리종합정보_민원관리게시판, fromMenu: MenuType.설치현황종합정보);
             }
             catch (Exception ex)
             {
@@ -809,7 +809,7 @@ namespace NorveVio
                 // cancels quietly.
                 if (confirmVal == DialogReturnType.YES || confirmVal == DialogReturnType.OK)
                 {
-                    await MainVM.RequestMenu(MenuType.검침관리종합정보_경보이상알람분석현황, param: MenuType.설치현황종합정보);
+                    await MainVM.RequestMenu(MenuType.검침관리종합정보_경보이상알람분석현황, fromMenu: MenuType.설치현황종합정보);
                 }
             }
             catch (Exception ex)

@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio;
 
 /// <summary>

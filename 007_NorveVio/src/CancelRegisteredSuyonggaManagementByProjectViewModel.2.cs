@@ -379,7 +379,7 @@ namespace NorveVio
 			// The base handling runs before the manual menu is requested.
 			base.OnManualView(obj);
 
-			Overlay.RequestMenu(MenuType.MANUAL_WEB, param: ManualLinkUrl);
+			Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
 		}
 
 		private bool CanSelectColumn(object obj) => true;
@@ -500,7 +500,7 @@ namespace NorveVio
 					// reports that none is registered.
 					if (CheckedRawItems.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: CheckedRawItems);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: CheckedRawItems);
 					}
 					else
 					{
@@ -513,7 +513,7 @@ namespace NorveVio
 				{
 					if (selected.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: selected);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: selected);
 					}
 					else
 					{

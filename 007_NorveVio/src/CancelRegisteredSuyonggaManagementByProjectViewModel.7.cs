@@ -436,7 +436,7 @@ namespace NorveVio
                 };
 
                 // 화면갱신은 수행 안함
-                _ = await Overlay.RequestMenu(MenuType.수용가별종합정보, null, reExecuteForceIfExist: false, lastQueryParameter: lastQueryParameter);
+                _ = await Overlay.RequestMenu(MenuType.수용가별종합정보, null, loadParam: lastQueryParameter);
 
                 #endregion
             }

@@ -478,7 +478,7 @@ namespace NorveVio
 
                         // The end message is reported on both the success and failure paths.
                         progress?.Report($"{Res.common_Delete}: {Res.common_End}");
-                    }, progressMessage: Res.common_BookmarkSuyongga, canReportProgress: true);
+                    }, message: Res.common_BookmarkSuyongga);
                 }
                 else
                 {
@@ -495,7 +495,7 @@ namespace NorveVio
 
                         LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
 
-                        MainVM.RequestMenu(MenuType.관심그룹, parameter1: bookmarkTargetItems);
+                        MainVM.RequestMenu(MenuType.관심그룹, loadParam: bookmarkTargetItems);
                     }
                 }
             }

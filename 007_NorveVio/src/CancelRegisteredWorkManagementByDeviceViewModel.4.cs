@@ -253,7 +253,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
 
                 // Only a project tree item opens the detail overlay, and it receives the project
                 // id as its load parameter. Other argument types do nothing.
-                await Overlay.RequestMenu(MenuType.계량기사업등록관리_상세보기, isModal: false, loadParam: objProjectID.Payload.ProjectId);
+                await Overlay.RequestMenu(MenuType.계량기사업등록관리_상세보기, asDialog: false, loadParam: objProjectID.Payload.ProjectId);
             }
         }
         catch (Exception ex)
@@ -272,7 +272,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
 
             // The whole worker registration status view model is passed as the load parameter of a
             // non-modal overlay.
-            await Overlay.RequestMenu(MenuType.계량기작업자간대상관리, isModal: false, loadParam: MeterUnitWorkerRegistMngStatusDtoVM);
+            await Overlay.RequestMenu(MenuType.계량기작업자간대상관리, asDialog: false, loadParam: MeterUnitWorkerRegistMngStatusDtoVM);
         }
         catch (Exception ex)
         {
@@ -301,7 +301,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
                 AuthorityName = MeterUnitWorkerManRegistStatusDtoVM.SelectedMeterJobWorkerAuthorityName
             };
 
-            await Overlay.RequestMenu(MenuType.계량기작업자별작업현황조회, isModal: false, loadParam: loadParam);
+            await Overlay.RequestMenu(MenuType.계량기작업자별작업현황조회, asDialog: false, loadParam: loadParam);
         }
         catch (Exception ex)
         {
@@ -356,7 +356,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
             var selectedSuyongga = SuyonggaTotalInfoListVM.CheckedItems.FirstOrDefault();
 
             OverallBySuyonggaQueryParameterDtoViewModel vm = new() { SuyonggaTotalInfoList = selectedSuyonggaList, SelectedSuyonggaInfo = selectedSuyongga.Payload };
-            await Overlay.RequestMenu(MenuType.수용가별종합정보, isModal: false, loadParam: vm);
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, asDialog: false, loadParam: vm);
 
         }
         else

@@ -191,7 +191,7 @@ namespace NorveVio
 
 
 
-                    }, title: Res.common_OnQuery, true, false, false, true);
+                    }, message: Res.common_OnQuery, true, false, false, true);
                 }
 
 
@@ -203,7 +203,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.ERROR, logToFile: true);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -215,7 +215,7 @@ namespace NorveVio
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
                 IsBusy = false;
 
@@ -362,14 +362,14 @@ namespace NorveVio
                         progress?.Report(Res.common_End ?? "");
 
 
-                    }, title: Res.common_OnQuery, true, false, false, true);
+                    }, message: Res.common_OnQuery, true, false, false, true);
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.ERROR, logToFile: true);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                 }
 
                 return;
@@ -377,7 +377,7 @@ namespace NorveVio
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
                 IsBusy = false;
 
@@ -461,18 +461,18 @@ namespace NorveVio
                     progress?.Report(Res.common_End ?? "");
 
 
-                }, title: Res.common_OnQuery, true, false, false, true);
+                }, message: Res.common_OnQuery, true, false, false, true);
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.ERROR, logToFile: true);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                 }
                 return;
             }
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
             }
             finally
@@ -533,7 +533,7 @@ namespace NorveVio
                     }
                     catch (Exception ex)
                     {
-                        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                     }
 
 
@@ -566,7 +566,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", type: LogType.ERROR);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", logType: LogType.ERROR);
                 }
 
 
@@ -574,7 +574,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
                 // On failure the caller gets an empty list view model instead of null.
                 return new ItemsControlViewModel<object, DataColumnItem>();
@@ -598,7 +598,7 @@ namespace NorveVio
         private void RunCompleted(object sender, RunResultEventArgs e)
         {
 
-            LogUtil.AddLog(title: $"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             var rst = e.RunResult;
 
@@ -617,7 +617,7 @@ namespace NorveVio
         private void ItemsLoaded(object sender, EventArgs e)
         {
 
-            LogUtil.AddLog(title: $"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 
 
@@ -662,7 +662,7 @@ namespace NorveVio
 
             if (collectionView != null)
             {
-                LogUtil.AddLog(title: $"ItemCollectionChanged / Total Count: {collectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+                LogUtil.AddLog(log: $"ItemCollectionChanged / Total Count: {collectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             }
 
 
@@ -674,7 +674,7 @@ namespace NorveVio
         private void ItemSelectionChanged(object sender, ItemsControlViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
 
-            LogUtil.AddLog(title: $"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 
             // With several items in one selection change, only the first one sets SelectedSuyongga

@@ -75,7 +75,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
             SuyonggaTotalInfoList = suyonggaTotalInfoList,
             SelectedSuyonggaInfo = selectedSuyonggaInfo
         };
-        Overlay.RequestMenu(MenuType.수용가별종합정보, param: param);
+        Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: param);
 
         if (rowItem is not null)
         {

@@ -343,7 +343,7 @@ namespace NorveVio
                 string pageTitle = "요금절감 폐기처리";
                 // 튜플 (title, projectId, projectMapId)
                 var initParam = (pageTitle, SelectedProjectId, SelectedProjectCompanyMapId);
-                await MainVM.RequestMenu(MenuType.관리필요단말기현황, initParam: initParam);
+                await MainVM.RequestMenu(MenuType.관리필요단말기현황, loadParam: initParam);
             }
             catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR); }
         }
@@ -376,7 +376,7 @@ namespace NorveVio
                     TargetDisplayTooltipText = companyName,
                 };
 
-                await MainVM.RequestMenu(MenuType.통신현황분석_일_표보기, initParam: param);
+                await MainVM.RequestMenu(MenuType.통신현황분석_일_표보기, loadParam: param);
             }
             catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR); }
 

@@ -347,7 +347,7 @@ namespace NorveVio
 				LogUtil.AddLog($"설치현황종합정보 링크: obj={obj}");
 
 				var args = (SelectedProjectId, SelectedProjectCompanyMapId);
-				await Overlay.RequestMenu(MenuType.설치현황종합정보, args: args);
+				await Overlay.RequestMenu(MenuType.설치현황종합정보, loadParam: args);
 
 			}
 			catch (Exception ex)
@@ -599,7 +599,7 @@ namespace NorveVio
 				LogUtil.AddLog($"기간별사진출력 링크: obj={obj}");
 
 				var args = (SelectedProjectId, SelectedProjectCompanyMapId);
-				await Overlay.RequestMenu(MenuType.준공사진저장_기간별, args: args);
+				await Overlay.RequestMenu(MenuType.준공사진저장_기간별, loadParam: args);
 
 			}
 			catch (Exception ex)
@@ -664,7 +664,7 @@ namespace NorveVio
 		{
 			base.OnManualView(obj);
 
-			_ = Overlay.RequestMenu(MenuType.MANUAL_WEB, caller: "OnManualView", node: ManualLinkUrl);
+			_ = Overlay.RequestMenu(MenuType.MANUAL_WEB, caller: "OnManualView", loadParam: ManualLinkUrl);
 		}
 
 		protected override void OnCloseRequested()

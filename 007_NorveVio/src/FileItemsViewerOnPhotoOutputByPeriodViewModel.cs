@@ -496,7 +496,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // Manual
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, linkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         protected override void OnCloseRequested()
@@ -587,7 +587,6 @@ namespace NorveVio
             },
             FensaTia.Localization.Res.common_OnQuery,
             true,
-            setIsBusyTrueWhenMessageDisplay: false,
             dontClearNotificationLogTypeList: false,
             dontClearIsAttentionRequired: true);
 
@@ -928,7 +927,6 @@ namespace NorveVio
                 },
                 FensaTia.Localization.Res.common_OnQuery,
                 true,
-                setIsBusyTrueWhenMessageDisplay: false,
                 dontClearNotificationLogTypeList: false,
                 dontClearIsAttentionRequired: true);
 
@@ -1099,7 +1097,6 @@ namespace NorveVio
                         },
                         FensaTia.Localization.Res.common_OnQuery,
                         true,
-                        setIsBusyTrueWhenMessageDisplay: false,
                         dontClearNotificationLogTypeList: false,
                         dontClearIsAttentionRequired: true);
                     }

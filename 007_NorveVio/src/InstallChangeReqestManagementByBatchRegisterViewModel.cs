@@ -808,7 +808,7 @@ namespace NorveVio
                         UtilExcel.PagingExcelExport(filepath, "설치변경요청관리_교체목록일괄등록", null, dt, true, false, false);
 
                         progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_End}");
-                    }, isCancelButtonVisible: true);
+                    });
                 }
 
                 // 「전체」선택
@@ -880,7 +880,7 @@ namespace NorveVio
                         // argument to AllRowExcelExport.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "설치변경요청관리_교체목록일괄등록", null, 10000);
 
-                    }, isCancelButtonVisible: true);
+                    });
                 }
 
 
@@ -1113,7 +1113,7 @@ namespace NorveVio
                                 #endregion
 
                                 progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                            }, "신청", isCancelButtonVisible: true);
+                            }, "신청");
                         }
                     }
                 }
@@ -1213,7 +1213,7 @@ namespace NorveVio
                                     #endregion
 
                                     progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                                }, "승인", isCancelButtonVisible: true);
+                                }, "승인");
                             }
                         }
                         break;
@@ -1325,7 +1325,7 @@ namespace NorveVio
                                             #endregion
 
                                             progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                                        }, "승인", isCancelButtonVisible: true);
+                                        }, "승인");
                                     }
                                     else
                                     {
@@ -1729,7 +1729,7 @@ namespace NorveVio
                         #endregion
 
                         progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                    }, FensaTia.Localization.Res.common_OnQuery, isCancelButtonVisible: true);
+                    }, FensaTia.Localization.Res.common_OnQuery);
 
                 }
                 else
@@ -1888,7 +1888,7 @@ namespace NorveVio
                         #endregion
 
                         progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                    }, FensaTia.Localization.Res.common_OnQuery, isCancelButtonVisible: true);
+                    }, FensaTia.Localization.Res.common_OnQuery);
                 }
 
 
@@ -2011,7 +2011,7 @@ namespace NorveVio
                         #endregion
 
                         progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                    }, FensaTia.Localization.Res.common_FileSave, isCancelButtonVisible: true);
+                    }, FensaTia.Localization.Res.common_FileSave);
                 }
 
 

@@ -357,7 +357,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
         base.OnManualView(obj);
 
         Overlay.RequestMenu(MenuType.MANUAL_WEB, 
-            manualLinkUrl: this.ManualLinkUrl);
+            loadParam: this.ManualLinkUrl);
     }
 
     private bool CanExcelExport(object obj) => true;
@@ -706,7 +706,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
             {
                 // The selected items are passed through the manualLinkUrl argument of RequestMenu.
-                await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, manualLinkUrl: items);
+                await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: items);
                 return;
             }
 

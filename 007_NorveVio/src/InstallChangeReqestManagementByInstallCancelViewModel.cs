@@ -867,7 +867,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, isAlwaysNew: false, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         #endregion
 
@@ -1094,7 +1094,7 @@ namespace NorveVio
                         );
 
                         progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
-                    }, isCancellable: true);
+                    });
                 }
                 else if (excelChoice.Value == DialogReturnType.APPLY)
                 {
@@ -1184,7 +1184,7 @@ namespace NorveVio
                             excelFilePath: filepath,
                             sheetName: "설치변경요청관리_설치취소",
                             keyValuePairs: null);
-                    }, isCancellable: true);
+                    });
                 }                
             }
             catch (Exception ex)
@@ -1263,7 +1263,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> itemList)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, isAlwaysNew: false, payLoadViewModel: itemList);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: itemList);
                 }
                 else
                 {
@@ -1426,7 +1426,7 @@ namespace NorveVio
 
                             }
                             progress?.Report($"{Localization.Res.common_End}");
-                        }, "신청", isCancellable: true);
+                        }, "신청");
                     }
                 }
                 else
@@ -1518,7 +1518,7 @@ namespace NorveVio
                                 });
                             }
                             progress?.Report($"{Localization.Res.common_End}");
-                        }, "승인", isCancellable: true);
+                        }, "승인");
 
                     }
                 }
@@ -1586,7 +1586,7 @@ namespace NorveVio
                             OkContents = $"{Localization.Res.common_Save}",
                         };
 
-                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, dialogVM: vm, isCloseButtonVisible: true);
+                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, targetViewModel: vm);
 
                         if (vm is not null && vm.IsOk == true)
                         {
@@ -1621,7 +1621,7 @@ namespace NorveVio
                                     });
                                 }
                                 progress?.Report($"{Localization.Res.common_End}");
-                            }, "승인", isCancellable: true);
+                            }, "승인");
                         }
                         else
                         {

@@ -612,7 +612,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, isModal: false, arg: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, asDialog: false, loadParam: ManualLinkUrl);
         }
         #region 명령
         private ICommand? _selectColumnCommand;
@@ -811,7 +811,7 @@ namespace NorveVio
                         UtilExcel.PagingExcelExport(filepath, "설치변경요청관리_설치맞교환", null, dt);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
-                    }, negotiable: true);
+                    });
                 }
                 else if (result == DialogReturnType.APPLY)
                 {// "전체 출력"
@@ -870,7 +870,7 @@ namespace NorveVio
                         await Task.Delay(10);
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "설치변경요청관리_설치맞교환");
 
-                    }, negotiable: true);
+                    });
                 }
             }
             catch (Exception ex)
@@ -938,7 +938,7 @@ namespace NorveVio
                 if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> items)
                 {// 선택항목 등록,수정
 
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, arg: items, isModal: false);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: items, asDialog: false);
 
                 }
                 else
@@ -1140,7 +1140,7 @@ namespace NorveVio
                                 });
                             }
                             progress?.Report(Res.common_End ?? "");
-                        }, "신청", negotiable: true);
+                        }, "신청");
                     }
                 }
                 else
@@ -1239,7 +1239,7 @@ namespace NorveVio
                                 });
                             }
                             progress?.Report(Res.common_End ?? "");
-                        }, "승인", negotiable: true);
+                        }, "승인");
                     }
                 }
                 else
@@ -1297,7 +1297,7 @@ namespace NorveVio
                         {
                             OkContents = Res.common_Save ?? ""
                         };
-                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, vm, isModal: true);
+                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, vm, asDialog: true);
                         if (vm is not null)
                         {
                             if (vm.IsOk == true)
@@ -1342,7 +1342,7 @@ namespace NorveVio
                                         });
                                     }
                                     progress?.Report(Res.common_End ?? "");
-                                }, "거절", negotiable: true);
+                                }, "거절");
                             }
                             else
                             {
@@ -1594,7 +1594,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_End ?? "");
 
-                    }, Res.common_OnQuery, negotiable: true);
+                    }, Res.common_OnQuery);
                 }
                 else
                 {

@@ -959,7 +959,7 @@ namespace NorveVio
                         System.Data.DataTable dt = UtilExcel.ConvertToDataTable(dics);
                         UtilExcel.PagingExcelExport(filepath, "설치변경요청관리_설치이전", dt: dt);
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
-                    }, requestTypeLabel: "", isCancellable: true, isDelayUpdate: true);
+                    }, message: "");
                     #endregion
                 }
                 else if (result.Value == DialogReturnType.APPLY)
@@ -1028,7 +1028,7 @@ namespace NorveVio
                         // The DataTable is built from everything gathered across all pages, then
                         // written in a single export.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "설치변경요청관리_설치이전");
-                    }, requestTypeLabel: "", isCancellable: true, isDelayUpdate: true);
+                    }, message: "");
                     #endregion
                 }
             }
@@ -1308,7 +1308,7 @@ namespace NorveVio
                             #endregion
 
                             progress?.Report($"{Res.common_End ?? ""}");
-                        }, requestTypeLabel: "신청", isCancellable: true, isDelayUpdate: true); // 적용 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
+                        }, message: "신청"); // 적용 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
                     }
                 }
                 else if (ov != null)
@@ -1406,7 +1406,7 @@ namespace NorveVio
                             }
 
                             progress?.Report($"{Res.common_End ?? ""}");
-                        }, requestTypeLabel: "승인", isCancellable: true, isDelayUpdate: true); // 저장 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
+                        }, message: "승인"); // 저장 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
                     }
                 }
                 else if (ov != null)
@@ -1517,7 +1517,7 @@ namespace NorveVio
                                     }
 
                                     progress?.Report($"{Res.common_End ?? ""}");
-                                }, requestTypeLabel: "거절", isCancellable: true, isDelayUpdate: true);
+                                }, message: "거절");
                             }
                             else
                             {
@@ -1792,7 +1792,7 @@ namespace NorveVio
                         // action.
                         await Task.Run(() => InstallChangeRequestListVM.PageQueryCommand.Execute(LastPageQueryParam));
                         progress?.Report($"{Res.common_End ?? ""}");
-                    }, requestTypeLabel: Res.common_OnQuery, isCancellable: true, isDelayUpdate: true); // 저장 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
+                    }, message: Res.common_OnQuery); // 저장 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
                 }
                 else
                 {

@@ -285,7 +285,7 @@ namespace NorveVio
         public override void OnManualView(object? obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
 

@@ -625,7 +625,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, url: ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         #region SelectColumn Method

@@ -493,7 +493,7 @@ namespace NorveVio
 
             // The customer view opens through the overlay menu request, so it is hosted like any
             // other menu screen rather than as a separate dialog.
-            IOverlayExtension.RequestMenu(Overlay, LanvoRix.MenuType.수용가별종합정보, loadParam: loadParam, sourceMethod: nameof(CellDoubleClick));
+            IOverlayExtension.RequestMenu(Overlay, LanvoRix.MenuType.수용가별종합정보, loadParam: loadParam, caller: nameof(CellDoubleClick));
 
             if (rowItem is not null)
             {

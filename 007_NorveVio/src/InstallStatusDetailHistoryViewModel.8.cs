@@ -203,10 +203,10 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     };
                     ///////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
                     await Overlay!.RequestMenu(
-                        targetMenuType: MenuType.단말기설치정보,
+                        targetMenu: MenuType.단말기설치정보,
                         paramDto: currRemoteInstallView,
                         parentMenuType: MenuType.NONE,
-                        callerName: nameof(OnInstallInfoManagementByRemoteUnitInstallView));
+                        caller: nameof(OnInstallInfoManagementByRemoteUnitInstallView));
                     ///////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
                     ShowInstallInfoManagementPopUp = false;
                 }
@@ -281,10 +281,10 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     };
                     /////////////////////////////////////////////////////////////////////
                     await Overlay!.RequestMenu(
-                        targetMenuType: MenuType.단말기설치정보,
+                        targetMenu: MenuType.단말기설치정보,
                         paramDto: currRemoteInstallView,
                         parentMenuType: MenuType.NONE,
-                        callerName: nameof(OnInstallInfoManagementByInstallInfoDetail));
+                        caller: nameof(OnInstallInfoManagementByInstallInfoDetail));
                     /////////////////////////////////////////////////////////////////////
                     ShowInstallInfoManagementPopUp = false;
                 }
@@ -364,10 +364,10 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     };
                     //////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
                     await MainVM!.RequestMenu(
-                        targetMenuType: MenuType.설치관리_설치변경요청관리_설치이전,
+                        targetMenu: MenuType.설치관리_설치변경요청관리_설치이전,
                         paramDto: tmpViewModel,
                         parentMenuType: MenuType.설치관리,
-                        callerName: nameof(OnInstallInfoManagementByInstallChangeRequest));
+                        caller: nameof(OnInstallInfoManagementByInstallChangeRequest));
                     //////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
                     ShowInstallInfoManagementPopUp = false;
                 }
@@ -443,10 +443,10 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     };
                     /////////////////////////////////////////////////////////////////////
                     await Overlay!.RequestMenu(
-                        targetMenuType: MenuType.단말기설치정보,
+                        targetMenu: MenuType.단말기설치정보,
                         paramDto: currRemoteInstallView,
                         parentMenuType: MenuType.NONE,
-                        callerName: nameof(OnInstallInfoManagementByInstallInfoChange));
+                        caller: nameof(OnInstallInfoManagementByInstallInfoChange));
                     /////////////////////////////////////////////////////////////////////
                     ShowInstallInfoManagementPopUp = false;
                 }

@@ -982,7 +982,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     EditMode = EditModeType.NEW
                 };
 
-                await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, parameter: workDtoParameter);
+                await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, loadParam: workDtoParameter);
 
 
             }
@@ -1074,7 +1074,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     EditMode = EditModeType.MODIFY
                 };
 
-                await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, parameter: workDtoParameter);
+                await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, loadParam: workDtoParameter);
 
                 return;
 
@@ -1141,7 +1141,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     };
 
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, parameter: queryDtoVM);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryDtoVM);
 
                 return;
             }
@@ -1205,7 +1205,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     };
 
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, parameter: paraMeter);
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: paraMeter);
 
                 }
                 else
@@ -1217,7 +1217,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                         MngType = mngType,
                     };
 
-                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, parameter: param);
+                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, loadParam: param);
                 }
 
 
@@ -1243,7 +1243,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
     public override void OnManualView(object obj)
     {
         base.OnManualView(obj);
-        Overlay.RequestMenu(MenuType.MANUAL_WEB, parameter: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
     }
     #endregion 메뉴얼
 

@@ -446,7 +446,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // Opens the detail menu at this screen's manual link.
-            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, customLink: this.ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, loadParam: this.ManualLinkUrl);
         }
 
         #region ExportExcel
@@ -768,8 +768,7 @@ namespace NorveVio
                             progress?.Report($"{Res.common_End}");
                         }
                         ,
-                        Res.common_AttachedFile, cancellable: true
-                    );
+                        Res.common_AttachedFile);
 
                     // The alert is shown after the progress overlay has finished, using whatever
                     // message the work set in LogStr.
@@ -816,7 +815,7 @@ namespace NorveVio
                 if (payload != null)
                 {
                     // Opens the modify menu with the selected items as its parameter.
-                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, param: payload);
+                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: payload);
                 }
                 else
                     this.Overlay.ToastAsync($"{Res.common_NoSelectedItems}");

@@ -39,6 +39,7 @@ using static FensaTia.ViewModelBase;
 
 using MelvaNex;
 
+using MainRes = FensaTia.Localization.Res;
 namespace NorveVio;
 
 public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : DialogViewModel

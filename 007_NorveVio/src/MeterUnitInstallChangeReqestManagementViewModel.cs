@@ -231,7 +231,7 @@ public class MeterUnitInstallChangeReqestManagementViewModel : BaseOverallViewMo
 	public override void OnManualView(object obj)
 	{
 		base.OnManualView(obj);
-		Overlay.RequestMenu(MenuType.MANUAL_WEB, manualUrl: ManualLinkUrl);
+		Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
     }
 
     async void OnSelectionChanged(object obj)

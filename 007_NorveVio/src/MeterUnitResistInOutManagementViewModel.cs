@@ -625,7 +625,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
         base.OnManualView(obj);
         // After the base behaviour, the manual is opened as a separate menu with ManualLinkUrl as
         // its parameter.
-        Overlay.RequestMenu(LanvoRix.MenuType.MANUAL_WEB, superMenuType: LanvoRix.MenuType.NONE, parameter: ManualLinkUrl);
+        Overlay.RequestMenu(LanvoRix.MenuType.MANUAL_WEB, fromMenu: LanvoRix.MenuType.NONE, loadParam: ManualLinkUrl);
     }
 
 

@@ -20,6 +20,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using static Grpc.Core.Metadata;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
 	//계량기 작업 동파 이력

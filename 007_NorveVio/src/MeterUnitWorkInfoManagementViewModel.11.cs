@@ -460,7 +460,7 @@ namespace NorveVio
                     }
 
                     progress?.Report(Res.common_End ?? string.Empty);
-                }, Res.common_OnQuery, isIgnoreInProgressOrEditWarning: true, isIgnoreEditWarnig: false);
+                }, Res.common_OnQuery);
 
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {

@@ -80,7 +80,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
             await this.RunActionInProgressAsync(async inprogress =>
 #pragma warning restore CS1998
             {
-            }, "통신시험", paramIsShowInProgress: true);
+            }, "통신시험");
             
             if ( !string.IsNullOrWhiteSpace(errorLog) )
             {
@@ -126,7 +126,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
             // The selected item is captured once so the menu receives the same object that passed
             // the check above.
             var suyongga = SelectedSuyongga;
-            await this.Overlay.RequestMenu(MenuType.통신원본분석, paramSelectedItem: suyongga);
+            await this.Overlay.RequestMenu(MenuType.통신원본분석, loadParam: suyongga);
         }
         catch (Exception e)
         {
@@ -185,7 +185,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
             var class_type = IsWorkReasonClose == true
                 ? MngTypeResult.계량기_폐전_완료
                 : MngTypeResult.계량기_교체설치_설치완료;
-            await this.Overlay.RequestMenu(MenuType.유지관리_작업사진촬영예시, paramSelectedItem: class_type);
+            await this.Overlay.RequestMenu(MenuType.유지관리_작업사진촬영예시, loadParam: class_type);
         }
         catch (Exception e)
         {
@@ -260,7 +260,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
 
                 // The viewer is disposed only after RequestMenu completes; an exception before
                 // that point goes to the catch below and skips the Dispose call.
-                await this.Overlay.RequestMenu(MenuType.IMAGE_VIEW, attachedFilesVM, paramSelectedItem: selectedFileItem);
+                await this.Overlay.RequestMenu(MenuType.IMAGE_VIEW, attachedFilesVM, loadParam: selectedFileItem);
 
                 attachedFilesVM?.Dispose();
                 attachedFilesVM = null;

@@ -532,7 +532,7 @@ namespace NorveVio
                             }
 
                             progress?.Report(Res.common_Query + ": " + Res.common_End);
-                        }, "계량기 작업정보 등록/수정", isThreadRun: true);
+                        }, "계량기 작업정보 등록/수정");
 
                         // A failed main save stops here. No repeat service request is filed, no
                         // lists are reloaded, and the window stays open so the user can retry.
@@ -642,7 +642,7 @@ namespace NorveVio
                                 }
 
                                 progress?.Report(Res.common_Query + ": " + Res.common_End);
-                            }, "AS재접수 요청 진행", isThreadRun: true);
+                            }, "AS재접수 요청 진행");
 
                             if (string.IsNullOrWhiteSpace(errorLog) == false)
                             {

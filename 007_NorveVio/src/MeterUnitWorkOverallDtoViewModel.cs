@@ -217,7 +217,7 @@ namespace NorveVio
 
                     progress?.Report(Res.common_Excel + ": " + Res.common_End);
 
-                }, asyncDisplay: true);
+                });
             }
             catch (Exception ex)
             {
@@ -259,7 +259,7 @@ namespace NorveVio
 
                 // The previous menu type is passed so the registration screen knows it was opened
                 // from this overview.
-                await MainVM.RequestMenu(MenuType.계량기사업등록관리, null, true, preMenuType: MenuType.계량기종합정보);
+                await MainVM.RequestMenu(MenuType.계량기사업등록관리, null, true, fromMenu: MenuType.계량기종합정보);
             }
             catch (Exception ex)
             {
@@ -291,7 +291,7 @@ namespace NorveVio
                 // The project id alone is passed as the menu parameter of the detail screen.
                 if (obj is ProjectInfoByMeterUnitDtoViewModel s)
                 {
-                    await MainVM.RequestMenu(MenuType.계량기사업등록관리_상세보기, preMenuParam: s.ProjectId);
+                    await MainVM.RequestMenu(MenuType.계량기사업등록관리_상세보기, loadParam: s.ProjectId);
                 }
                 
             }
@@ -392,8 +392,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_End ?? "");
                     },
-                   progressMessage: Res.common_OnQuery, asyncDisplay: true
-                   );
+                   message: Res.common_OnQuery);
                 }
                 else
                 {

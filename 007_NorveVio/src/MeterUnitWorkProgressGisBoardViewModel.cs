@@ -62,7 +62,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // 메뉴 유저 메뉴얼 문서
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, parameter: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         #endregion
 
@@ -199,7 +199,7 @@ namespace NorveVio
                 {
                     await Overlay.RequestMenu(
                         MenuType.계량기작업진행트랜드,
-                        parameter: queryfilter);
+                        loadParam: queryfilter);
                 }
             }
             catch (Exception ex)
@@ -484,7 +484,7 @@ namespace NorveVio
             }
             else
             {
-                await Overlay.RequestMenu(MenuType.계량기작업자별작업현황조회, parameter: queryfilter);
+                await Overlay.RequestMenu(MenuType.계량기작업자별작업현황조회, loadParam: queryfilter);
             }
         }
     }

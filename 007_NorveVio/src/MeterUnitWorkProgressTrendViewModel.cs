@@ -278,7 +278,7 @@ namespace NorveVio
 
                         // The history screen is opened without isCloseRequest, unlike the board
                         // and inquiry navigations.
-                        await Overlay.RequestMenu(eMenu: MenuType.계량기작업결과이력, loadParam: meterWorkHistoryParam);
+                        await Overlay.RequestMenu(targetMenu: MenuType.계량기작업결과이력, loadParam: meterWorkHistoryParam);
                     }
                 }
             }
@@ -303,7 +303,7 @@ namespace NorveVio
                 LogUtil.AddLog($"업무게시판: obj={obj}");
 
                 // This navigation is requested with isCloseRequest set.
-                await Overlay.RequestMenu(eMenu: MenuType.유지관리종합정보_업무관리게시판, isCloseRequest: true);
+                await Overlay.RequestMenu(targetMenu: MenuType.유지관리종합정보_업무관리게시판);
             }
             catch (Exception ex)
             {
@@ -326,7 +326,7 @@ namespace NorveVio
                 LogUtil.AddLog($"업무문의 등록: obj={obj}");
 
                 // This navigation is requested with isCloseRequest set, like the work board.
-                await Overlay.RequestMenu(eMenu: MenuType.업무관리게시판_문의_요청등록, isCloseRequest: true);
+                await Overlay.RequestMenu(targetMenu: MenuType.업무관리게시판_문의_요청등록);
             }
             catch (Exception ex)
             {
@@ -345,7 +345,7 @@ namespace NorveVio
 
             // Opens the manual screen with ManualLinkUrl as its load parameter, after the base
             // handling runs.
-            Overlay.RequestMenu(eMenu: MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
+            Overlay.RequestMenu(targetMenu: MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         public override async void InitiaizeVM([CallerMemberName] string caller = "")

@@ -439,7 +439,7 @@ namespace NorveVio
                         infoitemdic.Add("항목", $"{this.MeterRemainingDurabilityItemSelected.GetDisplayAttributeInfo(DisplayAttrType.NAME)}" ?? "");
                         UtilExcel.PagingExcelExport(filepath, $"계량기종합정보_기준별잔여내구연한현황", infoitemdic, toatlDt, true, false, false, "");
                         progress?.Report($"{FensaTia.Localization.Res.common_Excel}: " + FensaTia.Localization.Res.common_End);
-                    }, "", isUseDimmedOverlay: true);
+                    }, "");
                 }
 
                 else if (result == DialogReturnType.APPLY)
@@ -499,7 +499,7 @@ namespace NorveVio
                         var infoitemdic = new Dictionary<string, string>();
                         infoitemdic.Add("항목", $"{this.MeterRemainingDurabilityItemSelected.GetDisplayAttributeInfo(DisplayAttrType.NAME)}" ?? "");
                         await UtilExcel.AllRowExcelExport(toaldt, filepath, $"계량기종합정보_기준별잔여내구연한현황", infoitemdic);
-                    }, "", isUseDimmedOverlay: true);
+                    }, "");
                 }
             }
             catch (Exception ex)
@@ -604,7 +604,7 @@ namespace NorveVio
                     MeterDurabilityItem = this.MeterDurabilitySelected.Payload
                 };
                 // isParmaterLoad is false, so the passed parameter object is used as given.
-                await this.MainVM.RequestMenu(MenuType.계량기작업등록관리, isParmaterLoad: false, queryParameter: vm);
+                await this.MainVM.RequestMenu(MenuType.계량기작업등록관리, loadParam: vm);
 
             }
             catch (Exception ex)
@@ -713,7 +713,7 @@ namespace NorveVio
                         });
                         progress?.Report($"{FensaTia.Localization.Res.common_End}");
 
-                    }, FensaTia.Localization.Res.common_OnQuery, isUseDimmedOverlay: true);
+                    }, FensaTia.Localization.Res.common_OnQuery);
                 }
                 else
                 {

@@ -314,7 +314,7 @@ namespace NorveVio
                 }
 
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
             finally
             {
             }
@@ -344,7 +344,7 @@ namespace NorveVio
 
                 await QueryAsync(QueryParameterVM);
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
             finally
             {
             }
@@ -375,7 +375,7 @@ namespace NorveVio
                 ColumnSelectorVisible = !ColumnSelectorVisible;
                 _ = this.ColumnSelectorVM.DataGridColumnFilterListVM;
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
             finally
             {
             }
@@ -436,10 +436,10 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG, LogSrcType.PC);
                     // The combined list is handed to the bookmark menu, with this screen passed as
                     // the outer menu.
-                    MainVM.RequestMenu(MenuType.관심그룹, outerMenu: MenuType.계량기작업결과이력, newParameter: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.계량기작업결과이력, loadParam: bookmarkTargetItems);
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
             finally
             {
             }

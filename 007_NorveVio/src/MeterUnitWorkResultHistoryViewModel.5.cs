@@ -307,7 +307,7 @@ namespace NorveVio
 
                             }
                         }
-                    }, cancelButtonShow: true);
+                    });
                 }
             }
             catch (Exception ex)

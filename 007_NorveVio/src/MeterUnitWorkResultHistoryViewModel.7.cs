@@ -277,7 +277,7 @@ namespace NorveVio
                                     
                                     // The popup is hidden only after the navigation request
                                     // completes.
-                                    await overlay.RequestMenu(MenuType.계량기_작업정보, paramObj: queryParameter);
+                                    await overlay.RequestMenu(MenuType.계량기_작업정보, loadParam: queryParameter);
                                     ShowMeterUnitWorkInfoManagementPopUp = false; // 팝업 숨기기
                                 }
                                 else

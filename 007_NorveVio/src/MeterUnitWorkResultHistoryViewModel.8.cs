@@ -69,7 +69,7 @@ namespace NorveVio
 
                         // The work-info editor opens in View mode with the whole selected record
                         // passed along.
-                        await Overlay.RequestMenu(MenuType.계량기_작업정보, queryParameter: queryParameter);
+                        await Overlay.RequestMenu(MenuType.계량기_작업정보, loadParam: queryParameter);
                     }
                     else
                     {
@@ -186,7 +186,7 @@ namespace NorveVio
                             MeterWorkDate = meterUnitWorkDate,
                         };
 
-                        await Overlay.RequestMenu(MenuType.계량기_작업결과_변경, queryParameter: queryParameter);
+                        await Overlay.RequestMenu(MenuType.계량기_작업결과_변경, loadParam: queryParameter);
 
                     }
                     else

@@ -1,3 +1,4 @@
+using Res = FensaTia.Localization.Res;
 namespace NorveVio;
 
 /// <summary>

@@ -156,7 +156,7 @@ namespace NorveVio
             // The base handler runs first, and then the web help menu is requested with this
             // screen's manual link.
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, linkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         #endregion
 
@@ -214,12 +214,12 @@ namespace NorveVio
                 // progress display and the method returns without opening the group popup.
                 if (HasOnlyRemoveItems)
                 {
-                    LanvoRix.LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LanvoRix.LogType.DEBUG);
+                    LanvoRix.LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logType: LanvoRix.LogType.DEBUG);
 
                     // The result of the removal is stored in errorLog, but this method never reads
                     // it afterwards.
                     await RunActionInProgressAsync(
-                        actionAsync: async (progress) =>
+                        asyncAction: async (progress) =>
                         {
                             // "즐겨찾기" 해제(DB에서 삭제)
                             errorLog = await SetSuyonggaOnBookmark(onBookmark: false);
@@ -242,10 +242,10 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
 
-                    LanvoRix.LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LanvoRix.LogType.DEBUG);
+                    LanvoRix.LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logType: LanvoRix.LogType.DEBUG);
 
                     // 관심수용가 검색 팝업 제공
-                    MainVM.RequestMenu(MenuType.관심그룹, menuSource: MenuType.사진저장_기간별_계량기, parameter: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.사진저장_기간별_계량기, loadParam: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -306,7 +306,7 @@ namespace NorveVio
                     // that no memo is registered.
                     if(dummy.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, parameter: dummy);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: dummy);
                     }
                     else
                     {
@@ -321,7 +321,7 @@ namespace NorveVio
                     {
                         if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                         {
-                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, parameter: item);
+                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
                         }
                         else
                         {

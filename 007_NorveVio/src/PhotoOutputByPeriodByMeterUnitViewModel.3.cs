@@ -40,7 +40,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, callerName : nameof(OnExcelExport));
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, caller : nameof(OnExcelExport));
 
                 // dics is a shared field, reset on every export so rows from an earlier export are
                 // not written again; both the "current" and "all" branches append to it from
@@ -105,7 +105,7 @@ namespace NorveVio
                         UtilExcel.PagingExcelExport(filepath, "기간별사진저장", searchDicList, dt);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
-                    }, progressShowEnable: true);
+                    });
                 }
                 else if (result.Value == DialogReturnType.APPLY)
                 {
@@ -184,14 +184,14 @@ namespace NorveVio
                         await Task.Delay(10);
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "기간별사진저장");
 
-                    }, progressShowEnable: true);
+                    });
                 }
             }
             catch (Exception ex)
             {
                 // Every failure in the export, including save and conversion errors, is only
                 // logged, so the user gets no message here.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, callerName : nameof(OnExcelExport));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, caller : nameof(OnExcelExport));
             }
         }
         #endregion
@@ -211,7 +211,7 @@ namespace NorveVio
                 if (!CanQuery(obj))
                 { return; }
 
-                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, callerName : nameof(OnQuery));
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, caller : nameof(OnQuery));
 
                 // Company-role users must have both a project and a company mapping chosen; a zero
                 // id in either stops the query silently.
@@ -224,7 +224,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, callerName : nameof(OnQuery));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, caller : nameof(OnQuery));
             }
         }
 
@@ -257,7 +257,7 @@ namespace NorveVio
                 if (!this.CanPhotoView(obj))
                 { return; }
 
-                LogUtil.AddLog($"사진보기: obj={obj}", LogType.INFO, callerName : nameof(OnPhotoView));
+                LogUtil.AddLog($"사진보기: obj={obj}", LogType.INFO, caller : nameof(OnPhotoView));
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedItems)
                 {
@@ -413,7 +413,7 @@ namespace NorveVio
                         // The viewer opens modally, with the full grid list and the chosen row
                         // passed along so it can show that meter's context.
                         await this.Overlay.RequestMenu(
-                            menuType: MenuType.사진저장_기간별_계량기_사진보기,
+                            targetMenu: MenuType.사진저장_기간별_계량기_사진보기,
                             forceUseCustomMenuBindingNameOrIndex: filevm,
                             openAsModeless: false,
                             fromViewModelContext: MenuType.NONE,
@@ -434,7 +434,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, callerName : nameof(OnPhotoView));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, caller : nameof(OnPhotoView));
             }
         }
         // 기간별사진저장 : 사진저장

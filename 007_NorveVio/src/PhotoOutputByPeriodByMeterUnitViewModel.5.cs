@@ -39,7 +39,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"사진저장: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"사진저장: obj={obj}", logType: LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {
@@ -99,7 +99,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion
@@ -126,7 +126,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"전체사진저장: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"전체사진저장: obj={obj}", logType: LogType.INFO);
 
                 if (!SuyonggaTotalInfoListVM.Items.IsNullOrEmpty())
                 {
@@ -252,7 +252,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
             finally
             {
@@ -282,7 +282,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"수용가별이력: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"수용가별이력: obj={obj}", logType: LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {
@@ -310,7 +310,7 @@ namespace NorveVio
                     // are passed as given.
                     param.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12, true) { StartDate = extraInfoDeliveryQFVM.StartDate, EndDate = extraInfoDeliveryQFVM.EndDate };
 
-                    await Overlay.RequestMenu(menu: MenuType.수용가별종합정보, loadParam: param);
+                    await Overlay.RequestMenu(targetMenu: MenuType.수용가별종합정보, loadParam: param);
 
                     return;
                 }
@@ -319,7 +319,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion
@@ -343,7 +343,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"유지관리상세보기: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"유지관리상세보기: obj={obj}", logType: LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {
@@ -373,12 +373,12 @@ namespace NorveVio
                         if (mngType == MngType.AS요청 || mngType == MngType.AS승인 || mngType == MngType.AS거절 || mngType == MngType.AS처리 || mngType == MngType.AS이력)
                         {
                             var param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null) { TargetSuyonggaInfoList = suyonggaList, TargetSuyonggaInfo = suyonggaInfo, MaintenanceKey = maintenanceKey, };
-                            await Overlay.RequestMenu(menu: MenuType.AS요청게시판_상세, loadParam: param);
+                            await Overlay.RequestMenu(targetMenu: MenuType.AS요청게시판_상세, loadParam: param);
                         }
                         else
                         {
                             var param = new DetailViewMaintenanceBoardItemQueryParameterDtoViewModel(null) { SuyonggaTotalInfo = suyonggaInfo, MaintenanceKey = maintenanceKey, MngType = mngType };
-                            await Overlay.RequestMenu(menu: MenuType.유지관리게시판_상세보기, loadParam: param);
+                            await Overlay.RequestMenu(targetMenu: MenuType.유지관리게시판_상세보기, loadParam: param);
                         }
                     }
                     else
@@ -393,7 +393,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion
@@ -421,7 +421,7 @@ namespace NorveVio
             //한꺼번에 변경 요청건
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", type: LogType.INFO);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", logType: LogType.INFO);
 
                 // Only reload requests that list the maintenance board trigger a reload; other
                 // targets are ignored.
@@ -434,7 +434,7 @@ namespace NorveVio
             //수용가선택VM에서 수용가 선택시 수신
             MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", type: LogType.INFO);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", logType: LogType.INFO);
 
                 if (message is not null)
                 {

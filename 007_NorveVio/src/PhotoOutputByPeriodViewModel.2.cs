@@ -47,7 +47,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
 
         // The manual opens in a web popup pointed at this screen's manual link, after the base
         // handling runs.
-        Overlay.RequestMenu(MenuType.MANUAL_WEB, listParam: ManualLinkUrl, methodCallerName: nameof(OnManualView));
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl, caller: nameof(OnManualView));
     }
     #endregion
 
@@ -162,7 +162,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
 
                 LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
-                MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.준공사진저장_기간별, listParam: bookmarkTargetItems, methodCallerName: nameof(OnApplyInterestSuyongga));
+                MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.준공사진저장_기간별, loadParam: bookmarkTargetItems, caller: nameof(OnApplyInterestSuyongga));
             }
         }
         catch (Exception ex)
@@ -224,7 +224,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                 // says there is none.
                 if (target.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, listParam: target);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: target);
                 }
                 else
                 {
@@ -241,7 +241,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
             {
                 if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, listParam: item);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
                 }
                 else
                 {

@@ -100,7 +100,7 @@ namespace NorveVio
             int targetFileCount = attatchedFileList.Count();
             // The flags and the fail list are changed inside the background task. They are read
             // only after this await returns, when that work has finished.
-            await RunActionInProgressAsync(action: async (progress) =>
+            await RunActionInProgressAsync(asyncAction: async (progress) =>
             {
                 LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 

@@ -168,7 +168,7 @@ namespace NorveVio
                     UtilExcel.PagingExcelExport(filepath, "계량기사업정보관리", null, dataTable);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
-                }, addDefaultLog: true);
+                });
             }
             catch (Exception ex)
             {
@@ -294,7 +294,7 @@ namespace NorveVio
                     }
 
                     progress?.Report($"{Res.common_End}");
-                }, Res.common_OnQuery, addDefaultLog: true);
+                }, Res.common_OnQuery);
 
                 // The alert appears only after the progress overlay has finished, and only when
                 // some error text was collected.

@@ -25,6 +25,7 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Input;
 using BaseItemsControl = DorleZo.ItemsControlViewModel<NorveVio.ProjectProhibitListManagementQueryParameterDtoViewModel, NorveVio.SuyonggaTotalInfoDtoViewModel>;
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     /// <summary>
@@ -475,7 +476,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, updateUI: false, targetItem: ManualLinkUrl); // 메뉴변경은 꼭 RunActionInProgressAsync 바깥에서
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, targetItem: ManualLinkUrl); // 메뉴변경은 꼭 RunActionInProgressAsync 바깥에서
         }
         /// <summary>
         /// 열선택 RelayCommand Can 핸들러
@@ -566,7 +567,7 @@ namespace NorveVio
                         }
 
                         progress?.Report($"{Res.common_Delete}: {Res.common_End}");
-                    }, Res.common_BookmarkSuyongga, updateUI: true);
+                    }, Res.common_BookmarkSuyongga);
                 }
                 else
                 {
@@ -637,7 +638,7 @@ namespace NorveVio
                     // toast says no memo is registered.
                     if (selectedVM.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, updateUI: false, targetItem: selectedVM);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetItem: selectedVM);
                     }
                     else
                     {
@@ -648,7 +649,7 @@ namespace NorveVio
                 {
                     if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, updateUI: false, targetItem: item);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetItem: item);
                     }
                     else
                     {
@@ -738,7 +739,7 @@ namespace NorveVio
                         m_parms.Add("조회기간", QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") + "-" + QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd"));
                         UtilExcel.PagingExcelExport(filepath, "원격사업_지정금지_목록관리", m_parms, dt);
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
-                    }, "", updateUI: true);
+                    }, "");
                 }
                 else if (answer.Value == DialogReturnType.APPLY)
                 {
@@ -796,7 +797,7 @@ namespace NorveVio
                         await Task.Delay(10);
                         // 10000 is passed as the last argument to the full-row export.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "원격사업 지정금지 목록관리", null, 10000);
-                    }, "", updateUI: true);
+                    }, "");
                 }
             }
             catch (Exception ex)
@@ -864,7 +865,7 @@ namespace NorveVio
                 var items = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
                 if (items != null)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, updateUI: false, targetItem: items);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, targetItem: items);
                 }
                 else
                 {
@@ -973,7 +974,7 @@ namespace NorveVio
                             }
 
                             progress?.Report($"{Res.common_End}");
-                        }, Res.common_OnQuery, updateUI: true);
+                        }, Res.common_OnQuery);
 
                         // The error is shown only after the progress run has ended, so the alert
                         // does not appear under the busy overlay.
@@ -1048,7 +1049,7 @@ namespace NorveVio
                         StartDate = curQueryFilterItem.StartDate,
                         EndDate = curQueryFilterItem.EndDate
                     };
-                    await Overlay.RequestMenu(MenuType.수용가별종합정보, updateUI: false, targetItem: param);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, targetItem: param);
                 }
                 else
                 {
@@ -1120,7 +1121,7 @@ namespace NorveVio
                                 TargetSuyonggaInfoList = items,
                                 MaintenanceKey = mntKey
                             };
-                            await Overlay.RequestMenu(MenuType.AS요청게시판_상세, updateUI: false, targetItem: param1);
+                            await Overlay.RequestMenu(MenuType.AS요청게시판_상세, targetItem: param1);
                         }
                         else
                         {
@@ -1130,7 +1131,7 @@ namespace NorveVio
                                 MaintenanceKey = mntKey,
                                 MngType = mtngType
                             };
-                            await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, updateUI: false, targetItem: param);
+                            await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, targetItem: param);
                         }
                         
                     }
@@ -1323,7 +1324,7 @@ namespace NorveVio
                         });
 
                         progress?.Report($"{Res.common_End}");
-                    }, Res.common_OnQuery, updateUI: true);
+                    }, Res.common_OnQuery);
                 }
                 else
                 {//업무 로직상 발생 불가.
@@ -1443,7 +1444,7 @@ namespace NorveVio
                 }
 
                 progress?.Report($"{Res.common_End}");
-            }, Res.common_OnQuery, updateUI: true);
+            }, Res.common_OnQuery);
 
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
@@ -1643,7 +1644,7 @@ namespace NorveVio
                 }
 
                 progress?.Report($"{Res.common_End}");
-            }, Res.common_FileSave, updateUI: true);
+            }, Res.common_FileSave);
 
             // The completion toast is shown even when some files failed. The dialog below then
             // gives the split.

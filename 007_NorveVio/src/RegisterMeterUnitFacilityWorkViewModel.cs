@@ -1363,7 +1363,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 	public override void OnManualView(object? obj)
 	{
 		base.OnManualView(obj);
-		base.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, isBackNavigation: false, null, MenuType.NONE, base.ManualLinkUrl);
+		base.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, asDialog: false, null, MenuType.NONE, base.ManualLinkUrl);
 	}
 
 	public bool CanShowSuyonggaList(object? obj)
@@ -1379,7 +1379,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			{
 				return;
 			}
-			LogUtil.AddLog("수용가 목록 보기: " + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, isWriteLine: true, "OnShowSuyonggaList");
+			LogUtil.AddLog("수용가 목록 보기: " + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, callerInfoInNewLine: true, "OnShowSuyonggaList");
 			base.LogStr = null;
 			base.IsBusy = true;
 			// Only a list of customer summaries is accepted. Anything else is reported as no
@@ -1409,14 +1409,14 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			else
 			{
 				base.LogStr = Res.common_NoSelectedSuyongga;
-				LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnShowSuyonggaList");
+				LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "OnShowSuyonggaList");
 				DialogManager.Alert(base.Overlay, base.LogStr);
 			}
 			base.IsBusy = false;
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnShowSuyonggaList");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "OnShowSuyonggaList");
 			base.IsBusy = false;
 		}
 	}
@@ -1483,7 +1483,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 					// Zero matching records means the number is free. Any match means it is
 					// already in use.
 					int num = res.ResultData.DataList.Count();
-					LogUtil.AddLog($"successList={num}", LogType.DEBUG, LogSrcType.PC, isWriteLine: true, "OnSuyonggaNumDupCheck");
+					LogUtil.AddLog($"successList={num}", LogType.DEBUG, LogSrcType.PC, callerInfoInNewLine: true, "OnSuyonggaNumDupCheck");
 					// The "in use" message shows the number as entered with its mask, not the
 					// digits-only form that was queried.
 					errorLog = ((num <= 0) ? "등록 가능한 수용가 번호 입니다." : ("[" + SuyonggaManagementNumber + "]은(는) \r\n이미 사용중인 수용가 번호입니다."));
@@ -1492,13 +1492,13 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			}, Res.common_OnQuery);
 			if (!string.IsNullOrWhiteSpace(errorLog))
 			{
-				LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnSuyonggaNumDupCheck");
+				LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "OnSuyonggaNumDupCheck");
 				DialogManager.Alert(base.Overlay, errorLog);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnSuyonggaNumDupCheck");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "OnSuyonggaNumDupCheck");
 		}
 	}
 
@@ -1515,7 +1515,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			{
 				return;
 			}
-			LogUtil.AddLog($"정보수정 (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, isWriteLine: true, "OnEditInfo");
+			LogUtil.AddLog($"정보수정 (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, callerInfoInNewLine: true, "OnEditInfo");
 			if (EditMode == EditModeType.VIEW)
 			{
 				// Once the photo sheet has been printed out, the record can no longer be edited.
@@ -1537,7 +1537,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnEditInfo");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "OnEditInfo");
 		}
 	}
 
@@ -1554,13 +1554,13 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			{
 				return;
 			}
-			LogUtil.AddLog("사진 예시:", LogType.INFO, LogSrcType.PC, isWriteLine: true, "OnShowSamplePhoto");
+			LogUtil.AddLog("사진 예시:", LogType.INFO, LogSrcType.PC, callerInfoInNewLine: true, "OnShowSamplePhoto");
 			MngTypeResult photoType = MngTypeResult.NONE;
-			await MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, isBackNavigation: false, null, MenuType.NONE, photoType);
+			await MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, asDialog: false, null, MenuType.NONE, photoType);
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnShowSamplePhoto");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "OnShowSamplePhoto");
 		}
 	}
 
@@ -1577,7 +1577,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			{
 				return;
 			}
-			LogUtil.AddLog("사진 보기: 앵글밸브", LogType.INFO, LogSrcType.PC, isWriteLine: true, "OnPhotoShow");
+			LogUtil.AddLog("사진 보기: 앵글밸브", LogType.INFO, LogSrcType.PC, callerInfoInNewLine: true, "OnPhotoShow");
 			bool isBox = false;
 			// The photo viewer gets its own freshly built section. The dialog's section is not
 			// handed over, so what the viewer does with it does not touch the dialog's files.
@@ -1613,11 +1613,11 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			// The viewer's starting photo is looked up by FileKey in the copied list. If no key
 			// matches, it opens with null.
 			fileInfoViewModel = attatchedInputSectionVM.FileRawDataList.FirstOrDefault((FileInfoViewModel i) => i.FileKey == fileInfoViewModel.FileKey);
-			await base.Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedInputSectionVM, isBackNavigation: false, null, MenuType.NONE, fileInfoViewModel);
+			await base.Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedInputSectionVM, asDialog: false, null, MenuType.NONE, fileInfoViewModel);
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnPhotoShow");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "OnPhotoShow");
 		}
 	}
 
@@ -1634,7 +1634,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			{
 				return;
 			}
-			LogUtil.AddLog("사진 보기: 계량기함", LogType.INFO, LogSrcType.PC, isWriteLine: true, "OnPhotoShowByBox");
+			LogUtil.AddLog("사진 보기: 계량기함", LogType.INFO, LogSrcType.PC, callerInfoInNewLine: true, "OnPhotoShowByBox");
 			// Box photos are shown only when the target has a customer main key and a maintenance
 			// key.
 			if (TargetSuyonggaTotalInfo == null || TargetSuyonggaTotalInfo.SuyonggaInfo == null || string.IsNullOrWhiteSpace(TargetSuyonggaTotalInfo.SuyonggaInfo.SuyPkMain))
@@ -1676,12 +1676,12 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				string? fileKey = fileInfoViewModel.FileKey;
 				string customKey = fileInfoViewModel.CustomKey;
 				fileInfoViewModel = attatchedInputSectionVM.FileRawDataList.FirstOrDefault((FileInfoViewModel i) => i.FileKey == fileInfoViewModel.FileKey);
-				await base.Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedInputSectionVM, isBackNavigation: false, null, MenuType.NONE, fileInfoViewModel);
+				await base.Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedInputSectionVM, asDialog: false, null, MenuType.NONE, fileInfoViewModel);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnPhotoShowByBox");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "OnPhotoShowByBox");
 		}
 	}
 
@@ -1689,7 +1689,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 	{
 		try
 		{
-			LogUtil.AddLog(" " + base.OkContents, LogType.DEBUG, LogSrcType.PC, isWriteLine: true, "Ok");
+			LogUtil.AddLog(" " + base.OkContents, LogType.DEBUG, LogSrcType.PC, callerInfoInNewLine: true, "Ok");
 			DateTime nowDateTime = DateTime.Now;
 			UserItemInfo userInfo = UserInfo;
 			string errorLog = null;
@@ -1803,7 +1803,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				RunResult queryResult = res.QueryResult;
 				if (queryResult.IsSuccess)
 				{
-					LogUtil.AddLog($"IsSuccess={res.ResultData?.IsSuccess} / Data={res.ResultData?.Data}", LogType.DEBUG, LogSrcType.PC, isWriteLine: true, "Ok");
+					LogUtil.AddLog($"IsSuccess={res.ResultData?.IsSuccess} / Data={res.ResultData?.Data}", LogType.DEBUG, LogSrcType.PC, callerInfoInNewLine: true, "Ok");
 					// On success, other screens are asked to reload their meter-unit history list
 					// so that the new work shows up there.
 					DataReloadRequestMessageWithTarget<MenuType> message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
@@ -1830,7 +1830,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			// delegate has been awaited.
 			if (!string.IsNullOrWhiteSpace(errorLog))
 			{
-				LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "Ok");
+				LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "Ok");
 				DialogManager.Alert(base.Overlay, errorLog);
 				return;
 			}
@@ -1841,7 +1841,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "Ok");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "Ok");
 			base.LogStr = "";
 			base.IsBusy = false;
 		}
@@ -1916,7 +1916,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				if (!string.IsNullOrWhiteSpace(base.LogStr))
 				{
 					base.IsBusy = false;
-					LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryAsync");
+					LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "QueryAsync");
 					DialogManager.Alert(base.Overlay, base.LogStr);
 				}
 				return;
@@ -1985,12 +1985,12 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				return;
 			}
 			base.IsBusy = false;
-			LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryAsync");
+			LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "QueryAsync");
 			DialogManager.Alert(base.Overlay, base.LogStr);
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryAsync");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "QueryAsync");
 			base.IsBusy = false;
 		}
 		finally
@@ -2168,7 +2168,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				if (!string.IsNullOrWhiteSpace(base.LogStr))
 				{
 					base.IsBusy = false;
-					LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
+					LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "QueryPhotoAsync");
 					DialogManager.Alert(base.Overlay, base.LogStr);
 				}
 				return;
@@ -2204,11 +2204,11 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 							{
 								for (int j = 0; j < num3; j++)
 								{
-									LogUtil.AddLog($"i={j}", LogType.DEBUG, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
+									LogUtil.AddLog($"i={j}", LogType.DEBUG, LogSrcType.PC, callerInfoInNewLine: true, "QueryPhotoAsync");
 									FileInfoViewModel fileInfoViewModel = source.ElementAt(j);
 									if (fileInfoViewModel == null)
 									{
-										LogUtil.AddLog($"newItem({j}) is NULL!", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
+										LogUtil.AddLog($"newItem({j}) is NULL!", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "QueryPhotoAsync");
 										continue;
 									}
 									// A server image replaces the slot with the same FileIndex. An
@@ -2224,11 +2224,11 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 							{
 								for (int k = 0; k < num3; k++)
 								{
-									LogUtil.AddLog($"i={k}", LogType.DEBUG, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
+									LogUtil.AddLog($"i={k}", LogType.DEBUG, LogSrcType.PC, callerInfoInNewLine: true, "QueryPhotoAsync");
 									FileInfoViewModel fileInfoViewModel3 = source.ElementAt(k);
 									if (fileInfoViewModel3 == null)
 									{
-										LogUtil.AddLog($"newItem({k}) is NULL!", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
+										LogUtil.AddLog($"newItem({k}) is NULL!", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "QueryPhotoAsync");
 										continue;
 									}
 									FileInfoViewModel fileInfoViewModel4 = AttatchedInputSectionByBoxVM.FileRawDataList.FirstOrDefault((FileInfoViewModel i) => i != null && i.FileIndex == fileInfoViewModel3.FileIndex);
@@ -2271,12 +2271,12 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				return;
 			}
 			base.IsBusy = false;
-			LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
+			LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "QueryPhotoAsync");
 			DialogManager.Alert(base.Overlay, base.LogStr);
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "QueryPhotoAsync");
 			base.IsBusy = false;
 		}
 		finally
@@ -2403,7 +2403,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 					else
 					{
 						text = "FacilityType == null, EditMode != NEW";
-						LogUtil.AddLog(text, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "LoadAsync");
+						LogUtil.AddLog(text, LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "LoadAsync");
 						base.Overlay.ToastAsync(text);
 					}
 				}
@@ -2415,13 +2415,13 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			}
 			if (!string.IsNullOrWhiteSpace(base.LogStr))
 			{
-				LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "LoadAsync");
+				LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "LoadAsync");
 				DialogManager.Alert(base.Overlay, base.LogStr);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "LoadAsync");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, callerInfoInNewLine: true, "LoadAsync");
 			base.IsBusy = false;
 		}
 		finally

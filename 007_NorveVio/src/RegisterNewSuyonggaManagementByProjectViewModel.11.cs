@@ -106,8 +106,7 @@ namespace NorveVio
                         OkContents = Res.common_Register ?? "",
                     };
                     WindowBase? childWindow = await Overlay.RequestMenu(MenuType.사업별수용가등록관리_등록대상재확인,
-                        param1: frameVM,
-                        isSingleDetail: true,
+                        loadParam: frameVM,
                         param2: SelectedTargetSuyonggaList);
 
                     // Counts are only updated when the confirm window reports Ok. Either way, the
@@ -308,7 +307,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR, caller: "OnRegister");
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", logType: LogType.ERROR, caller: "OnRegister");
             }
         }
         #endregion
@@ -346,7 +345,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR, caller: "OnTargetClear");
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", logType: LogType.ERROR, caller: "OnTargetClear");
             }
         }
         #endregion

@@ -106,7 +106,7 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
-                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.사업별수용가등록관리_신규등록, bookmarkTargetItems, callerMember: "OnApplyInterestSuyongga");
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.사업별수용가등록관리_신규등록, bookmarkTargetItems, caller: "OnApplyInterestSuyongga");
                 }
             }
             catch (Exception ex)
@@ -160,7 +160,7 @@ namespace NorveVio
                     if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null
-                        , MenuType.NONE, targetItem, callerMember: "OnShowMemo");
+                        , MenuType.NONE, targetItem, caller: "OnShowMemo");
                     }
                     else
                     {
@@ -175,7 +175,7 @@ namespace NorveVio
                     if (row.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null
-                        , MenuType.NONE, row, callerMember: "OnShowMemo");
+                        , MenuType.NONE, row, caller: "OnShowMemo");
                     }
                     else
                     {

@@ -67,7 +67,7 @@ namespace NorveVio
                     // This call awaits until the confirmation overlay closes, and only then reads
                     // IsOk and the selection from vm. The selected rows are passed to it as the
                     // parameter.
-                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, transition: true, parameter: selectedItems);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, asDialog: true, loadParam: selectedItems);
                     if (vm != null)
                     {
                         // The outcome is only logged here, both for OK and for any other result.
@@ -137,7 +137,7 @@ namespace NorveVio
                     {
                         OkContents = $"{Res.common_CancelRegistered}({Res.common_Delete})",
                     };
-                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, transition: true, parameter: selectedItems);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, asDialog: true, loadParam: selectedItems);
                     if (vm != null)
                     {
                         if (vm.IsOk)
@@ -199,7 +199,7 @@ namespace NorveVio
                     {
                         OkContents = $"{Res.common_CancelInstall}({Res.common_Retrieve})",
                     };
-                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, transition: true, parameter: selectedItems);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, asDialog: true, loadParam: selectedItems);
                     if (vm != null)
                     {
                         if (vm.IsOk)

@@ -208,7 +208,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = selectedItem
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, param: param, caller: nameof(OnOverallBySuyongga));
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: param, caller: nameof(OnOverallBySuyongga));
             }
             catch (Exception ex)
             {

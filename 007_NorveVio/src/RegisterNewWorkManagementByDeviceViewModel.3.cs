@@ -88,9 +88,7 @@ namespace NorveVio
                         async (progress) =>
                         {
                         },
-                        FensaTia.Localization.Res.common_BookmarkSuyongga,
-                        supportCancellation: true, supportPercent: false, forceArtificialImplements: true
-                    );
+                        FensaTia.Localization.Res.common_BookmarkSuyongga);
                     return;
                 }
 
@@ -109,7 +107,7 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
                     // The menu request is started and not awaited, so this handler returns before
                     // the group selection finishes.
-                    _ = MainVM.RequestMenu(MenuType.관심그룹, targetType: MenuType.계량기작업등록관리_신규등록, payload: bookmarkTargetItems, caller: nameof(OnApplyInterestSuyongga));
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.계량기작업등록관리_신규등록, loadParam: bookmarkTargetItems, caller: nameof(OnApplyInterestSuyongga));
                     
                     
                 }
@@ -156,7 +154,7 @@ namespace NorveVio
                     // otherwise a warning toast is shown instead.
                     if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo) 
                     {
-                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetType: MenuType.NONE, payload: targetItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, fromMenu: MenuType.NONE, loadParam: targetItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
                         return;
                     }
                     (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
@@ -165,7 +163,7 @@ namespace NorveVio
                 {
                     if (singleItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetType: MenuType.NONE, payload: singleItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, fromMenu: MenuType.NONE, loadParam: singleItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
                         return;
                     }
                     (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
@@ -256,8 +254,7 @@ namespace NorveVio
 
                         progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
                     },
-                        String.Empty, supportCancellation: true, supportPercent: false, forceArtificialImplements: true
-                    ) ;
+                        String.Empty) ;
 
                     return;
 
@@ -328,7 +325,7 @@ namespace NorveVio
                         // converted into a single table only after the last page, so the whole
                         // result set is held in memory at once.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "계량기작업등록관리_신규등록");
-                    }, String.Empty, supportCancellation: true, supportPercent: false, forceArtificialImplements: true);
+                    }, String.Empty);
                     
                     return;
                 }

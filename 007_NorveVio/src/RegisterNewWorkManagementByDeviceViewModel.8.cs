@@ -92,7 +92,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         // screen can move between the rows the user sees.
         List<SuyonggaTotalInfoDtoViewModel> selItemList = SuyonggaTotalInfoListVM.ItemCollectionView.OfType<SuyonggaTotalInfoDtoViewModel>().ToList();
         SuyonggaTotalInfoDtoViewModel selItem = rowItem;
-        Overlay.RequestMenu(MenuType.수용가별종합정보, data: new OverallBySuyonggaQueryParameterDtoViewModel()
+        Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: new OverallBySuyonggaQueryParameterDtoViewModel()
         {
             SuyonggaTotalInfoList = selItemList,
             SelectedSuyonggaInfo = selItem

@@ -64,7 +64,7 @@ namespace NorveVio
 
             // Opens the help manual through the overlay using this view model's ManualLinkUrl,
             // tagged with this method as the caller.
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl, callerName: nameof(OnManualView));
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl, caller: nameof(OnManualView));
         }
 
         public override void Ok(object obj)

@@ -113,7 +113,6 @@ namespace NorveVio
             // Opens the manual page for the current tab. ManualLinkUrl is set each time the tab
             // changes.
             Overlay.RequestMenu(MenuType.MANUAL_WEB,
-                isSingleDetail: false,
                 param2: ManualLinkUrl);
         }
 
@@ -145,11 +144,11 @@ namespace NorveVio
                     // with it.
                     if (loadParamVM.SelectedProjectId <= 0)
                     {
-                        LogUtil.AddLog($"Invalid SelectedProjectId: {loadParamVM.SelectedProjectId}", type: LogType.WARN, caller: caller);
+                        LogUtil.AddLog($"Invalid SelectedProjectId: {loadParamVM.SelectedProjectId}", logType: LogType.WARN, caller: caller);
                     }
                     if (loadParamVM.SelectedProjectCompanyMapId <= 0)
                     {
-                        LogUtil.AddLog($"Invalid SelectedProjectCompanyMapId: {loadParamVM.SelectedProjectCompanyMapId}", type: LogType.WARN, caller: caller);
+                        LogUtil.AddLog($"Invalid SelectedProjectCompanyMapId: {loadParamVM.SelectedProjectCompanyMapId}", logType: LogType.WARN, caller: caller);
                     }
                     if (IsRegisterNewSuyonggaTabSelected)
                     {
@@ -176,7 +175,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
             }
 
             base.LoadAsync(loadParam, caller);

@@ -66,7 +66,7 @@ namespace NorveVio
 			base.OnManualView(obj);
 
 			//매뉴얼 뷰어 실행
-			Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
+			Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
 		}
 
 		/// <summary>
@@ -206,8 +206,7 @@ namespace NorveVio
 					}
 					progress?.Report(Res.common_End ?? "");
 				}, 
-				Res.common_OnQuery, 
-				isAllowCancel: true);
+				Res.common_OnQuery);
 			}
 			catch (Exception ex)
 			{

@@ -645,7 +645,7 @@ namespace NorveVio
                             throw new System.Reflection.TargetParameterCountException($"bookmarkTargetItems count is 0");
                         }
                         LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
-                        MainVM.RequestMenu(MenuType.관심그룹, null, targetVM: MenuType.원격단말기작업자별등록관리, sourceSelectedItems: bookmarkTargetItems);
+                        MainVM.RequestMenu(MenuType.관심그룹, null, fromMenu: MenuType.원격단말기작업자별등록관리, loadParam: bookmarkTargetItems);
                     }
                 }
             }
@@ -701,10 +701,9 @@ namespace NorveVio
 
                     await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기,
                         null,
-                        isSubVM: false,
                         sourceVM: null,
-                        targetVM: MenuType.NONE,
-                        sourceSelectedItems: selected);
+                        fromMenu: MenuType.NONE,
+                        loadParam: selected);
                     return;
                 }
                 else if (obj is SuyonggaTotalInfoDtoViewModel item)
@@ -717,10 +716,9 @@ namespace NorveVio
 
                     await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기,
                        null,
-                       isSubVM: false,
                        sourceVM: null,
-                       targetVM: MenuType.NONE,
-                       sourceSelectedItems: item);
+                       fromMenu: MenuType.NONE,
+                       loadParam: item);
                     return;
                 }
                 this.MainVM.ToastAsync(Res.common_NoSelectedItems);

@@ -472,7 +472,7 @@ namespace NorveVio
 
             // The manual window is opened with ManualLinkUrl as its message. The request is not
             // awaited, so this returns at once.
-            _ = Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, msg: ManualLinkUrl);
+            _ = Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, loadParam: ManualLinkUrl);
         }
         #endregion MANUAL
     
@@ -660,7 +660,7 @@ namespace NorveVio
                         // Waits for the fetch to finish before the list is checked and the viewer
                         // opens, so the viewer never shows a half-refreshed list. If Overlay is
                         // null, the await has no task to wait on.
-                        await overlay?.RunActionInProgressAsync(getFileInfoFinal, msg: Res.common_OnQuery, isCancelEnabled: true, isProgressVisible: false, isImportOverlayLogicItemVisible: false, isFloatInputTextBoxWindowVisible: true);
+                        await overlay?.RunActionInProgressAsync(getFileInfoFinal, message: Res.common_OnQuery, isFloatInputTextBoxWindowVisible: true);
 
                         if (string.IsNullOrWhiteSpace(LogStr) == false)
                         {
@@ -683,7 +683,7 @@ namespace NorveVio
                         {
                             // The viewer opens on the file the user picked, through fileToSearch,
                             // not on the first entry.
-                            await overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, false, fileToSearch: selectedFileItem);
+                            await overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, false, loadParam: selectedFileItem);
                         }
                     }
                 }
@@ -851,7 +851,7 @@ namespace NorveVio
                             }
                         }
 
-                        await overlay?.RunActionInProgressAsync(getFileInfoFinal, msg: Res.common_OnQuery, isCancelEnabled: true, isProgressVisible: false, isImportOverlayLogicItemVisible: false, isFloatInputTextBoxWindowVisible: true);
+                        await overlay?.RunActionInProgressAsync(getFileInfoFinal, message: Res.common_OnQuery, isFloatInputTextBoxWindowVisible: true);
 
                         if (string.IsNullOrWhiteSpace(LogStr) == false)
                         {
@@ -870,7 +870,7 @@ namespace NorveVio
 
                         if (overlay is not null)
                         {
-                            await overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, false, fileToSearch: selectedFileItem);
+                            await overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, false, loadParam: selectedFileItem);
                         }
                     }
                 }
@@ -924,13 +924,13 @@ namespace NorveVio
                 {
                     if (string.IsNullOrWhiteSpace(fileKey) == false)
                     {
-                        await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, msg: fileKey);
+                        await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, loadParam: fileKey);
                     }
                     else
                     {
                         if (string.IsNullOrWhiteSpace(remoteUnitCOmpanyName) == false)
                         {
-                            await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, msg: remoteUnitCOmpanyName);
+                            await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, loadParam: remoteUnitCOmpanyName);
                         }
                         else
                         {
@@ -942,7 +942,7 @@ namespace NorveVio
                 {
                     if (string.IsNullOrWhiteSpace(remoteUnitCOmpanyName) == false)
                     {
-                        await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, msg: remoteUnitCOmpanyName);
+                        await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, loadParam: remoteUnitCOmpanyName);
                     }
                     else
                     {

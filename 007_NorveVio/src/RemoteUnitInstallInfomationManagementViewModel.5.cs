@@ -225,7 +225,7 @@ namespace NorveVio
                 }
 
                 var param = SelectedSuyonggaByRemoteUnitSearch;
-                await Overlay.RequestMenu(MenuType.통신원본분석, param: param);
+                await Overlay.RequestMenu(MenuType.통신원본분석, loadParam: param);
             }
             catch (Exception ex)
             {
@@ -283,7 +283,7 @@ namespace NorveVio
                 LogUtil.AddLog($"예시사진보기: 4단계: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 var mngType = MngTypeResult.원격단말기_신규설치_설치완료;
-                await Overlay.RequestMenu(MenuType.유지관리_작업사진촬영예시, param: mngType);
+                await Overlay.RequestMenu(MenuType.유지관리_작업사진촬영예시, loadParam: mngType);
             }
             catch (Exception ex)
             {
@@ -348,7 +348,7 @@ namespace NorveVio
                     };
 
                     attatchedFilesVM.FileRawDataList.AddRange(fileRawDataList2);
-                    await Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, param: currentSelectedFileItem);
+                    await Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, loadParam: currentSelectedFileItem);
 
                     // The viewer model is disposed once the menu request finishes.
                     attatchedFilesVM?.Dispose();

@@ -616,8 +616,7 @@ namespace NorveVio
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
 
                     },
-                    $"",
-                    isIndeterminate: true);
+                    $"");
 
                 }
                 else if (ans.Value == DialogReturnType.NO)
@@ -694,8 +693,7 @@ namespace NorveVio
                             await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "계량기수용가연결관리", null, 10000);
 
                         },
-                        $"",
-                        isIndeterminate: true);
+                        $"");
                 }
             }
             catch (Exception e)
@@ -773,7 +771,7 @@ namespace NorveVio
                                 });
                             }
                             progress?.Report(Res.common_Query + ": " + Res.common_End);
-                        }, "연결해제", isIndeterminate: true);
+                        }, "연결해제");
                     }
                 }
             }
@@ -886,7 +884,7 @@ namespace NorveVio
                         });
                         progress?.Report(Res.common_End ?? "");
                     },
-                    $"{Res.common_OnQuery}", isIndeterminate: true);
+                    $"{Res.common_OnQuery}");
                 }
                 else
                 {

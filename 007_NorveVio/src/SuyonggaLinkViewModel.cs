@@ -847,7 +847,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // 웹 페이지 OPEN
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, withoutAdd: false, manualUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         #endregion Button command Functions
@@ -973,7 +973,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_Query + ": " + Res.common_End);
                     }
-                    , actionName: "연결"
+                    , message: "연결"
                     , useProgressDialog: true
                     , isOwnerDisableMode: false
                     );
@@ -1075,7 +1075,7 @@ namespace NorveVio
 
                             progress?.Report(Res.common_Query + ": " + Res.common_End);
                         }
-                        , actionName: "연결해제"
+                        , message: "연결해제"
                         , useProgressDialog: true
                         , isOwnerDisableMode: false
                         );
@@ -1360,7 +1360,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_Query + ": " + Res.common_End);
                     }
-                    , actionName: queryActionName
+                    , message: queryActionName
                     , useProgressDialog: true
                     , isOwnerDisableMode: false
                     );

@@ -114,7 +114,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
     public override void OnManualView(object obj)
     {
         base.OnManualView(obj);
-        Overlay.RequestMenu(MenuType.MANUAL_WEB, obj: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
     }
 
     #region [OnQueryFilter Region] ================
@@ -166,7 +166,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
 
             var query = QueryFilterVM.QueryFilterItems.First() as QueryFilterByWorkProgressGisBoardViewModel;
 
-            await Overlay.RequestMenu(MenuType.작업진행트렌드, obj: query);
+            await Overlay.RequestMenu(MenuType.작업진행트렌드, loadParam: query);
         }
         catch (Exception e)
         {
@@ -369,7 +369,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
                             errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
                         }
                     }
-                }, Res.common_OnQuery, isPreventTabMovement: true);
+                }, Res.common_OnQuery);
             }
             else // QueryFilterByWorkProgressGisBoardViewModel loadParam 파라미터타입 불일치(비정상 호출)
             {
@@ -502,7 +502,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
                 SelectedProjectCompanyMapId = queryfilter.SelectedCompany.Payload.BuildCompanyId
             };
 
-            await Overlay.RequestMenu(MenuType.설치현황상세내역, obj: parameterVM);
+            await Overlay.RequestMenu(MenuType.설치현황상세내역, loadParam: parameterVM);
         }
     }
     #endregion [End Method Implements Region]

@@ -111,7 +111,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
     {
         base.OnManualView(obj);
 
-        this.Overlay.RequestMenu(MenuType.MANUAL_WEB, menuParam: base.ManualLinkUrl);
+        this.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: base.ManualLinkUrl);
     }
 
     #endregion
@@ -192,7 +192,6 @@ public class WorkProgressTrendViewModel : DialogViewModel
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                 },
-                isQuery: true,
                 useBottomScroll: false,
                 isBackground: true
             );
@@ -586,7 +585,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
 
                 await RunActionInProgressAsync
                 (
-                    action: async (progress) =>
+                    asyncAction: async (progress) =>
                     {
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
