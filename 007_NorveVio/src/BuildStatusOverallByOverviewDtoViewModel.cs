@@ -194,8 +194,8 @@ namespace NorveVio
                 _workStatusOverviewByDayChartVM.ClearAxesX();
                 _workStatusOverviewByDayChartVM.ClearAxesY();
 
-                _workStatusOverviewByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, axisAlignment: ChartAxisAlignment.Bottom, visibility: Visibility.Collapsed, nameBinding: "XDataDateTime", unit: "", srcFormatDate: "dd일", srcFormatTime: "HH시mm분");
-                _workStatusOverviewByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, axisAlignment: ChartAxisAlignment.Left, nameBinding: "YDataRxMeterRate", unit: "", axisLabelFmt: "###0'%'", srcFormatTime: "HH시mm분ss초");
+                _workStatusOverviewByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, axisAlignment: ChartAxisAlignment.Bottom, axisVisible: Visibility.Collapsed, axisId: "XDataDateTime", axisTitle: "", textFormatting: "dd일", subTextFormatting: "HH시mm분");
+                _workStatusOverviewByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, axisAlignment: ChartAxisAlignment.Left, axisId: "YDataRxMeterRate", axisTitle: "", textFormatting: "###0'%'", subTextFormatting: "HH시mm분ss초");
                 // Series are cleared before the null check, so a null overview leaves an empty
                 // chart with axes rather than the previous day's series.
                 _workStatusOverviewByDayChartVM.ClearRenderableSeriesVM();
@@ -226,26 +226,22 @@ namespace NorveVio
                 // the same percent-formatted y axis declared above.
                 _workStatusOverviewByDayChartVM.InsertXyDataSeries(
                         SeriesChartDataType.DateTimeInt,
-                        xDataSeries: xDataSeries,
-                        yDataSeries: yDataWorkerCount,
-                        toolTipMetadata: toolTipMetadataWokerCount,
+                        xData: xDataSeries,
+                        yData: yDataWorkerCount,
+                        metaData: toolTipMetadataWokerCount,
                         ChartGraphType.Line,
                         brushCommItemNormalBackground, brushCommItemNormalBackground.Color,
-                        "작업자수",
-                        srcFormatDate: "",
-                        srcFormatTime: "");
+                        "작업자수");
 
 
                 _workStatusOverviewByDayChartVM.InsertXyDataSeries(
                     SeriesChartDataType.DateTimeInt,
-                    xDataSeries: xDataSeries,
-                    yDataSeries: yDataInstallCount,
-                    toolTipMetadata: toolTipMetadataInceptCount,
+                    xData: xDataSeries,
+                    yData: yDataInstallCount,
+                    metaData: toolTipMetadataInceptCount,
                     ChartGraphType.Bar,
                     brushMeterRateItemNormalBackground, brushMeterRateItemNormalBackground.Color,
-                    FensaTia.Localization.Res.common_InstallDone + "(일)",
-                    srcFormatDate: "",
-                    srcFormatTime: "");
+                    FensaTia.Localization.Res.common_InstallDone + "(일)");
 
                 return _workStatusOverviewByDayChartVM;
             }
@@ -356,8 +352,8 @@ namespace NorveVio
                 _commStatusAnalysisByDayChartVM.ClearAxesX();
                 _commStatusAnalysisByDayChartVM.ClearAxesY();
 
-                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, axisAlignment: ChartAxisAlignment.Bottom, visibility: Visibility.Collapsed, nameBinding: "XDataDateTime", unit: "", srcFormatDate: "dd일", srcFormatTime: "HH시mm분");
-                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, axisAlignment: ChartAxisAlignment.Left, nameBinding: "YDataRxMeterRate", unit: "", axisLabelFmt: "###0'%'", srcFormatTime: "HH시mm분ss초");
+                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, axisAlignment: ChartAxisAlignment.Bottom, axisVisible: Visibility.Collapsed, axisId: "XDataDateTime", axisTitle: "", textFormatting: "dd일", subTextFormatting: "HH시mm분");
+                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, axisAlignment: ChartAxisAlignment.Left, axisId: "YDataRxMeterRate", axisTitle: "", textFormatting: "###0'%'", subTextFormatting: "HH시mm분ss초");
                 _commStatusAnalysisByDayChartVM.ClearRenderableSeriesVM();
 
                 // A null communication overview yields a chart with axes but no series.
@@ -381,38 +377,32 @@ namespace NorveVio
 
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
                         SeriesChartDataType.DateTimePercent,
-                        xDataSeries: xDataSeries,
-                        yDataSeries: yDataMeterRate,
-                        toolTipMetadata: toolTipMetadataNormal,
+                        xData: xDataSeries,
+                        yData: yDataMeterRate,
+                        metaData: toolTipMetadataNormal,
                         ChartGraphType.Line,
                         brushMeterRateItemNormalBackground, brushMeterRateItemNormalBackground.Color,
-                        FensaTia.Localization.Res.common_MeterRate,
-                        srcFormatDate: "",
-                        srcFormatTime: "");
+                        FensaTia.Localization.Res.common_MeterRate);
 
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
                         SeriesChartDataType.DateTimePercent,
-                        xDataSeries: xDataSeries,
-                        yDataSeries: yDataReceiveRate,
-                        toolTipMetadata: toolTipMetadataNormal,
+                        xData: xDataSeries,
+                        yData: yDataReceiveRate,
+                        metaData: toolTipMetadataNormal,
                         ChartGraphType.Line,
                         brushReceiveRateItemNormalBackground, brushReceiveRateItemNormalBackground.Color,
-                        FensaTia.Localization.Res.common_ReceiveRate,
-                        srcFormatDate: "",
-                        srcFormatTime: "");
+                        FensaTia.Localization.Res.common_ReceiveRate);
 
                 // The communication rate is drawn as bars under the meter-rate and receive-rate
                 // lines; insertion order sets the series order in the chart.
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
                         SeriesChartDataType.DateTimePercent,
-                        xDataSeries: xDataSeries,
-                        yDataSeries: yDataCommunicationRate,
-                        toolTipMetadata: toolTipMetadataNormal,
+                        xData: xDataSeries,
+                        yData: yDataCommunicationRate,
+                        metaData: toolTipMetadataNormal,
                         ChartGraphType.Bar,
                         brushCommItemNormalBackground, brushCommItemNormalBackground.Color,
-                        FensaTia.Localization.Res.common_CommunicationRate,
-                        srcFormatDate: "",
-                        srcFormatTime: "");
+                        FensaTia.Localization.Res.common_CommunicationRate);
 
                 return _commStatusAnalysisByDayChartVM;
             }

@@ -191,12 +191,12 @@ namespace NorveVio
                                     // Placeholder labels use ratio 0 and non-integer formatting;
                                     // InstallStatusByCompanyRefresh later sets integer formatting
                                     // on whatever labels are bound.
-                                    this.InstallStatusByProjectCompany.BuildStatusInfo.RegisteredCountForModLabelVM = new LabelValueRatioItemViewModel(label: common_RegisterCount, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.RegisterCount, LabelWidth = 64 };
-                                    this.InstallStatusByProjectCompany.BuildStatusInfo.ReplaceReadyForModLabelVM = new LabelValueRatioItemViewModel(label: common_ReplacementWaiting, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallWaitingReplacement, LabelWidth = 64 };
-                                    this.InstallStatusByProjectCompany.BuildStatusInfo.InstallPossibleForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallAvailable, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallAvailable, LabelWidth = 64 };
-                                    this.InstallStatusByProjectCompany.BuildStatusInfo.InstallHoldForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallHold, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallHold, LabelWidth = 64 };
-                                    this.InstallStatusByProjectCompany.BuildStatusInfo.InstalledForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDone, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallDone, LabelWidth = 64 };
-                                    this.InstallStatusByProjectCompany.BuildStatusInfo.CheckingForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDoneAndCheck, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallDoneAndCheck, LabelWidth = 64 };
+                                    this.InstallStatusByProjectCompany.BuildStatusInfo.RegisteredCountForModLabelVM = new LabelValueRatioItemViewModel(label: common_RegisterCount, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.RegisterCount, LabelWidth = 64 };
+                                    this.InstallStatusByProjectCompany.BuildStatusInfo.ReplaceReadyForModLabelVM = new LabelValueRatioItemViewModel(label: common_ReplacementWaiting, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.InstallWaitingReplacement, LabelWidth = 64 };
+                                    this.InstallStatusByProjectCompany.BuildStatusInfo.InstallPossibleForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallAvailable, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.InstallAvailable, LabelWidth = 64 };
+                                    this.InstallStatusByProjectCompany.BuildStatusInfo.InstallHoldForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallHold, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.InstallHold, LabelWidth = 64 };
+                                    this.InstallStatusByProjectCompany.BuildStatusInfo.InstalledForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDone, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.InstallDone, LabelWidth = 64 };
+                                    this.InstallStatusByProjectCompany.BuildStatusInfo.CheckingForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDoneAndCheck, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.InstallDoneAndCheck, LabelWidth = 64 };
                                 }
                             }
                             else
@@ -285,12 +285,12 @@ namespace NorveVio
                             /// init
                             if (this.InstallStatusByProject.BuildStatusInfo != null)
                             {
-                                this.InstallStatusByProject.BuildStatusInfo.RegisteredCountForModLabelVM = new LabelValueRatioItemViewModel(label: common_RegisterCount, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.RegisterCount, LabelWidth = 64 };
-                                this.InstallStatusByProject.BuildStatusInfo.ReplaceReadyForModLabelVM = new LabelValueRatioItemViewModel(label: common_ReplacementWaiting, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallWaitingReplacement, LabelWidth = 64 };
-                                this.InstallStatusByProject.BuildStatusInfo.InstallPossibleForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallAvailable, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallAvailable, LabelWidth = 64 };
-                                this.InstallStatusByProject.BuildStatusInfo.InstallHoldForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallHold, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallHold, LabelWidth = 64 };
-                                this.InstallStatusByProject.BuildStatusInfo.InstalledForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDone, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallDone, LabelWidth = 64 };
-                                this.InstallStatusByProject.BuildStatusInfo.CheckingForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDoneAndCheck, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallDoneAndCheck, LabelWidth = 64 };
+                                this.InstallStatusByProject.BuildStatusInfo.RegisteredCountForModLabelVM = new LabelValueRatioItemViewModel(label: common_RegisterCount, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.RegisterCount, LabelWidth = 64 };
+                                this.InstallStatusByProject.BuildStatusInfo.ReplaceReadyForModLabelVM = new LabelValueRatioItemViewModel(label: common_ReplacementWaiting, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.InstallWaitingReplacement, LabelWidth = 64 };
+                                this.InstallStatusByProject.BuildStatusInfo.InstallPossibleForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallAvailable, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.InstallAvailable, LabelWidth = 64 };
+                                this.InstallStatusByProject.BuildStatusInfo.InstallHoldForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallHold, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.InstallHold, LabelWidth = 64 };
+                                this.InstallStatusByProject.BuildStatusInfo.InstalledForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDone, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.InstallDone, LabelWidth = 64 };
+                                this.InstallStatusByProject.BuildStatusInfo.CheckingForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDoneAndCheck, value: "-----", ratio: 0, ratioUnit: "전") { DataColorType = DataColorType.InstallDoneAndCheck, LabelWidth = 64 };
                             }
 
                             // errorLog, the result code, its display error code and the reason are
@@ -385,7 +385,7 @@ namespace NorveVio
                         // Every call restarts at page 1 with 100 rows; the previous page position
                         // is not kept. AsAsync=false marks the paging query to run synchronously,
                         // which is why it is wrapped in Task.Run.
-                        var lastPageQueryParam = new PaginationQueryItemViewModel<SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel>(pageMoveType: PageMoveType.FirstPage, currentPageIndex: 0, pageIndex: 1, pageSize: 100, QueryParameterVM) { AsAsync = false };
+                        var lastPageQueryParam = new PaginationQueryItemViewModel<SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel>(pageMoveType: PageMoveType.FirstPage, currentPageIndex: 0, targetPageIndex: 1, itemsPerPageCount: 100, QueryParameterVM) { AsAsync = false };
                         // Stored so the paging command and later page moves can reuse the same
                         // parameters.
                         this.LastPageQueryParam = lastPageQueryParam;

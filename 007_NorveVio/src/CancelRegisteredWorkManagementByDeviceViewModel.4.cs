@@ -524,7 +524,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
                     // Every query starts again from page 1 with 100 rows per page, using the
                     // current QueryParameterVM. The loadParam argument is only type-checked.
                     PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel> param = new(PageMoveType.InitPage, 0
-                        , SelectedPageIndex: 1, PageSize: 100, QueryParam: QueryParameterVM) { AsAsync = false };
+                        , targetPageIndex: 1, itemsPerPageCount: 100, payload: QueryParameterVM) { AsAsync = false };
                     // The request is kept in LastPageQueryParam so later page moves can reuse the
                     // same criteria.
                     LastPageQueryParam = param;

@@ -122,7 +122,7 @@ namespace NorveVio
                     await (this.ParentViewModel as IOverlay ?? this.Overlay).RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog(log: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -147,7 +147,7 @@ namespace NorveVio
                                 
                                     IEnumerable<SuyonggaTotalInfoDtoViewModel> successList = result.ResultData.SuccessList;
                                     IEnumerable<SuyonggaTotalInfoDtoViewModel> failList = result.ResultData.FailList;
-                                    LogUtil.AddLog(title: $"successList={successList.Count()} / failList={failList.Count()}");
+                                    LogUtil.AddLog(log: $"successList={successList.Count()} / failList={failList.Count()}");
                                     SuyonggaTotalInfoListVM.AllCheckToggleCommand.Execute(false);
                                     SelectedTargetSuyonggaList = null;
                                     TargetDataVM = null;
@@ -267,7 +267,7 @@ namespace NorveVio
                     await (this.ParentViewModel as IOverlay).RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog(log: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -419,7 +419,7 @@ namespace NorveVio
                 await RunActionInProgressAsync(async progress =>
                 {
 
-                    LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                    LogUtil.AddLog(log: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin ?? "");
 

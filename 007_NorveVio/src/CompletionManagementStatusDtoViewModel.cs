@@ -181,7 +181,7 @@ namespace NorveVio
                     var yDataCount = CommChargeChangeStatusSeries.SelectMany(i=>i.IspCommTypeRmCountList).Where(c=> c.ItemId == type.Key.ItemId).Select(i => (int)(i.Cnt1));
                     _commChargeChangeStatusChartVM.InsertXyDataSeries<DateTime, int>
                         ( SeriesChartDataType.DateTimeInt, xDatetems, yDataCount, toolTipProviderCountUnit
-                        , ChartGraphType.Bar, brush, brush.Color, type.Key.ItemName, "YDataCount", "YDataCount", format: false);
+                        , ChartGraphType.Bar, brush, brush.Color, type.Key.ItemName, "YDataCount", "YDataCount");
                 }
                 // The charge series is inserted after the count bars and is tied to the left axis,
                 // while the counts use the right axis.

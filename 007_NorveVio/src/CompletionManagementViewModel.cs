@@ -898,7 +898,7 @@ namespace NorveVio
 					progress?.Report($"사업내용 조회");
 					// Dummy entries are included here even though the lists on this screen exclude
 					// them.
-					DataQueryResult<ProjectContentDtoViewModel> projectContentDataResult = await MainVM.FundamentalDataQueryProjectContent(selectedProjectId, selectedProjectCompanyMapId, isDummyContained: true);
+					DataQueryResult<ProjectContentDtoViewModel> projectContentDataResult = await MainVM.FundamentalDataQueryProjectContent(selectedProjectId, selectedProjectCompanyMapId);
 					if (projectContentDataResult.QueryResult.IsSuccess)
 					{
 						ProjectInfoSummaryVM.ProjectContentInfo = projectContentDataResult.ResultData;

@@ -587,7 +587,6 @@ namespace NorveVio
             },
             FensaTia.Localization.Res.common_OnQuery,
             true,
-            dontClearNotificationLogTypeList: false,
             dontClearIsAttentionRequired: true);
 
             if (!string.IsNullOrWhiteSpace(errorLog))
@@ -927,7 +926,6 @@ namespace NorveVio
                 },
                 FensaTia.Localization.Res.common_OnQuery,
                 true,
-                dontClearNotificationLogTypeList: false,
                 dontClearIsAttentionRequired: true);
 
                 // This checks LogStr, not the local errorLog, so failures recorded in errorLog
@@ -1097,7 +1095,6 @@ namespace NorveVio
                         },
                         FensaTia.Localization.Res.common_OnQuery,
                         true,
-                        dontClearNotificationLogTypeList: false,
                         dontClearIsAttentionRequired: true);
                     }
                 }

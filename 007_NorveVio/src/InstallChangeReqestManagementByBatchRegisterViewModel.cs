@@ -834,7 +834,7 @@ namespace NorveVio
                             // Page indexes start at 1 here, matching Enumerable.Range(1,
                             // totalpage). The page size must stay 500 to agree with the divisor
                             // above.
-                            PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, pageIndex: i, pageSize: 500, QueryParameterVM) { AsAsync = true };
+                            PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, targetPageIndex: i, itemsPerPageCount: 500, QueryParameterVM) { AsAsync = true };
                             
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                             DataQueryResult<PaginationQueryResultItemViewModel<HistoryByRmUnitMaintenanceDtoViewModel>> result_ = await MainVM.DataQueryInstallChangeByRequestManagementList(pageQuery, false);
@@ -1719,7 +1719,7 @@ namespace NorveVio
                         // Every query restarts at page 1 with 100 rows. It is synchronous inside
                         // Task.Run (AsAsync = false) so the progress overlay stays up until the
                         // page is loaded.
-                        PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, pageIndex: 1, pageSize: 100, queryParameter: QueryParameterVM) { AsAsync = false };
+                        PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, targetPageIndex: 1, itemsPerPageCount: 100, payload: QueryParameterVM) { AsAsync = false };
                         // This saved parameter is later replaced in ItemsLoaded by the list's own
                         // PageQueryDelegateParameter, which keeps it in step with paging done from
                         // the list control.

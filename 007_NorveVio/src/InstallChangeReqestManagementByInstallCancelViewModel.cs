@@ -1027,8 +1027,7 @@ namespace NorveVio
                     NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
                     null,
                     false,
-                    isCloseButtonVisible: false,
-                    btnNames: new List<string> { "현재", "전체", "취소" }
+                    altButtonTextList: new List<string> { "현재", "전체", "취소" }
                     );
 
                 if (excelChoice.Value == DialogReturnType.OK)
@@ -1085,13 +1084,10 @@ namespace NorveVio
                         DataTable exportData = UtilExcel.ConvertToDataTable(dics);
 
                         UtilExcel.PagingExcelExport(
-                            excelFilePath: filepath,
-                            sheetName: "설치변경요청관리_설치취소",
-                            keyValuePairs: null,
-                            anyDataTable: exportData,
-                            isValueFill: true,
-                            isValueAllReplace: false
-                        );
+                            path: filepath,
+                            title: "설치변경요청관리_설치취소",
+                            subTitle: null,
+                            table: exportData);
 
                         progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
                     });
@@ -2178,7 +2174,7 @@ namespace NorveVio
             LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}");
             var lastItem = e.Items.FirstOrDefault();
 
-            InstallChangeRequestListVM.PaginationInfo = InstallChangeRequestListVM.CheckedItems.Select(i => i.Payload.TaskType).AggregatedPrint(false, ",", itemName: "항목");
+            InstallChangeRequestListVM.PaginationInfo = InstallChangeRequestListVM.CheckedItems.Select(i => i.Payload.TaskType).AggregatedPrint(false, ",", unit: "항목");
         }
 
         /// <summary>

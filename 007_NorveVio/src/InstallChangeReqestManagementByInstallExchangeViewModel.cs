@@ -769,8 +769,8 @@ namespace NorveVio
                 dics = new List<Dictionary<string, string>>();
                 var result = DialogManager.ConfirmAlt(Overlay,
                     Localization.Res.app_ExcelExportTypeQuestion,
-                    buttons: new List<String> { "현재", "전체", "취소" },
-                    icon: MessageBoxIconType.INFO);
+                    altButtonTextList: new List<String> { "현재", "전체", "취소" },
+                    iconType: MessageBoxIconType.INFO);
                 // Button1 is the first caption, "현재", and runs the current-page export.
                 if (result == DialogReturnType.OK)
                 {// "현재 출력"
@@ -1456,7 +1456,7 @@ namespace NorveVio
             if (!String.IsNullOrWhiteSpace(LogStr))
             {
                 LogUtil.AddLog(LogStr, LogType.ERROR);
-                DialogManager.Alert(Overlay, LogStr, resultCode: null);
+                DialogManager.Alert(Overlay, LogStr);
             }
         }
 
@@ -1612,7 +1612,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
-                    DialogManager.Alert(Overlay, LogStr, resultCode: null);
+                    DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception e)
@@ -1942,7 +1942,7 @@ namespace NorveVio
                 errLog = result.Reason;
                 _ = BeginInvoke(() =>
                 {
-                    DialogManager.Alert(Overlay, errLog, resultCode: null);
+                    DialogManager.Alert(Overlay, errLog);
                 });
             }
         }

@@ -912,8 +912,8 @@ namespace NorveVio
 
 
                 DialogReturnType? result = DialogManager.ConfirmAlt(Overlay,
-                    Localization.Res.app_ExcelExportTypeQuestion, items: new List<string> { "현재", "전체", "취소" },
-                    messageBoxIconType: MessageBoxIconType.INFO);
+                    Localization.Res.app_ExcelExportTypeQuestion, altButtonTextList: new List<string> { "현재", "전체", "취소" },
+                    iconType: MessageBoxIconType.INFO);
 
                 // First corresponds to the first button, "현재", which exports only the rows
                 // currently loaded in the list.
@@ -957,7 +957,7 @@ namespace NorveVio
                         // The DataTable is built after Task.Run completes, so it sees every row
                         // appended to dics.
                         System.Data.DataTable dt = UtilExcel.ConvertToDataTable(dics);
-                        UtilExcel.PagingExcelExport(filepath, "설치변경요청관리_설치이전", dt: dt);
+                        UtilExcel.PagingExcelExport(filepath, "설치변경요청관리_설치이전", table: dt);
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     }, message: "");
                     #endregion
@@ -1189,7 +1189,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(restorePrevRemoteUnitStr))
                         requestStr += "\r\n-" + restorePrevRemoteUnitStr.ToString();
 
-                    var result = DialogManager.Confirm(Overlay, $"신청하시겠습니까? {requestStr}", messageBoxIconType: MessageBoxIconType.INFO);
+                    var result = DialogManager.Confirm(Overlay, $"신청하시겠습니까? {requestStr}", iconType: MessageBoxIconType.INFO);
                     // Either First or OK counts as consent, so this works whichever button set the
                     // confirm dialog returns.
                     if (result == DialogReturnType.OK || result == DialogReturnType.OK)
@@ -1367,7 +1367,7 @@ namespace NorveVio
                     var count = InstallChangeRequestListVM.CheckedRawItems.Count();
                     var selTxt = $"선택 요청: {count}건";
 
-                    var result = DialogManager.Confirm(Overlay, $"승인하시겠습니까?\r\n{selTxt}", messageBoxIconType: MessageBoxIconType.INFO);
+                    var result = DialogManager.Confirm(Overlay, $"승인하시겠습니까?\r\n{selTxt}", iconType: MessageBoxIconType.INFO);
                     if (result == DialogReturnType.OK || result == DialogReturnType.OK)
                     {
                         await RunActionInProgressAsync(async (progress) =>
@@ -1461,7 +1461,7 @@ namespace NorveVio
                     var count = InstallChangeRequestListVM.CheckedRawItems.Count();
                     var selTxt = $"선택 요청: {count}건";
 
-                    var result = DialogManager.Confirm(Overlay, $"거절하시겠습니까?\r\n{selTxt}", messageBoxIconType: MessageBoxIconType.INFO);
+                    var result = DialogManager.Confirm(Overlay, $"거절하시겠습니까?\r\n{selTxt}", iconType: MessageBoxIconType.INFO);
                     if (result == DialogReturnType.OK || result == DialogReturnType.OK)
                     {
                         // 개발요청 273767: 설치거절 사유입력

@@ -299,7 +299,7 @@ namespace NorveVio
 
 
                             progress?.Report($"엑셀 출력자료 조회중 {pageNo}/{totalpage}");
-                            var suyonggaResult = await MainVM.FundamentalDataQueryInstallStatusDetailHistory(paginationVM, showToast: false);
+                            var suyonggaResult = await MainVM.FundamentalDataQueryInstallStatusDetailHistory(paginationVM, showMessagePopup: false);
 
                             // A page whose query fails is skipped silently, and the loop goes on
                             // with the next page, so the file can miss rows without any error

@@ -204,7 +204,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     ///////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
                     await Overlay!.RequestMenu(
                         targetMenu: MenuType.단말기설치정보,
-                        paramDto: currRemoteInstallView,
+                        loadParam: currRemoteInstallView,
                         parentMenuType: MenuType.NONE,
                         caller: nameof(OnInstallInfoManagementByRemoteUnitInstallView));
                     ///////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
@@ -282,7 +282,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     /////////////////////////////////////////////////////////////////////
                     await Overlay!.RequestMenu(
                         targetMenu: MenuType.단말기설치정보,
-                        paramDto: currRemoteInstallView,
+                        loadParam: currRemoteInstallView,
                         parentMenuType: MenuType.NONE,
                         caller: nameof(OnInstallInfoManagementByInstallInfoDetail));
                     /////////////////////////////////////////////////////////////////////
@@ -365,7 +365,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     //////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
                     await MainVM!.RequestMenu(
                         targetMenu: MenuType.설치관리_설치변경요청관리_설치이전,
-                        paramDto: tmpViewModel,
+                        loadParam: tmpViewModel,
                         parentMenuType: MenuType.설치관리,
                         caller: nameof(OnInstallInfoManagementByInstallChangeRequest));
                     //////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
@@ -444,7 +444,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     /////////////////////////////////////////////////////////////////////
                     await Overlay!.RequestMenu(
                         targetMenu: MenuType.단말기설치정보,
-                        paramDto: currRemoteInstallView,
+                        loadParam: currRemoteInstallView,
                         parentMenuType: MenuType.NONE,
                         caller: nameof(OnInstallInfoManagementByInstallInfoChange));
                     /////////////////////////////////////////////////////////////////////

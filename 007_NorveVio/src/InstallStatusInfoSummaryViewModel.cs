@@ -108,7 +108,7 @@ namespace NorveVio
                         // The list is replaced, not refilled, so bindings get a change
                         // notification; the Clear above alone would not notify a view bound to the
                         // old list.
-                        BuildStatusByIspCommTypeLabelList = _buildStatusByIspCommType.Select(i => new LabelValueRatioItemViewModel($"{i.ItemName}", $"{i.Cnt1}", i.Per1, i.Cnt1, isFirstItem: true, headUnits: "전", backUnits: "%") { DataColorType = DataColorType.Default, LabelWidth = 100 }).ToList();
+                        BuildStatusByIspCommTypeLabelList = _buildStatusByIspCommType.Select(i => new LabelValueRatioItemViewModel($"{i.ItemName}", $"{i.Cnt1}", i.Per1, i.Cnt1, unit: "전", ratioUnit: "%") { DataColorType = DataColorType.Default, LabelWidth = 100 }).ToList();
                         foreach (var item in _buildStatusByIspCommType)
                         {
                             // One line per carrier with the count grouped by thousands, e.g. a
@@ -151,7 +151,7 @@ namespace NorveVio
                     ReservedRemoteUnitToolTipAsCheckByIspCommType = $"{"AS점검"}-{"통신사별"}";
                     if (_buildStatusAsCheckByIspCommType is not null)
                     {
-                        BuildStatusAsCheckByIspCommTypeLabelList = _buildStatusAsCheckByIspCommType.Select(i => new LabelValueRatioItemViewModel($"{i.ItemName}", $"{i.Cnt1}", i.Per1, i.Cnt1, isFirstItem: true, headUnits: "전", backUnits: "%") { DataColorType = DataColorType.Default, LabelWidth = 100 }).ToList();
+                        BuildStatusAsCheckByIspCommTypeLabelList = _buildStatusAsCheckByIspCommType.Select(i => new LabelValueRatioItemViewModel($"{i.ItemName}", $"{i.Cnt1}", i.Per1, i.Cnt1, unit: "전", ratioUnit: "%") { DataColorType = DataColorType.Default, LabelWidth = 100 }).ToList();
                         foreach (var item in _buildStatusAsCheckByIspCommType)
                         {
                             ReservedRemoteUnitToolTipAsCheckByIspCommType += $"\r\n{$"{item.ItemName}"}: {$"{item.Cnt1:N0}"}{"EA"}";

@@ -708,8 +708,8 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                            pageMoveType: PageMoveType.InitPage,
                             currentPageIndex: 0,
                             targetPageIndex: pagenum,
-                            maximumRecordCountPerPage: pageSize,
-                            parameter: QueryParameterVM
+                            itemsPerPageCount: pageSize,
+                            payload: QueryParameterVM
                         )
                         { AsAsync = true };
                         progress?.Report($"엑셀 출력자료 조회중 {pagenum}/{totalpage}");
@@ -846,7 +846,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
                     // Pure removals are saved directly without the popup. On success, both this
                     // screen and 검침_미결_현황 are told to reload.
-                    var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, AssignRemainingProperties: true, Save2File: true);
+                    var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
 
                     if (queryResult.QueryResult.IsSuccess)
                     {
@@ -2208,7 +2208,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                         pageMoveType: PageMoveType.InitPage,
                         currentPageIndex: 0,
                         targetPageIndex: 1,
-                        maximumRecordCountPerPage: 100, // 기본값 default 페이지 100건 
+                        itemsPerPageCount: 100, // 기본값 default 페이지 100건 
                         parameter: QueryParameterVM
                     )
                     { AsAsync = false };
@@ -2286,7 +2286,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     pageMoveType: PageMoveType.InitPage,
                     currentPageIndex: 0,
                     targetPageIndex: 1,
-                    maximumRecordCountPerPage: int.MaxValue, // 기본값 default 페이지 최대 건수
+                    itemsPerPageCount: int.MaxValue, // 기본값 default 페이지 최대 건수
                     parameter: QueryParameterVM
                 )
                 { AsAsync = true };
@@ -2481,12 +2481,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
         var queryResult = await MainVM.DataQueryCompletionPhotoOutputByPeriodByAttatchedFilesByMeterUnit(
         maintenanceKeyList,
-        imgOutKind: imgOutKind,
-        extraInfoDeliveryQueryFilterItem: default,
-            useMaintenanceBoardType: true,
-            sortByFileIndex: true,
-            genericHandler: false
-        );
+        imgOutKind: imgOutKind);
         runResult = queryResult.QueryResult;
 
         if (runResult.IsSuccess)

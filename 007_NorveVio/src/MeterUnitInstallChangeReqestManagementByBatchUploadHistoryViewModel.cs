@@ -513,10 +513,10 @@ namespace NorveVio
                             // Conversion and writing run after the background loop has finished,
                             // so dics is complete by then.
                             DataTable dt = UtilExcel.ConvertToDataTable(dics);
-                            UtilExcel.PagingExcelExport(fileName: filepath,
-                                    sheetName: "설치변경요청관리_교체목록일괄등록 업로드이력",
-                                    dicList: null,
-                                    dt: dt, isHeader: true, isDetail: false, isRecords: false);
+                            UtilExcel.PagingExcelExport(path: filepath,
+                                    title: "설치변경요청관리_교체목록일괄등록 업로드이력",
+                                    subTitle: null,
+                                    table: dt);
 
                             progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                         }
@@ -589,7 +589,7 @@ namespace NorveVio
                             DataTable dt = await UtilExcel.ConvertToDataTableAsync(dics);
                             // Writes every collected row to one file. splitCount is handed to the
                             // writer as 10000, which is how it divides large row sets.
-                            await UtilExcel.AllRowExcelExport(dt: dt, filePath: filepath, sheetName: "설치변경요청관리_교체목록일괄등록 업로드이력", dicList: null, splitCount: 10000);
+                            await UtilExcel.AllRowExcelExport(dt: dt, filepath: filepath, sheetName: "설치변경요청관리_교체목록일괄등록 업로드이력", subTitle: null, sheetRow: 10000);
                         }
                         , Res.common_OnExport, true
                     );
@@ -668,7 +668,7 @@ namespace NorveVio
                     var fileData = payload.MeterUnitChangeUploadFileInfo;
                     // An item with a name but no file data stops here, before a save dialog is
                     // offered.
-                    if (fileData == null) { DialogManager.Alert(this.Overlay, "파일 데이터가 없습니다!", onlyOneBtn: false); return; }
+                    if (fileData == null) { DialogManager.Alert(this.Overlay, "파일 데이터가 없습니다!"); return; }
                     
                     // Desktop 경로 가져오기
                     string desktopPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
@@ -687,7 +687,7 @@ namespace NorveVio
                     string selectedFilePath = UtilUI.SaveFileDialog(Res.common_FileSave, desktopPath,
                         "Excel Workbook (*.xlsx)|*.xlsx|Excel 97-2003 (*.xls)|*.xls", fileName);
 
-                    if (string.IsNullOrWhiteSpace(selectedFilePath)) { DialogManager.Alert(this.Overlay, "유효한 파일 경로를 선택하세요!", onlyOneBtn: false); return; }
+                    if (string.IsNullOrWhiteSpace(selectedFilePath)) { DialogManager.Alert(this.Overlay, "유효한 파일 경로를 선택하세요!"); return; }
 
                     // 작업 시작 (TaskCompleteNotification 이용)
                     await RunActionInProgressAsync
@@ -772,7 +772,7 @@ namespace NorveVio
 
                     // The alert is shown after the progress overlay has finished, using whatever
                     // message the work set in LogStr.
-                    if (!string.IsNullOrWhiteSpace(LogStr)) DialogManager.Alert(this.Overlay, LogStr, onlyOneBtn: false);
+                    if (!string.IsNullOrWhiteSpace(LogStr)) DialogManager.Alert(this.Overlay, LogStr);
                 }
             }
             catch (Exception ee)
@@ -858,7 +858,7 @@ namespace NorveVio
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 LogUtil.AddLog($"{this.LogStr}", LogType.ERROR);
-                DialogManager.Alert(this.Overlay, $"{this.LogStr}", onlyOneBtn: false);
+                DialogManager.Alert(this.Overlay, $"{this.LogStr}");
             }
         }
 
@@ -1005,7 +1005,7 @@ namespace NorveVio
                 {
                     this.IsBusy = false;
                     LogUtil.AddLog($"{this.LogStr}", LogType.ERROR);
-                    DialogManager.Alert(this.Overlay, $"{this.LogStr}", onlyOneBtn: false);
+                    DialogManager.Alert(this.Overlay, $"{this.LogStr}");
                 }
                 return;
             }
@@ -1056,8 +1056,7 @@ namespace NorveVio
                 , "###0"                // 축표시형식
                 , "HH시mm분ss초"        // 차트마우스오버툴팁포맷
                 , Visibility.Visible
-                , minimum: 0     // 최소값 지정
-            );
+                );
 
             try
             {
@@ -1121,7 +1120,7 @@ namespace NorveVio
                 errLog = runResult.Reason;
                 // The alert is queued through BeginInvoke because this event can arrive on a
                 // background thread, as the logged thread info shows.
-                BeginInvoke(() => DialogManager.Alert(this.Overlay, errLog, onlyOneBtn: false));
+                BeginInvoke(() => DialogManager.Alert(this.Overlay, errLog));
             }
         }
         private void ItemsLoaded(object sender, EventArgs e)     // no binding
@@ -1177,7 +1176,7 @@ namespace NorveVio
 
             // The status line summarises the UploadStatus names of all checked rows, recomputed on
             // each check change.
-            this.SuyonggaTotalInfoListVM.PaginationInfo = this.SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME)!).AggregatedPrint(isCountOnly: false);
+            this.SuyonggaTotalInfoListVM.PaginationInfo = this.SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME)!).AggregatedPrint();
         }
 
         private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<MeterUnitInstallChangeManagementByBatchUploadQueryParameterDtoViewModel, MeterUnitChangeUploadInfoDtoViewModel>.CellSelectionChangedEventArgs e)

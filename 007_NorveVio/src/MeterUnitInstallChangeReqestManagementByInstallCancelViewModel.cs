@@ -1252,9 +1252,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                         };
                         var queryResult = await MainVM.DataQueryMeterUnitInstallChangeByRequest(addMeterMaintenanceList,
                                                                                             IsAutoAuthSelected,
-                                                                                            JobCancelRequest,
-                                                                                            isAutoSending: true,
-                                                                                            useTotalQueryResult: true);
+                                                                                            JobCancelRequest);
                         var rst = queryResult.QueryResult;
                         if (rst.IsSuccess)
                         {
@@ -1358,9 +1356,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                         string? errorLog = null;
                         var queryResult = await MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList,
                                                                                     LanvoRix.ReqTaskStatus.승인,
-                                                                                    null,
-                                                                                    isAutoSending: true,
-                                                                                    useTotalQueryResult: true);
+                                                                                    null);
                         var rst = queryResult.QueryResult;
                         if (rst.IsSuccess)
                         {
@@ -1465,9 +1461,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                                 // by status. Only rejection passes a reason; approval passes null.
                                 var queryResult = await MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList,
                                                                                             LanvoRix.ReqTaskStatus.거절,
-                                                                                            reason,
-                                                                                            isAutoSending: true,
-                                                                                            useTotalQueryResult: true);
+                                                                                            reason);
                                 var rst = queryResult.QueryResult;
                                 if (rst.IsSuccess)
                                 {

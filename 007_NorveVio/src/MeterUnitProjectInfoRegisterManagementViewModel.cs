@@ -450,7 +450,7 @@ namespace NorveVio
                         // ItemCollectionChanged for the view.
                         items.ReplaceInList(existItem, companyInfo);
 
-                        MeterUnitCompanyInfoListVM.LoadData(items, asAppend: false, raiseItemCollectionChanged: true);
+                        MeterUnitCompanyInfoListVM.LoadData(items);
 
                         InitMeterUnitCompanyInfo();
 
@@ -650,7 +650,7 @@ namespace NorveVio
                 // The list offers companies of both the smart meter and the converter device
                 // types.
                 var deviceTypes = new List<DeviceType> { DeviceType.계량기_단말기, DeviceType.계량기 };
-                DataQueryResult<IEnumerable<CompanyInfoDtoViewModel>> queryResult = await MainVM.FundamentalDataQueryCompanyInfoByProject(deviceType: deviceTypes, asAddMember: false);
+                DataQueryResult<IEnumerable<CompanyInfoDtoViewModel>> queryResult = await MainVM.FundamentalDataQueryCompanyInfoByProject(deviceTypeList: deviceTypes);
 
                 var result = queryResult.QueryResult;
                 if (result.IsSuccess)
@@ -715,7 +715,7 @@ namespace NorveVio
                             selectedProjectId = selProjectId;
                         }
 
-                        DataQueryResult<ProjectInfoDtoViewModel> queryResult2 = await MainVM.FundamentalDataQueryProjectInfo(selectedProjectId, includePageInfo: false);
+                        DataQueryResult<ProjectInfoDtoViewModel> queryResult2 = await MainVM.FundamentalDataQueryProjectInfo(selectedProjectId);
                         result = queryResult2.QueryResult;
                         if (result.IsSuccess)
                         {
@@ -746,7 +746,7 @@ namespace NorveVio
                         {
                             if (!queryResult3.ResultData.IsNullOrEmpty())
                             {
-                                MeterUnitCompanyInfoListVM.LoadData(queryResult3.ResultData, asAppend: false, raiseItemCollectionChanged: true);
+                                MeterUnitCompanyInfoListVM.LoadData(queryResult3.ResultData);
 
                                 // A map id of 0 means no row should be preselected, which is the
                                 // case when only a project id was passed.

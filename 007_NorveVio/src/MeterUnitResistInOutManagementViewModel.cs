@@ -386,7 +386,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                         // The export uses 500 rows per page on its own, separate from the 100 rows
                         // per page used for the on-screen grid. Pages are numbered from 1 to match
                         // Enumerable.Range.
-                        var queryParam = new PaginationQueryItemViewModel<MeterUnitResistInOutManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, _currentPageIndex: 0, _currentPageNo: it, _itemCountPerPage: 500, _payload: QueryParameterVM)
+                        var queryParam = new PaginationQueryItemViewModel<MeterUnitResistInOutManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, currentPageIndex: 0, targetPageIndex: it, itemsPerPageCount: 500, payload: QueryParameterVM)
                         {
                             AsAsync = true
                         };

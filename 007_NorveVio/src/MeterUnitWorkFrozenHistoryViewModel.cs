@@ -1050,7 +1050,7 @@ namespace NorveVio
 				var items = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
 				if (items.IsNullOrEmpty() == false)
 				{
-					listVM.LoadData(items, isFixedSelectedCheckOn: true);
+					listVM.LoadData(items, itemSelected: true);
 
 					// After loading, each VM item and its payload take the saved IsSelected value
 					// from the config with the matching column type.
@@ -1095,7 +1095,7 @@ namespace NorveVio
 
 			// The result of this call is not used. A row whose HistoryBySuyonggaMaintenance is
 			// null makes this line throw.
-			SuyonggaTotalInfoListVM.Items.Select(i => i.Payload.HistoryBySuyonggaMaintenance.BaseDateTime).AggregatedPrint(true, splitSeparator: $"\r\n", colCount: 1, rowHeader: "항목");
+			SuyonggaTotalInfoListVM.Items.Select(i => i.Payload.HistoryBySuyonggaMaintenance.BaseDateTime).AggregatedPrint(true, separator: $"\r\n", displayItemCount: 1, unit: "항목");
 		}
 
 		private async void ItemsLoaded(object? sender, EventArgs e)

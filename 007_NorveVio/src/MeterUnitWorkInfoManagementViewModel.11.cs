@@ -489,7 +489,7 @@ namespace NorveVio
             };
             MapVM.InitiaizeVM();
             WeakEventManager<QuarelixMapViewModel, LatLonChangedEventArgs>.AddHandler(MapVM, nameof(QuarelixMapViewModel.MapClickPointChanged), MapClickPointChanged);
-            MapVM.MapFunctionInit(MapBaseFunction.CustomType1, MapLayerLegendType.NONE, isUseWebQuery: true);
+            MapVM.MapFunctionInit(MapBaseFunction.CustomType1, MapLayerLegendType.NONE);
             MapVM.OnChangeDisplayItems();
         }
 

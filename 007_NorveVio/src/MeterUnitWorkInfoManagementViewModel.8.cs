@@ -514,7 +514,7 @@ namespace NorveVio
                             var requestParam = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null);
                             requestParam.RegisterMeterUnitWorkResultItemForSave = this.RegisterMeterUnitWorkResultItem;
 
-                            var reponseResult = await this.MainVM.DataQueryMeterUnitWorkResultRegister(requestParam, isCriticalError: false);
+                            var reponseResult = await this.MainVM.DataQueryMeterUnitWorkResultRegister(requestParam);
 
                             var queryResult = reponseResult.QueryResult;
                             if (queryResult.IsSuccess)

@@ -331,7 +331,7 @@ namespace NorveVio
 
                         // This reads the field directly. The setter only starts this method when a
                         // project with a nonzero id is selected.
-                        var adqrLoadDataResult = await this.MainVM.DataQueryMeterUnitWorkRegistMngStatus(projectId: _selectedTargetProject.Payload.ProjectId);
+                        var adqrLoadDataResult = await this.MainVM.DataQueryMeterUnitWorkRegistMngStatus(projectID: _selectedTargetProject.Payload.ProjectId);
                         var arunresult = adqrLoadDataResult.QueryResult;
                         if (arunresult.IsSuccess)
                         {
@@ -430,7 +430,7 @@ namespace NorveVio
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                         progress?.Report(Res.common_Begin);
 
-                        var adqrLoadDataResult = await this.MainVM.DataQueryMeterUnitWorkerManMngRegistStatus(projectCompanyMapId: this.SelectedProjectCompanyMapId);
+                        var adqrLoadDataResult = await this.MainVM.DataQueryMeterUnitWorkerManMngRegistStatus(projectcompanymapID: this.SelectedProjectCompanyMapId);
                         var arunresult = adqrLoadDataResult.QueryResult;
                         if (arunresult.IsSuccess)
                         {

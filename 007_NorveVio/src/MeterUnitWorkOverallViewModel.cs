@@ -187,15 +187,15 @@ namespace NorveVio
         {
             // The map is built for the main view model's site and must be initialized before any
             // map function, GeoServer connection or legend call is made on it.
-            this.MapVM = new QuarelixMapViewModel(parentViewModel: this, serverCode: MainVM.CustomerSite)
+            this.MapVM = new QuarelixMapViewModel(parent: this, code: MainVM.CustomerSite)
             {
                 Title = "잔여내구분포현황",
                 IsTitleVisible = false,
             };
             this.MapVM.InitiaizeVM();
 
-            MapVM.MapFunctionInit(MapBaseFunction.All, MapLayerLegendType.METERUNIT_WORK_BOARD, isMeasureFlowMark: false);
-            MapVM.GeoServerConnectionInfoSet(geoServerUrl: MainVM.CustomerInfoVM.GeoServerUrl, geoServerPort: MainVM.CustomerInfoVM.GeoServerPort);
+            MapVM.MapFunctionInit(MapBaseFunction.All, MapLayerLegendType.METERUNIT_WORK_BOARD);
+            MapVM.GeoServerConnectionInfoSet(url: MainVM.CustomerInfoVM.GeoServerUrl, port: MainVM.CustomerInfoVM.GeoServerPort);
             MapVM.MapClickPointChanged += (sender, e) =>
             {
                 LogUtil.AddLog($"{e}", LogType.DEBUG);

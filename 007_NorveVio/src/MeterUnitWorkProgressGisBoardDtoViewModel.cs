@@ -150,7 +150,7 @@ public class MeterUnitWorkProgressGisBoardDtoViewModel : ServiceBaseViewModel
         {
             // The chart VM is created only once, but the axes and series below are rebuilt on
             // every read, so each read reflects the current InstallProgressTrend.
-            _installProgressChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.INSTALL_PROGRESS, SeriseChartToolTipType.INSTALL_PROGRESS, isXAxisDateTime: false)
+            _installProgressChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.INSTALL_PROGRESS, SeriseChartToolTipType.INSTALL_PROGRESS)
             {
                 ChartTitle = ""
             };

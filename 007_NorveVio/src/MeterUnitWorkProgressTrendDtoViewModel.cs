@@ -531,7 +531,7 @@ namespace NorveVio
                 _workProgressChartVM.ClearAxesX();
                 _workProgressChartVM.ClearAxesY();
 
-                _workProgressChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", textFormatting: "dd일", cursorTextFormatting: "HH시mm분");
+                _workProgressChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", textFormatting: "dd일", subTextFormatting: "HH시mm분");
 
                 // The axis ids "YDataRxLeft" and "YDataRight" must match the axis ids given to
                 // InsertXyDataSeries below. Counts use the left axis and worker numbers use the

@@ -182,7 +182,7 @@ namespace NorveVio
                 this.IsBusy = true;
                 // The buttons map in order to Yes = current page, Ok = all pages, and anything
                 // else = cancel. Cancel matches neither branch and does nothing.
-                var okCancel = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, btnTexts: new List<string>() { "현재", "전체", "취소" });
+                var okCancel = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
                 if (okCancel == DialogReturnType.OK) //  현재 페이지
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("계량기작업결과이력_현재");

@@ -102,7 +102,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
 
             // useNewItemOption and the embedded result view are set when the dialog is created, so
             // the options are in place before it is shown.
-            SuyonggaSearchVM = new SuyonggaSearchViewModel(MainVM.CustomerInfoVM, this, useNewItemOption: true)
+            SuyonggaSearchVM = new SuyonggaSearchViewModel(MainVM.CustomerInfoVM, this)
             {
                 IsSearchResultViewEmbedded = true,
                 OkContents                 = Res.common_Ok,

@@ -75,7 +75,7 @@ namespace NorveVio
                 // The three extra buttons map to the results below. "선택" exports the checked rows
                 // and "전체" exports every queried row. Any other result, including "취소", falls
                 // through without exporting.
-                DialogReturnType? alertRst = DialogManager.ConfirmAlt(Overlay, warringMessage, isConfirmBtnVisible: true, isCancelBtnVisible: false, isCloseBtnVisible: false, additionalCommandsText: new List<string>() { "선택", "전체", "취소" });
+                DialogReturnType? alertRst = DialogManager.ConfirmAlt(Overlay, warringMessage, altButtonTextList: new List<string>() { "선택", "전체", "취소" });
 
                 if (alertRst.Value == DialogReturnType.OK)
                 {

@@ -283,7 +283,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
         // that changed.
         SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems
             .Select(i => i.Payload.SuyonggaInfo?.SuyonggaTitle)
-            .AggregatedPrint(false, printTotalCountPrefix: "항목");
+            .AggregatedPrint(false, unit: "항목");
 
     }
 

@@ -790,7 +790,7 @@ namespace NorveVio
                         await RunActionInProgressAsync(async progress =>
                         {
                             var queryMeterUnitParam = new MeterUnitWorkResultHistoryQueryParameterDtoViewModel(this);
-                            queryMeterUnitParam.QueryFilterVM?.ResetFilter(resetWithKeepItemData: false);
+                            queryMeterUnitParam.QueryFilterVM?.ResetFilter();
 
                             if (queryMeterUnitParam.QueryFilterVM.CurrentQueryFilterItem is QueryFilterByMeterUnitWorkResultHistoryDtoViewModel currUnitMaintQF)
                             {
@@ -873,7 +873,7 @@ namespace NorveVio
                             // 계량기 작업결과 이력 정보 조회
                             progress?.Report(Res.common_Begin ?? "");
 
-                            var mngWorkHistoryBySuyonggaMaintenanceQueryResult = await MainVM.DataQueryMeterUnitWorkResultHistory(queryPaginationQueryItemParam, isDebugMode: false);
+                            var mngWorkHistoryBySuyonggaMaintenanceQueryResult = await MainVM.DataQueryMeterUnitWorkResultHistory(queryPaginationQueryItemParam);
 
                             var queryResult = mngWorkHistoryBySuyonggaMaintenanceQueryResult.QueryResult;
 
@@ -1174,7 +1174,7 @@ namespace NorveVio
                         AsAsync = false,
                     };
 
-                    var dataQueryResult = await MainVM.FundamentalDataQuerySuyonggaDupCheck(queryPaginationViewnodelParam, isDebugMode: false);
+                    var dataQueryResult = await MainVM.FundamentalDataQuerySuyonggaDupCheck(queryPaginationViewnodelParam);
 
                     var queryResultData = dataQueryResult.QueryResult;
 

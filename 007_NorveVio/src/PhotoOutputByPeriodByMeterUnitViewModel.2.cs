@@ -224,7 +224,7 @@ namespace NorveVio
                             // "즐겨찾기" 해제(DB에서 삭제)
                             errorLog = await SetSuyonggaOnBookmark(onBookmark: false);
                         },
-                        actionDescText: FensaTia.Localization.Res.common_BookmarkSuyongga
+                        message: FensaTia.Localization.Res.common_BookmarkSuyongga
                     );
                     return;
                 }

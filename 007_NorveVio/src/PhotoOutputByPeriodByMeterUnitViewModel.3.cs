@@ -65,7 +65,7 @@ namespace NorveVio
                     await this.RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, callerName : nameof(OnExcelExport));
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, caller : nameof(OnExcelExport));
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
@@ -118,7 +118,7 @@ namespace NorveVio
                     await this.Overlay.RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, callerName : nameof(OnExcelExport));
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, caller : nameof(OnExcelExport));
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -148,7 +148,7 @@ namespace NorveVio
 
                                 var result = fillterResult.ResultData.Items;
 
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR, callerName : nameof(OnExcelExport));
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR, caller : nameof(OnExcelExport));
 
                                 //조회된 결과를 하여 엑셀 출력용 데이터 변환
                                 if (!result.IsNullOrEmpty())
@@ -371,7 +371,7 @@ namespace NorveVio
 
                         bool isFileSizeShrinkDisabled = this.MainVM?.IsFileSizeShrinkDisabled ?? false;
 
-                        var filevm = new FileItemsViewerOnPhotoOutputByPeriodByMeterUnitViewModel(false, false, false, true, 5, null, null, true, fileSizeShrinkDisable: isFileSizeShrinkDisabled, parentMenuPageViewModel: this)
+                        var filevm = new FileItemsViewerOnPhotoOutputByPeriodByMeterUnitViewModel(false, false, false, true, 5, null, null, true, isFileSizeShrinkDisabled: isFileSizeShrinkDisabled, parent: this)
                         {
                             TitleText = "이미지보기",
                             Title = "",
@@ -414,7 +414,7 @@ namespace NorveVio
                         // passed along so it can show that meter's context.
                         await this.Overlay.RequestMenu(
                             targetMenu: MenuType.사진저장_기간별_계량기_사진보기,
-                            forceUseCustomMenuBindingNameOrIndex: filevm,
+                            targetViewModel: filevm,
                             openAsModeless: false,
                             fromViewModelContext: MenuType.NONE,
                             DestroySymbolObj: vvm,

@@ -101,7 +101,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
 
 
             // 질문 처리 - 선택, 전체, 취소
-            var ret = DialogManager.ConfirmAlt(Overlay, query, choiceTexts: ["선택", "전체", "취소"]);
+            var ret = DialogManager.ConfirmAlt(Overlay, query, altButtonTextList: ["선택", "전체", "취소"]);
             if (ret is DialogReturnType.YES)
             {
                 selectType = true;

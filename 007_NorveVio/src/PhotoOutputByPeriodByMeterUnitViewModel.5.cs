@@ -55,8 +55,6 @@ namespace NorveVio
                     var strMsg = $"{FensaTia.Localization.Res.common_SaveAsk} ({count}항목)\r\n- 저장경로 ({fileSaveFolderPath})";
                     var result = DialogManager.Confirm(Overlay, strMsg,
                                                                 isUseYesNo: false,
-                                                                isUseCancelButton: false,
-                                                                isMarkupText: false,
                                                                 iconType: MessageBoxIconType.INFO);
                     // Both Yes and OK count as consent because the dialog is shown with OK-style
                     // buttons rather than Yes/No.
@@ -67,7 +65,7 @@ namespace NorveVio
                         var maintenanceKeyList = suyonggaList.Select(i => i.HistoryBySuyonggaMaintenance.MaintenanceKey);
                         if (maintenanceKeyList.IsNullOrEmpty())
                         {
-                            Overlay.ToastAsync(strMsg: "유효한 유지관리 키가 없습니다!");
+                            Overlay.ToastAsync(message: "유효한 유지관리 키가 없습니다!");
                             return;
                         }
 
@@ -80,7 +78,7 @@ namespace NorveVio
                             AttatchedFilesVM.FileRawDataList.AddRange(AttatchedFileList);
                             if (AttatchedFileList.IsNullOrEmpty())
                             {
-                                DialogManager.Alert(Overlay, strMsg: "조회결과 사진이 없습니다!");
+                                DialogManager.Alert(Overlay, message: "조회결과 사진이 없습니다!");
                                 return;
                             }
 
@@ -163,7 +161,7 @@ namespace NorveVio
                     var noSuyonggaInfo = suyonggaTotalInfoList.Where(i => i.SuyonggaInfo is null || string.IsNullOrWhiteSpace(i.SuyonggaInfo.SuyPkMain));
                     if (!noSuyonggaInfo.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"수용가정보 오류 항목 존재{noSuyonggaInfo.Count():N0}!", notiLevel: NotiLevel.IMPORTANT);
+                        Overlay.ToastAsync($"수용가정보 오류 항목 존재{noSuyonggaInfo.Count():N0}!", level: NotiLevel.IMPORTANT);
                     }
 
                     // Rows whose maintenance key is blank are reported here, yet the filter below
@@ -172,7 +170,7 @@ namespace NorveVio
                     var noHistoryBySuyonggaMaintenance = suyonggaTotalInfoList.Where(i => i.HistoryBySuyonggaMaintenance is null || string.IsNullOrWhiteSpace(i.HistoryBySuyonggaMaintenance.MaintenanceKey));
                     if (!noHistoryBySuyonggaMaintenance.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"유지관리이력 오류 항목 존재{noHistoryBySuyonggaMaintenance.Count():N0}!", notiLevel: NotiLevel.IMPORTANT);
+                        Overlay.ToastAsync($"유지관리이력 오류 항목 존재{noHistoryBySuyonggaMaintenance.Count():N0}!", level: NotiLevel.IMPORTANT);
                     }
 
                     // Rows with a null customer or null history are removed so the key selection
@@ -180,7 +178,7 @@ namespace NorveVio
                     var filteredSuyonggaList = suyonggaTotalInfoList.Where(i => i.SuyonggaInfo is not null && i.HistoryBySuyonggaMaintenance is not null);
                     if (filteredSuyonggaList.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"유효한 수용가정보가 없습니다!", notiLevel: NotiLevel.URGENT);
+                        Overlay.ToastAsync($"유효한 수용가정보가 없습니다!", level: NotiLevel.URGENT);
                         return;
                     }
 
@@ -197,15 +195,13 @@ namespace NorveVio
                     var strMsg = $"{FensaTia.Localization.Res.common_SaveAsk} ({count}항목)\r\n- 저장경로 ({fileSaveFolderPath})";
                     var result = DialogManager.Confirm(Overlay, strMsg,
                                                                 isUseYesNo: false,
-                                                                isUseCancelButton: false,
-                                                                isMarkupText: false,
                                                                 iconType: MessageBoxIconType.INFO);
                     if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                     {
                         var maintenanceKeyList = suyonggaList.Select(i => i.HistoryBySuyonggaMaintenance.MaintenanceKey);
                         if (maintenanceKeyList.IsNullOrEmpty())
                         {
-                            Overlay.ToastAsync(strMsg: "유효한 유지관리 키가 없습니다!");
+                            Overlay.ToastAsync(message: "유효한 유지관리 키가 없습니다!");
                             return;
                         }
 
@@ -238,7 +234,7 @@ namespace NorveVio
 
                         if (AttatchedFileList.IsNullOrEmpty())
                         {
-                            DialogManager.Alert(Overlay, strMsg: "조회결과 사진이 없습니다!");
+                            DialogManager.Alert(Overlay, message: "조회결과 사진이 없습니다!");
                             return;
                         }
 
@@ -383,7 +379,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        DialogManager.Alert(Overlay, strMsg: "수용가 변경 이력 정보가 없습니다!: HistoryBySuyonggaMaintenance");
+                        DialogManager.Alert(Overlay, message: "수용가 변경 이력 정보가 없습니다!: HistoryBySuyonggaMaintenance");
                     }
 
                     return;

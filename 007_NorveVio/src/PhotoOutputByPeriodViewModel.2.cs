@@ -290,8 +290,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
             dics = new List<Dictionary<string, string>>();
 
             //전체 | 현재 
-            var isResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, SelectCancel: false, isAutoClose: false
-                    , selectionTexts: ["현재", "전체", "취소"]);
+            var isResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, altButtonTextList: ["현재", "전체", "취소"]);
 
             // The dialog offers "current", "all" and "cancel"; SelectOne is "current" (the rows
             // already loaded) and SelectThree is "all" (every page fetched again from the server).

@@ -376,7 +376,7 @@ namespace NorveVio
 
                 progress?.Report(Res.common_End ?? "");
 
-            }, processName: Res.common_FileSave);
+            }, message: Res.common_FileSave);
 
 
             LogStr = $"파일저장이 완료되었습니다!";
@@ -480,7 +480,7 @@ namespace NorveVio
                 {
                     // Loading with notifications off avoids firing change handlers while the
                     // initial check states are copied in.
-                    listVM.LoadData(items, isNotification: false, isNotifyLog: false);
+                    listVM.LoadData(items);
                     foreach (var item in listVM.Items)
                     {
                         foreach (var item1 in items)

@@ -263,7 +263,7 @@ namespace NorveVio
                             // 사업정보
                             ProjectInfo = projectInfo;
                             // 제조업체별 공급  조회
-                            ProjectStatusDetailByCompanyListVM.LoadData(projectCompayInfoList, refreshData: true);
+                            ProjectStatusDetailByCompanyListVM.LoadData(projectCompayInfoList);
                         }
                         else
                         {

@@ -476,7 +476,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, targetItem: ManualLinkUrl); // 메뉴변경은 꼭 RunActionInProgressAsync 바깥에서
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl); // 메뉴변경은 꼭 RunActionInProgressAsync 바깥에서
         }
         /// <summary>
         /// 열선택 RelayCommand Can 핸들러
@@ -638,7 +638,7 @@ namespace NorveVio
                     // toast says no memo is registered.
                     if (selectedVM.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetItem: selectedVM);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: selectedVM);
                     }
                     else
                     {
@@ -649,7 +649,7 @@ namespace NorveVio
                 {
                     if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetItem: item);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
                     }
                     else
                     {
@@ -865,7 +865,7 @@ namespace NorveVio
                 var items = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
                 if (items != null)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, targetItem: items);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: items);
                 }
                 else
                 {
@@ -1049,7 +1049,7 @@ namespace NorveVio
                         StartDate = curQueryFilterItem.StartDate,
                         EndDate = curQueryFilterItem.EndDate
                     };
-                    await Overlay.RequestMenu(MenuType.수용가별종합정보, targetItem: param);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: param);
                 }
                 else
                 {
@@ -1121,7 +1121,7 @@ namespace NorveVio
                                 TargetSuyonggaInfoList = items,
                                 MaintenanceKey = mntKey
                             };
-                            await Overlay.RequestMenu(MenuType.AS요청게시판_상세, targetItem: param1);
+                            await Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: param1);
                         }
                         else
                         {
@@ -1131,7 +1131,7 @@ namespace NorveVio
                                 MaintenanceKey = mntKey,
                                 MngType = mtngType
                             };
-                            await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, targetItem: param);
+                            await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, loadParam: param);
                         }
                         
                     }

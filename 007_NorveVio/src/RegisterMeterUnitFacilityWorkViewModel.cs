@@ -1403,7 +1403,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 					IsRemoteUnitInstallCancelRetrieveEnabled = false,
 					IsOkButtonVisible = false
 				};
-				suyonggaSearchResultViewModel.SuyonggaTotalInfoListVM.LoadData(enumerable, isLoadAll: false, isClearBeforeLoad: true, isLoadResultData: false);
+				suyonggaSearchResultViewModel.SuyonggaTotalInfoListVM.LoadData(enumerable);
 				MainVM.RequestMenu(MenuType.수용가검색결과, suyonggaSearchResultViewModel);
 			}
 			else

@@ -320,9 +320,8 @@ namespace NorveVio {
 
         private void InitMapVM() {
             MapVM = new AlraVio.QuarelixMapViewModel(
-                senderVM: this,
-                customerSite: MainVM.CustomerSite,
-                notiContenxtStrFormat: "")
+                parent: this,
+                code: MainVM.CustomerSite)
             {
                 Title = string.Empty
             };

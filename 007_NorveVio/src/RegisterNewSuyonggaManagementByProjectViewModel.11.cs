@@ -63,14 +63,12 @@ namespace NorveVio
                         "운영불가(폐전류) 제외 등록",
                         "취소"
                     };
-                    dialogResult = DialogManager.ConfirmAlt(Overlay, contents: contents, contentFieldTexts: null,
-                    isReEditable: false, isMarkdown: false,
-                    options: options);
+                    dialogResult = DialogManager.ConfirmAlt(Overlay, message: contents, subMessages: null,
+                    altButtonTextList: options);
                 }
                 else
                 {
-                    dialogResult = DialogManager.Confirm(Overlay, contents: contents, contentFieldTexts: null,
-                    isReEditable: false, isMarkdown: false);
+                    dialogResult = DialogManager.Confirm(Overlay, message: contents, subMessages: null);
                 }
 
                 // Ok means register everything and Option2 means leave the closed-service

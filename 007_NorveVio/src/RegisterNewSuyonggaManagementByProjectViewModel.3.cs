@@ -218,7 +218,7 @@ namespace NorveVio
                 const string cancel = "취소";
 
                 var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
-                    answers: new List<string>() { currentPageOut, allPageOut, cancel });
+                    altButtonTextList: new List<string>() { currentPageOut, allPageOut, cancel });
 
                 // In the three-answer dialog, Yes maps to the first answer (current page) and No
                 // to the second (all pages). Anything else, including cancel, falls through and
@@ -269,10 +269,9 @@ namespace NorveVio
                         // The file is written after every row has been converted, so a failure
                         // during conversion leaves no file behind.
                         UtilExcel.PagingExcelExport(filepath,
-                                         sheetName: "사업별수용가등록관리_신규등록관리",
-                                         columnInfoDict: null,
-                                         dt: dt,
-                                         useFirstRowAsTitle: true);
+                                         title: "사업별수용가등록관리_신규등록관리",
+                                         subTitle: null,
+                                         table: dt);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
 

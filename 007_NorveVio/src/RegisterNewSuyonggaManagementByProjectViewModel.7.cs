@@ -283,7 +283,7 @@ namespace NorveVio
                         //-------------------------------------
                         // 전체 수용가 리스트 및 수용가건수 데이터 조회
                         //-------------------------------------
-                        var queryResult = await MainVM.DataQueryInstallStatusByProjectOnSuyonggaRegisterManagement(projectId, isFullSuyongaListLoad: false);
+                        var queryResult = await MainVM.DataQueryInstallStatusByProjectOnSuyonggaRegisterManagement(projectId);
 
                         // The query result object carries the success flag and the error details
                         // used in the failure branch.
@@ -343,9 +343,7 @@ namespace NorveVio
                                 // 선택된 시공사에 대한 상세제어정보 조회 (최신상태로 가져옴)
                                 var queryResultInstallStateInfoByProjectCompany = await MainVM.DataQueryInstallStatusByProjectAndCompanyOnSuyonggaRegisterManagement(
                                     projectId,
-                                    peojectCompanyMapId,
-                                    isFullSuyongaListLoad: false
-                                );
+                                    peojectCompanyMapId);
 
                                 // Despite its name, this variable holds the query's result object,
                                 // not a bool. IsSuccess, ResultCode and Reason are read from it

@@ -141,9 +141,9 @@ namespace NorveVio
                 IEnumerable<SuyonggaMapDot> suyonggaItems = SuyonggaTotalInfoListVM.Items.Select(
                     c => new SuyonggaMapDot
                         (
-                            src: c.Payload,
-                            title: c.Payload.SuyonggaInfo.SuyName,
-                            subTitle: c.Payload.SuyonggaInfo.SuyAddr1,
+                            t: c.Payload,
+                            name: c.Payload.SuyonggaInfo.SuyName,
+                            address: c.Payload.SuyonggaInfo.SuyAddr1,
                             x: c.Payload.MeterUnitInfo.GisX,
                             y: c.Payload.MeterUnitInfo.GisY
                         )

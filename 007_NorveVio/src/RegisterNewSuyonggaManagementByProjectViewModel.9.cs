@@ -217,7 +217,7 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
         }
 
         // Shows at most one checked title in the pagination text.
-        SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint(delimiter: ",", printMaxCount: 1);
+        SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint(separator: ",", displayItemCount: 1);
 
     }
     //##*********************************************************************************************

@@ -205,7 +205,7 @@ namespace NorveVio
 
                 var exportType = DorleZo.DialogManager.ConfirmAlt(this.Overlay,
                                             NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
-                                            buttons: new List<String> { "현재", "전체", "취소" }
+                                            altButtonTextList: new List<String> { "현재", "전체", "취소" }
                                        );
                 // The dialog buttons map in order to the return values checked below: "현재" gives
                 // No (current page), "전체" gives ExtendOne (all results). "취소" matches neither
@@ -281,7 +281,7 @@ namespace NorveVio
                             // Page indices are 1-based here, matching Enumerable.Range(1,
                             // totalpage). The row count must stay 500 to agree with the page count
                             // computed above, or rows are skipped or fetched twice.
-                            var param = new PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, totalPage: 0, pageIndexNumber: pageindex, rowCountPerPage: 500, targetItem: this.QueryParameterVM) { AsAsync = true };
+                            var param = new PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, currentPageIndex: 0, targetPageIndex: pageindex, itemsPerPageCount: 500, payload: this.QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {pageindex}/{totalpage}");
                             
                             var res = await this.MainVM.DataQueryMeterUnitWorkRegisterManagementAsNew(param);                        

@@ -274,7 +274,7 @@ namespace NorveVio
 
                     // IsExcludeDisposedFaucet is passed through as the second argument to the
                     // check request.
-                    var r = await this.MainVM.DataQueryMeterUnitWorkRegisterByExcel(suyonggaUploadInfos: excelUploadRecord, this.IsExcludeDisposedFaucet);
+                    var r = await this.MainVM.DataQueryMeterUnitWorkRegisterByExcel(queryParam: excelUploadRecord, this.IsExcludeDisposedFaucet);
                     var qr = r.QueryResult;
 
 
@@ -580,11 +580,11 @@ namespace NorveVio
 
 
                     var mainSheetInfo = new ExcelSheetInfo(
-                        sheetTitle: sheetTitle,
+                        title: sheetTitle,
                         sheetName: excelFilePath,
-                        titleTabs: new Dictionary<string, string>(),
-                        sheetHeaders: sheetHeader,
-                        sheetDatas: rows
+                        subTitle: new Dictionary<string, string>(),
+                        columnList: sheetHeader,
+                        rowDataList: rows
                     );
                     // Only one sheet is written.
                     var sheetInfos = new List<ExcelSheetInfo> { mainSheetInfo };

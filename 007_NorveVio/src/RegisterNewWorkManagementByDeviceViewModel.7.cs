@@ -373,7 +373,7 @@ namespace NorveVio
             }
 
             // Shows the checked customers' titles joined by commas, with a count in units of 항목.
-            this.SuyonggaTotalInfoListVM.PaginationInfo = this.SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint(false, ",", count: 1, unitName: "항목");
+            this.SuyonggaTotalInfoListVM.PaginationInfo = this.SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint(false, ",", displayItemCount: 1, unit: "항목");
         }
 
 

@@ -637,7 +637,7 @@ namespace NorveVio
                 var targetList = suyonggaInfoList
                     .Select(i => $"{i.SuyonggaInfo.SuyonggaNumber}({i.SuyonggaInfo.SuyName})");
                 RequestTitleSectionVM.TargetSectionItemList = targetList;
-                RequestTitleSectionVM.TargetSectionItem1 = UtilExtensions.AggregatedPrint(RequestTitleSectionVM.TargetSectionItemList, itemMaxCount: 2); // 대상 목록 섹션 텍스트
+                RequestTitleSectionVM.TargetSectionItem1 = UtilExtensions.AggregatedPrint(RequestTitleSectionVM.TargetSectionItemList, displayItemCount: 2); // 대상 목록 섹션 텍스트
 
                 foreach (var item in suyonggaInfoList)
                 {

@@ -113,7 +113,7 @@ namespace NorveVio
             // Opens the manual page for the current tab. ManualLinkUrl is set each time the tab
             // changes.
             Overlay.RequestMenu(MenuType.MANUAL_WEB,
-                param2: ManualLinkUrl);
+                loadParam: ManualLinkUrl);
         }
 
         #region [ Event: VM - Instance: OnInitializeVM ] --------

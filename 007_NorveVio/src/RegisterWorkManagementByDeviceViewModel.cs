@@ -128,9 +128,9 @@ public class RegisterWorkManagementByDeviceViewModel : DialogViewModel
                                 {
                                     // Filters are reset without searching; the load or status
                                     // refresh below does the querying.
-                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
-                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
-                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
+                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.NONE);
+                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.NONE);
+                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.NONE);
                                 }
 
                                 // The first visit runs the full load; later visits only refresh
@@ -158,9 +158,9 @@ public class RegisterWorkManagementByDeviceViewModel : DialogViewModel
                             {
                                 if (CancelRegisteredWorkVM is not null && CancelRegisteredWorkVM.QueryParameterVM is not null)
                                 {
-                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
-                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
-                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
+                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.NONE);
+                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.NONE);
+                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.NONE);
                                 }
 
                                 // Same first-load versus refresh rule as the new-registration tab,

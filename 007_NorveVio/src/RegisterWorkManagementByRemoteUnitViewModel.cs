@@ -433,7 +433,7 @@ namespace NorveVio
             {
                 // At most one calibration code name is shown. If no codes are loaded, a fixed
                 // default reason is used.
-                string caliMstNames = MainVM.CommonCodeByCalibrationCodeList.Select(i => i.MstName).AggregatedPrint(true, ",", limit: 1); ;
+                string caliMstNames = MainVM.CommonCodeByCalibrationCodeList.Select(i => i.MstName).AggregatedPrint(true, ",", displayItemCount: 1); ;
                 if (string.IsNullOrWhiteSpace(caliMstNames))
                 {
                     caliMstNames = "폐전";
@@ -449,9 +449,9 @@ namespace NorveVio
         /// </summary>
         public int SelectedSuyonggaCountByList { get => _selectedSuyonggaCountByList; set { SetProperty(ref _selectedSuyonggaCountByList, value); OnPropertiesChanged(nameof(SelectSuyonggaCountLabel)); } }
         public int DisplaySuyonggaCount { get => _displaySuyonggaCount; set { SetProperty(ref _displaySuyonggaCount, value); OnPropertiesChanged(nameof(DisplaySuyonggaCountLabel)); } }
-        public LabelValueItemViewModel DisplaySuyonggaCountLabel { get => new LabelValueItemViewModel(Res.common_DisplayOnScreen, $"{DisplaySuyonggaCount}", DisplaySuyonggaCount, labelUnit: "건", isMultiValue: true); }
+        public LabelValueItemViewModel DisplaySuyonggaCountLabel { get => new LabelValueItemViewModel(Res.common_DisplayOnScreen, $"{DisplaySuyonggaCount}", DisplaySuyonggaCount, unit: "건"); }
         public int SelectedSuyonggaCountByMap { get => _selectedSuyonggaCountByMap; set => SetProperty(ref _selectedSuyonggaCountByMap, value); }
-        public LabelValueItemViewModel SelectSuyonggaCountLabel { get => new LabelValueItemViewModel(Res.common_Select, $"{SelectedSuyonggaCountByMap}", SelectedSuyonggaCountByMap, labelUnit: "건", isMultiValue: true); }
+        public LabelValueItemViewModel SelectSuyonggaCountLabel { get => new LabelValueItemViewModel(Res.common_Select, $"{SelectedSuyonggaCountByMap}", SelectedSuyonggaCountByMap, unit: "건"); }
         public bool IsSelectedCompanyCompleted { get => _isSelectedCompanyCompleted; set => SetProperty(ref _isSelectedCompanyCompleted, value); }
 
         public IEnumerable<MeterJobType> MeterJobTypeList { get => _meterJobTypeList; set => SetProperty(ref _meterJobTypeList, value); }
@@ -701,7 +701,6 @@ namespace NorveVio
 
                     await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기,
                         null,
-                        sourceVM: null,
                         fromMenu: MenuType.NONE,
                         loadParam: selected);
                     return;
@@ -716,7 +715,6 @@ namespace NorveVio
 
                     await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기,
                        null,
-                       sourceVM: null,
                        fromMenu: MenuType.NONE,
                        loadParam: item);
                     return;
@@ -1448,7 +1446,7 @@ namespace NorveVio
                         var sheets = new ExcelSheetInfo(titleName, sheetName, [], headers, data);
                         List<ExcelSheetInfo> sheetInfos = [sheets];
                         // 내보내기 실행
-                        if (!UtilExcel.CommonExcelExport(filePath, sheetInfos, headerStyle: true))
+                        if (!UtilExcel.CommonExcelExport(filePath, sheetInfos))
                         {
                             errorLog = Res.common_FileSaveFailed;
                         }
@@ -1644,7 +1642,7 @@ namespace NorveVio
                 List<DataColumnItem> itemList = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
                 if (!itemList.IsNullOrEmpty())
                 {
-                    listVM.LoadData(itemList, addToRawItems: false, asUserMode: true, bulkMode: false);
+                    listVM.LoadData(itemList);
                     // Each list row takes its checked state from the configured column with the
                     // same ColumnType, and that state is written back to both row and payload.
                     foreach (SelectableItemViewModel<DataColumnItem> item in listVM.Items)

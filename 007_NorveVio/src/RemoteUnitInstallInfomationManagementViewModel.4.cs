@@ -660,7 +660,7 @@ namespace NorveVio
                         // Waits for the fetch to finish before the list is checked and the viewer
                         // opens, so the viewer never shows a half-refreshed list. If Overlay is
                         // null, the await has no task to wait on.
-                        await overlay?.RunActionInProgressAsync(getFileInfoFinal, message: Res.common_OnQuery, isFloatInputTextBoxWindowVisible: true);
+                        await overlay?.RunActionInProgressAsync(getFileInfoFinal, message: Res.common_OnQuery);
 
                         if (string.IsNullOrWhiteSpace(LogStr) == false)
                         {
@@ -851,7 +851,7 @@ namespace NorveVio
                             }
                         }
 
-                        await overlay?.RunActionInProgressAsync(getFileInfoFinal, message: Res.common_OnQuery, isFloatInputTextBoxWindowVisible: true);
+                        await overlay?.RunActionInProgressAsync(getFileInfoFinal, message: Res.common_OnQuery);
 
                         if (string.IsNullOrWhiteSpace(LogStr) == false)
                         {

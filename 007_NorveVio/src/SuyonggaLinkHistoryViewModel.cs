@@ -44,7 +44,7 @@ namespace NorveVio
             QueryParameterVM.ExcelExportCommand = this.ExcelExportCommand;
             // notify: false resets the filter without raising change notifications during
             // construction.
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, notify: false);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE);
 
             // The property is always null at this point in the constructor, so this block always
             // runs.

@@ -736,7 +736,7 @@ namespace NorveVio
                     // confirmation message.
                     if (VerifyMismatchItemList.IsNullOrEmpty() == false)
                     {
-                        VerifyMismatchDesc = VerifyMismatchItemList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)).AggregatedPrint(true, suffix: "항목");
+                        VerifyMismatchDesc = VerifyMismatchItemList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)).AggregatedPrint(true, unit: "항목");
                     }
                 }
 
@@ -974,7 +974,6 @@ namespace NorveVio
                         progress?.Report(Res.common_Query + ": " + Res.common_End);
                     }
                     , message: "연결"
-                    , useProgressDialog: true
                     , isOwnerDisableMode: false
                     );
                 }
@@ -1076,7 +1075,6 @@ namespace NorveVio
                             progress?.Report(Res.common_Query + ": " + Res.common_End);
                         }
                         , message: "연결해제"
-                        , useProgressDialog: true
                         , isOwnerDisableMode: false
                         );
                     }
@@ -1361,7 +1359,6 @@ namespace NorveVio
                         progress?.Report(Res.common_Query + ": " + Res.common_End);
                     }
                     , message: queryActionName
-                    , useProgressDialog: true
                     , isOwnerDisableMode: false
                     );
                 }

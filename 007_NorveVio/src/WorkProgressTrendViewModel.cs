@@ -192,7 +192,6 @@ public class WorkProgressTrendViewModel : DialogViewModel
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                 },
-                useBottomScroll: false,
                 isBackground: true
             );
         }
