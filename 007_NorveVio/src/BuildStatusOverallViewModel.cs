@@ -7,6 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 
 using Res = FensaTia.Localization.Res;
+using Brush = System.Windows.Media.Brush;
 namespace NorveVio;
 
 /// <summary>

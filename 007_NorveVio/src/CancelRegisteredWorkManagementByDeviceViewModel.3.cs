@@ -14,6 +14,7 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {
@@ -129,7 +130,7 @@ namespace NorveVio
 
                 // The buttons map by order to the results: "현재" gives Ok, "전체" gives Other1, and
                 // "취소" gives anything else, which ends the method without exporting.
-                var result = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
+                var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
                 if (result == DialogReturnType.OK) //현재
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("계량기작업등록관리_작업취소_현재" , false);

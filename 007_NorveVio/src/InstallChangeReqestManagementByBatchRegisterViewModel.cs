@@ -21,6 +21,7 @@ using ObvoTo;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using System.Collections;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {

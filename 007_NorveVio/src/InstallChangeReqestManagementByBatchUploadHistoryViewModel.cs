@@ -13,6 +13,7 @@ using EldaVio;
 using DorleZo;
 using NorveVio;
 using CommunityToolkit.Mvvm.Input;
+using Path = System.IO.Path;
 
 namespace NorveVio;
 

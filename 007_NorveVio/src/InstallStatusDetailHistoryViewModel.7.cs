@@ -9,6 +9,7 @@ using CommunityToolkit.Mvvm.Input;
 using System.Diagnostics;
 using static DorleZo.ItemsControlViewModel<object, LanvoRix.DataColumnItem>;
 using static NorveVio.InstallStatusDetailHistoryViewModel;
+using Action = System.Action;
 
 namespace NorveVio
 {

@@ -24,6 +24,7 @@ using LanvoRix;
 using System.Collections.Specialized;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using Path = System.IO.Path;
 
 
 

@@ -18,6 +18,7 @@ using FensaTia.Localization;
 using EldaVio;
 using ObvoTo;
 using DorleZo;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {

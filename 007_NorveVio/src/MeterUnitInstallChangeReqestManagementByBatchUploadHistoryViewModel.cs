@@ -24,6 +24,7 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {

@@ -19,6 +19,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 #nullable enable
+using Action = System.Action;
 namespace NorveVio;
 
 public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : DialogViewModel

@@ -21,6 +21,7 @@ using System.Windows.Input;
 using static Grpc.Core.Metadata;
 
 using Res = FensaTia.Localization.Res;
+using Path = System.IO.Path;
 namespace NorveVio
 {
 	//계량기 작업 동파 이력

@@ -26,6 +26,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using static NorveVio.ViewModelMain;
+using Action = System.Action;
 
 namespace NorveVio
 {

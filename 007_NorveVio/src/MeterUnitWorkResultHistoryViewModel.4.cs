@@ -14,6 +14,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using Path = System.IO.Path;
+using Action = System.Action;
 
 namespace NorveVio
 {

@@ -19,6 +19,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Res = FensaTia.Localization.Res;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {

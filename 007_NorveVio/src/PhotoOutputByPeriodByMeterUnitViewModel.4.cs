@@ -27,6 +27,7 @@ using System.Windows.Threading;
 using System.Windows.Xps.Packaging;
 using System.Reflection.Metadata;
 using Grpc.Core;
+using Path = System.IO.Path;
 
 
 namespace NorveVio;

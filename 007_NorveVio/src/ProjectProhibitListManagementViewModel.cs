@@ -26,6 +26,7 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using BaseItemsControl = DorleZo.ItemsControlViewModel<NorveVio.ProjectProhibitListManagementQueryParameterDtoViewModel, NorveVio.SuyonggaTotalInfoDtoViewModel>;
 using Res = FensaTia.Localization.Res;
+using Path = System.IO.Path;
 namespace NorveVio
 {
     /// <summary>

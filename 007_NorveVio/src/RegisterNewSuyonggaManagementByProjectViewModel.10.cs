@@ -8,6 +8,7 @@ using LanvoRix;
 using EldaVio;
 using FensaTia;
 using FensaTia.Localization;
+using Path = System.IO.Path;
 
 namespace NorveVio;
 public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogViewModel

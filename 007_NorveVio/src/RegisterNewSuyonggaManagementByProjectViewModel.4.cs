@@ -29,6 +29,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using static Grpc.Core.Metadata;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {

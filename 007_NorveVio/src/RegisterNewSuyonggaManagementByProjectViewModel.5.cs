@@ -12,6 +12,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {
@@ -40,7 +41,7 @@ namespace NorveVio
                 dics = [];
                 IsBusy = true;
 
-                var dialogResult = DialogManager.Confirm(Overlay, Res.app_ExcelExportTypeQuestion);
+                var dialogResult = DialogManager.Confirm(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion);
 
                 // Yes and AllNo both export only the rows already loaded in the grid; No fetches
                 // every page from the server; any other answer exports nothing.

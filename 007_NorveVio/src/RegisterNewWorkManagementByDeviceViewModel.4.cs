@@ -19,6 +19,7 @@ using System.Runtime.CompilerServices;
 using System.Security.AccessControl;
 using System.Windows;
 using System.Windows.Forms;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {

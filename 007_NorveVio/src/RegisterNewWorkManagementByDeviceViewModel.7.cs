@@ -15,6 +15,7 @@ using DorleZo;
 using FenteTro;
 
 #pragma warning disable CS1998 
+using Action = System.Action;
 
 namespace NorveVio
 {

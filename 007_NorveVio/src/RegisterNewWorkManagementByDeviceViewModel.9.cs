@@ -9,6 +9,7 @@ using Grpc.Core;
 using static LanvoRix.UtilExtensions;
 using static FensaTia.UtilUI;
 using static DorleZo.DialogManager;
+using Path = System.IO.Path;
 
 namespace NorveVio;
 

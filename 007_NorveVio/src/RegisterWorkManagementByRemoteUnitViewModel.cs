@@ -17,6 +17,7 @@ using System.Linq.Expressions;
 using System.Web;
 using System.Windows;
 using System.Windows.Input;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {

@@ -24,6 +24,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using static FensaTia.Localization.Res;
 using Res = NorveVio.Localization.Res;
+using Action = System.Action;
 
 namespace NorveVio
 {
