@@ -15,6 +15,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using NorveVio.Localization;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {

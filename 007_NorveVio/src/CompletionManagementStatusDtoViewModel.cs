@@ -8,6 +8,7 @@ using CommunityToolkit.Mvvm.Input;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using System.Windows.Media;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {
@@ -84,7 +85,7 @@ namespace NorveVio
         /// shows as 2,500; the count is the ratio part in units.
         /// </summary>
         public LabelValueRatioItemViewModel ProjectBeforeRmInfoLabel { get => new LabelValueRatioItemViewModel(
-            Res.app_ProjectBeforeChargedRemoteUnitCount, null, ProjectBeforeRmCommCharge / _baseCurrency, ProjectBeforeRmCount,
+            NorveVio.Localization.Res.app_ProjectBeforeChargedRemoteUnitCount, null, ProjectBeforeRmCommCharge / _baseCurrency, ProjectBeforeRmCount,
             null, "EA", "천원", false, false, false, true)
         { IsValueNumericInteger = true, IsRatioNumericInteger = true, IsIncDecIconVisible = false }; }
 
@@ -101,7 +102,7 @@ namespace NorveVio
             set => SetProperty(ref _projectAfterRmCommCharge, value);
         }
         public LabelValueRatioItemViewModel ProjectAfterRmInfoLabel { get => new LabelValueRatioItemViewModel(
-            Res.app_ProjectAfterChargedRemoteUnitCount, null, ProjectAfterRmCommCharge / _baseCurrency, ProjectAfterRmCount,
+            NorveVio.Localization.Res.app_ProjectAfterChargedRemoteUnitCount, null, ProjectAfterRmCommCharge / _baseCurrency, ProjectAfterRmCount,
             null, "EA", "천원", false, false, false, true)
         { IsValueNumericInteger = true, IsRatioNumericInteger = true, IsIncDecIconVisible = false }; }
 

@@ -30,6 +30,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using System.Data.Common;
 using System.Windows.Controls.Primitives;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {
@@ -897,7 +898,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"{Localization.Res.common_SelectColumn}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_SelectColumn}: obj={obj}");
                 LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}");
 
                 // Each invocation toggles the column selector panel.
@@ -947,7 +948,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_MemoShow}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_MemoShow}: obj={obj}");
 
                 var overlay = ParentViewModel as IOverlay ?? this.Overlay;
 
@@ -957,12 +958,12 @@ namespace NorveVio
                     // Exactly one checked row is required.
                     if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                        overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
                     if (InstallChangeRequestListVM.CheckedRawItems.Count() > 1)
                     {
-                        overlay?.ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                        overlay?.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                         return;
                     }
                     var selected = InstallChangeRequestListVM.CheckedRawItems.FirstOrDefault();
@@ -972,7 +973,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
 
             }
@@ -1006,7 +1007,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"{Localization.Res.common_Excel} 내보내기: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
 
                 // 조회된 이력이 없을 경우 리턴
                 if (InstallChangeRequestListVM.Items.Count == 0)
@@ -1016,7 +1017,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_Excel} 내보내기: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
                 dics = new List<Dictionary<string, string>>();
 
                 // The button order maps to results: "현재" (current page) returns Ok, "전체" (all
@@ -1041,7 +1042,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                        progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_Begin}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_Begin}");
 
                         #region DataGridRow loop
                         await Task.Run(() =>
@@ -1089,7 +1090,7 @@ namespace NorveVio
                             subTitle: null,
                             table: exportData);
 
-                        progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_End}");
                     });
                 }
                 else if (excelChoice.Value == DialogReturnType.APPLY)
@@ -1104,7 +1105,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                        progress?.Report($"{Localization.Res.common_Begin}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                         // 전체 페이지 수 계산
                         int totalpage = (int)Math.Ceiling((double)InstallChangeRequestListVM.TotalItemsCount / 500);
@@ -1264,7 +1265,7 @@ namespace NorveVio
                 else
                 {
                     var overlay = ParentViewModel as IOverlay ?? this.Overlay;
-                    overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
 
             }
@@ -1354,7 +1355,7 @@ namespace NorveVio
                         await RunActionInProgressAsync(async (progress) =>
                         {
                             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                            progress?.Report($"{Localization.Res.common_Begin}");
+                            progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                             string errorLog = null;
 
@@ -1421,7 +1422,7 @@ namespace NorveVio
                                 });
 
                             }
-                            progress?.Report($"{Localization.Res.common_End}");
+                            progress?.Report($"{FensaTia.Localization.Res.common_End}");
                         }, "신청");
                     }
                 }
@@ -1476,7 +1477,7 @@ namespace NorveVio
                     // checked rows.
                     if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                        overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
                     var chkReqCnt = InstallChangeRequestListVM.CheckedRawItems.Count();
@@ -1488,7 +1489,7 @@ namespace NorveVio
                         await RunActionInProgressAsync(async (progress) =>
                         {
                             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                            progress?.Report($"{Localization.Res.common_Begin}");
+                            progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                             string errorLog = null;
                             var result = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.승인, null, SetType.InsertAndUpdate);
@@ -1513,14 +1514,14 @@ namespace NorveVio
                                     DorleZo.DialogManager.Alert(this.Overlay, errorLog);
                                 });
                             }
-                            progress?.Report($"{Localization.Res.common_End}");
+                            progress?.Report($"{FensaTia.Localization.Res.common_End}");
                         }, "승인");
 
                     }
                 }
                 else
                 {
-                    overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
 
             }
@@ -1565,7 +1566,7 @@ namespace NorveVio
                 {
                     if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                        overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
                     var chkReqCnt = InstallChangeRequestListVM.CheckedRawItems.Count();
@@ -1579,7 +1580,7 @@ namespace NorveVio
                         // reason dialog without OK aborts, and only the dialog state is logged.
                         var vm = new RegisterRejectReasonViewModel(this)
                         {
-                            OkContents = $"{Localization.Res.common_Save}",
+                            OkContents = $"{FensaTia.Localization.Res.common_Save}",
                         };
 
                         await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, targetViewModel: vm);
@@ -1592,7 +1593,7 @@ namespace NorveVio
                             await RunActionInProgressAsync(async (progress) =>
                             {
                                 LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                                progress?.Report($"{Localization.Res.common_Begin}");
+                                progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                                 string errorLog = null;
                                 // Rejection is stored with status 반려 and the reason text.
@@ -1616,7 +1617,7 @@ namespace NorveVio
                                         DorleZo.DialogManager.Alert(this.Overlay, errorLog);
                                     });
                                 }
-                                progress?.Report($"{Localization.Res.common_End}");
+                                progress?.Report($"{FensaTia.Localization.Res.common_End}");
                             }, "승인");
                         }
                         else
@@ -1628,7 +1629,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
 
             }
@@ -1837,7 +1838,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                        progress?.Report($"{Localization.Res.common_Begin}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                         if (InstallChangeRequestListVM is not null)
                         {
@@ -1880,8 +1881,8 @@ namespace NorveVio
                         {
                             InstallChangeRequestListVM.PageQueryCommand.Execute(LastPageQueryParam);
                         });
-                        progress?.Report($"{Localization.Res.common_End}");
-                    }, Localization.Res.common_OnQuery, isCancellable: true);
+                        progress?.Report($"{FensaTia.Localization.Res.common_End}");
+                    }, FensaTia.Localization.Res.common_OnQuery, isCancellable: true);
                 }
                 else
                 {

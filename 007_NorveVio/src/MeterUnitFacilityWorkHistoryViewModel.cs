@@ -25,6 +25,7 @@ using System.Collections.Specialized;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Path = System.IO.Path;
+using Res = FensaTia.Localization.Res;
 
 
 

@@ -428,7 +428,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 			// The three button labels map, in order, to Positive (current page), Neutral (all
 			// pages) and the remaining result (cancel). Any result other than Positive or Neutral
 			// falls through and nothing is exported.
-			var dialogResult = DialogManager.ConfirmAlt ( Overlay , Res.app_ExcelExportTypeQuestion , null , false , false , false , new List < string > { "현재" , "전체" , "취소" } );
+			var dialogResult = DialogManager.ConfirmAlt ( Overlay , NorveVio.Localization.Res.app_ExcelExportTypeQuestion , null , false , false , false , new List < string > { "현재" , "전체" , "취소" } );
 
 			// [현재]
 			if ( dialogResult.Value == DialogReturnType.OK )

@@ -129,8 +129,8 @@ namespace NorveVio
                 IsFileDownloadEnabled = true,
                 IsFileCheckAllEnabled = true,
                 IsFileCheckEnabled = true,
-                OkContents = Localization.Res.common_Download,
-                CancelContents = Localization.Res.common_Exit,
+                OkContents = FensaTia.Localization.Res.common_Download,
+                CancelContents = FensaTia.Localization.Res.common_Exit,
             };
             // The viewer starts with no raw file data. Photos are supplied later per selected
             // customer.

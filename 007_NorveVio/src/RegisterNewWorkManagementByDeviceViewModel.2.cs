@@ -408,7 +408,7 @@ namespace NorveVio
                 // A new label instance is created on each read. Bindings see a different object
                 // every time the property is re-read, for example displaying 3 as "3" with the
                 // count suffix.
-                return new LabelValueItemViewModel(Localization.Res.common_DisplayOnScreen, $"{DisplaySuyonggaCount}", DisplaySuyonggaCount, isIncreased: null, unit: "건");
+                return new LabelValueItemViewModel(FensaTia.Localization.Res.common_DisplayOnScreen, $"{DisplaySuyonggaCount}", DisplaySuyonggaCount, isIncreased: null, unit: "건");
             }
         }
         /// <summary>
@@ -422,7 +422,7 @@ namespace NorveVio
             {
                 // Like the display label, this is rebuilt on each read and reflects
                 // SelectedSuyonggaCountByMap.
-                return new LabelValueItemViewModel(Localization.Res.common_Select, $"{SelectedSuyonggaCountByMap}", SelectedSuyonggaCountByMap, isIncreased: null, unit: "건");
+                return new LabelValueItemViewModel(FensaTia.Localization.Res.common_Select, $"{SelectedSuyonggaCountByMap}", SelectedSuyonggaCountByMap, isIncreased: null, unit: "건");
             }
         }
         #endregion

@@ -243,9 +243,9 @@ namespace NorveVio
                 {
                     var vm = new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, false, this, false)
                     {
-                        Title = Localization.Res.common_SuyonggaList,
-                        OkContents = Localization.Res.common_Select, // 선택 버튼 컨텐츠
-                        CancelContents = Localization.Res.common_Exit,   // 종료 버튼 컨텐츠
+                        Title = FensaTia.Localization.Res.common_SuyonggaList,
+                        OkContents = FensaTia.Localization.Res.common_Select, // 선택 버튼 컨텐츠
+                        CancelContents = FensaTia.Localization.Res.common_Exit,   // 종료 버튼 컨텐츠
                         OkButtonWidth = 140,
                         CancelButtonWidth = 140,
 
@@ -268,7 +268,7 @@ namespace NorveVio
                 {
                     // Reached when the command parameter is null or not a customer list, for
                     // example when clicked before LoadAsync set the parameter.
-                    LogStr = Localization.Res.common_NoSelectedSuyongga;
+                    LogStr = FensaTia.Localization.Res.common_NoSelectedSuyongga;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -316,12 +316,12 @@ namespace NorveVio
                 // long.
                 if (ContentsInputSectionVM.ContentsMaxLength < ContentsInputSectionVM.Contents.Length)
                 {
-                    DialogManager.Alert(Overlay, $"{Localization.Res.common_ExceedMaxLength}\r\n- {Localization.Res.common_MaxLength}: {ContentsInputSectionVM.ContentsMaxLength}");
+                    DialogManager.Alert(Overlay, $"{FensaTia.Localization.Res.common_ExceedMaxLength}\r\n- {FensaTia.Localization.Res.common_MaxLength}: {ContentsInputSectionVM.ContentsMaxLength}");
                     return;   // 초과
                 }
                 if (ContentsInputSectionVM.ContentsMinLength > ContentsInputSectionVM.Contents.Length)
                 {
-                    DialogManager.Alert(Overlay, $"{Localization.Res.common_BelowMinLength}\r\n- {Localization.Res.common_MinLength}: {ContentsInputSectionVM.ContentsMinLength}");
+                    DialogManager.Alert(Overlay, $"{FensaTia.Localization.Res.common_BelowMinLength}\r\n- {FensaTia.Localization.Res.common_MinLength}: {ContentsInputSectionVM.ContentsMinLength}");
                     return;   // 미만
                 }
 
@@ -347,7 +347,7 @@ namespace NorveVio
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
                                 LogType.DEBUG);
 
-                        progress?.Report(Localization.Res.common_Begin ?? "");
+                        progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
                         // 지정 금지 사유 등록, 지정 처리
                         var registRes = await MainVM.DataQueryProjectProhibitSetReset(queryParam);
@@ -386,16 +386,16 @@ namespace NorveVio
                             // appended below a separator line.
                             if (string.IsNullOrWhiteSpace(errorLog))
                             {
-                                errorLog = $"{errorLog}\r\n- {registRes.QueryResult.ResultCode}({Localization.Res.common_ErrorCode}: {registRes.QueryResult.ResultErrorCodeDisplay})\r\n- {registRes.QueryResult.Reason}";
+                                errorLog = $"{errorLog}\r\n- {registRes.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {registRes.QueryResult.ResultErrorCodeDisplay})\r\n- {registRes.QueryResult.Reason}";
                             }
                             else
                             {
-                                errorLog += $"\r\n---------------\r\n- {registRes.QueryResult.ResultCode}({Localization.Res.common_ErrorCode}: {registRes.QueryResult.ResultErrorCodeDisplay})\r\n- {registRes.QueryResult.Reason}";
+                                errorLog += $"\r\n---------------\r\n- {registRes.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {registRes.QueryResult.ResultErrorCodeDisplay})\r\n- {registRes.QueryResult.Reason}";
                             }
                         }
 
-                        progress?.Report(Localization.Res.common_End ?? "");
-                    }, Localization.Res.common_OnQuery, true, false, false, true);
+                        progress?.Report(FensaTia.Localization.Res.common_End ?? "");
+                    }, FensaTia.Localization.Res.common_OnQuery, true, false, false, true);
 
                     // 4) 실패 항목있으면 다이얼로그 표시
                     if (!string.IsNullOrWhiteSpace(errorLog))
@@ -424,7 +424,7 @@ namespace NorveVio
 
         public override void Cancel(object obj)
         {
-            var result = DialogManager.Confirm(Overlay, Localization.Res.common_ExitNoSaveAsk2); //계속 작업 하시겠습니까? 저장하지 않고 작업 창을 종료합니다.
+            var result = DialogManager.Confirm(Overlay, FensaTia.Localization.Res.common_ExitNoSaveAsk2); //계속 작업 하시겠습니까? 저장하지 않고 작업 창을 종료합니다.
             Console.WriteLine($"확인메시지 결과={result}");
             if (result == DialogReturnType.YES)
             {

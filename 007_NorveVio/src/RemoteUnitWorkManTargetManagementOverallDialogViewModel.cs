@@ -43,7 +43,7 @@ namespace NorveVio
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;
 
-            this.ContentsVM.ContentsLabel = Localization.Res.common_Reason;
+            this.ContentsVM.ContentsLabel = FensaTia.Localization.Res.common_Reason;
             this.ContentsVM.ContentsMaxLength = 200;
             this.ContentsVM.ContentsMinLength = 5;
 
@@ -272,7 +272,7 @@ namespace NorveVio
 
                 if (this.IsBusy)
                 {
-                    LogStr = Localization.Res.common_IsBusy ?? "";
+                    LogStr = FensaTia.Localization.Res.common_IsBusy ?? "";
                 }
                 else
                 {
@@ -282,13 +282,13 @@ namespace NorveVio
                     {
                         LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})");
 
-                        progress?.Report(Localization.Res.common_Begin ?? "");
+                        progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
                         LogStr = errorLog;
 
-                        progress?.Report(Localization.Res.common_End ?? "");
+                        progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                     },
-                    caption: Localization.Res.common_OnQuery);
+                    caption: FensaTia.Localization.Res.common_OnQuery);
                 }
 
                 // A non-empty LogStr is taken as a failure and logged as an error; the finally

@@ -120,11 +120,11 @@ namespace NorveVio
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})");
 
 
-                    progress?.Report(Localization.Res.common_Begin ?? "");
+                    progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
 
                 },
-                caption: Localization.Res.common_OnQuery);
+                caption: FensaTia.Localization.Res.common_OnQuery);
             }
             catch (Exception ex)
             {
