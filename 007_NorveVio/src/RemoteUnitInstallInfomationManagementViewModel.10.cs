@@ -336,20 +336,20 @@ namespace NorveVio
                         // count that matters is the filtered one on the next line.
                         var attatchedfilesCount = AttatchedFilesVM.FileItemCount;
                         var attatchedFilesCount = attatchedFileInfoList.Count();
-                        // The first real file's CustomKey becomes the group key for every file. If
-                        // that key is blank, no parent key is stamped on any of them.
+                        // The first real file's CustomKey becomes the group key (CustomKey, sent as
+                        // FileGroupKey) of every file. If that key is blank, none is stamped.
                         var fileGroupKey = attatchedFileInfoList.FirstOrDefault()?.CustomKey;
                         // One timestamp is taken and shared, so all files in this save carry the
-                        // same CustomDateTime.
+                        // same ModifyTime.
                         var now = DateTime.Now;
 
-                        // 현재일시(CustomDateTime) 세팅
-                        _ = attatchedFileInfoList.ForEach(i => i.CustomDateTime = now);
+                        // 현재일시(ModifyTime) 세팅
+                        attatchedFileInfoList.ForEach(i => i.ModifyTime = now);
 
                         // 그룹키값 있을 때!   
                         if (!string.IsNullOrWhiteSpace(fileGroupKey))
                         {
-                            _ = attatchedFileInfoList.ForEach(i => i[FileInfoViewModel.EXTRA_KEY_PARENT_KEY] = fileGroupKey);
+                            attatchedFileInfoList.ForEach(i => i.CustomKey = fileGroupKey);
                         }
                     }
 
@@ -584,35 +584,13 @@ namespace NorveVio
 
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            // The request carries only the save type, the customer key, the
-                            // filtered files, the fault code and the merged step errors in step
-                            // order 1 through 5. The record fields set above are not part of this
-                            // payload.
-                            var req = new
-                            {
-                                // 수행타입 (Enum Int 값)
-                                rmInstallMngSaveType = installType,
-
-                                // 핵심 키 (이것만 있으면 서버는 어느 단말기에 설치할 지 알 수 있음)
-                                suyPkMain = suyPkMain,
-
-                                // 파일 목록
-                                attatchedFileInfoList = attatchedFileInfoList, // 기존 리스트 재사용
-
-                                // 장애사유 코드 (변경된 사유)
-                                asReplyReasonCode = asReplyReasonCode,
-
-                                // 특이사항 정보
-                                installCompletionInfoErrorTypeList = installCompletionInfoErrorTypeList
-                            };
-
-                            // # 설치정보 등록인지 수정인지 구분 해서 다른 API 를 실행시켜야함
-                            // * => RemoteUnitInstallResultInfoDtoViewModel
-                            // * => Response: [2025.05.26.화.15:49] 설치정보관리: 단말기설치 결과정보 등록/수정
-                            // VM: MngType.원격단말기_정보변경 // System: RmInstallMngSaveType.install_edit_work_result
-                            var resMsg = await ServerSideAPIs.SetInstallCompletInfo<FarRes>(req);
+                            // The save goes through the program's API (OnSave(progress, ...) in .8.cs):
+                            // the save type, the customer key, the record, the fault code, the
+                            // filtered files, the forced flag and the merged step errors in step
+                            // order 1 through 5.
+                            await OnSave(progress, installType, suyPkMain, asReplyReasonCode, attatchedFileInfoList, isForceSave, installCompletionInfoErrorTypeList);
                         }, "단말기설치정보(설치완료 정보 관리) 등록/수정",
-                        useAutoClipboardMsg: true, false, false, true);
+                        true, false, false, true);
                     }
                     else
                     {

@@ -533,7 +533,7 @@ namespace NorveVio
                         // The view model is disposed when this method ends, which is only after
                         // the viewer request has been awaited. Download and checking are allowed;
                         // deleting is not, since this is a read-only view of stored photos.
-                        using var attatchedFilesVM = new FileItemsViewModel(false, false, false, true, 5, null, null, true, null, false, disableAutoFileSizeShrink: isFileSizeShrinkDisabled, parent: this)
+                        using var attatchedFilesVM = new FileItemsViewModel(false, false, false, true, 5, null, null, true, null, false, isFileSizeShrinkDisabled: isFileSizeShrinkDisabled, parent: this)
                         {
                             TitleText = "이미지보기",
 
@@ -567,100 +567,9 @@ namespace NorveVio
                         attatchedFilesVM.FileRawDataList.AddRange(newFileRawDataList);
 
 
-                        // Runs inside the overlay's progress action. It never throws outward:
-                        // every failure path, and any exception, is recorded as a message and the
-                        // function returns early. The "(01)" message means no server address and
-                        // "(02)" means no settings provider.
-                        async Task getFileInfoFinal(IProgress<string>? progress)
-                        {
-                            try
-                            {
-                                var smartNewServerCurrentSettingsProvider = MainVM?.GetOrCreateSmartNewServerCurrentSettingsProvider("RemoteUnitInstallInfomationManagementViewModel/OnShowAttatchedFiles");
-                                if (smartNewServerCurrentSettingsProvider is not null)
-                                {
-                                    var hostAddr = smartNewServerCurrentSettingsProvider.Server;
-                                    var hostPort = smartNewServerCurrentSettingsProvider.Port;
-                                    if (hostAddr is not null)
-                                    {
-                                        // This progress key tells the remote-unit photo fetch
-                                        // apart from the meter-unit one, which reports the
-                                        // "_Second" key.
-                                        progress?.Report("FileInfo_Download_FileList_to_File_For_RemoteUnit_First");
-
-                                        // The client is created per call with the current member's
-                                        // access token and disposed when this local function
-                                        // returns.
-                                        using var portalDataWebApiClient = new PortalDataWebApiClient(hostAddr, hostPort, MemberAccount.Token?.AccessToken, autoSetAuthorizationToken: true, needLog: false, logLevel: "Info", sequenceGeneratorServicPortString: null, reportProgressMethodName: null);
-
-                                        var fileGroupInfoDetailDto = await portalDataWebApiClient.GetOdataFileGroupInfoDetailWithOdataValue(fileGroupKey: selectedFileGroupKey, isNeedDefaultIncludeProperty: true, incProps: null);
-
-                                        if (fileGroupInfoDetailDto is null || fileGroupInfoDetailDto.FileInfoDto is null || fileGroupInfoDetailDto.FileInfoDto.Value is null)
-                                        {
-                                            errorLog = "파일 목록 불러오기에 실패하였습니다!";
-                                            return;
-                                        }
-
-                                        var fileItems = fileGroupInfoDetailDto.FileInfoDto.Value;
-
-                                        // The OData values are cast to FileInfoDtoViewModel and
-                                        // copied into a new list, so the name stamping below works
-                                        // on that list and not on the response's own collection.
-                                        var fileItemsCopy = fileItems.Cast<FileInfoDtoViewModel>().ToList();
-
-                                        foreach (var item in fileItemsCopy)
-                                        {
-                                            // The uploader alias is applied only when the group
-                                            // reports a member name; a null alias becomes an empty
-                                            // string, so the name shown is never null.
-                                            if (fileGroupInfoDetailDto.HasMemberName == true)
-                                            {
-                                                item.FileUploadedUserName = fileGroupInfoDetailDto.FileUploadedUserAlias ?? string.Empty;
-                                            }
-                                        }
-
-                                        foreach (var item in fileItemsCopy)
-                                        {
-                                            // Files fetched from the portal are matched to the
-                                            // local copies by CustomTag, and a matched entry has
-                                            // its FileDataEncoded cleared, so the viewer works
-                                            // from the portal's current file rather than the
-                                            // cached thumbnail data.
-                                            var target = attatchedFilesVM.FileRawDataList.FirstOrDefault(t => t.CustomTag == item.CustomTag);
-                                            if (target != null)
-                                            {
-                                                target.FileDataEncoded = null;
-                                            }
-                                        }
-
-                                        if (attatchedFilesVM.FileRawDataList.IsNullOrEmpty())
-                                        {
-                                            errorLog = "파일 목록이 없습니다!";
-                                            return;
-                                        }
-                                    }
-                                    else
-                                    {
-                                        errorLog = "파일 목록 불러오기에 실패하였습니다(01)!";
-                                        return;
-                                    }
-                                }
-                                else
-                                {
-                                    errorLog = "파일 목록 불러오기에 실패하였습니다(02)!";
-                                    return;
-                                }
-
-                            }
-                            catch (Exception e)
-                            {
-                                errorLog = e.ToString();
-                            }
-                        }
-
-                        // Waits for the fetch to finish before the list is checked and the viewer
-                        // opens, so the viewer never shows a half-refreshed list. If Overlay is
-                        // null, the await has no task to wait on.
-                        await overlay?.RunActionInProgressAsync(getFileInfoFinal, message: Res.common_OnQuery);
+                        // The photos of the file group are read through the program's API
+                        // (OnShowAttatchedFiles(selectedFileGroupKey, attatchedFilesVM, selectedFileItem) in .7.cs).
+                        await OnShowAttatchedFiles(selectedFileGroupKey, attatchedFilesVM, selectedFileItem);
 
                         if (string.IsNullOrWhiteSpace(LogStr) == false)
                         {
@@ -751,7 +660,7 @@ namespace NorveVio
 
                         var isFileSizeShrinkDisabled = MainVM?.IsFileSizeShrinkDisabled ?? false;
 
-                        using var attatchedFilesVM = new FileItemsViewModel(false, false, false, true, 5, null, null, true, null, false, disableAutoFileSizeShrink: isFileSizeShrinkDisabled, parent: this)
+                        using var attatchedFilesVM = new FileItemsViewModel(false, false, false, true, 5, null, null, true, null, false, isFileSizeShrinkDisabled: isFileSizeShrinkDisabled, parent: this)
                         {
                             TitleText = "이미지보기",
 
@@ -780,78 +689,10 @@ namespace NorveVio
                         attatchedFilesVM.FileRawDataList.AddRange(newFileRawDataList);
 
 
-                        async Task getFileInfoFinal(IProgress<string>? progress)
-                        {
-                            try
-                            {
-                                var smartNewServerCurrentSettingsProvider = MainVM?.GetOrCreateSmartNewServerCurrentSettingsProvider("RemoteUnitInstallInfomationManagementViewModel/OnShowAttatchedFilesByMeterUnit");
-                                if (smartNewServerCurrentSettingsProvider is not null)
-                                {
-                                    var hostAddr = smartNewServerCurrentSettingsProvider.Server;
-                                    var hostPort = smartNewServerCurrentSettingsProvider.Port;
-                                    if (hostAddr is not null)
-                                    {
-                                        progress?.Report("FileInfo_Download_FileList_to_File_For_RemoteUnit_Second");
-
-                                        using var portalDataWebApiClient = new PortalDataWebApiClient(hostAddr, hostPort, MemberAccount.Token?.AccessToken, autoSetAuthorizationToken: true, needLog: false, logLevel: "Info", sequenceGeneratorServicPortString: null, reportProgressMethodName: null);
-
-                                        var fileGroupInfoDetailDto = await portalDataWebApiClient.GetOdataFileGroupInfoDetailWithOdataValue(fileGroupKey: selectedFileGroupKey, isNeedDefaultIncludeProperty: true, incProps: null);
-
-                                        if (fileGroupInfoDetailDto is null || fileGroupInfoDetailDto.FileInfoDto is null || fileGroupInfoDetailDto.FileInfoDto.Value is null)
-                                        {
-                                            errorLog = "파일 목록 불러오기에 실패하였습니다!";
-                                            return;
-                                        }
-
-                                        var fileItems = fileGroupInfoDetailDto.FileInfoDto.Value;
-
-                                        var fileItemsCopy = fileItems.Cast<FileInfoDtoViewModel>().ToList();
-
-                                        foreach (var item in fileItemsCopy)
-                                        {
-                                            if (fileGroupInfoDetailDto.HasMemberName == true)
-                                            {
-                                                item.FileUploadedUserName = fileGroupInfoDetailDto.FileUploadedUserAlias ?? string.Empty;
-                                            }
-                                        }
-
-                                        foreach (var item in fileItemsCopy)
-                                        {
-                                            // Matching by CustomTag clears cached encoded data, as
-                                            // in the remote-unit flow.
-                                            var target = attatchedFilesVM.FileRawDataList.FirstOrDefault(t => t.CustomTag == item.CustomTag);
-                                            if (target != null)
-                                            {
-                                                target.FileDataEncoded = null;
-                                            }
-                                        }
-
-                                        if (attatchedFilesVM.FileRawDataList.IsNullOrEmpty())
-                                        {
-                                            errorLog = "파일 목록이 없습니다!";
-                                            return;
-                                        }
-                                    }
-                                    else
-                                    {
-                                        errorLog = "파일 목록 불러오기에 실패하였습니다(01)!";
-                                        return;
-                                    }
-                                }
-                                else
-                                {
-                                    errorLog = "파일 목록 불러오기에 실패하였습니다(02)!";
-                                    return;
-                                }
-
-                            }
-                            catch (Exception e)
-                            {
-                                errorLog = e.ToString();
-                            }
-                        }
-
-                        await overlay?.RunActionInProgressAsync(getFileInfoFinal, message: Res.common_OnQuery);
+                        // The meter's photos of the file group are read through the program's API
+                        // (OnShowAttatchedFilesByMeterUnit(progress, ...) in .8.cs).
+                        if (overlay is not null)
+                            await overlay.RunActionInProgressAsync(p => OnShowAttatchedFilesByMeterUnit(p, selectedFileGroupKey, attatchedFilesVM, selectedFileItem), message: Res.common_OnQuery);
 
                         if (string.IsNullOrWhiteSpace(LogStr) == false)
                         {

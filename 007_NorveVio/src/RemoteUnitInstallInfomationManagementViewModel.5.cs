@@ -93,105 +93,18 @@ namespace NorveVio
 
                 await RunActionInProgressAsync(async p =>
                 {
-                    // Any open communication manager is closed before each test. The test then
-                    // sends through a reused or newly made manager rather than over a leftover
-                    // open connection.
-                    MainVM.CommunicationManager?.Close();
-
-                    var types = new[] { ProtocolType.NONE, ProtocolType.NONE };
-
-                    // A manager is built only when none exists. Otherwise the closed one is
-                    // reused, so SendGridDataToAllAsync must work after Close.
-                    if (MainVM.CommunicationManager == null)
-                    {
-                        var defaultIoDirPath = @"D:\QUARELIX(GIT업무폴더)\@GITHUB_RTM_REPOS\@BearingRepository_02(CS00002)\CS00002_01_ForceField\Windops\IO";
-                        MainVM.CommunicationManager = new CommunicationManager(16, 5, types, null, null, string.Empty, defaultIoDirPath);
-                    }
-
-                    var resultList = await MainVM.CommunicationManager.SendGridDataToAllAsync(remoteUnitKey);
-
-                    // Counts as a pass only if at least one target reports success and its last
-                    // received data, as a hex string, is at least 130 characters long. A null hex
-                    // string counts as empty, so it fails this check. Anything shorter is treated
-                    // as no real reply.
-                    if ((resultList?.Any() ?? false)
-                        && resultList.Any(x => x.Success && (x.LastDataHexString ?? "").Length >= 130))
-                    {
-                        IsStep2Success = true;
-                        IsStep2CommTestDone = true;
-                        HasErrorByCommTestReceiveFailed = false;
-                        HasErrorByEtcAsStep2 = false;
-                    }
-                    else
-                    {
-                        errorLog = $"통신시험에 실패했습니다. 응답값이 없습니다.";
-                        LogUtil.AddLog(errorLog, LogType.ERROR);
-                        HasErrorByCommTestReceiveFailed = true;
-                    }
-
-                    #region 수신내역 보관: 수신 내역 보관(원본/분석) 처리
-
-                    // The received results are stored whenever the list has entries, even when the
-                    // test failed above. This keeps failed replies on the server too.
-                    if (resultList != null && resultList.Count > 0)
-                    {
-                        using var channel = await GrpcClient.GetChannelAsync();
-
-                        var client = new DTO.SuyonggaElectricMeterDataViewDto.SuyonggaElectricMeterDataViewDtoService.SuyonggaElectricMeterDataViewDtoServiceClient(channel);
-                        DTO.SuyonggaElectricMeterDataViewDto.SekeRawDataDto.SekeRawDataResponse response = null;
-
-                        const int RETRY_COUNT = 6;
-                        const int DELAY_MS = 333;
-
-                        // Tries up to 6 times with 333 ms between failed attempts, so the retries
-                        // add about 5 × 333 = 1665 ms of waiting at most. An exception on the
-                        // sixth attempt shows an alert and ends the loop.
-                        for (int retryC = 0; retryC < RETRY_COUNT; retryC++)
-                        {
-                            try
-                            {
-                                response = await client.SaveReceivedRawDataAsync(resultList);
-
-                                // A reply with IsSuccess false does not throw and is not delayed.
-                                // The loop simply tries again at once, and after six such replies
-                                // it ends with no alert or log.
-                                if (response.IsSuccess)
-                                {
-                                    LogUtil.AddLog($"통신시험 수신내역 보관(원본/분석) 처리 성공(재시도회차: {retryC}, {remoteUnitKey})", LogType.INFO);
-                                    break;
-                                }
-                            }
-                            catch (Exception ex)
-                            {
-                                if (retryC >= (RETRY_COUNT - 1))
-                                {
-                                    var temp = $"통신시험: 수신내역 보관(원본/분석) 처리 재시도 초과! 끝냅니다.\r\n(Exception: {ex.GetType()},\r\nMessage: {ex.Message},\r\nStackTrace: {ex.StackTrace}, {remoteUnitKey})";
-                                    DialogManager.Alert(new HtmlAlertDialog(temp));
-                                    LogUtil.AddLog(temp, LogType.ERROR);
-                                    break;
-                                }
-                                else
-                                {
-                                    var temp = $"통신시험: 수신내역 보관(원본/분석) 처리 재시도합니다.(Exception: {ex.GetType()},\r\nMessage: {ex.Message},\r\nStackTrace: {ex.StackTrace}, {remoteUnitKey})";
-                                    LogUtil.AddLog(temp, LogType.ERROR);
-                                    await Task.Delay(DELAY_MS);
-                                    continue;
-                                }
-                            }
-                        }
-                    }
-
-                    #endregion 수신내역 보관: 수신 내역 보관(원본/분석) 처리
+                    // The test goes through the program's communication-test API
+                    // (OnCommTest(progress, remoteUnitKey) in .8.cs).
+                    await OnCommTest(p, remoteUnitKey);
 
                     // Force save becomes enabled after every test attempt, whether it passed or
-                    // failed and whether storing the results worked.
+                    // failed.
                     IsForceSaveEnabled = true;
 
                 }, "통신시험", true);
 
-                // errorLog is assigned inside the progress lambda, so this alert runs only after
-                // the progress action has finished. It then reports a failed test a second time,
-                // after the earlier log line.
+                // The test's own failures are alerted inside OnCommTest(progress, remoteUnitKey);
+                // this alert reports errorLog once the progress action has finished.
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
                     LogUtil.AddLog(errorLog, LogType.ERROR);

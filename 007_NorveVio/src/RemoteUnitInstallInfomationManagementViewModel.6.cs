@@ -181,92 +181,12 @@ namespace NorveVio
                             {
                                 try
                                 {
-                                    progress?.Report((suyPkMain, 50));
-                                    var dt101 = DateTime.Now;
-                                    ResultMessageInfo<IEnumerable<Proc_RemoteUnitInstallInfomationManagement_SUB1_101_DTO>>? output101s = await MainVM.GetDataList_RemoteUnitInstallInfomationManagement_SUB1_101_AsyncFrom_Main(
-                                        "조사대상단말기설치관리지침_완료건정보조회", suyPkMain, MainVM.MessagingService,
-                                        null, null, MainVM.IsExchangeUnitForGridColumn,
-                                        MainVM.DefaultCommandTimeoutSeconds, MainVM.DefaultCommandTimeoutCount, MainVM.DefaultCommandTimeoutInterval);
-                                    // A negative result code stops the load quietly. The progress
-                                    // bar is completed, but no error is reported to the user.
-                                    if (output101s?.Code < 0)
-                                    {
-                                        progress?.Report((suyPkMain, 100));
-                                        return;
-                                    }
-                                    // If output101s is null, this Count call throws. The outer
-                                    // catch inside the progress action logs that exception.
-                                    var totalCount = output101s.Count();
-                                    if (totalCount >= 1)
-                                    {
-                                        // Only the first row is used. Its JSON holds the full
-                                        // customer record, which replaces the object passed in as
-                                        // loadParam.
-                                        var output101 = output101s.FirstOrDefault();
-                                        var info = output101.GetJson<SuyonggaTotalInfoDto>().ToViewModel<SuyonggaTotalInfoDtoViewModel>();
-                                        var today = DateTime.Now;
-                                        await SuyonggaTotalInfoDtoViewModelExtensions.UpdateUIFields(info, MainVM, false);
-                                        // The search-side selection must be set before
-                                        // RefreshSaveType runs, because that is where
-                                        // remoteUnitKeyNew is read.
-                                        SelectedSuyonggaByRemoteUnitSearch = info;
-                                        await RemoteUnitSearchVM.RefreshBy(info, progress);
-                                        // RefreshSelectedSuyongga is async void, so it is not
-                                        // awaited. BuildStatusNow may still hold its previous
-                                        // value when RefreshSaveType runs on the next line.
-                                        RefreshSelectedSuyongga(info, true);
-
-                                        RefreshSaveType();
-                                        errorLog = info.MakeFullLogStr();
-                                        var dt102 = DateTime.Now;
-                                        ResultMessageInfo<IEnumerable<Proc_RemoteUnitInstallInfomationManagement_SUB1_102_DTO>>? output101S1S = await MainVM.GetDataList_RemoteUnitInstallInfomationManagement_SUB1_102_AsyncFrom_Main(
-                                               "조사대상단말기설치관리지침_완료건정보(전체조사사진)", suyPkMain, MainVM.MessagingService,
-                                               null, null, MainVM.IsExchangeUnitForGridColumn,
-                                               MainVM.DefaultCommandTimeoutSeconds, MainVM.DefaultCommandTimeoutCount, MainVM.DefaultCommandTimeoutInterval);
-                                        // A failure here comes after the save mode has already
-                                        // been refreshed. Only the photo loading is skipped, and
-                                        // the alert is raised after the progress action returns.
-                                        if (output101S1S?.Code < 0)
-                                        {
-                                            progress?.Report((suyPkMain, 100));
-                                            LogStr = "임시조사사진보기 단말기 조회 오류";
-                                            return;
-                                        }
-
-                                        // Photo loading has its own try block, so a failure in the
-                                        // survey photos is logged without dropping the record that
-                                        // has already been loaded.
-                                        try
-                                        {
-                                            if (output101S1S != null)
-                                            {
-                                                var allSuyongaSurveyPhotoTotal = output101S1S.GetList<Proc_RemoteUnitInstallInfomationManagement_SUB1_102_DTO, SuyonggaTotalInfoViewModel>();
-                                                // Both sub panels receive the same full set of
-                                                // survey photos.
-                                                if (allSuyongaSurveyPhotoTotal != null && allSuyongaSurveyPhotoTotal.Count() > 0)
-                                                {
-                                                    await SubPanelBySuyonggaVM.QueryPhotoOnSiteAsync(allSuyongaSurveyPhotoTotal);     //전체조사사진
-                                                    await SubPanelByRemoteUnitVM.QueryPhotoOnSiteAsync(allSuyongaSurveyPhotoTotal);   //전체조사사진
-                                                }
-                                            }
-                                        }
-                                        catch ( Exception ex_xml )
-                                        {
-                                            LogS _log_ = new LogS(ex_xml.GetType().ToStringSafe(), ex_xml.Message.ToStringSafe(), ex_xml.StackTrace.ToStringSafe());
-                                            LogUtil.AddLog(_log_, LogType.ERROR, LogSrcType.PC);
-                                        }
-                                    }
-                                    else
-                                    {
-                                        // If no completed record is found, the save mode is still
-                                        // recalculated from the current selection.
-                                        RefreshSaveType();
-                                    }
+                                    // The install record is read through the program's API (QueryAsync(progress, suyPkMain) in .9.cs).
+                                    await QueryAsync(progress, suyPkMain);
                                 }
                                 catch (Exception ex)
                                 {
-                                    LogS log = new LogS(ex.GetType().ToStringSafe(), ex.Message.ToStringSafe(), ex.StackTrace.ToStringSafe());
-                                    LogUtil.AddLog(log, LogType.ERROR, LogSrcType.PC);
+                                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                                 }
                             }, "단말기설치정보(설치완료 정보 관리)", true, false, false, true);
                         }

@@ -50,7 +50,7 @@ namespace NorveVio
 						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 						progress?.Report($"{Res.common_Begin}");
 
-						var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceHistoryWithImage(suyPkMain, projectSearchType, isIncludeRawImage, isIncludeImageFile: true, isIgnoreInvalidYear: true, isTargetOnlyRemoteUnitLink: false);
+						var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceHistoryWithImage(suyPkMain, projectSearchType, isIncludeRawImage);
 
 						var runResult = result.QueryResult;
 
@@ -237,12 +237,12 @@ namespace NorveVio
 
 			var result = await UtilMap.GetAddressFromLatLonAsync(gisY, gisX, testSiteName, ViewModelMain.Instance.TargetCustomerSiteNameMatchOverrideList);
 
-			string modResult = result.message;
+			string modResult = result.address;
 
-			if (result.state)
+			if (result.ok)
 			{
-				bool isMatch = result.IsMatchSiteCityName;
-				bool isMatchOverride = result.IsMatchSiteCityNameByOverride;
+				bool isMatch = result.sim;
+				bool isMatchOverride = result.ismatchoverride;
 				this.AddressByMod = gisSuyAddr1;
 				this.AddressByModOld = gisSuyAddr2;
 
@@ -256,7 +256,7 @@ namespace NorveVio
 
 					if (isMatchOverride)
 					{
-						var isMatchOverrideLog = $"isMatchOverride: {ViewModelMain.Instance.TargetCustomerSiteNameMatchOverrideList.AggregatedPrint(true, delimiter: ",")}";
+						var isMatchOverrideLog = $"isMatchOverride: {ViewModelMain.Instance.TargetCustomerSiteNameMatchOverrideList.AggregatedPrint(true, ",")}";
 						LogUtil.AddLog(isMatchOverrideLog);
 						BeginInvoke(() =>
 						{
@@ -312,7 +312,7 @@ namespace NorveVio
 						statusKey?.Report($"{Res.common_Begin}");
 
 						// 이력 조회
-						var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, selectedFileGroupKey, isIncludeRawImage: true, isIncludeThumbnail: true, isIncludeImageFile: false);
+						var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, selectedFileGroupKey);
 
 						var runResult = result.QueryResult;
 

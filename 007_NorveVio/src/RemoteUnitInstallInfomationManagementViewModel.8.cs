@@ -29,22 +29,16 @@ namespace NorveVio
         /// <summary>
         /// 수용가 단말 설치정보관리 : 저장 다이얼로그 완료 후 동작 처리
         /// </summary>
-        private async Task OnShowAttatchedFilesByMeterUnit(IProgress<string>? progress = null)
+        private async Task OnShowAttatchedFilesByMeterUnit(IProgress<string>? progress, string selectedFileGroupKey, FileItemsViewModel attatchedFilesVM, FileInfoViewModel selectedFileItem)
         {
-            LogUtil.AddLog($"{TextResManager.Common_Busy_RunActionProgress} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+            LogUtil.AddLog($"RunActionInProgressAsync: (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
             progress?.Report($"{common_Begin}");
 
             // This loads the images attached to the maintenance record identified by
             // selectedFileGroupKey. The waiting overlay is hidden because the caller reports its
             // own progress.
-            DataQueryResult<SuyonggaMaintenanceImageResultDtoViewModel> result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(
-                                                    searchType: SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY,
-                             searchValue: selectedFileGroupKey,
-                                              isCheckValidation: true,
-                                                    isHideWaitingOverlay: true,
-                                                     isShouldSkipException: false
-                );
+            DataQueryResult<SuyonggaMaintenanceImageResultDtoViewModel> result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, selectedFileGroupKey);
 
             {
                 RunResult runResult = result.QueryResult;
@@ -56,7 +50,7 @@ namespace NorveVio
 
                     if (data != null)
                     {
-                        IEnumerable<SuyonggaMaintenanceHistoryViewModel>? historyList = data.HistoryBySuyonggaMaintenance;
+                        var historyList = data.HistoryBySuyonggaMaintenance;
 
                         IEnumerable<FileInfoViewModel>? thumbList = data.HistoryBySuyonggaMaintenanceThumbnailList;
                         IEnumerable<FileInfoViewModel>? fileList = data.HistoryBySuyonggaMaintenanceImageList;
@@ -94,7 +88,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        this.errorLog = "결과 성공 / 응답 내용 NULL(SuyonggaMaintenanceImageResultDtoViewModel)";
+                        this.LogStr = "결과 성공 / 응답 내용 NULL(SuyonggaMaintenanceImageResultDtoViewModel)";
                     }
                 }
                 else
@@ -102,11 +96,11 @@ namespace NorveVio
                     // On failure the result's ErrorLog replaces any earlier error text rather than
                     // adding to it, so only the latest failure is kept. The blank check below then
                     // decides whether a separator block goes in.
-                    this.errorLog = result.ErrorLog;
+                    this.LogStr = result.ErrorLog;
 
-                    if (string.IsNullOrWhiteSpace(this.errorLog))
+                    if (string.IsNullOrWhiteSpace(this.LogStr))
                     {
-                        this.errorLog = $"{this.errorLog}" +
+                        this.LogStr = $"{this.LogStr}" +
                                         $"\r\n- {runResult.ResultCode}({common_ErrorCode}: {runResult.ResultErrorCodeDisplay})" +
                                         $"\r\n- {runResult.Reason}";
                     }
@@ -115,8 +109,8 @@ namespace NorveVio
                         // With non-blank text the log holds that text twice, split by a dashed
                         // line, then the result code and reason. The blank branch above differs
                         // only in leaving out the repeat and the separator.
-                        this.errorLog = $"{this.errorLog}" +
-                                        $"\r\n---------------\r\n{this.errorLog}" +
+                        this.LogStr = $"{this.LogStr}" +
+                                        $"\r\n---------------\r\n{this.LogStr}" +
                                         $"\r\n- {runResult.ResultCode}({common_ErrorCode}: {runResult.ResultErrorCodeDisplay})" +
                                         $"\r\n- {runResult.Reason}";
                     }
@@ -129,11 +123,13 @@ namespace NorveVio
         /// <summary>
         /// 수용가 단말 설치정보관리 : [통신 검증] 단계 ► 원격 단말기 -> 원격 통신 검증 수행
         /// </summary>
-        private async Task OnCommTest(IProgress<string>? progress = null)
+        private async Task OnCommTest(IProgress<string>? progress, string remoteUnitKey)
         {
-            LogUtil.AddLog($"RunActionInProgressAsync: {TextResManager.Common_Busy_RunActionProgress} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+            LogUtil.AddLog($"RunActionInProgressAsync: (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
             progress?.Report($"{common_Query}: {common_Begin}");
+
+            string? errorLog = null;
 
             if (string.IsNullOrWhiteSpace(remoteUnitKey))
             {
@@ -191,14 +187,12 @@ namespace NorveVio
         /// <summary>
         /// 수용가 단말 설치정보 등록 : 저장
         /// </summary>
-        private async Task OnSave(IProgress<string>? progress = null)
+        private async Task OnSave(IProgress<string>? progress, RmInstallMngSaveType rmInstallMngSaveType, string suyPkMain, string? asReplyReasonCode, IEnumerable<FileInfoViewModel> attatchedFileInfoList, bool isForceSave, IEnumerable<InstallCompletionInfoErrorType> installCompletionInfoErrorTypeList)
         {
-            LogUtil.AddLog($"RunActionInProgressAsync: {TextResManager.Common_Busy_RunActionProgress} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+            LogUtil.AddLog($"RunActionInProgressAsync: (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
             progress?.Report($"{common_Query}: {common_Begin}");
 
-            // This local shadows the errorLog field, so save errors from this method never reach
-            // the field that the other methods fill.
             string? errorLog = null;
 
             var result = await MainVM.DataQueryInstallCompletionInfoManagementBySave(
@@ -255,9 +249,9 @@ namespace NorveVio
                         };
 
                         var result2 = await MainVM.DataQueryRemoteUnitRecallRegister(remoteUnitKeyList, 
-                                                                                     IsRmUnitRecall: this.SelectedIsRmUnitRecall,
-                                                                                     suyRmUnitRecallLocationCode: SelectedCommonCodeByRmUnitRecallLocation?.MstCode, 
-                                                                                     rmUnitRecallLocationReason: this.IsRmUnitRecallLocationEnabled ? this.RmUnitRecallLocation : string.Empty
+                                                                                     type: this.SelectedIsRmUnitRecall.GetValueOrDefault(),
+                                                                                     loaction: SelectedCommonCodeByRmUnitRecallLocation?.MstCode, 
+                                                                                     reason: this.IsRmUnitRecallLocationEnabled ? this.RmUnitRecallLocation : string.Empty
                                                                                      );
                         RunResult runResult2 = result2.QueryResult;
                         if (runResult2.IsSuccess)
@@ -301,14 +295,14 @@ namespace NorveVio
                         // Distinct drops duplicate targets, for example when the current and last
                         // menus are the same, or when either one falls back to MenuType.NONE.
                         DataReloadRequestMessageWithTarget<MenuType> message = new DataReloadRequestMessageWithTarget<MenuType>(
-                                                                                      messageTargetTypes: new List<MenuType>()
+                                                                                      targetList: new List<MenuType>()
                                                                                                           {
                                                                                                                     MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
                                                                                                                     MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
                                                                                                                     MenuType.단말기설치정보,
                                                                                                                     MenuType.설치현황상세내역,
                                                                                                           }.Distinct().ToList(),
-                                                                                                          dataReloadTargetType: MenuType.단말기설치정보
+                                                                                                          sender: MenuType.단말기설치정보
                         );
                         MessagingService.SendMessage(message);
                     }

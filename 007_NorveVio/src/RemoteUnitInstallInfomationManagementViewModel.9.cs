@@ -17,7 +17,7 @@ namespace NorveVio
 		/// <summary>
 		/// 단말기 설치현황 쿼리
 		/// </summary>
-		private async Task QueryAsync(IProgress<string>? progress)
+		private async Task QueryAsync(IProgress<string>? progress, string suyPkMain)
 		{
 			LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
@@ -35,7 +35,7 @@ namespace NorveVio
 
 				if (!this.HasErrorByLonLat)
 				{
-					this.MapVM?.MapMoveCommand?.Execute(value: (this.LatByMod!.Value, this.LonByMod!.Value));
+					this.MapVM?.MapMoveCommand?.Execute((this.LatByMod!.Value, this.LonByMod!.Value));
 					this.MapVM?.LocationAddMarker(this.LatByMod!.Value, this.LonByMod!.Value);
 				}
 
@@ -51,7 +51,7 @@ namespace NorveVio
 					else if (customerSiteGroupName == "개발서버") { customerSiteGroupName = "고양"; }
 
 					var (isSuccess, msg, _, _, isMatchContains, isMatchOverride) = await AlraVio.UtilMap.GetAddressFromLatLonAsync(
-						lat: this.LatByMod!.Value, lon: this.LonByMod!.Value, target: customerSiteGroupName, matchOverrideList: ViewModelMain.Instance.TargetCustomerSiteNameMatchOverrideList);
+						this.LatByMod!.Value, this.LonByMod!.Value, customerSiteGroupName, ViewModelMain.Instance.TargetCustomerSiteNameMatchOverrideList);
 
 					if (isSuccess == true)
 					{
@@ -61,7 +61,7 @@ namespace NorveVio
 
 							if (isMatchOverride == true)
 							{
-								var isMatchOverrideLog = $"isMatchOverride: {ViewModelMain.Instance.TargetCustomerSiteNameMatchOverrideList.AggregatedPrint(withBracket: true, delimiter: ",", limit: 1)}";
+								var isMatchOverrideLog = $"isMatchOverride: {ViewModelMain.Instance.TargetCustomerSiteNameMatchOverrideList.AggregatedPrint(true, ",", 1)}";
 								LogUtil.AddLog(isMatchOverrideLog);
 								this.BeginInvoke(() => { this.Overlay.ToastAsync(isMatchOverrideLog); });
 							}
@@ -70,26 +70,23 @@ namespace NorveVio
 						{
 							this.HasErrorByBorderCross = true;
 
-							this.errorLog = $"선택한 위치는 행정구역({customerSiteGroupName})을 벗어납니다.다시 선택해 주세요.\r\n- 조회결과:{msg}";
-							LogUtil.AddLog(this.errorLog, LogType.ERROR);
-							this.BeginInvoke(this.ErrorSearchCustomerSiteDisplayStep1Action);
+							this.LogStr = $"선택한 위치는 행정구역({customerSiteGroupName})을 벗어납니다.다시 선택해 주세요.\r\n- 조회결과:{msg}";
+							LogUtil.AddLog(this.LogStr, LogType.ERROR);
 						}
 					}
 					else
 					{
-						this.errorLog = $"위치 조회 실패!\r\n- {msg}";
-						LogUtil.AddLog(this.errorLog, LogType.ERROR);
-						this.BeginInvoke(this.OkSearchCustomerSiteDisplayStep1Action);
+						this.LogStr = $"위치 조회 실패!\r\n- {msg}";
+						LogUtil.AddLog(this.LogStr, LogType.ERROR);
 					}
 				}
 				#endregion
 			}
 			else
 			{
-				this.errorLog = $"{queryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-				LogUtil.AddLog(this.errorLog, LogType.ERROR);
+				this.LogStr = $"{queryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+				LogUtil.AddLog(this.LogStr, LogType.ERROR);
 				this.InstallCompleteInfomationManagementInfo = null;
-				this.BeginInvoke(this.OkSearchCustomerSiteDisplayStep1Action);
 			}
 
 			progress?.Report($"{Res.common_Query}: {Res.common_End}");
