@@ -112,18 +112,18 @@ namespace NorveVio
             }
 
             var isFileSizeShrinkDisabled = MainVM?.IsFileSizeShrinkDisabled ?? false;
-            AttatchedFilesVM = new FileItemsViewModel(fileItemPublicEnabled: false, 
-                                                      isFileAddEnabledOnEmptyList: true, 
-                                                      isScreenCaptureEnabled: false, 
-                                                      isExecuteWhiteFileOnFileAddEnabledWhenListEmpty: true,
+            AttatchedFilesVM = new FileItemsViewModel(false, 
+                                                      true, 
+                                                      false, 
+                                                      true,
                                                       maxFileItemCount, 
                                                       placeholders, 
                                                       mutability, 
-                                                      isAttachmentOnly: true,
+                                                      true,
                                                       (IEnumerable<FileInfoViewModel>)null,
-                                                      isSequentialUploadEnabled: true,
+                                                      true,
                                                       isFileSizeShrinkDisabled,
-                                                      parentItem: this)
+                                                      this)
             {
                 Title = title,
                 IsTitleVisible = false,
@@ -491,7 +491,7 @@ namespace NorveVio
             MapVM.InitiaizeVM();
             WeakEventManager<QuarelixMapViewModel, LatLonChangedEventArgs>.AddHandler(MapVM, nameof(QuarelixMapViewModel.MapClickPointChanged), MapClickPointChanged);
             MapVM.MapFunctionInit(MapBaseFunction.CustomType1, MapLayerLegendType.NONE);
-            MapVM.OnChangeDisplayItems();
+            MapVM.OnChangeDisplayItems(null);
         }
 
         /// <summary>

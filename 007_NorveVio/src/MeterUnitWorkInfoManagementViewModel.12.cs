@@ -22,7 +22,7 @@ namespace NorveVio
     public partial class MeterUnitWorkInfoManagementViewModel : DorleZo.DialogViewModel
     {
         #region [작업 이력 사진 등록]
-        public async Task OnShowAttatchedFiles(IProgress<string> progress)
+        public async Task OnShowAttatchedFiles(IProgress<string> progress, string selectedFileGroupKey, FileItemsViewModel attatchedFilesVM, FileInfoViewModel selectedFileItem)
         {
             LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report($"{Res.common_Begin}");
@@ -73,29 +73,29 @@ namespace NorveVio
                     // the selection points into the new list rather than a replaced instance; it
                     // becomes null when that key is no longer present. selectedFileItem is read
                     // here before being assigned.
-                    this.selectedFileItem = attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedFileItem.FileKey);
+                    selectedFileItem = attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedFileItem.FileKey);
                 }
                 else
                 {
                     // The query succeeded but carried no payload of the expected type, so the list
                     // and selection are left unchanged.
-                    errorLog = $"결과 성공 / 응답 내용 NULL(SuyonggaMaintenanceImageResultDtoViewModel)";
+                    LogStr = $"결과 성공 / 응답 내용 NULL(SuyonggaMaintenanceImageResultDtoViewModel)";
                 }
             }
             else
             {
-                errorLog = result.ErrorLog;
-                if (errorLog.IsNullOrWhiteSpace())
+                LogStr = result.ErrorLog;
+                if (string.IsNullOrWhiteSpace(LogStr))
                 {
                     // Fires when ErrorLog is empty or whitespace, so the message begins with that
                     // blank value and then the result code and reason.
-                    errorLog = $"{errorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                    LogStr = $"{LogStr}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                 }
                 else
                 {
                     // Fires when ErrorLog already has text: that text appears twice, split by a
                     // dashed line, followed by the result code and reason.
-                    errorLog = $"{errorLog}\r\n---------------\r\n{errorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                    LogStr = $"{LogStr}\r\n---------------\r\n{LogStr}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                 }
             }
 
@@ -104,7 +104,7 @@ namespace NorveVio
         #endregion
 
         #region [작업 이력 사진 연결]
-        public async Task OnShowAttatchedFilesByMeterUnit(IProgress<string> progress)
+        public async Task OnShowAttatchedFilesByMeterUnit(IProgress<string> progress, string selectedFileGroupKey, FileItemsViewModel attatchedFilesVM, FileInfoViewModel selectedFileItem)
         {
             LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report($"{Res.common_Begin}");
@@ -143,23 +143,23 @@ namespace NorveVio
 
                     // Rebinds the selection to the matching copy by FileKey; it is null if that
                     // key is no longer in the list.
-                    this.selectedFileItem = attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedFileItem.FileKey);
+                    selectedFileItem = attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedFileItem.FileKey);
                 }
                 else
                 {
-                    errorLog = $"결과 성공 / 응답 내용 NULL(SuyonggaMaintenanceImageResultDtoViewModel)";
+                    LogStr = $"결과 성공 / 응답 내용 NULL(SuyonggaMaintenanceImageResultDtoViewModel)";
                 }
             }
             else
             {
-                errorLog = result.ErrorLog;
-                if (errorLog.IsNullOrWhiteSpace())
+                LogStr = result.ErrorLog;
+                if (string.IsNullOrWhiteSpace(LogStr))
                 {
-                    errorLog = $"{errorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                    LogStr = $"{LogStr}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                 }
                 else
                 {
-                    errorLog = $"{errorLog}\r\n---------------\r\n{errorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                    LogStr = $"{LogStr}\r\n---------------\r\n{LogStr}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                 }
             }
 
@@ -168,13 +168,15 @@ namespace NorveVio
         #endregion
 
         #region [수용가 통신 테스트]
-        public async Task OnCommTest(IProgress<string> progress)
+        public async Task OnCommTest(IProgress<string> progress, string remoteUnitKey)
         {
             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report(Res.common_Query + ": " + Res.common_Begin);
 
+            string? errorLog = null;
+
             // With no remote terminal key, no query is sent and the step is not marked done.
-            if (remoteUnitKey.IsNullOrWhiteSpace())
+            if (string.IsNullOrWhiteSpace(remoteUnitKey))
             {
                 errorLog = $"원격 단말기 키가 없습니다!";
             }

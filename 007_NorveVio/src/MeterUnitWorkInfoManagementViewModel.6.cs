@@ -302,7 +302,7 @@ namespace NorveVio
                         // it throws NullReferenceException, which the outer catch logs.
                         await overlay?.RunActionInProgressAsync(async (p) =>
                         {
-                            await DoTestingCommServerAsync();
+                            await OnShowAttatchedFiles(p, selectedFileGroupKey, attatchedFilesVM, selectedFileItem);
                         }, Res.common_OnQuery);
 
                         // A non-empty LogStr after the server call is treated as failure: busy
@@ -418,7 +418,7 @@ namespace NorveVio
 
                         await overlay?.RunActionInProgressAsync(async (p) =>
                         {
-                            await DoTestingCommServerAsync();
+                            await OnShowAttatchedFilesByMeterUnit(p, selectedFileGroupKey, attatchedFilesVM, selectedFileItem);
                         }, Res.common_OnQuery);
 
                         // A non-empty LogStr stops here so a failed server query does not lead

@@ -74,12 +74,11 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
             
             
             
-#pragma warning disable CS1998 // Async method lacks 'await' operators and will run synchronously
-            // The progress action body is empty, so errorLog is still null afterwards and the
-            // alert below is reached only if a later step sets it.
+            // The test goes through the program's communication-test API
+            // (OnCommTest(progress, remoteUnitKey) in .12.cs), which alerts its own failures.
             await this.RunActionInProgressAsync(async inprogress =>
-#pragma warning restore CS1998
             {
+                await OnCommTest(inprogress, remoteUnitKey);
             }, "통신시험");
             
             if ( !string.IsNullOrWhiteSpace(errorLog) )
@@ -225,8 +224,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
 
                 // When MainVM is null, errorClass falls back to false.
                 bool errorClass = MainVM?.IsFileSizeShrinkDisabled ?? false;
-                var attachedFilesVM = new FileItemsViewModel(dataContext: this,
-                    errorClass: errorClass)
+                var attachedFilesVM = new FileItemsViewModel(isFileSizeShrinkDisabled: errorClass, parent: this)
                 {
                     TitleText = "이미지보기",
                     Title = "",

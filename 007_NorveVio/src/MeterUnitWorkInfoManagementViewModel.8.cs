@@ -501,7 +501,6 @@ namespace NorveVio
                         newErrStrList.AddRange(this.ErrorByStep4List ?? []);
                         newErrStrList.AddRange(this.ErrorByStep5List ?? []);
 
-                        var errStrViewModel = new CommErrorStringViewModel<MeterUnitWorkInfoErrorType>(newErrStrList);
                         #endregion 오류리스트 항목에 대한 String 갱신
 
                         // errorLog is captured by the lambda. It is set only when the query
@@ -607,16 +606,12 @@ namespace NorveVio
 
                                 itemList.Add(asItem);
 
-                                SetType saveSetType = SetType.AsReRequestByQuickCheck;
-                                BoardDmlDetailType boardDetailType = BoardDmlDetailType.SendOnlyAfterServiceNotifyMessageToRcvUserAndManagers;
-                                // The request is sent with notification messages to the receiving
-                                // user and managers. Its errors count as critical, unlike the main
-                                // save.
-                                var reponseResult = await this.MainVM.DataQueryMaintenanceManagementAfterServiceRegister(itemList, isFullCustomerData: true, isSendMessage: true
-                                    , saveSetType
-                                    , boardDetailType
-                                    , attachedPhotoFileInfoList: asItem.AttatchedPhotoFileInfoByRequestList
-                                    , isSetErrorLog: true, isHideParentWindow: true, isCriticalError: true, isParamFirst: false);
+                                SetType saveSetType = SetType.INSERT;
+                                BoardDmlDetailType boardDetailType = BoardDmlDetailType.요청_추가;
+                                var reponseResult = await this.MainVM.DataQueryMaintenanceManagementAfterServiceRegister(itemList
+                                    , setType: saveSetType
+                                    , setDetailType: boardDetailType
+                                    , attatchedPhotoFileInfoList: asItem.AttatchedPhotoFileInfoByRequestList);
 
                                 var queryResult = reponseResult.QueryResult;
                                 if (queryResult.IsSuccess)
@@ -660,7 +655,7 @@ namespace NorveVio
                         #endregion AS재접수 요청 등록
 
                         //데이터 리로드 요청
-                        var param = new DataReloadRequestMessageWithTarget<MenuType>([MenuType.유지관리종합정보_AS요청게시판].Distinct().ToList(), MenuType.계량기_작업정보);
+                        var param = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.유지관리종합정보_AS요청게시판 }, MenuType.계량기_작업정보);
                         MessagingService.SendMessage(param);
 
                         OnCloseRequested();

@@ -262,7 +262,7 @@ namespace NorveVio
                             // Count is read once before the loop. Every item is disposed, and then
                             // the list reference is dropped. The same pattern repeats for each of
                             // the four picture lists.
-                            for (var cnt = SubPanelBySuyonggaVM.RemoteUnitOnSitePictureInfoItemVM.AttatchedFileList.Count(), i = 0; i < cnt; i++)
+                            for (int cnt = SubPanelBySuyonggaVM.RemoteUnitOnSitePictureInfoItemVM.AttatchedFileList.Count(), i = 0; i < cnt; i++)
                             {
                                 var item = SubPanelBySuyonggaVM.RemoteUnitOnSitePictureInfoItemVM.AttatchedFileList.ElementAtOrDefault(i);
                                 if (item != null)
@@ -278,7 +278,7 @@ namespace NorveVio
                     {
                         if (SubPanelBySuyonggaVM.MeteringUnitOnSitePictureInfoItemVM.AttatchedFileList.IsNullOrEmpty() == false)
                         {
-                            for (var cnt = SubPanelBySuyonggaVM.MeteringUnitOnSitePictureInfoItemVM.AttatchedFileList.Count(), i = 0; i < cnt; i++)
+                            for (int cnt = SubPanelBySuyonggaVM.MeteringUnitOnSitePictureInfoItemVM.AttatchedFileList.Count(), i = 0; i < cnt; i++)
                             {
                                 var item = SubPanelBySuyonggaVM.MeteringUnitOnSitePictureInfoItemVM.AttatchedFileList.ElementAtOrDefault(i);
                                 if (item != null)
@@ -296,7 +296,7 @@ namespace NorveVio
                     {
                         if (SubPanelByRemoteUnitVM.RemoteUnitOnSitePictureInfoItemVM.AttatchedFileList.IsNullOrEmpty() == false)
                         {
-                            for (var cnt = SubPanelByRemoteUnitVM.RemoteUnitOnSitePictureInfoItemVM.AttatchedFileList.Count(), i = 0; i < cnt; i++)
+                            for (int cnt = SubPanelByRemoteUnitVM.RemoteUnitOnSitePictureInfoItemVM.AttatchedFileList.Count(), i = 0; i < cnt; i++)
                             {
                                 var item = SubPanelByRemoteUnitVM.RemoteUnitOnSitePictureInfoItemVM.AttatchedFileList.ElementAtOrDefault(i);
                                 if(item != null)
@@ -312,7 +312,7 @@ namespace NorveVio
                     {
                         if (SubPanelByRemoteUnitVM.MeteringUnitOnSitePictureInfoItemVM.AttatchedFileList.IsNullOrEmpty() == false)
                         {
-                            for (var cnt = SubPanelByRemoteUnitVM.MeteringUnitOnSitePictureInfoItemVM.AttatchedFileList.Count(), i = 0; i < cnt; i++)
+                            for (int cnt = SubPanelByRemoteUnitVM.MeteringUnitOnSitePictureInfoItemVM.AttatchedFileList.Count(), i = 0; i < cnt; i++)
                             {
                                 var item = SubPanelByRemoteUnitVM.MeteringUnitOnSitePictureInfoItemVM.AttatchedFileList.ElementAtOrDefault(i);
                                 if (item != null)
