@@ -305,13 +305,13 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
             // only shows a toast.
             if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
             {
-                _ = MainVM.ToastAsync(Res.common_NoSelectedItems);
+                MainVM.ToastAsync(Res.common_NoSelectedItems);
                 return;
             }
 
             if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
             {
-                _ = MainVM.ToastAsync(Res.common_SelectSingleItemOnly);
+                MainVM.ToastAsync(Res.common_SelectSingleItemOnly);
                 return;
             }
 

@@ -178,7 +178,7 @@ namespace NorveVio
                 listVM.ItemCheckedChanged += (s, e) =>
                 {
                     // 카테고리에서 체크박스 변경에 따른 UI 갱신을 위함
-                    _ = BeginInvoke(() =>
+                    BeginInvoke(() =>
                     {
                         listVM.UpdateFirstItemCategory();
                     });

@@ -1089,7 +1089,7 @@ namespace NorveVio
 
                                     // Invoke is used so the success dialog is shown on the UI
                                     // thread, because this lambda runs inside the progress runner.
-                                    _ = Invoke(() =>
+                                    Invoke(() =>
                                     {
                                         DialogManager.DisplayMessage(Overlay, "작업 성공!", null, false, false);
                                     });
@@ -1106,7 +1106,7 @@ namespace NorveVio
                                     LogUtil.AddLog(errorLog, LogType.ERROR);
                                     // The error alert is dispatched with BeginInvoke for the same
                                     // reason: the progress lambda may not be on the UI thread.
-                                    _ = BeginInvoke(() =>
+                                    BeginInvoke(() =>
                                     {
                                         DialogManager.Alert(Overlay, errorLog);
                                     });
@@ -1206,7 +1206,7 @@ namespace NorveVio
                                     {
                                         errorLog = $"{installChangeResult.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                         LogUtil.AddLog(errorLog, LogType.ERROR);
-                                        _ = BeginInvoke(() =>
+                                        BeginInvoke(() =>
                                         {
                                             DialogManager.Alert(Overlay, errorLog);
                                         });
@@ -1318,7 +1318,7 @@ namespace NorveVio
                                             {
                                                 errorLog = $"{installChangeResult.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                                 LogUtil.AddLog(errorLog, LogType.ERROR);
-                                                _ = BeginInvoke(() =>
+                                                BeginInvoke(() =>
                                                 {
                                                     DialogManager.Alert(Overlay, errorLog);
                                                 });
@@ -2139,7 +2139,7 @@ namespace NorveVio
             {
                 string errLog = null;
                 errLog = runResult.Reason;
-                _ = BeginInvoke(() =>
+                BeginInvoke(() =>
                 {
                     DialogManager.Alert(Overlay, errLog);
                 });

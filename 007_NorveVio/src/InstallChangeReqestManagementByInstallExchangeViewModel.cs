@@ -710,17 +710,9 @@ namespace NorveVio
                 }
                 else if (obj is HistoryByRmUnitMaintenanceDtoViewModel first)
                 {
-                    var vm = new ShowMemoViewModel(ParentViewModel)
-                    {
-                        DialogTitle = Res.common_Memo,
-                        OkContents = Res.common_Save,
-                        Price = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.NONE.ToServerCodeName())?.Price,
-                        Currency = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.NONE.ToServerCodeName())?.Currency,
-                        UserInfo = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.NONE.ToServerCodeName())?.UserInfo,
-                        WhoAmI = "쪽지키에서 호출함",
-                        ShowMemo = ((ViewModelBase)first).Memo(first)
-                    };
-                    await MainVM.OnShowMemo("OnShowMemo", vm);
+                    // A single request only logs its keys, as on the sibling tabs (transfer, cancel):
+                    // the memo dialog built here before (ShowMemoViewModel, AppConfigViewModel,
+                    // MainVM.OnShowMemo) is another program's and stands nowhere in this one.
 
                     var args1 = $"RmMaintenanceKey(RmMkey)={first.RmMaintenanceKey}\r\nSuyPkMain1={first.OriSuyPkMain}\r\nSuyPkMain2={first.TgtSuyPkMain}";
                     LogUtil.AddLog(args1);
@@ -1087,7 +1079,7 @@ namespace NorveVio
                             // Stamps the DML audit fields with the same timestamp as ReqDate.
                             RequestRmUnitMaintenance.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, now, UserInfo);
                             var list = new List<HistoryByRmUnitMaintenanceDtoViewModel> { RequestRmUnitMaintenance };
-                            var send = await MainVM.DataQueryInstallChangeByRequest(requestList: list, isAutoAuthSelected: this.IsAutoAuthSelected, userLog: null, setType: SetType.InsertOnly, isResultMessageBoxVisible: true, isProgressMessageVisilbe: true);
+                            var send = await MainVM.DataQueryInstallChangeByRequest(targetItemList: list, isAutoAuth: this.IsAutoAuthSelected, setType: SetType.INSERT, showMessagePopup: true);
                             var runResult = send.QueryResult;
                             if (runResult.IsSuccess)
                             {
@@ -1098,8 +1090,8 @@ namespace NorveVio
                                 LogUtil.AddLog(args1);
 
                                 // After an auto-approved submission, the list filter switches to
-                                // "Agreed" so the reload below shows the new request. First()
-                                // requires an Agreed entry in RequestResultList.
+                                // 승인 so the reload below shows the new request. First()
+                                // requires a 승인 entry in RequestResultList.
                                 if (this.IsAutoAuthSelected == true)
                                 {
                                     var vm1 = this.QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem as QueryFilterByDateTimeBeginEndWithInstallChangeManagementDtoViewModel;
@@ -1109,7 +1101,7 @@ namespace NorveVio
                                         if (!vm1.RequestResultList.IsNullOrEmpty())
                                         {
                                             vm1.SelectedRequestResult = vm1.RequestResultList
-                                                .Where(i => i.Payload == ReqTaskStatus.Agreed).First();
+                                                .Where(i => i.Payload == ReqTaskStatus.승인).First();
                                         }
                                     }
                                 }
@@ -1134,7 +1126,7 @@ namespace NorveVio
                                 LogUtil.AddLog(errorLog, LogType.ERROR);
                                 // The alert is marshalled to the UI thread without waiting, so the
                                 // progress report below runs before the alert appears.
-                                _ = BeginInvoke(() =>
+                                BeginInvoke(() =>
                                 {
                                     DialogManager.Alert(Overlay, errorLog);
                                 });
@@ -1207,7 +1199,7 @@ namespace NorveVio
                             var errorLog = null as String;
                             // Sends the collection passed to the command, not CheckedRawItems. The
                             // two are expected to be the same set.
-                            var send = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList: installChangeRequestList, taskStatus: ReqTaskStatus.Agreed, reason: null, setType: SetType.InsertOnly, isResultMessageBoxVisible: true, isProgressMessageVisilbe: true);
+                            var send = await MainVM.DataQueryInstallChangeByApproveReject(targetItemList: installChangeRequestList, reqTaskStatus: ReqTaskStatus.승인, reason: null, setType: SetType.INSERT, showMessagePopup: true);
                             var runResult = send.QueryResult;
                             if (runResult.IsSuccess)
                             {
@@ -1233,7 +1225,7 @@ namespace NorveVio
                             {
                                 errorLog = $"{send.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                 LogUtil.AddLog(errorLog, LogType.ERROR);
-                                _ = BeginInvoke(() =>
+                                BeginInvoke(() =>
                                 {
                                     DialogManager.Alert(Overlay, errorLog);
                                 });
@@ -1314,7 +1306,7 @@ namespace NorveVio
                                     progress?.Report(Res.common_Begin ?? "");
 
                                     var errorLog = null as String;
-                                    var send = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList: installChangeRequestList, taskStatus: ReqTaskStatus.거절, reason: reason, setType: SetType.InsertOnly, isResultMessageBoxVisible: true, isProgressMessageVisilbe: true);
+                                    var send = await MainVM.DataQueryInstallChangeByApproveReject(targetItemList: installChangeRequestList, reqTaskStatus: ReqTaskStatus.거절, reason: reason, setType: SetType.INSERT, showMessagePopup: true);
                                     var runResult = send.QueryResult;
                                     if (runResult.IsSuccess)
                                     {
@@ -1336,7 +1328,7 @@ namespace NorveVio
                                     {
                                         errorLog = $"{send.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                         LogUtil.AddLog(errorLog, LogType.ERROR);
-                                        _ = BeginInvoke(() =>
+                                        BeginInvoke(() =>
                                         {
                                             DialogManager.Alert(Overlay, errorLog);
                                         });
@@ -1940,7 +1932,7 @@ namespace NorveVio
             {
                 var errLog = null as String;
                 errLog = result.Reason;
-                _ = BeginInvoke(() =>
+                BeginInvoke(() =>
                 {
                     DialogManager.Alert(Overlay, errLog);
                 });

@@ -331,7 +331,7 @@ namespace NorveVio
                         var ov = ParentViewModel as IOverlay ?? Overlay;
                         // The warning toast appears only when the option is switched on, not when
                         // it is switched off.
-                        _ = ov?.ToastAsync("단말기의 정기검침값 전체가 이전 됩니다");
+                        ov?.ToastAsync("단말기의 정기검침값 전체가 이전 됩니다");
                     }
             }
         }
@@ -350,7 +350,7 @@ namespace NorveVio
                     if (_isRestorePrevRemoteUnit)
                     {
                         var ov = ParentViewModel as IOverlay ?? Overlay;
-                        _ = ov?.ToastAsync("기준 수용가 단말기 정보를 이전 단말기 정보로 복구합니다");
+                        ov?.ToastAsync("기준 수용가 단말기 정보를 이전 단말기 정보로 복구합니다");
                     }
             }
         }
@@ -1146,7 +1146,7 @@ namespace NorveVio
                     {
                         if (ov != null)
                         {
-                            _ = ov.ToastAsync("단말기정보, 설치사진, 정기검침값 중 최소 1 항목은 선택해야합니다");
+                            ov.ToastAsync("단말기정보, 설치사진, 정기검침값 중 최소 1 항목은 선택해야합니다");
                         }
                         return;
                     }
@@ -1313,7 +1313,7 @@ namespace NorveVio
                 }
                 else if (ov != null)
                 {
-                    _ = ov.ToastAsync("기준/대상 수용가를 지정하세요");
+                    ov.ToastAsync("기준/대상 수용가를 지정하세요");
                 }
             }
             catch (Exception ex)
@@ -1356,7 +1356,7 @@ namespace NorveVio
                     {
                         if (ov != null)
                         {
-                            _ = ov.ToastAsync(Res.common_NoSelectedItems);
+                            ov.ToastAsync(Res.common_NoSelectedItems);
                         }
                         return;
                     }
@@ -1411,7 +1411,7 @@ namespace NorveVio
                 }
                 else if (ov != null)
                 {
-                    _ = ov.ToastAsync(Res.common_NoSelectedItems);
+                    ov.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
@@ -1452,7 +1452,7 @@ namespace NorveVio
                     {
                         if (ov != null)
                         {
-                            _ = ov.ToastAsync(Res.common_NoSelectedItems);
+                            ov.ToastAsync(Res.common_NoSelectedItems);
                         }
                         return;
                     }
@@ -1528,7 +1528,7 @@ namespace NorveVio
                 }
                 else if (ov != null)
                 {
-                    _ = ov.ToastAsync(Res.common_NoSelectedItems);
+                    ov.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)

@@ -861,7 +861,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             {
                 IsBusy = false;
                 LogUtil.AddLog($"{LogStr}", LogType.ERROR);
-                Alert(Overlay, LogStr);
+                DialogManager.Alert(Overlay, LogStr);
             }
 
         }
@@ -893,7 +893,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                 if (queryParam.MeterUnitAssetType == MeterUnitAssetType.반출 && (queryParam.IsUseExportCnt is null || queryParam.IsUseExportCnt < queryParam.Cnt))
                 {
-                    Alert(Overlay, $"반출가능한 수량이 맞지 않습니다. \n반출가능한 수량: {queryParam.IsUseExportCnt}ea");
+                    DialogManager.Alert(Overlay, $"반출가능한 수량이 맞지 않습니다. \n반출가능한 수량: {queryParam.IsUseExportCnt}ea");
                     return;
                 }
 
@@ -911,7 +911,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                     RunResult result = dataResult.QueryResult;
                     if (result.IsSuccess)
                     {
-                        Alert(Overlay, $"{queryParam.MeterUnitAssetType} 처리되었습니다.");
+                        DialogManager.Alert(Overlay, $"{queryParam.MeterUnitAssetType} 처리되었습니다.");
 
                         // Fresh view models clear the entry fields after a successful submission.
                         // Only the release side then asks for its remaining count, because intake
@@ -940,7 +940,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        Alert(Overlay, errorLog);
+                        DialogManager.Alert(Overlay, errorLog);
 
                     }
                     else
@@ -974,7 +974,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             {
                 IsBusy = false;
                 LogUtil.AddLog($"{LogStr}", LogType.ERROR);
-                Alert(Overlay, LogStr);
+                DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex)
@@ -1036,7 +1036,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        Alert(Overlay, errorLog);
+                        DialogManager.Alert(Overlay, errorLog);
 
                     }
 
@@ -1065,7 +1065,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             {
                 IsBusy = false;
                 LogUtil.AddLog($"{LogStr}", LogType.ERROR);
-                Alert(Overlay, LogStr);
+                DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex)
@@ -1096,7 +1096,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                 if (queryParam.SelectedMeterUnitModelInfo == null || queryParam.SelectedCommonCodeByMeterUnitType == null || queryParam.SelectedMeterCaliberInfo == null)
                 {
-                    Alert(Overlay, "항목이 선택되지 않았습니다.");
+                    DialogManager.Alert(Overlay, "항목이 선택되지 않았습니다.");
                     return;
                 }
 
@@ -1159,7 +1159,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        Alert(Overlay, errorLog);
+                        DialogManager.Alert(Overlay, errorLog);
 
                     }
 
@@ -1188,7 +1188,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             {
                 IsBusy = false;
                 LogUtil.AddLog($"{LogStr}", LogType.ERROR);
-                Alert(Overlay, LogStr);
+                DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex)

@@ -290,12 +290,12 @@ namespace NorveVio
                     {
                         // The toasts are fire-and-forget, so the method returns without waiting
                         // for them to close.
-                        _ = Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
                     if(SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        _ = Overlay.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
+                        Overlay.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                         return;
                     }
 
@@ -310,7 +310,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        _ = Overlay.ToastAsync("등록된 메모가 없습니다!");
+                        Overlay.ToastAsync("등록된 메모가 없습니다!");
                     }
                 }
                 else
@@ -325,12 +325,12 @@ namespace NorveVio
                         }
                         else
                         {
-                            _ = Overlay.ToastAsync("등록된 메모가 없습니다!");
+                            Overlay.ToastAsync("등록된 메모가 없습니다!");
                         }
                     }
                     else
                     {
-                        _ = Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     }
                 }
             }

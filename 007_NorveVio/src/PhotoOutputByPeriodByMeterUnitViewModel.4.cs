@@ -114,7 +114,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                     // 선택한 게 없는지 확인
                     if (targetList.IsNullOrEmpty())
                     {
-                        _ = Overlay.ToastAsync(Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(Res.common_NoSelectedItems);
                         return;
                     }
 
@@ -124,7 +124,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                 else
                 {
                     // 형변환 안되면 그냥 나옴
-                    _ = Overlay.ToastAsync(Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
             }
@@ -160,7 +160,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                     // 선택한 게 없는지 확인
                     if (newList.IsNullOrEmpty())
                     {
-                        _ = Overlay.ToastAsync(Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(Res.common_NoSelectedItems);
                         return;
                     }
 
@@ -170,7 +170,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                 else
                 {
                     // 없으면 그대로 나감
-                    _ = Overlay.ToastAsync(Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
             }
@@ -200,7 +200,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                 }
                 else
                 {
-                    _ = Overlay.ToastAsync($"유효하지 않은 계량기 유지관리이력 정보가 있습니다!", NotiLevel.IMPORTANT);
+                    Overlay.ToastAsync($"유효하지 않은 계량기 유지관리이력 정보가 있습니다!", NotiLevel.IMPORTANT);
 
                     // 유효한 것만 뽑아옴
                     targetSuyonggaValidList = targetSuyonggaList.Where(i => i.HistoryByMeterUnitMaintenance is not null);
@@ -224,7 +224,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                 var distinctNewList = targetSuyonggaValidList.Select(i => i.SuyonggaInfo!.SuyPkMain).Distinct();
                 if (newDistinctList.Count() != distinctNewList.Count())
                 {
-                    _ = Overlay.ToastAsync($"중복 수용가가 존재함!");
+                    Overlay.ToastAsync($"중복 수용가가 존재함!");
                 }
 
                 // The key list keeps duplicates, so a batch sent to the photo query can contain
@@ -242,7 +242,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                 var distinctMaintenanceKeyList = targetSuyonggaValidList.Select(i => i.HistoryBySuyonggaMaintenance!.MaintenanceKey).Distinct();
                 if (maintenanceKeyList.Count() != distinctMaintenanceKeyList.Count())
                 {
-                    _ = Overlay.ToastAsync($"중복 MaintenanceKey가 존재함!");
+                    Overlay.ToastAsync($"중복 MaintenanceKey가 존재함!");
                 }
 
 
@@ -454,7 +454,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                 else if (newAttatchedFileList.Any() == false)
                                 {
                                     // 최종적으로 하나라도 결과가 있어야 함
-                                    _ = Overlay.ToastAsync($"사진 조회 결과 없음 @ 현재:{index:N0}/전체:{splitlistCount:N0}!");
+                                    Overlay.ToastAsync($"사진 조회 결과 없음 @ 현재:{index:N0}/전체:{splitlistCount:N0}!");
                                 }
                                 else
                                 {
@@ -498,7 +498,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                 else if (newAttatchedFileList.Any() == false)
                                 {
                                     // 최종적으로 하나라도 결과가 있어야 함
-                                    _ = Overlay.ToastAsync($"사진 조회 결과 없음 @ 현재:{index:N0}/전체:{splitlistCount:N0}!");
+                                    Overlay.ToastAsync($"사진 조회 결과 없음 @ 현재:{index:N0}/전체:{splitlistCount:N0}!");
                                 }
                                 else
                                 {
@@ -569,7 +569,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                 default:
                                     w = $"유효하지 않은 관리타입({mngType})";
                                     LogUtil.AddLog(w, LogType.WARN);
-                                    _ = Overlay.ToastAsync(w);
+                                    Overlay.ToastAsync(w);
                                     continue;
                             }
 
@@ -602,7 +602,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                             {
                                 w = $"목록(photoOutputListItemList)에 관리타입({mngType})이 존재하지 않습니다!";
                                 LogUtil.AddLog(w, LogType.ERROR);
-                                _ = Overlay.ToastAsync(w);
+                                Overlay.ToastAsync(w);
                                 continue;
                             }
 
@@ -625,7 +625,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                 {
                                     w = $"목록(photoOutputListItemByTypeList)에 ({suyPkMain},{maintenanceKey}) 항목이 존재하지 않습니다!";
                                     LogUtil.AddLog(w, LogType.ERROR);
-                                    _ = Overlay.ToastAsync(w);
+                                    Overlay.ToastAsync(w);
                                     continue;
                                 }
 

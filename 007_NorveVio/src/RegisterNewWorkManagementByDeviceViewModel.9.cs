@@ -46,7 +46,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
             // alert as a real save error.
             if (saveFileName.IsNullOrEmpty())
             {
-                Alert(Overlay,
+                DialogManager.Alert(Overlay,
                       Res.common_FileSaveFailed);
                 return;
             }
@@ -57,7 +57,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
             if (formFilePath.IsNullOrWhiteSpace() is true ||
                 File.Exists(formFilePath) is false)
             {
-                Alert(Overlay,
+                DialogManager.Alert(Overlay,
                       $"서식이 없습니다: {formFilePath}");
                 return;
             }

@@ -553,7 +553,7 @@ namespace NorveVio
                 // the server.
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    _ = (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.");
+                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
