@@ -131,7 +131,7 @@ namespace NorveVio
 		}
 
 		// 진행상태: 진행중(Open), 준공또는 폐기(Close) - 공통코드P13: (1 :Open, 2 : Close)
-		private ProgressStatus _progressStatus = ProgressStatus.Open;
+		private ProgressStatus _progressStatus = ProgressStatus.진행중;
 		public ProgressStatus ProgressStatus
 		{
 			get { return _progressStatus; }
@@ -293,8 +293,8 @@ namespace NorveVio
 					// Status falls back to Open when the payload has none; a closed company shows
 					// its completion date, an open one its due date, and MinValue when either is
 					// missing.
-					ProgressStatus = SelectedProjectCompanyInfo?.ProgressStatus ?? ProgressStatus.Open;
-					if (ProgressStatus == ProgressStatus.Close)//준공또는 폐기
+					ProgressStatus = SelectedProjectCompanyInfo?.ProgressStatus ?? ProgressStatus.진행중;
+					if (ProgressStatus == ProgressStatus.완료)//준공또는 폐기
 					{
 						CompleteOrDueDate = SelectedProjectCompanyInfo?.CompleteDate ?? DateTime.MinValue;
 					}
@@ -312,8 +312,8 @@ namespace NorveVio
 				// refreshed from the filter's current company and no query is made.
 				if (selCompanyInfo != null)
 				{
-					ProgressStatus = selCompanyInfo?.ProgressStatus ?? ProgressStatus.Open;
-					if (ProgressStatus == ProgressStatus.Close)//준공또는 폐기
+					ProgressStatus = selCompanyInfo?.ProgressStatus ?? ProgressStatus.진행중;
+					if (ProgressStatus == ProgressStatus.완료)//준공또는 폐기
 					{
 						CompleteOrDueDate = selCompanyInfo?.CompleteDate ?? DateTime.MinValue;
 					}
@@ -382,7 +382,7 @@ namespace NorveVio
 
 				// A closed company (completed or discarded) can only be cancelled; an open one can
 				// only be confirmed.
-				if (ProgressStatus == ProgressStatus.Close)//준공또는 폐기
+				if (ProgressStatus == ProgressStatus.완료)//준공또는 폐기
 				{
 					var reply = DialogManager.Confirm(Overlay, "'준공취소'를 진행하시겠습니까?");
 					if (reply == DialogReturnType.OK || reply == DialogReturnType.YES)
@@ -707,7 +707,7 @@ namespace NorveVio
 					TreeViewItemByProjectInfoViewModel? first = QueryFilterByRemoteUnitVM.TargetProjectList.FirstOrDefault();
 					if (first != null)
 					{
-						if (CollectionUtil.IsNullOrEmpty(CollectionUtil.Cast<TreeViewItemByProjectCompanyInfoViewModel>(first.ChildrenNodeItems)) == false)
+						if (first.ChildrenNodeItems.Cast<TreeViewItemByProjectCompanyInfoViewModel>().IsNullOrEmpty() == false)
 						{
 							if (UserInfo.AsCompanyRole)
 							{
@@ -761,8 +761,8 @@ namespace NorveVio
 							SelectedProjectCompanyInfo = selectedCompanyInfo?.Payload;
 						}
 
-						ProgressStatus = QueryFilterByRemoteUnitVM?.SelectedCompany?.Payload?.ProgressStatus ?? ProgressStatus.Open;
-						if (ProgressStatus == ProgressStatus.Close)//준공또는 폐기
+						ProgressStatus = QueryFilterByRemoteUnitVM?.SelectedCompany?.Payload?.ProgressStatus ?? ProgressStatus.진행중;
+						if (ProgressStatus == ProgressStatus.완료)//준공또는 폐기
 						{
 							CompleteOrDueDate = QueryFilterByRemoteUnitVM?.SelectedCompany?.Payload?.CompleteDate ?? DateTime.MinValue;
 						}

@@ -586,8 +586,7 @@ namespace NorveVio
                 progress?.Report(FensaTia.Localization.Res.common_End ?? "");
             },
             FensaTia.Localization.Res.common_OnQuery,
-            true,
-            dontClearIsAttentionRequired: true);
+            true);
 
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
@@ -925,8 +924,7 @@ namespace NorveVio
                     progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                 },
                 FensaTia.Localization.Res.common_OnQuery,
-                true,
-                dontClearIsAttentionRequired: true);
+                true);
 
                 // This checks LogStr, not the local errorLog, so failures recorded in errorLog
                 // during the query are neither logged nor shown here.
@@ -1094,8 +1092,7 @@ namespace NorveVio
                             progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                         },
                         FensaTia.Localization.Res.common_OnQuery,
-                        true,
-                        dontClearIsAttentionRequired: true);
+                        true);
                     }
                 }
                 else

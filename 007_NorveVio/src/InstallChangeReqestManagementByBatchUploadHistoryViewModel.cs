@@ -14,6 +14,7 @@ using DorleZo;
 using NorveVio;
 using CommunityToolkit.Mvvm.Input;
 using Path = System.IO.Path;
+using ObvoTo;
 
 namespace NorveVio;
 
@@ -1021,9 +1022,9 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                     progress?.Report($"{Res.common_Begin ?? ""}");
 
                     var pageParam = new PaginationQueryItemViewModel<InstallChangeManagementByBatchUploadQueryParameterDtoViewModel>(
-                        PageMoveType.InitPage,
-                        viewPerPageCount: 100,
-                        clone: QueryParameterVM);
+                        PageMoveType.InitPage, 0, 1,
+                        100,
+                        QueryParameterVM);
                     // The page parameter is stored as LastPageQueryParam before the query runs.
                     // ItemsLoaded later replaces it with the parameter the list actually used.
                     pageParam.AsAsync = false;

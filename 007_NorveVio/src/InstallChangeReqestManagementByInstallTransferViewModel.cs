@@ -957,7 +957,7 @@ namespace NorveVio
                         // The DataTable is built after Task.Run completes, so it sees every row
                         // appended to dics.
                         System.Data.DataTable dt = UtilExcel.ConvertToDataTable(dics);
-                        UtilExcel.PagingExcelExport(filepath, "설치변경요청관리_설치이전", table: dt);
+                        UtilExcel.PagingExcelExport(filepath, "설치변경요청관리_설치이전", null, dt);
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     }, message: "");
                     #endregion
@@ -1256,8 +1256,7 @@ namespace NorveVio
 
                             #region 이력관리에 설치 요청
                             var setResult = await MainVM.DataQueryInstallChangeByRequest(selectedItems,
-                                isAutoAuth: IsAutoAuthSelected, isAuth: null, setTypes: SetType.NotTableEntity,
-                                isBatch: true, isRetry: false);
+                                isAutoAuth: IsAutoAuthSelected);
                             var runResult = setResult.QueryResult;
                             if (runResult.IsSuccess)
                             {
@@ -1277,7 +1276,7 @@ namespace NorveVio
                                     {
                                         var queryFilterVM = QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem as QueryFilterByDateTimeBeginEndWithInstallChangeManagementDtoViewModel;
                                         if (queryFilterVM != null && !queryFilterVM.RequestResultList.IsNullOrEmpty())
-                                            queryFilterVM.SelectedRequestResult = queryFilterVM.RequestResultList.Where(i => i.Payload == ReqTaskStatus.Approve).First();
+                                            queryFilterVM.SelectedRequestResult = queryFilterVM.RequestResultList.Where(i => i.Payload == ReqTaskStatus.승인).First();
                                     }
                                 }
 
@@ -1377,11 +1376,10 @@ namespace NorveVio
 
                             string errorLog = null;
 
-                            // Approval is sent in one batch without retry. Partial failures appear
-                            // only in the logged counts.
-                            var setResult = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.Approve,
-                                reason: null, setTypes: SetType.NotTableEntity,
-                                isBatch: true, isRetry: false);
+                            // Approval is sent in one batch. Partial failures appear only in the
+                            // logged counts.
+                            var setResult = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.승인,
+                                reason: null);
                             var runResult = setResult.QueryResult;
                             if (runResult.IsSuccess)
                             {
@@ -1491,9 +1489,8 @@ namespace NorveVio
 
                                     // Rejection carries the entered reason, and the approve path
                                     // passes null.
-                                    var setResult = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.Reject,
-                                            reason: reason, setTypes: SetType.NotTableEntity,
-                                            isBatch: true, isRetry: false);
+                                    var setResult = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.거절,
+                                            reason: reason);
                                     var runResult = setResult.QueryResult;
                                     if (runResult.IsSuccess)
                                     {

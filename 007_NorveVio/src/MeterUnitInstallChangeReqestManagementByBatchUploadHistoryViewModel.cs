@@ -699,7 +699,7 @@ namespace NorveVio
 
                             progress?.Report($"{Res.common_Begin}");
                             // 파일 다운로드 처리
-                            FileInfo fileInfo = fileData.FileData.ConvertByteArrayToFile(selectedFilePath);
+                            FileInfo fileInfo = Util.ConvertByteArrayToFile(fileData.FileData, selectedFilePath, true);
                             if (fileInfo == null)
                             {
                                 LogStr += $"{Res.common_FileSaveFailed}\r\n - fileInfo is NULL\r\n - {selectedFilePath}\r\n";

@@ -1,4 +1,5 @@
 using Res = FensaTia.Localization.Res;
+using ObvoTo;
 namespace NorveVio;
 
 /// <summary>
@@ -503,11 +504,8 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 					var totalpage = (int)Math.Ceiling(SuyonggaTotalInfoListVM.TotalItemsCount / 500d);
 					foreach(var page in Enumerable.Range(1, totalpage))
 					{
-						var queryParam = new PaginationQueryItemViewModel < MeterUnitWorkersStatusQueryParameterDtoViewModel > ()
+						var queryParam = new PaginationQueryItemViewModel < MeterUnitWorkersStatusQueryParameterDtoViewModel > (PageMoveType.InitPage, 0, page, 500, QueryParameterVM)
 						{
-							PageIndex = page ,
-							PageSize = 500 ,
-							CustomParameter = QueryParameterVM ,
 							AsAsync = true ,  // WPF 동기버전은 데드락으로 인해서 제외
 						};
 
@@ -943,7 +941,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 		LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.INFO , LogSrcType.PC , true);
 
 		// 1. 목록 항목중 하나라도 "관심수용가낭 추가" 또는 "관심수용가 삭제예정" 상태면 일괄적용 활성화시킴
-		IsDirty = SuyonggaTotalInfoListVM.RawItems.Any ( i => i . SuyonggaInfo.BookMarkStat == BookMarkStatus . Add || i . SuyonggaInfo.BookMarkStat == BookMarkStatus . Delete );
+		IsDirty = SuyonggaTotalInfoListVM.RawItems.Any ( i => i . SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i . SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE) );
 		if ( IsDirty )
 		{
 			var targetItems = SuyonggaTotalInfoListVM.RawItems.Count ( i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE) );
@@ -1006,11 +1004,8 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
                     // A new query always starts at page 1 with 100 rows per page; the same object
                     // is kept as LastPageQueryParam for later refreshes.
-                    var queryParam = new PaginationQueryItemViewModel<MeterUnitWorkersStatusQueryParameterDtoViewModel>()
+                    var queryParam = new PaginationQueryItemViewModel<MeterUnitWorkersStatusQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                     {
-                        PageIndex = 1,
-                        PageSize = 100,
-                        CustomParameter = QueryParameterVM,
                         AsAsync = false,
 					};
 

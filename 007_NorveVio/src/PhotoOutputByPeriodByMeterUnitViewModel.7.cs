@@ -357,7 +357,7 @@ namespace NorveVio
 
                                         // A null result means the write failed. The file is
                                         // recorded as failed and the loop goes on with the rest.
-                                        var resultFilePath = Util.ConvertByteArrayToFile(fileItem.FileData, saveFilePath);
+                                        var resultFilePath = Util.ConvertByteArrayToFile(fileItem.FileData, saveFilePath, true);
 
                                         if (resultFilePath == null)
                                         {

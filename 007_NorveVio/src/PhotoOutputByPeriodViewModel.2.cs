@@ -117,31 +117,15 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                 {
                     #region Async
 
-                    var items = SuyonggaInfoListToBookmarkRemove.Select(x => x.SuyonggaInfo);
-
-                    foreach (var item in items)
+                    // The removals are saved through the program's interest-group API (SetType.DELETE),
+                    // as the other screens do; a failure throws and is logged by the caller.
+                    var bookMarkInfoDeleteResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
+                    if (bookMarkInfoDeleteResult.QueryResult.IsSuccess == false)
                     {
-                        string bookMarkName = string.Empty;
+                        LogUtil.AddLog($"BookmarkInfoDeleteResult: Failed! / IsSuccess = {bookMarkInfoDeleteResult.QueryResult.IsSuccess} / Reason = {bookMarkInfoDeleteResult.QueryResult.Reason}");
 
-                        // Items without bookmark info are skipped, as there is nothing to delete
-                        // on the server.
-                        if (item.BookmarkInfo is not null)
-                        {
-                            bookMarkName = item.BookmarkInfo.BookmarkName;
-                            progress?.Report($"Target {bookMarkName} bookmark DeleteAsync...");
-                            Task<DataQueryResult<bool>> bookmarkInfoDeleteResult = ViewModelMain.SessionBookmarkInfoDeleteAsync(item.BookmarkInfo);
-
-                            var bookMarkInfoDeleteResult = await bookmarkInfoDeleteResult;
-                            // The first failed delete throws, which ends the loop; bookmarks
-                            // deleted before it stay deleted.
-                            if (bookMarkInfoDeleteResult.QueryResult.Type != QueryResultType.Success)
-                            {
-                                LogUtil.AddLog($"BookmarkInfoDeleteResult: Failed! / IsSuccess = {bookMarkInfoDeleteResult.QueryResult.IsSuccess} / Type = {bookMarkInfoDeleteResult.QueryResult.Type} / Message = {bookMarkInfoDeleteResult.QueryResult.Message}");
-
-                                errorLog = new GrpcResultException(bookMarkName + " 북마크에 속한 수용가 삭제중 에러가 발생했습니다.");
-                                throw errorLog;
-                            }
-                        }
+                        errorLog = new Exception("북마크에 속한 수용가 삭제중 에러가 발생했습니다.");
+                        throw errorLog;
                     }
                     #endregion
                 }, Res.common_BookmarkSuyongga, true, false, false, true);

@@ -375,7 +375,7 @@ namespace NorveVio
                             progress?.Report($"사진정보 조회{Res.common_Begin}");
 
                             // 파라미터 10개씩 분할
-                            var splitlist = SplitList(maintenanceKeyList.ToList(), 10);
+                            var splitlist = maintenanceKeyList.Chunk(10).Select(c => c.ToList()).ToList();
 
                             foreach (var keyList in splitlist)
                             {
@@ -534,7 +534,7 @@ namespace NorveVio
                     // The popup reuses only the start and end dates of the current filter, so the
                     // history opens on the same date range as this screen.
                     var qfilter = this.QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
-                    model.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(MenuType.NONE, MenuType.NONE, 1, FilterSize.MD, true)
+                    model.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12)
                     {
                         StartDate = qfilter.StartDate,
                         EndDate = qfilter.EndDate,

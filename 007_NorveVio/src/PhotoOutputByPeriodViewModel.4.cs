@@ -266,7 +266,7 @@ namespace NorveVio
                             var totalPagesCount = SuyonggaTotalInfoListVM.TotalPagesCount;
                             if (SuyonggaTotalInfoListVM.PageQueryDelegateParameter != null)
                             {
-                                var loadParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter as PhotoOutputByPeriodQueryParameterDtoViewModel;
+                                var loadParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter?.Payload;
                             }
                         }
 

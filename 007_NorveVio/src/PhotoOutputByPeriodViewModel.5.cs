@@ -338,7 +338,7 @@ namespace NorveVio
                                         // A null result from the conversion counts as a failed
                                         // save. The loop then moves on to the next file instead of
                                         // stopping.
-                                        if (fileItem.FileData.ConvertByteArrayToFile(saveFilePath) == null)
+                                        if (Util.ConvertByteArrayToFile(fileItem.FileData, saveFilePath, true) == null)
                                         {
                                             isAllFileSaved = false;
                                             saveFailList.Add($"{fileItem}");
@@ -446,11 +446,11 @@ namespace NorveVio
                     GetItemDisplayNameDelegate = item => item.ColumnName,
                     GetItemCategoryDelegate = item => item.ColumnGroup,
                 };
-                // The district column is hidden from the filter list when the district search
-                // value is the "no total" entry.
+                // The district column is hidden from the filter list when the site has no
+                // district list.
                 listVM.Filter = item =>
                 {
-                    if (MainVM.SiGunGuSearchValue == Res.common_NoTotal)
+                    if (MainVM.HasSiGunGuList == false)
                     {
                         if (item.ColumnType == DataColumnType.시군구)
                             return false; // 표시하지 않음
@@ -468,9 +468,10 @@ namespace NorveVio
                     //원본 적용 추가
                     foreach (var item in this.MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
                     {
-                        if (e.CheckedItems.Any(i => i.Payload.ColumnType == item.ColumnType))
+                        var changedItem = e.Items.FirstOrDefault(i => i.Payload.ColumnType == item.ColumnType);
+                        if (changedItem != null)
                         {
-                            item.IsSelected = e.IsChecked;
+                            item.IsSelected = changedItem.IsSelected;
                         }
                     }
                 };

@@ -23,11 +23,13 @@ namespace NorveVio
         /// shaped parameter skips the query, and a failure recorded in LogStr is logged and shown
         /// as an alert either way.
         /// </summary>
-        private async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
+        public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
+            await base.LoadAsync(loadParam, caller);
+
             // Calls coming from OnCompanySelectionChanged are logged as Trace and every other
             // caller as Action, so the name passed through CallerMemberName decides the log level.
-            LogUtil.AddLog($"{AppConfig.ApiUrl} / {ActionName} / {caller} / loadParam={loadParam}", caller.Contains("OnCompanySelectionChanged") == false ? LogType.INFO : LogType.DEBUG);
+            LogUtil.AddLog($"{caller} / loadParam={loadParam}", caller.Contains("OnCompanySelectionChanged") == false ? LogType.INFO : LogType.DEBUG);
 
             // With no parameter, the first project and its first company become the default; a
             // project without companies yields map id 0, which below means "take the first
@@ -214,47 +216,6 @@ namespace NorveVio
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
-        /// <summary>
-        /// Builds the column chooser for this grid; checking an item immediately updates which
-        /// columns the grid shows.
-        /// </summary>
-        private void CreateDataGridColumnFilterListViewModel()
-        {
-            var filterTarget = DataGridColumnFilterTarget.준공사진저장_기간별;
-
-            data订单 = Order.GenericConstant<object>(filterTarget, TotalCnt, MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget]);
-
-            var listVM = (data订单 as TraceableActionSourceAwareData)?.vm as ItemsControlViewModel<object, DataColumnItem>;
-
-            listVM.ContentTitle = DevExpAppUIHelper.DataGridColumnFilterDialogTilte;
-
-            // 체크 변경 시 즉시 호출 (ViewModel 이벤트 핸들러)
-            listVM.ItemCheckedChanged += (sender, e) =>
-            {
-                CheckedDataGridColumnTypeList = listVM.CheckedItems.Select(i => i.Payload).Select(i => i.ColumnType).ToList();
-
-                // Columns marked IsFixedSelected stay visible even when unchecked, so the user
-                // cannot hide them.
-                foreach (var col in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
-                {
-                    if (col.IsFixedSelected || CheckedDataGridColumnTypeList.Contains(col.ColumnType))
-                    {
-                        col.IsSelected = true;
-                    }
-                    else
-                    {
-                        col.IsSelected = false;
-                    }
-                }
-
-                var selItemsCount = listVM.Items.Where(i => i.IsSelected).Count();
-                var notSelItemsCount = listVM.Items.Where(i => i.IsSelected == false).Count();
-
-                LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}");
-
-                // The pagination text shows the display names of the checked columns.
-                listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint();
-            };
-        }
+        // CreateDataGridColumnFilterListViewModel(): the copy built is CreateDataGridColumnFilterListViewModel(filterTarget) in PhotoOutputByPeriodViewModel.5.cs
     }
 }

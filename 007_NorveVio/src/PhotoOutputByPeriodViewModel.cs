@@ -110,16 +110,10 @@ namespace NorveVio
             ColumnSelectorVM = new ColumnSelectorViewModel(this) { DataGridColumnFilterListVM = DataGridColumnFilterListVM };
 
             // The photo viewer here is download-only. Deletion and editing are off, while checking
-            // files and downloading them are on. The file count is unconstrained, photo memos are
-            // shown, and at most 5 hash tags are allowed.
+            // files and downloading them are on.
             AttatchedFilesVM = new FileItemsViewModel(
-                constrainFileCount: false,
-                allowFileEdit: false,
-                useHelp: false,
-                usePhotoMemo: true,
-                maxHashTagCount: 5,
-                shrinkEnabled: MainVM?.IsFileSizeShrinkDisabled ?? false,
-                parentViewModel: this)
+                isFileSizeShrinkDisabled: MainVM?.IsFileSizeShrinkDisabled ?? false,
+                parent: this)
             {
                 TitleText = "이미지보기",
                 Title = "",
