@@ -1383,7 +1383,7 @@ namespace NorveVio
                             // one request.
                             var dataList = new List<HistoryByRmUnitMaintenanceDtoViewModel>() { RequestRmUnitMaintenance };
 
-                            var result = await MainVM.DataQueryInstallChangeByRequest(dataList, IsAutoAuthSelected, InstallCancelRequest, SetType.InsertAndUpdate);
+                            var result = await MainVM.DataQueryInstallChangeByRequest(dataList, IsAutoAuthSelected, InstallCancelRequest, SetType.INSERT);
                             var queryResult = result.QueryResult;
                             if (queryResult.IsSuccess)
                             {
@@ -1492,7 +1492,7 @@ namespace NorveVio
                             progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                             string errorLog = null;
-                            var result = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.승인, null, SetType.InsertAndUpdate);
+                            var result = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.승인, null, SetType.INSERT);
                             var queryResult = result.QueryResult;
                             if (queryResult.IsSuccess)
                             {
@@ -1597,7 +1597,7 @@ namespace NorveVio
 
                                 string errorLog = null;
                                 // Rejection is stored with status 반려 and the reason text.
-                                var result = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.반려, reason, SetType.InsertAndUpdate);
+                                var result = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.거절, reason, SetType.INSERT);
                                 var queryResult = result.QueryResult;
                                 if (queryResult.IsSuccess)
                                 {
@@ -1882,7 +1882,7 @@ namespace NorveVio
                             InstallChangeRequestListVM.PageQueryCommand.Execute(LastPageQueryParam);
                         });
                         progress?.Report($"{FensaTia.Localization.Res.common_End}");
-                    }, FensaTia.Localization.Res.common_OnQuery, isCancellable: true);
+                    }, FensaTia.Localization.Res.common_OnQuery);
                 }
                 else
                 {

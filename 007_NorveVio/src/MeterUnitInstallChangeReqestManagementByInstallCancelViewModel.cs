@@ -1742,7 +1742,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
                         if (InstallChangeRequestListVM.PageQueryDelegateParameter is not null)
                         {
-                            oldPageQueryDelegateParameter = InstallChangeRequestListVM.PageQueryDelegateParameter!.Page;
+                            oldPageQueryDelegateParameter = InstallChangeRequestListVM.PageQueryDelegateParameter!.TargetPageIndex;
                         }
 
                         // Approve and reject are enabled only while the status filter is on

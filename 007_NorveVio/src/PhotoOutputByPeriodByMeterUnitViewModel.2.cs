@@ -183,7 +183,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog(ex);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
             }
         }
         #endregion
@@ -222,7 +222,8 @@ namespace NorveVio
                         asyncAction: async (progress) =>
                         {
                             // "즐겨찾기" 해제(DB에서 삭제)
-                            errorLog = await SetSuyonggaOnBookmark(onBookmark: false);
+                            var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
+                            errorLog = result.QueryResult.IsSuccess ? null : new Exception(result.ErrorLog);
                         },
                         message: FensaTia.Localization.Res.common_BookmarkSuyongga
                     );
@@ -250,7 +251,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog(ex);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
             }
         }
         #endregion
@@ -336,7 +337,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog(ex);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
             }
         }
         #endregion

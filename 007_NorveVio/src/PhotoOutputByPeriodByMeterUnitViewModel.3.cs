@@ -415,10 +415,10 @@ namespace NorveVio
                         await this.Overlay.RequestMenu(
                             targetMenu: MenuType.사진저장_기간별_계량기_사진보기,
                             targetViewModel: filevm,
-                            openAsModeless: false,
-                            fromViewModelContext: MenuType.NONE,
-                            DestroySymbolObj: vvm,
-                            testCaller: nameof(OnPhotoView));
+                            asDialog: true,
+                            fromMenu: MenuType.NONE,
+                            loadParam: vvm,
+                            caller: nameof(OnPhotoView));
                     }
                     else
                     {

@@ -409,7 +409,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                         #region 조회 정보 파일  준비
 
                         // 메서드 호출 개수(MaintenanceKeyList의 전체 개수 / 10)
-                        var splitMkeyslist = Util.SplitList<string>(maintenanceKeyList.ToList(), 10);
+                        var splitMkeyslist = Util.SplitList<string>(maintenanceKeyList.ToList(), 10).ToList();
                         // Keys are sent in batches of 10. For example, 23 keys give 3 calls with
                         // 10, 10 and 3 keys.
                         var splitlistCount = splitMkeyslist.Count;
@@ -790,8 +790,8 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                             // CancellationToken.None means the progress dialog cannot interrupt
                             // this read.
                             var aRawTemplate = await System.IO.File.ReadAllTextAsync(fileP, token);
-                            pageHeader = GetHtmlContent_Header(aRawTemplate); // html 시작부분
-                            css = GetHtmlContent_Middle(aRawTemplate); // css 부분
+                            pageHeader = ExtractHtmlHead(aRawTemplate); // html 시작부분
+                            css = ExtractPaperTemplate(aRawTemplate); // 페이지(반복) 템플릿 부분
 
                             // 스트리밍으로 한 번만 쓰고 바로 닫기
                             await using var fs = new FileStream(
@@ -813,7 +813,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                             // photos failed or were missing.
                             foreach (var item in photoOutputListItemByTypeList)
                             {
-                                body = GetHtmlContent_Body(css, item);
+                                body = BuildPageHtml(css, item);
                                 pageSb.Append(body);
                             }
 

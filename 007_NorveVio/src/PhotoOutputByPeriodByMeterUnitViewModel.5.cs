@@ -54,7 +54,7 @@ namespace NorveVio
 
                     var strMsg = $"{FensaTia.Localization.Res.common_SaveAsk} ({count}항목)\r\n- 저장경로 ({fileSaveFolderPath})";
                     var result = DialogManager.Confirm(Overlay, strMsg,
-                                                                isUseYesNo: false,
+                                                                useOkCancelResult: true,
                                                                 iconType: MessageBoxIconType.INFO);
                     // Both Yes and OK count as consent because the dialog is shown with OK-style
                     // buttons rather than Yes/No.
@@ -194,7 +194,7 @@ namespace NorveVio
 
                     var strMsg = $"{FensaTia.Localization.Res.common_SaveAsk} ({count}항목)\r\n- 저장경로 ({fileSaveFolderPath})";
                     var result = DialogManager.Confirm(Overlay, strMsg,
-                                                                isUseYesNo: false,
+                                                                useOkCancelResult: true,
                                                                 iconType: MessageBoxIconType.INFO);
                     if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                     {
@@ -217,7 +217,7 @@ namespace NorveVio
 
                             // Keys are queried ten at a time; for 25 keys that is three calls of
                             // 10, 10 and 5, and the progress text shows 1/3, 2/3, 3/3.
-                            var splitlist = Util.SplitList(maintenanceKeyList.ToList(), 10);
+                            var splitlist = Util.SplitList(maintenanceKeyList.ToList(), 10).ToList();
                             foreach (var list in splitlist)
                             {
                                 // IndexOf searches the list of chunks each pass, so the shown

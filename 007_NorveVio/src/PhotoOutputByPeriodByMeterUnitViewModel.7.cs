@@ -462,17 +462,15 @@ namespace NorveVio
                     },
                 };
 
-                // Columns that cannot be selected are hidden from the list but are still loaded.
-                listVM.Filter = i => { return i.IsSelectable; };
+                // Columns that are not enabled are hidden from the list but are still loaded.
+                listVM.Filter = i => { return i.IsEnabled; };
 
                 listVM.InitiaizeVM();
 
-                // On every check change, all selected columns are numbered again from 0 in list
-                // order, and unselected ones get the fixed "not selected" order. Each row is then
-                // saved back through AppConfig, so display order follows check order.
+                // On every check change, the check state of each column is written back to the
+                // list kept in AppConfig (DataColumnItem holds no display order).
                 listVM.ItemCheckedChanged += (s, e) =>
                 {
-                    var idx = 0;
                     foreach (var item in listVM.Items)
                     {
                         // Matches by column type; list items with no stored config row are skipped
@@ -488,12 +486,6 @@ namespace NorveVio
                         }
 
                         data.IsSelected = item.IsSelected;
-
-                        var targetNewIdx = data.IsSelected ? idx++ : CONST.NSelectColumDisplayOrder;
-
-                        data.ColumnSeq = targetNewIdx;
-
-                        MainVM.AppConfig.UpdateItem(data, ViewRow, data.ViewName);
                     }
                 };
 

@@ -13,11 +13,11 @@ namespace NorveVio
         /// Accepts null, or a two-int tuple (projectId, projectCompanyMapId); any other value skips
         /// the project/company setup and the query, and only the LogStr check runs.
         /// </summary>
-        async Task LoadAsync(
+        public override async Task LoadAsync(
             object? loadParam = null,
             [CallerMemberName] string caller = null!)
         {
-            LogLoadParam(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // With no parameter, the first project and its first company become the default; if
             // that project has no companies, the company map id falls back to 0.
@@ -119,8 +119,6 @@ namespace NorveVio
 
         async void OnCompanySelectionChanged(object obj)
         {
-            UnitTestUtil.Begin();
-
             try
             {
                 if (false == CanCompanySelectionChanged(obj))
@@ -161,8 +159,6 @@ namespace NorveVio
 
         async void OnProjectSelectionChanged(object obj)
         {
-            UnitTestUtil.Begin();
-
             try
             {
                 if (false == CanProjectSelectionChanged(obj))
