@@ -43,7 +43,7 @@ namespace NorveVio
             {
                 CommStatusByDayLabel = new List<LabelValueRatioChangedItemViewModel>();
             }
-            this.UiMsgType = UiMsgType.ProgressBar;
+            this.UiMsgType = UiMsgType.INFO;
             if (InstallManagementRequestStatusListLabel == null)
             {
                 InstallManagementRequestStatusListLabel = new List<LabelValueItemViewModel>();

@@ -8,6 +8,8 @@ using System.Windows.Media;
 
 using Res = FensaTia.Localization.Res;
 using Brush = System.Windows.Media.Brush;
+using ObvoTo;
+using PellaRen;
 namespace NorveVio;
 
 /// <summary>

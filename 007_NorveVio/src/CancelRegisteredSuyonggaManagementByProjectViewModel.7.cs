@@ -180,7 +180,7 @@ namespace NorveVio
                     // 카테고리에서 체크박스 변경에 따른 UI 갱신을 위함
                     BeginInvoke(() =>
                     {
-                        listVM.UpdateFirstItemCategory();
+                        listVM.ItemCollectionView?.Refresh();
                     });
                 };
 

@@ -29,8 +29,7 @@ namespace NorveVio
             // it; it stays empty on success.
             string errorLog = "";
 
-            await Workspace.RunActionInProgressAsync(progress: Progress,
-                                                     actionFuncAsync: async (progress) =>
+            await RunActionInProgressAsync(async (progress) =>
                                                      {
                                                          LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
@@ -77,7 +76,7 @@ namespace NorveVio
                                                          // always ends with the end message after the begin
                                                          // message.
                                                          progress?.Report(FensaTia.Localization.Res.common_Delete + ": " + FensaTia.Localization.Res.common_End);
-                                                     });
+                                                     }, FensaTia.Localization.Res.common_BookmarkSuyongga);
         }
         /// <summary>
         /// 설치변경관리

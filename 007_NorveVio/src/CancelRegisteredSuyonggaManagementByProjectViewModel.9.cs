@@ -62,10 +62,10 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
             LogUtil.AddLog($"저장 대상 초기화: obj={obj}");
 
             // 세대별 설치 상황 크기 고정으로 변경
-            InstallStatusByProjectRefresh(isResetValue: true);
+            InstallStatusByProjectRefresh(resetToNormal: true);
 
             // 업체별 설치 상황 크기 고정으로 변경
-            InstallStatusByCompanyRefresh(isResetValue: true);
+            InstallStatusByCompanyRefresh(resetToNormal: true);
 
             // 체크 전체 해제
             SuyonggaTotalInfoListVM.AllCheckToggleCommand.Execute(false);

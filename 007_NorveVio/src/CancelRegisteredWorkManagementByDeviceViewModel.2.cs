@@ -444,9 +444,9 @@ namespace NorveVio
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
-                        // Only rows pending removal are sent, as a deletion with revert allowed;
-                        // rows pending addition are not sent here.
-                        var queryResultWrapper = await MainVM.FundamentalDataSaveInterestGroupItem<SuyonggaTotalInfoDtoViewModel>(SuyonggaInfoListToBookmarkRemove, setType: SetType.Deletion, canRevert: true, showSuccessPopup: true);
+                        // Only rows pending removal are sent, as a deletion; rows pending addition
+                        // are not sent here.
+                        var queryResultWrapper = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, showMessagePopup: true);
                         var queryResult = queryResultWrapper.QueryResult;
                         if (queryResult.IsSuccess)
                         {

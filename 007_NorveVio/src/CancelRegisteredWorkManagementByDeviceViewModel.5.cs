@@ -285,12 +285,12 @@ namespace NorveVio
 
 
 
-                                // Only a user whose rights target Self or Company and who has
+                                // Only a user whose rights target a company and who has
                                 // Write or Execute rights gets their own company preselected.
                                 // Every other case, and a company with no match, falls back to the
                                 // first entry. First cannot throw here because the list was
                                 // checked non-empty just above.
-                                if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Self || UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.업체)
+                                if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.업체)
                                 {
                                     if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.운영자 || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.현장작업자)
                                     {
@@ -502,11 +502,11 @@ namespace NorveVio
                 };
 
 
-                // Columns whose Enable is 0 stay out of the list, whatever their stored selection.
+                // Columns that are not enabled stay out of the list, whatever their stored selection.
                 listVM.Filter = (item) =>
                 {
 
-                    if (item.Enable == 0) return false;
+                    if (item.IsEnabled == false) return false;
 
                     return true;
                 };
@@ -521,13 +521,16 @@ namespace NorveVio
                     try
                     {
 
-                        foreach (DataColumnItem p in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
+                        foreach (var changed in e.Items)
                         {
-                            if (p.ColumnType == e.Payload.Payload.ColumnType)
+                            foreach (DataColumnItem p in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
                             {
-                                p.IsSelected = e.Payload.IsSelected;
-                            }
+                                if (p.ColumnType == changed.Payload.ColumnType)
+                                {
+                                    p.IsSelected = changed.IsSelected;
+                                }
 
+                            }
                         }
 
                     }

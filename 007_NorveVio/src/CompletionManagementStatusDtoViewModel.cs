@@ -188,7 +188,7 @@ namespace NorveVio
                 // while the counts use the right axis.
                 _commChargeChangeStatusChartVM.InsertXyDataSeries<DateTime, int>
                     (SeriesChartDataType.DateTimeInt, xDatetems, yDataCharge, toolTipProviderCommChargeUnit
-                    , ChartGraphType.Line, normalBrush, normalBrush.Color, Res.common_CommunicationCost, "", "YDataCharge", format: false);
+                    , ChartGraphType.Line, normalBrush, normalBrush.Color, Res.common_CommunicationCost, "", "YDataCharge");
 
                 return _commChargeChangeStatusChartVM;
             }
@@ -269,7 +269,7 @@ namespace NorveVio
             {
                 // A reached rate maps to a success style and a missed one to danger.
                 if (SetProperty(ref _isSuccessByReceiveRate, value))
-                    UiMsgType = _isSuccessByReceiveRate ? UiMsgType.Success : UiMsgType.Danger;
+                    UiMsgType = _isSuccessByReceiveRate ? UiMsgType.INFO : UiMsgType.ERROR;
             }
         }
 

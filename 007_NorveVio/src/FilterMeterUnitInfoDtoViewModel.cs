@@ -25,7 +25,7 @@ namespace NorveVio
         {
             this.WhoAmI = "계량기 정보 필터 DTO VM";
             // Starts on the generic meter filter group; From() does not change it.
-            this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitGc;
+            this.QueryFilterGroup = QueryFilterGroupType.계량기;
         }
 
         #endregion 생성자

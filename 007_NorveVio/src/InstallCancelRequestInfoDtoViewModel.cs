@@ -20,7 +20,7 @@ public class InstallCancelRequestInfoDtoViewModel : ServiceBaseViewModel {
     /// Starts at N, so a new request says the unit is not recalled until the user picks otherwise;
     /// the recall location fields are not cleared or checked against this value here.
     /// </summary>
-    private IsRmUnitRecall _isRmUnitRecall = IsRmUnitRecall.N;
+    private IsRmUnitRecall _isRmUnitRecall = IsRmUnitRecall.회수_미확인;
     private string? _installCancelReason;
     private string? _installCancelReasonNote;
     private string? _rmUnitRecallLocation;

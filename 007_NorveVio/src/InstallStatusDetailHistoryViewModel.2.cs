@@ -603,12 +603,11 @@ namespace NorveVio
         #region TestCommand Property
 
         /// <summary>
-        /// This sends a fixed message through SetErrorMessageAsync. The async lambda becomes an
-        /// async void delegate, so an exception thrown inside it is not caught by the command.
+        /// This shows a fixed error message (an alert).
         /// </summary>
-        public ICommand TestCommand => _testCommand ??= new RelayCommand<object>(async obj =>
+        public ICommand TestCommand => _testCommand ??= new RelayCommand<object>(obj =>
         {
-            await SetErrorMessageAsync("테스트");
+            DialogManager.Alert(Overlay, "테스트");
         });
 
         #endregion TestCommand Property

@@ -141,7 +141,7 @@ namespace NorveVio
                     // gets a toast saying no memo is registered.
                     if (selectedInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetViewModel: selectedInfo);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: selectedInfo);
                     }
                     else
                     {
@@ -156,7 +156,7 @@ namespace NorveVio
                     {
                         if (selectedInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                         {
-                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetViewModel: selectedInfo);
+                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: selectedInfo);
                         }
                         else
                         {
@@ -400,7 +400,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = firstItem
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, targetViewModel: queryParamInfo);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParamInfo);
             }
             catch (Exception ex)
             {
@@ -433,7 +433,7 @@ namespace NorveVio
                 {
                     // Registration is opened for the passed collection as a whole, not only the
                     // checked rows. CanRegisterMemo has already ruled out null and empty.
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, targetViewModel: items);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: items);
                 }
                 else
                 {
@@ -502,7 +502,7 @@ namespace NorveVio
                     }
 
                     //AS접수 등록 화면 띄우기
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, targetViewModel: (items,EditModeType.NEW));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (items,EditModeType.NEW));
                 }
                 else
                 {

@@ -136,7 +136,7 @@ namespace NorveVio
                 {
                     int selectedCount = suyonggaList.Count();
                     var resultMessage = $"선택하신 수용가 {selectedCount:N0}건을 우선작업 대상으로 지정합니다";
-                    if (DialogManager.Confirm(Overlay, resultMessage, null) == DialogReturnType.YES)
+                    if (DialogManager.Confirm(Overlay, resultMessage) == DialogReturnType.YES)
                     {
                         // The second argument selects the direction: true marks the customers as
                         // priority work, false clears the mark.
@@ -187,7 +187,7 @@ namespace NorveVio
                 {
                     int selectedCount = suyonggaList.Count();
                     var resultMessage = $"선택하신 수용가 {selectedCount:N0}건을 우선작업 대상에서 해제합니다";
-                    if (DialogManager.Confirm(Overlay, resultMessage, null) == DialogReturnType.YES)
+                    if (DialogManager.Confirm(Overlay, resultMessage) == DialogReturnType.YES)
                     {
                         await QueryPriorityWorkAsync(suyonggaList,false);
                         ShowPriorityWorkPopUp = false;

@@ -121,14 +121,14 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddErrorLog(LogStr);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay,
                             LogStr, null, false, false);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddErrorLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}");
+                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -228,7 +228,7 @@ namespace NorveVio
             {
                 // Exceptions are logged and not rethrown, so callers never see a failed request.
                 // The finally block still clears the busy flag.
-                LogUtil.AddErrorLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}");
+                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -253,30 +253,17 @@ namespace NorveVio
                 };
                 listVM.InitiaizeVM(nameof(CreateDataGridColumnFilterListViewModel));
 
-                // Each item's Payload holds a column's display index. Checking an item moves every
-                // other non-frozen column one step left (-1); unchecking moves them one step right
-                // (+1). For example, checking the item with Payload 3 turns a column at index 5
-                // into 4 and one at 1 into 0. The column at index 3 and any frozen columns are
-                // left alone.
+                // A check change is written back to the column entries kept in AppConfig
+                // (matched by ColumnType), as on the other screens.
                 listVM.ItemCheckedChanged += (s, args) =>
                 {
                     var checkedItems = args.Items;
                     foreach (var checkedItem in checkedItems)
                     {
-                        var displayIndex = checkedItem.Payload;
-                        var increament = checkedItem.IsSelected ? -1 : +1;
-
-                        // This acts on whichever filter VM is currently selected when the event
-                        // fires, not necessarily the one this list was built for.
-                        foreach (var item in CurrentlySelectedDataGridColumnFilterVM.DataGridColumnMap.Values)
+                        foreach (var item in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
                         {
-                            if (item.DisplayIndex == displayIndex)
-                                continue;
-
-                            if (item.IsFrozen)
-                                continue;
-
-                            item.DisplayIndex += increament;
+                            if (item.ColumnType == checkedItem.Payload.ColumnType)
+                                item.IsSelected = checkedItem.IsSelected;
                         }
                     }
                 };
@@ -307,14 +294,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddErrorLog("DataGridColumnFilterList is NULL or EMPTY");
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddErrorLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}");
+                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 
                 // On any failure the caller still gets a usable empty list instead of null.
                 return new(null);

@@ -205,7 +205,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     await Overlay!.RequestMenu(
                         targetMenu: MenuType.단말기설치정보,
                         loadParam: currRemoteInstallView,
-                        parentMenuType: MenuType.NONE,
+                        fromMenu: MenuType.NONE,
                         caller: nameof(OnInstallInfoManagementByRemoteUnitInstallView));
                     ///////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
                     ShowInstallInfoManagementPopUp = false;
@@ -283,7 +283,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     await Overlay!.RequestMenu(
                         targetMenu: MenuType.단말기설치정보,
                         loadParam: currRemoteInstallView,
-                        parentMenuType: MenuType.NONE,
+                        fromMenu: MenuType.NONE,
                         caller: nameof(OnInstallInfoManagementByInstallInfoDetail));
                     /////////////////////////////////////////////////////////////////////
                     ShowInstallInfoManagementPopUp = false;
@@ -366,7 +366,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     await MainVM!.RequestMenu(
                         targetMenu: MenuType.설치관리_설치변경요청관리_설치이전,
                         loadParam: tmpViewModel,
-                        parentMenuType: MenuType.설치관리,
+                        fromMenu: MenuType.설치관리,
                         caller: nameof(OnInstallInfoManagementByInstallChangeRequest));
                     //////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
                     ShowInstallInfoManagementPopUp = false;
@@ -445,7 +445,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     await Overlay!.RequestMenu(
                         targetMenu: MenuType.단말기설치정보,
                         loadParam: currRemoteInstallView,
-                        parentMenuType: MenuType.NONE,
+                        fromMenu: MenuType.NONE,
                         caller: nameof(OnInstallInfoManagementByInstallInfoChange));
                     /////////////////////////////////////////////////////////////////////
                     ShowInstallInfoManagementPopUp = false;

@@ -2211,7 +2211,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                         currentPageIndex: 0,
                         targetPageIndex: 1,
                         itemsPerPageCount: 100, // 기본값 default 페이지 100건 
-                        parameter: QueryParameterVM
+                        payload: QueryParameterVM
                     )
                     { AsAsync = false };
 
@@ -2289,7 +2289,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     currentPageIndex: 0,
                     targetPageIndex: 1,
                     itemsPerPageCount: int.MaxValue, // 기본값 default 페이지 최대 건수
-                    parameter: QueryParameterVM
+                    payload: QueryParameterVM
                 )
                 { AsAsync = true };
 

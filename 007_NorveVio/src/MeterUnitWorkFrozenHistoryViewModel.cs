@@ -546,7 +546,7 @@ namespace NorveVio
 				
 				IsBusy = true;
 
-				DialogReturnType? excelExportType = DialogManager.ConfirmAlt(this.Overlay, myLocalization.app_ExcelExportTypeQuestion,
+				DialogReturnType? excelExportType = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
 				null, false, false, false, new List<string> { "현재", "전체", "취소" });
 
 				// Primary is the first button ("현재"), Auxiliary the second ("전체"). Any other

@@ -44,8 +44,8 @@ namespace NorveVio
             this.UserInfo = this.MainVM.AppConfig.UserInfo;
             
             this.ContentsVM.ContentsLabel = Res.common_Reason;
-            this.ContentsVM.ContentsMaxLength = LengthInfo._200;
-            this.ContentsVM.ContentsMinLength = LengthInfo._5;
+            this.ContentsVM.ContentsMaxLength = 200;
+            this.ContentsVM.ContentsMinLength = 5;
 
 
             // Dummy and "select all" placeholder entries from the shared filter are left out, so
@@ -341,7 +341,7 @@ namespace NorveVio
                                 //대상 업체 목록
                                 this.MeterJobStatusInfoPerCompanies = dto.MeterJobStatusInfoPerCompanies;
                                 //UI지연시간
-                                await Task.Delay(LengthInfo._100);
+                                await Task.Delay(100);
 
                                 if (!dto.MeterJobStatusInfoPerCompanies.IsNullOrEmpty())
                                 {

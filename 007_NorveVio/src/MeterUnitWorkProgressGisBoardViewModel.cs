@@ -34,7 +34,7 @@ namespace NorveVio
 
             QueryFilterVM = new QueryFilterViewModel(this);
 
-            QueryFilterByMeterUnitWorkProgressGisBoardViewModel queryfilter = new QueryFilterByMeterUnitWorkProgressGisBoardViewModel(this);
+            QueryFilterByMeterUnitWorkProgressGisBoardViewModel queryfilter = new QueryFilterByMeterUnitWorkProgressGisBoardViewModel(this) { MainVM = MainVM };
             QueryFilterVM.QueryFilterItems.Add(queryfilter);
             QueryFilterVM.CurrentQueryFilterItem = queryfilter;
             // The filter panel's query button runs this view model's QueryCommand. Only one filter

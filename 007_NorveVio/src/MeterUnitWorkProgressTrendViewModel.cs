@@ -43,7 +43,7 @@ namespace NorveVio
             QueryFilterVM = new(this);
 
             // QueryFilter 콤보 리스트 추가
-            QueryFilterByMeterUnitProgressTrendDtoViewModel qpMeterUnitJobProgressTrendDto = new(this);
+            QueryFilterByMeterUnitProgressTrendDtoViewModel qpMeterUnitJobProgressTrendDto = new(this) { MainVM = MainVM };
             // Only one filter is offered, and the extra-filter option is turned off.
             QueryFilterVM.QueryFilterItems.Add(qpMeterUnitJobProgressTrendDto);
             QueryFilterVM.HasMoreFilters = false;

@@ -217,7 +217,7 @@ namespace NorveVio
                 // The photos are copied into a new list, so a later clear of the source list
                 // leaves the collection of the new record untouched; the file view models
                 // themselves are still shared.
-                vm.ImgList = new ZBindableCollectionView<FileInfoViewModel>(new List<FileInfoViewModel>(self.AttatchedPhotoFileInfoList));
+                vm.ImgList = new List<FileInfoViewModel>(self.AttatchedPhotoFileInfoList);
             }
 
             vm.AsReplyReasonCode = self.SuyonggaTotalInfo.AfterServiceItemInfo?.ReplyReasonCode;

@@ -414,8 +414,14 @@ namespace NorveVio
 
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
-                        await this.OnApplyInterestSuyonggaBackground(new ActionInProgressSuyonggaResultViewModel(ActionType.RemoveBookMarkSuyongga,
-                            SuyonggaInfoListToBookmarkRemove, SuyonggaInfoListToBookmarkRemove.Count()), progress);
+                        // The removals are saved through the interest-group API (SetType.DELETE).
+                        var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
+                        if (result.QueryResult.IsSuccess == false)
+                        {
+                            errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
+                            BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
+                        }
                     }, Res.common_BookmarkSuyongga, true);
                     #endregion
                     return;

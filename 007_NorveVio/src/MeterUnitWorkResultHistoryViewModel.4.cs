@@ -90,7 +90,7 @@ namespace NorveVio
               {
                 // For 부천 and 개발서버, the tax sheet only receives rows whose verification succeeded.
                 // The detail sheet receives every exported row.
-                if (item.MeterModelInstallRstInfo.VerificationRst == VerificationResult.Succeeded)
+                if (item.MeterModelInstallRstInfo.VerificationRst == VerificationResult.정상)
                 {
                   Dictionary<string, string> value = new Dictionary<string, string>();
                   ExcelConvertManager.MeterDeviceExportResultTempByTax(MainVM.CustomerSite, value, item);
@@ -147,7 +147,7 @@ namespace NorveVio
           string filepath = UtilExcel.OpenExcelSaveDialog(filename, isSpecialSite);
           if (string.IsNullOrEmpty(filepath))
             return;
-          await RunActionInProgressAsync(async (Func<IProgress<string>, Task>) (progress =>
+          await RunActionInProgressAsync((Func<IProgress<string>, Task>) (async progress =>
           {
             List<SuyonggaTotalInfoDtoViewModel> exportSuyonggaList = new List<SuyonggaTotalInfoDtoViewModel>();
             // Fetches the server in pages of 500. For example, 1001 items need ceil(2.002) = 3
@@ -195,7 +195,7 @@ namespace NorveVio
               {
                 if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "부천" || UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "개발서버")
                 {
-                  if (temp.MeterModelInstallRstInfo.VerificationRst == VerificationResult.Succeeded)
+                  if (temp.MeterModelInstallRstInfo.VerificationRst == VerificationResult.정상)
                   {
                     Dictionary<string, string> value = new Dictionary<string, string>();
                     ExcelConvertManager.MeterDeviceExportResultTempByTax(MainVM.CustomerSite, value, temp);

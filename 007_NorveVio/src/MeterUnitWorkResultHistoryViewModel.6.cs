@@ -131,7 +131,15 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
 
             listVM.Filter = FilterDataGridCoulumn;
             listVM.InitiaizeVM();
-            listVM.ItemCheckedChanged += ItemCheckedChangedOnDataGridFilter;
+            // On a check change, the checked column types replace CheckedDataGridColumnTypeList and
+            // the stored column settings follow them (fixed columns stay selected).
+            listVM.ItemCheckedChanged += (sender, e) => {
+                CheckedDataGridColumnTypeList = listVM.CheckedItems.Select(i => i.Payload.ColumnType).ToList();
+                foreach (var filterItem in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget]) {
+                    filterItem.IsSelected = filterItem.IsFixedSelected || CheckedDataGridColumnTypeList.Contains(filterItem.ColumnType);
+                }
+                listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint();
+            };
             // The filter target must be a key in the config dictionary, or the indexer throws and
             // the catch returns an empty list model.
             var selected = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget] as List<DataColumnItem>;
@@ -151,10 +159,12 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
                 LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
             }
 
-            // The local function captures filterTarget, so each list model filters against its own
-            // target.
+            // The local function reads this list model's own search keyword.
             bool FilterDataGridCoulumn(DataColumnItem item) {
-                return OnDataGridColumnFilter(filterTarget, item);
+                // A blank keyword shows every column; otherwise the column name must contain it
+                // (case-insensitive).
+                var query = listVM.SearchKeyword;
+                return string.IsNullOrWhiteSpace(query) || item.ColumnName.ToLower().Contains(query.ToLower());
             }
 
             return listVM;
@@ -197,7 +207,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
 
         if (SuyonggaTotalInfoListVM != null) {
             var currentPageCount = SuyonggaTotalInfoListVM.Items.Count();
-            var query = SuyonggaTotalInfoListVM.PageQueryDelegateParameter as MeterUnitWorkResultHistoryQueryParameterDtoViewModel;
+            var query = SuyonggaTotalInfoListVM.PageQueryDelegateParameter?.Payload;
             // The attached data is cast directly here, so a non-null value of a different type
             // throws. The later "as" cast on the same data tolerates a mismatch.
             QueryParameterVM.ToggleFilterVM = (MeterUnitWorkResultHistoryDtoViewModel)SuyonggaTotalInfoListVM.AttachedData;

@@ -121,7 +121,7 @@ namespace NorveVio
             {
                 // Any exception that reaches this point is only logged, so the command never
                 // throws out of the async void method.
-                LogUtil.AddLog(ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             { }

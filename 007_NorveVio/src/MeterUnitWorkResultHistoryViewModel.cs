@@ -398,7 +398,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
 
     async void TargetFilterVM_CheckedItemCollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
     {
-        LogUtil.AddLog("TargetFilterVM_CheckedItemCollectionChanged", debugLog: true);
+        LogUtil.AddLog("TargetFilterVM_CheckedItemCollectionChanged", LogType.DEBUG);
 
         // This handler is async void and awaits nothing, so it runs synchronously on the thread
         // raising the collection change; an exception here is raised on that context rather than

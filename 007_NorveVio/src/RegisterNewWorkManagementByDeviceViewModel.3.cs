@@ -51,7 +51,7 @@ namespace NorveVio
                 var list = ColumnSelectorVM.DataGridColumnFilterListVM;
 
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace NorveVio
                 }
                 return;
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         /// <summary>
@@ -175,7 +175,7 @@ namespace NorveVio
                     return;
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         private Boolean CanExcelExport(Object? commandParameter) => true;
@@ -330,7 +330,7 @@ namespace NorveVio
                     return;
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         private Boolean CanQuery(Object? commandParameter)
@@ -349,7 +349,7 @@ namespace NorveVio
                            
                 await this.QueryAsync(QueryParameterVM);
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         private Boolean CanProjectSelectionChanged(object? commandParameter) => true;
@@ -379,7 +379,7 @@ namespace NorveVio
 
                 await this.ProjectWorkRegistMngStatusAsync();
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         private Boolean CanCompanySelectionChanged(object? commandParameter) => true;
@@ -413,7 +413,7 @@ namespace NorveVio
 
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         private Boolean CanRegister(Object? commandParameter) => true;

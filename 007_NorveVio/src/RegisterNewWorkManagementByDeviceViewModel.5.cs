@@ -234,7 +234,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
 
         // LogStr holds only errors not already reported by QueryAsync, because QueryAsync always
         // clears it on exit.
-        if (!LogStr.IsNullOrWhiteSpace())
+        if (!string.IsNullOrWhiteSpace(LogStr))
         {
             LogUtil.AddLog(LogStr, LogType.ERROR);
             DialogManager.Alert(this.Overlay, LogStr);
@@ -342,13 +342,13 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                 // the user sees all errors in one alert.
                 var logStr = $"loadParam type mismatch: {loadParam}";
 
-                if (LogStr.IsNullOrWhiteSpace())
+                if (string.IsNullOrWhiteSpace(LogStr))
                     LogStr = logStr;
                 else
                     LogStr += "\r\n---------------\r\n" + logStr;
             }
 
-            if (!LogStr.IsNullOrWhiteSpace())
+            if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 // IsBusy is cleared before the alert is shown, so the dialog is not left marked
                 // busy behind it.

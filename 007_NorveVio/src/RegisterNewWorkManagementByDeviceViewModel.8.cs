@@ -96,7 +96,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         {
             SuyonggaTotalInfoList = selItemList,
             SelectedSuyonggaInfo = selItem
-        }, stackingKey: "CellDoubleClick");
+        }, caller: "CellDoubleClick");
 
         if (rowItem != null)
         {

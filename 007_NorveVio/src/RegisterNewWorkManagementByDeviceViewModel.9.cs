@@ -54,7 +54,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
             // The template is picked per site: the folder name comes from the value attribute of
             // CustomerSite, under a relative path resolved against the working directory.
             string formFilePath = Path.Combine(@"Data\서식\수용가등록\", CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME), "수용가등록.xlsx");
-            if (formFilePath.IsNullOrWhiteSpace() is true ||
+            if (string.IsNullOrWhiteSpace(formFilePath) is true ||
                 File.Exists(formFilePath) is false)
             {
                 DialogManager.Alert(Overlay,

@@ -288,7 +288,7 @@ namespace NorveVio
 
                         progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                     },
-                    caption: FensaTia.Localization.Res.common_OnQuery);
+                    message: FensaTia.Localization.Res.common_OnQuery);
                 }
 
                 // A non-empty LogStr is taken as a failure and logged as an error; the finally

@@ -124,7 +124,7 @@ namespace NorveVio
 
 
                 },
-                caption: FensaTia.Localization.Res.common_OnQuery);
+                message: FensaTia.Localization.Res.common_OnQuery);
             }
             catch (Exception ex)
             {

@@ -25,6 +25,7 @@ using System.Windows.Input;
 using static FensaTia.Localization.Res;
 using Res = NorveVio.Localization.Res;
 using Action = System.Action;
+using ObvoTo;
 
 namespace NorveVio
 {

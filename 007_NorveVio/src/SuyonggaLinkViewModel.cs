@@ -974,7 +974,6 @@ namespace NorveVio
                         progress?.Report(Res.common_Query + ": " + Res.common_End);
                     }
                     , message: "연결"
-                    , isOwnerDisableMode: false
                     );
                 }
             }
@@ -1075,7 +1074,6 @@ namespace NorveVio
                             progress?.Report(Res.common_Query + ": " + Res.common_End);
                         }
                         , message: "연결해제"
-                        , isOwnerDisableMode: false
                         );
                     }
                 }
@@ -1359,7 +1357,6 @@ namespace NorveVio
                         progress?.Report(Res.common_Query + ": " + Res.common_End);
                     }
                     , message: queryActionName
-                    , isOwnerDisableMode: false
                     );
                 }
                 else

@@ -191,9 +191,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
                     UtilExcel.PagingExcelExport(filepath, "작업진행트랜드", exportParam, excelData, useSheetSplit: true);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
-                },
-                isBackground: true
-            );
+                });
         }
         catch (Exception ex)
         {
@@ -277,7 +275,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
                 projectCompanyMapId = queryParam.SelectedCompany?.Payload?.ProjectCompanyMapId ?? 0;
             }
 
-            var project = new QueryFilterByWorkProgressGisBoardViewModel(parentVM: default)
+            var project = new QueryFilterByWorkProgressGisBoardViewModel(parentViewModel: default)
             {
                 ProjectId = projectId,
                 ProjectCompanyMapId = projectCompanyMapId,
@@ -620,14 +618,11 @@ public class WorkProgressTrendViewModel : DialogViewModel
                         }
                     },
                     // 진행률 메시지
-                    actionTitle: Res.common_OnQuery,
+                    message: Res.common_OnQuery,
                     // 데이터 조회
                     isQuery: true,
                     // 마지막에 맨 밑으로 스크롤
-                    useBottomScroll: false,
-                    // 백그라운드 처리
-                    isBackground: true
-                );
+                    useBottomScroll: false);
 
                 // errorLog is filled inside the background action and read here only after the
                 // await returns. LogStr is therefore set once, after the progress run is over.
