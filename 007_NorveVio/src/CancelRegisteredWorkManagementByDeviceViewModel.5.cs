@@ -502,12 +502,9 @@ namespace NorveVio
                 };
 
 
-                // Columns that are not enabled stay out of the list, whatever their stored selection.
+                // Every column is listed (DataColumnItem carries no "enable" flag).
                 listVM.Filter = (item) =>
                 {
-
-                    if (item.IsEnabled == false) return false;
-
                     return true;
                 };
 

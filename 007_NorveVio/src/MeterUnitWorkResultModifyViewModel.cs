@@ -1801,15 +1801,15 @@ namespace NorveVio
             var isImgeShrink = MainVM?.IsFileSizeShrinkDisabled ?? false;
 
             var result = new FileItemsViewModel(
-                asClosableTabItem: false,
-                asVisibleFileAddButton: true, asVisibleFileDeleteButton: false, asVisibleFileDownloadButton: true,
-                maxFilesCount: maxFilesCount,
-                placeHolders: phs,
-                phMarkings: phmarks,
-                canDeleteDBData: true,
-                fileRawDataList: null,
-                asSingleAlways: false,
-                isFileSizeShrinkDisabled: isImgeShrink,
+                 false,
+                 true,  false,  true,
+                 maxFilesCount,
+                 phs,
+                 phmarks,
+                 true,
+                 null,
+                 false,
+                 isImgeShrink,
                 this)
             {
                 Title = subject,

@@ -462,8 +462,8 @@ namespace NorveVio
                     },
                 };
 
-                // Columns that are not enabled are hidden from the list but are still loaded.
-                listVM.Filter = i => { return i.IsEnabled; };
+                // Every column is listed (DataColumnItem carries no "selectable" flag).
+                listVM.Filter = i => { return true; };
 
                 listVM.InitiaizeVM();
 

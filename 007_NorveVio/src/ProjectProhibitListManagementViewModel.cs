@@ -109,7 +109,7 @@ namespace NorveVio
                 DataGridColumnFilterListVM = DataGridColumnFilterListVM,
             };
             var filesize = MainVM?.IsFileSizeShrinkDisabled ?? false;
-            AttatchedFilesVM = new FileItemsViewModel(false, false, false, true, maxFileItemsCount: 5, usedLockedFileNameDisplays: null, usedFileNameVisiblility: null, useColMetaDataCustomTitle: true, usedFilesFilter: null, processRequestConfirmationEnabled: false, isFileSizeShrinkDisabled: filesize, parentViewModel: this)
+            AttatchedFilesVM = new FileItemsViewModel(false, false, false, true,  5,  null,  null,  true,  null,  false,  filesize,  this)
             {
                 TitleText = "이미지보기",
                 Title = "",
@@ -828,7 +828,7 @@ namespace NorveVio
                     return;
                 }
                 LogUtil.AddLog($"조회: obj={obj}");
-                string skinCompanyRole = UserInfo.AsCompanyRole;
+                var skinCompanyRole = UserInfo.AsCompanyRole;
                 await QueryAsync(QueryParameterVM);
             }
             catch (Exception ex)
@@ -1380,7 +1380,7 @@ namespace NorveVio
             var filesize = MainVM?.IsFileSizeShrinkDisabled ?? false;
             // These are the same settings as in the constructor, including maxFileItemsCount 5.
             // Capacity is raised below once the real count is known.
-            AttatchedFilesVM = new FileItemsViewModel(false, false, false, true, maxFileItemsCount: 5, usedLockedFileNameDisplays: null, usedFileNameVisiblility: null, useColMetaDataCustomTitle: true, usedFilesFilter: null, processRequestConfirmationEnabled: false, isFileSizeShrinkDisabled: filesize, parentViewModel: this)
+            AttatchedFilesVM = new FileItemsViewModel(false, false, false, true,  5,  null,  null,  true,  null,  false,  filesize,  this)
             {
                 TitleText = "이미지보기",
                 Title = "",

@@ -1875,7 +1875,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			fileShowCommand = PhotoShowCommand;
 		}
 		bool isFileSizeShrinkDisabled = MainVM?.IsFileSizeShrinkDisabled ?? false;
-		FileItemsViewModel fileItemsViewModel = new FileItemsViewModel(isToolbarEnabled: false, isFileAddEnbaled: true, isOnlyUploadThenUseAsURL: false, isFileDeletable: true, fileAddMaxCount, iEnumerableHolders, iEnumerableMarked, useFileInfoGridFrequentColumnSizeAdjust: true, null, isUseFileSmallDataCopy: false, isFileSizeShrinkDisabled, this)
+		FileItemsViewModel fileItemsViewModel = new FileItemsViewModel( false,  true,  false,  true, fileAddMaxCount, iEnumerableHolders, iEnumerableMarked,  true, null,  false, isFileSizeShrinkDisabled, this)
 		{
 			Title = title,
 			IsTitleVisible = false,

@@ -31,18 +31,18 @@ namespace NorveVio {
 
                 bool isFileSizeShrinkDisabled = MainVM?.IsFileSizeShrinkDisabled ?? false;
                 AttatchedInputSectionVM = new FileItemsViewModel(
-                    isMarkableByPositionSupport: false, // MAP에 사진위치 표시여부
-                    isImageInfoShowSupport: true, // 이미지 정보 표시 여부
-                    isStaticHeightSupport: false, // 사진 이미지의 높이가 정적인지 여부
-                    isAlignStretchSupport: true, // 컨트롤 정렬 방식,       true: Stretch / false: Left
-                    maxVisibleFileItemCnt: 5, // 최대 보여줄 파일 리스트 목록 (0: 모두보여줌)
-                    placeHoldersByFileIdx: placeHoldersByMeterUnit,
-                    placeHoldersMarkedByFileIdx: placeHoldersMarkedByMeterUnit,
-                    isListEdgeMarkableByPositionSupport: true, // 첨부파일 목록 리스트의 사진위치 표시 여부(지도목록)
-                    attatchedFileList: null, // 초기 목록, 표시할 대상
-                    isOriginalFileSizeEnabled: false,
-                    isFileSizeShrinkDisabled: isFileSizeShrinkDisabled,
-                    senderVM: this)
+                     false, // MAP에 사진위치 표시여부
+                     true, // 이미지 정보 표시 여부
+                     false, // 사진 이미지의 높이가 정적인지 여부
+                     true, // 컨트롤 정렬 방식,       true: Stretch / false: Left
+                     5, // 최대 보여줄 파일 리스트 목록 (0: 모두보여줌)
+                     placeHoldersByMeterUnit,
+                     placeHoldersMarkedByMeterUnit,
+                     true, // 첨부파일 목록 리스트의 사진위치 표시 여부(지도목록)
+                     null, // 초기 목록, 표시할 대상
+                     false,
+                     isFileSizeShrinkDisabled,
+                     this)
                 {
                     Title = "계량기 작업사진",
 
@@ -277,18 +277,18 @@ namespace NorveVio {
 
             bool isFileSizeShrinkDisabled = MainVM?.IsFileSizeShrinkDisabled ?? false;
             var fileItemsViewModel = new FileItemsViewModel(
-                isMarkableByPositionSupport: false, // MAP에 사진위치 표시여부
-                isImageInfoShowSupport: true, // 이미지 정보 표시 여부
-                isStaticHeightSupport: false, // 사진 이미지의 높이가 정적인지 여부
-                isAlignStretchSupport: true, // 컨트롤 정렬 방식, true: Stretch / false: Left
-                maxVisibleFileItemCnt: maxVisibleFileItemCnt, // 최대 보여줄 파일 리스트 목록 (0: 모두보여줌)
-                placeHoldersByFileIdx: placeHoldersByFileIdx,
-                placeHoldersMarkedByFileIdx: placeHoldersMarkedByFileIdx,
-                isListEdgeMarkableByPositionSupport: true, // 첨부파일 목록 리스트의 사진위치 표시 여부(지도목록)
-                attatchedFileList: null, // 초기 목록, 표시할 대상
-                isOriginalFileSizeEnabled: false,
-                isFileSizeShrinkDisabled: isFileSizeShrinkDisabled,
-                senderVM: this)
+                 false, // MAP에 사진위치 표시여부
+                 true, // 이미지 정보 표시 여부
+                 false, // 사진 이미지의 높이가 정적인지 여부
+                 true, // 컨트롤 정렬 방식, true: Stretch / false: Left
+                 maxVisibleFileItemCnt, // 최대 보여줄 파일 리스트 목록 (0: 모두보여줌)
+                 placeHoldersByFileIdx,
+                 placeHoldersMarkedByFileIdx,
+                 true, // 첨부파일 목록 리스트의 사진위치 표시 여부(지도목록)
+                 null, // 초기 목록, 표시할 대상
+                 false,
+                 isFileSizeShrinkDisabled,
+                 this)
             {
                 Title = title,
 
@@ -334,7 +334,7 @@ namespace NorveVio {
                         handler: MapClickPointChanged);
 
             MapVM.MapFunctionInit(MapBaseFunction.CustomType1, MapLayerLegendType.METERUNIT_WORK_BOARD);
-            MapVM.OnChangeDisplayItems();
+            MapVM.OnChangeDisplayItems(null);
         }
 
         private void MoveToViewMode() {

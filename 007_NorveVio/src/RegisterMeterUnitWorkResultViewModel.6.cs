@@ -16,7 +16,7 @@ namespace NorveVio
 {
     public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
     {
-        private async void MultipleGrant(object obj)
+        private async Task<string?> MultipleGrant(object obj)
         {
             string errorLog = null;
             var meterSuyonggaMapKeyList = obj as IEnumerable<string>;
@@ -24,7 +24,7 @@ namespace NorveVio
             // or any key is blank, so one bad key blocks approval of all the others.
             if (meterSuyonggaMapKeyList == null || meterSuyonggaMapKeyList.Any(i => string.IsNullOrWhiteSpace(i)) == true)
             {
-                return;
+                return null;
             }
 
             // This local function is handed to the progress dialog. Task.Run moves the server call
@@ -79,17 +79,19 @@ namespace NorveVio
                 });
             }
 
-            // Awaits until the action finishes and the progress dialog closes.
-            bool? closeDialogResult = await DialogManager.RunActionInProgressAsync(Overlay, Res.common_LoadingWait, action, Res.common_Cancel, false, null);
+            // Awaits until the action finishes and the progress screen closes; the error text (if
+            // any) goes back to the caller.
+            await RunActionInProgressAsync(action, Res.common_LoadingWait);
+            return errorLog;
         }
 
-        private async void SaveMeterUnitWorkResult(object obj)
+        private async Task<string?> SaveMeterUnitWorkResult(object obj)
         {
             string errorLog = null;
             var userInfo = obj as UserItemInfo;
             if (userInfo == null)
             {
-                return;
+                return null;
             }
 
             Task action(IProgress<string> progress)
@@ -140,7 +142,8 @@ namespace NorveVio
                 });
             }
 
-            bool? closeDialogResult = await DialogManager.RunActionInProgressAsync(Overlay, Res.common_LoadingWait, action, Res.common_Cancel, false, null);
+            await RunActionInProgressAsync(action, Res.common_LoadingWait);
+            return errorLog;
         }
     }
 }

@@ -97,12 +97,10 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                 var r = DialogManager.ConfirmSave(this.Overlay, "승인을 진행하시겠습니까?");
                 if (r == DialogReturnType.YES)
                 {
-                    await this.RunActionInProgressAsync(
-                        progress => this.UpdateCommittedForCustomerSiteByMeterAsync(progress, CustomerSite, decoder, userInfo, now, meterSuyonggaMapKeyList),
-                        "승인");
+                    // The approval goes through the grant API (MultipleGrant in .6.cs), which
+                    // returns its error text.
+                    errorLog = await MultipleGrant(meterSuyonggaMapKeyList);
 
-                    // errorLog is never assigned between its declaration and this check, so this
-                    // branch only fires if the approval call is changed to report through it.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         LogUtil.AddLog(errorLog, LogType.ERROR);
@@ -110,9 +108,9 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                         return;
                     }
 
-                    // Approval reloads the work result rather than calling QueryAsync and
-                    // switching to view mode, which is what a successful save does in EditView.
-                    this.ReloadWorkResult(obj);
+                    // Approval reloads the work result (ReLoadAsync) rather than switching to
+                    // view mode, which is what a successful save does in EditView.
+                    await this.ReLoadAsync(LoadParam);
                 }
                 return; //승인 처리 후 끝
             }
@@ -379,8 +377,8 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                 }
                 if (!string.IsNullOrWhiteSpace(mas))  //'전화번호','휴대폰번호'가 입력되지 않았습니다. 그대로 진행 하시겠습니까?
                 {
-                    var result = DialogManager.Confirm(Overlay, mas);
-                    if (result != DialogReturnType.YES && result != DialogReturnType.OK)
+                    var confirmResult = DialogManager.Confirm(Overlay, mas);
+                    if (confirmResult != DialogReturnType.YES && confirmResult != DialogReturnType.OK)
                     {
                         return;
                     }
@@ -464,17 +462,15 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
             // every timestamp in one save is the same.
             ServiceBaseViewModelExtensions.UpdateBaseDmlData(RegisterMeterUnitWorkResultItemForSave, userInfo!.UserID, userInfo!.UserSeqId, now, userInfo);
 
-            // errorLog is cleared before the save. Nothing in this method assigns it afterwards,
-            // so the check below depends on it staying null.
+            // errorLog is cleared before the save; the save returns its error text.
             errorLog = null;
 
             var result = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
 
             if (result == DialogReturnType.YES)
             {
-                await this.RunActionInProgressAsync(
-                    progress => SaveToSaveServiceAsync(progress, userInfo.UserID, userInfo.UserSeqId, now),
-                    "저장");
+                // The save goes through the work-result API (SaveMeterUnitWorkResult in .6.cs).
+                errorLog = await SaveMeterUnitWorkResult(userInfo);
             }
             else
             {
@@ -502,7 +498,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
             }
             else if (EditMode == EditModeType.NEW)
             {
-                this.ReloadWorkResult(obj);
+                await this.ReLoadAsync(LoadParam);
             }
         }
         catch (Exception ex) //예외

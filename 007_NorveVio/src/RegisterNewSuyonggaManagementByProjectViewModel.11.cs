@@ -104,8 +104,8 @@ namespace NorveVio
                         OkContents = Res.common_Register ?? "",
                     };
                     WindowBase? childWindow = await Overlay.RequestMenu(MenuType.사업별수용가등록관리_등록대상재확인,
-                        loadParam: frameVM,
-                        param2: SelectedTargetSuyonggaList);
+                        targetViewModel: frameVM,
+                        loadParam: SelectedTargetSuyonggaList);
 
                     // Counts are only updated when the confirm window reports Ok. Either way, the
                     // selection is cleared afterwards.
@@ -279,17 +279,15 @@ namespace NorveVio
                                     }
                                 }
                             }
-                            // The project panel receives the accumulated deltas. cancelReadyCount
-                            // can be negative because of the CancelComplete case above.
-                            InstallStatusByProjectRefresh(isReset: false, allCount: totalTargetCount
-                            , installReadyCount: projectInstallReadyCount, installPossibleCount: projectInstallPossibleCount
-                            , installImpossibleCount: projectInstallImpossibleCount
-                            , cancelReadyCount: projectCancelReadyCount, cancelCompleteCount: projectCancelCompleteCount
+                            // The project panel receives the accumulated deltas (its panel has no
+                            // cancel labels, so the cancel counts are not shown).
+                            InstallStatusByProjectRefresh(resetToNormal: false, registeredCountByProject: totalTargetCount
+                            , replaceReadyCountByProject: projectInstallReadyCount, installPossibleCountByProject: projectInstallPossibleCount
+                            , installHoldCountByProject: projectInstallImpossibleCount
                             );
-                            InstallStatusByCompanyRefresh(isReset: false, allCount: companyTotalTargetCount
-                            , installReadyCount: companyInstallReadyCount, installPossibleCount: companyInstallPossibleCount
-                            , installImpossibleCount: companyInstallImpossibleCount
-                            , cancelReadyCount: companyCancelReadyCount, cancelCompleteCount: companyCancelCompleteCount
+                            InstallStatusByCompanyRefresh(resetToNormal: false, registeredCountByCompany: companyTotalTargetCount
+                            , replaceReadyCountByCompany: companyInstallReadyCount, installPossibleCountByCompany: companyInstallPossibleCount
+                            , installHoldCountByCompany: companyInstallImpossibleCount
                             );
                         }
                     }
@@ -332,9 +330,9 @@ namespace NorveVio
 
                 // isReset true tells the refresh to start from zero rather than apply deltas. That
                 // is why every count passed here is 0.
-                InstallStatusByProjectRefresh(isReset: true, allCount: 0, installReadyCount: 0, installPossibleCount: 0, installImpossibleCount: 0, cancelReadyCount: 0, cancelCompleteCount: 0);
+                InstallStatusByProjectRefresh(resetToNormal: true, registeredCountByProject: 0, replaceReadyCountByProject: 0, installPossibleCountByProject: 0, installHoldCountByProject: 0);
 
-                InstallStatusByCompanyRefresh(isReset: true, allCount: 0, installReadyCount: 0, installPossibleCount: 0, installImpossibleCount: 0, cancelReadyCount: 0, cancelCompleteCount: 0);
+                InstallStatusByCompanyRefresh(resetToNormal: true, registeredCountByCompany: 0, replaceReadyCountByCompany: 0, installPossibleCountByCompany: 0, installHoldCountByCompany: 0);
 
                 SuyonggaTotalInfoListVM.AllCheckToggleCommand.Execute(false);
 

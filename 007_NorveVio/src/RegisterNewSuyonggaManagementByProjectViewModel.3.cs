@@ -395,7 +395,7 @@ namespace NorveVio
                 IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
 
                 if (targetItems is not null && !targetItems.IsNullOrEmpty())
-                   MainVM.RequestMemoMenu(MenuType.사업별수용가등록관리_신규등록, targetItems);
+                   MainVM.RequestMenu(MenuType.수용가메모게시판_등록, fromMenu: MenuType.사업별수용가등록관리_신규등록, loadParam: targetItems);
 
 
             }catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
@@ -423,7 +423,7 @@ namespace NorveVio
                 IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
 
                 if (targetItems is not null && !targetItems.IsNullOrEmpty())
-                    MainVM.RequestAS(MenuType.사업별수용가등록관리_신규등록, targetItems);
+                    MainVM.RequestMenu(MenuType.AS요청게시판_접수, fromMenu: MenuType.사업별수용가등록관리_신규등록, loadParam: (targetItems, EditModeType.NEW));
 
             }
             catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
@@ -440,7 +440,7 @@ namespace NorveVio
                 LogUtil.AddLog($"설치완료처리관리 팝업화면 요청", LogType.INFO);
                 // The checked rows are passed as they are, with no emptiness check, so the dialog
                 // may receive an empty selection.
-                MainVM.RequestMenu<MenuType, IEnumerable<SuyonggaTotalInfoDtoViewModel>>(MenuType.단말기설치정보, targetItems: SuyonggaTotalInfoListVM.CheckedRawItems, overlayType: OverlayType.Dialog);
+                MainVM.RequestMenu(MenuType.단말기설치정보, asDialog: true, loadParam: SuyonggaTotalInfoListVM.CheckedRawItems);
 
             }catch(Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
@@ -456,7 +456,7 @@ namespace NorveVio
                 LogUtil.AddLog($"단말기 설치변경관리 팝업화면 요청", LogType.INFO);
                 // The same rule applies here: whatever rows are checked are passed to the dialog
                 // without a check.
-                MainVM.RequestMenu<MenuType, IEnumerable<SuyonggaTotalInfoDtoViewModel>>(MenuType.설치관리_설치변경요청관리_설치이전, targetItems: SuyonggaTotalInfoListVM.CheckedRawItems, overlayType: OverlayType.Dialog);
+                MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, asDialog: true, loadParam: SuyonggaTotalInfoListVM.CheckedRawItems);
 
             }
             catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }

@@ -26,14 +26,9 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
                 GetItemDisplayNameDelegate = item => item.ColumnName,
                 GetItemCategoryDelegate = item => item.ColumnGroup
             };
-            // A column is listed unless one of three cases excludes it: not meant for create data
-            // and display name differs from the CSV name; portal install mode and the names match;
-            // or a portal snapshot replacement column whose names differ. The GIS X/Y columns and
-            // the install job code are never excluded by any case, so they always stay listed.
-            listVM.Filter = item => !((!item.IsForCreateuData && item.ColumnName != item.ColumnNameCsv && item.ColumnType is not (DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE))
-                                    ||(IsForPortalInstl && item.ColumnName == item.ColumnNameCsv && item.ColumnType is not (DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE ))
-                                    || (item.IsForPortalSnapshotReplacement && item.ColumnName != item.ColumnNameCsv && item.ColumnType is not (DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE))
-                                );
+            // Every column is listed: the CSV/portal column flags the filter here read are not
+            // part of DataColumnItem in this program.
+            listVM.Filter = item => true;
 
             listVM.InitiaizeVM();
 

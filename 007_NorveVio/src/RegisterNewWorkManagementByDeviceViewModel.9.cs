@@ -114,15 +114,15 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
     /// <summary>
     /// AS수용가 검색
     /// </summary>
-    public async Task AsSuyonggaSearch(IProgress<string> progress)
+    public async Task AsSuyonggaSearch(IProgress<string> progress, IEnumerable<SuyonggaUploadInfoDtoViewModel> suyonggalist)
     {
         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
         progress?.Report("수용가검색 진행중");
 
         List<SuyonggaUploadInfoDtoViewModel> suyonggaUpdateInfoList = [];
-        // Only the code and meter year of each uploaded row are sent to the query.
-        suyonggaUpdateInfoList.AddRange(suyonggalist.Select(e => new SuyonggaUploadInfoDtoViewModel(e.SuyonggaCode,
-                                                                                                    e.MeterYear)));
+        // The uploaded rows (district code, management number, thing and faucet number) are
+        // sent to the query as they are.
+        suyonggaUpdateInfoList.AddRange(suyonggalist);
         var result = await MainVM.DataQueryMeterUnitWorkRegisterByExcel(suyonggaUpdateInfoList,
                                                                         IsExcludeDisposedFaucet,
                                                                         false);

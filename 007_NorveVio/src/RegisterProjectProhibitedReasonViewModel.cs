@@ -325,7 +325,7 @@ namespace NorveVio
                     return;   // 미만
                 }
 
-                var result = DialogManager.ConfirmSave(Overlay);
+                var result = DialogManager.ConfirmSave(Overlay, FensaTia.Localization.Res.common_SaveAsk);
                 Console.WriteLine($"확인메시지 결과={result}");
                 if (result == DialogReturnType.YES)
                 {

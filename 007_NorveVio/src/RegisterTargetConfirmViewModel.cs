@@ -87,7 +87,7 @@ namespace NorveVio
 					return;
 				}
 
-				if (TargetDataVM.DisplayType == RelayType.Default)
+				if (TargetDataVM.DisplayType == DisplayType.NONE)
 				{
                     DialogManager.Alert(Overlay, "단말기 타입을 선택하세요");
 					return;

@@ -16,6 +16,7 @@ using FensaTia.Localization;
 using EldaVio;
 using DorleZo;
 using System.Windows.Controls;
+using Action = System.Action;
 
 namespace NorveVio
 {
@@ -948,7 +949,7 @@ namespace NorveVio
                         suyonggaLink.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, now, UserInfo, true);
 
                         //Server에 질의하여 Query 결과를 가져온다.
-                        var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaLink(suyonggaLink, SetType.UPDATE, useSuspensionMode: true, useClientPacketWrapper: true);
+                        var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaLink(suyonggaLink, SetType.UPDATE);
 
                         RunResult runResult = r_dqrT.QueryResult;
                         if (runResult.IsSuccess)
@@ -1051,7 +1052,7 @@ namespace NorveVio
                             IEnumerable<SuyonggaLinkDtoViewModel> suyonggaLinkList = [suyonggaLink];
 
                             //Server에 질의하여 Query 결과를 가져온다.
-                            var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaUnLink(suyonggaLinkList, SetType.DELETE, useSuspensionMode: true, useClientPacketWrapper: true);
+                            var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaUnLink(suyonggaLinkList, SetType.DELETE);
 
                             RunResult runResult = r_dqrT.QueryResult;
                             if (runResult.IsSuccess)
@@ -1124,12 +1125,8 @@ namespace NorveVio
                     return;
                 }
 
-                // The export stops when CheckPerformance returns false. When it returns true,
-                // nothing further runs in this method.
-                if (CheckPerformance() == false)
-                {
-                    return;
-                }
+                // No export is made here: the handler holds no export body (the check it made,
+                // CheckPerformance, stands nowhere in this program).
             }
             catch (Exception ex)
             {
@@ -1318,7 +1315,7 @@ namespace NorveVio
                         progress?.Report(Res.common_Query + ": " + Res.common_Begin);
 
                         //Server에 질의하여 Query 결과를 가져온다.
-                        var r_dqrT = await MainVM.DataQueryMeterAssetManagementGetSuyonggaLinkList(queryParam, searchMode, useSuspensionMode: true, useClientPacketWrapper: true);
+                        var r_dqrT = await MainVM.DataQueryMeterAssetManagementGetSuyonggaLinkList(queryParam, searchMode);
 
                         RunResult runResult = r_dqrT.QueryResult;
                         if (runResult.IsSuccess)
@@ -1337,9 +1334,9 @@ namespace NorveVio
                                 {
                                     SuyonggaTotalInfoByRealListVM.LoadData(itemList.RealSuyonggaLinkList);
                                 }
-                                // The Today flag drives the combined grid,
-                                // SuyonggaTotalInfoListVM.
-                                if (searchMode.HasFlag(SuyonggaLinkSearchMode.Today))
+                                // The linked (연결완료) flag drives the combined grid,
+                                // SuyonggaTotalInfoListVM, with today's links.
+                                if (searchMode.HasFlag(SuyonggaLinkSearchMode.연결완료목록))
                                 {
                                     SuyonggaTotalInfoListVM.LoadData(itemList.TodaySuyonggaLinkList);
                                 }

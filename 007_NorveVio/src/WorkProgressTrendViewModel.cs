@@ -188,7 +188,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
 
                     // useSheetSplit allows rows beyond one sheet's limit to continue on further
                     // sheets.
-                    UtilExcel.PagingExcelExport(filepath, "작업진행트랜드", exportParam, excelData, useSheetSplit: true);
+                    UtilExcel.PagingExcelExport(filepath, "작업진행트랜드", exportParam, excelData);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                 });
@@ -619,8 +619,6 @@ public class WorkProgressTrendViewModel : DialogViewModel
                     },
                     // 진행률 메시지
                     message: Res.common_OnQuery,
-                    // 데이터 조회
-                    isQuery: true,
                     // 마지막에 맨 밑으로 스크롤
                     useBottomScroll: false);
 

@@ -103,7 +103,7 @@ public class MeterUnitWorkManTargetRefreshViewModel : DialogViewModel
     {
         base.OnManualView(obj);
 
-        Overlay.RequestMenu(MenuType.MANUAL_WEB, ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
 
     }
     /// <summary>
