@@ -1597,7 +1597,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
                         #region 서버 조회 준비(사진, maintenanceKey 10건씩 묶기)
                         // 서버 조회
-                        var splitlist = maintenanceKeyList.ToList().SplitList(10);
+                        var splitlist = maintenanceKeyList.ToList().SplitList(10).ToList();
                         var splitlistCount = splitlist.Count();
 
                         // 전체 이미지 파일을 담을 리스트

@@ -115,9 +115,8 @@ namespace NorveVio
                 await this.Overlay.RequestMenu(
                     MenuType.계량기작업등록재확인,
                     vm,
-                    useOverlay: true,
-                    payloadType: InfoType.None,
-                    payload: this.SelectedTargetSuyonggaList);
+                    asDialog: true,
+                    loadParam: this.SelectedTargetSuyonggaList);
 
                 if (vm is not null)
                 {
@@ -503,8 +502,7 @@ namespace NorveVio
                         MenuType.계량기사업등록관리_상세보기,
                         null,
                         useOverlay: false,
-                        payloadType: InfoType.None,
-                        payload: treeItem.Payload.ProjectId);
+                        loadParam: treeItem.Payload.ProjectId);
                 }
             }
             catch (Exception err)
@@ -529,8 +527,7 @@ namespace NorveVio
                     MenuType.계량기작업자간대상관리,
                     null,
                     useOverlay: false,
-                    payloadType: InfoType.None,
-                    payload: MeterUnitWorkerRegistMngStatusDtoVM);
+                    loadParam: MeterUnitWorkerRegistMngStatusDtoVM);
             }
             catch (Exception err)
             {
@@ -563,8 +560,7 @@ namespace NorveVio
                     MenuType.계량기작업자별작업현황조회,
                     null,
                     useOverlay: false,
-                    payloadType: InfoType.None,
-                    payload: filterInfo);
+                    loadParam: filterInfo);
             }
             catch (Exception err)
             {
@@ -626,8 +622,7 @@ namespace NorveVio
                     MenuType.수용가별종합정보,
                     null,
                     useOverlay: false,
-                    payloadType: InfoType.None,
-                    payload: filterInfo);
+                    loadParam: filterInfo);
             }
             else
             {

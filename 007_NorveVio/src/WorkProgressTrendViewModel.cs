@@ -618,9 +618,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
                         }
                     },
                     // 진행률 메시지
-                    message: Res.common_OnQuery,
-                    // 마지막에 맨 밑으로 스크롤
-                    useBottomScroll: false);
+                    message: Res.common_OnQuery);
 
                 // errorLog is filled inside the background action and read here only after the
                 // await returns. LogStr is therefore set once, after the progress run is over.
