@@ -501,7 +501,6 @@ namespace NorveVio
                     await this.Overlay.RequestMenu(
                         MenuType.계량기사업등록관리_상세보기,
                         null,
-                        useOverlay: false,
                         loadParam: treeItem.Payload.ProjectId);
                 }
             }
@@ -526,7 +525,6 @@ namespace NorveVio
                 await this.Overlay.RequestMenu(
                     MenuType.계량기작업자간대상관리,
                     null,
-                    useOverlay: false,
                     loadParam: MeterUnitWorkerRegistMngStatusDtoVM);
             }
             catch (Exception err)
@@ -559,7 +557,6 @@ namespace NorveVio
                 await this.Overlay.RequestMenu(
                     MenuType.계량기작업자별작업현황조회,
                     null,
-                    useOverlay: false,
                     loadParam: filterInfo);
             }
             catch (Exception err)
@@ -621,7 +618,6 @@ namespace NorveVio
                 await base.Overlay.RequestMenu(
                     MenuType.수용가별종합정보,
                     null,
-                    useOverlay: false,
                     loadParam: filterInfo);
             }
             else
