@@ -124,17 +124,17 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.MANUAL:
-                    dialog = await RequestWindow<ManualWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<ManualWindow, ManualViewModel>(targetMenu, targetViewModel as ManualViewModel ?? new ManualViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
                 case var _ when targetMenu == MenuType.MANUAL_WEB:
-                    dialog = await RequestWindow<ManualWebWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<ManualWebWindow, ManualWebViewModel>(targetMenu, targetViewModel as ManualWebViewModel ?? new ManualWebViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
                 case var _ when targetMenu == MenuType.WEB_PAGE:
-                    dialog = await RequestWindow<WebPageWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<WebPageWindow, WebPageViewModel>(targetMenu, targetViewModel as WebPageViewModel ?? new WebPageViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.미니뷰알람공지팝업:
@@ -142,36 +142,36 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.수용가검색결과:
-                    dialog = await RequestWindow<SuyonggaSearchResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaSearchResultDialog, SuyonggaSearchResultViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as SuyonggaSearchResultViewModel ?? MenuViewModel.SuyonggaSearchResultVM ?? new SuyonggaSearchResultViewModel(MenuViewModel.CustomerInfoVM, parent: MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기검색결과:
-                    dialog = await RequestWindow<RemoteUnitSearchResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitSearchResultDialog, RemoteUnitSearchResultViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RemoteUnitSearchResultViewModel ?? new RemoteUnitSearchResultViewModel(MenuViewModel.CustomerInfoVM, true, MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.결선_리셋_방법예시:
-                    dialog = await RequestWindow<PhotoExampleByWiringAndResetDialog, ViewModelMain>
+                    dialog = await RequestWindow<PhotoExampleByWiringAndResetDialog, PhotoExampleByWiringAndResetViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as PhotoExampleByWiringAndResetViewModel ?? new PhotoExampleByWiringAndResetViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.IMAGE_VIEW:
-                    dialog = await RequestWindow<AttatchedFileItemsViewerDialog, ViewModelMain>
+                    dialog = await RequestWindow<AttatchedFileItemsViewerDialog, FileItemsViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as FileItemsViewModel ?? new FileItemsViewModel(isReadOnly: true, parent: MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -200,25 +200,25 @@ namespace NorveVio
                     // back from the tuple as p.Item1 and p.Item2.
                     await new FileDownloadProgressDialog().ShowDialog<FileDownloadProgressDialog, FileDownloadProgressViewModel, Tuple<string, string>>
                         ( overlay
-                        , () => new FileDownloadProgressViewModel()
+                        , () => new FileDownloadProgressViewModel(MenuViewModel)
                         , (vm, p) => vm.DownloadFileAsync(originFilePath, p.Item1  , p.Item2)
-                        , new Tuple<string, string>(originFilePath, System.Text.Json.JsonSerializer.Serialize(new FileItemCommon[] { }) ));
+                        , new Tuple<string, string>(originFilePath, System.Text.Json.JsonSerializer.Serialize(new FileItemInfo[] { }) ));
                     break;
 
                 case var _ when targetMenu == MenuType.사업정보등록관리_상세보기:
 
-                    dialog = await RequestWindow<ProjectInfoDetailWindow, ViewModelMain>
+                    dialog = await RequestWindow<ProjectInfoDetailWindow, ProjectInfoDetailViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectInfoDetailViewModel ?? new ProjectInfoDetailViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam 
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.사업정보등록관리:
-                    dialog = await RequestWindow<ProjectInfoRegisterManagementDialog, ViewModelMain>
+                    dialog = await RequestWindow<ProjectInfoRegisterManagementDialog, ProjectInfoRegisterManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectInfoRegisterManagementViewModel ?? new ProjectInfoRegisterManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -228,9 +228,9 @@ namespace NorveVio
 
                     // This is the only menu that maximizes, and asFullScreen follows asDialog, so
                     // maximizing is tied to the same flag as modal mode.
-                    dialog = await RequestWindow<ProjectManagementWorkBoardWindow, ViewModelMain>
+                    dialog = await RequestWindow<ProjectManagementWorkBoardWindow, ProjectManagementWorkBoardViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectManagementWorkBoardViewModel ?? new ProjectManagementWorkBoardViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay
@@ -239,9 +239,9 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.사업관리업무게시판_상세보기:
-                    dialog = await RequestWindow<ProjectManagementWorkBoardItemDetailDialog, ViewModelMain>
+                    dialog = await RequestWindow<ProjectManagementWorkBoardItemDetailDialog, ProjectManagementWorkBoardItemDetailViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectManagementWorkBoardItemDetailViewModel ?? new ProjectManagementWorkBoardItemDetailViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -460,26 +460,26 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.월과금사용량연계이력:
-                    dialog = await RequestWindow<TaxMonthUsageLinkHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<TaxMonthUsageLinkHistoryWindow, TaxMonthUsageLinkHistoryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as TaxMonthUsageLinkHistoryViewModel ?? new TaxMonthUsageLinkHistoryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수기검침내역관리:
-                    dialog = await RequestWindow<ManualMeterHistoryManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<ManualMeterHistoryManagementWindow, ManualMeterHistoryManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ManualMeterHistoryManagementViewModel ?? new ManualMeterHistoryManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
                 case var _ when targetMenu == MenuType.수기검침내역등록:
-                    dialog = await RequestWindow<RegisterManualMeterHistoryDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterManualMeterHistoryDialog, RegisterManualMeterHistoryViewModel>
                                                (targetMenu
-                                              , MenuViewModel
+                                              , targetViewModel as RegisterManualMeterHistoryViewModel ?? new RegisterManualMeterHistoryViewModel(MenuViewModel)
                                               , asDialog
                                               , loadParam: loadParam
                                               , overlay: overlay);
@@ -489,27 +489,27 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.검침값SNS알림관리:
 
-                    dialog = await RequestWindow<MeteringSnsNotificationManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeteringSnsNotificationManagementWindow, MeteringSnsNotificationManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as MeteringSnsNotificationManagementViewModel ?? new MeteringSnsNotificationManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.검침값SNS알림관리_전송이력:
-                    dialog = await RequestWindow<MeteringSnsNotificationManagementBySendHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeteringSnsNotificationManagementBySendHistoryWindow, MeteringSnsNotificationManagementBySendHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as MeteringSnsNotificationManagementBySendHistoryViewModel ?? new MeteringSnsNotificationManagementBySendHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.검침값SNS알림관리_대상관리:
-                    dialog = await RequestWindow<MeteringSnsNotificationManagementByTargetWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeteringSnsNotificationManagementByTargetWindow, MeteringSnsNotificationManagementByTargetViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as MeteringSnsNotificationManagementByTargetViewModel ?? new MeteringSnsNotificationManagementByTargetViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -517,9 +517,9 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.GIS분포분석:
-                    dialog = await RequestWindow<GisDistributionAnalysisWindow, ViewModelMain>
+                    dialog = await RequestWindow<GisDistributionAnalysisWindow, GisDistributionAnalysisViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as GisDistributionAnalysisViewModel ?? new GisDistributionAnalysisViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -527,36 +527,36 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.유수율연계분석:
-                    dialog = await RequestWindow<LinkedAnalysisRevenueWaterRateWindow, ViewModelMain>
+                    dialog = await RequestWindow<LinkedAnalysisRevenueWaterRateWindow, LinkedAnalysisRevenueWaterRateViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as LinkedAnalysisRevenueWaterRateViewModel ?? new LinkedAnalysisRevenueWaterRateViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.구역사용량조회_일:
-                    dialog = await RequestWindow<RemoteUsagedbyDayWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUsagedbyDayWindow, RemoteUsagedbyDayViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as RemoteUsagedbyDayViewModel ?? new RemoteUsagedbyDayViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.구역사용량조회_시:
-                    dialog = await RequestWindow<RemoteUsagedbyHourWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUsagedbyHourWindow, RemoteUsagedbyHourViewModel>
                                                     (          targetMenu
-                                                             , MenuViewModel
+                                                             , targetViewModel as RemoteUsagedbyHourViewModel ?? new RemoteUsagedbyHourViewModel(MenuViewModel)
                                                              , asDialog
                                                              , loadParam: loadParam
                                                              , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.구역사용량조회_과금:
-                    dialog = await RequestWindow<RemoteUsagedbyTaxWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUsagedbyTaxWindow, RemoteUsagedbyTaxViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as RemoteUsagedbyTaxViewModel ?? new RemoteUsagedbyTaxViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -564,27 +564,27 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.장비별이력조회:
-                    dialog = await RequestWindow<WaterDeviceHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<WaterDeviceHistoryWindow, WaterDeviceHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as WaterDeviceHistoryViewModel ?? new WaterDeviceHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.월과금_정례일_지침출력:
-                    dialog = await RequestWindow<TaxMonthUsageHistoryByVelsanixWindow, ViewModelMain>
+                    dialog = await RequestWindow<TaxMonthUsageHistoryByVelsanixWindow, TaxMonthUsageHistoryByVelsanixViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as TaxMonthUsageHistoryByVelsanixViewModel ?? new TaxMonthUsageHistoryByVelsanixViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수기검침_일괄업로드_검증결과확인:
-                    dialog = await RequestWindow<ManualMeterUploadResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<ManualMeterUploadResultDialog, ManualMeterUploadResultViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as ManualMeterUploadResultViewModel ?? new ManualMeterUploadResultViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -592,127 +592,127 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.수기검침_업로드_검증:
-                    dialog = await RequestWindow<ManualMeterRegistManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<ManualMeterRegistManagementWindow, ManualMeterRegistManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as ManualMeterRegistManagementViewModel ?? new ManualMeterRegistManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
 
                     break;
 
-                case var _ when targetMenu == MenuType.통신현황분석:
-                    dialog = await RequestWindow<CommunicationStatusAnalysisOverallWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.통신현황분석 or MenuType.통신현황분석_일 or MenuType.통신현황분석_시:
+                    dialog = await RequestWindow<CommunicationStatusAnalysisOverallWindow, CommunicationStatusAnalysisOverallViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationStatusAnalysisOverallViewModel ?? new CommunicationStatusAnalysisOverallViewModel(MenuViewModel) { SelectedMenuType = targetMenu == MenuType.통신현황분석_시 ? MenuType.통신현황분석_시 : MenuType.통신현황분석_일 }
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황분석_일_표보기:
-                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByDayWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByDayWindow, CommunicationStatusAnalysisGridViewByDayViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationStatusAnalysisGridViewByDayViewModel ?? new CommunicationStatusAnalysisGridViewByDayViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황분석_시_표보기:
-                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByHourWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByHourWindow, CommunicationStatusAnalysisGridViewByHourViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationStatusAnalysisGridViewByHourViewModel ?? new CommunicationStatusAnalysisGridViewByHourViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.통신시험:
-                    dialog = await RequestWindow<CommunicationTestOverallWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.통신시험 or MenuType.통신시험_지정기기서버수신데이터검증 or MenuType.통신시험_지정기기수신로그조회:
+                    dialog = await RequestWindow<CommunicationTestOverallWindow, CommunicationTestOverallViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationTestOverallViewModel ?? new CommunicationTestOverallViewModel(MenuViewModel) { SelectedMenuType = targetMenu == MenuType.통신시험 ? MenuType.통신시험_지정기기서버수신데이터검증 : targetMenu }
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.통신현황기간별분석:
-                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodOverallWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.통신현황기간별분석 or MenuType.통신현황기간별분석_통신타입별 or MenuType.통신현황기간별분석_단말기업체제조사별 or MenuType.통신현황기간별분석_사업_단말기업체제조사별:
+                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodOverallWindow, AnalysisByCommunicationStatusPeriodOverallViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AnalysisByCommunicationStatusPeriodOverallViewModel ?? new AnalysisByCommunicationStatusPeriodOverallViewModel(targetMenu, MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황기간별분석_표보기:
-                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodGridWindow, ViewModelMain>
+                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodGridWindow, AnalysisByCommunicationStatusPeriodGridViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AnalysisByCommunicationStatusPeriodGridViewModel ?? new AnalysisByCommunicationStatusPeriodGridViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황수용가별현황분석:
-                    dialog = await RequestWindow<AnalysisByCommunicationStatusSuyonggaWindow, ViewModelMain>
+                    dialog = await RequestWindow<AnalysisByCommunicationStatusSuyonggaWindow, AnalysisByCommunicationStatusSuyonggaViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AnalysisByCommunicationStatusSuyonggaViewModel ?? new AnalysisByCommunicationStatusSuyonggaViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신원본검증유틸:
-                    dialog = await RequestWindow<OriginalCommunicationVerificationUtilWindow, ViewModelMain>
+                    dialog = await RequestWindow<OriginalCommunicationVerificationUtilWindow, OriginalCommunicationVerificationUtilViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as OriginalCommunicationVerificationUtilViewModel ?? new OriginalCommunicationVerificationUtilViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신원본분석:
-                    dialog = await RequestWindow<OriginalCommunicationAnalysisWindow, ViewModelMain>
+                    dialog = await RequestWindow<OriginalCommunicationAnalysisWindow, OriginalCommunicationAnalysisViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as OriginalCommunicationAnalysisViewModel ?? new OriginalCommunicationAnalysisViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가별종합정보:
-                    dialog = await RequestWindow<OverallBySuyonggaWindow, ViewModelMain>
+                    dialog = await RequestWindow<OverallBySuyonggaWindow, OverallBySuyonggaViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as OverallBySuyonggaViewModel ?? new OverallBySuyonggaViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가별유지관리이력:
-                    dialog = await RequestWindow<SuyonggaMaintenanceManagementHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaMaintenanceManagementHistoryWindow, SuyonggaMaintenanceManagementHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as SuyonggaMaintenanceManagementHistoryViewModel ?? new SuyonggaMaintenanceManagementHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.이상사용량감지기준설정관리:
-                    dialog = await RequestWindow<AbnormalUsagedDetectSettingManagementDialog, ViewModelMain>
+                    dialog = await RequestWindow<AbnormalUsagedDetectSettingManagementDialog, AbnormalUsagedDetectSettingManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AbnormalUsagedDetectSettingManagementViewModel ?? new AbnormalUsagedDetectSettingManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.이상사용량감지예외등록:
-                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionRegisterDialog, ViewModelMain>
+                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionRegisterDialog, AbnormalUsagedDetectExceptionRegisterViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AbnormalUsagedDetectExceptionRegisterViewModel ?? new AbnormalUsagedDetectExceptionRegisterViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -720,18 +720,18 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.이상사용량감지예외관리:
-                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionManagementWindow, AbnormalUsagedDetectExceptionManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AbnormalUsagedDetectExceptionManagementViewModel ?? new AbnormalUsagedDetectExceptionManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.경보감지_대상관리:
-                    dialog = await RequestWindow<AlarmDetectionTargetManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<AlarmDetectionTargetManagementWindow, AlarmDetectionTargetManagementViewModel>
                             (         targetMenu
-                                    , MenuViewModel
+                                    , targetViewModel as AlarmDetectionTargetManagementViewModel ?? new AlarmDetectionTargetManagementViewModel(MenuViewModel)
                                     , asDialog
                                     , loadParam: loadParam
                                     , overlay: overlay);
@@ -739,207 +739,207 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.경보감지_제외등록:
-                    dialog = await RequestWindow<AlarmDetectionExceptionDialog, ViewModelMain>
+                    dialog = await RequestWindow<AlarmDetectionExceptionDialog, AlarmDetectionExceptionViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AlarmDetectionExceptionViewModel ?? new AlarmDetectionExceptionViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가_변동이력:
-                    dialog = await RequestWindow<SuyonggaInfoChangeHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaInfoChangeHistoryWindow, SuyonggaInfoChangeHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as SuyonggaInfoChangeHistoryViewModel ?? new SuyonggaInfoChangeHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기_변동이력:
-                    dialog = await RequestWindow<RemoteUnitInfoChangeHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitInfoChangeHistoryWindow, RemoteUnitInfoChangeHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitInfoChangeHistoryViewModel ?? new RemoteUnitInfoChangeHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가메모게시판_등록:
-                    dialog = await RequestWindow<RegisterSuyonggaMemoDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterSuyonggaMemoDialog, RegisterSuyonggaMemoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterSuyonggaMemoViewModel ?? new RegisterSuyonggaMemoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가메모게시판_상세보기:
-                    dialog = await RequestWindow<DetailViewSuyonggaMemoDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewSuyonggaMemoDialog, DetailViewSuyonggaMemoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewSuyonggaMemoViewModel ?? new DetailViewSuyonggaMemoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_접수:
-                    dialog = await RequestWindow<RegisterAfterServiceRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterAfterServiceRequestDialog, RegisterAfterServiceRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterAfterServiceRequestViewModel ?? new RegisterAfterServiceRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_결과등록:
-                    dialog = await RequestWindow<RegisterAfterServiceRequestResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterAfterServiceRequestResultDialog, RegisterAfterServiceRequestResultViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterAfterServiceRequestResultViewModel ?? new RegisterAfterServiceRequestResultViewModel()
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_이력등록:
-                    dialog = await RequestWindow<RegisterAfterServiceRequestHistoryDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterAfterServiceRequestHistoryDialog, RegisterAfterServiceRequestHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterAfterServiceRequestHistoryViewModel ?? new RegisterAfterServiceRequestHistoryViewModel()
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_상세:
-                    dialog = await RequestWindow<DetailViewAfterServiceRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewAfterServiceRequestDialog, DetailViewAfterServiceRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewAfterServiceRequestViewModel ?? new DetailViewAfterServiceRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청승인:
-                    dialog = await RequestWindow<ASGrantDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASGrantDialog, ASGrantViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASGrantViewModel ?? new ASGrantViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청거절:
-                    dialog = await RequestWindow<ASRejectDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASRejectDialog, ASRejectViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASRejectViewModel ?? new ASRejectViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS결과_처리등록_연결안내:
-                    dialog = await RequestWindow<AfterServiceResultRoutingDialog, ViewModelMain>
+                    dialog = await RequestWindow<AfterServiceResultRoutingDialog, AfterServiceResultRoutingViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as AfterServiceResultRoutingViewModel ?? new AfterServiceResultRoutingViewModel()
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.업무관리게시판_문의_요청등록:
-                    dialog = await RequestWindow<RegisterWorkBoardItemRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterWorkBoardItemRequestDialog, RegisterWorkBoardItemRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterWorkBoardItemRequestViewModel ?? new RegisterWorkBoardItemRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.업무관리게시판_처리등록:
-                    dialog = await RequestWindow<RegisterWorkBoardItemRequestResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterWorkBoardItemRequestResultDialog, RegisterWorkBoardItemRequestResultViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterWorkBoardItemRequestResultViewModel ?? new RegisterWorkBoardItemRequestResultViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.업무관리게시판_상세보기:
-                    dialog = await RequestWindow<DetailViewWorkBoardItemRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewWorkBoardItemRequestDialog, DetailViewWorkBoardItemRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewWorkBoardItemRequestViewModel ?? new DetailViewWorkBoardItemRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체_대상관리_단말기:
-                    dialog = await RequestWindow<ASCompanyManagementByRemoteUnitDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyManagementByRemoteUnitDialog, ASCompanyManagementByRemoteUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyManagementByRemoteUnitViewModel ?? new ASCompanyManagementByRemoteUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체_대상관리_단말기_등록수정:
-                    dialog = await RequestWindow<RegisterASCompanyByRemoteUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<RegisterASCompanyByRemoteUnitWindow, RegisterASCompanyByRemoteUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterASCompanyByRemoteUnitViewModel ?? new RegisterASCompanyByRemoteUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체_유지관리이력_단말기:
-                    dialog = await RequestWindow<ASCompanyHistoryByRemoteUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyHistoryByRemoteUnitWindow, ASCompanyHistoryByRemoteUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyHistoryByRemoteUnitViewModel ?? new ASCompanyHistoryByRemoteUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체설정현황:
-                    dialog = await RequestWindow<ASCompanyStatusWindow, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyStatusWindow, ASCompanyStatusViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyStatusViewModel ?? new ASCompanyStatusViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체설정현황_계량기:
-                    dialog = await RequestWindow<ASCompanyStatusByMeterUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyStatusByMeterUnitWindow, ASCompanyStatusByMeterUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyStatusByMeterUnitViewModel ?? new ASCompanyStatusByMeterUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.유지관리게시판_상세보기:
-                    dialog = await RequestWindow<DetailViewMaintenanceBoardItemDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewMaintenanceBoardItemDialog, DetailViewMaintenanceBoardItemViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewMaintenanceBoardItemViewModel ?? new DetailViewMaintenanceBoardItemViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.유지관리_작업사진촬영예시:
-                    dialog = await RequestWindow<PhotoExampleByWorkDialog, ViewModelMain>
+                    dialog = await RequestWindow<PhotoExampleByWorkDialog, PhotoExampleByWorkViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as PhotoExampleByWorkViewModel ?? new PhotoExampleByWorkViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.대표사진등록:
-                    dialog = await RequestWindow<RegisterCoverPhotoDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterCoverPhotoDialog, RegisterCoverPhotoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterCoverPhotoViewModel ?? new RegisterCoverPhotoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -947,27 +947,27 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.AS접수현황SNS알림관리:
 
-                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementWindow, AsRequestStatusSnsNotificationManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AsRequestStatusSnsNotificationManagementViewModel ?? new AsRequestStatusSnsNotificationManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS접수현황SNS알림관리_전송이력:
-                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementBySendHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementBySendHistoryWindow, AsRequestStatusSnsNotificationManagementBySendHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AsRequestStatusSnsNotificationManagementBySendHistoryViewModel ?? new AsRequestStatusSnsNotificationManagementBySendHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS접수현황SNS알림관리_대상관리:
-                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementByTargetWindow, ViewModelMain>
+                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementByTargetWindow, AsRequestStatusSnsNotificationManagementByTargetViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AsRequestStatusSnsNotificationManagementByTargetViewModel ?? new AsRequestStatusSnsNotificationManagementByTargetViewModel()
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -975,63 +975,63 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.통신이상AS접수자동설정:
-                    dialog = await RequestWindow<CommAnomalyASRegisterAutoSetDialog, ViewModelMain>
+                    dialog = await RequestWindow<CommAnomalyASRegisterAutoSetDialog, CommAnomalyASRegisterAutoSetViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as CommAnomalyASRegisterAutoSetViewModel ?? new CommAnomalyASRegisterAutoSetViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS자동승인설정:
-                    dialog = await RequestWindow<ASGranAutoSetDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASGranAutoSetDialog, ASGranAutoSetViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASGranAutoSetViewModel ?? new ASGranAutoSetViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.현장정보_재등록_이력:
-                    dialog = await RequestWindow<SiteInfoReRegistHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<SiteInfoReRegistHistoryWindow, SiteInfoReRegistHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as SiteInfoReRegistHistoryViewModel ?? new SiteInfoReRegistHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.현장정보_재등록:
-                    dialog = await RequestWindow<ReRegistSiteInfoDialog, ViewModelMain>
+                    dialog = await RequestWindow<ReRegistSiteInfoDialog, ReRegistSiteInfoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ReRegistSiteInfoViewModel ?? new ReRegistSiteInfoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.현장정보_재등록_상세보기:
-                    dialog = await RequestWindow<DetailViewReRegistSiteInfoDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewReRegistSiteInfoDialog, DetailViewReRegistSiteInfoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewReRegistSiteInfoViewModel ?? new DetailViewReRegistSiteInfoViewModel { MainVM = MenuViewModel, UserInfo = MenuViewModel.AppConfig.UserInfo }
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기자산관리:
-                    dialog = await RequestWindow<RemoteUnitAssetManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitAssetManagementWindow, RemoteUnitAssetManagementViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitAssetManagementViewModel ?? new RemoteUnitAssetManagementViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신비트렌드분석:
-                    dialog = await RequestWindow<CommunicationCostTrendAnalysisWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationCostTrendAnalysisWindow, CommunicationCostTrendAnalysisViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as CommunicationCostTrendAnalysisViewModel ?? new CommunicationCostTrendAnalysisViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1047,63 +1047,63 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기등록관리:
-                    dialog = await RequestWindow<RemoteUnitRegistManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitRegistManagementWindow, RemoteUnitRegistManagementViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitRegistManagementViewModel ?? new RemoteUnitRegistManagementViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.설치취소_회수_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitInstallCancelTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitInstallCancelTargetConfirmDialog, RemoteUnitInstallCancelTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitInstallCancelTargetConfirmViewModel ?? new RemoteUnitInstallCancelTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.자산취소_등록취소_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitAssetRegisterCancelTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitAssetRegisterCancelTargetConfirmDialog, RemoteUnitAssetRegisterCancelTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitAssetRegisterCancelTargetConfirmViewModel ?? new RemoteUnitAssetRegisterCancelTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.폐기처리_불용_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitDumpAsNotAvailableTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitDumpAsNotAvailableTargetConfirmDialog, RemoteUnitDumpAsNotAvailableTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitDumpAsNotAvailableTargetConfirmViewModel ?? new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.폐기처리_분실_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitDumpAsLostTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitDumpAsLostTargetConfirmDialog, RemoteUnitDumpAsLostTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitDumpAsLostTargetConfirmViewModel ?? new RemoteUnitDumpAsLostTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.신규원격단말기등록및검증:
-                    dialog = await RequestWindow<NewRemoteUnitRegistWindow, ViewModelMain>
+                    dialog = await RequestWindow<NewRemoteUnitRegistWindow, NewRemoteUnitRegistViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as NewRemoteUnitRegistViewModel ?? new NewRemoteUnitRegistViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.관리필요단말기현황:
-                    dialog = await RequestWindow<ManagementRequiredRmUnitStatusOverallWindow, ViewModelMain>
+                    dialog = await RequestWindow<ManagementRequiredRmUnitStatusOverallWindow, ManagementRequiredRmUnitStatusOverallViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ManagementRequiredRmUnitStatusOverallViewModel ?? new ManagementRequiredRmUnitStatusOverallViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1111,9 +1111,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.단말기_회수등록:
-                    dialog = await RequestWindow<RemoteUnitRecallRegisterDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitRecallRegisterDialog, RemoteUnitRecallRegisterViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitRecallRegisterViewModel ?? new RemoteUnitRecallRegisterViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1121,9 +1121,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.해지신청_출력방식_재확인:
-                    dialog = await RequestWindow<RemoteUniCloseRequestExportTypeConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUniCloseRequestExportTypeConfirmDialog, RemoteUniCloseRequestExportTypeConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUniCloseRequestExportTypeConfirmViewModel ?? new RemoteUniCloseRequestExportTypeConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1132,9 +1132,9 @@ namespace NorveVio
                     
 
                 case var _ when targetMenu == MenuType.통신해지_목록_출력이력:
-                    dialog = await RequestWindow<CommunicationCloseListExportHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationCloseListExportHistoryWindow, CommunicationCloseListExportHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as CommunicationCloseListExportHistoryViewModel ?? new CommunicationCloseListExportHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1142,9 +1142,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.단말기일괄설정변경:
-                    dialog = await RequestWindow<RemoteUnitSettingChangeDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitSettingChangeDialog, RemoteUnitSettingChangeDialogViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitSettingChangeDialogViewModel ?? new RemoteUnitSettingChangeDialogViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1153,18 +1153,18 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.계량기사업등록관리_상세보기:
 
-                    dialog = await RequestWindow<ProjectInfoDetailByMeterUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<ProjectInfoDetailByMeterUnitWindow, ProjectInfoDetailByMeterUnitViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectInfoDetailByMeterUnitViewModel ?? new ProjectInfoDetailByMeterUnitViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기사업등록관리:
-                    dialog = await RequestWindow<MeterUnitProjectInfoRegisterManagementDialog, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitProjectInfoRegisterManagementDialog, MeterUnitProjectInfoRegisterManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitProjectInfoRegisterManagementViewModel ?? new MeterUnitProjectInfoRegisterManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1359,12 +1359,25 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.환경설정:
-                    dialog = await RequestWindow<SystemConfigWindow, ViewModelMain>
+                case var _ when targetMenu == MenuType.환경설정
+                              || targetMenu == MenuType.환경설정_권한관리
+                              || targetMenu == MenuType.환경설정_사용자관리
+                              || targetMenu == MenuType.환경설정_사업소관리
+                              || targetMenu == MenuType.환경설정_업체관리
+                              || targetMenu == MenuType.환경설정_업체별통신타입관리
+                              || targetMenu == MenuType.환경설정_공통코드관리
+                              || targetMenu == MenuType.환경설정_기술지원
+                              || targetMenu == MenuType.환경설정_라이선스관리:
+                    // A tab menu opens the settings window on that tab (SystemConfigViewModel takes the
+                    // tab from the parameter's SelectedMenuType); the group menu opens it on the first tab.
+                    dialog = await RequestWindow<SystemConfigWindow, SystemConfigViewModel>
                                                                 (           targetMenu
-                                                                         , MenuViewModel
+                                                                         , targetViewModel as SystemConfigViewModel ?? new SystemConfigViewModel(MenuViewModel)
                                                                          , asDialog
-                                                                         , loadParam: loadParam
+                                                                         , loadParam: loadParam ?? new SystemConfigQueryParameterDtoViewModel(MenuViewModel)
+                                                                           {
+                                                                               SelectedMenuType = targetMenu == MenuType.환경설정 ? MenuType.환경설정_권한관리 : targetMenu
+                                                                           }
                                                                          , overlay: overlay);
 
                     break;
@@ -1372,9 +1385,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_권한관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementAuthorityRegisterDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementAuthorityRegisterDialog, SystemConfigManagementAuthorityRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementAuthorityRegisterViewModel ?? new SystemConfigManagementAuthorityRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1382,9 +1395,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_사용자관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementUserRegisterDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementUserRegisterDialog, SystemConfigManagementUserRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementUserRegisterViewModel ?? new SystemConfigManagementUserRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1392,9 +1405,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_사업소관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementDivisionRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementDivisionRegistDialog, SystemConfigManagementDivisionRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementDivisionRegisterViewModel ?? new SystemConfigManagementDivisionRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1402,9 +1415,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_업체관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementCompanyRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementCompanyRegistDialog, SystemConfigManagementCompanyRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementCompanyRegisterViewModel ?? new SystemConfigManagementCompanyRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1412,9 +1425,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_업체별통신타입관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementIspCommTypeByCompanyRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementIspCommTypeByCompanyRegistDialog, SystemConfigManagementCommTypeByCompanyRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementCommTypeByCompanyRegisterViewModel ?? new SystemConfigManagementCommTypeByCompanyRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1422,27 +1435,27 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_공통코드관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementCommonCodeRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementCommonCodeRegistDialog, SystemConfigManagementCommonCodeRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementCommonCodeRegisterViewModel ?? new SystemConfigManagementCommonCodeRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.관심그룹:
-                    dialog = await RequestWindow<InterestGroupManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<InterestGroupManagementWindow, InterestGroupManagementViewModel>
                                                                 (           targetMenu
-                                                                              , MenuViewModel
+                                                                              , targetViewModel as InterestGroupManagementViewModel ?? MenuViewModel.InterestGroupManagementVM ?? new InterestGroupManagementViewModel(MenuViewModel)
                                                                               , asDialog
                                                                               , loadParam: loadParam
                                                                               , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가검색:
-                    dialog = await RequestWindow<SuyonggaSearchDialog, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaSearchDialog, SuyonggaSearchViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as SuyonggaSearchViewModel ?? MenuViewModel.SuyonggaSearchVM ?? new SuyonggaSearchViewModel(MenuViewModel.CustomerInfoVM, MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1450,18 +1463,18 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.화면캡쳐:
-                    dialog = await RequestWindow<CaptureQueryDialog, ViewModelMain>
+                    dialog = await RequestWindow<CaptureQueryDialog, CaptureQueryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as CaptureQueryViewModel ?? MenuViewModel.CaptureQueryVM ?? new CaptureQueryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.위치지도:
-                    dialog = await RequestWindow<LocationMapWindow, ViewModelMain>
+                    dialog = await RequestWindow<LocationMapWindow, LocationMapWindowViewModel>
                                                 (           targetMenu
-                                                         , MenuViewModel
+                                                         , targetViewModel as LocationMapWindowViewModel ?? new LocationMapWindowViewModel(MenuViewModel)
                                                          , asDialog
                                                          , loadParam: loadParam
                                                          , overlay: overlay);
@@ -1483,27 +1496,27 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.TEST:
-                    dialog = await RequestWindow<TestWindow, ViewModelMain>
+                    dialog = await RequestWindow<TestWindow, TestViewModel>
                                             (           targetMenu
-                                                     , MenuViewModel
+                                                     , targetViewModel as TestViewModel ?? new TestViewModel(MenuViewModel)
                                                      , asDialog
                                                      , loadParam: loadParam
                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.TEST2:
-                    dialog = await RequestWindow<Test2Window, ViewModelMain>
+                    dialog = await RequestWindow<Test2Window, Test2ViewModel>
                                         (           targetMenu
-                                                 , MenuViewModel
+                                                 , targetViewModel as Test2ViewModel ?? new Test2ViewModel(MenuViewModel)
                                                  , asDialog
                                                  , loadParam: loadParam
                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.DEBUG:
-                    dialog = await RequestWindow<DebugDialog, ViewModelMain>
+                    dialog = await RequestWindow<DebugDialog, DebugViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as DebugViewModel ?? new DebugViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);

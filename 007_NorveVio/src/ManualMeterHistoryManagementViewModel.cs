@@ -266,7 +266,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // 매뉴얼(메뉴얼 페이지 호출)
-            base.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, payload: base.ManualLinkUrl);
+            base.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, loadParam: base.ManualLinkUrl);
         }
         private bool CanExcelExport(object obj)
         {
@@ -358,7 +358,7 @@ namespace NorveVio
                             // Page indexes start at 1. Every page reuses the same
                             // QueryParameterVM, so the export follows the filters on screen at the
                             // moment of export and not those of the last query.
-                            var param = new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, currentPageIndex: page, itemsPerPageCount: 500, attachedData: QueryParameterVM) { AsAsync = true };
+                            var param = new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, page, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
                             var queryResult = await MainVM.DataQueryMeterHistoryByManualMeterHistoryManagement(param);
                             // A failed page is skipped silently and the loop goes on, so the file
@@ -489,7 +489,7 @@ namespace NorveVio
                     selected.EditMode = EditModeType.VIEW;
 
                     var vm = new RegisterManualMeterHistoryViewModel(this) { OkContents = Res.common_Save };
-                    await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, payload: selected);
+                    await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, loadParam: selected);
                     if (vm is { IsOk: false })
                     {
                         LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO);
@@ -552,7 +552,7 @@ namespace NorveVio
                 selectManualMetering.SuyPkMain = SuyonggaSearchVM.SelectedSuyongga.SuyonggaInfo?.SuyPkMain;
                 selectManualMetering.EditMode = EditModeType.NEW;
                 var vm = new RegisterManualMeterHistoryViewModel(this) { OkContents = Res.common_Save };
-                await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, payload: selectManualMetering);
+                await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, loadParam: selectManualMetering);
                 // A cancelled dialog only logs. The list is not refreshed from here.
                 if (vm is { IsOk: false })
                 {
@@ -584,7 +584,7 @@ namespace NorveVio
                 MeteringResultItemDtoViewModel selectManualMetering = new MeteringResultItemDtoViewModel(null) { MeterDateBaseBegin = MeterDateBaseBegin, MeterDateBaseEnd = MeterDateBaseEnd};
 
                 var vm = new ManualMeterRegistManagementViewModel(this) { OkContents = Res.common_Save };
-                await this.Overlay.RequestMenu(MenuType.수기검침_업로드_검증, vm, true, payload: selectManualMetering);
+                await this.Overlay.RequestMenu(MenuType.수기검침_업로드_검증, vm, true, loadParam: selectManualMetering);
             }
             catch (Exception ex)
             {
@@ -822,7 +822,7 @@ namespace NorveVio
                             //단순조회에서는 ItemsControlViewmodel.PageSize 보다 큰 페이지를 지정하면 오류를 유발합니다.
                        
                             PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel> queryParam =
-                                new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, currentPageIndex: 1, itemsPerPageCount: 100, attachedData: QueryParameterVM) { AsAsync = false };
+                                new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
 
                             LastPageQueryParam = queryParam;
                             // The page query command runs on a worker thread so the progress

@@ -161,7 +161,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // Opens the manual menu at this screen's manual link after the base handling has run.
-            Overlay!.RequestMenu(MenuType.MANUAL_WEB, payload: ManualLinkUrl);
+            Overlay!.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         private bool CanExcelExport(object? obj)
         {
@@ -244,7 +244,7 @@ namespace NorveVio
                         ObvoTo.UtilExcel.PagingExcelExport(filePath, "검침관리종합정보_검침값SNS알림관리_전송이력", info!, tabledata);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
-                    }, asAsync: true);
+                    });
                 }
                 else if (dialog == DialogReturnType.APPLY)
                 {
@@ -307,7 +307,7 @@ namespace NorveVio
                         // been gathered, so all rows of the full export are held in memory in dics
                         // at once.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filePath, "검침관리종합정보_검침값SNS알림관리_전송이력");
-                    }, asAsync: true);
+                    });
                 }
                 #endregion
             }
@@ -359,7 +359,7 @@ namespace NorveVio
                 // shown and nothing is opened.
                 if (QueryParameterVM!.SelectedSuyongga != null)
                 {
-                    await Overlay!.RequestMenu(MenuType.검침값SNS알림관리_전송이력, payload: QueryParameterVM!.SelectedSuyongga);
+                    await Overlay!.RequestMenu(MenuType.검침값SNS알림관리_전송이력, loadParam: QueryParameterVM!.SelectedSuyongga);
                 }
                 else
                 {
@@ -398,7 +398,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<MeteringSnsNotificationHistoryInfoDtoViewModel> items)
                 {
-                    await Overlay!.RequestMenu(MenuType.검침값SNS알림관리_대상관리, payload: items);
+                    await Overlay!.RequestMenu(MenuType.검침값SNS알림관리_대상관리, loadParam: items);
                 }
                 else
                 {
@@ -566,7 +566,7 @@ namespace NorveVio
                         });
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, asAsync: true);
+                    }, Res.common_OnQuery);
                 }
                 else
                 {

@@ -108,20 +108,13 @@ namespace NorveVio
                                     {
                                     });
 
-                                // After a file is added or removed, its row shows the matching
-                                // completion message. Other action types leave the row text
-                                // unchanged.
+                                // After files are added or removed, their rows show the matching
+                                // completion message.
                                 projectCompanyInfoItem.AttatchedFileItemsVM.FileAddRemoveEvent += (sender, e) =>
                                 {
-                                    switch (e.FileActionType)
+                                    foreach (var fileItem in e.FileList ?? [])
                                     {
-                                        case FileActionType.Add:
-                                            e.FileItem.LogStr = Res.common_FileUploadCompletedMessage;
-                                            break;
-
-                                        case FileActionType.Remove:
-                                            e.FileItem.LogStr = Res.common_FileDeletedMessage;
-                                            break;
+                                        fileItem.LogStr = e.IsAdd ? Res.common_FileUploadCompletedMessage : Res.common_FileDeletedMessage;
                                     }
                                 };
 
@@ -394,7 +387,7 @@ namespace NorveVio
 
                         // Pages hold 100 rows. The query is built over QueryParameterVM, not over
                         // the paramVM that was passed in, which is only type-checked.
-                        LastPageQueryParam = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(paramViewModel: QueryParameterVM, itemsPerPage: 100)
+                        LastPageQueryParam = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };
@@ -406,7 +399,7 @@ namespace NorveVio
                         });
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, isBlind: true);
+                    }, Res.common_OnQuery);
                     #endregion
                 }
                 else
@@ -460,7 +453,7 @@ namespace NorveVio
 
                         // The maintenance list keeps its own last page parameter, so paging in one
                         // list does not change the other.
-                        LastPageQueryParamByMaintenance = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(paramViewModel: QueryParameterByMaintenanceVM, itemsPerPage: 100)
+                        LastPageQueryParamByMaintenance = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterByMaintenanceVM)
                         {
                             AsAsync = false
                         };
@@ -472,7 +465,7 @@ namespace NorveVio
                         });
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, isBlind: true);
+                    }, Res.common_OnQuery);
                     #endregion
                 }
                 else

@@ -363,7 +363,7 @@ namespace NorveVio
         {
             try
             {
-                ((ParentViewModel as IOverlay).ToastAsync("준비중입니다."));
+                (ParentViewModel as IOverlay).ToastAsync("준비중입니다.");
             }
             catch (Exception ex)
             {
@@ -592,8 +592,10 @@ namespace NorveVio
                     }
                     else
                     {
+                        // The received data of the last 780 minutes are checked, as the install
+                        // screen's communication test asks.
                         DataQueryResult<RemoteUnitCommTestResultByParseResultInfoDtoViewModel> retInfo =
-                            await MainVM.DataQueryCommunicationTest(remoteUnitKey);
+                            await MainVM.DataQueryCommunicationTest(remoteUnitKey, 780);
 
                         // On success the result object is replaced as a whole, so the three note
                         // properties are raised by hand, because they are computed from it and
@@ -637,7 +639,7 @@ namespace NorveVio
                     }
  
                     progress?.Report(Res.common_Query + ": " + Res.common_End);
-                }, title: "통신시험");
+                }, message: "통신시험");
 
                 // A failed query has already logged errorLog at this point, so it is logged a
                 // second time here before the alert.

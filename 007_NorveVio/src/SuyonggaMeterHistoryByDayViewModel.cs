@@ -22,6 +22,7 @@ using FenteTro;
 using CommunityToolkit.Mvvm.Input;
 using SciChart.Charting.Model.ChartSeries;
 using SciChart.Charting.Model.DataSeries;
+using Brush = System.Windows.Media.Brush;
 
 namespace NorveVio
 {
@@ -425,7 +426,7 @@ namespace NorveVio
                     // Rows are sorted descending on the value of each dictionary's first entry,
                     // compared as a string. This only follows date order while FixColumnAdd puts
                     // the metering date first in a sortable text form.
-                    var dt = dics.OrderByDescending(c => c.FirstOrDefault().Value).ToList().ConvertToDataTable();      // Sorting [0] 검침일시기준 정렬
+                    var dt = UtilExcel.ConvertToDataTable(dics.OrderByDescending(c => c.FirstOrDefault().Value).ToList());      // Sorting [0] 검침일시기준 정렬
 
                     // 상위검색 수용가 - SuyonggaTotalInfoDtoViewModel
                     var suyonggaParamDic = new Dictionary<string, string>();
@@ -509,7 +510,7 @@ namespace NorveVio
 
                         await this.Overlay.RequestMenu(
                             MenuType.경보감지_제외등록,
-                            menuParam: suyonggaAlarmValues
+                            loadParam: suyonggaAlarmValues
                             );
                     }
                     else (ParentViewModel as IOverlay)?.ToastAsync("수용가 정보가 없습니다!");
@@ -549,7 +550,7 @@ namespace NorveVio
 
                     await this.Overlay.RequestMenu(
                         MenuType.이상사용량감지예외등록,
-                        menuParam: abnormalUsageMenu
+                        loadParam: abnormalUsageMenu
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync("수용가 정보가 없습니다!");
@@ -582,7 +583,7 @@ namespace NorveVio
                     // 실제 등록은 해당 ViewModel에서 진행됨
                     await this.Overlay.RequestMenu(
                         MenuType.수용가메모게시판_등록,
-                        menuParam: param
+                        loadParam: param
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
@@ -617,7 +618,7 @@ namespace NorveVio
                     {
                         await this.Overlay.RequestMenu(
                             MenuType.수용가메모게시판_상세보기,
-                            menuParam: param
+                            loadParam: param
                             );
                     }
                     else
@@ -652,7 +653,7 @@ namespace NorveVio
                     // as a tuple.
                     await this.Overlay.RequestMenu(
                         MenuType.AS요청게시판_접수,
-                        menuParam: (param, EditModeType.MODIFY)
+                        loadParam: (param, EditModeType.MODIFY)
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
@@ -683,7 +684,7 @@ namespace NorveVio
                     var param = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
                     await this.Overlay.RequestMenu(
                         MenuType.AS요청게시판_이력등록,
-                        menuParam: (param, EditModeType.MODIFY)
+                        loadParam: (param, EditModeType.MODIFY)
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
@@ -714,8 +715,8 @@ namespace NorveVio
                     var param = QueryParameterVM.SelectedSuyongga;
                     await this.Overlay.RequestMenu(
                         MenuType.통신원본분석,
-                        parentViewModel: this,
-                        menuParam: param
+                        targetViewModel: this,
+                        loadParam: param
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
@@ -745,8 +746,8 @@ namespace NorveVio
                     var param = QueryParameterVM.SelectedSuyongga;
                     await this.Overlay.RequestMenu(
                         MenuType.통신시험,
-                        parentViewModel: this,
-                        menuParam: param
+                        targetViewModel: this,
+                        loadParam: param
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
@@ -995,9 +996,9 @@ namespace NorveVio
             // 시간 데이터를 가지고 있는 X축 정의
             parentGraph.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom
                 , Visibility.Visible, "XDataDateTime",
-                stringFormat: "MM-dd", stringFormat2: "HH시mm분");
+                "", "MM-dd", "HH시mm분");
 
-            parentGraph.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", stringFormat: "###0", stringFormat2: "HH시mm분ss초");
+            parentGraph.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0", "HH시mm분ss초");
 
             // The chart is fed in ascending date order even though the list may be shown in a
             // different order.

@@ -1,4 +1,4 @@
-#pragma warning disable CA1416 // 이 호출 사이트는 플랫폼에 호환되지 않습니다.
+﻿#pragma warning disable CA1416 // 이 호출 사이트는 플랫폼에 호환되지 않습니다.
 
 using LanvoRix;
 using FensaTia;
@@ -1322,7 +1322,7 @@ namespace NorveVio
                                 {
                                     if (IsDebugMode)
                                     {
-                                        LogUtil.AddLog($"{SystemConfigAuthorityInfoResultItem.MenuTemplateInfoList.Select(i => new v<int, string>(i.MenuId, i.MenuName)).AggregatedPrint(separator: "\r\n", asAddCountLabel: true)}");
+                                        LogUtil.AddLog($"{SystemConfigAuthorityInfoResultItem.MenuTemplateInfoList.Select(i => new ValueTuple<int, string>(i.MenuId, i.MenuName)).AggregatedPrint(separator: "\r\n")}");
                                     }
 
                                     PcMenuSelectCount = SystemConfigAuthorityInfoResultItem.MenuTemplateInfoList.Count();
@@ -1428,12 +1428,11 @@ namespace NorveVio
                     MenuType = Enum.IsDefined(typeof(MenuType), menuGroup.MenuGroupID) ? menuGroup.MenuGroupID : MenuType.NONE,
                     MenuName = menuItemGroupName,
                     MenuGroupName = menuItemGroupName,
-                    NodeType = NodeType.Menu
+                    NodeType = LanvoRix.NodeType.PC
                 }
-                    , header: menuItemGroupName
-                    , asChecked: false
-                    , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                    , selectionChangedEventHandler: false
+                    , parentNode: null
+                    , displayName: menuItemGroupName
+                    , isChecked: false
                 );
 
                 //메뉴
@@ -1467,13 +1466,11 @@ namespace NorveVio
                             MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NONE,
                             MenuName = menuItemGroupName,
                             MenuGroupName = tree1Item.DisplayName, // 그룹명은 상위 항목으로서 메뉴 그룹명으로 변경
-                            NodeType = NodeType.Menu
+                            NodeType = LanvoRix.NodeType.PC
                         }
                                         , parentNode: tree1Item
-                                        , header: menuItemGroupName
-                                        , asChecked: false
-                                        , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                                        , selectionChangedEventHandler: false
+                                        , displayName: menuItemGroupName
+                                        , isChecked: false
                         );
 
                         tree1Item.ChildrenNodeItems.Add(tree2Item);
@@ -1509,12 +1506,11 @@ namespace NorveVio
                     MenuType = Enum.IsDefined(typeof(MenuTypeMobile), menuGroup.MenuGroupID) ? menuGroup.MenuGroupID : default(MenuTypeMobile),
                     MenuName = menuItemGroupName,
                     MenuGroupName = menuItemGroupName,
-                    NodeType = NodeType.MenuMobile
+                    NodeType = LanvoRix.NodeType.MOBILE
                 }
-                    , header: menuItemGroupName
-                    , asChecked: false
-                    , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                    , selectionChangedEventHandler: false
+                    , parentNode: null
+                    , displayName: menuItemGroupName
+                    , isChecked: false
                 );
 
                 //메뉴
@@ -1543,13 +1539,11 @@ namespace NorveVio
                             MenuType = Enum.IsDefined(typeof(MenuTypeMobile), menuItem.MenuID) ? menuItem.MenuID : default(MenuTypeMobile),
                             MenuName = menuItemGroupName,
                             MenuGroupName = tree3Item.DisplayName, // 그룹명은 상위 항목으로서 메뉴 그룹명으로 변경
-                            NodeType = NodeType.MenuMobile
+                            NodeType = LanvoRix.NodeType.MOBILE
                         }
                                         , parentNode: tree3Item
-                                        , header: menuItemGroupName
-                                        , asChecked: false
-                                        , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                                        , selectionChangedEventHandler: false
+                                        , displayName: menuItemGroupName
+                                        , isChecked: false
                         );
 
                         tree3Item.ChildrenNodeItems.Add(tree4Item);
@@ -1583,12 +1577,11 @@ namespace NorveVio
                         MenuType = Enum.IsDefined(typeof(MenuType), menuGroupRoot.MenuGroupID) ? menuGroupRoot.MenuGroupID : MenuType.NONE,
                         MenuName = menuItemGroupName,
                         MenuGroupName = menuItemGroupName,
-                        NodeType = NodeType.Menu
+                        NodeType = LanvoRix.NodeType.PC
                     }
-                        , header: menuItemGroupName
-                        , asChecked: false
-                        , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                        , selectionChangedEventHandler: false
+                        , parentNode: null
+                        , displayName: menuItemGroupName
+                        , isChecked: false
                     );
 
                     //메뉴
@@ -1606,13 +1599,11 @@ namespace NorveVio
                                 MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NONE,
                                 MenuName = menuItemGroupName,
                                 MenuGroupName = tree1Item.DisplayName, // 그룹명은 상위 항목으로서 메뉴 그룹명으로 변경
-                                NodeType = NodeType.Menu
+                                NodeType = LanvoRix.NodeType.PC
                             }
                                             , parentNode: tree1Item
-                                            , header: menuItemGroupName
-                                            , asChecked: false
-                                            , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                                            , selectionChangedEventHandler: false
+                                            , displayName: menuItemGroupName
+                                            , isChecked: false
                             );
 
                             tree1Item.ChildrenNodeItems.Add(tree2Item);
@@ -1700,12 +1691,11 @@ namespace NorveVio
                                         MenuType = Enum.IsDefined(typeof(MenuType), menuGroupRoot.MenuGroupID) ? menuGroupRoot.MenuGroupID : MenuType.NONE,
                                         MenuName = menuItemGroupName,
                                         MenuGroupName = menuItemGroupName,
-                                        NodeType = NodeType.Menu
+                                        NodeType = LanvoRix.NodeType.PC
                                     }
-                                        , header: menuItemGroupName
-                                        , asChecked: false
-                                        , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                                        , selectionChangedEventHandler: false
+                                        , parentNode: null
+                                        , displayName: menuItemGroupName
+                                        , isChecked: false
                                     );
 
                                     //메뉴
@@ -1728,13 +1718,11 @@ namespace NorveVio
                                                 MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NONE,
                                                 MenuName = menuItemGroupName2,
                                                 MenuGroupName = tree1Item.DisplayName, // 그룹명은 상위 항목으로서 메뉴 그룹명으로 변경
-                                                NodeType = NodeType.Menu
+                                                NodeType = LanvoRix.NodeType.PC
                                             }
                                                             , parentNode: tree1Item
-                                                            , header: menuItemGroupName2
-                                                            , asChecked: false
-                                                            , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                                                            , selectionChangedEventHandler: false
+                                                            , displayName: menuItemGroupName2
+                                                            , isChecked: false
                                             );
 
                                             tree1Item.ChildrenNodeItems.Add(tree2Item);

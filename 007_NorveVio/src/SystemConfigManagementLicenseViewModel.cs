@@ -1,4 +1,4 @@
-using LanvoRix;
+﻿using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
@@ -423,10 +423,7 @@ namespace NorveVio
                 var ret = DialogManager.ConfirmAlt(Overlay
                        , Localization.Res.app_ExcelExportTypeQuestion
                        , null
-                       , isAlert: false
-                       , isDebugMode: false
-                       , isYesOrNo: false
-                       , buttonLabels: new List<string>() { "현재", "전체", "취소" }
+                       , isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" }
                        , iconType: MessageBoxIconType.INFO);
 
                 if (ret == DialogReturnType.OK)
@@ -463,7 +460,7 @@ namespace NorveVio
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
 
-                    }, progressKey: "", isDelay: true, isAutoProgressComplete: false);
+                    }, message: "");
 
                 }
                 else if (ret == DialogReturnType.APPLY)//전체 다운로드
@@ -532,7 +529,7 @@ namespace NorveVio
                         await Task.Delay(10);
 
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "환경설정_라이선스관리");
-                    }, progressKey: "", isDelay: true, isAutoProgressComplete: false);
+                    }, message: "");
                 }
             }
             catch (Exception e)
@@ -610,7 +607,7 @@ namespace NorveVio
                             }
                         }
 
-                    }, progressKey: "", isDelay: true, isAutoProgressComplete: false);
+                    }, message: "");
                 }
             }
             catch (Exception e)
@@ -763,7 +760,7 @@ namespace NorveVio
                     {
                         // Upload is attempted only when at least one row converted. Otherwise the
                         // message goes to LogStr and no server call is made.
-                        var uploadResult = await MainVM.DataQueryConfigUploadExcelData(registerTargetInfoList, SetType.GoodsLicense);
+                        var uploadResult = await MainVM.DataQueryConfigUploadExcelData(registerTargetInfoList, SetType.BULK_INSERT);
                         var runResult = uploadResult.QueryResult;
 
                         if (runResult.IsSuccess)
@@ -789,7 +786,7 @@ namespace NorveVio
                     }
 
                     progress?.Report(Res.common_End);
-                }, progressKey: Res.common_OnQuery, isDelay: true, isAutoProgressComplete: false);
+                }, message: Res.common_OnQuery);
 
                 // errorLog is filled inside the progress action and shown after it finishes,
                 // outside the progress overlay.
@@ -828,7 +825,7 @@ namespace NorveVio
                 var queryParam = new SystemConfigQueryParameterDtoViewModel(this);
 
                 var vm = new SystemConfigManagementCompanyRegisterViewModel(this) { OkContents = Res.common_Save };
-                await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, vm, true, param: (queryParam, EditModeType.NEW));
+                await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, vm, true, loadParam: (queryParam, EditModeType.NEW));
 
                 // RequestMenu is awaited, so vm.IsOk reflects how the register form was closed.
                 if (vm != null)
@@ -889,7 +886,7 @@ namespace NorveVio
                         SearchPeriodType = LicenseSearchType.전체
                     };
 
-                    await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, param: (queryParam, EditModeType.VIEW));
+                    await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, loadParam: (queryParam, EditModeType.VIEW));
 
                 }
             }
@@ -928,7 +925,7 @@ namespace NorveVio
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         await MainVM.RefreshCommonData(MainVM.QueryDivisionId, MainVM.AppConfig?.UserInfo, MainVM.CustomerInfoVM);
 
-                    }, progressKey: "기초 정보 갱신", isDelay: true, isAutoProgressComplete: false);
+                    }, message: "기초 정보 갱신");
 
                     ParentViewModel.IsDirty = false;
                 }
@@ -1070,7 +1067,7 @@ namespace NorveVio
                         });
 
                         progress?.Report($"{Res.common_End}");
-                    }, progressKey: Res.common_OnQuery, isDelay: true, isAutoProgressComplete: false);
+                    }, message: Res.common_OnQuery);
                 }
                 else
                 {
@@ -1228,7 +1225,7 @@ namespace NorveVio
                 // changes bound properties, so it runs through BeginInvoke.
                 if (this.SystemConfigItemByLicenseListVM.AttachedData is SystemConfigLicenseInfoResultDtoViewModel statusInfo)
                 {
-                    BeginInvoke(new Action(() =>
+                    BeginInvoke(new System.Action(() =>
                     {
                         UpdateLicenseStatus(statusInfo);
                     }));
