@@ -1177,10 +1177,10 @@ namespace NorveVio
 
                         // Excel 연결
                         await UtilExcel.AllRowExcelExport(
-                            anyTable: await UtilExcel.ConvertToDataTableAsync(dics),
-                            excelFilePath: filepath,
+                            dt: await UtilExcel.ConvertToDataTableAsync(dics),
+                            filepath: filepath,
                             sheetName: "설치변경요청관리_설치취소",
-                            keyValuePairs: null);
+                            subTitle: null);
                     });
                 }                
             }

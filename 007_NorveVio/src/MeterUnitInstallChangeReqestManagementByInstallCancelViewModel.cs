@@ -986,13 +986,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
                     var dataTable = UtilExcel.ConvertToDataTable(dics);
                     UtilExcel.PagingExcelExport(filepath, "계량기_설치변경요청관리_설치취소",
-                    exportProperty: null,
-                    exportDataTable: dataTable,
-                    useAutoFilter: true,
-                    useFormat: false,
-                    mergeTitleHeaderCell: false,
-                    breakLineCharacters: ""
-                    );
+                    subTitle: null,
+                    table: dataTable);
                     progress?.Report($"{MainRes.common_Excel}: {MainRes.common_End}");
                 }, string.Empty, true);
             }
@@ -1072,8 +1067,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                     var dataTable = await UtilExcel.ConvertToDataTableAsync(dics);
                     await UtilExcel.AllRowExcelExport(dataTable,
                         filepath, "계량기_설치변경요청관리_설치취소",
-                        exportProperty: null,
-                        maxRowCound: 10000
+                        subTitle: null,
+                        sheetRow: 10000
                         );
 
                 }, string.Empty, true);

@@ -250,7 +250,7 @@ namespace NorveVio
                         });
 
                         var dt = UtilExcel.ConvertToDataTable(dics);
-                        UtilExcel.PagingExcelExport(filepath, "계량기작업등록관리_신규등록", null, dt, noTotalSheet: true);
+                        UtilExcel.PagingExcelExport(filepath, "계량기작업등록관리_신규등록", null, dt);
 
                         progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
                     },
