@@ -259,9 +259,9 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.사업별수용가등록관리_신규등록:
 
-                    dialog = await RequestWindow<RegisterSuyonggaManagementByProjectWindow, ViewModelMain>
+                    dialog = await RequestWindow<RegisterSuyonggaManagementByProjectWindow, RegisterSuyonggaManagementByProjectViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RegisterSuyonggaManagementByProjectViewModel ?? new RegisterSuyonggaManagementByProjectViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam 
                                                                      , overlay: overlay);
@@ -269,9 +269,9 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.사업별준공관리:
 
-                    dialog = await RequestWindow<CompletionManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<CompletionManagementWindow, CompletionManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as CompletionManagementViewModel ?? new CompletionManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -279,27 +279,27 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.준공사진저장_기간별:
 
-                    dialog = await RequestWindow<PhotoOutputByPeriodWindow, ViewModelMain>
+                    dialog = await RequestWindow<PhotoOutputByPeriodWindow, PhotoOutputByPeriodViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as PhotoOutputByPeriodViewModel ?? new PhotoOutputByPeriodViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.준공사진저장_기간별_사진보기:
-                    dialog = await RequestWindow<FileItemsViewerOnPhotoOutputByPeriodDialog, ViewModelMain>
+                    dialog = await RequestWindow<FileItemsViewerOnPhotoOutputByPeriodDialog, FileItemsViewerOnPhotoOutputByPeriodViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as FileItemsViewerOnPhotoOutputByPeriodViewModel ?? new FileItemsViewerOnPhotoOutputByPeriodViewModel(parent: MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.설치현황상세내역:
-                    dialog = await RequestWindow<InstallStatusDetailHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<InstallStatusDetailHistoryWindow, InstallStatusDetailHistoryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as InstallStatusDetailHistoryViewModel ?? new InstallStatusDetailHistoryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -307,18 +307,18 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.설치완료수량트렌드:
-                    dialog = await RequestWindow<InstallTrendWindow, ViewModelMain>
+                    dialog = await RequestWindow<InstallTrendWindow, InstallTrendViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as InstallTrendViewModel ?? new InstallTrendViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기통신해지대상관리:
-                    dialog = await RequestWindow<RemoteUnitUnregisterTargetManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitUnregisterTargetManagementWindow, RemoteUnitUnregisterTargetManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RemoteUnitUnregisterTargetManagementViewModel ?? new RemoteUnitUnregisterTargetManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -327,9 +327,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.사업별수용가등록관리_등록대상재확인:
-                    dialog = await RequestWindow<RegisterTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterTargetConfirmDialog, RegisterTargetConfirmViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RegisterTargetConfirmViewModel ?? new RegisterTargetConfirmViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -337,54 +337,54 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.사업별수용가등록관리_등록해지대상재확인:
-                    dialog = await RequestWindow<UnRegisterTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<UnRegisterTargetConfirmDialog, UnRegisterTargetConfirmViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as UnRegisterTargetConfirmViewModel ?? new UnRegisterTargetConfirmViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_설치이전:
-                    dialog = await RequestWindow<InstallChangeReqestManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<InstallChangeReqestManagementWindow, InstallChangeReqestManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as InstallChangeReqestManagementViewModel ?? new InstallChangeReqestManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_교체목록일괄등록_업로드이력:
-                    dialog = await RequestWindow<InstallChangeReqestManagementByBatchUploadHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<InstallChangeReqestManagementByBatchUploadHistoryWindow, InstallChangeReqestManagementByBatchUploadHistoryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as InstallChangeReqestManagementByBatchUploadHistoryViewModel ?? new InstallChangeReqestManagementByBatchUploadHistoryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_거절사유등록:
-                    dialog = await RequestWindow<RegisterRejectReasonDialog, ViewModelMain>
+                case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_거절사유등록 || targetMenu == MenuType.계량기_설치변경요청관리_거절사유등록:
+                    dialog = await RequestWindow<RegisterRejectReasonDialog, RegisterRejectReasonViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RegisterRejectReasonViewModel ?? new RegisterRejectReasonViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.단말기설치정보_조회:
-                    dialog = await RequestWindow<RemoteUnitInstallInfomationManagementReadOnlyWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitInstallInfomationManagementReadOnlyWindow, RemoteUnitInstallInfomationManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RemoteUnitInstallInfomationManagementViewModel ?? new RemoteUnitInstallInfomationManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.단말기설치정보:
-                    dialog = await RequestWindow<RemoteUnitInstallInfomationManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitInstallInfomationManagementWindow, RemoteUnitInstallInfomationManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RemoteUnitInstallInfomationManagementViewModel ?? new RemoteUnitInstallInfomationManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -392,9 +392,9 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.작업진행트렌드:
                     {
-                        dialog = await RequestWindow<WorkProgressTrendWindow, ViewModelMain>
+                        dialog = await RequestWindow<WorkProgressTrendWindow, WorkProgressTrendViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as WorkProgressTrendViewModel ?? new WorkProgressTrendViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -404,18 +404,18 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.단말기작업진행GIS상황판:
 
-                    dialog = await RequestWindow<WorkProgressGisBoardWindow, ViewModelMain>
+                    dialog = await RequestWindow<WorkProgressGisBoardWindow, WorkProgressGisBoardViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as WorkProgressGisBoardViewModel ?? new WorkProgressGisBoardViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기작업자별등록관리:
-                    dialog = await RequestWindow<RegisterWorkManagementByRemoteUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<RegisterWorkManagementByRemoteUnitWindow, RegisterWorkManagementByRemoteUnitViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RegisterWorkManagementByRemoteUnitViewModel ?? new RegisterWorkManagementByRemoteUnitViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -423,27 +423,36 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.원격단말기작업자간대상관리:
-                    dialog = await RequestWindow<RemoteUnitWorkManTargetManagementOverallDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitWorkManTargetManagementOverallDialog, RemoteUnitWorkManTargetManagementOverallDialogViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RemoteUnitWorkManTargetManagementOverallDialogViewModel ?? new RemoteUnitWorkManTargetManagementOverallDialogViewModel(MenuViewModel)
+                                                                     , asDialog
+                                                                     , loadParam: loadParam
+                                                                     , overlay: overlay);
+                    break;
+
+                case var _ when targetMenu == MenuType.원격단말기작업자별작업현황조회:
+                    dialog = await RequestWindow<RemoteUnitWorkersStatusWindow, RemoteUnitWorkersStatusViewModel>
+                                                            (          targetMenu
+                                                                     , targetViewModel as RemoteUnitWorkersStatusViewModel ?? new RemoteUnitWorkersStatusViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격사업_지정금지_목록관리:
-                    dialog = await RequestWindow<ProjectProhibitListManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<ProjectProhibitListManagementWindow, ProjectProhibitListManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectProhibitListManagementViewModel ?? new ProjectProhibitListManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격사업_지정금지_사유등록:
-                    dialog = await RequestWindow<RegisterProjectProhibitedReasonDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterProjectProhibitedReasonDialog, RegisterProjectProhibitedReasonViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RegisterProjectProhibitedReasonViewModel ?? new RegisterProjectProhibitedReasonViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -451,9 +460,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.하자만료일변경_단말기:
-                    dialog = await RequestWindow<DefectExpirationDateChangeDialog, ViewModelMain>
+                    dialog = await RequestWindow<DefectExpirationDateChangeDialog, DefectExpirationDateChangeViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as DefectExpirationDateChangeViewModel ?? new DefectExpirationDateChangeViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1173,27 +1182,27 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.계량기작업등록관리:
 
-                    dialog = await RequestWindow<RegisterWorkManagementByDeviceWindow, ViewModelMain>
+                    dialog = await RequestWindow<RegisterWorkManagementByDeviceWindow, RegisterWorkManagementByDeviceViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RegisterWorkManagementByDeviceViewModel ?? new RegisterWorkManagementByDeviceViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기작업등록재확인:
-                    dialog = await RequestWindow<MeterUnitRegisterTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitRegisterTargetConfirmDialog, MeterUnitRegisterTargetConfirmViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitRegisterTargetConfirmViewModel ?? new MeterUnitRegisterTargetConfirmViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기등록반출관리:
-                    dialog = await RequestWindow<MeterUnitResistInOutManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitResistInOutManagementWindow, MeterUnitResistInOutManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitResistInOutManagementViewModel ?? new MeterUnitResistInOutManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1201,9 +1210,9 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.계량기작업진행GIS상황판:
 
-                    dialog = await RequestWindow<MeterUnitWorkProgressGisBoardWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitWorkProgressGisBoardWindow, MeterUnitWorkProgressGisBoardViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitWorkProgressGisBoardViewModel ?? new MeterUnitWorkProgressGisBoardViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1211,9 +1220,9 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.계량기작업진행트랜드:
                     {
-                        dialog = await RequestWindow<MeterUnitWorkProgressTrendWindow, ViewModelMain>
+                        dialog = await RequestWindow<MeterUnitWorkProgressTrendWindow, MeterUnitWorkProgressTrendViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitWorkProgressTrendViewModel ?? new MeterUnitWorkProgressTrendViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1222,9 +1231,9 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.계량기작업결과이력:
-                    dialog = await RequestWindow<MeterUnitWorkResultHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitWorkResultHistoryWindow, MeterUnitWorkResultHistoryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitWorkResultHistoryViewModel ?? new MeterUnitWorkResultHistoryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1232,45 +1241,45 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.계량기작업결과이력_신설:
-                    dialog = await RequestWindow<NewMeterUnitWorkResultHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<NewMeterUnitWorkResultHistoryWindow, NewMeterUnitWorkResultHistoryViewModel>
                                                             (        targetMenu
-                                                                    ,MenuViewModel
+                                                                    ,targetViewModel as NewMeterUnitWorkResultHistoryViewModel ?? new NewMeterUnitWorkResultHistoryViewModel(MenuViewModel)
                                                                     ,asDialog
                                                                     , loadParam: loadParam
                                                                     , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기작업결과이력_신설_등록:
-                    dialog = await RequestWindow<RegisterMeterUnitWorkResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterMeterUnitWorkResultDialog, RegisterMeterUnitWorkResultViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RegisterMeterUnitWorkResultViewModel ?? new RegisterMeterUnitWorkResultViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기작업동파이력:
-                    dialog = await RequestWindow<MeterUnitWorkFrozenHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitWorkFrozenHistoryWindow, MeterUnitWorkFrozenHistoryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitWorkFrozenHistoryViewModel ?? new MeterUnitWorkFrozenHistoryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기작업자간대상관리:
-                    dialog = await RequestWindow<MeterUnitWorkManTargetManagementOverallDialog, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitWorkManTargetManagementOverallDialog, MeterUnitWorkManTargetManagementOverallViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitWorkManTargetManagementOverallViewModel ?? new MeterUnitWorkManTargetManagementOverallViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기작업자별작업현황조회:
-                    dialog = await RequestWindow<MeterUnitWorkersStatusWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitWorkersStatusWindow, MeterUnitWorkersStatusViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitWorkersStatusViewModel ?? new MeterUnitWorkersStatusViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1278,54 +1287,54 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.사진저장_기간별_계량기:
 
-                    dialog = await RequestWindow<PhotoOutputByPeriodByMeterUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<PhotoOutputByPeriodByMeterUnitWindow, PhotoOutputByPeriodByMeterUnitViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as PhotoOutputByPeriodByMeterUnitViewModel ?? new PhotoOutputByPeriodByMeterUnitViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.사진저장_기간별_계량기_사진보기:
-                    dialog = await RequestWindow<FileItemsViewerOnPhotoOutputByPeriodByMeterUnitDialog, ViewModelMain>
+                    dialog = await RequestWindow<FileItemsViewerOnPhotoOutputByPeriodByMeterUnitDialog, FileItemsViewerOnPhotoOutputByPeriodByMeterUnitViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as FileItemsViewerOnPhotoOutputByPeriodByMeterUnitViewModel ?? new FileItemsViewerOnPhotoOutputByPeriodByMeterUnitViewModel(parent: MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기_설치변경요청관리_설치이전:
-                    dialog = await RequestWindow<MeterUnitInstallChangeReqestManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitInstallChangeReqestManagementWindow, MeterUnitInstallChangeReqestManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitInstallChangeReqestManagementViewModel ?? new MeterUnitInstallChangeReqestManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기_설치변경요청관리_교체목록일괄등록_업로드이력:
-                    dialog = await RequestWindow<MeterUnitInstallChangeReqestManagementByBatchUploadHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitInstallChangeReqestManagementByBatchUploadHistoryWindow, MeterUnitInstallChangeReqestManagementByBatchUploadHistoryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitInstallChangeReqestManagementByBatchUploadHistoryViewModel ?? new MeterUnitInstallChangeReqestManagementByBatchUploadHistoryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기수용가연결관리:
-                    dialog = await RequestWindow<SuyonggaLinkManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaLinkManagementWindow, SuyonggaLinkManagementViewModel>
                                                                 (           targetMenu
-                                                                         , MenuViewModel
+                                                                         , targetViewModel as SuyonggaLinkManagementViewModel ?? new SuyonggaLinkManagementViewModel(MenuViewModel)
                                                                          , asDialog
                                                                          , loadParam: loadParam
                                                                          , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기_작업정보:
-                    dialog = await RequestWindow<MeterUnitWorkInfoManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitWorkInfoManagementWindow, MeterUnitWorkInfoManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitWorkInfoManagementViewModel ?? new MeterUnitWorkInfoManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1333,27 +1342,27 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.계량기_작업결과_변경:
-                    dialog = await RequestWindow<MeterUnitWorkResultModifyDialog, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitWorkResultModifyDialog, MeterUnitWorkResultModifyViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitWorkResultModifyViewModel ?? new MeterUnitWorkResultModifyViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기_설비작업_이력:
-                    dialog = await RequestWindow<MeterUnitFacilityWorkHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitFacilityWorkHistoryWindow, MeterUnitFacilityWorkHistoryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitFacilityWorkHistoryViewModel ?? new MeterUnitFacilityWorkHistoryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기_설비작업_등록:
-                    dialog = await RequestWindow<RegisterMeterUnitFacilityWorkDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterMeterUnitFacilityWorkDialog, RegisterMeterUnitFacilityWorkViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RegisterMeterUnitFacilityWorkViewModel ?? new RegisterMeterUnitFacilityWorkViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);

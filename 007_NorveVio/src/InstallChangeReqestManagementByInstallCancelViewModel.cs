@@ -1583,7 +1583,7 @@ namespace NorveVio
                             OkContents = $"{FensaTia.Localization.Res.common_Save}",
                         };
 
-                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, targetViewModel: vm);
+                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, targetViewModel: vm, asDialog: true);
 
                         if (vm is not null && vm.IsOk == true)
                         {

@@ -105,6 +105,7 @@ namespace NorveVio
                     };
                     WindowBase? childWindow = await Overlay.RequestMenu(MenuType.사업별수용가등록관리_등록대상재확인,
                         targetViewModel: frameVM,
+                        asDialog: true,
                         loadParam: SelectedTargetSuyonggaList);
 
                     // Counts are only updated when the confirm window reports Ok. Either way, the
