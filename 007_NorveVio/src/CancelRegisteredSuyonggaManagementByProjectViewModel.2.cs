@@ -427,9 +427,9 @@ namespace NorveVio
 				{
 					LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
-					await RunActionInProgressAsync(async progress =>
-					{
-					}, message: Res.common_BookmarkSuyongga);
+					// The removal runs through the interest-group API with its own progress
+					// (OnApplyInterestSuyongga() in .8.cs).
+					await OnApplyInterestSuyongga();
 
 					return;
 				}

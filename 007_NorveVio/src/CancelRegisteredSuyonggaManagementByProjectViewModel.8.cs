@@ -23,7 +23,7 @@ namespace NorveVio
         /// <summary>
         /// (비동기 처리) 관심그룹 항목 삭제
         /// </summary>
-        private async void OnApplyInterestSuyongga()
+        private async Task OnApplyInterestSuyongga()
         {
             // Declared outside the progress action so the lambda below can build the alert text in
             // it; it stays empty on success.

@@ -87,6 +87,14 @@ namespace NorveVio
                     (
                         async (progress) =>
                         {
+                            // The removals are saved through the interest-group API (SetType.DELETE),
+                            // as the other screens do; a failure throws and is logged below.
+                            var result = await MainVM.FundamentalDataSaveInterestGroupItem(this.SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
+                            if (result.QueryResult.IsSuccess == false)
+                            {
+                                errorLog = new Exception(result.ErrorLog);
+                                throw errorLog;
+                            }
                         },
                         FensaTia.Localization.Res.common_BookmarkSuyongga);
                     return;
