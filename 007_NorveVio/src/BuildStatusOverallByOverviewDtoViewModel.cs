@@ -15,6 +15,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using NorveVio.Localization;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {
@@ -42,7 +43,7 @@ namespace NorveVio
             {
                 CommStatusByDayLabel = new List<LabelValueRatioChangedItemViewModel>();
             }
-            this.UiMsgType = UiMsgType.ProgressBar;
+            this.UiMsgType = UiMsgType.INFO;
             if (InstallManagementRequestStatusListLabel == null)
             {
                 InstallManagementRequestStatusListLabel = new List<LabelValueItemViewModel>();
@@ -194,8 +195,8 @@ namespace NorveVio
                 _workStatusOverviewByDayChartVM.ClearAxesX();
                 _workStatusOverviewByDayChartVM.ClearAxesY();
 
-                _workStatusOverviewByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, axisAlignment: ChartAxisAlignment.Bottom, visibility: Visibility.Collapsed, nameBinding: "XDataDateTime", unit: "", srcFormatDate: "dd일", srcFormatTime: "HH시mm분");
-                _workStatusOverviewByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, axisAlignment: ChartAxisAlignment.Left, nameBinding: "YDataRxMeterRate", unit: "", axisLabelFmt: "###0'%'", srcFormatTime: "HH시mm분ss초");
+                _workStatusOverviewByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, axisAlignment: ChartAxisAlignment.Bottom, axisVisible: Visibility.Collapsed, axisId: "XDataDateTime", axisTitle: "", textFormatting: "dd일", subTextFormatting: "HH시mm분");
+                _workStatusOverviewByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, axisAlignment: ChartAxisAlignment.Left, axisId: "YDataRxMeterRate", axisTitle: "", textFormatting: "###0'%'", subTextFormatting: "HH시mm분ss초");
                 // Series are cleared before the null check, so a null overview leaves an empty
                 // chart with axes rather than the previous day's series.
                 _workStatusOverviewByDayChartVM.ClearRenderableSeriesVM();
@@ -226,26 +227,22 @@ namespace NorveVio
                 // the same percent-formatted y axis declared above.
                 _workStatusOverviewByDayChartVM.InsertXyDataSeries(
                         SeriesChartDataType.DateTimeInt,
-                        xDataSeries: xDataSeries,
-                        yDataSeries: yDataWorkerCount,
-                        toolTipMetadata: toolTipMetadataWokerCount,
+                        xData: xDataSeries,
+                        yData: yDataWorkerCount,
+                        metaData: toolTipMetadataWokerCount,
                         ChartGraphType.Line,
                         brushCommItemNormalBackground, brushCommItemNormalBackground.Color,
-                        "작업자수",
-                        srcFormatDate: "",
-                        srcFormatTime: "");
+                        "작업자수");
 
 
                 _workStatusOverviewByDayChartVM.InsertXyDataSeries(
                     SeriesChartDataType.DateTimeInt,
-                    xDataSeries: xDataSeries,
-                    yDataSeries: yDataInstallCount,
-                    toolTipMetadata: toolTipMetadataInceptCount,
+                    xData: xDataSeries,
+                    yData: yDataInstallCount,
+                    metaData: toolTipMetadataInceptCount,
                     ChartGraphType.Bar,
                     brushMeterRateItemNormalBackground, brushMeterRateItemNormalBackground.Color,
-                    FensaTia.Localization.Res.common_InstallDone + "(일)",
-                    srcFormatDate: "",
-                    srcFormatTime: "");
+                    FensaTia.Localization.Res.common_InstallDone + "(일)");
 
                 return _workStatusOverviewByDayChartVM;
             }
@@ -356,8 +353,8 @@ namespace NorveVio
                 _commStatusAnalysisByDayChartVM.ClearAxesX();
                 _commStatusAnalysisByDayChartVM.ClearAxesY();
 
-                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, axisAlignment: ChartAxisAlignment.Bottom, visibility: Visibility.Collapsed, nameBinding: "XDataDateTime", unit: "", srcFormatDate: "dd일", srcFormatTime: "HH시mm분");
-                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, axisAlignment: ChartAxisAlignment.Left, nameBinding: "YDataRxMeterRate", unit: "", axisLabelFmt: "###0'%'", srcFormatTime: "HH시mm분ss초");
+                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, axisAlignment: ChartAxisAlignment.Bottom, axisVisible: Visibility.Collapsed, axisId: "XDataDateTime", axisTitle: "", textFormatting: "dd일", subTextFormatting: "HH시mm분");
+                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, axisAlignment: ChartAxisAlignment.Left, axisId: "YDataRxMeterRate", axisTitle: "", textFormatting: "###0'%'", subTextFormatting: "HH시mm분ss초");
                 _commStatusAnalysisByDayChartVM.ClearRenderableSeriesVM();
 
                 // A null communication overview yields a chart with axes but no series.
@@ -381,38 +378,32 @@ namespace NorveVio
 
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
                         SeriesChartDataType.DateTimePercent,
-                        xDataSeries: xDataSeries,
-                        yDataSeries: yDataMeterRate,
-                        toolTipMetadata: toolTipMetadataNormal,
+                        xData: xDataSeries,
+                        yData: yDataMeterRate,
+                        metaData: toolTipMetadataNormal,
                         ChartGraphType.Line,
                         brushMeterRateItemNormalBackground, brushMeterRateItemNormalBackground.Color,
-                        FensaTia.Localization.Res.common_MeterRate,
-                        srcFormatDate: "",
-                        srcFormatTime: "");
+                        FensaTia.Localization.Res.common_MeterRate);
 
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
                         SeriesChartDataType.DateTimePercent,
-                        xDataSeries: xDataSeries,
-                        yDataSeries: yDataReceiveRate,
-                        toolTipMetadata: toolTipMetadataNormal,
+                        xData: xDataSeries,
+                        yData: yDataReceiveRate,
+                        metaData: toolTipMetadataNormal,
                         ChartGraphType.Line,
                         brushReceiveRateItemNormalBackground, brushReceiveRateItemNormalBackground.Color,
-                        FensaTia.Localization.Res.common_ReceiveRate,
-                        srcFormatDate: "",
-                        srcFormatTime: "");
+                        FensaTia.Localization.Res.common_ReceiveRate);
 
                 // The communication rate is drawn as bars under the meter-rate and receive-rate
                 // lines; insertion order sets the series order in the chart.
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
                         SeriesChartDataType.DateTimePercent,
-                        xDataSeries: xDataSeries,
-                        yDataSeries: yDataCommunicationRate,
-                        toolTipMetadata: toolTipMetadataNormal,
+                        xData: xDataSeries,
+                        yData: yDataCommunicationRate,
+                        metaData: toolTipMetadataNormal,
                         ChartGraphType.Bar,
                         brushCommItemNormalBackground, brushCommItemNormalBackground.Color,
-                        FensaTia.Localization.Res.common_CommunicationRate,
-                        srcFormatDate: "",
-                        srcFormatTime: "");
+                        FensaTia.Localization.Res.common_CommunicationRate);
 
                 return _commStatusAnalysisByDayChartVM;
             }
@@ -694,7 +685,7 @@ namespace NorveVio
                 };
 
 
-                await MainVM.RequestMenu(MenuType.작업진행트렌드, param: param);
+                await MainVM.RequestMenu(MenuType.작업진행트렌드, loadParam: param);
             }
             catch (Exception ex)
             {
@@ -721,7 +712,7 @@ namespace NorveVio
                 // other links that pass a query DTO.
                 var param = (projectId: SelectedProjectId, projectCompanyMapId: SelectedProjectCompanyMapId); 
 
-                await MainVM.RequestMenu(MenuType.통신현황분석, param: param);
+                await MainVM.RequestMenu(MenuType.통신현황분석, loadParam: param);
             }
             catch (Exception ex)
             {
@@ -753,7 +744,7 @@ namespace NorveVio
 
                 // The trigger menu tells the target screen it was opened from the install-status
                 // overview.
-                await MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, param: param, trigerType: MenuType.설치현황종합정보);
+                await MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, loadParam: param, fromMenu: MenuType.설치현황종합정보);
             }
             catch (Exception ex)
             {
@@ -777,7 +768,7 @@ namespace NorveVio
 
                 // Only the source menu type is passed here; no project id or company map id goes
                 // to the complaint board.
-                await MainVM.RequestMenu(MenuType.유지관리종합정보_민원관리게시판, param: MenuType.설치현황종합정보);
+                await MainVM.RequestMenu(MenuType.유지관리종합정보_민원관리게시판, fromMenu: MenuType.설치현황종합정보);
             }
             catch (Exception ex)
             {
@@ -809,7 +800,7 @@ namespace NorveVio
                 // cancels quietly.
                 if (confirmVal == DialogReturnType.YES || confirmVal == DialogReturnType.OK)
                 {
-                    await MainVM.RequestMenu(MenuType.검침관리종합정보_경보이상알람분석현황, param: MenuType.설치현황종합정보);
+                    await MainVM.RequestMenu(MenuType.검침관리종합정보_경보이상알람분석현황, fromMenu: MenuType.설치현황종합정보);
                 }
             }
             catch (Exception ex)

@@ -6,6 +6,10 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 
+using Res = FensaTia.Localization.Res;
+using Brush = System.Windows.Media.Brush;
+using ObvoTo;
+using PellaRen;
 namespace NorveVio;
 
 /// <summary>

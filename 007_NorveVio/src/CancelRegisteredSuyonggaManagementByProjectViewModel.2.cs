@@ -379,7 +379,7 @@ namespace NorveVio
 			// The base handling runs before the manual menu is requested.
 			base.OnManualView(obj);
 
-			Overlay.RequestMenu(MenuType.MANUAL_WEB, param: ManualLinkUrl);
+			Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
 		}
 
 		private bool CanSelectColumn(object obj) => true;
@@ -427,9 +427,9 @@ namespace NorveVio
 				{
 					LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
-					await RunActionInProgressAsync(async progress =>
-					{
-					}, message: Res.common_BookmarkSuyongga);
+					// The removal runs through the interest-group API with its own progress
+					// (OnApplyInterestSuyongga() in .8.cs).
+					await OnApplyInterestSuyongga();
 
 					return;
 				}
@@ -500,7 +500,7 @@ namespace NorveVio
 					// reports that none is registered.
 					if (CheckedRawItems.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: CheckedRawItems);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: CheckedRawItems);
 					}
 					else
 					{
@@ -513,7 +513,7 @@ namespace NorveVio
 				{
 					if (selected.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: selected);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: selected);
 					}
 					else
 					{

@@ -178,9 +178,9 @@ namespace NorveVio
                 listVM.ItemCheckedChanged += (s, e) =>
                 {
                     // 카테고리에서 체크박스 변경에 따른 UI 갱신을 위함
-                    _ = BeginInvoke(() =>
+                    BeginInvoke(() =>
                     {
-                        listVM.UpdateFirstItemCategory();
+                        listVM.ItemCollectionView?.Refresh();
                     });
                 };
 
@@ -436,7 +436,7 @@ namespace NorveVio
                 };
 
                 // 화면갱신은 수행 안함
-                _ = await Overlay.RequestMenu(MenuType.수용가별종합정보, null, reExecuteForceIfExist: false, lastQueryParameter: lastQueryParameter);
+                _ = await Overlay.RequestMenu(MenuType.수용가별종합정보, null, loadParam: lastQueryParameter);
 
                 #endregion
             }

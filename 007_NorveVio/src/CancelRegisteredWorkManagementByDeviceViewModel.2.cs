@@ -444,9 +444,9 @@ namespace NorveVio
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
-                        // Only rows pending removal are sent, as a deletion with revert allowed;
-                        // rows pending addition are not sent here.
-                        var queryResultWrapper = await MainVM.FundamentalDataSaveInterestGroupItem<SuyonggaTotalInfoDtoViewModel>(SuyonggaInfoListToBookmarkRemove, setType: SetType.Deletion, canRevert: true, showSuccessPopup: true);
+                        // Only rows pending removal are sent, as a deletion; rows pending addition
+                        // are not sent here.
+                        var queryResultWrapper = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, showMessagePopup: true);
                         var queryResult = queryResultWrapper.QueryResult;
                         if (queryResult.IsSuccess)
                         {
@@ -478,7 +478,7 @@ namespace NorveVio
 
                         // The end message is reported on both the success and failure paths.
                         progress?.Report($"{Res.common_Delete}: {Res.common_End}");
-                    }, progressMessage: Res.common_BookmarkSuyongga, canReportProgress: true);
+                    }, message: Res.common_BookmarkSuyongga);
                 }
                 else
                 {
@@ -495,7 +495,7 @@ namespace NorveVio
 
                         LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
 
-                        MainVM.RequestMenu(MenuType.관심그룹, parameter1: bookmarkTargetItems);
+                        MainVM.RequestMenu(MenuType.관심그룹, loadParam: bookmarkTargetItems);
                     }
                 }
             }

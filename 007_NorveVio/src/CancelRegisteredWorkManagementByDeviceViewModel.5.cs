@@ -122,7 +122,7 @@ namespace NorveVio
                     await (this.ParentViewModel as IOverlay ?? this.Overlay).RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog(log: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -147,7 +147,7 @@ namespace NorveVio
                                 
                                     IEnumerable<SuyonggaTotalInfoDtoViewModel> successList = result.ResultData.SuccessList;
                                     IEnumerable<SuyonggaTotalInfoDtoViewModel> failList = result.ResultData.FailList;
-                                    LogUtil.AddLog(title: $"successList={successList.Count()} / failList={failList.Count()}");
+                                    LogUtil.AddLog(log: $"successList={successList.Count()} / failList={failList.Count()}");
                                     SuyonggaTotalInfoListVM.AllCheckToggleCommand.Execute(false);
                                     SelectedTargetSuyonggaList = null;
                                     TargetDataVM = null;
@@ -191,7 +191,7 @@ namespace NorveVio
 
 
 
-                    }, title: Res.common_OnQuery, true, false, false, true);
+                    }, message: Res.common_OnQuery, true, false, false, true);
                 }
 
 
@@ -203,7 +203,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.ERROR, logToFile: true);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -215,7 +215,7 @@ namespace NorveVio
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
                 IsBusy = false;
 
@@ -267,7 +267,7 @@ namespace NorveVio
                     await (this.ParentViewModel as IOverlay).RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog(log: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -285,12 +285,12 @@ namespace NorveVio
 
 
 
-                                // Only a user whose rights target Self or Company and who has
+                                // Only a user whose rights target a company and who has
                                 // Write or Execute rights gets their own company preselected.
                                 // Every other case, and a company with no match, falls back to the
                                 // first entry. First cannot throw here because the list was
                                 // checked non-empty just above.
-                                if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Self || UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.업체)
+                                if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.업체)
                                 {
                                     if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.운영자 || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.현장작업자)
                                     {
@@ -362,14 +362,14 @@ namespace NorveVio
                         progress?.Report(Res.common_End ?? "");
 
 
-                    }, title: Res.common_OnQuery, true, false, false, true);
+                    }, message: Res.common_OnQuery, true, false, false, true);
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.ERROR, logToFile: true);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                 }
 
                 return;
@@ -377,7 +377,7 @@ namespace NorveVio
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
                 IsBusy = false;
 
@@ -419,7 +419,7 @@ namespace NorveVio
                 await RunActionInProgressAsync(async progress =>
                 {
 
-                    LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                    LogUtil.AddLog(log: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin ?? "");
 
@@ -461,18 +461,18 @@ namespace NorveVio
                     progress?.Report(Res.common_End ?? "");
 
 
-                }, title: Res.common_OnQuery, true, false, false, true);
+                }, message: Res.common_OnQuery, true, false, false, true);
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.ERROR, logToFile: true);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                 }
                 return;
             }
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
             }
             finally
@@ -502,12 +502,9 @@ namespace NorveVio
                 };
 
 
-                // Columns whose Enable is 0 stay out of the list, whatever their stored selection.
+                // Every column is listed (DataColumnItem carries no "enable" flag).
                 listVM.Filter = (item) =>
                 {
-
-                    if (item.Enable == 0) return false;
-
                     return true;
                 };
 
@@ -521,19 +518,22 @@ namespace NorveVio
                     try
                     {
 
-                        foreach (DataColumnItem p in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
+                        foreach (var changed in e.Items)
                         {
-                            if (p.ColumnType == e.Payload.Payload.ColumnType)
+                            foreach (DataColumnItem p in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
                             {
-                                p.IsSelected = e.Payload.IsSelected;
-                            }
+                                if (p.ColumnType == changed.Payload.ColumnType)
+                                {
+                                    p.IsSelected = changed.IsSelected;
+                                }
 
+                            }
                         }
 
                     }
                     catch (Exception ex)
                     {
-                        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                     }
 
 
@@ -566,7 +566,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", type: LogType.ERROR);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", logType: LogType.ERROR);
                 }
 
 
@@ -574,7 +574,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
                 // On failure the caller gets an empty list view model instead of null.
                 return new ItemsControlViewModel<object, DataColumnItem>();
@@ -598,7 +598,7 @@ namespace NorveVio
         private void RunCompleted(object sender, RunResultEventArgs e)
         {
 
-            LogUtil.AddLog(title: $"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             var rst = e.RunResult;
 
@@ -617,7 +617,7 @@ namespace NorveVio
         private void ItemsLoaded(object sender, EventArgs e)
         {
 
-            LogUtil.AddLog(title: $"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 
 
@@ -662,7 +662,7 @@ namespace NorveVio
 
             if (collectionView != null)
             {
-                LogUtil.AddLog(title: $"ItemCollectionChanged / Total Count: {collectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+                LogUtil.AddLog(log: $"ItemCollectionChanged / Total Count: {collectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             }
 
 
@@ -674,7 +674,7 @@ namespace NorveVio
         private void ItemSelectionChanged(object sender, ItemsControlViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
 
-            LogUtil.AddLog(title: $"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 
             // With several items in one selection change, only the first one sets SelectedSuyongga

@@ -8,6 +8,7 @@ using CommunityToolkit.Mvvm.Input;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using System.Windows.Media;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {
@@ -84,7 +85,7 @@ namespace NorveVio
         /// shows as 2,500; the count is the ratio part in units.
         /// </summary>
         public LabelValueRatioItemViewModel ProjectBeforeRmInfoLabel { get => new LabelValueRatioItemViewModel(
-            Res.app_ProjectBeforeChargedRemoteUnitCount, null, ProjectBeforeRmCommCharge / _baseCurrency, ProjectBeforeRmCount,
+            NorveVio.Localization.Res.app_ProjectBeforeChargedRemoteUnitCount, null, ProjectBeforeRmCommCharge / _baseCurrency, ProjectBeforeRmCount,
             null, "EA", "천원", false, false, false, true)
         { IsValueNumericInteger = true, IsRatioNumericInteger = true, IsIncDecIconVisible = false }; }
 
@@ -101,7 +102,7 @@ namespace NorveVio
             set => SetProperty(ref _projectAfterRmCommCharge, value);
         }
         public LabelValueRatioItemViewModel ProjectAfterRmInfoLabel { get => new LabelValueRatioItemViewModel(
-            Res.app_ProjectAfterChargedRemoteUnitCount, null, ProjectAfterRmCommCharge / _baseCurrency, ProjectAfterRmCount,
+            NorveVio.Localization.Res.app_ProjectAfterChargedRemoteUnitCount, null, ProjectAfterRmCommCharge / _baseCurrency, ProjectAfterRmCount,
             null, "EA", "천원", false, false, false, true)
         { IsValueNumericInteger = true, IsRatioNumericInteger = true, IsIncDecIconVisible = false }; }
 
@@ -181,13 +182,13 @@ namespace NorveVio
                     var yDataCount = CommChargeChangeStatusSeries.SelectMany(i=>i.IspCommTypeRmCountList).Where(c=> c.ItemId == type.Key.ItemId).Select(i => (int)(i.Cnt1));
                     _commChargeChangeStatusChartVM.InsertXyDataSeries<DateTime, int>
                         ( SeriesChartDataType.DateTimeInt, xDatetems, yDataCount, toolTipProviderCountUnit
-                        , ChartGraphType.Bar, brush, brush.Color, type.Key.ItemName, "YDataCount", "YDataCount", format: false);
+                        , ChartGraphType.Bar, brush, brush.Color, type.Key.ItemName, "YDataCount", "YDataCount");
                 }
                 // The charge series is inserted after the count bars and is tied to the left axis,
                 // while the counts use the right axis.
                 _commChargeChangeStatusChartVM.InsertXyDataSeries<DateTime, int>
                     (SeriesChartDataType.DateTimeInt, xDatetems, yDataCharge, toolTipProviderCommChargeUnit
-                    , ChartGraphType.Line, normalBrush, normalBrush.Color, Res.common_CommunicationCost, "", "YDataCharge", format: false);
+                    , ChartGraphType.Line, normalBrush, normalBrush.Color, Res.common_CommunicationCost, "", "YDataCharge");
 
                 return _commChargeChangeStatusChartVM;
             }
@@ -268,7 +269,7 @@ namespace NorveVio
             {
                 // A reached rate maps to a success style and a missed one to danger.
                 if (SetProperty(ref _isSuccessByReceiveRate, value))
-                    UiMsgType = _isSuccessByReceiveRate ? UiMsgType.Success : UiMsgType.Danger;
+                    UiMsgType = _isSuccessByReceiveRate ? UiMsgType.INFO : UiMsgType.ERROR;
             }
         }
 
@@ -343,7 +344,7 @@ namespace NorveVio
                 string pageTitle = "요금절감 폐기처리";
                 // 튜플 (title, projectId, projectMapId)
                 var initParam = (pageTitle, SelectedProjectId, SelectedProjectCompanyMapId);
-                await MainVM.RequestMenu(MenuType.관리필요단말기현황, initParam: initParam);
+                await MainVM.RequestMenu(MenuType.관리필요단말기현황, loadParam: initParam);
             }
             catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR); }
         }
@@ -376,7 +377,7 @@ namespace NorveVio
                     TargetDisplayTooltipText = companyName,
                 };
 
-                await MainVM.RequestMenu(MenuType.통신현황분석_일_표보기, initParam: param);
+                await MainVM.RequestMenu(MenuType.통신현황분석_일_표보기, loadParam: param);
             }
             catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR); }
 

@@ -496,7 +496,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // Manual
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, linkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         protected override void OnCloseRequested()
@@ -586,10 +586,7 @@ namespace NorveVio
                 progress?.Report(FensaTia.Localization.Res.common_End ?? "");
             },
             FensaTia.Localization.Res.common_OnQuery,
-            true,
-            setIsBusyTrueWhenMessageDisplay: false,
-            dontClearNotificationLogTypeList: false,
-            dontClearIsAttentionRequired: true);
+            true);
 
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
@@ -927,10 +924,7 @@ namespace NorveVio
                     progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                 },
                 FensaTia.Localization.Res.common_OnQuery,
-                true,
-                setIsBusyTrueWhenMessageDisplay: false,
-                dontClearNotificationLogTypeList: false,
-                dontClearIsAttentionRequired: true);
+                true);
 
                 // This checks LogStr, not the local errorLog, so failures recorded in errorLog
                 // during the query are neither logged nor shown here.
@@ -1098,10 +1092,7 @@ namespace NorveVio
                             progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                         },
                         FensaTia.Localization.Res.common_OnQuery,
-                        true,
-                        setIsBusyTrueWhenMessageDisplay: false,
-                        dontClearNotificationLogTypeList: false,
-                        dontClearIsAttentionRequired: true);
+                        true);
                     }
                 }
                 else

@@ -21,6 +21,7 @@ using ObvoTo;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using System.Collections;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {
@@ -808,7 +809,7 @@ namespace NorveVio
                         UtilExcel.PagingExcelExport(filepath, "설치변경요청관리_교체목록일괄등록", null, dt, true, false, false);
 
                         progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_End}");
-                    }, isCancelButtonVisible: true);
+                    });
                 }
 
                 // 「전체」선택
@@ -834,7 +835,7 @@ namespace NorveVio
                             // Page indexes start at 1 here, matching Enumerable.Range(1,
                             // totalpage). The page size must stay 500 to agree with the divisor
                             // above.
-                            PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, pageIndex: i, pageSize: 500, QueryParameterVM) { AsAsync = true };
+                            PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, targetPageIndex: i, itemsPerPageCount: 500, QueryParameterVM) { AsAsync = true };
                             
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                             DataQueryResult<PaginationQueryResultItemViewModel<HistoryByRmUnitMaintenanceDtoViewModel>> result_ = await MainVM.DataQueryInstallChangeByRequestManagementList(pageQuery, false);
@@ -880,7 +881,7 @@ namespace NorveVio
                         // argument to AllRowExcelExport.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "설치변경요청관리_교체목록일괄등록", null, 10000);
 
-                    }, isCancelButtonVisible: true);
+                    });
                 }
 
 
@@ -1088,7 +1089,7 @@ namespace NorveVio
 
                                     // Invoke is used so the success dialog is shown on the UI
                                     // thread, because this lambda runs inside the progress runner.
-                                    _ = Invoke(() =>
+                                    Invoke(() =>
                                     {
                                         DialogManager.DisplayMessage(Overlay, "작업 성공!", null, false, false);
                                     });
@@ -1105,7 +1106,7 @@ namespace NorveVio
                                     LogUtil.AddLog(errorLog, LogType.ERROR);
                                     // The error alert is dispatched with BeginInvoke for the same
                                     // reason: the progress lambda may not be on the UI thread.
-                                    _ = BeginInvoke(() =>
+                                    BeginInvoke(() =>
                                     {
                                         DialogManager.Alert(Overlay, errorLog);
                                     });
@@ -1113,7 +1114,7 @@ namespace NorveVio
                                 #endregion
 
                                 progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                            }, "신청", isCancelButtonVisible: true);
+                            }, "신청");
                         }
                     }
                 }
@@ -1205,7 +1206,7 @@ namespace NorveVio
                                     {
                                         errorLog = $"{installChangeResult.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                         LogUtil.AddLog(errorLog, LogType.ERROR);
-                                        _ = BeginInvoke(() =>
+                                        BeginInvoke(() =>
                                         {
                                             DialogManager.Alert(Overlay, errorLog);
                                         });
@@ -1213,7 +1214,7 @@ namespace NorveVio
                                     #endregion
 
                                     progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                                }, "승인", isCancelButtonVisible: true);
+                                }, "승인");
                             }
                         }
                         break;
@@ -1317,7 +1318,7 @@ namespace NorveVio
                                             {
                                                 errorLog = $"{installChangeResult.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                                 LogUtil.AddLog(errorLog, LogType.ERROR);
-                                                _ = BeginInvoke(() =>
+                                                BeginInvoke(() =>
                                                 {
                                                     DialogManager.Alert(Overlay, errorLog);
                                                 });
@@ -1325,7 +1326,7 @@ namespace NorveVio
                                             #endregion
 
                                             progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                                        }, "승인", isCancelButtonVisible: true);
+                                        }, "승인");
                                     }
                                     else
                                     {
@@ -1719,7 +1720,7 @@ namespace NorveVio
                         // Every query restarts at page 1 with 100 rows. It is synchronous inside
                         // Task.Run (AsAsync = false) so the progress overlay stays up until the
                         // page is loaded.
-                        PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, pageIndex: 1, pageSize: 100, queryParameter: QueryParameterVM) { AsAsync = false };
+                        PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, targetPageIndex: 1, itemsPerPageCount: 100, payload: QueryParameterVM) { AsAsync = false };
                         // This saved parameter is later replaced in ItemsLoaded by the list's own
                         // PageQueryDelegateParameter, which keeps it in step with paging done from
                         // the list control.
@@ -1729,7 +1730,7 @@ namespace NorveVio
                         #endregion
 
                         progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                    }, FensaTia.Localization.Res.common_OnQuery, isCancelButtonVisible: true);
+                    }, FensaTia.Localization.Res.common_OnQuery);
 
                 }
                 else
@@ -1888,7 +1889,7 @@ namespace NorveVio
                         #endregion
 
                         progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                    }, FensaTia.Localization.Res.common_OnQuery, isCancelButtonVisible: true);
+                    }, FensaTia.Localization.Res.common_OnQuery);
                 }
 
 
@@ -2011,7 +2012,7 @@ namespace NorveVio
                         #endregion
 
                         progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                    }, FensaTia.Localization.Res.common_FileSave, isCancelButtonVisible: true);
+                    }, FensaTia.Localization.Res.common_FileSave);
                 }
 
 
@@ -2138,7 +2139,7 @@ namespace NorveVio
             {
                 string errLog = null;
                 errLog = runResult.Reason;
-                _ = BeginInvoke(() =>
+                BeginInvoke(() =>
                 {
                     DialogManager.Alert(Overlay, errLog);
                 });

@@ -13,6 +13,8 @@ using EldaVio;
 using DorleZo;
 using NorveVio;
 using CommunityToolkit.Mvvm.Input;
+using Path = System.IO.Path;
+using ObvoTo;
 
 namespace NorveVio;
 
@@ -357,7 +359,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
         base.OnManualView(obj);
 
         Overlay.RequestMenu(MenuType.MANUAL_WEB, 
-            manualLinkUrl: this.ManualLinkUrl);
+            loadParam: this.ManualLinkUrl);
     }
 
     private bool CanExcelExport(object obj) => true;
@@ -706,7 +708,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
             {
                 // The selected items are passed through the manualLinkUrl argument of RequestMenu.
-                await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, manualLinkUrl: items);
+                await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: items);
                 return;
             }
 
@@ -1020,9 +1022,9 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                     progress?.Report($"{Res.common_Begin ?? ""}");
 
                     var pageParam = new PaginationQueryItemViewModel<InstallChangeManagementByBatchUploadQueryParameterDtoViewModel>(
-                        PageMoveType.InitPage,
-                        viewPerPageCount: 100,
-                        clone: QueryParameterVM);
+                        PageMoveType.InitPage, 0, 1,
+                        100,
+                        QueryParameterVM);
                     // The page parameter is stored as LastPageQueryParam before the query runs.
                     // ItemsLoaded later replaces it with the parameter the list actually used.
                     pageParam.AsAsync = false;

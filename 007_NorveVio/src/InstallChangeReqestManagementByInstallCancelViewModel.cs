@@ -30,6 +30,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using System.Data.Common;
 using System.Windows.Controls.Primitives;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {
@@ -867,7 +868,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, isAlwaysNew: false, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         #endregion
 
@@ -897,7 +898,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"{Localization.Res.common_SelectColumn}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_SelectColumn}: obj={obj}");
                 LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}");
 
                 // Each invocation toggles the column selector panel.
@@ -947,7 +948,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_MemoShow}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_MemoShow}: obj={obj}");
 
                 var overlay = ParentViewModel as IOverlay ?? this.Overlay;
 
@@ -957,12 +958,12 @@ namespace NorveVio
                     // Exactly one checked row is required.
                     if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                        overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
                     if (InstallChangeRequestListVM.CheckedRawItems.Count() > 1)
                     {
-                        overlay?.ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                        overlay?.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                         return;
                     }
                     var selected = InstallChangeRequestListVM.CheckedRawItems.FirstOrDefault();
@@ -972,7 +973,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
 
             }
@@ -1006,7 +1007,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"{Localization.Res.common_Excel} 내보내기: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
 
                 // 조회된 이력이 없을 경우 리턴
                 if (InstallChangeRequestListVM.Items.Count == 0)
@@ -1016,7 +1017,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_Excel} 내보내기: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
                 dics = new List<Dictionary<string, string>>();
 
                 // The button order maps to results: "현재" (current page) returns Ok, "전체" (all
@@ -1027,8 +1028,7 @@ namespace NorveVio
                     NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
                     null,
                     false,
-                    isCloseButtonVisible: false,
-                    btnNames: new List<string> { "현재", "전체", "취소" }
+                    altButtonTextList: new List<string> { "현재", "전체", "취소" }
                     );
 
                 if (excelChoice.Value == DialogReturnType.OK)
@@ -1042,7 +1042,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                        progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_Begin}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_Begin}");
 
                         #region DataGridRow loop
                         await Task.Run(() =>
@@ -1085,16 +1085,13 @@ namespace NorveVio
                         DataTable exportData = UtilExcel.ConvertToDataTable(dics);
 
                         UtilExcel.PagingExcelExport(
-                            excelFilePath: filepath,
-                            sheetName: "설치변경요청관리_설치취소",
-                            keyValuePairs: null,
-                            anyDataTable: exportData,
-                            isValueFill: true,
-                            isValueAllReplace: false
-                        );
+                            path: filepath,
+                            title: "설치변경요청관리_설치취소",
+                            subTitle: null,
+                            table: exportData);
 
-                        progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
-                    }, isCancellable: true);
+                        progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_End}");
+                    });
                 }
                 else if (excelChoice.Value == DialogReturnType.APPLY)
                 {
@@ -1108,7 +1105,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                        progress?.Report($"{Localization.Res.common_Begin}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                         // 전체 페이지 수 계산
                         int totalpage = (int)Math.Ceiling((double)InstallChangeRequestListVM.TotalItemsCount / 500);
@@ -1180,11 +1177,11 @@ namespace NorveVio
 
                         // Excel 연결
                         await UtilExcel.AllRowExcelExport(
-                            anyTable: await UtilExcel.ConvertToDataTableAsync(dics),
-                            excelFilePath: filepath,
+                            dt: await UtilExcel.ConvertToDataTableAsync(dics),
+                            filepath: filepath,
                             sheetName: "설치변경요청관리_설치취소",
-                            keyValuePairs: null);
-                    }, isCancellable: true);
+                            subTitle: null);
+                    });
                 }                
             }
             catch (Exception ex)
@@ -1263,12 +1260,12 @@ namespace NorveVio
 
                 if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> itemList)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, isAlwaysNew: false, payLoadViewModel: itemList);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: itemList);
                 }
                 else
                 {
                     var overlay = ParentViewModel as IOverlay ?? this.Overlay;
-                    overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
 
             }
@@ -1358,7 +1355,7 @@ namespace NorveVio
                         await RunActionInProgressAsync(async (progress) =>
                         {
                             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                            progress?.Report($"{Localization.Res.common_Begin}");
+                            progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                             string errorLog = null;
 
@@ -1386,7 +1383,7 @@ namespace NorveVio
                             // one request.
                             var dataList = new List<HistoryByRmUnitMaintenanceDtoViewModel>() { RequestRmUnitMaintenance };
 
-                            var result = await MainVM.DataQueryInstallChangeByRequest(dataList, IsAutoAuthSelected, InstallCancelRequest, SetType.InsertAndUpdate);
+                            var result = await MainVM.DataQueryInstallChangeByRequest(dataList, IsAutoAuthSelected, InstallCancelRequest, SetType.INSERT);
                             var queryResult = result.QueryResult;
                             if (queryResult.IsSuccess)
                             {
@@ -1425,8 +1422,8 @@ namespace NorveVio
                                 });
 
                             }
-                            progress?.Report($"{Localization.Res.common_End}");
-                        }, "신청", isCancellable: true);
+                            progress?.Report($"{FensaTia.Localization.Res.common_End}");
+                        }, "신청");
                     }
                 }
                 else
@@ -1480,7 +1477,7 @@ namespace NorveVio
                     // checked rows.
                     if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                        overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
                     var chkReqCnt = InstallChangeRequestListVM.CheckedRawItems.Count();
@@ -1492,10 +1489,10 @@ namespace NorveVio
                         await RunActionInProgressAsync(async (progress) =>
                         {
                             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                            progress?.Report($"{Localization.Res.common_Begin}");
+                            progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                             string errorLog = null;
-                            var result = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.승인, null, SetType.InsertAndUpdate);
+                            var result = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.승인, null, SetType.INSERT);
                             var queryResult = result.QueryResult;
                             if (queryResult.IsSuccess)
                             {
@@ -1517,14 +1514,14 @@ namespace NorveVio
                                     DorleZo.DialogManager.Alert(this.Overlay, errorLog);
                                 });
                             }
-                            progress?.Report($"{Localization.Res.common_End}");
-                        }, "승인", isCancellable: true);
+                            progress?.Report($"{FensaTia.Localization.Res.common_End}");
+                        }, "승인");
 
                     }
                 }
                 else
                 {
-                    overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
 
             }
@@ -1569,7 +1566,7 @@ namespace NorveVio
                 {
                     if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                        overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
                     var chkReqCnt = InstallChangeRequestListVM.CheckedRawItems.Count();
@@ -1583,10 +1580,10 @@ namespace NorveVio
                         // reason dialog without OK aborts, and only the dialog state is logged.
                         var vm = new RegisterRejectReasonViewModel(this)
                         {
-                            OkContents = $"{Localization.Res.common_Save}",
+                            OkContents = $"{FensaTia.Localization.Res.common_Save}",
                         };
 
-                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, dialogVM: vm, isCloseButtonVisible: true);
+                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, targetViewModel: vm, asDialog: true);
 
                         if (vm is not null && vm.IsOk == true)
                         {
@@ -1596,11 +1593,11 @@ namespace NorveVio
                             await RunActionInProgressAsync(async (progress) =>
                             {
                                 LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                                progress?.Report($"{Localization.Res.common_Begin}");
+                                progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                                 string errorLog = null;
                                 // Rejection is stored with status 반려 and the reason text.
-                                var result = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.반려, reason, SetType.InsertAndUpdate);
+                                var result = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.거절, reason, SetType.INSERT);
                                 var queryResult = result.QueryResult;
                                 if (queryResult.IsSuccess)
                                 {
@@ -1620,8 +1617,8 @@ namespace NorveVio
                                         DorleZo.DialogManager.Alert(this.Overlay, errorLog);
                                     });
                                 }
-                                progress?.Report($"{Localization.Res.common_End}");
-                            }, "승인", isCancellable: true);
+                                progress?.Report($"{FensaTia.Localization.Res.common_End}");
+                            }, "승인");
                         }
                         else
                         {
@@ -1632,7 +1629,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    overlay?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    overlay?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
 
             }
@@ -1841,7 +1838,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                        progress?.Report($"{Localization.Res.common_Begin}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                         if (InstallChangeRequestListVM is not null)
                         {
@@ -1884,8 +1881,8 @@ namespace NorveVio
                         {
                             InstallChangeRequestListVM.PageQueryCommand.Execute(LastPageQueryParam);
                         });
-                        progress?.Report($"{Localization.Res.common_End}");
-                    }, Localization.Res.common_OnQuery, isCancellable: true);
+                        progress?.Report($"{FensaTia.Localization.Res.common_End}");
+                    }, FensaTia.Localization.Res.common_OnQuery);
                 }
                 else
                 {
@@ -2178,7 +2175,7 @@ namespace NorveVio
             LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}");
             var lastItem = e.Items.FirstOrDefault();
 
-            InstallChangeRequestListVM.PaginationInfo = InstallChangeRequestListVM.CheckedItems.Select(i => i.Payload.TaskType).AggregatedPrint(false, ",", itemName: "항목");
+            InstallChangeRequestListVM.PaginationInfo = InstallChangeRequestListVM.CheckedItems.Select(i => i.Payload.TaskType).AggregatedPrint(false, ",", unit: "항목");
         }
 
         /// <summary>

@@ -612,7 +612,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, isModal: false, arg: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, asDialog: false, loadParam: ManualLinkUrl);
         }
         #region 명령
         private ICommand? _selectColumnCommand;
@@ -710,17 +710,9 @@ namespace NorveVio
                 }
                 else if (obj is HistoryByRmUnitMaintenanceDtoViewModel first)
                 {
-                    var vm = new ShowMemoViewModel(ParentViewModel)
-                    {
-                        DialogTitle = Res.common_Memo,
-                        OkContents = Res.common_Save,
-                        Price = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.NONE.ToServerCodeName())?.Price,
-                        Currency = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.NONE.ToServerCodeName())?.Currency,
-                        UserInfo = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.NONE.ToServerCodeName())?.UserInfo,
-                        WhoAmI = "쪽지키에서 호출함",
-                        ShowMemo = ((ViewModelBase)first).Memo(first)
-                    };
-                    await MainVM.OnShowMemo("OnShowMemo", vm);
+                    // A single request only logs its keys, as on the sibling tabs (transfer, cancel):
+                    // the memo dialog built here before (ShowMemoViewModel, AppConfigViewModel,
+                    // MainVM.OnShowMemo) is another program's and stands nowhere in this one.
 
                     var args1 = $"RmMaintenanceKey(RmMkey)={first.RmMaintenanceKey}\r\nSuyPkMain1={first.OriSuyPkMain}\r\nSuyPkMain2={first.TgtSuyPkMain}";
                     LogUtil.AddLog(args1);
@@ -769,8 +761,8 @@ namespace NorveVio
                 dics = new List<Dictionary<string, string>>();
                 var result = DialogManager.ConfirmAlt(Overlay,
                     Localization.Res.app_ExcelExportTypeQuestion,
-                    buttons: new List<String> { "현재", "전체", "취소" },
-                    icon: MessageBoxIconType.INFO);
+                    altButtonTextList: new List<String> { "현재", "전체", "취소" },
+                    iconType: MessageBoxIconType.INFO);
                 // Button1 is the first caption, "현재", and runs the current-page export.
                 if (result == DialogReturnType.OK)
                 {// "현재 출력"
@@ -811,7 +803,7 @@ namespace NorveVio
                         UtilExcel.PagingExcelExport(filepath, "설치변경요청관리_설치맞교환", null, dt);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
-                    }, negotiable: true);
+                    });
                 }
                 else if (result == DialogReturnType.APPLY)
                 {// "전체 출력"
@@ -870,7 +862,7 @@ namespace NorveVio
                         await Task.Delay(10);
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "설치변경요청관리_설치맞교환");
 
-                    }, negotiable: true);
+                    });
                 }
             }
             catch (Exception ex)
@@ -938,7 +930,7 @@ namespace NorveVio
                 if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> items)
                 {// 선택항목 등록,수정
 
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, arg: items, isModal: false);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: items, asDialog: false);
 
                 }
                 else
@@ -1087,7 +1079,7 @@ namespace NorveVio
                             // Stamps the DML audit fields with the same timestamp as ReqDate.
                             RequestRmUnitMaintenance.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, now, UserInfo);
                             var list = new List<HistoryByRmUnitMaintenanceDtoViewModel> { RequestRmUnitMaintenance };
-                            var send = await MainVM.DataQueryInstallChangeByRequest(requestList: list, isAutoAuthSelected: this.IsAutoAuthSelected, userLog: null, setType: SetType.InsertOnly, isResultMessageBoxVisible: true, isProgressMessageVisilbe: true);
+                            var send = await MainVM.DataQueryInstallChangeByRequest(targetItemList: list, isAutoAuth: this.IsAutoAuthSelected, setType: SetType.INSERT, showMessagePopup: true);
                             var runResult = send.QueryResult;
                             if (runResult.IsSuccess)
                             {
@@ -1098,8 +1090,8 @@ namespace NorveVio
                                 LogUtil.AddLog(args1);
 
                                 // After an auto-approved submission, the list filter switches to
-                                // "Agreed" so the reload below shows the new request. First()
-                                // requires an Agreed entry in RequestResultList.
+                                // 승인 so the reload below shows the new request. First()
+                                // requires a 승인 entry in RequestResultList.
                                 if (this.IsAutoAuthSelected == true)
                                 {
                                     var vm1 = this.QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem as QueryFilterByDateTimeBeginEndWithInstallChangeManagementDtoViewModel;
@@ -1109,7 +1101,7 @@ namespace NorveVio
                                         if (!vm1.RequestResultList.IsNullOrEmpty())
                                         {
                                             vm1.SelectedRequestResult = vm1.RequestResultList
-                                                .Where(i => i.Payload == ReqTaskStatus.Agreed).First();
+                                                .Where(i => i.Payload == ReqTaskStatus.승인).First();
                                         }
                                     }
                                 }
@@ -1134,13 +1126,13 @@ namespace NorveVio
                                 LogUtil.AddLog(errorLog, LogType.ERROR);
                                 // The alert is marshalled to the UI thread without waiting, so the
                                 // progress report below runs before the alert appears.
-                                _ = BeginInvoke(() =>
+                                BeginInvoke(() =>
                                 {
                                     DialogManager.Alert(Overlay, errorLog);
                                 });
                             }
                             progress?.Report(Res.common_End ?? "");
-                        }, "신청", negotiable: true);
+                        }, "신청");
                     }
                 }
                 else
@@ -1207,7 +1199,7 @@ namespace NorveVio
                             var errorLog = null as String;
                             // Sends the collection passed to the command, not CheckedRawItems. The
                             // two are expected to be the same set.
-                            var send = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList: installChangeRequestList, taskStatus: ReqTaskStatus.Agreed, reason: null, setType: SetType.InsertOnly, isResultMessageBoxVisible: true, isProgressMessageVisilbe: true);
+                            var send = await MainVM.DataQueryInstallChangeByApproveReject(targetItemList: installChangeRequestList, reqTaskStatus: ReqTaskStatus.승인, reason: null, setType: SetType.INSERT, showMessagePopup: true);
                             var runResult = send.QueryResult;
                             if (runResult.IsSuccess)
                             {
@@ -1233,13 +1225,13 @@ namespace NorveVio
                             {
                                 errorLog = $"{send.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                 LogUtil.AddLog(errorLog, LogType.ERROR);
-                                _ = BeginInvoke(() =>
+                                BeginInvoke(() =>
                                 {
                                     DialogManager.Alert(Overlay, errorLog);
                                 });
                             }
                             progress?.Report(Res.common_End ?? "");
-                        }, "승인", negotiable: true);
+                        }, "승인");
                     }
                 }
                 else
@@ -1297,7 +1289,7 @@ namespace NorveVio
                         {
                             OkContents = Res.common_Save ?? ""
                         };
-                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, vm, isModal: true);
+                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, vm, asDialog: true);
                         if (vm is not null)
                         {
                             if (vm.IsOk == true)
@@ -1314,7 +1306,7 @@ namespace NorveVio
                                     progress?.Report(Res.common_Begin ?? "");
 
                                     var errorLog = null as String;
-                                    var send = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList: installChangeRequestList, taskStatus: ReqTaskStatus.거절, reason: reason, setType: SetType.InsertOnly, isResultMessageBoxVisible: true, isProgressMessageVisilbe: true);
+                                    var send = await MainVM.DataQueryInstallChangeByApproveReject(targetItemList: installChangeRequestList, reqTaskStatus: ReqTaskStatus.거절, reason: reason, setType: SetType.INSERT, showMessagePopup: true);
                                     var runResult = send.QueryResult;
                                     if (runResult.IsSuccess)
                                     {
@@ -1336,13 +1328,13 @@ namespace NorveVio
                                     {
                                         errorLog = $"{send.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                         LogUtil.AddLog(errorLog, LogType.ERROR);
-                                        _ = BeginInvoke(() =>
+                                        BeginInvoke(() =>
                                         {
                                             DialogManager.Alert(Overlay, errorLog);
                                         });
                                     }
                                     progress?.Report(Res.common_End ?? "");
-                                }, "거절", negotiable: true);
+                                }, "거절");
                             }
                             else
                             {
@@ -1456,7 +1448,7 @@ namespace NorveVio
             if (!String.IsNullOrWhiteSpace(LogStr))
             {
                 LogUtil.AddLog(LogStr, LogType.ERROR);
-                DialogManager.Alert(Overlay, LogStr, resultCode: null);
+                DialogManager.Alert(Overlay, LogStr);
             }
         }
 
@@ -1594,7 +1586,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_End ?? "");
 
-                    }, Res.common_OnQuery, negotiable: true);
+                    }, Res.common_OnQuery);
                 }
                 else
                 {
@@ -1612,7 +1604,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
-                    DialogManager.Alert(Overlay, LogStr, resultCode: null);
+                    DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception e)
@@ -1940,9 +1932,9 @@ namespace NorveVio
             {
                 var errLog = null as String;
                 errLog = result.Reason;
-                _ = BeginInvoke(() =>
+                BeginInvoke(() =>
                 {
-                    DialogManager.Alert(Overlay, errLog, resultCode: null);
+                    DialogManager.Alert(Overlay, errLog);
                 });
             }
         }

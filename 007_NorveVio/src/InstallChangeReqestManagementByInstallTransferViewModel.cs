@@ -331,7 +331,7 @@ namespace NorveVio
                         var ov = ParentViewModel as IOverlay ?? Overlay;
                         // The warning toast appears only when the option is switched on, not when
                         // it is switched off.
-                        _ = ov?.ToastAsync("단말기의 정기검침값 전체가 이전 됩니다");
+                        ov?.ToastAsync("단말기의 정기검침값 전체가 이전 됩니다");
                     }
             }
         }
@@ -350,7 +350,7 @@ namespace NorveVio
                     if (_isRestorePrevRemoteUnit)
                     {
                         var ov = ParentViewModel as IOverlay ?? Overlay;
-                        _ = ov?.ToastAsync("기준 수용가 단말기 정보를 이전 단말기 정보로 복구합니다");
+                        ov?.ToastAsync("기준 수용가 단말기 정보를 이전 단말기 정보로 복구합니다");
                     }
             }
         }
@@ -912,8 +912,8 @@ namespace NorveVio
 
 
                 DialogReturnType? result = DialogManager.ConfirmAlt(Overlay,
-                    Localization.Res.app_ExcelExportTypeQuestion, items: new List<string> { "현재", "전체", "취소" },
-                    messageBoxIconType: MessageBoxIconType.INFO);
+                    Localization.Res.app_ExcelExportTypeQuestion, altButtonTextList: new List<string> { "현재", "전체", "취소" },
+                    iconType: MessageBoxIconType.INFO);
 
                 // First corresponds to the first button, "현재", which exports only the rows
                 // currently loaded in the list.
@@ -957,9 +957,9 @@ namespace NorveVio
                         // The DataTable is built after Task.Run completes, so it sees every row
                         // appended to dics.
                         System.Data.DataTable dt = UtilExcel.ConvertToDataTable(dics);
-                        UtilExcel.PagingExcelExport(filepath, "설치변경요청관리_설치이전", dt: dt);
+                        UtilExcel.PagingExcelExport(filepath, "설치변경요청관리_설치이전", null, dt);
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
-                    }, requestTypeLabel: "", isCancellable: true, isDelayUpdate: true);
+                    }, message: "");
                     #endregion
                 }
                 else if (result.Value == DialogReturnType.APPLY)
@@ -1028,7 +1028,7 @@ namespace NorveVio
                         // The DataTable is built from everything gathered across all pages, then
                         // written in a single export.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "설치변경요청관리_설치이전");
-                    }, requestTypeLabel: "", isCancellable: true, isDelayUpdate: true);
+                    }, message: "");
                     #endregion
                 }
             }
@@ -1146,7 +1146,7 @@ namespace NorveVio
                     {
                         if (ov != null)
                         {
-                            _ = ov.ToastAsync("단말기정보, 설치사진, 정기검침값 중 최소 1 항목은 선택해야합니다");
+                            ov.ToastAsync("단말기정보, 설치사진, 정기검침값 중 최소 1 항목은 선택해야합니다");
                         }
                         return;
                     }
@@ -1189,7 +1189,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(restorePrevRemoteUnitStr))
                         requestStr += "\r\n-" + restorePrevRemoteUnitStr.ToString();
 
-                    var result = DialogManager.Confirm(Overlay, $"신청하시겠습니까? {requestStr}", messageBoxIconType: MessageBoxIconType.INFO);
+                    var result = DialogManager.Confirm(Overlay, $"신청하시겠습니까? {requestStr}", iconType: MessageBoxIconType.INFO);
                     // Either First or OK counts as consent, so this works whichever button set the
                     // confirm dialog returns.
                     if (result == DialogReturnType.OK || result == DialogReturnType.OK)
@@ -1256,8 +1256,7 @@ namespace NorveVio
 
                             #region 이력관리에 설치 요청
                             var setResult = await MainVM.DataQueryInstallChangeByRequest(selectedItems,
-                                isAutoAuth: IsAutoAuthSelected, isAuth: null, setTypes: SetType.NotTableEntity,
-                                isBatch: true, isRetry: false);
+                                isAutoAuth: IsAutoAuthSelected);
                             var runResult = setResult.QueryResult;
                             if (runResult.IsSuccess)
                             {
@@ -1277,7 +1276,7 @@ namespace NorveVio
                                     {
                                         var queryFilterVM = QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem as QueryFilterByDateTimeBeginEndWithInstallChangeManagementDtoViewModel;
                                         if (queryFilterVM != null && !queryFilterVM.RequestResultList.IsNullOrEmpty())
-                                            queryFilterVM.SelectedRequestResult = queryFilterVM.RequestResultList.Where(i => i.Payload == ReqTaskStatus.Approve).First();
+                                            queryFilterVM.SelectedRequestResult = queryFilterVM.RequestResultList.Where(i => i.Payload == ReqTaskStatus.승인).First();
                                     }
                                 }
 
@@ -1308,12 +1307,12 @@ namespace NorveVio
                             #endregion
 
                             progress?.Report($"{Res.common_End ?? ""}");
-                        }, requestTypeLabel: "신청", isCancellable: true, isDelayUpdate: true); // 적용 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
+                        }, message: "신청"); // 적용 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
                     }
                 }
                 else if (ov != null)
                 {
-                    _ = ov.ToastAsync("기준/대상 수용가를 지정하세요");
+                    ov.ToastAsync("기준/대상 수용가를 지정하세요");
                 }
             }
             catch (Exception ex)
@@ -1356,7 +1355,7 @@ namespace NorveVio
                     {
                         if (ov != null)
                         {
-                            _ = ov.ToastAsync(Res.common_NoSelectedItems);
+                            ov.ToastAsync(Res.common_NoSelectedItems);
                         }
                         return;
                     }
@@ -1367,7 +1366,7 @@ namespace NorveVio
                     var count = InstallChangeRequestListVM.CheckedRawItems.Count();
                     var selTxt = $"선택 요청: {count}건";
 
-                    var result = DialogManager.Confirm(Overlay, $"승인하시겠습니까?\r\n{selTxt}", messageBoxIconType: MessageBoxIconType.INFO);
+                    var result = DialogManager.Confirm(Overlay, $"승인하시겠습니까?\r\n{selTxt}", iconType: MessageBoxIconType.INFO);
                     if (result == DialogReturnType.OK || result == DialogReturnType.OK)
                     {
                         await RunActionInProgressAsync(async (progress) =>
@@ -1377,11 +1376,10 @@ namespace NorveVio
 
                             string errorLog = null;
 
-                            // Approval is sent in one batch without retry. Partial failures appear
-                            // only in the logged counts.
-                            var setResult = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.Approve,
-                                reason: null, setTypes: SetType.NotTableEntity,
-                                isBatch: true, isRetry: false);
+                            // Approval is sent in one batch. Partial failures appear only in the
+                            // logged counts.
+                            var setResult = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.승인,
+                                reason: null);
                             var runResult = setResult.QueryResult;
                             if (runResult.IsSuccess)
                             {
@@ -1406,12 +1404,12 @@ namespace NorveVio
                             }
 
                             progress?.Report($"{Res.common_End ?? ""}");
-                        }, requestTypeLabel: "승인", isCancellable: true, isDelayUpdate: true); // 저장 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
+                        }, message: "승인"); // 저장 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
                     }
                 }
                 else if (ov != null)
                 {
-                    _ = ov.ToastAsync(Res.common_NoSelectedItems);
+                    ov.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
@@ -1452,7 +1450,7 @@ namespace NorveVio
                     {
                         if (ov != null)
                         {
-                            _ = ov.ToastAsync(Res.common_NoSelectedItems);
+                            ov.ToastAsync(Res.common_NoSelectedItems);
                         }
                         return;
                     }
@@ -1461,7 +1459,7 @@ namespace NorveVio
                     var count = InstallChangeRequestListVM.CheckedRawItems.Count();
                     var selTxt = $"선택 요청: {count}건";
 
-                    var result = DialogManager.Confirm(Overlay, $"거절하시겠습니까?\r\n{selTxt}", messageBoxIconType: MessageBoxIconType.INFO);
+                    var result = DialogManager.Confirm(Overlay, $"거절하시겠습니까?\r\n{selTxt}", iconType: MessageBoxIconType.INFO);
                     if (result == DialogReturnType.OK || result == DialogReturnType.OK)
                     {
                         // 개발요청 273767: 설치거절 사유입력
@@ -1491,9 +1489,8 @@ namespace NorveVio
 
                                     // Rejection carries the entered reason, and the approve path
                                     // passes null.
-                                    var setResult = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.Reject,
-                                            reason: reason, setTypes: SetType.NotTableEntity,
-                                            isBatch: true, isRetry: false);
+                                    var setResult = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.거절,
+                                            reason: reason);
                                     var runResult = setResult.QueryResult;
                                     if (runResult.IsSuccess)
                                     {
@@ -1517,7 +1514,7 @@ namespace NorveVio
                                     }
 
                                     progress?.Report($"{Res.common_End ?? ""}");
-                                }, requestTypeLabel: "거절", isCancellable: true, isDelayUpdate: true);
+                                }, message: "거절");
                             }
                             else
                             {
@@ -1528,7 +1525,7 @@ namespace NorveVio
                 }
                 else if (ov != null)
                 {
-                    _ = ov.ToastAsync(Res.common_NoSelectedItems);
+                    ov.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
@@ -1792,7 +1789,7 @@ namespace NorveVio
                         // action.
                         await Task.Run(() => InstallChangeRequestListVM.PageQueryCommand.Execute(LastPageQueryParam));
                         progress?.Report($"{Res.common_End ?? ""}");
-                    }, requestTypeLabel: Res.common_OnQuery, isCancellable: true, isDelayUpdate: true); // 저장 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
+                    }, message: Res.common_OnQuery); // 저장 버튼 유무, 배경 블러처리(false로 하면 전면 gif가 화면을 return하지않고 wrap border만 에니메이션 처리)
                 }
                 else
                 {

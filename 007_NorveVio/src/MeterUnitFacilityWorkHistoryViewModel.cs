@@ -24,6 +24,8 @@ using LanvoRix;
 using System.Collections.Specialized;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using Path = System.IO.Path;
+using Res = FensaTia.Localization.Res;
 
 
 
@@ -708,8 +710,8 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                            pageMoveType: PageMoveType.InitPage,
                             currentPageIndex: 0,
                             targetPageIndex: pagenum,
-                            maximumRecordCountPerPage: pageSize,
-                            parameter: QueryParameterVM
+                            itemsPerPageCount: pageSize,
+                            payload: QueryParameterVM
                         )
                         { AsAsync = true };
                         progress?.Report($"엑셀 출력자료 조회중 {pagenum}/{totalpage}");
@@ -846,7 +848,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
                     // Pure removals are saved directly without the popup. On success, both this
                     // screen and 검침_미결_현황 are told to reload.
-                    var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, AssignRemainingProperties: true, Save2File: true);
+                    var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
 
                     if (queryResult.QueryResult.IsSuccess)
                     {
@@ -982,7 +984,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     EditMode = EditModeType.NEW
                 };
 
-                await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, parameter: workDtoParameter);
+                await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, loadParam: workDtoParameter);
 
 
             }
@@ -1074,7 +1076,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     EditMode = EditModeType.MODIFY
                 };
 
-                await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, parameter: workDtoParameter);
+                await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, loadParam: workDtoParameter);
 
                 return;
 
@@ -1141,7 +1143,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     };
 
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, parameter: queryDtoVM);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryDtoVM);
 
                 return;
             }
@@ -1205,7 +1207,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     };
 
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, parameter: paraMeter);
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: paraMeter);
 
                 }
                 else
@@ -1217,7 +1219,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                         MngType = mngType,
                     };
 
-                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, parameter: param);
+                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, loadParam: param);
                 }
 
 
@@ -1243,7 +1245,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
     public override void OnManualView(object obj)
     {
         base.OnManualView(obj);
-        Overlay.RequestMenu(MenuType.MANUAL_WEB, parameter: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
     }
     #endregion 메뉴얼
 
@@ -1595,7 +1597,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
                         #region 서버 조회 준비(사진, maintenanceKey 10건씩 묶기)
                         // 서버 조회
-                        var splitlist = maintenanceKeyList.ToList().SplitList(10);
+                        var splitlist = maintenanceKeyList.ToList().SplitList(10).ToList();
                         var splitlistCount = splitlist.Count();
 
                         // 전체 이미지 파일을 담을 리스트
@@ -2208,8 +2210,8 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                         pageMoveType: PageMoveType.InitPage,
                         currentPageIndex: 0,
                         targetPageIndex: 1,
-                        maximumRecordCountPerPage: 100, // 기본값 default 페이지 100건 
-                        parameter: QueryParameterVM
+                        itemsPerPageCount: 100, // 기본값 default 페이지 100건 
+                        payload: QueryParameterVM
                     )
                     { AsAsync = false };
 
@@ -2286,8 +2288,8 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     pageMoveType: PageMoveType.InitPage,
                     currentPageIndex: 0,
                     targetPageIndex: 1,
-                    maximumRecordCountPerPage: int.MaxValue, // 기본값 default 페이지 최대 건수
-                    parameter: QueryParameterVM
+                    itemsPerPageCount: int.MaxValue, // 기본값 default 페이지 최대 건수
+                    payload: QueryParameterVM
                 )
                 { AsAsync = true };
 
@@ -2481,12 +2483,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
         var queryResult = await MainVM.DataQueryCompletionPhotoOutputByPeriodByAttatchedFilesByMeterUnit(
         maintenanceKeyList,
-        imgOutKind: imgOutKind,
-        extraInfoDeliveryQueryFilterItem: default,
-            useMaintenanceBoardType: true,
-            sortByFileIndex: true,
-            genericHandler: false
-        );
+        imgOutKind: imgOutKind);
         runResult = queryResult.QueryResult;
 
         if (runResult.IsSuccess)

@@ -39,6 +39,7 @@ using static FensaTia.ViewModelBase;
 
 using MelvaNex;
 
+using MainRes = FensaTia.Localization.Res;
 namespace NorveVio;
 
 public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : DialogViewModel
@@ -985,13 +986,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
                     var dataTable = UtilExcel.ConvertToDataTable(dics);
                     UtilExcel.PagingExcelExport(filepath, "계량기_설치변경요청관리_설치취소",
-                    exportProperty: null,
-                    exportDataTable: dataTable,
-                    useAutoFilter: true,
-                    useFormat: false,
-                    mergeTitleHeaderCell: false,
-                    breakLineCharacters: ""
-                    );
+                    subTitle: null,
+                    table: dataTable);
                     progress?.Report($"{MainRes.common_Excel}: {MainRes.common_End}");
                 }, string.Empty, true);
             }
@@ -1071,8 +1067,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                     var dataTable = await UtilExcel.ConvertToDataTableAsync(dics);
                     await UtilExcel.AllRowExcelExport(dataTable,
                         filepath, "계량기_설치변경요청관리_설치취소",
-                        exportProperty: null,
-                        maxRowCound: 10000
+                        subTitle: null,
+                        sheetRow: 10000
                         );
 
                 }, string.Empty, true);
@@ -1251,9 +1247,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                         };
                         var queryResult = await MainVM.DataQueryMeterUnitInstallChangeByRequest(addMeterMaintenanceList,
                                                                                             IsAutoAuthSelected,
-                                                                                            JobCancelRequest,
-                                                                                            isAutoSending: true,
-                                                                                            useTotalQueryResult: true);
+                                                                                            JobCancelRequest);
                         var rst = queryResult.QueryResult;
                         if (rst.IsSuccess)
                         {
@@ -1357,9 +1351,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                         string? errorLog = null;
                         var queryResult = await MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList,
                                                                                     LanvoRix.ReqTaskStatus.승인,
-                                                                                    null,
-                                                                                    isAutoSending: true,
-                                                                                    useTotalQueryResult: true);
+                                                                                    null);
                         var rst = queryResult.QueryResult;
                         if (rst.IsSuccess)
                         {
@@ -1464,9 +1456,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                                 // by status. Only rejection passes a reason; approval passes null.
                                 var queryResult = await MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList,
                                                                                             LanvoRix.ReqTaskStatus.거절,
-                                                                                            reason,
-                                                                                            isAutoSending: true,
-                                                                                            useTotalQueryResult: true);
+                                                                                            reason);
                                 var rst = queryResult.QueryResult;
                                 if (rst.IsSuccess)
                                 {
@@ -1747,7 +1737,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
                         if (InstallChangeRequestListVM.PageQueryDelegateParameter is not null)
                         {
-                            oldPageQueryDelegateParameter = InstallChangeRequestListVM.PageQueryDelegateParameter!.Page;
+                            oldPageQueryDelegateParameter = InstallChangeRequestListVM.PageQueryDelegateParameter!.TargetPageIndex;
                         }
 
                         // Approve and reject are enabled only while the status filter is on

@@ -386,7 +386,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                         // The export uses 500 rows per page on its own, separate from the 100 rows
                         // per page used for the on-screen grid. Pages are numbered from 1 to match
                         // Enumerable.Range.
-                        var queryParam = new PaginationQueryItemViewModel<MeterUnitResistInOutManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, _currentPageIndex: 0, _currentPageNo: it, _itemCountPerPage: 500, _payload: QueryParameterVM)
+                        var queryParam = new PaginationQueryItemViewModel<MeterUnitResistInOutManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, currentPageIndex: 0, targetPageIndex: it, itemsPerPageCount: 500, payload: QueryParameterVM)
                         {
                             AsAsync = true
                         };
@@ -625,7 +625,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
         base.OnManualView(obj);
         // After the base behaviour, the manual is opened as a separate menu with ManualLinkUrl as
         // its parameter.
-        Overlay.RequestMenu(LanvoRix.MenuType.MANUAL_WEB, superMenuType: LanvoRix.MenuType.NONE, parameter: ManualLinkUrl);
+        Overlay.RequestMenu(LanvoRix.MenuType.MANUAL_WEB, fromMenu: LanvoRix.MenuType.NONE, loadParam: ManualLinkUrl);
     }
 
 
@@ -861,7 +861,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             {
                 IsBusy = false;
                 LogUtil.AddLog($"{LogStr}", LogType.ERROR);
-                Alert(Overlay, LogStr);
+                DialogManager.Alert(Overlay, LogStr);
             }
 
         }
@@ -893,7 +893,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                 if (queryParam.MeterUnitAssetType == MeterUnitAssetType.반출 && (queryParam.IsUseExportCnt is null || queryParam.IsUseExportCnt < queryParam.Cnt))
                 {
-                    Alert(Overlay, $"반출가능한 수량이 맞지 않습니다. \n반출가능한 수량: {queryParam.IsUseExportCnt}ea");
+                    DialogManager.Alert(Overlay, $"반출가능한 수량이 맞지 않습니다. \n반출가능한 수량: {queryParam.IsUseExportCnt}ea");
                     return;
                 }
 
@@ -911,7 +911,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                     RunResult result = dataResult.QueryResult;
                     if (result.IsSuccess)
                     {
-                        Alert(Overlay, $"{queryParam.MeterUnitAssetType} 처리되었습니다.");
+                        DialogManager.Alert(Overlay, $"{queryParam.MeterUnitAssetType} 처리되었습니다.");
 
                         // Fresh view models clear the entry fields after a successful submission.
                         // Only the release side then asks for its remaining count, because intake
@@ -940,7 +940,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        Alert(Overlay, errorLog);
+                        DialogManager.Alert(Overlay, errorLog);
 
                     }
                     else
@@ -974,7 +974,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             {
                 IsBusy = false;
                 LogUtil.AddLog($"{LogStr}", LogType.ERROR);
-                Alert(Overlay, LogStr);
+                DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex)
@@ -1036,7 +1036,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        Alert(Overlay, errorLog);
+                        DialogManager.Alert(Overlay, errorLog);
 
                     }
 
@@ -1065,7 +1065,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             {
                 IsBusy = false;
                 LogUtil.AddLog($"{LogStr}", LogType.ERROR);
-                Alert(Overlay, LogStr);
+                DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex)
@@ -1096,7 +1096,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                 if (queryParam.SelectedMeterUnitModelInfo == null || queryParam.SelectedCommonCodeByMeterUnitType == null || queryParam.SelectedMeterCaliberInfo == null)
                 {
-                    Alert(Overlay, "항목이 선택되지 않았습니다.");
+                    DialogManager.Alert(Overlay, "항목이 선택되지 않았습니다.");
                     return;
                 }
 
@@ -1159,7 +1159,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        Alert(Overlay, errorLog);
+                        DialogManager.Alert(Overlay, errorLog);
 
                     }
 
@@ -1188,7 +1188,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             {
                 IsBusy = false;
                 LogUtil.AddLog($"{LogStr}", LogType.ERROR);
-                Alert(Overlay, LogStr);
+                DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex)

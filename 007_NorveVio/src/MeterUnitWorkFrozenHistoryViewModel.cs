@@ -20,6 +20,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using static Grpc.Core.Metadata;
 
+using Res = FensaTia.Localization.Res;
+using Path = System.IO.Path;
 namespace NorveVio
 {
 	//계량기 작업 동파 이력
@@ -544,7 +546,7 @@ namespace NorveVio
 				
 				IsBusy = true;
 
-				DialogReturnType? excelExportType = DialogManager.ConfirmAlt(this.Overlay, myLocalization.app_ExcelExportTypeQuestion,
+				DialogReturnType? excelExportType = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
 				null, false, false, false, new List<string> { "현재", "전체", "취소" });
 
 				// Primary is the first button ("현재"), Auxiliary the second ("전체"). Any other
@@ -1049,7 +1051,7 @@ namespace NorveVio
 				var items = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
 				if (items.IsNullOrEmpty() == false)
 				{
-					listVM.LoadData(items, isFixedSelectedCheckOn: true);
+					listVM.LoadData(items, itemSelected: true);
 
 					// After loading, each VM item and its payload take the saved IsSelected value
 					// from the config with the matching column type.
@@ -1094,7 +1096,7 @@ namespace NorveVio
 
 			// The result of this call is not used. A row whose HistoryBySuyonggaMaintenance is
 			// null makes this line throw.
-			SuyonggaTotalInfoListVM.Items.Select(i => i.Payload.HistoryBySuyonggaMaintenance.BaseDateTime).AggregatedPrint(true, splitSeparator: $"\r\n", colCount: 1, rowHeader: "항목");
+			SuyonggaTotalInfoListVM.Items.Select(i => i.Payload.HistoryBySuyonggaMaintenance.BaseDateTime).AggregatedPrint(true, separator: $"\r\n", displayItemCount: 1, unit: "항목");
 		}
 
 		private async void ItemsLoaded(object? sender, EventArgs e)

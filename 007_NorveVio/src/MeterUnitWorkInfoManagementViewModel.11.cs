@@ -26,6 +26,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using static NorveVio.ViewModelMain;
+using Action = System.Action;
 
 namespace NorveVio
 {
@@ -111,18 +112,18 @@ namespace NorveVio
             }
 
             var isFileSizeShrinkDisabled = MainVM?.IsFileSizeShrinkDisabled ?? false;
-            AttatchedFilesVM = new FileItemsViewModel(fileItemPublicEnabled: false, 
-                                                      isFileAddEnabledOnEmptyList: true, 
-                                                      isScreenCaptureEnabled: false, 
-                                                      isExecuteWhiteFileOnFileAddEnabledWhenListEmpty: true,
+            AttatchedFilesVM = new FileItemsViewModel(false, 
+                                                      true, 
+                                                      false, 
+                                                      true,
                                                       maxFileItemCount, 
                                                       placeholders, 
                                                       mutability, 
-                                                      isAttachmentOnly: true,
+                                                      true,
                                                       (IEnumerable<FileInfoViewModel>)null,
-                                                      isSequentialUploadEnabled: true,
+                                                      true,
                                                       isFileSizeShrinkDisabled,
-                                                      parentItem: this)
+                                                      this)
             {
                 Title = title,
                 IsTitleVisible = false,
@@ -460,7 +461,7 @@ namespace NorveVio
                     }
 
                     progress?.Report(Res.common_End ?? string.Empty);
-                }, Res.common_OnQuery, isIgnoreInProgressOrEditWarning: true, isIgnoreEditWarnig: false);
+                }, Res.common_OnQuery);
 
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
@@ -489,8 +490,8 @@ namespace NorveVio
             };
             MapVM.InitiaizeVM();
             WeakEventManager<QuarelixMapViewModel, LatLonChangedEventArgs>.AddHandler(MapVM, nameof(QuarelixMapViewModel.MapClickPointChanged), MapClickPointChanged);
-            MapVM.MapFunctionInit(MapBaseFunction.CustomType1, MapLayerLegendType.NONE, isUseWebQuery: true);
-            MapVM.OnChangeDisplayItems();
+            MapVM.MapFunctionInit(MapBaseFunction.CustomType1, MapLayerLegendType.NONE);
+            MapVM.OnChangeDisplayItems(null);
         }
 
         /// <summary>

@@ -44,8 +44,8 @@ namespace NorveVio
             this.UserInfo = this.MainVM.AppConfig.UserInfo;
             
             this.ContentsVM.ContentsLabel = Res.common_Reason;
-            this.ContentsVM.ContentsMaxLength = LengthInfo._200;
-            this.ContentsVM.ContentsMinLength = LengthInfo._5;
+            this.ContentsVM.ContentsMaxLength = 200;
+            this.ContentsVM.ContentsMinLength = 5;
 
 
             // Dummy and "select all" placeholder entries from the shared filter are left out, so
@@ -331,7 +331,7 @@ namespace NorveVio
 
                         // This reads the field directly. The setter only starts this method when a
                         // project with a nonzero id is selected.
-                        var adqrLoadDataResult = await this.MainVM.DataQueryMeterUnitWorkRegistMngStatus(projectId: _selectedTargetProject.Payload.ProjectId);
+                        var adqrLoadDataResult = await this.MainVM.DataQueryMeterUnitWorkRegistMngStatus(projectID: _selectedTargetProject.Payload.ProjectId);
                         var arunresult = adqrLoadDataResult.QueryResult;
                         if (arunresult.IsSuccess)
                         {
@@ -341,7 +341,7 @@ namespace NorveVio
                                 //대상 업체 목록
                                 this.MeterJobStatusInfoPerCompanies = dto.MeterJobStatusInfoPerCompanies;
                                 //UI지연시간
-                                await Task.Delay(LengthInfo._100);
+                                await Task.Delay(100);
 
                                 if (!dto.MeterJobStatusInfoPerCompanies.IsNullOrEmpty())
                                 {
@@ -430,7 +430,7 @@ namespace NorveVio
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                         progress?.Report(Res.common_Begin);
 
-                        var adqrLoadDataResult = await this.MainVM.DataQueryMeterUnitWorkerManMngRegistStatus(projectCompanyMapId: this.SelectedProjectCompanyMapId);
+                        var adqrLoadDataResult = await this.MainVM.DataQueryMeterUnitWorkerManMngRegistStatus(projectcompanymapID: this.SelectedProjectCompanyMapId);
                         var arunresult = adqrLoadDataResult.QueryResult;
                         if (arunresult.IsSuccess)
                         {

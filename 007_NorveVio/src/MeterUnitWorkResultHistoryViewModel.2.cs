@@ -182,7 +182,7 @@ namespace NorveVio
                 this.IsBusy = true;
                 // The buttons map in order to Yes = current page, Ok = all pages, and anything
                 // else = cancel. Cancel matches neither branch and does nothing.
-                var okCancel = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, btnTexts: new List<string>() { "현재", "전체", "취소" });
+                var okCancel = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
                 if (okCancel == DialogReturnType.OK) //  현재 페이지
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("계량기작업결과이력_현재");
@@ -314,7 +314,7 @@ namespace NorveVio
                 }
 
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
             finally
             {
             }
@@ -344,7 +344,7 @@ namespace NorveVio
 
                 await QueryAsync(QueryParameterVM);
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
             finally
             {
             }
@@ -375,7 +375,7 @@ namespace NorveVio
                 ColumnSelectorVisible = !ColumnSelectorVisible;
                 _ = this.ColumnSelectorVM.DataGridColumnFilterListVM;
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
             finally
             {
             }
@@ -414,8 +414,14 @@ namespace NorveVio
 
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
-                        await this.OnApplyInterestSuyonggaBackground(new ActionInProgressSuyonggaResultViewModel(ActionType.RemoveBookMarkSuyongga,
-                            SuyonggaInfoListToBookmarkRemove, SuyonggaInfoListToBookmarkRemove.Count()), progress);
+                        // The removals are saved through the interest-group API (SetType.DELETE).
+                        var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
+                        if (result.QueryResult.IsSuccess == false)
+                        {
+                            errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
+                            BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
+                        }
                     }, Res.common_BookmarkSuyongga, true);
                     #endregion
                     return;
@@ -436,10 +442,10 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG, LogSrcType.PC);
                     // The combined list is handed to the bookmark menu, with this screen passed as
                     // the outer menu.
-                    MainVM.RequestMenu(MenuType.관심그룹, outerMenu: MenuType.계량기작업결과이력, newParameter: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.계량기작업결과이력, loadParam: bookmarkTargetItems);
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
             finally
             {
             }

@@ -121,7 +121,7 @@ namespace NorveVio
             {
                 // Any exception that reaches this point is only logged, so the command never
                 // throws out of the async void method.
-                LogUtil.AddLog(ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             { }
@@ -277,7 +277,7 @@ namespace NorveVio
                                     
                                     // The popup is hidden only after the navigation request
                                     // completes.
-                                    await overlay.RequestMenu(MenuType.계량기_작업정보, paramObj: queryParameter);
+                                    await overlay.RequestMenu(MenuType.계량기_작업정보, loadParam: queryParameter);
                                     ShowMeterUnitWorkInfoManagementPopUp = false; // 팝업 숨기기
                                 }
                                 else

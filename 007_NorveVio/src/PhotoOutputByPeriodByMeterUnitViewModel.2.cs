@@ -156,7 +156,7 @@ namespace NorveVio
             // The base handler runs first, and then the web help menu is requested with this
             // screen's manual link.
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, linkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         #endregion
 
@@ -183,7 +183,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog(ex);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
             }
         }
         #endregion
@@ -214,17 +214,18 @@ namespace NorveVio
                 // progress display and the method returns without opening the group popup.
                 if (HasOnlyRemoveItems)
                 {
-                    LanvoRix.LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LanvoRix.LogType.DEBUG);
+                    LanvoRix.LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logType: LanvoRix.LogType.DEBUG);
 
                     // The result of the removal is stored in errorLog, but this method never reads
                     // it afterwards.
                     await RunActionInProgressAsync(
-                        actionAsync: async (progress) =>
+                        asyncAction: async (progress) =>
                         {
                             // "즐겨찾기" 해제(DB에서 삭제)
-                            errorLog = await SetSuyonggaOnBookmark(onBookmark: false);
+                            var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
+                            errorLog = result.QueryResult.IsSuccess ? null : new Exception(result.ErrorLog);
                         },
-                        actionDescText: FensaTia.Localization.Res.common_BookmarkSuyongga
+                        message: FensaTia.Localization.Res.common_BookmarkSuyongga
                     );
                     return;
                 }
@@ -242,15 +243,15 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
 
-                    LanvoRix.LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LanvoRix.LogType.DEBUG);
+                    LanvoRix.LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logType: LanvoRix.LogType.DEBUG);
 
                     // 관심수용가 검색 팝업 제공
-                    MainVM.RequestMenu(MenuType.관심그룹, menuSource: MenuType.사진저장_기간별_계량기, parameter: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.사진저장_기간별_계량기, loadParam: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog(ex);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
             }
         }
         #endregion
@@ -290,12 +291,12 @@ namespace NorveVio
                     {
                         // The toasts are fire-and-forget, so the method returns without waiting
                         // for them to close.
-                        _ = Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
                     if(SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        _ = Overlay.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
+                        Overlay.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                         return;
                     }
 
@@ -306,11 +307,11 @@ namespace NorveVio
                     // that no memo is registered.
                     if(dummy.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, parameter: dummy);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: dummy);
                     }
                     else
                     {
-                        _ = Overlay.ToastAsync("등록된 메모가 없습니다!");
+                        Overlay.ToastAsync("등록된 메모가 없습니다!");
                     }
                 }
                 else
@@ -321,22 +322,22 @@ namespace NorveVio
                     {
                         if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                         {
-                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, parameter: item);
+                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
                         }
                         else
                         {
-                            _ = Overlay.ToastAsync("등록된 메모가 없습니다!");
+                            Overlay.ToastAsync("등록된 메모가 없습니다!");
                         }
                     }
                     else
                     {
-                        _ = Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     }
                 }
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog(ex);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
             }
         }
         #endregion

@@ -40,7 +40,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, callerName : nameof(OnExcelExport));
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, caller : nameof(OnExcelExport));
 
                 // dics is a shared field, reset on every export so rows from an earlier export are
                 // not written again; both the "current" and "all" branches append to it from
@@ -65,7 +65,7 @@ namespace NorveVio
                     await this.RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, callerName : nameof(OnExcelExport));
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, caller : nameof(OnExcelExport));
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
@@ -105,7 +105,7 @@ namespace NorveVio
                         UtilExcel.PagingExcelExport(filepath, "기간별사진저장", searchDicList, dt);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
-                    }, progressShowEnable: true);
+                    });
                 }
                 else if (result.Value == DialogReturnType.APPLY)
                 {
@@ -118,7 +118,7 @@ namespace NorveVio
                     await this.Overlay.RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, callerName : nameof(OnExcelExport));
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, caller : nameof(OnExcelExport));
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -148,7 +148,7 @@ namespace NorveVio
 
                                 var result = fillterResult.ResultData.Items;
 
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR, callerName : nameof(OnExcelExport));
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR, caller : nameof(OnExcelExport));
 
                                 //조회된 결과를 하여 엑셀 출력용 데이터 변환
                                 if (!result.IsNullOrEmpty())
@@ -184,14 +184,14 @@ namespace NorveVio
                         await Task.Delay(10);
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "기간별사진저장");
 
-                    }, progressShowEnable: true);
+                    });
                 }
             }
             catch (Exception ex)
             {
                 // Every failure in the export, including save and conversion errors, is only
                 // logged, so the user gets no message here.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, callerName : nameof(OnExcelExport));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, caller : nameof(OnExcelExport));
             }
         }
         #endregion
@@ -211,7 +211,7 @@ namespace NorveVio
                 if (!CanQuery(obj))
                 { return; }
 
-                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, callerName : nameof(OnQuery));
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, caller : nameof(OnQuery));
 
                 // Company-role users must have both a project and a company mapping chosen; a zero
                 // id in either stops the query silently.
@@ -224,7 +224,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, callerName : nameof(OnQuery));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, caller : nameof(OnQuery));
             }
         }
 
@@ -257,7 +257,7 @@ namespace NorveVio
                 if (!this.CanPhotoView(obj))
                 { return; }
 
-                LogUtil.AddLog($"사진보기: obj={obj}", LogType.INFO, callerName : nameof(OnPhotoView));
+                LogUtil.AddLog($"사진보기: obj={obj}", LogType.INFO, caller : nameof(OnPhotoView));
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedItems)
                 {
@@ -371,7 +371,7 @@ namespace NorveVio
 
                         bool isFileSizeShrinkDisabled = this.MainVM?.IsFileSizeShrinkDisabled ?? false;
 
-                        var filevm = new FileItemsViewerOnPhotoOutputByPeriodByMeterUnitViewModel(false, false, false, true, 5, null, null, true, fileSizeShrinkDisable: isFileSizeShrinkDisabled, parentMenuPageViewModel: this)
+                        var filevm = new FileItemsViewerOnPhotoOutputByPeriodByMeterUnitViewModel(false, false, false, true, 5, null, null, true, isFileSizeShrinkDisabled: isFileSizeShrinkDisabled, parent: this)
                         {
                             TitleText = "이미지보기",
                             Title = "",
@@ -413,12 +413,12 @@ namespace NorveVio
                         // The viewer opens modally, with the full grid list and the chosen row
                         // passed along so it can show that meter's context.
                         await this.Overlay.RequestMenu(
-                            menuType: MenuType.사진저장_기간별_계량기_사진보기,
-                            forceUseCustomMenuBindingNameOrIndex: filevm,
-                            openAsModeless: false,
-                            fromViewModelContext: MenuType.NONE,
-                            DestroySymbolObj: vvm,
-                            testCaller: nameof(OnPhotoView));
+                            targetMenu: MenuType.사진저장_기간별_계량기_사진보기,
+                            targetViewModel: filevm,
+                            asDialog: true,
+                            fromMenu: MenuType.NONE,
+                            loadParam: vvm,
+                            caller: nameof(OnPhotoView));
                     }
                     else
                     {
@@ -434,7 +434,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, callerName : nameof(OnPhotoView));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, caller : nameof(OnPhotoView));
             }
         }
         // 기간별사진저장 : 사진저장

@@ -27,6 +27,7 @@ using System.Windows.Threading;
 using System.Windows.Xps.Packaging;
 using System.Reflection.Metadata;
 using Grpc.Core;
+using Path = System.IO.Path;
 
 
 namespace NorveVio;
@@ -101,7 +102,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
 
 
             // 질문 처리 - 선택, 전체, 취소
-            var ret = DialogManager.ConfirmAlt(Overlay, query, choiceTexts: ["선택", "전체", "취소"]);
+            var ret = DialogManager.ConfirmAlt(Overlay, query, altButtonTextList: ["선택", "전체", "취소"]);
             if (ret is DialogReturnType.YES)
             {
                 selectType = true;
@@ -113,7 +114,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                     // 선택한 게 없는지 확인
                     if (targetList.IsNullOrEmpty())
                     {
-                        _ = Overlay.ToastAsync(Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(Res.common_NoSelectedItems);
                         return;
                     }
 
@@ -123,7 +124,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                 else
                 {
                     // 형변환 안되면 그냥 나옴
-                    _ = Overlay.ToastAsync(Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
             }
@@ -159,7 +160,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                     // 선택한 게 없는지 확인
                     if (newList.IsNullOrEmpty())
                     {
-                        _ = Overlay.ToastAsync(Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(Res.common_NoSelectedItems);
                         return;
                     }
 
@@ -169,7 +170,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                 else
                 {
                     // 없으면 그대로 나감
-                    _ = Overlay.ToastAsync(Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
             }
@@ -199,7 +200,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                 }
                 else
                 {
-                    _ = Overlay.ToastAsync($"유효하지 않은 계량기 유지관리이력 정보가 있습니다!", NotiLevel.IMPORTANT);
+                    Overlay.ToastAsync($"유효하지 않은 계량기 유지관리이력 정보가 있습니다!", NotiLevel.IMPORTANT);
 
                     // 유효한 것만 뽑아옴
                     targetSuyonggaValidList = targetSuyonggaList.Where(i => i.HistoryByMeterUnitMaintenance is not null);
@@ -223,7 +224,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                 var distinctNewList = targetSuyonggaValidList.Select(i => i.SuyonggaInfo!.SuyPkMain).Distinct();
                 if (newDistinctList.Count() != distinctNewList.Count())
                 {
-                    _ = Overlay.ToastAsync($"중복 수용가가 존재함!");
+                    Overlay.ToastAsync($"중복 수용가가 존재함!");
                 }
 
                 // The key list keeps duplicates, so a batch sent to the photo query can contain
@@ -241,7 +242,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                 var distinctMaintenanceKeyList = targetSuyonggaValidList.Select(i => i.HistoryBySuyonggaMaintenance!.MaintenanceKey).Distinct();
                 if (maintenanceKeyList.Count() != distinctMaintenanceKeyList.Count())
                 {
-                    _ = Overlay.ToastAsync($"중복 MaintenanceKey가 존재함!");
+                    Overlay.ToastAsync($"중복 MaintenanceKey가 존재함!");
                 }
 
 
@@ -408,7 +409,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                         #region 조회 정보 파일  준비
 
                         // 메서드 호출 개수(MaintenanceKeyList의 전체 개수 / 10)
-                        var splitMkeyslist = Util.SplitList<string>(maintenanceKeyList.ToList(), 10);
+                        var splitMkeyslist = Util.SplitList<string>(maintenanceKeyList.ToList(), 10).ToList();
                         // Keys are sent in batches of 10. For example, 23 keys give 3 calls with
                         // 10, 10 and 3 keys.
                         var splitlistCount = splitMkeyslist.Count;
@@ -453,7 +454,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                 else if (newAttatchedFileList.Any() == false)
                                 {
                                     // 최종적으로 하나라도 결과가 있어야 함
-                                    _ = Overlay.ToastAsync($"사진 조회 결과 없음 @ 현재:{index:N0}/전체:{splitlistCount:N0}!");
+                                    Overlay.ToastAsync($"사진 조회 결과 없음 @ 현재:{index:N0}/전체:{splitlistCount:N0}!");
                                 }
                                 else
                                 {
@@ -497,7 +498,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                 else if (newAttatchedFileList.Any() == false)
                                 {
                                     // 최종적으로 하나라도 결과가 있어야 함
-                                    _ = Overlay.ToastAsync($"사진 조회 결과 없음 @ 현재:{index:N0}/전체:{splitlistCount:N0}!");
+                                    Overlay.ToastAsync($"사진 조회 결과 없음 @ 현재:{index:N0}/전체:{splitlistCount:N0}!");
                                 }
                                 else
                                 {
@@ -568,7 +569,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                 default:
                                     w = $"유효하지 않은 관리타입({mngType})";
                                     LogUtil.AddLog(w, LogType.WARN);
-                                    _ = Overlay.ToastAsync(w);
+                                    Overlay.ToastAsync(w);
                                     continue;
                             }
 
@@ -601,7 +602,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                             {
                                 w = $"목록(photoOutputListItemList)에 관리타입({mngType})이 존재하지 않습니다!";
                                 LogUtil.AddLog(w, LogType.ERROR);
-                                _ = Overlay.ToastAsync(w);
+                                Overlay.ToastAsync(w);
                                 continue;
                             }
 
@@ -624,7 +625,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                 {
                                     w = $"목록(photoOutputListItemByTypeList)에 ({suyPkMain},{maintenanceKey}) 항목이 존재하지 않습니다!";
                                     LogUtil.AddLog(w, LogType.ERROR);
-                                    _ = Overlay.ToastAsync(w);
+                                    Overlay.ToastAsync(w);
                                     continue;
                                 }
 
@@ -789,8 +790,8 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                             // CancellationToken.None means the progress dialog cannot interrupt
                             // this read.
                             var aRawTemplate = await System.IO.File.ReadAllTextAsync(fileP, token);
-                            pageHeader = GetHtmlContent_Header(aRawTemplate); // html 시작부분
-                            css = GetHtmlContent_Middle(aRawTemplate); // css 부분
+                            pageHeader = ExtractHtmlHead(aRawTemplate); // html 시작부분
+                            css = ExtractPaperTemplate(aRawTemplate); // 페이지(반복) 템플릿 부분
 
                             // 스트리밍으로 한 번만 쓰고 바로 닫기
                             await using var fs = new FileStream(
@@ -812,7 +813,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                             // photos failed or were missing.
                             foreach (var item in photoOutputListItemByTypeList)
                             {
-                                body = GetHtmlContent_Body(css, item);
+                                body = BuildPageHtml(css, item);
                                 pageSb.Append(body);
                             }
 

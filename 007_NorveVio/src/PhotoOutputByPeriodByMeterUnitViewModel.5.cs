@@ -39,7 +39,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"사진저장: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"사진저장: obj={obj}", logType: LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {
@@ -54,9 +54,7 @@ namespace NorveVio
 
                     var strMsg = $"{FensaTia.Localization.Res.common_SaveAsk} ({count}항목)\r\n- 저장경로 ({fileSaveFolderPath})";
                     var result = DialogManager.Confirm(Overlay, strMsg,
-                                                                isUseYesNo: false,
-                                                                isUseCancelButton: false,
-                                                                isMarkupText: false,
+                                                                useOkCancelResult: true,
                                                                 iconType: MessageBoxIconType.INFO);
                     // Both Yes and OK count as consent because the dialog is shown with OK-style
                     // buttons rather than Yes/No.
@@ -67,7 +65,7 @@ namespace NorveVio
                         var maintenanceKeyList = suyonggaList.Select(i => i.HistoryBySuyonggaMaintenance.MaintenanceKey);
                         if (maintenanceKeyList.IsNullOrEmpty())
                         {
-                            Overlay.ToastAsync(strMsg: "유효한 유지관리 키가 없습니다!");
+                            Overlay.ToastAsync(message: "유효한 유지관리 키가 없습니다!");
                             return;
                         }
 
@@ -80,7 +78,7 @@ namespace NorveVio
                             AttatchedFilesVM.FileRawDataList.AddRange(AttatchedFileList);
                             if (AttatchedFileList.IsNullOrEmpty())
                             {
-                                DialogManager.Alert(Overlay, strMsg: "조회결과 사진이 없습니다!");
+                                DialogManager.Alert(Overlay, message: "조회결과 사진이 없습니다!");
                                 return;
                             }
 
@@ -99,7 +97,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion
@@ -126,7 +124,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"전체사진저장: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"전체사진저장: obj={obj}", logType: LogType.INFO);
 
                 if (!SuyonggaTotalInfoListVM.Items.IsNullOrEmpty())
                 {
@@ -163,7 +161,7 @@ namespace NorveVio
                     var noSuyonggaInfo = suyonggaTotalInfoList.Where(i => i.SuyonggaInfo is null || string.IsNullOrWhiteSpace(i.SuyonggaInfo.SuyPkMain));
                     if (!noSuyonggaInfo.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"수용가정보 오류 항목 존재{noSuyonggaInfo.Count():N0}!", notiLevel: NotiLevel.IMPORTANT);
+                        Overlay.ToastAsync($"수용가정보 오류 항목 존재{noSuyonggaInfo.Count():N0}!", level: NotiLevel.IMPORTANT);
                     }
 
                     // Rows whose maintenance key is blank are reported here, yet the filter below
@@ -172,7 +170,7 @@ namespace NorveVio
                     var noHistoryBySuyonggaMaintenance = suyonggaTotalInfoList.Where(i => i.HistoryBySuyonggaMaintenance is null || string.IsNullOrWhiteSpace(i.HistoryBySuyonggaMaintenance.MaintenanceKey));
                     if (!noHistoryBySuyonggaMaintenance.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"유지관리이력 오류 항목 존재{noHistoryBySuyonggaMaintenance.Count():N0}!", notiLevel: NotiLevel.IMPORTANT);
+                        Overlay.ToastAsync($"유지관리이력 오류 항목 존재{noHistoryBySuyonggaMaintenance.Count():N0}!", level: NotiLevel.IMPORTANT);
                     }
 
                     // Rows with a null customer or null history are removed so the key selection
@@ -180,7 +178,7 @@ namespace NorveVio
                     var filteredSuyonggaList = suyonggaTotalInfoList.Where(i => i.SuyonggaInfo is not null && i.HistoryBySuyonggaMaintenance is not null);
                     if (filteredSuyonggaList.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"유효한 수용가정보가 없습니다!", notiLevel: NotiLevel.URGENT);
+                        Overlay.ToastAsync($"유효한 수용가정보가 없습니다!", level: NotiLevel.URGENT);
                         return;
                     }
 
@@ -196,16 +194,14 @@ namespace NorveVio
 
                     var strMsg = $"{FensaTia.Localization.Res.common_SaveAsk} ({count}항목)\r\n- 저장경로 ({fileSaveFolderPath})";
                     var result = DialogManager.Confirm(Overlay, strMsg,
-                                                                isUseYesNo: false,
-                                                                isUseCancelButton: false,
-                                                                isMarkupText: false,
+                                                                useOkCancelResult: true,
                                                                 iconType: MessageBoxIconType.INFO);
                     if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                     {
                         var maintenanceKeyList = suyonggaList.Select(i => i.HistoryBySuyonggaMaintenance.MaintenanceKey);
                         if (maintenanceKeyList.IsNullOrEmpty())
                         {
-                            Overlay.ToastAsync(strMsg: "유효한 유지관리 키가 없습니다!");
+                            Overlay.ToastAsync(message: "유효한 유지관리 키가 없습니다!");
                             return;
                         }
 
@@ -221,7 +217,7 @@ namespace NorveVio
 
                             // Keys are queried ten at a time; for 25 keys that is three calls of
                             // 10, 10 and 5, and the progress text shows 1/3, 2/3, 3/3.
-                            var splitlist = Util.SplitList(maintenanceKeyList.ToList(), 10);
+                            var splitlist = Util.SplitList(maintenanceKeyList.ToList(), 10).ToList();
                             foreach (var list in splitlist)
                             {
                                 // IndexOf searches the list of chunks each pass, so the shown
@@ -238,7 +234,7 @@ namespace NorveVio
 
                         if (AttatchedFileList.IsNullOrEmpty())
                         {
-                            DialogManager.Alert(Overlay, strMsg: "조회결과 사진이 없습니다!");
+                            DialogManager.Alert(Overlay, message: "조회결과 사진이 없습니다!");
                             return;
                         }
 
@@ -252,7 +248,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
             finally
             {
@@ -282,7 +278,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"수용가별이력: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"수용가별이력: obj={obj}", logType: LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {
@@ -310,7 +306,7 @@ namespace NorveVio
                     // are passed as given.
                     param.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12, true) { StartDate = extraInfoDeliveryQFVM.StartDate, EndDate = extraInfoDeliveryQFVM.EndDate };
 
-                    await Overlay.RequestMenu(menu: MenuType.수용가별종합정보, loadParam: param);
+                    await Overlay.RequestMenu(targetMenu: MenuType.수용가별종합정보, loadParam: param);
 
                     return;
                 }
@@ -319,7 +315,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion
@@ -343,7 +339,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"유지관리상세보기: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"유지관리상세보기: obj={obj}", logType: LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {
@@ -373,17 +369,17 @@ namespace NorveVio
                         if (mngType == MngType.AS요청 || mngType == MngType.AS승인 || mngType == MngType.AS거절 || mngType == MngType.AS처리 || mngType == MngType.AS이력)
                         {
                             var param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null) { TargetSuyonggaInfoList = suyonggaList, TargetSuyonggaInfo = suyonggaInfo, MaintenanceKey = maintenanceKey, };
-                            await Overlay.RequestMenu(menu: MenuType.AS요청게시판_상세, loadParam: param);
+                            await Overlay.RequestMenu(targetMenu: MenuType.AS요청게시판_상세, loadParam: param);
                         }
                         else
                         {
                             var param = new DetailViewMaintenanceBoardItemQueryParameterDtoViewModel(null) { SuyonggaTotalInfo = suyonggaInfo, MaintenanceKey = maintenanceKey, MngType = mngType };
-                            await Overlay.RequestMenu(menu: MenuType.유지관리게시판_상세보기, loadParam: param);
+                            await Overlay.RequestMenu(targetMenu: MenuType.유지관리게시판_상세보기, loadParam: param);
                         }
                     }
                     else
                     {
-                        DialogManager.Alert(Overlay, strMsg: "수용가 변경 이력 정보가 없습니다!: HistoryBySuyonggaMaintenance");
+                        DialogManager.Alert(Overlay, message: "수용가 변경 이력 정보가 없습니다!: HistoryBySuyonggaMaintenance");
                     }
 
                     return;
@@ -393,7 +389,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion
@@ -421,7 +417,7 @@ namespace NorveVio
             //한꺼번에 변경 요청건
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", type: LogType.INFO);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", logType: LogType.INFO);
 
                 // Only reload requests that list the maintenance board trigger a reload; other
                 // targets are ignored.
@@ -434,7 +430,7 @@ namespace NorveVio
             //수용가선택VM에서 수용가 선택시 수신
             MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", type: LogType.INFO);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", logType: LogType.INFO);
 
                 if (message is not null)
                 {

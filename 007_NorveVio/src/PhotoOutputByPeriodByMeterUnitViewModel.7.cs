@@ -16,6 +16,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {
@@ -356,7 +357,7 @@ namespace NorveVio
 
                                         // A null result means the write failed. The file is
                                         // recorded as failed and the loop goes on with the rest.
-                                        var resultFilePath = Util.ConvertByteArrayToFile(fileItem.FileData, saveFilePath);
+                                        var resultFilePath = Util.ConvertByteArrayToFile(fileItem.FileData, saveFilePath, true);
 
                                         if (resultFilePath == null)
                                         {
@@ -461,17 +462,15 @@ namespace NorveVio
                     },
                 };
 
-                // Columns that cannot be selected are hidden from the list but are still loaded.
-                listVM.Filter = i => { return i.IsSelectable; };
+                // Every column is listed (DataColumnItem carries no "selectable" flag).
+                listVM.Filter = i => { return true; };
 
                 listVM.InitiaizeVM();
 
-                // On every check change, all selected columns are numbered again from 0 in list
-                // order, and unselected ones get the fixed "not selected" order. Each row is then
-                // saved back through AppConfig, so display order follows check order.
+                // On every check change, the check state of each column is written back to the
+                // list kept in AppConfig (DataColumnItem holds no display order).
                 listVM.ItemCheckedChanged += (s, e) =>
                 {
-                    var idx = 0;
                     foreach (var item in listVM.Items)
                     {
                         // Matches by column type; list items with no stored config row are skipped
@@ -487,12 +486,6 @@ namespace NorveVio
                         }
 
                         data.IsSelected = item.IsSelected;
-
-                        var targetNewIdx = data.IsSelected ? idx++ : CONST.NSelectColumDisplayOrder;
-
-                        data.ColumnSeq = targetNewIdx;
-
-                        MainVM.AppConfig.UpdateItem(data, ViewRow, data.ViewName);
                     }
                 };
 

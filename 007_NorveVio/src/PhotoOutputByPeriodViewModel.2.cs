@@ -47,7 +47,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
 
         // The manual opens in a web popup pointed at this screen's manual link, after the base
         // handling runs.
-        Overlay.RequestMenu(MenuType.MANUAL_WEB, listParam: ManualLinkUrl, methodCallerName: nameof(OnManualView));
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl, caller: nameof(OnManualView));
     }
     #endregion
 
@@ -117,31 +117,15 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                 {
                     #region Async
 
-                    var items = SuyonggaInfoListToBookmarkRemove.Select(x => x.SuyonggaInfo);
-
-                    foreach (var item in items)
+                    // The removals are saved through the program's interest-group API (SetType.DELETE),
+                    // as the other screens do; a failure throws and is logged by the caller.
+                    var bookMarkInfoDeleteResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
+                    if (bookMarkInfoDeleteResult.QueryResult.IsSuccess == false)
                     {
-                        string bookMarkName = string.Empty;
+                        LogUtil.AddLog($"BookmarkInfoDeleteResult: Failed! / IsSuccess = {bookMarkInfoDeleteResult.QueryResult.IsSuccess} / Reason = {bookMarkInfoDeleteResult.QueryResult.Reason}");
 
-                        // Items without bookmark info are skipped, as there is nothing to delete
-                        // on the server.
-                        if (item.BookmarkInfo is not null)
-                        {
-                            bookMarkName = item.BookmarkInfo.BookmarkName;
-                            progress?.Report($"Target {bookMarkName} bookmark DeleteAsync...");
-                            Task<DataQueryResult<bool>> bookmarkInfoDeleteResult = ViewModelMain.SessionBookmarkInfoDeleteAsync(item.BookmarkInfo);
-
-                            var bookMarkInfoDeleteResult = await bookmarkInfoDeleteResult;
-                            // The first failed delete throws, which ends the loop; bookmarks
-                            // deleted before it stay deleted.
-                            if (bookMarkInfoDeleteResult.QueryResult.Type != QueryResultType.Success)
-                            {
-                                LogUtil.AddLog($"BookmarkInfoDeleteResult: Failed! / IsSuccess = {bookMarkInfoDeleteResult.QueryResult.IsSuccess} / Type = {bookMarkInfoDeleteResult.QueryResult.Type} / Message = {bookMarkInfoDeleteResult.QueryResult.Message}");
-
-                                errorLog = new GrpcResultException(bookMarkName + " 북마크에 속한 수용가 삭제중 에러가 발생했습니다.");
-                                throw errorLog;
-                            }
-                        }
+                        errorLog = new Exception("북마크에 속한 수용가 삭제중 에러가 발생했습니다.");
+                        throw errorLog;
                     }
                     #endregion
                 }, Res.common_BookmarkSuyongga, true, false, false, true);
@@ -162,7 +146,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
 
                 LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
-                MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.준공사진저장_기간별, listParam: bookmarkTargetItems, methodCallerName: nameof(OnApplyInterestSuyongga));
+                MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.준공사진저장_기간별, loadParam: bookmarkTargetItems, caller: nameof(OnApplyInterestSuyongga));
             }
         }
         catch (Exception ex)
@@ -224,7 +208,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                 // says there is none.
                 if (target.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, listParam: target);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: target);
                 }
                 else
                 {
@@ -241,7 +225,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
             {
                 if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, listParam: item);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
                 }
                 else
                 {
@@ -290,8 +274,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
             dics = new List<Dictionary<string, string>>();
 
             //전체 | 현재 
-            var isResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, SelectCancel: false, isAutoClose: false
-                    , selectionTexts: ["현재", "전체", "취소"]);
+            var isResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, altButtonTextList: ["현재", "전체", "취소"]);
 
             // The dialog offers "current", "all" and "cancel"; SelectOne is "current" (the rows
             // already loaded) and SelectThree is "all" (every page fetched again from the server).

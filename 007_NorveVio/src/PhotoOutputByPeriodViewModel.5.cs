@@ -17,6 +17,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Threading.Tasks;
+using Path = System.IO.Path;
 
 
 namespace NorveVio
@@ -100,7 +101,7 @@ namespace NorveVio
             int targetFileCount = attatchedFileList.Count();
             // The flags and the fail list are changed inside the background task. They are read
             // only after this await returns, when that work has finished.
-            await RunActionInProgressAsync(action: async (progress) =>
+            await RunActionInProgressAsync(asyncAction: async (progress) =>
             {
                 LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
@@ -337,7 +338,7 @@ namespace NorveVio
                                         // A null result from the conversion counts as a failed
                                         // save. The loop then moves on to the next file instead of
                                         // stopping.
-                                        if (fileItem.FileData.ConvertByteArrayToFile(saveFilePath) == null)
+                                        if (Util.ConvertByteArrayToFile(fileItem.FileData, saveFilePath, true) == null)
                                         {
                                             isAllFileSaved = false;
                                             saveFailList.Add($"{fileItem}");
@@ -376,7 +377,7 @@ namespace NorveVio
 
                 progress?.Report(Res.common_End ?? "");
 
-            }, processName: Res.common_FileSave);
+            }, message: Res.common_FileSave);
 
 
             LogStr = $"파일저장이 완료되었습니다!";
@@ -445,11 +446,11 @@ namespace NorveVio
                     GetItemDisplayNameDelegate = item => item.ColumnName,
                     GetItemCategoryDelegate = item => item.ColumnGroup,
                 };
-                // The district column is hidden from the filter list when the district search
-                // value is the "no total" entry.
+                // The district column is hidden from the filter list when the site has no
+                // district list.
                 listVM.Filter = item =>
                 {
-                    if (MainVM.SiGunGuSearchValue == Res.common_NoTotal)
+                    if (MainVM.HasSiGunGuList == false)
                     {
                         if (item.ColumnType == DataColumnType.시군구)
                             return false; // 표시하지 않음
@@ -467,9 +468,10 @@ namespace NorveVio
                     //원본 적용 추가
                     foreach (var item in this.MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
                     {
-                        if (e.CheckedItems.Any(i => i.Payload.ColumnType == item.ColumnType))
+                        var changedItem = e.Items.FirstOrDefault(i => i.Payload.ColumnType == item.ColumnType);
+                        if (changedItem != null)
                         {
-                            item.IsSelected = e.IsChecked;
+                            item.IsSelected = changedItem.IsSelected;
                         }
                     }
                 };
@@ -480,7 +482,7 @@ namespace NorveVio
                 {
                     // Loading with notifications off avoids firing change handlers while the
                     // initial check states are copied in.
-                    listVM.LoadData(items, isNotification: false, isNotifyLog: false);
+                    listVM.LoadData(items);
                     foreach (var item in listVM.Items)
                     {
                         foreach (var item1 in items)

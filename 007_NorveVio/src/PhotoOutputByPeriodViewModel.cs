@@ -110,16 +110,10 @@ namespace NorveVio
             ColumnSelectorVM = new ColumnSelectorViewModel(this) { DataGridColumnFilterListVM = DataGridColumnFilterListVM };
 
             // The photo viewer here is download-only. Deletion and editing are off, while checking
-            // files and downloading them are on. The file count is unconstrained, photo memos are
-            // shown, and at most 5 hash tags are allowed.
+            // files and downloading them are on.
             AttatchedFilesVM = new FileItemsViewModel(
-                constrainFileCount: false,
-                allowFileEdit: false,
-                useHelp: false,
-                usePhotoMemo: true,
-                maxHashTagCount: 5,
-                shrinkEnabled: MainVM?.IsFileSizeShrinkDisabled ?? false,
-                parentViewModel: this)
+                isFileSizeShrinkDisabled: MainVM?.IsFileSizeShrinkDisabled ?? false,
+                parent: this)
             {
                 TitleText = "이미지보기",
                 Title = "",
@@ -129,8 +123,8 @@ namespace NorveVio
                 IsFileDownloadEnabled = true,
                 IsFileCheckAllEnabled = true,
                 IsFileCheckEnabled = true,
-                OkContents = Localization.Res.common_Download,
-                CancelContents = Localization.Res.common_Exit,
+                OkContents = FensaTia.Localization.Res.common_Download,
+                CancelContents = FensaTia.Localization.Res.common_Exit,
             };
             // The viewer starts with no raw file data. Photos are supplied later per selected
             // customer.

@@ -168,7 +168,7 @@ namespace NorveVio
                     UtilExcel.PagingExcelExport(filepath, "계량기사업정보관리", null, dataTable);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
-                }, addDefaultLog: true);
+                });
             }
             catch (Exception ex)
             {
@@ -263,7 +263,7 @@ namespace NorveVio
                             // 사업정보
                             ProjectInfo = projectInfo;
                             // 제조업체별 공급  조회
-                            ProjectStatusDetailByCompanyListVM.LoadData(projectCompayInfoList, refreshData: true);
+                            ProjectStatusDetailByCompanyListVM.LoadData(projectCompayInfoList);
                         }
                         else
                         {
@@ -294,7 +294,7 @@ namespace NorveVio
                     }
 
                     progress?.Report($"{Res.common_End}");
-                }, Res.common_OnQuery, addDefaultLog: true);
+                }, Res.common_OnQuery);
 
                 // The alert appears only after the progress overlay has finished, and only when
                 // some error text was collected.

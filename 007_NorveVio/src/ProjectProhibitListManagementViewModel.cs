@@ -25,6 +25,8 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Input;
 using BaseItemsControl = DorleZo.ItemsControlViewModel<NorveVio.ProjectProhibitListManagementQueryParameterDtoViewModel, NorveVio.SuyonggaTotalInfoDtoViewModel>;
+using Res = FensaTia.Localization.Res;
+using Path = System.IO.Path;
 namespace NorveVio
 {
     /// <summary>
@@ -107,7 +109,7 @@ namespace NorveVio
                 DataGridColumnFilterListVM = DataGridColumnFilterListVM,
             };
             var filesize = MainVM?.IsFileSizeShrinkDisabled ?? false;
-            AttatchedFilesVM = new FileItemsViewModel(false, false, false, true, maxFileItemsCount: 5, usedLockedFileNameDisplays: null, usedFileNameVisiblility: null, useColMetaDataCustomTitle: true, usedFilesFilter: null, processRequestConfirmationEnabled: false, isFileSizeShrinkDisabled: filesize, parentViewModel: this)
+            AttatchedFilesVM = new FileItemsViewModel(false, false, false, true,  5,  null,  null,  true,  null,  false,  filesize,  this)
             {
                 TitleText = "이미지보기",
                 Title = "",
@@ -475,7 +477,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, updateUI: false, targetItem: ManualLinkUrl); // 메뉴변경은 꼭 RunActionInProgressAsync 바깥에서
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl); // 메뉴변경은 꼭 RunActionInProgressAsync 바깥에서
         }
         /// <summary>
         /// 열선택 RelayCommand Can 핸들러
@@ -566,7 +568,7 @@ namespace NorveVio
                         }
 
                         progress?.Report($"{Res.common_Delete}: {Res.common_End}");
-                    }, Res.common_BookmarkSuyongga, updateUI: true);
+                    }, Res.common_BookmarkSuyongga);
                 }
                 else
                 {
@@ -637,7 +639,7 @@ namespace NorveVio
                     // toast says no memo is registered.
                     if (selectedVM.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, updateUI: false, targetItem: selectedVM);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: selectedVM);
                     }
                     else
                     {
@@ -648,7 +650,7 @@ namespace NorveVio
                 {
                     if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, updateUI: false, targetItem: item);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
                     }
                     else
                     {
@@ -738,7 +740,7 @@ namespace NorveVio
                         m_parms.Add("조회기간", QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") + "-" + QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd"));
                         UtilExcel.PagingExcelExport(filepath, "원격사업_지정금지_목록관리", m_parms, dt);
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
-                    }, "", updateUI: true);
+                    }, "");
                 }
                 else if (answer.Value == DialogReturnType.APPLY)
                 {
@@ -796,7 +798,7 @@ namespace NorveVio
                         await Task.Delay(10);
                         // 10000 is passed as the last argument to the full-row export.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "원격사업 지정금지 목록관리", null, 10000);
-                    }, "", updateUI: true);
+                    }, "");
                 }
             }
             catch (Exception ex)
@@ -826,7 +828,7 @@ namespace NorveVio
                     return;
                 }
                 LogUtil.AddLog($"조회: obj={obj}");
-                string skinCompanyRole = UserInfo.AsCompanyRole;
+                var skinCompanyRole = UserInfo.AsCompanyRole;
                 await QueryAsync(QueryParameterVM);
             }
             catch (Exception ex)
@@ -864,7 +866,7 @@ namespace NorveVio
                 var items = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
                 if (items != null)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, updateUI: false, targetItem: items);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: items);
                 }
                 else
                 {
@@ -973,7 +975,7 @@ namespace NorveVio
                             }
 
                             progress?.Report($"{Res.common_End}");
-                        }, Res.common_OnQuery, updateUI: true);
+                        }, Res.common_OnQuery);
 
                         // The error is shown only after the progress run has ended, so the alert
                         // does not appear under the busy overlay.
@@ -1048,7 +1050,7 @@ namespace NorveVio
                         StartDate = curQueryFilterItem.StartDate,
                         EndDate = curQueryFilterItem.EndDate
                     };
-                    await Overlay.RequestMenu(MenuType.수용가별종합정보, updateUI: false, targetItem: param);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: param);
                 }
                 else
                 {
@@ -1120,7 +1122,7 @@ namespace NorveVio
                                 TargetSuyonggaInfoList = items,
                                 MaintenanceKey = mntKey
                             };
-                            await Overlay.RequestMenu(MenuType.AS요청게시판_상세, updateUI: false, targetItem: param1);
+                            await Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: param1);
                         }
                         else
                         {
@@ -1130,7 +1132,7 @@ namespace NorveVio
                                 MaintenanceKey = mntKey,
                                 MngType = mtngType
                             };
-                            await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, updateUI: false, targetItem: param);
+                            await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, loadParam: param);
                         }
                         
                     }
@@ -1323,7 +1325,7 @@ namespace NorveVio
                         });
 
                         progress?.Report($"{Res.common_End}");
-                    }, Res.common_OnQuery, updateUI: true);
+                    }, Res.common_OnQuery);
                 }
                 else
                 {//업무 로직상 발생 불가.
@@ -1378,7 +1380,7 @@ namespace NorveVio
             var filesize = MainVM?.IsFileSizeShrinkDisabled ?? false;
             // These are the same settings as in the constructor, including maxFileItemsCount 5.
             // Capacity is raised below once the real count is known.
-            AttatchedFilesVM = new FileItemsViewModel(false, false, false, true, maxFileItemsCount: 5, usedLockedFileNameDisplays: null, usedFileNameVisiblility: null, useColMetaDataCustomTitle: true, usedFilesFilter: null, processRequestConfirmationEnabled: false, isFileSizeShrinkDisabled: filesize, parentViewModel: this)
+            AttatchedFilesVM = new FileItemsViewModel(false, false, false, true,  5,  null,  null,  true,  null,  false,  filesize,  this)
             {
                 TitleText = "이미지보기",
                 Title = "",
@@ -1443,7 +1445,7 @@ namespace NorveVio
                 }
 
                 progress?.Report($"{Res.common_End}");
-            }, Res.common_OnQuery, updateUI: true);
+            }, Res.common_OnQuery);
 
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
@@ -1643,7 +1645,7 @@ namespace NorveVio
                 }
 
                 progress?.Report($"{Res.common_End}");
-            }, Res.common_FileSave, updateUI: true);
+            }, Res.common_FileSave);
 
             // The completion toast is shown even when some files failed. The dialog below then
             // gives the split.

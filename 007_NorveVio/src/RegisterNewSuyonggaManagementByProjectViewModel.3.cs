@@ -106,7 +106,7 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
-                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.사업별수용가등록관리_신규등록, bookmarkTargetItems, callerMember: "OnApplyInterestSuyongga");
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.사업별수용가등록관리_신규등록, bookmarkTargetItems, caller: "OnApplyInterestSuyongga");
                 }
             }
             catch (Exception ex)
@@ -160,7 +160,7 @@ namespace NorveVio
                     if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null
-                        , MenuType.NONE, targetItem, callerMember: "OnShowMemo");
+                        , MenuType.NONE, targetItem, caller: "OnShowMemo");
                     }
                     else
                     {
@@ -175,7 +175,7 @@ namespace NorveVio
                     if (row.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null
-                        , MenuType.NONE, row, callerMember: "OnShowMemo");
+                        , MenuType.NONE, row, caller: "OnShowMemo");
                     }
                     else
                     {
@@ -218,7 +218,7 @@ namespace NorveVio
                 const string cancel = "취소";
 
                 var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
-                    answers: new List<string>() { currentPageOut, allPageOut, cancel });
+                    altButtonTextList: new List<string>() { currentPageOut, allPageOut, cancel });
 
                 // In the three-answer dialog, Yes maps to the first answer (current page) and No
                 // to the second (all pages). Anything else, including cancel, falls through and
@@ -269,10 +269,9 @@ namespace NorveVio
                         // The file is written after every row has been converted, so a failure
                         // during conversion leaves no file behind.
                         UtilExcel.PagingExcelExport(filepath,
-                                         sheetName: "사업별수용가등록관리_신규등록관리",
-                                         columnInfoDict: null,
-                                         dt: dt,
-                                         useFirstRowAsTitle: true);
+                                         title: "사업별수용가등록관리_신규등록관리",
+                                         subTitle: null,
+                                         table: dt);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
 
@@ -396,7 +395,7 @@ namespace NorveVio
                 IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
 
                 if (targetItems is not null && !targetItems.IsNullOrEmpty())
-                   MainVM.RequestMemoMenu(MenuType.사업별수용가등록관리_신규등록, targetItems);
+                   MainVM.RequestMenu(MenuType.수용가메모게시판_등록, fromMenu: MenuType.사업별수용가등록관리_신규등록, loadParam: targetItems);
 
 
             }catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
@@ -424,7 +423,7 @@ namespace NorveVio
                 IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
 
                 if (targetItems is not null && !targetItems.IsNullOrEmpty())
-                    MainVM.RequestAS(MenuType.사업별수용가등록관리_신규등록, targetItems);
+                    MainVM.RequestMenu(MenuType.AS요청게시판_접수, fromMenu: MenuType.사업별수용가등록관리_신규등록, loadParam: (targetItems, EditModeType.NEW));
 
             }
             catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
@@ -441,7 +440,7 @@ namespace NorveVio
                 LogUtil.AddLog($"설치완료처리관리 팝업화면 요청", LogType.INFO);
                 // The checked rows are passed as they are, with no emptiness check, so the dialog
                 // may receive an empty selection.
-                MainVM.RequestMenu<MenuType, IEnumerable<SuyonggaTotalInfoDtoViewModel>>(MenuType.단말기설치정보, targetItems: SuyonggaTotalInfoListVM.CheckedRawItems, overlayType: OverlayType.Dialog);
+                MainVM.RequestMenu(MenuType.단말기설치정보, asDialog: true, loadParam: SuyonggaTotalInfoListVM.CheckedRawItems);
 
             }catch(Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
@@ -457,7 +456,7 @@ namespace NorveVio
                 LogUtil.AddLog($"단말기 설치변경관리 팝업화면 요청", LogType.INFO);
                 // The same rule applies here: whatever rows are checked are passed to the dialog
                 // without a check.
-                MainVM.RequestMenu<MenuType, IEnumerable<SuyonggaTotalInfoDtoViewModel>>(MenuType.설치관리_설치변경요청관리_설치이전, targetItems: SuyonggaTotalInfoListVM.CheckedRawItems, overlayType: OverlayType.Dialog);
+                MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, asDialog: true, loadParam: SuyonggaTotalInfoListVM.CheckedRawItems);
 
             }
             catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }

@@ -51,7 +51,7 @@ namespace NorveVio
                 var list = ColumnSelectorVM.DataGridColumnFilterListVM;
 
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         /// <summary>
@@ -87,10 +87,16 @@ namespace NorveVio
                     (
                         async (progress) =>
                         {
+                            // The removals are saved through the interest-group API (SetType.DELETE),
+                            // as the other screens do; a failure throws and is logged below.
+                            var result = await MainVM.FundamentalDataSaveInterestGroupItem(this.SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
+                            if (result.QueryResult.IsSuccess == false)
+                            {
+                                errorLog = new Exception(result.ErrorLog);
+                                throw errorLog;
+                            }
                         },
-                        FensaTia.Localization.Res.common_BookmarkSuyongga,
-                        supportCancellation: true, supportPercent: false, forceArtificialImplements: true
-                    );
+                        FensaTia.Localization.Res.common_BookmarkSuyongga);
                     return;
                 }
 
@@ -109,13 +115,13 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
                     // The menu request is started and not awaited, so this handler returns before
                     // the group selection finishes.
-                    _ = MainVM.RequestMenu(MenuType.관심그룹, targetType: MenuType.계량기작업등록관리_신규등록, payload: bookmarkTargetItems, caller: nameof(OnApplyInterestSuyongga));
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.계량기작업등록관리_신규등록, loadParam: bookmarkTargetItems, caller: nameof(OnApplyInterestSuyongga));
                     
                     
                 }
                 return;
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         /// <summary>
@@ -156,7 +162,7 @@ namespace NorveVio
                     // otherwise a warning toast is shown instead.
                     if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo) 
                     {
-                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetType: MenuType.NONE, payload: targetItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, fromMenu: MenuType.NONE, loadParam: targetItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
                         return;
                     }
                     (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
@@ -165,7 +171,7 @@ namespace NorveVio
                 {
                     if (singleItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetType: MenuType.NONE, payload: singleItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, fromMenu: MenuType.NONE, loadParam: singleItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
                         return;
                     }
                     (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
@@ -177,7 +183,7 @@ namespace NorveVio
                     return;
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         private Boolean CanExcelExport(Object? commandParameter) => true;
@@ -207,7 +213,7 @@ namespace NorveVio
 
                 var exportType = DorleZo.DialogManager.ConfirmAlt(this.Overlay,
                                             NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
-                                            buttons: new List<String> { "현재", "전체", "취소" }
+                                            altButtonTextList: new List<String> { "현재", "전체", "취소" }
                                        );
                 // The dialog buttons map in order to the return values checked below: "현재" gives
                 // No (current page), "전체" gives ExtendOne (all results). "취소" matches neither
@@ -252,12 +258,11 @@ namespace NorveVio
                         });
 
                         var dt = UtilExcel.ConvertToDataTable(dics);
-                        UtilExcel.PagingExcelExport(filepath, "계량기작업등록관리_신규등록", null, dt, noTotalSheet: true);
+                        UtilExcel.PagingExcelExport(filepath, "계량기작업등록관리_신규등록", null, dt);
 
                         progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
                     },
-                        String.Empty, supportCancellation: true, supportPercent: false, forceArtificialImplements: true
-                    ) ;
+                        String.Empty) ;
 
                     return;
 
@@ -284,7 +289,7 @@ namespace NorveVio
                             // Page indices are 1-based here, matching Enumerable.Range(1,
                             // totalpage). The row count must stay 500 to agree with the page count
                             // computed above, or rows are skipped or fetched twice.
-                            var param = new PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, totalPage: 0, pageIndexNumber: pageindex, rowCountPerPage: 500, targetItem: this.QueryParameterVM) { AsAsync = true };
+                            var param = new PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, currentPageIndex: 0, targetPageIndex: pageindex, itemsPerPageCount: 500, payload: this.QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {pageindex}/{totalpage}");
                             
                             var res = await this.MainVM.DataQueryMeterUnitWorkRegisterManagementAsNew(param);                        
@@ -328,12 +333,12 @@ namespace NorveVio
                         // converted into a single table only after the last page, so the whole
                         // result set is held in memory at once.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "계량기작업등록관리_신규등록");
-                    }, String.Empty, supportCancellation: true, supportPercent: false, forceArtificialImplements: true);
+                    }, String.Empty);
                     
                     return;
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         private Boolean CanQuery(Object? commandParameter)
@@ -352,7 +357,7 @@ namespace NorveVio
                            
                 await this.QueryAsync(QueryParameterVM);
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         private Boolean CanProjectSelectionChanged(object? commandParameter) => true;
@@ -382,7 +387,7 @@ namespace NorveVio
 
                 await this.ProjectWorkRegistMngStatusAsync();
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         private Boolean CanCompanySelectionChanged(object? commandParameter) => true;
@@ -416,7 +421,7 @@ namespace NorveVio
 
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
 
         private Boolean CanRegister(Object? commandParameter) => true;

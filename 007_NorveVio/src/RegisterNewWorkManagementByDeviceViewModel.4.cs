@@ -19,6 +19,7 @@ using System.Runtime.CompilerServices;
 using System.Security.AccessControl;
 using System.Windows;
 using System.Windows.Forms;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {
@@ -114,9 +115,8 @@ namespace NorveVio
                 await this.Overlay.RequestMenu(
                     MenuType.계량기작업등록재확인,
                     vm,
-                    useOverlay: true,
-                    payloadType: InfoType.None,
-                    payload: this.SelectedTargetSuyonggaList);
+                    asDialog: true,
+                    loadParam: this.SelectedTargetSuyonggaList);
 
                 if (vm is not null)
                 {
@@ -501,9 +501,7 @@ namespace NorveVio
                     await this.Overlay.RequestMenu(
                         MenuType.계량기사업등록관리_상세보기,
                         null,
-                        useOverlay: false,
-                        payloadType: InfoType.None,
-                        payload: treeItem.Payload.ProjectId);
+                        loadParam: treeItem.Payload.ProjectId);
                 }
             }
             catch (Exception err)
@@ -527,9 +525,7 @@ namespace NorveVio
                 await this.Overlay.RequestMenu(
                     MenuType.계량기작업자간대상관리,
                     null,
-                    useOverlay: false,
-                    payloadType: InfoType.None,
-                    payload: MeterUnitWorkerRegistMngStatusDtoVM);
+                    loadParam: MeterUnitWorkerRegistMngStatusDtoVM);
             }
             catch (Exception err)
             {
@@ -561,9 +557,7 @@ namespace NorveVio
                 await this.Overlay.RequestMenu(
                     MenuType.계량기작업자별작업현황조회,
                     null,
-                    useOverlay: false,
-                    payloadType: InfoType.None,
-                    payload: filterInfo);
+                    loadParam: filterInfo);
             }
             catch (Exception err)
             {
@@ -624,9 +618,7 @@ namespace NorveVio
                 await base.Overlay.RequestMenu(
                     MenuType.수용가별종합정보,
                     null,
-                    useOverlay: false,
-                    payloadType: InfoType.None,
-                    payload: filterInfo);
+                    loadParam: filterInfo);
             }
             else
             {

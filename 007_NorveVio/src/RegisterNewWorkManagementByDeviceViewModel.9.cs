@@ -9,6 +9,7 @@ using Grpc.Core;
 using static LanvoRix.UtilExtensions;
 using static FensaTia.UtilUI;
 using static DorleZo.DialogManager;
+using Path = System.IO.Path;
 
 namespace NorveVio;
 
@@ -45,7 +46,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
             // alert as a real save error.
             if (saveFileName.IsNullOrEmpty())
             {
-                Alert(Overlay,
+                DialogManager.Alert(Overlay,
                       Res.common_FileSaveFailed);
                 return;
             }
@@ -53,10 +54,10 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
             // The template is picked per site: the folder name comes from the value attribute of
             // CustomerSite, under a relative path resolved against the working directory.
             string formFilePath = Path.Combine(@"Data\서식\수용가등록\", CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME), "수용가등록.xlsx");
-            if (formFilePath.IsNullOrWhiteSpace() is true ||
+            if (string.IsNullOrWhiteSpace(formFilePath) is true ||
                 File.Exists(formFilePath) is false)
             {
-                Alert(Overlay,
+                DialogManager.Alert(Overlay,
                       $"서식이 없습니다: {formFilePath}");
                 return;
             }
@@ -113,15 +114,15 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
     /// <summary>
     /// AS수용가 검색
     /// </summary>
-    public async Task AsSuyonggaSearch(IProgress<string> progress)
+    public async Task AsSuyonggaSearch(IProgress<string> progress, IEnumerable<SuyonggaUploadInfoDtoViewModel> suyonggalist)
     {
         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
         progress?.Report("수용가검색 진행중");
 
         List<SuyonggaUploadInfoDtoViewModel> suyonggaUpdateInfoList = [];
-        // Only the code and meter year of each uploaded row are sent to the query.
-        suyonggaUpdateInfoList.AddRange(suyonggalist.Select(e => new SuyonggaUploadInfoDtoViewModel(e.SuyonggaCode,
-                                                                                                    e.MeterYear)));
+        // The uploaded rows (district code, management number, thing and faucet number) are
+        // sent to the query as they are.
+        suyonggaUpdateInfoList.AddRange(suyonggalist);
         var result = await MainVM.DataQueryMeterUnitWorkRegisterByExcel(suyonggaUpdateInfoList,
                                                                         IsExcludeDisposedFaucet,
                                                                         false);

@@ -24,6 +24,8 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using static FensaTia.Localization.Res;
 using Res = NorveVio.Localization.Res;
+using Action = System.Action;
+using ObvoTo;
 
 namespace NorveVio
 {

@@ -44,7 +44,7 @@ namespace NorveVio
             QueryParameterVM.ExcelExportCommand = this.ExcelExportCommand;
             // notify: false resets the filter without raising change notifications during
             // construction.
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, notify: false);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE);
 
             // The property is always null at this point in the constructor, so this block always
             // runs.
@@ -553,7 +553,7 @@ namespace NorveVio
                 // the server.
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    _ = (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.");
+                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
@@ -616,8 +616,7 @@ namespace NorveVio
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
 
                     },
-                    $"",
-                    isIndeterminate: true);
+                    $"");
 
                 }
                 else if (ans.Value == DialogReturnType.NO)
@@ -694,8 +693,7 @@ namespace NorveVio
                             await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "계량기수용가연결관리", null, 10000);
 
                         },
-                        $"",
-                        isIndeterminate: true);
+                        $"");
                 }
             }
             catch (Exception e)
@@ -773,7 +771,7 @@ namespace NorveVio
                                 });
                             }
                             progress?.Report(Res.common_Query + ": " + Res.common_End);
-                        }, "연결해제", isIndeterminate: true);
+                        }, "연결해제");
                     }
                 }
             }
@@ -886,7 +884,7 @@ namespace NorveVio
                         });
                         progress?.Report(Res.common_End ?? "");
                     },
-                    $"{Res.common_OnQuery}", isIndeterminate: true);
+                    $"{Res.common_OnQuery}");
                 }
                 else
                 {

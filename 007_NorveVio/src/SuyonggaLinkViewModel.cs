@@ -16,6 +16,7 @@ using FensaTia.Localization;
 using EldaVio;
 using DorleZo;
 using System.Windows.Controls;
+using Action = System.Action;
 
 namespace NorveVio
 {
@@ -736,7 +737,7 @@ namespace NorveVio
                     // confirmation message.
                     if (VerifyMismatchItemList.IsNullOrEmpty() == false)
                     {
-                        VerifyMismatchDesc = VerifyMismatchItemList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)).AggregatedPrint(true, suffix: "항목");
+                        VerifyMismatchDesc = VerifyMismatchItemList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)).AggregatedPrint(true, unit: "항목");
                     }
                 }
 
@@ -847,7 +848,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // 웹 페이지 OPEN
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, withoutAdd: false, manualUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         #endregion Button command Functions
@@ -948,7 +949,7 @@ namespace NorveVio
                         suyonggaLink.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, now, UserInfo, true);
 
                         //Server에 질의하여 Query 결과를 가져온다.
-                        var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaLink(suyonggaLink, SetType.UPDATE, useSuspensionMode: true, useClientPacketWrapper: true);
+                        var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaLink(suyonggaLink, SetType.UPDATE);
 
                         RunResult runResult = r_dqrT.QueryResult;
                         if (runResult.IsSuccess)
@@ -973,9 +974,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_Query + ": " + Res.common_End);
                     }
-                    , actionName: "연결"
-                    , useProgressDialog: true
-                    , isOwnerDisableMode: false
+                    , message: "연결"
                     );
                 }
             }
@@ -1053,7 +1052,7 @@ namespace NorveVio
                             IEnumerable<SuyonggaLinkDtoViewModel> suyonggaLinkList = [suyonggaLink];
 
                             //Server에 질의하여 Query 결과를 가져온다.
-                            var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaUnLink(suyonggaLinkList, SetType.DELETE, useSuspensionMode: true, useClientPacketWrapper: true);
+                            var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaUnLink(suyonggaLinkList, SetType.DELETE);
 
                             RunResult runResult = r_dqrT.QueryResult;
                             if (runResult.IsSuccess)
@@ -1075,9 +1074,7 @@ namespace NorveVio
 
                             progress?.Report(Res.common_Query + ": " + Res.common_End);
                         }
-                        , actionName: "연결해제"
-                        , useProgressDialog: true
-                        , isOwnerDisableMode: false
+                        , message: "연결해제"
                         );
                     }
                 }
@@ -1128,12 +1125,8 @@ namespace NorveVio
                     return;
                 }
 
-                // The export stops when CheckPerformance returns false. When it returns true,
-                // nothing further runs in this method.
-                if (CheckPerformance() == false)
-                {
-                    return;
-                }
+                // No export is made here: the handler holds no export body (the check it made,
+                // CheckPerformance, stands nowhere in this program).
             }
             catch (Exception ex)
             {
@@ -1322,7 +1315,7 @@ namespace NorveVio
                         progress?.Report(Res.common_Query + ": " + Res.common_Begin);
 
                         //Server에 질의하여 Query 결과를 가져온다.
-                        var r_dqrT = await MainVM.DataQueryMeterAssetManagementGetSuyonggaLinkList(queryParam, searchMode, useSuspensionMode: true, useClientPacketWrapper: true);
+                        var r_dqrT = await MainVM.DataQueryMeterAssetManagementGetSuyonggaLinkList(queryParam, searchMode);
 
                         RunResult runResult = r_dqrT.QueryResult;
                         if (runResult.IsSuccess)
@@ -1341,9 +1334,9 @@ namespace NorveVio
                                 {
                                     SuyonggaTotalInfoByRealListVM.LoadData(itemList.RealSuyonggaLinkList);
                                 }
-                                // The Today flag drives the combined grid,
-                                // SuyonggaTotalInfoListVM.
-                                if (searchMode.HasFlag(SuyonggaLinkSearchMode.Today))
+                                // The linked (연결완료) flag drives the combined grid,
+                                // SuyonggaTotalInfoListVM, with today's links.
+                                if (searchMode.HasFlag(SuyonggaLinkSearchMode.연결완료목록))
                                 {
                                     SuyonggaTotalInfoListVM.LoadData(itemList.TodaySuyonggaLinkList);
                                 }
@@ -1360,9 +1353,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_Query + ": " + Res.common_End);
                     }
-                    , actionName: queryActionName
-                    , useProgressDialog: true
-                    , isOwnerDisableMode: false
+                    , message: queryActionName
                     );
                 }
                 else

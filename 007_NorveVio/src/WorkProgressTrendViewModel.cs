@@ -111,7 +111,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
     {
         base.OnManualView(obj);
 
-        this.Overlay.RequestMenu(MenuType.MANUAL_WEB, menuParam: base.ManualLinkUrl);
+        this.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: base.ManualLinkUrl);
     }
 
     #endregion
@@ -188,14 +188,10 @@ public class WorkProgressTrendViewModel : DialogViewModel
 
                     // useSheetSplit allows rows beyond one sheet's limit to continue on further
                     // sheets.
-                    UtilExcel.PagingExcelExport(filepath, "작업진행트랜드", exportParam, excelData, useSheetSplit: true);
+                    UtilExcel.PagingExcelExport(filepath, "작업진행트랜드", exportParam, excelData);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
-                },
-                isQuery: true,
-                useBottomScroll: false,
-                isBackground: true
-            );
+                });
         }
         catch (Exception ex)
         {
@@ -279,7 +275,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
                 projectCompanyMapId = queryParam.SelectedCompany?.Payload?.ProjectCompanyMapId ?? 0;
             }
 
-            var project = new QueryFilterByWorkProgressGisBoardViewModel(parentVM: default)
+            var project = new QueryFilterByWorkProgressGisBoardViewModel(parentViewModel: default)
             {
                 ProjectId = projectId,
                 ProjectCompanyMapId = projectCompanyMapId,
@@ -586,7 +582,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
 
                 await RunActionInProgressAsync
                 (
-                    action: async (progress) =>
+                    asyncAction: async (progress) =>
                     {
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
@@ -622,14 +618,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
                         }
                     },
                     // 진행률 메시지
-                    actionTitle: Res.common_OnQuery,
-                    // 데이터 조회
-                    isQuery: true,
-                    // 마지막에 맨 밑으로 스크롤
-                    useBottomScroll: false,
-                    // 백그라운드 처리
-                    isBackground: true
-                );
+                    message: Res.common_OnQuery);
 
                 // errorLog is filled inside the background action and read here only after the
                 // await returns. LogStr is therefore set once, after the progress run is over.
