@@ -10,10 +10,6 @@ namespace NorveVio;
 
 public partial class AbnormalUsagedDetectSettingManagementDialog : DialogWindowBase
 {
-    /// <summary>
-    /// Set by InitializeComponent; null in the designer.
-    /// </summary>
-    internal AbnormalUsagedDetectSettingManagementDialog LayoutRoot;
 
     /// <summary>
     /// In design mode the dialog returns before InitializeComponent, so the designer shows it

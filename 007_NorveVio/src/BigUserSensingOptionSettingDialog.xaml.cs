@@ -6,7 +6,6 @@ namespace NorveVio;
 
 public partial class BigUserSensingOptionSettingDialog : DialogWindowBase
 {
-    internal BigUserSensingOptionSettingDialog LayoutRoot;
 
     /// <summary>
     /// The designer guard leaves this dialog empty in design mode; at run time it loads normally.

@@ -9,16 +9,6 @@ namespace NorveVio;
 
 public partial class CommStatusBySuyonggaView : UserControl
 {
-    /// <summary>
-    /// Compared with the sibling views, this one has no common function area; only the variable
-    /// area and check column are named.
-    /// </summary>
-    internal CommStatusBySuyonggaView LayoutRoot;
-    internal RowDefinition FilterRow;
-    internal RowDefinition ChartRow;
-    internal RowDefinition ListRow;
-    internal StackPanel SuyonggaVariableFuncArea;
-    internal DataGridTemplateColumn CheckCol;
 
     /// <summary>
     /// The designer guard leaves the XAML unloaded in design mode; at run time it loads as usual.

@@ -7,11 +7,6 @@ namespace NorveVio;
 
 public partial class RemoteUnitInfoChangeHistoryWindow : MainWindowBase
 {
-    internal RemoteUnitInfoChangeHistoryWindow LayoutRoot;
-    internal ColumnDefinition InfoCol;
-    internal ColumnDefinition HistoryCol;
-    internal RowDefinition StatRow;
-    internal ColumnDefinition TitleCol;
 
     public RemoteUnitInfoChangeHistoryWindow()
     {

@@ -10,17 +10,6 @@ namespace NorveVio;
 
 public partial class SuyonggaMeterHistoryByDayView : UserControl
 {
-    /// <summary>
-    /// These fields match the x:Name elements in the XAML; CheckCol is the grid's check column, and
-    /// like the others it is assigned only after InitializeComponent.
-    /// </summary>
-    internal SuyonggaMeterHistoryByDayView LayoutRoot;
-    internal RowDefinition FilterRow;
-    internal RowDefinition ChartRow;
-    internal RowDefinition ListRow;
-    internal StackPanel SuyonggaCommonFuncArea;
-    internal StackPanel SuyonggaVariableFuncArea;
-    internal DataGridTemplateColumn CheckCol;
 
     /// <summary>
     /// The day view follows the same rule as the hour view: nothing from the XAML is loaded in the

@@ -10,15 +10,6 @@ namespace NorveVio;
 
 public partial class SuyonggaMeterHistoryByDayWindow : MainWindowBase
 {
-    /// <summary>
-    /// All named layout rows and panels are null until InitializeComponent finishes.
-    /// </summary>
-    internal SuyonggaMeterHistoryByDayWindow LayoutRoot;
-    internal RowDefinition FilterRow;
-    internal RowDefinition ChartRow;
-    internal RowDefinition ListRow;
-    internal StackPanel SuyonggaCommonFuncArea;
-    internal StackPanel SuyonggaVariableFuncArea;
 
     /// <summary>
     /// Returning early in design mode keeps the designer from building this window's XAML; at run

@@ -7,17 +7,6 @@ namespace NorveVio;
 
 public partial class SuyonggaMeterHistoryByHourView : UserControl
 {
-    /// <summary>
-    /// These fields are assigned by InitializeComponent from the x:Name entries in the XAML;
-    /// renaming one here without the markup breaks the connection.
-    /// </summary>
-    internal SuyonggaMeterHistoryByHourView LayoutRoot;
-    internal RowDefinition FilterRow;
-    internal RowDefinition ChartRow;
-    internal RowDefinition ListRow;
-    internal StackPanel SuyonggaCommonFuncArea;
-    internal StackPanel SuyonggaVariableFuncArea;
-    internal DataGridTemplateColumn CheckCol;
 
     /// <summary>
     /// The designer check runs before InitializeComponent, so in design mode no XAML is loaded and
