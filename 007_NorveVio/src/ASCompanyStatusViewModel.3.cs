@@ -226,7 +226,7 @@ namespace NorveVio
                         progress?.Report($"엑셀파일로 저장중...");
                         await Task.Delay(10);
 
-                        await (await dics.ConvertToDataTableAsync()).AllRowExcelExport(filepath, "설치현황상세내역");
+                        await UtilExcel.AllRowExcelExport(await dics.ConvertToDataTableAsync(), filepath, "설치현황상세내역");
                     }));
                 }
             }

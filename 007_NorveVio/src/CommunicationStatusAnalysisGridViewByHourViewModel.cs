@@ -159,10 +159,8 @@ namespace NorveVio
                             { "항목", TargetDisplayText ?? "" },
 
                         };
-                        // The sheet and dialog title match the progress text of QueryAsync. The
-                        // file is written with the logo, without the export time and without
-                        // paging.
-                        UtilExcel.PagingExcelExport(filepath, "통신현황 트랜드(시)", optionDicInfo, resultDT, hasImageLogo: true, includeDateTime: false, includePagenation: false);
+                        // The sheet and dialog title match the progress text of QueryAsync.
+                        UtilExcel.PagingExcelExport(filepath, "통신현황 트랜드(시)", optionDicInfo, resultDT);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
                     });

@@ -1985,7 +1985,7 @@ namespace NorveVio
 
                     LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}");
 
-                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(false, ",", itemName: FensaTia.Localization.Res.common_Items);
+                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(false, ",", unit: FensaTia.Localization.Res.common_Items);
                 };
 
                 // 설정파일 불러오기

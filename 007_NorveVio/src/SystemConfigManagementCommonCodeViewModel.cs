@@ -459,7 +459,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                    await Task.Delay(10);
                    // Rows are split across sheets at 10,000 rows per sheet, so 25,000 rows end up
                    // on three sheets.
-                   await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "환경설정_공통코드관리", null, sheetMaxRows: 10000);
+                   await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "환경설정_공통코드관리", null, sheetRow: 10000);
 
                });
             }

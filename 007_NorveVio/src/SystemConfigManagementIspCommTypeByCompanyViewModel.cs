@@ -303,7 +303,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                     });
 
                     var dt = UtilExcel.ConvertToDataTable(dics);
-                    UtilExcel.PagingExcelExport(filepath, "환경설정_업체별통신타입관리", null, dt, autoOpen: true);
+                    UtilExcel.PagingExcelExport(filepath, "환경설정_업체별통신타입관리", null, dt, IsAutoOpen: true);
 
                     progress?.Report(Res.common_Excel + ": " + Res.common_End);
                 });
@@ -375,7 +375,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
                     // Rows past 10,000 go onto further worksheets; e.g. 25,000 rows fill three
                     // sheets.
-                    await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "환경설정_업체별통신타입관리", workSheetMaxRow: 10_000);
+                    await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "환경설정_업체별통신타입관리", sheetRow: 10_000);
                 });
             }
 

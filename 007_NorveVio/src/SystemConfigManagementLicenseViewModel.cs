@@ -456,7 +456,7 @@ namespace NorveVio
                         });
 
                         var dt = UtilExcel.ConvertToDataTable(dics);
-                        UtilExcel.PagingExcelExport(reportCurrentPath, "환경설정_라이선스관리", null, dt, hasBom: true);
+                        UtilExcel.PagingExcelExport(reportCurrentPath, "환경설정_라이선스관리", null, dt);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
 
@@ -597,7 +597,7 @@ namespace NorveVio
 
                                 LogUtil.AddLog($"End Excel Export 가공종료/엑셀출력시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
-                                UtilExcel.PagingExcelExport($"{basepath}_{param.TargetPageIndex}.xlsx", "라이선스관리", null, dt, isLast: IsLast, summarySheetPath: $"{basepath}_1.xlsx");
+                                UtilExcel.PagingExcelExport($"{basepath}_{param.TargetPageIndex}.xlsx", "라이선스관리", null, dt, IsLast: IsLast, firstFile: $"{basepath}_1.xlsx");
 
                                 LogUtil.AddLog($"End Excel Export 엑셀출력종료: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                             }

@@ -143,5 +143,6 @@ namespace NorveVio.Localization
         public static string app_UnregisterDescription => Get(nameof(app_UnregisterDescription));
         public static string app_UsageTrendByDay => Get(nameof(app_UsageTrendByDay));
         public static string app_UsageTrendByHour => Get(nameof(app_UsageTrendByHour));
+        public static string toast_FilterNull => Get(nameof(toast_FilterNull));
     }
 }
