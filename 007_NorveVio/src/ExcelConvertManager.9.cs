@@ -7,7 +7,7 @@ namespace NorveVio
     {
         /// <summary>
         ///     MenuType 에 따라 handling 되는게 다르기 때문에 처리
-        ///     수용가 목록 화면의 고정 컬럼: 수용가번호, 고객번호, 수용가명 (컬럼 선택에서 이미 나온 컬럼은 다시 넣지 않음)
+        ///     수용가 목록의 고정 컬럼은 컬럼 선택(수용가번호 등)이 넣으므로, 메뉴별로 더하는 컬럼만 처리 (이미 있는 키는 다시 넣지 않음)
         /// </summary>
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, SuyonggaTotalInfoDtoViewModel item, DateTime? dt = null, bool IsUseWorkTypeBySpaceInfo = false)
         {
@@ -40,9 +40,6 @@ namespace NorveVio
                 dic.TryAdd("No", $"{item?.WorkBoardItem?.WorkBoardId}");
             }
 
-            dic.TryAdd(DataColumnType.수용가번호.GetDisplayAttributeInfo(DisplayAttrType.NAME), item?.SuyonggaInfo?.SuyonggaNumber);
-            dic.TryAdd(DataColumnType.고객번호.GetDisplayAttributeInfo(DisplayAttrType.NAME), item?.SuyonggaInfo?.CustomerNumber);
-            dic.TryAdd(DataColumnType.수용가명.GetDisplayAttributeInfo(DisplayAttrType.NAME), item?.SuyonggaInfo?.SuyName);
 
             // 계량기 작업결과이력: 작업구분/작업사유 (공간정보 작업타입 사용 사이트는 MeterDeviceExportResultTempBySpaceInfo 와 같은 코드)
             if (menu == MenuType.계량기작업결과이력)

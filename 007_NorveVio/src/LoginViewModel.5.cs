@@ -77,10 +77,11 @@ namespace NorveVio
 
                 // Every screen target gets the same site list as its starting point. The indexer
                 // throws KeyNotFoundException if ColumnFilterDictIntact has no entry for
-                // otherSite.
+                // otherSite. Entries that name no column of this program (NONE) and repeats of a
+                // column are left out: each would add the same key to an export row twice.
                 foreach (var target in Enum.GetValues<DataGridColumnFilterTarget>())
                 {
-                    MainVM.AppConfig.DataGridColumnFilteListDictIntact[target] = MainVM.AppConfig.ColumnFilterDictIntact[otherSite];
+                    MainVM.AppConfig.DataGridColumnFilteListDictIntact[target] = MainVM.AppConfig.ColumnFilterDictIntact[otherSite].Where(c => c.ColumnType != DataColumnType.NONE).DistinctBy(c => c.ColumnType).ToList();
                 }
             }
 
