@@ -22,7 +22,7 @@ namespace NorveVio
         /// <summary>
         /// The menu the most recent request came from.
         /// </summary>
-        private static MenuType fromMenuType;
+        public static MenuType FromMenuType { get; private set; }
 
         /// <summary>
         /// Closes the open windows of closeTargetWindowType; null closes none.

@@ -93,10 +93,10 @@ namespace NorveVio
             // step can read the target menu and the calling menu. They keep the values of the most
             // recent request.
             MenuViewTypeOfMainMenu = targetMenu;
-            fromMenuType = fromMenu;
+            FromMenuType = fromMenu;
 
-            // Each case maps a MenuType to its window type. All but one share MenuViewModel. A
-            // MenuType with no case opens nothing, and the method returns null.
+            // Each case maps a MenuType to its window type. Only the main window runs on
+            // MenuViewModel itself. A MenuType with no case opens nothing, and the method returns null.
             switch (targetMenu)
             {
                    
@@ -284,12 +284,18 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.사업관리업무게시판_추가수정:
-                    dialog = await RequestWindow<ProjectManagementWorkBoardItemAddModifyDialog, ViewModelMain>
+                    {
+                        // The add/modify dialog runs on the detail view model, its mode following
+                        // the item's ItemSetType (UPDATE: modify, else: new).
+                        var workBoardItemVM = targetViewModel as ProjectManagementWorkBoardItemDetailViewModel ?? new ProjectManagementWorkBoardItemDetailViewModel(MenuViewModel);
+                        workBoardItemVM.EditMode = (loadParam as ProjectWorkBoardItemDtoViewModel)?.ItemSetType == SetType.UPDATE ? EditModeType.MODIFY : EditModeType.NEW;
+                        dialog = await RequestWindow<ProjectManagementWorkBoardItemAddModifyDialog, ProjectManagementWorkBoardItemDetailViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , workBoardItemVM
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
+                    }
                     break;
 
 
@@ -1083,9 +1089,9 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.통신비단가관리:
-                    dialog = await RequestWindow<CommunicationUnitCostManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationUnitCostManagementWindow, CommunicationUnitCostManagementViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as CommunicationUnitCostManagementViewModel ?? new CommunicationUnitCostManagementViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);

@@ -372,8 +372,8 @@ public partial class ViewModelMain
                 /// 매뉴얼 링크 반영
                 ProjectProgressOverallVM.IsManualLinkEnabled = IsManualLinkEnabled;
                 ProjectProgressOverallVM.ManualLinkUrl = ManualLinkUrl;
-                /// 하위 전체 패널 VM Load
-                ProjectProgressOverallVM.LoadAsync(loadParam.Payload);
+                /// 하위 전체 패널 VM Load (the menu itself sends no parameter: the status overview is queried)
+                ProjectProgressOverallVM.LoadAsync((object)loadParam.Payload ?? ProjectProgressOverviewQueryType.ByStatusOverview);
                 break;
 
             // 프로젝트 관리(검침 및 통신 설치 진행중 리스트 목록)
@@ -397,8 +397,14 @@ public partial class ViewModelMain
                 /// 매뉴얼 링크 반영
                 ProjectManagementOverallVM.IsManualLinkEnabled = IsManualLinkEnabled;
                 ProjectManagementOverallVM.ManualLinkUrl = ManualLinkUrl;
-                /// 하위 전체 패널 VM Load
-                ProjectManagementOverallVM.LoadAsync(loadParam.Payload);
+                /// 하위 전체 패널 VM Load (the menu itself sends no parameter: the grouping of the chosen menu)
+                ProjectManagementOverallVM.LoadAsync((object)loadParam.Payload ?? menuType switch
+                {
+                    MenuType.사업관리종합정보_업체구분 => ProjectStatusOverviewTarget.단말기업체,
+                    MenuType.사업관리종합정보_통신타입구분 => ProjectStatusOverviewTarget.통신타입,
+                    MenuType.사업관리종합정보_프로토콜구분 => ProjectStatusOverviewTarget.프로토콜,
+                    _ => ProjectStatusOverviewTarget.사업구분
+                });
                 break;
 
             // 현황보기
@@ -473,8 +479,8 @@ public partial class ViewModelMain
                     /// 매뉴얼 링크 반영
                     MeterHistoryOverallVM.IsManualLinkEnabled = IsManualLinkEnabled;
                     MeterHistoryOverallVM.ManualLinkUrl = ManualLinkUrl;
-                    /// 하위 전체 패널 VM Load
-                    MeterHistoryOverallVM.LoadAsync(loadParam.Payload);
+                    /// 하위 전체 패널 VM Load: (chosen menu, menu it was called from), unless the caller sent its own parameter
+                    MeterHistoryOverallVM.LoadAsync(loadParam.Payload is null or MenuType ? (menuType, loadParam.Payload as MenuType? ?? IOverlayExtension.FromMenuType) : loadParam.Payload);
 
                 break;
 
@@ -542,8 +548,8 @@ public partial class ViewModelMain
                     /// 매뉴얼 링크 반영
                     MaintenanceManagementOverallVM.IsManualLinkEnabled = IsManualLinkEnabled;
                     MaintenanceManagementOverallVM.ManualLinkUrl = ManualLinkUrl;
-                    /// 하위 전체 패널 VM Load
-                    MaintenanceManagementOverallVM.LoadAsync(loadParam.Payload);
+                    /// 하위 전체 패널 VM Load (the board of the chosen menu)
+                    MaintenanceManagementOverallVM.LoadAsync((object)loadParam.Payload ?? menuType);
                 break;
 
             //미터 단위 작업 정보 조회
