@@ -13,9 +13,5 @@ namespace NorveVio
             if (DesignerProperties.GetIsInDesignMode(this)) return;
             InitializeComponent();
         }
-
-        // A filter picked in the combo requeries the detail list (the view model's filter command).
-        private void FilterCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
-            => (DataContext as BuildStatusOverallViewModel)?.FilterComboSelectionChangedCommand.Execute(((ComboBox)sender).SelectedItem);
     }
 }

@@ -17,9 +17,5 @@ namespace NorveVio
             }
             InitializeComponent();
         }
-
-        // The manufacturer picked is written into the company entry by the view model's command.
-        private void ManufacturerCompany_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
-            => (DataContext as MeterUnitProjectInfoRegisterManagementViewModel)?.ManufacturerCompanySelectionChangedCommand.Execute(((System.Windows.Controls.ComboBox)sender).SelectedItem);
     }
 }

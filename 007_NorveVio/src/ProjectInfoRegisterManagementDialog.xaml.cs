@@ -19,9 +19,5 @@ namespace NorveVio
         {
 
         }
-
-        // The manufacturer picked is written into the company entry by the view model's command.
-        private void ManufacturerCompany_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
-            => (DataContext as ProjectInfoRegisterManagementViewModel)?.ManufacturerCompanySelectionChangedCommand.Execute(((System.Windows.Controls.ComboBox)sender).SelectedItem);
     }
 }

@@ -25,10 +25,6 @@ namespace NorveVio.Views
             
             InitializeComponent();
         }
-
-        // A filter picked in the combo requeries the detail list (the view model's filter command).
-        private void FilterCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
-            => (DataContext as ProjectProgressOverallViewModel)?.FilterComboSelectionChangedCommand.Execute(FilterCombo.SelectedItem);
 		
 	}
 }

@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+
+namespace NorveVio;
+
+/// <summary>
+/// Runs a view model's ...SelectionChangedCommand with a picker's selected item each time its selection changes
+/// (project, company, filter pickers), so the screens join those commands without code-behind.
+/// </summary>
+public static class SelectionChangedCommand
+{
+    public static readonly DependencyProperty CommandProperty = DependencyProperty.RegisterAttached("Command", typeof(ICommand), typeof(SelectionChangedCommand),
+        new PropertyMetadata(null, (d, e) =>
+        {
+            if (d is Selector selector && e.OldValue is null)
+                selector.SelectionChanged += (_, _) => GetCommand(selector)?.Execute(selector.SelectedItem);
+        }));
+
+    public static ICommand GetCommand(DependencyObject d) => (ICommand)d.GetValue(CommandProperty);
+    public static void SetCommand(DependencyObject d, ICommand value) => d.SetValue(CommandProperty, value);
+}
