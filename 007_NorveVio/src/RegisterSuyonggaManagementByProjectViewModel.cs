@@ -91,6 +91,9 @@ namespace NorveVio
             // once per load cycle.
             RegisterNewSuyonggaVM = new RegisterNewSuyonggaManagementByProjectViewModel(this);
             CancelRegisteredSuyonggaVM = new CancelRegisteredSuyonggaManagementByProjectViewModel(this);
+
+            // The window opens on the tab of the menu that requested it (등록취소: the cancel tab).
+            _isRegisterNewSuyonggaTabSelected = IOverlayExtension.MenuViewTypeOfMainMenu != MenuType.사업별수용가등록관리_등록취소;
         }
 
         #region [ Event ] -------------------
@@ -135,6 +138,9 @@ namespace NorveVio
                 // 초기화: IsLoaded 제외 모든 속성 초기화 수행
                 ResetVMLoadedStatus();
             }
+
+            // Opened from its menu (no query parameter): the tabs load on a fresh one (first project and company).
+            loadParam ??= new SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel(this);
 
             if (loadParam is SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel loadParamVM)
             {
