@@ -300,6 +300,16 @@ namespace NorveVio
             base.LoadAsync(loadParam, caller);
 
             LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}");
+            // Opened from its menu (or with the checked customers): a fresh query parameter. A parameter
+            // that names no tab opens the tab of the menu that requested the window.
+            if (loadParam is not InstallChangeManagementQueryParameterDtoViewModel)
+            {
+                loadParam = new InstallChangeManagementQueryParameterDtoViewModel(this) { FromMenuType = IOverlayExtension.FromMenuType };
+            }
+            if (loadParam is InstallChangeManagementQueryParameterDtoViewModel { SelectedMenuType: MenuType.NONE } noTab)
+            {
+                noTab.SelectedMenuType = IOverlayExtension.MenuViewTypeOfMainMenu;
+            }
             if (loadParam is InstallChangeManagementQueryParameterDtoViewModel queryParam)
             {
                 // The incoming parameter replaces QueryParameter before SelectedProject is

@@ -5,8 +5,9 @@ using System.Windows.Input;
 namespace NorveVio;
 
 /// <summary>
-/// Runs a view model's ...SelectionChangedCommand with a picker's selected item each time its selection changes
-/// (project, company, filter pickers), so the screens join those commands without code-behind.
+/// Runs a view model's ...SelectionChangedCommand with a picker's selected value (its selected item unless a
+/// SelectedValuePath says otherwise) each time its own selection changes (project, company, filter pickers, tabs),
+/// so the screens join those commands without code-behind.
 /// </summary>
 public static class SelectionChangedCommand
 {
@@ -14,7 +15,10 @@ public static class SelectionChangedCommand
         new PropertyMetadata(null, (d, e) =>
         {
             if (d is Selector selector && e.OldValue is null)
-                selector.SelectionChanged += (_, _) => GetCommand(selector)?.Execute(selector.SelectedItem);
+                selector.SelectionChanged += (_, args) =>
+                {
+                    if (args.OriginalSource == selector) GetCommand(selector)?.Execute(selector.SelectedValue);
+                };
         }));
 
     public static ICommand GetCommand(DependencyObject d) => (ICommand)d.GetValue(CommandProperty);
