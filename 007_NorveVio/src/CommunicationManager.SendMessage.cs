@@ -354,6 +354,10 @@ namespace NorveVio
                 case DtoActionType.SMARTMETERING_SETTINGS_GET_TECH_SUPPORT_LOG_DATA: return Read<TechSupportLogDataResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
                 case DtoActionType.SMARTMETERING_SETTINGS_SET_CACHING_RERLOAD: return Read<TechSupportCachingReloadSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
                 case DtoActionType.SMARTMETERING_FOR_COMPANY_GET_RM_JOB_REGIST_MNG_LIST: return Read<RmJobRegistMngListResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_FOR_COMPANY_GET_RM_JOB_WORKERS_REGIST_STATUSo: return Read<RmJobWorkersRegistStatusResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_FOR_COMPANY_SET_RM_JOB_REGIST_WORKERS: return Read<RmJobRegistWorkersSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixSetResponseCounts<string, SuyonggaTotalInfoDtoViewModel>());
+                case DtoActionType.SMARTMETERING_FOR_COMPANY_SET_RM_JOB_TARGET_MANAGEMENT_BETWEEN_WORKERS: return Read<RmJobWorkerCopySetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixSetResponseCounts<int, int>());
+                case DtoActionType.SMARTMETERING_FOR_COMPANY_GET_RM_JOB_STATUS_PER_WORKERS: return Read<RmJobStatusPerWorkersListResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixPaginationResult(i => i.ToQuarelixBasicSuyonggaTotalInfoType()));
                 case DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_METER_MOD_NOTIDATE: return Read<SuyonggaMeterModNotiDateSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
                 case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_REGIST_WORKERS_RESERV: return Read<MeterJobRegistWorkersSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
                 case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_DE_REGIST_WORKERS_RESERV: return Read<MeterJobDeRegistWorkersSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());

@@ -163,6 +163,10 @@ public static partial class DtoExtensions
 
     public static PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel> ToQuarelixBasicType(this RmJobRegistMngListResponseDTO self) => self.ToQuarelixPaginationResult(i => i.ToQuarelixBasicSuyonggaTotalInfoType());
 
+    /// <summary>The company's remote-unit workers, in the worker list the target screens show (the meter one: no authority filter).</summary>
+    public static MeterUnitWorkerManRegistStatusDtoViewModel ToQuarelixBasicType(this RmJobWorkersRegistStatusResponseDTO self)
+        => new() { MeterJobWorkerStatusInfos = self.DataList.Select(i => new MeterJobWorkerStatusInfo { WorkerInfo = i.WorkerInfo, InCompleteCnt = i.InCompleteCnt }).ToList() };
+
     #endregion 설치관리
 
     #region 검침관리

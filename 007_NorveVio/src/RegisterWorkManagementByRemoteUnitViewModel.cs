@@ -1057,6 +1057,26 @@ namespace NorveVio
                     return;
                 }
 
+                // The targets go to the selected project and company as common work (all its workers).
+                if (DialogManager.Confirm(this.Overlay, $"{SelectedTargetSuyonggaList.Count():N0}건 {Res.common_RegisterAsk}") != DialogReturnType.YES)
+                {
+                    return;
+                }
+                var response = await MainVM.DataQueryRemoteUnitWorkRegister(new RmJobRegistWorkersSetRequestDTO
+                {
+                    ProjectId = SelectedTargetProject?.Payload?.ProjectId ?? SelectedProjectId,
+                    ProjectCompanyMapId = SelectedCompany?.Payload?.ProjectCompanyMapId ?? SelectedProjectCompanyMapId,
+                    WorkerType = RmWorkerType.공동작업자,
+                    DataList = SelectedTargetSuyonggaList.Select(i => i.SuyonggaInfo.SuyPkMain).ToList(),
+                });
+                if (!response.QueryResult.IsSuccess)
+                {
+                    DialogManager.Alert(this.Overlay, response.ErrorLog);
+                    return;
+                }
+                SuyonggaTotalInfoListVM.AllCheckToggleCommand.Execute(false);
+                SelectedTargetSuyonggaList = null;
+                await QueryAsync(QueryParameterVM);
             }
             catch (Exception ex)
             {
@@ -1069,6 +1089,8 @@ namespace NorveVio
             try
             {
                 LogUtil.AddLog($"원격단말기작업자간대상관리 상세: ProjectID ={obj}");
+
+                await Overlay.RequestMenu(MenuType.원격단말기작업자간대상관리, asDialog: false);
             }
             catch (Exception ex)
             {
@@ -1243,7 +1265,7 @@ namespace NorveVio
             {
                 // Only the meter-unit query parameter type is accepted. Any other type is appended
                 // to LogStr and shown as an alert.
-                if (loadParam is MeterUnitWorkRegisterManagementQueryParameterDtoViewModel param)
+                if (loadParam is RemoteUnitWorkRegisterManagementQueryParameterDtoViewModel param)
                 {
                     await RunActionInProgressAsync(async progress =>
                     {

@@ -57,6 +57,10 @@ namespace NorveVio
 
             SelectedMenuType = MenuType.원격단말기작업자간대상관리;
 
+            // The two tabs (targets between workers, target reset) run on their own view models.
+            RemoteUnitWorkManTargetManagementVM = new(this);
+            RemoteUnitWorkManTargetRefreshVM = new(this);
+
         }
 
         public ViewModelMain MainVM { get; init; }
@@ -283,6 +287,20 @@ namespace NorveVio
                         LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})");
 
                         progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
+
+                        // The workers of the project's company (the one handed over, else its first company).
+                        SelectedProjectId = SelectedTargetProject!.Payload.ProjectId;
+                        SelectedProjectCompanyMapId = SyncProjectCompanyMapId > 0 ? SyncProjectCompanyMapId
+                            : SelectedTargetProject.ChildrenNodeItems.Cast<TreeViewItemByProjectCompanyInfoViewModel>().FirstOrDefault()?.Payload?.ProjectCompanyMapId ?? 0;
+                        var result = await MainVM.DataQueryRemoteUnitWorkersRegistStatus(SelectedProjectCompanyMapId);
+                        if (result.QueryResult.IsSuccess)
+                        {
+                            MeterUnitWorkerManRegistStatusDtoVM = result.ResultData;
+                        }
+                        else
+                        {
+                            errorLog = result.ErrorLog;
+                        }
 
                         LogStr = errorLog;
 

@@ -109,12 +109,20 @@ public class RemoteUnitWorkManTargetRefreshViewModel : DialogViewModel
 
                 if (loadParam != null)
                 {
-                    var dto = loadParam as MeterUnitWorkManTargetManagementOverallViewModel;
+                    var dto = loadParam as RemoteUnitWorkManTargetManagementOverallDialogViewModel;
                     if (dto != null)
                     {
                         progress?.Report("작업자 대상 초기화");
 
-                        var dsr = await MainVM.DataQueryMeterUnitMeterJobWorkerCopyAndRefreshSet(dto);
+                        // The checked workers' targets are reset (the remote-unit job action).
+                        var dsr = await MainVM.DataQueryRemoteUnitWorkerCopyAndRefreshSet(new PellaRen.RmJobWorkerCopySetRequestDTO
+                        {
+                            RmWorkerMngType = RmWorkerMngType.작업자간_대상초기화,
+                            ProjectId = dto.SelectedProjectId,
+                            ProjectCompanyMapId = dto.SelectedProjectCompanyMapId,
+                            TgtRmWorkerType = RmWorkerType.현장작업자,
+                            DataList = dto.MeterUnitWorkerManRegistStatusDtoVM?.SelectedMeterJobWorkerList.ToList() ?? [],
+                        });
                         var runResult = dsr.QueryResult;
                         if (runResult.IsSuccess)
                         {
@@ -132,7 +140,7 @@ public class RemoteUnitWorkManTargetRefreshViewModel : DialogViewModel
                             // not wait for it, and failures inside it are not caught here.
                             _ = Task.Run(async () =>
                             {
-                                await dto.CompanyWorkManRegistStatusAsync();
+                                await dto.ProjectWorkRegistMngStatusAsync();
                             });
                         }
                         else

@@ -189,7 +189,7 @@ namespace NorveVio
             // Only a parameter of this exact generic type passes the cast. For any other type,
             // param is null and the whole method does nothing except reset LogStr and IsBusy in
             // the finally block.
-            var param = loadParam as PaginationQueryItemViewModel<MeterUnitWorkersStatusQueryParameterDtoViewModel>;
+            var param = loadParam as PaginationQueryItemViewModel<RemoteUnitWorkersStatusQueryParameterDtoViewModel>;
             try
             {
                 if (param != null)
@@ -200,7 +200,7 @@ namespace NorveVio
                         progress?.Report(common_Begin ?? "");
                         progress?.Report($"엑셀 {param.TargetPageIndex}페이지 출력");
                         LogUtil.AddLog("Start Excel Export 서버조회시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
-                        var dqr = await MainVM.DataQueryMeterUnitWorkersStatus(param);
+                        var dqr = await MainVM.DataQueryRemoteUnitWorkersStatus(param);
                         if (dqr.QueryResult.IsSuccess)
                         {
                             var result = dqr.ResultData.Items;
@@ -428,6 +428,7 @@ namespace NorveVio
                     IsTitleVisible = false,
                     GetItemDisplayNameDelegate = item => item.SuyonggaInfo?.SuyonggaTitle,
                     GetItemCategoryDelegate = item => item.SuyonggaInfo?.SuyonggaNumber ?? "",
+                    PageQueryDelegate = MainVM.DataQueryRemoteUnitWorkersStatus,
                 };
                 // The search is a case-insensitive substring match on SuyonggaTitle only. An empty
                 // or whitespace-only keyword shows every row, and objects of any other type are
@@ -724,7 +725,7 @@ namespace NorveVio
             {
                 // Only a loadParam of this exact type runs the query. Anything else is added to
                 // LogStr and shown as an alert below.
-                if (loadParam is MeterUnitWorkersStatusQueryParameterDtoViewModel param)
+                if (loadParam is RemoteUnitWorkersStatusQueryParameterDtoViewModel param)
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
