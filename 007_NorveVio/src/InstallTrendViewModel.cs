@@ -273,9 +273,9 @@ namespace NorveVio
             try
             {
                 if (!CanListItemSelected(obj)) return;
-                // Only the selection is logged; no state on this view model changes. SelectedItem
-                // and SelectedItemList are set through binding, not by this handler.
                 LogUtil.AddLog($"목록 항목 선택: obj={obj}");
+                // The selected row's overview is the one shown.
+                if (obj is SelectableItemViewModel<ProjectManagementOverallBaseDtoViewModel> item) OverallSelected = item.Payload;
             }
             catch (Exception ex)
             {
@@ -690,14 +690,12 @@ namespace NorveVio
         /// <param name="loadParam">설치완료수량트렌드 로드 파라미터</param>
         /// <param name="caller">설치완료수량트렌드 호출자 </param>
         /// <returns></returns>
-        public override Task LoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
+        public override async Task LoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            // The base task is returned unchanged, so callers that await LoadAsync wait for the
-            // base load and observe its exceptions.
-            return base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
-
-
+            // The chosen category's rows of the project status overview, each with its install count.
+            SelectedItemList = await ProjectManagementOverallRows.QueryAsync(SelectedCategory?.Category, i => i.InstallCount);
         }
         /// <summary>
         /// 설치완료수량트렌드 (데이터를 재로드 (파라미터 없는 로드, 탭마다 다른 로드))

@@ -382,6 +382,8 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"목록 항목 선택: obj={obj}");
+                // The selected row's overview is the one shown.
+                if (obj is SelectableItemViewModel<ProjectManagementOverallBaseDtoViewModel> item) OverallSelected = item.Payload;
             }
             catch (Exception ex)
             {
@@ -630,13 +632,12 @@ namespace NorveVio
         {
             base.InitiaizeVM(caller);
         }
-        /// <summary>
-        /// No extra loading is done here; the base task is returned as is, so callers await the
-        /// base load directly.
-        /// </summary>
-        public override Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
+        public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            return base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
+
+            // The chosen category's rows of the project status overview, each with its terminated (해지) units.
+            SelectedItemList = await ProjectManagementOverallRows.QueryAsync(SelectedCategory?.Category, i => i.UnsubscribeCount);
         }
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {

@@ -203,7 +203,7 @@ namespace LanvoRix
         준공현황보고서 = 58,
         [Display(Name = "작업진행 GIS상황판", GroupName = "설치관리", Prompt = "MENU/고객사/ALL", Description = "설치관리그룹/단말기작업진행GIS상황판")]
         단말기작업진행GIS상황판 = 59,
-        [Display(Name = "원격단말기 작업자별 등록관리", GroupName = "설치관리", Prompt = "NO_MENU/ALL/ALL", Description = "설치관리그룹/원격단말기작업자별등록관리")]
+        [Display(Name = "원격단말기 작업자별 등록관리", GroupName = "설치관리", Prompt = "MENU/ALL/ALL", Description = "설치관리그룹/원격단말기작업자별등록관리")]
         원격단말기작업자별등록관리 = 60,
         [Display(Name = "원격단말기 작업자간 대상관리", GroupName = "설치관리", Prompt = "NO_MENU/ALL/ALL", Description = "설치관리그룹/원격단말기작업자간대상관리")]
         원격단말기작업자간대상관리 = 61,
@@ -213,7 +213,7 @@ namespace LanvoRix
         원격단말기작업자간대상관리_작업자대상초기화 = 63,
         [Display(Name = "원격단말기 작업자별 작업현황 조회", GroupName = "설치관리", Prompt = "NO_MENU/ALL/ALL", Description = "설치관리그룹/원격단말기작업자별작업현황조회")]
         원격단말기작업자별작업현황조회 = 64,
-        [Display(Name = "설치완료 수량 트렌드", GroupName = "설치관리", Prompt = "NO_MENU/고객사/ALL", Description = "설치관리그룹/설치완료 수량 트렌드")]
+        [Display(Name = "설치완료 수량 트렌드", GroupName = "설치관리", Prompt = "MENU/고객사/ALL", Description = "설치관리그룹/설치완료 수량 트렌드")]
         설치완료수량트렌드 = 65,
         [Display(Name = "원격단말기 통신해지 대상관리", GroupName = "설치관리", Prompt = "NO_MENU/고객사/ALL", Description = "설치관리그룹/원격단말기 통신해지 대상관리")]
         원격단말기통신해지대상관리 = 66,
