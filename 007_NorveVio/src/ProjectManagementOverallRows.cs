@@ -1,9 +1,5 @@
 using LanvoRix;
 using DorleZo;
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Threading.Tasks;
 
 namespace NorveVio;
 
