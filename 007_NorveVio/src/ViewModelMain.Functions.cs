@@ -117,19 +117,17 @@ public partial class ViewModelMain
     /// <summary>
     /// 유지보수 이력 사이드바 VM 생성
     /// </summary>
-    public async void CreateMaintenanceManagementSidePanelVM(MaintenanceManagementSidePanelViewModel maintenanceManagementSidePanelVM = null)
+    public void CreateMaintenanceManagementSidePanelVM(MaintenanceManagementSidePanelViewModel maintenanceManagementSidePanelVM = null)
     {
-        await Task.Run(() =>
+        /// Side Panel VM 설정: the categories of the target filters the boards use (검침원, 블록, 행정구역, 단말기업체)
+        MaintenanceManagementSidePanelVM = maintenanceManagementSidePanelVM ?? MaintenanceManagementSidePanelVM ?? new MaintenanceManagementSidePanelViewModel(
+            [new(ManagementCategoryFillter.ByMeterMan), new(ManagementCategoryFillter.ByBlock), new(ManagementCategoryFillter.ByAdminArea), new(ManagementCategoryFillter.ByCompany)], this)
         {
-            switch (CustomerSite)
-            {
-                default:
-                    /// Side Panel VM 설정
-                    MaintenanceManagementOverallVM.SidePanelVM = maintenanceManagementSidePanelVM;
-                    LogUtil.AddLog($"CreateMaintenanceManagementSidePanelVM");
-                    break;
-            }
-        }).ConfigureAwait(false);
+            TargetFilterVM = HierarchicalCustomerInfoVM,
+        };
+        MaintenanceManagementSidePanelVM.InitiaizeVM(nameof(CreateMaintenanceManagementSidePanelVM));
+        MaintenanceManagementOverallVM.SidePanelVM = MaintenanceManagementSidePanelVM;
+        LogUtil.AddLog($"CreateMaintenanceManagementSidePanelVM");
     }
 
     // CreateRemoteUniitManagementSidePanelVM(): the copy built is in ViewModelMain.Functions.21.cs
