@@ -661,6 +661,7 @@ namespace NorveVio
                     MainVM.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: items);
             }
             catch (Exception ex)
             {
@@ -847,6 +848,26 @@ namespace NorveVio
                     MainVM.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
+                // The checked rows' work items are deleted in one request, as the AS board deletes its requests.
+                var workItemList = SuyonggaTotalInfoListVM.CheckedRawItems.Select(i => WorkBoardItemDtoViewModel.From(i.WorkBoardItem)).ToList();
+                workItemList.ForEach(i => i.EditMode = EditModeType.DELETE);
+                var answer = DialogManager.Confirm(Overlay, $"삭제된 업무요청 건은, 복구 불가능 합니다.삭제하시겠습니까?\r\n업무요청 삭제", null, false, false, false, MessageBoxIconType.INFO);
+                if (answer != DialogReturnType.YES && answer != DialogReturnType.OK)
+                {
+                    return;
+                }
+                string? errorLog = null;
+                await RunActionInProgressAsync(async (progress) =>
+                {
+                    var dqr = await MainVM.DataQueryMaintenanceManagementWorkBoardRegister(workItemList, EldaVio.SetType.DELETE, BoardDmlDetailType.요청_삭제);
+                    if (!dqr.QueryResult.IsSuccess) errorLog = dqr.ErrorLog;
+                }, Res.common_OnQuery);
+                if (!string.IsNullOrWhiteSpace(errorLog))
+                {
+                    DialogManager.Alert(Overlay, errorLog);
+                    return;
+                }
+                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.유지관리종합정보_업무관리게시판 }.Distinct().ToList(), MenuType.유지관리종합정보_업무관리게시판));
             }
             catch (Exception ex)
             {

@@ -218,6 +218,8 @@ public static partial class DtoExtensions
 
     public static SetResponseBaseDTO<AfterServiceItemDtoViewModel> ToQuarelixBasicType(this AsBoardSetResponseDTO self) => self.ToQuarelixSetResponse(i => i.ToQuarelixBasicType());
 
+    public static SetResponseBaseDTO<WorkBoardItemDtoViewModel> ToQuarelixBasicType(this WorkBoardSetResponseDTO self) => self.ToQuarelixSetResponse(i => i.ToQuarelixBasicType());
+
     public static AfterServiceItemDtoViewModel ToQuarelixBasicType(this AsBoardDetailResponseDTO self) => self.AsBoard?.ToQuarelixBasicType();
 
     public static GetResponseBaseDTO<FileInfoViewModel> ToQuarelixBasicType(this AsBoardFileListResponseDTO self) => self.ToQuarelixGetResponse(i => i.ToQuarelixBasicType());

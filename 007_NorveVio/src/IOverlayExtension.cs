@@ -846,7 +846,7 @@ namespace NorveVio
                 case var _ when targetMenu == MenuType.AS요청게시판_결과등록:
                     dialog = await RequestWindow<RegisterAfterServiceRequestResultDialog, RegisterAfterServiceRequestResultViewModel>
                                         (         targetMenu
-                                                , targetViewModel as RegisterAfterServiceRequestResultViewModel ?? new RegisterAfterServiceRequestResultViewModel()
+                                                , targetViewModel as RegisterAfterServiceRequestResultViewModel ?? new RegisterAfterServiceRequestResultViewModel { MainVM = MenuViewModel, UserInfo = MenuViewModel.AppConfig.UserInfo }
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -855,7 +855,7 @@ namespace NorveVio
                 case var _ when targetMenu == MenuType.AS요청게시판_이력등록:
                     dialog = await RequestWindow<RegisterAfterServiceRequestHistoryDialog, RegisterAfterServiceRequestHistoryViewModel>
                                         (         targetMenu
-                                                , targetViewModel as RegisterAfterServiceRequestHistoryViewModel ?? new RegisterAfterServiceRequestHistoryViewModel()
+                                                , targetViewModel as RegisterAfterServiceRequestHistoryViewModel ?? new RegisterAfterServiceRequestHistoryViewModel { MainVM = MenuViewModel, UserInfo = MenuViewModel.AppConfig.UserInfo }
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -891,7 +891,7 @@ namespace NorveVio
                 case var _ when targetMenu == MenuType.AS결과_처리등록_연결안내:
                     dialog = await RequestWindow<AfterServiceResultRoutingDialog, AfterServiceResultRoutingViewModel>
                                         (         targetMenu
-                                                , targetViewModel as AfterServiceResultRoutingViewModel ?? new AfterServiceResultRoutingViewModel()
+                                                , targetViewModel as AfterServiceResultRoutingViewModel ?? new AfterServiceResultRoutingViewModel { MainVM = MenuViewModel, UserInfo = MenuViewModel.AppConfig.UserInfo }
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);

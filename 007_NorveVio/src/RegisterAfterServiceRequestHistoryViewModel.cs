@@ -122,6 +122,26 @@ namespace NorveVio
 
 
 
+        /// <summary>
+        /// Builds the request and reply sections, the reply input, the lists and the choices
+        /// (request type, result) that the load, the title update and Ok fill and read.
+        /// </summary>
+        public RegisterAfterServiceRequestHistoryViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
+        {
+            WhoAmI = "AS요청게시판 - AS이력등록 VM";
+            TitleText = "AS 요청 게시판 - AS이력등록";
+            RequestTitleSectionVM = new RequestTitleSectionViewModel(this) { Title = "AS 접수" };
+            ProcessTitleSectionVM = new RequestTitleSectionViewModel(this) { Title = "AS 결과" };
+            ContentsInputSectionVM = new TextContentsInputViewModel(this) { ContentsLabel = "처리 내용", ContentsMinLength = 5, ContentsMaxLength = 400, ContentsMinHeight = 120 };
+            AfterServiceItemList = new();
+            AttatchedFilesByReqList = new();
+            AttatchedFilesList = new();
+            AsTypeByCommonCodeList = ViewModelMain.Instance.CommonCodeByAsTypeList;
+            AsStatusList = [AsStatus.처리중, AsStatus.완료, AsStatus.처리불가];
+            AsFaultReasonList = [];
+            AsFaultHandleList = [];
+        }
+
         public ViewModelMain MainVM { get; init; }
 
         public UserItemInfo UserInfo { get; set; }

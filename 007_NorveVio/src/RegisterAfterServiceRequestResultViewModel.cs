@@ -93,6 +93,34 @@ namespace NorveVio
 
 
 
+        /// <summary>
+        /// Builds the request and reply sections, the reply input, the file lists and the result
+        /// choices that the load, the title update and Ok fill and read.
+        /// </summary>
+        public RegisterAfterServiceRequestResultViewModel(ViewModelBase? parentViewModel = null) : base(parentViewModel)
+        {
+            WhoAmI = "AS요청게시판 - AS결과등록 VM";
+            TitleText = "AS 요청 게시판 - AS결과등록";
+            RequestTitleSectionVM = new RequestTitleSectionViewModel(this)
+            {
+                Title = "AS 접수",
+                TitleSectionActionItem1 = "수정",
+                TitleSectionActionItem2 = "삭제",
+                TitleSectionActionItem1Command = ModifyASRequestCommand,
+                TitleSectionActionItem2Command = DeleteASRequestCommand,
+                ContentsSectionTitle = "요청내용",
+                ContentsSectionAttatchedTitle = "첨부사진",
+                ContentsSectionShowAttatchedFilesCommand = ShowAttatchedFilesByRequestCommand,
+            };
+            ProcessTitleSectionVM = new RequestTitleSectionViewModel(this) { Title = "AS 결과" };
+            ContentsInputSectionVM = new TextContentsInputViewModel(this) { ContentsLabel = "처리 내용", ContentsMinLength = 5, ContentsMaxLength = 400, ContentsMinHeight = 120 };
+            AttatchedFilesByReqList = new();
+            AttatchedFilesList = new();
+            AsStatusList = [AsStatus.처리중, AsStatus.완료, AsStatus.처리불가];
+            AsFaultReasonList = [];
+            AsFaultHandleList = [];
+        }
+
         #region [ Public Service Properties Section : 공개(Public) 서비스속성 선언 - 대문자로 시작 ]
         /// <summary>
         /// MAIN 뷰모델

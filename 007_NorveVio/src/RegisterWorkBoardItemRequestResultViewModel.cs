@@ -446,6 +446,8 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                             progress?.Report(Res.common_Begin ?? "");
 
                             progress?.Report("업무요청 삭제");
+                            var dqr = await MainVM.DataQueryMaintenanceManagementWorkBoardRegister(submitWorkBoardList, EldaVio.SetType.DELETE, BoardDmlDetailType.요청_삭제);
+                            if (!dqr.QueryResult.IsSuccess) errorLog = dqr.ErrorLog;
 
                             progress?.Report(Res.common_End ?? "");
                         },
@@ -954,9 +956,11 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                     progress?.Report(Res.common_Begin ?? "");
 
-                    _ = WorkBoardItemList.FirstOrDefault().EditMode;
+                    var isModify = WorkBoardItemList.FirstOrDefault().EditMode == EditModeType.MODIFY;
 
                     progress?.Report("업무처리 등록");
+                    var dqr = await MainVM.DataQueryMaintenanceManagementWorkBoardRegister(WorkBoardItemList, EldaVio.SetType.UPDATE, isModify ? BoardDmlDetailType.처리_수정 : BoardDmlDetailType.처리_추가);
+                    if (!dqr.QueryResult.IsSuccess) errorLog = dqr.ErrorLog;
 
                     progress?.Report(Res.common_End ?? "");
                 },

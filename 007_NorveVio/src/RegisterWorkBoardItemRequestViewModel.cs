@@ -476,6 +476,18 @@ namespace NorveVio
 						}
 					}
 
+					// A new request (no edit copies handed in) is sent as the one item this dialog fills.
+					if (WorkBoardItemRequestList.IsNullOrEmpty())
+					{
+						WorkBoardItemRequest.WorkBoardKey		= LanvoRix.Util.CreateUniqueKeyOnUUID();
+						WorkBoardItemRequest.WorkItemType		= WorkItemTypeSelected;
+						WorkBoardItemRequest.IsTargetCompany	= IsRequestTargetCompany;
+						WorkBoardItemRequest.CompanyId			= CompanySelected?.CompanyId ?? 0;
+						WorkBoardItemRequest.CompanyInfo		= CompanySelected;
+						WorkBoardItemRequest.RequestDateTime	= RequestTitleSectionVM.RegisterDate;
+						WorkBoardItemRequestList				= [WorkBoardItemRequest];
+					}
+
 					// The Where is deferred, so each work item receives a lazy filter over the
 					// same FileRawDataList. It is evaluated again each time it is enumerated, and
 					// the file objects are shared between the items.
@@ -540,8 +552,6 @@ namespace NorveVio
 					return;
 				}				
 
-				// errorLog is never assigned inside the action, so the else branch always runs
-				// after the progress run finishes.
 				string errorLog = null;
 
 				await RunActionInProgressAsync(async (progress) =>
@@ -556,6 +566,9 @@ namespace NorveVio
 					var editMode	= WorkBoardItemRequestList.FirstOrDefault().EditMode;
 
 					progress?.Report("AS요청 등록");
+					var isModify	= editMode == EditModeType.MODIFY;
+					var dqr			= await MainVM.DataQueryMaintenanceManagementWorkBoardRegister(WorkBoardItemRequestList, isModify ? EldaVio.SetType.UPDATE : EldaVio.SetType.INSERT, isModify ? BoardDmlDetailType.요청_수정 : BoardDmlDetailType.요청_추가);
+					if (!dqr.QueryResult.IsSuccess) errorLog = dqr.ErrorLog;
 
                     progress?.Report(Res.common_End ?? "");
 
@@ -648,6 +661,12 @@ namespace NorveVio
                 }
                 else
                 {
+					// A modify call hands in (customers, mode) with each customer's edit copy prepared.
+					if (loadParam is ITuple { Length: 2 } tuple && tuple[0] is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems)
+					{
+						TargetSuyonggaInfoList		= targetItems;
+						WorkBoardItemRequestList	= targetItems.Select(i => i.WorkBoardItemEdit).Where(i => i != null).ToList();
+					}
 					#region //작업요청 섹션 시스템 정보
 					UpdateRequestTitleSection(TargetSuyonggaInfoList);
                         #endregion //작업요청 섹션 시스템 정보

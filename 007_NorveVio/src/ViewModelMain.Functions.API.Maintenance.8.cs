@@ -272,6 +272,63 @@ namespace NorveVio
 			});
 		}
 
+		//유지관리/업무관리게시판 - 등록/수정/삭제
+		public Task<DataQueryResult<SetResponseBaseDTO<WorkBoardItemDtoViewModel>?>> DataQueryMaintenanceManagementWorkBoardRegister(IEnumerable<WorkBoardItemDtoViewModel> workBoardItemList, EldaVio.SetType setType = EldaVio.SetType.INSERT, LanvoRix.BoardDmlDetailType setDetailType = BoardDmlDetailType.요청_추가, IEnumerable<FileInfoViewModel?>? attatchedPhotoFileInfoList = null, bool isDeleteFiles = true, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+		{
+			// One request carries the whole list, as the AS-board write does.
+			return Task.Run(async () =>
+			{
+				try
+				{
+					LogUtil.AddLog($"DataQueryMaintenanceManagementWorkBoardRegister: workBoardItemList={workBoardItemList}, setType={setType}, setDetailType={setDetailType}, attatchedPhotoFileInfoList={attatchedPhotoFileInfoList}  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+
+					string? errorLog = null;
+
+					if (workBoardItemList.IsNullOrEmpty()) { throw new NullReferenceException(nameof(workBoardItemList)); }
+
+					var askDto = new PellaRen.WorkBoardSetRequestDTO()
+					{
+						SetType = setType,
+						AllSuccess = allSuccess,
+						ContainsData = containsData,
+						DataList = workBoardItemList.Select(i => i.ToDtoType()).ToList(),
+						IsDeleteFiles = isDeleteFiles,
+						BoardDmlDetailType = setDetailType,
+					};
+					if (attatchedPhotoFileInfoList != null)
+						askDto.ReqWorkBoardFileList = attatchedPhotoFileInfoList.Select(i => i.ToDtoWorkBoardFileType()).ToList();
+
+					var result = await App.Current.CommunicationService.SendMessage<PellaRen.WorkBoardSetRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_WORK_BOARD_LIST, LanvoRix.DtoDataType.JSON, askDto);
+					var queryResult = result.QueryResult;
+					var resultData = result.DtoDataObject as EldaVio.SetResponseBaseDTO<WorkBoardItemDtoViewModel>;
+					if (queryResult != null && queryResult.IsSuccess)
+					{
+						if (resultData == null) { throw new ArgumentNullException("resultData is NULL"); }
+					}
+					else
+					{
+						errorLog = "[유지관리/업무관리게시판/등록/수정/삭제 " + Res.common_Fail + "]\r\n-" + queryResult!.Reason;
+						LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
+
+						if (showMessagePopup)
+						{
+							BeginInvoke(() =>
+							{
+								DialogManager.DisplayMessage(Overlay, errorLog, null, false, false);
+							});
+						}
+					}
+
+					return new DataQueryResult<SetResponseBaseDTO<WorkBoardItemDtoViewModel>?>(queryResult!, resultData, errorLog);
+				}
+				catch (Exception ex)
+				{
+					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
+					return new DataQueryResult<SetResponseBaseDTO<WorkBoardItemDtoViewModel>?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
+				}
+			});
+		}
+
 		//유지관리/유지관리게시판 - 상세보기
 		public Task<DataQueryResult<MaintenanceBoardDetailItemDtoViewModel?>> DataQueryMaintenanceManagementBoardDetail(DetailViewMaintenanceBoardItemQueryParameterDtoViewModel? queryParam, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
 		{
