@@ -990,7 +990,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 StartDate = mainParam.StartDate,
                 EndDate = mainParam.EndDate,
             };
-            await this.Overlay.RequestMenu(MenuType.수용가별종합정보, param);
+            await this.Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: param);
 
         }
         catch (Exception ex)

@@ -65,9 +65,9 @@ public class OverallBySuyonggaQueryParameterDtoViewModel
     }
 
     /// <summary>
-    /// Defaults to the customer overview data set.
+    /// Defaults to the overview's first tab, the customer information.
     /// </summary>
-    private MenuType _selectedMenuType = MenuType.수용가별종합정보;
+    private MenuType _selectedMenuType = MenuType.수용가별종합정보_수용가정보;
     #endregion
 
 

@@ -50,7 +50,27 @@ namespace NorveVio
                 QueryFilterVM.ExcelExportCommand = ExcelExportCommand;
 
             }
+
+            // The customer's maintenance history is listed as the customer overview lists it.
+            QueryParameterVM = new SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel(this);
+            SuyonggaMaintenanceHistoryListVM = new ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>(this)
+            {
+                IsTitleVisible = false,
+                GetItemDisplayNameDelegate = (item) => item.MaintenanceKey,
+                GetItemCategoryDelegate = (item) => $"{item.BaseDateTime}",
+                IsPaginationEnabled = true,
+                PageQueryDelegate = MainVM.DataQueryMaintenanceManagementBySuyongga
+            };
+            SuyonggaMaintenanceHistoryListVM.InitiaizeVM();
         }
+
+        /// <summary>
+        /// First page (100 rows) of the customer's history, run off the UI thread like the customer overview's query.
+        /// </summary>
+        private Task QueryHistoryAsync() => Task.Run(() => SuyonggaMaintenanceHistoryListVM.PageQueryCommand.Execute(new PaginationQueryItemViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM) { AsAsync = false }));
+
+        public SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel QueryParameterVM { get; }
+        public ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel> SuyonggaMaintenanceHistoryListVM { get; }
 
         public ViewModelMain MainVM { get; set; }
         public UserItemInfo UserInfo { get; set; }
@@ -131,10 +151,10 @@ namespace NorveVio
                 LogStr = null;
                 IsBusy = true;
 
-                // This is the only check here. When QueryFilterVM exists, nothing is queried and
-                // IsBusy simply toggles back.
-                if (QueryFilterVM == null)
-                    LogStr = "QueryFilterVM is NULL";
+                if (QueryParameterVM.SelectedSuyongga == null)
+                    LogStr = Res.common_NoSelectedSuyongga;
+                else
+                    await QueryHistoryAsync();
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
@@ -160,6 +180,16 @@ namespace NorveVio
                 if (!CanDetailView(obj)) return;
 
                 LogUtil.AddLog($"상세보기: obj={obj}");
+
+                // AS rows open the AS detail, every other row the maintenance board detail.
+                if (obj is HistoryBySuyonggaMaintenanceDtoViewModel history)
+                {
+                    var suyongga = QueryParameterVM.SelectedSuyongga;
+                    if (history.MngType is MngType.AS요청 or MngType.AS승인 or MngType.AS거절 or MngType.AS처리 or MngType.AS이력)
+                        await Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: new AfterServiceItemDetailViewQueryParameterDtoViewModel(null) { TargetSuyonggaInfoList = [suyongga], TargetSuyonggaInfo = suyongga, MaintenanceKey = history.MaintenanceKey });
+                    else
+                        await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, loadParam: new DetailViewMaintenanceBoardItemQueryParameterDtoViewModel(null) { SuyonggaTotalInfo = suyongga, MaintenanceKey = history.MaintenanceKey, MngType = history.MngType });
+                }
             }
             catch (Exception ex)
             {
@@ -184,24 +214,11 @@ namespace NorveVio
                 await Overlay.RunActionInProgressAsync(async (progress) => {
                     progress?.Report(Res.common_Begin);
 
-                    // Only a boxed int (the company id) is accepted. A null or any other type is
-                    // not fatal: it is recorded in LogStr and shown in the alert after the
-                    // progress run ends.
-                    if (loadParam is int)
+                    // Callers hand the customer in a query parameter; its maintenance history is listed.
+                    if (loadParam is MeterHistoryByOverallQueryParameterDtoViewModel queryParam && queryParam.SelectedSuyongga != null)
                     {
-                        var paramCompanyUid = (int)loadParam;
-                        var result = await MainVM.FundamentalDataQueryProjectInfoDetailByCompany(paramCompanyUid);
-                        if (!result.QueryResult.IsSuccess)
-                        {
-                            var errStr = result.ErrorLog;
-                            // Errors accumulate in LogStr with a dashed separator instead of
-                            // replacing earlier text. LoadAsync never clears LogStr itself, so
-                            // text left by an earlier call is still shown.
-                            if (string.IsNullOrWhiteSpace(LogStr))
-                                LogStr = $"{errStr}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
-                            else
-                                LogStr += $"\r\n---------------\r\n{errStr}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
-                        }
+                        QueryParameterVM.SelectedSuyongga = queryParam.SelectedSuyongga;
+                        await QueryHistoryAsync();
                     }
                     else
                     {
