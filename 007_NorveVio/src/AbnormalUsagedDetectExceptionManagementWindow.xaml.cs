@@ -33,6 +33,13 @@ namespace NorveVio
             InitializeComponent();
         }
 
+        /// <summary>
+        /// A picked exception row goes to the list's selection command, which raises the list's
+        /// selection event that queries the exception's detail.
+        /// </summary>
+        private void ExceptDataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
+            => (DataContext as AbnormalUsagedDetectExceptionManagementViewModel)?.AbnormalUsageCriteriaItemExceptListVM?.SelectionChangedCommand.Execute(null);
+
         #endregion
     }
 }
