@@ -23,5 +23,12 @@ namespace NorveVio
 
             InitializeComponent();
         }
+
+        /// <summary>
+        /// A picked target row goes to the list's selection command, which raises the list's
+        /// selection event that loads the row into the alert settings.
+        /// </summary>
+        private void TargetDataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
+            => (DataContext as AsRequestStatusSnsNotificationManagementByTargetViewModel)?.AsRequestStatusSnsNotiHistoryListVM?.SelectionChangedCommand.Execute(null);
     }
 }

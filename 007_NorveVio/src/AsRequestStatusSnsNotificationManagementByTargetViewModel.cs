@@ -14,11 +14,38 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
+using TargetListVM = DorleZo.ItemsControlViewModel<NorveVio.AsRequestStatusSnsNotificationManagementByTargetQueryParameterDtoViewModel, NorveVio.AsRequestStatusSnsNotificationHistoryInfoDtoViewModel>;
 
 namespace NorveVio
 {
 public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogViewModel
 {        
+        /// <summary>
+        /// Builds the query parameter and the target list (paged by the target-management query)
+        /// with its event handlers, as the metering SNS screens do; Dispose removes the handlers.
+        /// </summary>
+        public AsRequestStatusSnsNotificationManagementByTargetViewModel(ViewModelBase? parentViewModel = null) : base(parentViewModel)
+        {
+            WhoAmI = "AS접수현황SNS알림관리 - 대상관리 VM";
+            MainVM = ViewModelMain.Instance;
+            UserInfo = MainVM.AppConfig.UserInfo;
+            QueryParameterVM = new AsRequestStatusSnsNotificationManagementByTargetQueryParameterDtoViewModel(this) { QueryCommand = QueryCommand };
+            AsRequestStatusSnsNotiHistoryListVM = new TargetListVM(this)
+            {
+                IsTitleVisible = false,
+                GetItemDisplayNameDelegate = item => item.CompanyNameDisplay,
+                PageQueryDelegate = MainVM.DataQueryAsRequestStatusSnsNotiTargetManagement,
+            };
+            AsRequestStatusSnsNotiHistoryListVM.InitiaizeVM();
+            WeakEventManager<TargetListVM, RunResultEventArgs>.AddHandler(AsRequestStatusSnsNotiHistoryListVM, "RunCompleted", RunCompleted);
+            WeakEventManager<TargetListVM, EventArgs>.AddHandler(AsRequestStatusSnsNotiHistoryListVM, "ItemsLoaded", ItemsLoaded);
+            WeakEventManager<TargetListVM, System.Collections.Specialized.NotifyCollectionChangedEventArgs>.AddHandler(AsRequestStatusSnsNotiHistoryListVM, "ItemCollectionChanged", ItemCollectionChanged);
+            WeakEventManager<TargetListVM, TargetListVM.ItemSelectionChangedEventArgs>.AddHandler(AsRequestStatusSnsNotiHistoryListVM, "ItemSelectionChanged", ItemSelectionChanged);
+            WeakEventManager<TargetListVM, TargetListVM.ItemSelectionChangedEventArgs>.AddHandler(AsRequestStatusSnsNotiHistoryListVM, "ItemCheckedChanged", ItemCheckedChanged);
+            WeakEventManager<TargetListVM, TargetListVM.CellSelectionChangedEventArgs>.AddHandler(AsRequestStatusSnsNotiHistoryListVM, "SelectedCellCollectionChanged", SelectedCellCollectionChanged);
+            WeakEventManager<TargetListVM, TargetListVM.CellDoubleClickEventArgs>.AddHandler(AsRequestStatusSnsNotiHistoryListVM, "CellDoubleClick", CellDoubleClick);
+        }
+
         private IEnumerable<DeviceType> _deviceTypeList;
         public IEnumerable<DeviceType> DeviceTypeList
         {
