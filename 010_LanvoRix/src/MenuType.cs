@@ -401,7 +401,7 @@ namespace LanvoRix
         유지관리_작업사진촬영예시 = 134,
 
         //AS 업체설정
-        [Display(Name = "단말기 AS업체 대상관리", GroupName = "유지관리", Prompt = "NO_MENU/고객사/ALL", Description = "유지관리그룹/단말기 AS업체 대상관리")]
+        [Display(Name = "단말기 AS업체 대상관리", GroupName = "유지관리", Prompt = "MENU/고객사/ALL", Description = "유지관리그룹/단말기 AS업체 대상관리")]
         AS업체_대상관리_단말기 = 135,
         [Display(Name = "단말기 AS업체 대상관리(등록/수정)", GroupName = "유지관리", Prompt = "NO_MENU/고객사/ALL", Description = "유지관리그룹/단말기 AS업체 대상관리(등록/수정)")]
         AS업체_대상관리_단말기_등록수정 = 136,
