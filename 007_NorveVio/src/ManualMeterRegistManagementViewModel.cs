@@ -504,7 +504,7 @@ namespace NorveVio
 
                 string filePath = null;
                 string path = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                IEnumerable<string> filePathList = UtilUI.OpenFileDialog(Res.common_SelectFile, path, "Excel Workbook (*.xlsx)|*.xlsx|Excel 97-2003 (*.xls)|*.xls");
+                IEnumerable<string> filePathList = UtilUI.OpenFileDialog(Res.common_SelectFile, path, "Excel Workbook (*.xlsx)|*.xlsx");
                 if (filePathList.IsNullOrEmpty())
                 {
                     DialogManager.Alert(Overlay, Res.common_NoSelectedFiles);
@@ -801,6 +801,12 @@ namespace NorveVio
             if (loadParam is MeteringResultItemDtoViewModel meteringResultItemDtoViewModel)
             {
                 this.MeteringResultItemDtoVM = meteringResultItemDtoViewModel;
+            }
+            else
+            {
+                // Opened from its own menu: the upload window's date range is read from the server, as the history screen reads it.
+                var range = (await MainVM.DataQueryMeterHistoryByManualMeterHistoryMeteringDateRangeInfo(null)).ResultData;
+                this.MeteringResultItemDtoVM = new MeteringResultItemDtoViewModel(null) { MeterDateBaseBegin = range?.FromDateTime ?? DateTime.UnixEpoch, MeterDateBaseEnd = range?.ToDateTime ?? DateTime.UnixEpoch };
             }
 
 
