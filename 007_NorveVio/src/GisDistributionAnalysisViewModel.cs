@@ -59,7 +59,7 @@ namespace NorveVio
       {
         // 단면도창
         var twindow = new TopographicalSectionWindow();
-        twindow.DataContext = new TopographicalSectionViewModel(e.Points);
+        twindow.DataContext = new TopographicalSectionViewModel(e.Points, this);
         twindow.Topmost = true;
         twindow.Tag = e.Seq;
         twindow.Closed += (a, b) =>

@@ -5,6 +5,7 @@ using FensaTia;
 using AlraVio;
 using DorleZo;
 using FenteTro;
+using System.Windows.Input;
 
 namespace NorveVio
 {
@@ -14,8 +15,8 @@ namespace NorveVio
     public partial class LinkedAnalysisRevenueWaterRateWindow : MainWindowBase
     {
         /// <summary>
-        /// Creates the revenue-water rate link window. The XAML root is an empty Grid, so the
-        /// window has no content of its own beyond what MainWindowBase supplies.
+        /// Creates the revenue-water rate link window: the block list and its detail beside the
+        /// map and the two charts.
         /// </summary>
         public LinkedAnalysisRevenueWaterRateWindow()
         {
@@ -23,5 +24,9 @@ namespace NorveVio
             // InitializeComponent, unlike the communication views.
             InitializeComponent();
         }
+
+        // A double-clicked block row loads that block's detail (the list view model's double-click handler).
+        private void BlockGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+            => (DataContext as LinkedAnalysisRevenueWaterRateViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
     }
 }

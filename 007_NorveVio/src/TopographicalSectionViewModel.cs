@@ -218,7 +218,7 @@ namespace NorveVio
                     client.Timeout = TimeSpan.FromMinutes(1);
                     client.DefaultRequestHeaders.ExpectContinue = false;
 
-                    HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "http://publish.example:7022/IMapService/Get_TopographysectionPoint");
+                    HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, (ParentViewModel as GisDistributionAnalysisViewModel)?.MapVM.GeoServerUrl + ConstLibMap.kMapServiceTopographicPointUri);
                     HttpContent jsonContent = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json");
                     request.Content = jsonContent;
                     HttpResponseMessage response = await client.SendAsync(request);

@@ -116,11 +116,10 @@ namespace NorveVio
         }
 
         /// <summary>
-        /// The pageQueryParam argument is only checked for null and is never read. The request goes
-        /// out as an empty DailyGumchimRequestDTO under the DataQueryAreaSuyonggaHistoryByTax
-        /// action, so no filter, date range or paging values are sent.
+        /// The device history screen's query: its period filter's start and end go out as a
+        /// DailyGumchimRequestDTO under the daily reading action.
         /// </summary>
-        public async Task<DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>> DataQueryArFlowDeviceHistory(object pageQueryParam, bool showMessagePopup = false)
+        public async Task<DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>> DataQueryArFlowDeviceHistory(DeviceHistoryQueryParameterDtoViewModel pageQueryParam, bool showMessagePopup = false)
         {
             return await Task.Run(async () =>
             {
@@ -132,7 +131,8 @@ namespace NorveVio
                     if (pageQueryParam == null)
                         throw new NullReferenceException("pageQueryParam");
 
-                    var queryDto = new DailyGumchimRequestDTO() { };
+                    var dateFilter = pageQueryParam.QueryFilterVM.CurrentQueryFilterItem;
+                    var queryDto = new DailyGumchimRequestDTO() { FromDateTime = dateFilter.StartDate, ToDateTime = dateFilter.EndDate };
 
                     DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA, DtoDataType.JSON, queryDto);
                     var queryRunResult = queryResult.QueryResult;

@@ -267,8 +267,8 @@ namespace NorveVio
 
                             if (result.QueryResult.IsSuccess)
                             {
-                                MainChartVM = SeriesChartInit(null);
-                                
+                                MainChartVM = SeriesChartInit(result.ResultData.Items?.Select(i => new SelectableItemViewModel<SuyonggaTotalInfoDtoViewModel>(i.DisplayName, false, i)).FirstOrDefault());
+                                MainChartVM.YaxisVisibleRangeInitialize();
                             }
                             else
                             {

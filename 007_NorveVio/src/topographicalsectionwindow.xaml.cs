@@ -15,7 +15,7 @@ public partial class TopographicalSectionWindow : MainWindowBase
     /// </summary>
     public TopographicalSectionWindow()
     {
-        // Loads the XAML layout. The window's content is a single empty Grid.
+        // Loads the XAML layout: the section chart under its highest and lowest altitude.
         InitializeComponent();
     }
 }
