@@ -1337,16 +1337,21 @@ namespace NorveVio
                         Console.WriteLine($"확인메시지 결과={result}");
                         if (result != null && result == DialogReturnType.YES)
                         {
-                            // errorLog starts out non-empty and is never cleared, so after
-                            // confirmation this command always ends in an alert and no server call
-                            // is made.
-                            string errorLog = "현재 미구현";
+                            string errorLog = null;
                             await RunActionInProgressAsync(async progress =>
                             {
                                 LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
                                     logType: LanvoRix.LogType.DEBUG);
                                     
                                 progress?.Report(Text.common_Begin);
+
+                                // 사용자 비밀번호 잠금 해제
+                                var queryResult = await MainVM.DataQueryConfigSetUserPasswordLockRelease(useList.Select(i => i.UserItem.UserSeqId).ToList(), true, SetType.UPDATE, true, true);
+                                var basicResponse1 = queryResult.QueryResult;
+                                if (basicResponse1.IsSuccess)
+                                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_사용자관리 }));
+                                else
+                                    errorLog = $"{queryResult.ErrorLog}\r\n- {basicResponse1.ResultCode}({Text.common_ErrorCode}: {basicResponse1.ResultErrorCodeDisplay})\r\n- {basicResponse1.Reason}";
                                     
                                 progress?.Report(Text.common_End);
                             }, message: Text.common_OnQuery);
