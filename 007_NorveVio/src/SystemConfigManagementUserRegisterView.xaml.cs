@@ -13,4 +13,14 @@ public partial class SystemConfigManagementUserRegisterView : UserControl
     {
         this.InitializeComponent();
     }
+
+    private void UserPasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+    {
+        if (DataContext is SystemConfigManagementUserRegisterViewModel vm) vm.UserPassword = UserPasswordBox.Password;
+    }
+
+    private void UserPasswordConfirmBox_PasswordChanged(object sender, RoutedEventArgs e)
+    {
+        if (DataContext is SystemConfigManagementUserRegisterViewModel vm) vm.UserPasswordConfirm = UserPasswordConfirmBox.Password;
+    }
 }

@@ -1900,7 +1900,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             DialogReturnType? dialogResult =
                 DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
             Console.WriteLine($"확인메시지 결과={dialogResult}");
-            if (dialogResult == DialogReturnType.OK)
+            if (dialogResult == DialogReturnType.YES)
             {
                 string errorLog = null;
 
@@ -2134,7 +2134,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         var dialogResult =
             DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
         Console.WriteLine($"확인메시지 결과={dialogResult}");
-        if (dialogResult == DialogReturnType.OK)
+        if (dialogResult == DialogReturnType.YES)
         {
             base.Cancel(obj);
         }
