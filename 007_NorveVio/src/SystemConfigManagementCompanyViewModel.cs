@@ -598,10 +598,10 @@ namespace NorveVio
                     OkContents = Res.common_Save
                 };
 
-                // The edit dialog opens in Edit mode with a new, empty parameter object, which
+                // The edit dialog opens in New mode with a new, empty parameter object, which
                 // makes it a registration. The parent is marked dirty only when the dialog is
                 // confirmed, and LoadAsync then refreshes the common data.
-                await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, loadParam: (NewItem: newQueryParam, Mode: EditModeType.MODIFY));
+                await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, loadParam: (NewItem: newQueryParam, Mode: EditModeType.NEW));
 
                 if (vm != null)
                 {
