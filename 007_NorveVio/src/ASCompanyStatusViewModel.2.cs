@@ -745,6 +745,11 @@ namespace NorveVio
                             errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
                             LogUtil.AddLog(errorLog, LogType.ERROR);
                         }
+                        else
+                        {
+                            // The current and last menus, this screen and the interest groups are asked to reload.
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.AS업체설정현황, MenuType.관심그룹 }.Distinct().ToList(), MenuType.AS업체설정현황));
+                        }
 
                     }, message: $"{Res.common_BookmarkSuyongga}");
 

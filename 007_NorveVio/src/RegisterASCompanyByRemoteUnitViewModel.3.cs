@@ -100,6 +100,26 @@ namespace NorveVio
                                 projectCompanyInfoItem.AttatchedFileItemsVM.FileDeletePreActionCommand
                                     = new AsyncRelayCommand<object?>(async (originalSource) =>
                                     {
+                                        // The files are stamped with the maintenance key and the user and deleted on the server; the
+                                        // file list removes them only when this reports done, and the maintenance list is queried again.
+                                        List<FileInfoViewModel>? fileList = originalSource is FileInfoViewModel file ? [file] : (originalSource as IEnumerable<FileInfoViewModel>)?.ToList();
+                                        if (fileList is null) { projectCompanyInfoItem.AttatchedFileItemsVM.IsFileDeletePreActionDone = false; return; }
+                                        var now = DateTime.Now;
+                                        fileList.ForEach(i => { i.CustomKey = projectCompanyInfoItem.ProjectMaintenanceMapKey; i.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, now, UserInfo); });
+                                        string? errorLog = null;
+                                        await RunActionInProgressAsync(async progress =>
+                                        {
+                                            try
+                                            {
+                                                var serverResult = await MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList, SetType.DELETE);
+                                                errorLog = serverResult.QueryResult.IsSuccess ? null : serverResult.ErrorLog ?? serverResult.QueryResult.Reason;
+                                            }
+                                            catch (Exception ex) { errorLog = ex.Message; }
+                                        }, Res.common_OnQuery, true);
+                                        projectCompanyInfoItem.AttatchedFileItemsVM.IsFileDeletePreActionDone = string.IsNullOrWhiteSpace(errorLog);
+                                        if (!string.IsNullOrWhiteSpace(errorLog)) { DialogManager.Alert(Overlay, errorLog); return; }
+                                        QueryParameterByMaintenanceVM.ASCompanyProjectCompanyInfo = SelectedProjectCompanyInfo;
+                                        await QueryByMaintenanceAsync(QueryParameterByMaintenanceVM);
                                     });
 
                                 projectCompanyInfoItem.AttatchedFileItemsVM.IsFileDeletePostActionEnabled = true;

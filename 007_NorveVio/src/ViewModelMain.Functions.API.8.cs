@@ -86,7 +86,7 @@ namespace NorveVio
         #endregion - API - Initiate
 
         #region --- API - System
-        // FundamentalDataQueryNotiAlarmStat(): the copy built is in ViewModelMain.Functions.API.cs
+        // FundamentalDataQueryNotiAlarmStat(): in ViewModelMain.Functions.API.NotiAlarmStat.cs (left out of the build)
 
         #endregion - API - System
     }

@@ -82,13 +82,17 @@ public partial class ViewModelMain
     /// <param name="meterManagementSidePanelVM"></param>
     public async void CreateMeterManagementSidePanelVM(MeterManagementSidePanelViewModel meterManagementSidePanelVM = null)
     {
+        // The panel is made once and set before the caller shows it (as the first commit's copy in ViewModelMain.Functions.20.cs
+        // did; the categories that copy named stand nowhere in ManagementCategoryFillter, so it holds the one 전체 entry).
+        meterManagementSidePanelVM ??= MeterManagementSidePanelVM ??= new MeterManagementSidePanelViewModel([new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ALL)], this) { TargetFilterVM = HierarchicalCustomerInfoVM };
+        meterManagementSidePanelVM.InitiaizeVM(nameof(CreateMeterManagementSidePanelVM));
+        /// Side Panel VM 설정
+        MeterHistoryOverallVM.SidePanelVM = meterManagementSidePanelVM;
         await Task.Run(() =>
         {
             switch (CustomerSite)
             {
                 default:
-                    /// Side Panel VM 설정
-                    MeterHistoryOverallVM.SidePanelVM = meterManagementSidePanelVM;
                     LogUtil.AddLog($"CreateMeterManagementSidePanelVM");
                     break;
             }
@@ -119,13 +123,16 @@ public partial class ViewModelMain
     /// </summary>
     public async void CreateMaintenanceManagementSidePanelVM(MaintenanceManagementSidePanelViewModel maintenanceManagementSidePanelVM = null)
     {
+        // Made once and set before the caller shows it, as the meter panel above.
+        maintenanceManagementSidePanelVM ??= MaintenanceManagementSidePanelVM ??= new MaintenanceManagementSidePanelViewModel([new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ALL)], this) { TargetFilterVM = HierarchicalCustomerInfoVM };
+        maintenanceManagementSidePanelVM.InitiaizeVM(nameof(CreateMaintenanceManagementSidePanelVM));
+        /// Side Panel VM 설정
+        MaintenanceManagementOverallVM.SidePanelVM = maintenanceManagementSidePanelVM;
         await Task.Run(() =>
         {
             switch (CustomerSite)
             {
                 default:
-                    /// Side Panel VM 설정
-                    MaintenanceManagementOverallVM.SidePanelVM = maintenanceManagementSidePanelVM;
                     LogUtil.AddLog($"CreateMaintenanceManagementSidePanelVM");
                     break;
             }
@@ -142,13 +149,16 @@ public partial class ViewModelMain
     /// <param name="meterUniitManagementSidePanelVM"></param>
     public async void CreateMeterUnitManagementSidePanelVM(MeterUniitManagementOverallSidePanelViewModel meterUniitManagementSidePanelVM = null)
     {
+        // Made once and set before the caller shows it, as the meter panel above.
+        meterUniitManagementSidePanelVM ??= MeterUniitManagementSidePanelVM ??= new MeterUniitManagementOverallSidePanelViewModel([new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ALL)], this);
+        meterUniitManagementSidePanelVM.InitiaizeVM(nameof(CreateMeterUnitManagementSidePanelVM));
+        /// Side Panel VM 설정
+        MeterUnitOverallVM.SidePanelVM = meterUniitManagementSidePanelVM;
         await Task.Run(() =>
         {
             switch (CustomerSite)
             {
                 default:
-                    /// Side Panel VM 설정
-                    MeterUnitOverallVM.SidePanelVM = meterUniitManagementSidePanelVM;
                     LogUtil.AddLog($"CreateMeterUnitManagementSidePanelVM");
                     break;
             }

@@ -126,6 +126,8 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
             IsBusy = true;
 
             string param = obj as string;
+            // With the cross-section toggle off, its drawn line is removed.
+            OnTopographysectionToggle(null);
 
             IsBusy = false;
         }
