@@ -6,8 +6,8 @@ using LanvoRix;
 namespace FensaTia
 {
     /// <summary>
-    /// Members of UtilUI that NorveVio's main window and mini view call and no file declared,
-    /// written from those callers.
+    /// The program's appSettings read and logged, and a window aligned to the screen's bottom-right
+    /// corner (the main window and the mini view).
     /// </summary>
     public static partial class UtilUI
     {

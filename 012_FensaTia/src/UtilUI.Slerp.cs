@@ -3,7 +3,7 @@ using LanvoRix;
 namespace FensaTia
 {
     /// <summary>
-    /// Members of UtilUI that NorveVio's GIS terrain section calls and no file declared (i16).
+    /// Great-circle interpolation between GPS points (the sample points of the GIS terrain section).
     /// </summary>
     public static partial class UtilUI
     {

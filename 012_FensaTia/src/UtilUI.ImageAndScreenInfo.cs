@@ -9,7 +9,8 @@ using Screen = System.Windows.Forms.Screen;
 namespace FensaTia
 {
     /// <summary>
-    /// Members of UtilUI that its callers use and no file declared, written from those callers.
+    /// Image formats, the shrink options and result, image bytes decoded and encoded, and the screens'
+    /// information.
     /// </summary>
     public static partial class UtilUI
     {

@@ -3,7 +3,7 @@ using System.Windows;
 namespace FensaTia
 {
     /// <summary>
-    /// Members of UtilUI that NorveVio's issue-14 screens call and no file declared, written from those callers.
+    /// Window placement: the point that centres a window on the screen it stands on.
     /// </summary>
     public static partial class UtilUI
     {
