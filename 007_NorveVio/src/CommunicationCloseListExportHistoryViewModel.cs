@@ -228,6 +228,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                             // changed in one place only, the current-page export and the all-pages
                             // export will have different columns.
                             ExcelConvertManager.FixColumnAdd(MenuType.통신해지_목록_출력이력, dictionary, item, null, false);
+                            dictionary.AddRange(MainVM.AppConfig.DataGridColumnFilteListDict[DataGridColumnFilterTarget.통신해지_목록_출력이력].Where(i => i.IsSelected).Select(i => ExcelConvertManager.CheckColumnByDic(i, item, MenuType.통신해지_목록_출력이력).FirstOrDefault()));
 
                             dics.Add(dictionary);
                         }
@@ -311,6 +312,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                                     var dictionary = new Dictionary<string, string>();
 
                                     ExcelConvertManager.FixColumnAdd(MenuType.통신해지_목록_출력이력, dictionary, item, null, false);
+                                    dictionary.AddRange(MainVM.AppConfig.DataGridColumnFilteListDict[DataGridColumnFilterTarget.통신해지_목록_출력이력].Where(i => i.IsSelected).Select(i => ExcelConvertManager.CheckColumnByDic(i, item, MenuType.통신해지_목록_출력이력).FirstOrDefault()));
 
                                     dics.Add(dictionary);
                                 }

@@ -341,6 +341,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                         {
                             Dictionary<string, string> DictionaryFixColumn = new Dictionary<string, string>();
                             ExcelConvertManager.FixColumnAdd(MenuType.계량기등록반출관리, DictionaryFixColumn, rawData);
+                            DictionaryFixColumn.AddRange(MainVM.AppConfig.DataGridColumnFilteListDict[DataGridColumnFilterTarget.계량기등록반출관리].Where(i => i.IsSelected).Select(i => ExcelConvertManager.CheckColumnByDic(i, rawData, MenuType.계량기등록반출관리).FirstOrDefault()));
                             dics.Add(DictionaryFixColumn);
                         }
                     });
@@ -410,6 +411,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                                         Dictionary<string, string> DictionaryFixColumn = new Dictionary<string, string>();
                                         ExcelConvertManager.FixColumnAdd(MenuType.계량기등록반출관리, DictionaryFixColumn, rawData);
+                                        DictionaryFixColumn.AddRange(MainVM.AppConfig.DataGridColumnFilteListDict[DataGridColumnFilterTarget.계량기등록반출관리].Where(i => i.IsSelected).Select(i => ExcelConvertManager.CheckColumnByDic(i, rawData, MenuType.계량기등록반출관리).FirstOrDefault()));
                                         dics.Add(DictionaryFixColumn);
                                     }
                                 });

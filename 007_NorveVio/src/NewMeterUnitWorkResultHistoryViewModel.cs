@@ -552,6 +552,7 @@ namespace NorveVio
                              {
                                  Dictionary<string, string> dic = new Dictionary<string, string>();
                                  ExcelConvertManager.FixColumnAdd(MenuType.계량기작업결과이력_신설, dic, item);
+                                 if (ColumnSelectorVM != null) dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, item, MenuType.계량기작업결과이력_신설).FirstOrDefault()));
                                  dics.Add(dic);
                              }
                          });
@@ -602,6 +603,7 @@ namespace NorveVio
                                          {
                                              Dictionary<string, string> dic = new Dictionary<string, string>();
                                              ExcelConvertManager.FixColumnAdd(MenuType.계량기작업결과이력_신설, dic, item);
+                                             if (ColumnSelectorVM != null) dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, item, MenuType.계량기작업결과이력_신설).FirstOrDefault()));
                                              dics.Add(dic);
                                          }
                                      });

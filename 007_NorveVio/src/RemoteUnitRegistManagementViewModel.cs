@@ -208,6 +208,7 @@ namespace NorveVio
                                 {
                                     var dic = new Dictionary<string, string>();
                                     ExcelConvertManager.FixColumnAdd(MenuType.원격단말기등록관리, dic, model);
+                                    dic.AddRange(MainVM.AppConfig.DataGridColumnFilteListDict[DataGridColumnFilterTarget.원격단말기등록관리].Where(i => i.IsSelected).Select(i => ExcelConvertManager.CheckColumnByDic(i, model, MenuType.원격단말기등록관리).FirstOrDefault()));
                                     dics.Add(dic);
                                 }
                         });
@@ -260,6 +261,7 @@ namespace NorveVio
                                         {
                                             var dic = new Dictionary<string, string>();
                                             ExcelConvertManager.FixColumnAdd(MenuType.원격단말기등록관리, dic, model);
+                                            dic.AddRange(MainVM.AppConfig.DataGridColumnFilteListDict[DataGridColumnFilterTarget.원격단말기등록관리].Where(i => i.IsSelected).Select(i => ExcelConvertManager.CheckColumnByDic(i, model, MenuType.원격단말기등록관리).FirstOrDefault()));
                                             dics.Add(dic);
                                         }
                                     });
