@@ -1,5 +1,8 @@
 // Stand-in for AutoUpdater.NET (not served): AutoUpdater as NorveVio's UpdateManager and UpdateInfoViewModel use it.
+using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
+using System.Net;
 using System.Net.Http;
 using System.Reflection;
 using System.Xml.Linq;
@@ -65,8 +68,10 @@ namespace AutoUpdaterDotNET
             });
         }
 
-        /// <summary>Downloads the file at the update's URL into DownloadPath (or the temp folder).
-        /// Returns true when the file was saved.</summary>
+        /// <summary>Downloads the file at the update's URL into DownloadPath (or the temp folder) and starts
+        /// the installer: a zip is extracted into InstallationPath (emptied first with ClearAppDirectory) and
+        /// ExecutablePath in it is run; any other file is run itself; as administrator with RunUpdateAsAdmin.
+        /// Returns true when the installer was started.</summary>
         public static bool DownloadUpdate(UpdateInfoEventArgs args)
         {
             if (args?.DownloadURL == null)
@@ -93,6 +98,19 @@ namespace AutoUpdaterDotNET
             {
                 source.CopyTo(target);
             }
+
+            var installer = new ProcessStartInfo(filePath) { UseShellExecute = true };
+            if (Path.GetExtension(filePath).Equals(".zip", StringComparison.OrdinalIgnoreCase))
+            {
+                string installFolder = Path.GetFullPath(InstallationPath);
+                if (ClearAppDirectory && Directory.Exists(installFolder))
+                    Directory.Delete(installFolder, true);
+                ZipFile.ExtractToDirectory(filePath, installFolder, true);
+                installer = new ProcessStartInfo(Path.Combine(installFolder, ExecutablePath)) { UseShellExecute = true, WorkingDirectory = installFolder };
+            }
+            if (RunUpdateAsAdmin)
+                installer.Verb = "runas";
+            Process.Start(installer);
             return true;
         }
 
@@ -140,6 +158,12 @@ namespace AutoUpdaterDotNET
                     Value = bool.TryParse(item.Element("mandatory")?.Value?.Trim(), out bool mandatory) && mandatory
                 };
                 args.IsUpdateAvailable = args.InstalledVersion == null || currentVersion > args.InstalledVersion;
+            }
+            catch (Exception ex) when (ex is HttpRequestException or TaskCanceledException)
+            {
+                // The update server not reached (or answering with an error): a WebException, as the library's
+                // WebClient gives and its callers test for.
+                args.Error = new WebException(ex.Message, ex);
             }
             catch (Exception ex)
             {

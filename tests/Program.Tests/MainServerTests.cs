@@ -89,10 +89,12 @@ public class MainServerTests
     }
 
     /// <summary>
-    /// The reply the server gives: the same action, Success, addressed back to the sender of the request.
+    /// The reply the server gives: the same action, Success, addressed back to the sender of the request, with a
+    /// version the client reads (LanvoRix.VersionInfo).
     /// </summary>
     private static void AssertReplyTo(DataMessage request, DataMessage reply)
     {
+        Assert.Equal("1.0.0.0", reply.VersionInfo.ToVersionInfo().ToString());
         Assert.Equal(request.Action, reply.Action);
         Assert.Equal(EldaVio.ResultCode.Success, reply.ResultCode);
         Assert.Equal(request.SndNodeKey, reply.RcvNodeKey);
@@ -148,6 +150,21 @@ public class MainServerTests
 
         AssertReplyTo(request, reply);
         Assert.True(await manager.Disconnect());
+    }
+
+    /// <summary>
+    /// The update check's file: the program's update information at /appUpdate/NorveVio/UpdateInfo.xml (the query
+    /// the check adds is ignored), with the program's own version.
+    /// </summary>
+    [Fact]
+    public async Task ServesTheProgramsUpdateInformation()
+    {
+        await using var server = await StandIn.Start(tls: false);
+        using var client = new HttpClient();
+
+        var xml = System.Xml.Linq.XDocument.Parse(await client.GetStringAsync($"{server.Url}/appUpdate/NorveVio/UpdateInfo.xml?nochache=1"));
+
+        Assert.Equal("1.0.0.0", xml.Root.Element("version").Value);
     }
 
     /// <summary>
