@@ -9,8 +9,8 @@ namespace NorveVio;
 
 /// <summary>
 /// The program: shows the splash, reads the saved config, sets up the server channels, keeps the
-/// dongle check running and opens the authentication window (site not yet authenticated) or the
-/// login window; the login opens the main window.
+/// dongle check running and opens the authentication window (site not yet authenticated) or,
+/// after authenticating the saved code again, the login window; the login opens the main window.
 /// </summary>
 public partial class App : Application
 {
@@ -41,6 +41,7 @@ public partial class App : Application
         var assemblyName = Assembly.GetExecutingAssembly().GetName();
         vm.ProductCode = ProductCode.스마트_미터링_시스템;
         vm.AppName = assemblyName.Name;
+        vm.AppModuleName = Environment.ProcessPath;
         vm.SwVer = new VersionInfo(assemblyName.Version.Major, assemblyName.Version.Minor, assemblyName.Version.Build, assemblyName.Version.Revision, null);
         vm.MachineOnTime = DateTime.Now;
 
@@ -72,14 +73,18 @@ public partial class App : Application
 
         vm.ActionMiniViewAlarm = vm.RunMiniViewAlarm;
         vm.InitiaizeVM();
-        MainWindow = await vm.RequestMenu(appConfig.IsAuthenticationCompleted ? MenuType.LOGIN : MenuType.AUTHENTICATION);
+
+        // A start after the first authenticates the saved code again: the login gets its sites and the result,
+        // whose failure it shows (the sites kept in the config are used then).
+        RunResult authResult = appConfig.IsAuthenticationCompleted ? await vm.RunAuthenticate() : null;
+        MainWindow = await vm.RequestMenu(appConfig.IsAuthenticationCompleted ? MenuType.LOGIN : MenuType.AUTHENTICATION, loadParam: authResult);
     }
 
     /// <summary>
     /// For a site that uses the dongle: without it the program ends (ExitCode.NoKeyLock). False
-    /// when it ends.
+    /// when it ends. Runs at the start, at each tick of the timer and when the login picks a site.
     /// </summary>
-    private bool KeyLockCheck()
+    public bool KeyLockCheck()
     {
         var vm = ViewModelMain.Instance;
         if (!vm.AppConfig.IsUseKeyLock)

@@ -86,6 +86,8 @@ public partial class LoginViewModel : DialogViewModel
                     LogUtil.AddLog(errLog, LogType.ERROR);
                 }
                 MainVM.AppConfig.IsUseKeyLock = customerInfoViewModel.IsUseKeyLock;
+                // A site that uses the dongle is checked now, on the UI thread, not at the timer's next tick.
+                MainVM.InvokeAsync(() => App.Current.KeyLockCheck());
 
                 // 고객사별 에셋 처리
                 string logoCustomerPath = System.IO.Path.Combine(MainVM.DownloadAssetsSaveFolderPath, customerInfoViewModel.CustomerSiteGroupName, "LogoCustomer.png");
