@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
+using System.Windows.Controls;
 
 using LanvoRix;
 using DorleZo;
@@ -24,6 +25,15 @@ namespace NorveVio
             InitializeComponent();
         }
 		
+		/// <summary>
+		/// The password box hands what is typed to the view model's UserPassword, which the login reads.
+		/// </summary>
+		void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+		{
+			if (DataContext is LoginViewModel vm)
+				vm.UserPassword = ((PasswordBox)sender).Password;
+		}
+
 		#region window event handler
         /// <summary>
         /// Loaded, Unloaded and ContentRendered log the DataContext type name, or an empty name if
