@@ -90,6 +90,17 @@ namespace BelraRia
         }
 
         /// <summary>
+        /// A click on the chart runs the view model's ChartMouseLeftButtonDownCommand on the surface.
+        /// </summary>
+        private void SeriesChartSurface_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            if (DataContext is SeriesChartViewModel vm && vm.ChartMouseLeftButtonDownCommand.CanExecute(SeriesChartSurface))
+            {
+                vm.ChartMouseLeftButtonDownCommand.Execute(SeriesChartSurface);
+            }
+        }
+
+        /// <summary>
         /// Clicks on the scrollbar are swallowed while the chart has no data.
         /// </summary>
         private void XScrollbar_PreviewMouseDown(object sender, MouseButtonEventArgs e)

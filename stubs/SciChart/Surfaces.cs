@@ -21,16 +21,50 @@ namespace SciChart.Charting.Visuals
             set => SetValue(XAxisProperty, value);
         }
 
-        /// <summary>The series shown on this surface.</summary>
-        public ObservableCollection<IRenderableSeriesViewModel> RenderableSeries { get; } = new ObservableCollection<IRenderableSeriesViewModel>();
+        public static readonly DependencyProperty RenderableSeriesProperty =
+            DependencyProperty.Register(nameof(RenderableSeries), typeof(ObservableCollection<IRenderableSeriesViewModel>), typeof(SciChartSurface));
+
+        public static readonly DependencyProperty XAxesProperty =
+            DependencyProperty.Register(nameof(XAxes), typeof(ObservableCollection<IAxisViewModel>), typeof(SciChartSurface));
+
+        public static readonly DependencyProperty YAxesProperty =
+            DependencyProperty.Register(nameof(YAxes), typeof(ObservableCollection<IAxisViewModel>), typeof(SciChartSurface));
+
+        public SciChartSurface()
+        {
+            SetCurrentValue(RenderableSeriesProperty, new ObservableCollection<IRenderableSeriesViewModel>());
+        }
+
+        /// <summary>The series shown on this surface (a SeriesBinding hands it the view model's).</summary>
+        public ObservableCollection<IRenderableSeriesViewModel> RenderableSeries
+        {
+            get => (ObservableCollection<IRenderableSeriesViewModel>)GetValue(RenderableSeriesProperty);
+            set => SetValue(RenderableSeriesProperty, value);
+        }
+
+        /// <summary>The X axes (an AxesBinding hands it the view model's).</summary>
+        public ObservableCollection<IAxisViewModel> XAxes
+        {
+            get => (ObservableCollection<IAxisViewModel>)GetValue(XAxesProperty);
+            set => SetValue(XAxesProperty, value);
+        }
+
+        /// <summary>The Y axes (an AxesBinding hands it the view model's).</summary>
+        public ObservableCollection<IAxisViewModel> YAxes
+        {
+            get => (ObservableCollection<IAxisViewModel>)GetValue(YAxesProperty);
+            set => SetValue(YAxesProperty, value);
+        }
 
         public ChartModifierBase ChartModifier { get; set; }
 
-        /// <summary>Lets go of the series and the modifier.</summary>
+        /// <summary>Lets go of the series, the axes and the modifier.</summary>
         public void Dispose()
         {
             ChartModifier = null;
-            RenderableSeries.Clear();
+            RenderableSeries = new ObservableCollection<IRenderableSeriesViewModel>();
+            ClearValue(XAxesProperty);
+            ClearValue(YAxesProperty);
         }
     }
 

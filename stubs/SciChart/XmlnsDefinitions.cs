@@ -2,4 +2,5 @@
 using System.Windows.Markup;
 
 [assembly: XmlnsDefinition("http://schemas.abtsoftware.co.uk/scichart", "SciChart.Charting.Visuals")]
+[assembly: XmlnsDefinition("http://schemas.abtsoftware.co.uk/scichart", "SciChart.Charting.Common.Extensions")]
 [assembly: XmlnsPrefix("http://schemas.abtsoftware.co.uk/scichart", "s")]
