@@ -132,6 +132,12 @@ namespace NorveVio
                     break;
 
 
+                // The function menu asks for this after it ran a menu: its popup closes.
+                case var _ when targetMenu == MenuType.MENU_CLOSE:
+                    MenuViewModel.FunctionMenuVM.IsMenuOpen = false;
+                    break;
+
+
                 case var _ when targetMenu == MenuType.MAIN:
                     // When asDialog is true, RequestWindow returns null, so callers in dialog mode
                     // get a null WindowBase here and in every case below.

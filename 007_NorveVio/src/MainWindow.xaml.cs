@@ -142,4 +142,12 @@ public partial class MainWindow : MainWindowBase
     private void InitMap ()
     {
     }
+
+    /// <summary>
+    /// The menu popup closed: the view model saves the favourites changed while it was open.
+    /// </summary>
+    private void MenuPopup_Closed (object sender, EventArgs e)
+    {
+        MainVM.MenuPopupVisibleChangedCommand.Execute (MainVM.FunctionMenuVM);
+    }
 }
