@@ -64,9 +64,7 @@ namespace NorveVio
                 // re-read and the tab does not reload.
                 if (!isChanged) { return; }
 
-                // The indexer throws if the selected menu has no entry in the manual config
-                // dictionary, so every tab value needs one.
-                var metaData = MainVM.MenuTypeManualConfigDict[_selectedMenuType];
+                var metaData = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(_selectedMenuType) ?? new ManualConfigInfo();
                 IsManualLinkEnabled = metaData.IsManualLinkEnabled;
                 ManualLinkUrl = metaData.ManualLinkUrl;
                 switch (_selectedMenuType)

@@ -153,7 +153,7 @@ public class CommunicationTestOverallViewModel : DialogViewModel
             {
 
                 // 전체관리아이템 메뉴 항목의 매뉴얼 설정정보 조회
-                ManualConfigInfo manualConfigInfo = MainVM.MenuTypeManualConfigDict[_selectedMenuType];
+                ManualConfigInfo manualConfigInfo = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(_selectedMenuType) ?? new ManualConfigInfo();
                 IsManualLinkEnabled = manualConfigInfo.IsManualLinkEnabled;
                 ManualLinkUrl = manualConfigInfo.ManualLinkUrl;
 

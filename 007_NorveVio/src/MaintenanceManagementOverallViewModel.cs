@@ -1015,10 +1015,8 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 		get => _selectedMenuType;
 		set {
 			if(SetProperty(ref _selectedMenuType, value)) {
-				// The dictionary indexer throws KeyNotFoundException if the menu has no manual
-				// configuration.
 				ManualConfigInfo manualInfo
-					= MainVM.MenuTypeManualConfigDict[_selectedMenuType];
+					= MainVM.MenuTypeManualConfigDict.GetValueOrDefault(_selectedMenuType) ?? new ManualConfigInfo();
 				IsManualLinkEnabled = manualInfo.IsManualLinkEnabled;
 				ManualLinkUrl = manualInfo.ManualLinkUrl;
 				MainVM.IsManualLinkEnabled = IsManualLinkEnabled;

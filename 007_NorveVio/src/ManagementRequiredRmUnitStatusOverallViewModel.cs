@@ -98,9 +98,7 @@ namespace NorveVio
                 // Re-selecting the current menu goes to the else branch instead.
                 if( SetProperty(ref _selectedMenuType, value) )
                 {
-                    // The dictionary indexer throws if the menu type has no manual config entry,
-                    // so every menu type that can be selected needs one.
-                    var findensConfig = this.MainVM.MenuTypeManualConfigDict[this._selectedMenuType];
+                    var findensConfig = this.MainVM.MenuTypeManualConfigDict.GetValueOrDefault(this._selectedMenuType) ?? new ManualConfigInfo();
                     // The manual link state follows the selected menu. OnManualView later opens
                     // whatever ManualLinkUrl holds.
                     this.IsManualLinkEnabled = findensConfig.IsManualLinkEnabled;

@@ -1082,9 +1082,7 @@ namespace NorveVio
                 // menu therefore does no reset, restore or reload.
                 if (SetProperty(ref _selectedMenuType, value))
                 {
-                    // The indexer throws KeyNotFoundException for a menu that has no manual
-                    // configuration.
-                    var manualConfig = MainVM.MenuTypeManualConfigDict[_selectedMenuType];
+                    var manualConfig = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(_selectedMenuType) ?? new ManualConfigInfo();
                     IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
                     ManualLinkUrl = manualConfig.ManualLinkUrl;
 

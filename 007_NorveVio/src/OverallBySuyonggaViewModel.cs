@@ -261,9 +261,7 @@ namespace NorveVio
                 if (MainVM == null)
                     return;
 
-                // The dictionary indexer throws KeyNotFoundException for any MenuType that has no
-                // manual configuration entry, MenuType.NONE included.
-                var manualInfo = MainVM.MenuTypeManualConfigDict[_selectedMenuType];
+                var manualInfo = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(_selectedMenuType) ?? new ManualConfigInfo();
                 IsManualLinkEnabled = manualInfo.IsManualLinkEnabled;
                 ManualLinkUrl = manualInfo.ManualLinkUrl;
 

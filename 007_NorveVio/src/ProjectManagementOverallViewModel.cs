@@ -118,9 +118,7 @@ namespace NorveVio
                     // is only stored. No manual link is set and no query runs.
                     if (target != null)
                     {
-                        // The dictionary indexer throws KeyNotFoundException if this menu type has
-                        // no manual configuration entry.
-                        var manualConfigInfo = MainVM.MenuTypeManualConfigDict[menuType];
+                        var manualConfigInfo = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(menuType) ?? new ManualConfigInfo();
                         MainVM.IsManualLinkEnabled = manualConfigInfo.IsManualLinkEnabled;
                         MainVM.ManualLinkUrl = manualConfigInfo.ManualLinkUrl;
 

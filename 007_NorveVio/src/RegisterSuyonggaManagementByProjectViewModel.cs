@@ -38,9 +38,7 @@ namespace NorveVio
                     // 탭 변경 시 Window 우측 상단 설명서 URL 지정
                     if (_isRegisterNewSuyonggaTabSelected)
                     {
-                        // The indexer throws if this menu type has no entry in the manual config
-                        // dictionary.
-                        var config = MainVM.MenuTypeManualConfigDict[MenuType.사업별수용가등록관리_신규등록];
+                        var config = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(MenuType.사업별수용가등록관리_신규등록) ?? new ManualConfigInfo();
                         IsManualLinkEnabled = config.IsManualLinkEnabled;
                         ManualLinkUrl = config.ManualLinkUrl;
 
@@ -57,7 +55,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        var config = MainVM.MenuTypeManualConfigDict[MenuType.사업별수용가등록관리_등록취소];
+                        var config = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(MenuType.사업별수용가등록관리_등록취소) ?? new ManualConfigInfo();
                         IsManualLinkEnabled = config.IsManualLinkEnabled;
                         ManualLinkUrl = config.ManualLinkUrl;
 

@@ -111,9 +111,7 @@ public class RegisterWorkManagementByDeviceViewModel : DialogViewModel
             // again neither resets filters nor reloads.
             if (SetProperty(ref _selectedMenuType, value))
             {
-                // The dictionary indexer throws if the menu type has no manual config entry, so
-                // every selectable tab needs one.
-                ManualConfigInfo manualConfig = MainVM.MenuTypeManualConfigDict[_selectedMenuType];
+                ManualConfigInfo manualConfig = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(_selectedMenuType) ?? new ManualConfigInfo();
                 IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
                 ManualLinkUrl = manualConfig.ManualLinkUrl;
 

@@ -46,7 +46,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 			{
 				if (_isSuyonggaLinkTabSelected) //수용가연결 Tab
 				{
-					var manualConfig = MainVM.MenuTypeManualConfigDict[LanvoRix.MenuType.계량기수용가연결관리_수용가연결];
+					var manualConfig = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(LanvoRix.MenuType.계량기수용가연결관리_수용가연결) ?? new ManualConfigInfo();
 					IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
 					ManualLinkUrl = manualConfig.ManualLinkUrl;
 
@@ -62,7 +62,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 				}
 				else //수용가연결변경이력 Tab
 				{
-					var manualConfig = MainVM.MenuTypeManualConfigDict[LanvoRix.MenuType.계량기수용가연결관리_수용가연결이력];
+					var manualConfig = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(LanvoRix.MenuType.계량기수용가연결관리_수용가연결이력) ?? new ManualConfigInfo();
 					IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
 					ManualLinkUrl = manualConfig.ManualLinkUrl;
 
@@ -162,7 +162,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 			if (IsSuyonggaLinkTabSelected) //수용가연결 Tab
 			{
 				//수용가연결
-				ManualConfigInfo manualConfig = MainVM.MenuTypeManualConfigDict[MenuType.계량기수용가연결관리_수용가연결];
+				ManualConfigInfo manualConfig = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(MenuType.계량기수용가연결관리_수용가연결) ?? new ManualConfigInfo();
 				IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
 				ManualLinkUrl = manualConfig.ManualLinkUrl;
 
@@ -174,7 +174,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 			else //수용가연결변경이력 Tab
 			{
 				//수용가연결변경이력
-				ManualConfigInfo manualConfig = MainVM.MenuTypeManualConfigDict[MenuType.계량기수용가연결관리_수용가연결이력];
+				ManualConfigInfo manualConfig = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(MenuType.계량기수용가연결관리_수용가연결이력) ?? new ManualConfigInfo();
 				IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
 				ManualLinkUrl = manualConfig.ManualLinkUrl;
 

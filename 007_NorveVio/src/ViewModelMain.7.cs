@@ -611,6 +611,7 @@ namespace NorveVio
             base.InitiaizeVM(caller);
 
             CreateCommonViewModels();
+            CreateManualConfigInfo();
         }
         #endregion
     }

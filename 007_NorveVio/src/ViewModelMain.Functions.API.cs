@@ -143,10 +143,10 @@ namespace NorveVio
         private IEnumerable<MenuType> _allMenuGroupTypeList;
         private ObservableCollection<BaseFunctionMenuItemViewModel<MenuType>> _allMenuList;
         private IEnumerable<MenuType> _allMenuTypeList;
-        private Dictionary<MenuType, ManualConfigInfo> _menuTypeManualConfigDict;
-        private Dictionary<string, ManualConfigInfo> _totalManualConfigDictByPc;
+        private Dictionary<MenuType, ManualConfigInfo> _menuTypeManualConfigDict = [];
+        private Dictionary<string, ManualConfigInfo> _totalManualConfigDictByPc = [];
         private ManualConfigInfo _totalManualConfigByPc;
-        private Dictionary<string, ManualConfigInfo> _totalManualConfigDictByMobile;
+        private Dictionary<string, ManualConfigInfo> _totalManualConfigDictByMobile = [];
         private ManualConfigInfo _totalManualConfigByMobile;
         private ObservableCollection<BaseFunctionMenuItemGroupViewModel<MenuTypeMobile>> _allMenuGroupByMobileList;
         private IEnumerable<MenuTypeMobile> _allMenuGroupByMobileTypeList;

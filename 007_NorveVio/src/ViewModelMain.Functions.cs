@@ -160,8 +160,9 @@ public partial class ViewModelMain
     /// </summary>
     public async void CreateOverallVM()
     {
-        // Only the build status work area is created up front. The other work areas are built when
-        // their menu is first routed.
+        // The build status, project progress, project management and vulnerable-class work areas
+        // (with their side panels) are created up front; the others are built when their menu is
+        // first routed.
         await Task.Run(() =>
         {
             switch (CustomerSite)
@@ -169,6 +170,15 @@ public partial class ViewModelMain
                 default:
                     /// 현황보기
                     BuildStatusOverallVM = new BuildStatusOverallViewModel(this);
+
+                    ProjectProgressOverallVM = new ProjectProgressOverallViewModel(this);
+                    CreateProgressStatusSidePanelVM(null);
+
+                    ProjectManagementOverallVM = new ProjectManagementOverallViewModel(this);
+                    CreateProjectManagementSidePanelVM(null);
+
+                    VulnerableClassOverallVM = VulnerableClassOverallViewModel.Instance;
+                    CreateVulnerableClassManagementSidePanelVM(null);
                     break;
             }
         }).ConfigureAwait(false);
@@ -228,7 +238,7 @@ public partial class ViewModelMain
         }
         else
         {
-            selectedMenuType = MenuType.사업추진종합정보;
+            selectedMenuType = MenuType.설치현황종합정보;
         }
 
         // A MenuType passed as loadParam always overrides the role-based choice. Any other
