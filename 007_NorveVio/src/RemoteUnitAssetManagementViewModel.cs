@@ -1398,7 +1398,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {                    
                     ShowAssetManagementPopUp = false;
-                    var vmDropReason = new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };                    
+                    var vmDropReason = new RemoteUnitAssetRegisterCancelTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };                    
                     // The confirm model is passed in and read back after the await, so its IsOk
                     // reflects the user's choice on that screen.
                     await this.Overlay.RequestMenu(MenuType.자산취소_등록취소_대상재확인, vmDropReason, true, null, MenuType.NONE, suyonggaList);                                       
@@ -1451,8 +1451,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {                    
                     ShowAssetManagementPopUp = false;
-                    // This uses the same confirm model type and button text as registration
-                    // cancel. Only the menu type differs.
+                    // This uses the same button text as registration cancel.
                     var vmDropReason = new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };
                     await this.Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vmDropReason, true, null, MenuType.NONE, suyonggaList);
                     if (vmDropReason != null)

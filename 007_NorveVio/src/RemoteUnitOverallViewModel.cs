@@ -205,13 +205,11 @@ namespace NorveVio
         {
             try
             {
-                IEnumerable<CompanyIspCommType> loadParam = SelectedCompanyType;
+                object loadParam = (SidePanelVM.TargetFilterVM.SelectedTargetFilterType, IDs);
                 if (!CanAbnormalRmunitStatusCheck(obj))
                 {
                     return;
                 }
-                // The query receives the list of CompanyIspCommType entries, not a (filter, ids)
-                // tuple, so QueryAsync takes its type-mismatch branch.
                 await QueryAsync(loadParam);
             }
             catch (Exception ex)
