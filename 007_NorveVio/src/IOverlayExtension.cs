@@ -1082,7 +1082,7 @@ namespace NorveVio
                 case var _ when targetMenu is MenuType.통신비트렌드분석 or MenuType.통신비트렌드분석_통신타입별 or MenuType.통신비트렌드분석_단기품목별 or MenuType.통신비트렌드분석_기기상태별:
                     dialog = await RequestWindow<CommunicationCostTrendAnalysisWindow, CommunicationCostTrendAnalysisViewModel>
                                         (         targetMenu
-                                                , targetViewModel as CommunicationCostTrendAnalysisViewModel ?? new CommunicationCostTrendAnalysisViewModel(MenuViewModel)
+                                                , targetViewModel as CommunicationCostTrendAnalysisViewModel ?? new CommunicationCostTrendAnalysisViewModel(MenuViewModel) { SelectedMenuType = targetMenu == MenuType.통신비트렌드분석 ? MenuType.통신비트렌드분석_통신타입별 : targetMenu }
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
