@@ -1156,7 +1156,7 @@ namespace NorveVio
                                         (         targetMenu
                                                 , targetViewModel as ManagementRequiredRmUnitStatusOverallViewModel ?? new ManagementRequiredRmUnitStatusOverallViewModel(MenuViewModel)
                                                 , asDialog
-                                                , loadParam: loadParam
+                                                , loadParam: loadParam ?? targetMenu
                                                 , overlay: overlay);
                     break;
 
