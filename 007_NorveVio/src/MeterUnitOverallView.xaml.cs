@@ -40,4 +40,7 @@ public partial class MeterUnitOverallView : UserControl
         // them must run after it.
         InitializeComponent();
     }
+
+    private void DurabilityItemCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        => (((FrameworkElement)sender).DataContext as MeterUnitWorkRemainingDurabilityStatusDtoViewModel)?.MeterRemainingDurabilityItemComboSelectionChangedCommand.Execute(((ComboBox)sender).SelectedItem);
 }
