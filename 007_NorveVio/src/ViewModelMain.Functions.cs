@@ -82,13 +82,17 @@ public partial class ViewModelMain
     /// <param name="meterManagementSidePanelVM"></param>
     public async void CreateMeterManagementSidePanelVM(MeterManagementSidePanelViewModel meterManagementSidePanelVM = null)
     {
+        // The panel is made once and set before the caller shows it (as the first commit's copy in ViewModelMain.Functions.20.cs
+        // did; the categories that copy named stand nowhere in ManagementCategoryFillter, so it holds the one 전체 entry).
+        meterManagementSidePanelVM ??= MeterManagementSidePanelVM ??= new MeterManagementSidePanelViewModel([new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ALL)], this) { TargetFilterVM = HierarchicalCustomerInfoVM };
+        meterManagementSidePanelVM.InitiaizeVM(nameof(CreateMeterManagementSidePanelVM));
+        /// Side Panel VM 설정
+        MeterHistoryOverallVM.SidePanelVM = meterManagementSidePanelVM;
         await Task.Run(() =>
         {
             switch (CustomerSite)
             {
                 default:
-                    /// Side Panel VM 설정
-                    MeterHistoryOverallVM.SidePanelVM = meterManagementSidePanelVM;
                     LogUtil.AddLog($"CreateMeterManagementSidePanelVM");
                     break;
             }
@@ -119,13 +123,16 @@ public partial class ViewModelMain
     /// </summary>
     public async void CreateMaintenanceManagementSidePanelVM(MaintenanceManagementSidePanelViewModel maintenanceManagementSidePanelVM = null)
     {
+        // Made once and set before the caller shows it, as the meter panel above.
+        maintenanceManagementSidePanelVM ??= MaintenanceManagementSidePanelVM ??= new MaintenanceManagementSidePanelViewModel([new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ALL)], this) { TargetFilterVM = HierarchicalCustomerInfoVM };
+        maintenanceManagementSidePanelVM.InitiaizeVM(nameof(CreateMaintenanceManagementSidePanelVM));
+        /// Side Panel VM 설정
+        MaintenanceManagementOverallVM.SidePanelVM = maintenanceManagementSidePanelVM;
         await Task.Run(() =>
         {
             switch (CustomerSite)
             {
                 default:
-                    /// Side Panel VM 설정
-                    MaintenanceManagementOverallVM.SidePanelVM = maintenanceManagementSidePanelVM;
                     LogUtil.AddLog($"CreateMaintenanceManagementSidePanelVM");
                     break;
             }
@@ -142,13 +149,16 @@ public partial class ViewModelMain
     /// <param name="meterUniitManagementSidePanelVM"></param>
     public async void CreateMeterUnitManagementSidePanelVM(MeterUniitManagementOverallSidePanelViewModel meterUniitManagementSidePanelVM = null)
     {
+        // Made once and set before the caller shows it, as the meter panel above.
+        meterUniitManagementSidePanelVM ??= MeterUniitManagementSidePanelVM ??= new MeterUniitManagementOverallSidePanelViewModel([new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ALL)], this);
+        meterUniitManagementSidePanelVM.InitiaizeVM(nameof(CreateMeterUnitManagementSidePanelVM));
+        /// Side Panel VM 설정
+        MeterUnitOverallVM.SidePanelVM = meterUniitManagementSidePanelVM;
         await Task.Run(() =>
         {
             switch (CustomerSite)
             {
                 default:
-                    /// Side Panel VM 설정
-                    MeterUnitOverallVM.SidePanelVM = meterUniitManagementSidePanelVM;
                     LogUtil.AddLog($"CreateMeterUnitManagementSidePanelVM");
                     break;
             }
@@ -160,8 +170,9 @@ public partial class ViewModelMain
     /// </summary>
     public async void CreateOverallVM()
     {
-        // Only the build status work area is created up front. The other work areas are built when
-        // their menu is first routed.
+        // The build status, project progress, project management and vulnerable-class work areas
+        // (with their side panels) are created up front; the others are built when their menu is
+        // first routed.
         await Task.Run(() =>
         {
             switch (CustomerSite)
@@ -169,6 +180,15 @@ public partial class ViewModelMain
                 default:
                     /// 현황보기
                     BuildStatusOverallVM = new BuildStatusOverallViewModel(this);
+
+                    ProjectProgressOverallVM = new ProjectProgressOverallViewModel(this);
+                    CreateProgressStatusSidePanelVM(null);
+
+                    ProjectManagementOverallVM = new ProjectManagementOverallViewModel(this);
+                    CreateProjectManagementSidePanelVM(null);
+
+                    VulnerableClassOverallVM = VulnerableClassOverallViewModel.Instance;
+                    CreateVulnerableClassManagementSidePanelVM(null);
                     break;
             }
         }).ConfigureAwait(false);
@@ -228,7 +248,7 @@ public partial class ViewModelMain
         }
         else
         {
-            selectedMenuType = MenuType.사업추진종합정보;
+            selectedMenuType = MenuType.설치현황종합정보;
         }
 
         // A MenuType passed as loadParam always overrides the role-based choice. Any other
