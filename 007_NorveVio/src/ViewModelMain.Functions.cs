@@ -43,7 +43,8 @@ public partial class ViewModelMain
             switch (customerSite) 
             {
                 default:
-                    MainWindowSubPanelVM = subPanelVM;
+                    // The given panel, or when none is given the site's customer panel.
+                    CreateSubPanelVM(subPanelVM, customerSite);
 
                     LogUtil.AddLog($"CreateSubPanelVM: AppConfig={this.AppConfig} / CustomerSite={this.CustomerSite} / CustomerSiteName={this.CustomerSiteName}");
                     break;
