@@ -49,7 +49,7 @@ namespace AlraVio
         }
 
         /// <summary>
-        /// The new URL is read and discarded, so setting Url alone does not navigate the web view.
+        /// The web view navigates through its Source, bound to Url in the XAML.
         /// </summary>
         private static void UrlChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
