@@ -33,9 +33,5 @@ namespace NorveVio
             // Assigns ColumnSelectBtn, the function areas and the grid columns.
             InitializeComponent();
         }
-
-        // A picked send record loads its detail list (the list view model's selection handler).
-        private void HistoryGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
-            => (DataContext as TaxMonthUsageLinkHistoryViewModel)?.TaxMonthUsageLinkHistoryItemListVM.SelectionChangedCommand?.Execute(null);
     }
 }
