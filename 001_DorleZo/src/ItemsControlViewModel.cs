@@ -1478,14 +1478,14 @@ namespace DorleZo
                         var isSelected = ((ISelectable)item!).IsSelected;
                         var isEnabled = itemEnabled; // 기본값 True
 
-                        return new SelectableItemViewModel<T>(
+                        return PrepareItem(new SelectableItemViewModel<T>(
                             displayName, 
                             isSelected, 
                             item, 
                             isEnabled,
                             isHighlighted: false,
                             isBookmarked: isBookmarked,
-                            category: GetItemCategoryDelegate?.Invoke(item));
+                            category: GetItemCategoryDelegate?.Invoke(item)));
                     });
 
                     // The Select is lazy, so the display-name and category delegates run here. If
@@ -1502,14 +1502,14 @@ namespace DorleZo
                         var isSelected = itemSelected;
                         var isEnabled = itemEnabled;
 
-                        return new SelectableItemViewModel<T>(
+                        return PrepareItem(new SelectableItemViewModel<T>(
                             displayName, 
                             isSelected, 
                             item, 
                             isEnabled,
                             isHighlighted: false,
                             isBookmarked: isBookmarked,
-                            category: GetItemCategoryDelegate?.Invoke(item));
+                            category: GetItemCategoryDelegate?.Invoke(item)));
                     });
 
                     tempItems.AddRange(newItems);
@@ -1598,14 +1598,14 @@ namespace DorleZo
                     var isSelected = itemSelected;
                     var isEnabled = itemEnabled; // 기본값 True
 
-                    var newItemVM = new SelectableItemViewModel<T>(
+                    var newItemVM = PrepareItem(new SelectableItemViewModel<T>(
                         displayName, 
                         isSelected, 
                         item, 
                         isEnabled, 
                         isHighlighted: false,
                         isBookmarked: isBookmarked,
-                        category: GetItemCategoryDelegate?.Invoke(item));
+                        category: GetItemCategoryDelegate?.Invoke(item)));
 
                     Items.Add(newItemVM);
 
@@ -1628,6 +1628,9 @@ namespace DorleZo
 
         private SelectableItemViewModel<T> PrepareItem(SelectableItemViewModel<T> item)
         {
+            // A check set on the item itself (a check column bound to IsSelected) updates the checked lists too.
+            item.IsSelectedChanged -= Item_IsSelectedChanged;
+            item.IsSelectedChanged += Item_IsSelectedChanged;
             return item;
         }
 
