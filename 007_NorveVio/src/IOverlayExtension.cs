@@ -132,6 +132,12 @@ namespace NorveVio
                     break;
 
 
+                // The function menu asks for this after it ran a menu: its popup closes.
+                case var _ when targetMenu == MenuType.MENU_CLOSE:
+                    MenuViewModel.FunctionMenuVM.IsMenuOpen = false;
+                    break;
+
+
                 case var _ when targetMenu == MenuType.MAIN:
                     // When asDialog is true, RequestWindow returns null, so callers in dialog mode
                     // get a null WindowBase here and in every case below.
@@ -846,7 +852,7 @@ namespace NorveVio
                 case var _ when targetMenu == MenuType.AS요청게시판_결과등록:
                     dialog = await RequestWindow<RegisterAfterServiceRequestResultDialog, RegisterAfterServiceRequestResultViewModel>
                                         (         targetMenu
-                                                , targetViewModel as RegisterAfterServiceRequestResultViewModel ?? new RegisterAfterServiceRequestResultViewModel()
+                                                , targetViewModel as RegisterAfterServiceRequestResultViewModel ?? new RegisterAfterServiceRequestResultViewModel { MainVM = MenuViewModel, UserInfo = MenuViewModel.AppConfig.UserInfo }
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -855,7 +861,7 @@ namespace NorveVio
                 case var _ when targetMenu == MenuType.AS요청게시판_이력등록:
                     dialog = await RequestWindow<RegisterAfterServiceRequestHistoryDialog, RegisterAfterServiceRequestHistoryViewModel>
                                         (         targetMenu
-                                                , targetViewModel as RegisterAfterServiceRequestHistoryViewModel ?? new RegisterAfterServiceRequestHistoryViewModel()
+                                                , targetViewModel as RegisterAfterServiceRequestHistoryViewModel ?? new RegisterAfterServiceRequestHistoryViewModel { MainVM = MenuViewModel, UserInfo = MenuViewModel.AppConfig.UserInfo }
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -891,7 +897,7 @@ namespace NorveVio
                 case var _ when targetMenu == MenuType.AS결과_처리등록_연결안내:
                     dialog = await RequestWindow<AfterServiceResultRoutingDialog, AfterServiceResultRoutingViewModel>
                                         (         targetMenu
-                                                , targetViewModel as AfterServiceResultRoutingViewModel ?? new AfterServiceResultRoutingViewModel()
+                                                , targetViewModel as AfterServiceResultRoutingViewModel ?? new AfterServiceResultRoutingViewModel { MainVM = MenuViewModel, UserInfo = MenuViewModel.AppConfig.UserInfo }
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1082,7 +1088,7 @@ namespace NorveVio
                 case var _ when targetMenu is MenuType.통신비트렌드분석 or MenuType.통신비트렌드분석_통신타입별 or MenuType.통신비트렌드분석_단기품목별 or MenuType.통신비트렌드분석_기기상태별:
                     dialog = await RequestWindow<CommunicationCostTrendAnalysisWindow, CommunicationCostTrendAnalysisViewModel>
                                         (         targetMenu
-                                                , targetViewModel as CommunicationCostTrendAnalysisViewModel ?? new CommunicationCostTrendAnalysisViewModel(MenuViewModel)
+                                                , targetViewModel as CommunicationCostTrendAnalysisViewModel ?? new CommunicationCostTrendAnalysisViewModel(MenuViewModel) { SelectedMenuType = targetMenu == MenuType.통신비트렌드분석 ? MenuType.통신비트렌드분석_통신타입별 : targetMenu }
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1156,7 +1162,7 @@ namespace NorveVio
                                         (         targetMenu
                                                 , targetViewModel as ManagementRequiredRmUnitStatusOverallViewModel ?? new ManagementRequiredRmUnitStatusOverallViewModel(MenuViewModel)
                                                 , asDialog
-                                                , loadParam: loadParam
+                                                , loadParam: loadParam ?? targetMenu
                                                 , overlay: overlay);
                     break;
 
