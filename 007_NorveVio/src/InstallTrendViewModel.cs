@@ -310,9 +310,9 @@ namespace NorveVio
             try
             {
                 if (!CanExcelExport(obj)) return;
-                // Export currently writes a log entry only. No file is produced and no state
-                // changes.
+                // The listed rows' overviews go to the project status overview's Excel sheet.
                 LogUtil.AddLog($"엑셀 내보내기: obj={obj}");
+                ProjectManagementOverallRows.ExcelExport(SelectedCategory?.Category, SelectedItemList);
             }
             catch (Exception ex)
             {
@@ -341,14 +341,15 @@ namespace NorveVio
         /// 설치완료수량트렌드 설치 현황 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnInstallStatusLink(object obj)
+        private async void OnInstallStatusLink(object obj)
         {
             try
             {
                 if (!CanInstallStatusLink(obj)) return;
-                // Like the other link handlers below, this only logs that the link was used; no
-                // navigation happens here.
+                // Like the other link handlers below, this opens for the selected row's overview the screen the
+                // project status overview's same-named link opens (the company status link has none and only logs).
                 LogUtil.AddLog($"설치 현황 링크: obj={obj}");
+                await ProjectManagementOverallRows.InstallStatusLinkAsync(this, obj);
             }
             catch (Exception ex)
             {
@@ -378,12 +379,13 @@ namespace NorveVio
         /// 설치완료수량트렌드 업무게시판 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnWorkBoardLink(object obj)
+        private async void OnWorkBoardLink(object obj)
         {
             try
             {
                 if (!CanWorkBoardLink(obj)) return;
                 LogUtil.AddLog($"업무게시판 링크: obj={obj}");
+                await ProjectManagementOverallRows.WorkBoardLinkAsync(this, obj);
             }
             catch (Exception ex)
             {
@@ -446,12 +448,13 @@ namespace NorveVio
         /// 설치완료수량트렌드 단말기 자산 관리 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnAssetManagementLink(object obj)
+        private async void OnAssetManagementLink(object obj)
         {
             try
             {
                 if (!CanAssetManagementLink(obj)) return;
                 LogUtil.AddLog($"단말기 자산 관리 링크: obj={obj}");
+                await ProjectManagementOverallRows.AssetManagementLinkAsync(this, obj);
             }
             catch (Exception ex)
             {
@@ -481,12 +484,13 @@ namespace NorveVio
         /// 설치완료수량트렌드 단가 관리 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnUnitCostManagementLink(object obj)
+        private async void OnUnitCostManagementLink(object obj)
         {
             try
             {
                 if (!CanUnitCostManagementLink(obj)) return;
                 LogUtil.AddLog($"단가 관리 링크: obj={obj}");
+                await ProjectManagementOverallRows.UnitCostManagementLinkAsync(this, obj);
             }
             catch (Exception ex)
             {
@@ -515,12 +519,13 @@ namespace NorveVio
         /// 설치완료수량트렌드 해지관리 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnUnsubscribeManagementLink(object obj)
+        private async void OnUnsubscribeManagementLink(object obj)
         {
             try
             {
                 if (!CanUnsubscribeManagementLink(obj)) return;
                 LogUtil.AddLog($"해지관리 링크: obj={obj}");
+                await ProjectManagementOverallRows.UnsubscribeManagementLinkAsync(this, obj);
             }
             catch (Exception ex)
             {
@@ -549,12 +554,13 @@ namespace NorveVio
         /// 설치완료수량트렌드 파싱 유틸 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnParsingUtilLink(object obj)
+        private async void OnParsingUtilLink(object obj)
         {
             try
             {
                 if (!CanParsingUtilLink(obj)) return;
                 LogUtil.AddLog($"파싱 유틸 링크: obj={obj}");
+                await ProjectManagementOverallRows.ParsingUtilLinkAsync(this, obj);
             }
             catch (Exception ex)
             {

@@ -397,7 +397,7 @@ namespace NorveVio
             return true;
         }
         /// <summary>
-        /// Only logs the request; no file is written.
+        /// The listed rows' overviews go to the project status overview's Excel sheet.
         /// </summary>
         private void OnExcelExport(object obj)
         {
@@ -409,6 +409,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"엑셀 내보내기: obj={obj}");
+                ProjectManagementOverallRows.ExcelExport(SelectedCategory?.Category, SelectedItemList);
             }
             catch (Exception ex)
             {
@@ -422,9 +423,10 @@ namespace NorveVio
             return true;
         }
         /// <summary>
-        /// The link commands from here on only log their target screen; none of them navigates.
+        /// The link commands from here on open, for the selected row's overview, the screen the project status
+        /// overview's same-named link opens (the company status link has none and only logs).
         /// </summary>
-        private void OnInstallStatusLink(object obj)
+        private async void OnInstallStatusLink(object obj)
         {
             try
             {
@@ -434,6 +436,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"설치 현황 링크: obj={obj}");
+                await ProjectManagementOverallRows.InstallStatusLinkAsync(this, obj);
             }
             catch (Exception ex)
             {
@@ -446,7 +449,7 @@ namespace NorveVio
         {
             return true;
         }
-        private void OnWorkBoardLink(object obj)
+        private async void OnWorkBoardLink(object obj)
         {
             try
             {
@@ -456,6 +459,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"업무게시판 링크: obj={obj}");
+                await ProjectManagementOverallRows.WorkBoardLinkAsync(this, obj);
             }
             catch (Exception ex)
             {
@@ -490,7 +494,7 @@ namespace NorveVio
         {
             return true;
         }
-        private void OnAssetManagementLink(object obj)
+        private async void OnAssetManagementLink(object obj)
         {
             try
             {
@@ -500,6 +504,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"단말기 자산 관리 링크: obj={obj}");
+                await ProjectManagementOverallRows.AssetManagementLinkAsync(this, obj);
             }
             catch (Exception ex)
             {
@@ -512,7 +517,7 @@ namespace NorveVio
         {
             return true;
         }
-        private void OnUnitCostManagementLink(object obj)
+        private async void OnUnitCostManagementLink(object obj)
         {
             try
             {
@@ -522,6 +527,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"단가 관리 링크: obj={obj}");
+                await ProjectManagementOverallRows.UnitCostManagementLinkAsync(this, obj);
             }
             catch (Exception ex)
             {
@@ -534,7 +540,7 @@ namespace NorveVio
         {
             return true;
         }
-        private void OnUnsubscribeManagementLink(object obj)
+        private async void OnUnsubscribeManagementLink(object obj)
         {
             try
             {
@@ -544,6 +550,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"해지관리 링크: obj={obj}");
+                await ProjectManagementOverallRows.UnsubscribeManagementLinkAsync(this, obj);
             }
             catch (Exception ex)
             {
@@ -556,7 +563,7 @@ namespace NorveVio
         {
             return true;
         }
-        private void OnParsingUtilLink(object obj)
+        private async void OnParsingUtilLink(object obj)
         {
             try
             {
@@ -566,6 +573,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"파싱 유틸 링크: obj={obj}");
+                await ProjectManagementOverallRows.ParsingUtilLinkAsync(this, obj);
             }
             catch (Exception ex)
             {
