@@ -1351,7 +1351,7 @@ namespace NorveVio
                                                             (          targetMenu
                                                                      , targetViewModel as MeterUnitInstallChangeReqestManagementViewModel ?? new MeterUnitInstallChangeReqestManagementViewModel(MenuViewModel)
                                                                      , asDialog
-                                                                     , loadParam: loadParam
+                                                                     , loadParam: loadParam ?? new MeterUnitInstallChangeManagementQueryParameterDtoViewModel { SelectedMenuType = targetMenu }
                                                                      , overlay: overlay);
                     break;
 
@@ -1367,9 +1367,9 @@ namespace NorveVio
                 case var _ when targetMenu is MenuType.계량기수용가연결관리 or MenuType.계량기수용가연결관리_수용가연결 or MenuType.계량기수용가연결관리_수용가연결이력:
                     dialog = await RequestWindow<SuyonggaLinkManagementWindow, SuyonggaLinkManagementViewModel>
                                                                 (           targetMenu
-                                                                         , targetViewModel as SuyonggaLinkManagementViewModel ?? new SuyonggaLinkManagementViewModel(MenuViewModel)
+                                                                         , targetViewModel as SuyonggaLinkManagementViewModel ?? new SuyonggaLinkManagementViewModel(MenuViewModel) { IsSuyonggaLinkTabSelected = targetMenu != MenuType.계량기수용가연결관리_수용가연결이력 }
                                                                          , asDialog
-                                                                         , loadParam: loadParam
+                                                                         , loadParam: loadParam ?? new SuyonggaLinkManagementQueryParameterDtoViewModel()
                                                                          , overlay: overlay);
                     break;
 

@@ -15,6 +15,7 @@ using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
 using DorleZo;
+using ObvoTo;
 using System.Windows.Controls;
 using Action = System.Action;
 
@@ -1125,8 +1126,16 @@ namespace NorveVio
                     return;
                 }
 
-                // No export is made here: the handler holds no export body (the check it made,
-                // CheckPerformance, stands nowhere in this program).
+                string filepath = UtilExcel.OpenExcelSaveDialog("계량기수용가연결관리_수용가연결");
+                if (string.IsNullOrEmpty(filepath)) return;
+
+                var dics = SuyonggaTotalInfoListVM.Items.Select(c =>
+                {
+                    var dic = new Dictionary<string, string>();
+                    ExcelConvertManager.FixColumnAdd(MenuType.계량기수용가연결관리_수용가연결, dic, c.Payload);
+                    return dic;
+                }).ToList();
+                UtilExcel.PagingExcelExport(filepath, "계량기수용가연결관리", null, UtilExcel.ConvertToDataTable(dics), true);
             }
             catch (Exception ex)
             {

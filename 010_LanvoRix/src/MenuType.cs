@@ -678,9 +678,9 @@ namespace LanvoRix
 
         /// <summary>
         /// These three 계량기 entries share one Name, like the 단말기 set at 159. Only Description
-        /// separates them, and none of the three is a MENU entry.
+        /// separates them; as there, the first is the MENU entry.
         /// </summary>
-        [Display(Name = "계량기 설치변경 요청관리", GroupName = "계량기자산관리", Prompt = "NO_MENU/ALL/ALL", Description = "계량기자산관리그룹/계량기 설치관리 설치변경요청관리(설치이전)")]
+        [Display(Name = "계량기 설치변경 요청관리", GroupName = "계량기자산관리", Prompt = "MENU/ALL/ALL", Description = "계량기자산관리그룹/계량기 설치관리 설치변경요청관리(설치이전)")]
         계량기_설치변경요청관리_설치이전 = 234,
         [Display(Name = "계량기 설치변경 요청관리", GroupName = "계량기자산관리", Prompt = "NO_MENU/ALL/ALL", Description = "계량기자산관리그룹/계량기 설치관리 설치변경 요청관리(설치취소)")]
         계량기_설치변경요청관리_설치취소 = 235,
@@ -746,10 +746,10 @@ namespace LanvoRix
         AS자동승인설정 = 256,
 
         /// <summary>
-        /// The three 계량기수용가연결 entries are all NO_MENU with scope ALL. There is no MENU entry for
-        /// them in this group.
+        /// The three 계량기수용가연결 entries have scope ALL; the first is the MENU entry, its two tabs
+        /// are NO_MENU.
         /// </summary>
-        [Display(Name = "계량기 수용가연결 관리", GroupName = "계량기자산관리", Prompt = "NO_MENU/ALL/ALL", Description = "계량기자산관리그룹/계량기 수용가연결 관리(임시수용가할당관리)")]
+        [Display(Name = "계량기 수용가연결 관리", GroupName = "계량기자산관리", Prompt = "MENU/ALL/ALL", Description = "계량기자산관리그룹/계량기 수용가연결 관리(임시수용가할당관리)")]
         계량기수용가연결관리 = 257,
         [Display(Name = "계량기 수용가연결", GroupName = "계량기자산관리", Prompt = "NO_MENU/ALL/ALL", Description = "계량기자산관리그룹/계량기 수용가연결(임시수용가할당관리)")]
         계량기수용가연결관리_수용가연결 = 258,
