@@ -38,9 +38,7 @@ namespace NorveVio
                     // 탭 변경 시 Window 우측 상단 설명서 URL 지정
                     if (_isRegisterNewSuyonggaTabSelected)
                     {
-                        // The indexer throws if this menu type has no entry in the manual config
-                        // dictionary.
-                        var config = MainVM.MenuTypeManualConfigDict[MenuType.사업별수용가등록관리_신규등록];
+                        var config = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(MenuType.사업별수용가등록관리_신규등록) ?? new ManualConfigInfo();
                         IsManualLinkEnabled = config.IsManualLinkEnabled;
                         ManualLinkUrl = config.ManualLinkUrl;
 
@@ -57,7 +55,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        var config = MainVM.MenuTypeManualConfigDict[MenuType.사업별수용가등록관리_등록취소];
+                        var config = MainVM.MenuTypeManualConfigDict.GetValueOrDefault(MenuType.사업별수용가등록관리_등록취소) ?? new ManualConfigInfo();
                         IsManualLinkEnabled = config.IsManualLinkEnabled;
                         ManualLinkUrl = config.ManualLinkUrl;
 
@@ -91,6 +89,9 @@ namespace NorveVio
             // once per load cycle.
             RegisterNewSuyonggaVM = new RegisterNewSuyonggaManagementByProjectViewModel(this);
             CancelRegisteredSuyonggaVM = new CancelRegisteredSuyonggaManagementByProjectViewModel(this);
+
+            // The window opens on the tab of the menu that requested it (등록취소: the cancel tab).
+            _isRegisterNewSuyonggaTabSelected = IOverlayExtension.MenuViewTypeOfMainMenu != MenuType.사업별수용가등록관리_등록취소;
         }
 
         #region [ Event ] -------------------
@@ -135,6 +136,9 @@ namespace NorveVio
                 // 초기화: IsLoaded 제외 모든 속성 초기화 수행
                 ResetVMLoadedStatus();
             }
+
+            // Opened from its menu (no query parameter): the tabs load on a fresh one (first project and company).
+            loadParam ??= new SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel(this);
 
             if (loadParam is SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel loadParamVM)
             {
