@@ -19,12 +19,6 @@ namespace NorveVio
         {
             InitializeComponent();
         }
-
-        private void ProjectCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
-            => (DataContext as CancelRegisteredWorkManagementByDeviceViewModel)?.ProjectSelectionChangedCommand.Execute(((ComboBox)sender).SelectedItem);
-
-        private void CompanyCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
-            => (DataContext as CancelRegisteredWorkManagementByDeviceViewModel)?.CompanySelectionChangedCommand.Execute(((ComboBox)sender).SelectedItem);
     }
 
 

@@ -42,6 +42,4 @@ public partial class CommunicationCostTrendAnalysisByDeivceStatusView : UserCont
         InitializeComponent();
     }
 
-    private void ItemsDataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        => (DataContext as CommunicationCostTrendAnalysisByDeivceStatusViewModel)?.SelectionChangedCommand.Execute(((DataGrid)sender).SelectedItem);
 }

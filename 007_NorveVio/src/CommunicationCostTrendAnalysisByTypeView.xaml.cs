@@ -42,6 +42,4 @@ public partial class CommunicationCostTrendAnalysisByTypeView : UserControl
         InitializeComponent();
     }
 
-    private void ItemsDataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        => (DataContext as CommunicationCostTrendAnalysisByTypeViewModel)?.SelectionChangedCommand.Execute(((DataGrid)sender).SelectedItem);
 }

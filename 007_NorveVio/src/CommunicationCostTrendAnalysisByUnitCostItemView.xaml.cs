@@ -42,6 +42,4 @@ public partial class CommunicationCostTrendAnalysisByUnitCostItemView : UserCont
         InitializeComponent();
     }
 
-    private void ItemsDataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        => (DataContext as CommunicationCostTrendAnalysisByUnitCostItemViewModel)?.SelectionChangedCommand.Execute(((DataGrid)sender).SelectedItem);
 }

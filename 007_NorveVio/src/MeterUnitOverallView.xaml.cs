@@ -40,7 +40,4 @@ public partial class MeterUnitOverallView : UserControl
         // them must run after it.
         InitializeComponent();
     }
-
-    private void DurabilityItemCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        => (((FrameworkElement)sender).DataContext as MeterUnitWorkRemainingDurabilityStatusDtoViewModel)?.MeterRemainingDurabilityItemComboSelectionChangedCommand.Execute(((ComboBox)sender).SelectedItem);
 }

@@ -1,6 +1,5 @@
 using DorleZo;
 using System.Windows;
-using System.Windows.Controls;
 
 namespace NorveVio
 {
@@ -17,11 +16,5 @@ namespace NorveVio
             // Loads the XAML; code using named elements must follow this.
             InitializeComponent();
         }
-
-        private void ProjectCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
-            => (DataContext as MeterUnitWorkManTargetManagementOverallViewModel)?.ProjectSelectionChangedCommand.Execute(((ComboBox)sender).SelectedItem);
-
-        private void CompanyCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
-            => (DataContext as MeterUnitWorkManTargetManagementOverallViewModel)?.CompanySelectionChangedCommand.Execute(((ComboBox)sender).SelectedItem);
     }
 }

@@ -1,5 +1,4 @@
 using DorleZo;
-using System.Windows.Controls;
 
 namespace NorveVio
 {
@@ -13,11 +12,5 @@ namespace NorveVio
             // Named XAML elements exist only after this call.
             InitializeComponent();
         }
-
-        private void ProjectCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
-            => (DataContext as PhotoOutputByPeriodByMeterUnitViewModel)?.ProjectSelectionChangedCommand.Execute(((ComboBox)sender).SelectedItem);
-
-        private void CompanyCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
-            => (DataContext as PhotoOutputByPeriodByMeterUnitViewModel)?.CompanySelectionChangedCommand.Execute(((ComboBox)sender).SelectedItem);
     }
 }

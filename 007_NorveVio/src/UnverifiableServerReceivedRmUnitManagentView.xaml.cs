@@ -13,7 +13,4 @@ public partial class UnverifiableServerReceivedRmUnitManagentView : UserControl
     {
         InitializeComponent();
     }
-
-    private void DetailDataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        => (DataContext as UnverifiableServerReceivedRmUnitManagentViewModel)?.DetailSelectionChangedCommand.Execute(((DataGrid)sender).SelectedItem);
 }
