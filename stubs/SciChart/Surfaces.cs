@@ -81,11 +81,22 @@ namespace SciChart.Charting.Visuals
         }
     }
 
-    /// <summary>A pie chart surface; draws nothing.</summary>
+    /// <summary>A pie chart surface: holds its segments; draws nothing.</summary>
     public class SciChartPieSurface : Control, IDisposable
     {
+        public static readonly DependencyProperty SegmentsSourceProperty =
+            DependencyProperty.Register(nameof(SegmentsSource), typeof(ObservableCollection<IPieSegmentViewModel>), typeof(SciChartPieSurface));
+
+        /// <summary>The segments shown (bound to the view model's).</summary>
+        public ObservableCollection<IPieSegmentViewModel> SegmentsSource
+        {
+            get => (ObservableCollection<IPieSegmentViewModel>)GetValue(SegmentsSourceProperty);
+            set => SetValue(SegmentsSourceProperty, value);
+        }
+
         public void Dispose()
         {
+            ClearValue(SegmentsSourceProperty);
         }
     }
 
