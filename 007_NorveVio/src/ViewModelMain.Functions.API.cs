@@ -181,9 +181,9 @@ namespace NorveVio
         private IEnumerable<IspType> _ispTypeList;
         private IEnumerable<CommType> _commTypeList;
         private IEnumerable<ProtocolType> _protocolTypeList;
-        private IEnumerable<DeviceInfoDtoViewModel> _deviceModelInfoList;
-        private IEnumerable<GisLayerInfoDtoViewModel> _gisLayerModelInfoList;
-        private IEnumerable<GisLayerAttMapInfoDtoViewModel> _gisLayerAttitudeModelInfoList;
+        private IEnumerable<DeviceInfoDtoViewModel> _deviceModelInfoList = [];
+        private IEnumerable<GisLayerInfoDtoViewModel> _gisLayerModelInfoList = [];
+        private IEnumerable<GisLayerAttMapInfoDtoViewModel> _gisLayerAttitudeModelInfoList = [];
         private IEnumerable<CompanyInfoDtoViewModel> _allCompanyTypeInfoList;
         private QuarelixObservableCollection<CommonCodeInfoDtoViewModel> _commonCodeList;
         private Dictionary<CommonIndex, HashSet<string>> _mstIndexMstInnerMngCodeDict;
