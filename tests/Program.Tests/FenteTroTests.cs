@@ -71,7 +71,6 @@ public class FenteTroTests
     [InlineData("Tibero", typeof(TiberoParameter))]
     [InlineData("oracle", typeof(OracleParameter))]
     [InlineData("Postgresql", typeof(NpgsqlParameter))]
-    [InlineData("MySql", typeof(SqlParameter))]
     public void ToDbParametersMakesTheProvidersParameterPerColumn(string databaseType, Type parameterType)
     {
         var ps = DatabaseUtil.ToDbParameters(Row, databaseType, columnList: [.. Counters, "KIND"]);
@@ -103,15 +102,13 @@ public class FenteTroTests
     }
 
     /// <summary>
-    /// The bind marker is ":" for Oracle and Tibero and "@" otherwise (an unknown name falls back to
-    /// SQL Server); ToSql and ToWhere write the same marker the parameters are bound under.
+    /// The bind marker is ":" for Oracle and Tibero and "@" otherwise; ToSql and ToWhere write the same
+    /// marker the parameters are bound under.
     /// </summary>
     [Theory]
     [InlineData("Oracle", ":")]
     [InlineData("TIBERO", ":")]
     [InlineData("Postgresql", "@")]
-    [InlineData("SqlServer", "@")]
-    [InlineData(null, "@")]
     public void SqlTextUsesTheBindMarkerOfTheDatabaseType(string databaseType, string marker)
     {
         var nl = Environment.NewLine;

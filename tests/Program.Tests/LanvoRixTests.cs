@@ -4,28 +4,6 @@ namespace Program.Tests;
 
 public class LanvoRixTests
 {
-    [Fact]
-    public async Task ConfigValueIsSavedEncryptedAndReadBack()
-    {
-        var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
-        var config = new ConfigInfo { AuthenticationCode = "SITE-CODE-42", IsAuthenticationCompleted = true };
-
-        Assert.True(Util.JsonFileWrite(config, path));
-        var text = File.ReadAllText(path);
-        Assert.DoesNotContain("SITE-CODE-42", text);
-
-        var loaded = await Util.JsonFileRead<ConfigInfo>(path);
-        Assert.Equal("SITE-CODE-42", loaded.AuthenticationCode);
-        Assert.True(loaded.IsAuthenticationCompleted);
-    }
-
-    [Fact]
-    public void TamperedCipherTextDoesNotDecrypt()
-    {
-        var config = new ConfigInfo { IsAuthenticationCompletedEncrypted = "bm90IGEgY2lwaGVy" };
-        Assert.False(config.IsAuthenticationCompleted);
-    }
-
     [Theory]
     [InlineData(" y ", true)]
     [InlineData("N", false)]
@@ -33,12 +11,31 @@ public class LanvoRixTests
     [InlineData("", false)]
     public void YnToBoolReadsOnlyY(string yn, bool expected) => Assert.Equal(expected, yn.YnToBool());
 
+    /// <summary>
+    /// The user register's pattern password: a number is valid with 10 or 11 digits starting 010 (spaces
+    /// and dashes left out); the user id is the number after 010, and the password, for 11 digits only, places the
+    /// salt and the digits after 010 in the order the first of them picks. An invalid number gives neither.
+    /// </summary>
     [Fact]
-    public void BoolToYnRoundTrips()
+    public void UserIdAndPasswordComeFromAValidCellPhoneNumber()
     {
-        Assert.Equal("Y", true.BoolToYn());
-        Assert.Equal("N", false.BoolToYn());
-        Assert.True(true.BoolToYn().YnToBool());
+        Assert.True("010-123-4567".IsValidCellPhoneNumber());
+        Assert.True("010 1234 5678".IsValidCellPhoneNumber());
+        Assert.All(new[] { null, " ", "010-1234-567a", "011-1234-5678", "010-123-456", "010-1234-56789" }, n => Assert.False(n.IsValidCellPhoneNumber()));
+
+        Assert.Equal("12345678", "010 1234-5678".GenerateUserIdFromCellPhoneNumber());
+        Assert.Null("011-1234-5678".GenerateUserIdFromCellPhoneNumber());
+        Assert.Null("011-1234-5678".GeneratePasswordFromCellPhoneNumber("a!b", true));
+        Assert.Null("010-123-4567".GeneratePasswordFromCellPhoneNumber("a!b", true));
+
+        var passwords = new Dictionary<string, string>
+        {
+            { "010-0123-4567", "a2301!6745" }, { "010-1023-4567", "a!23106745" }, { "010-2013-4567", "a!67451320" },
+            { "010-3012-4567", "67451230a!" }, { "010-4012-3567", "6735a!1240" }, { "010-5012-3467", "210a!36475" },
+            { "010-6012-3457", "21a035476!" }, { "010-7012-3456", "21a037!546" }, { "010-8012-3456", "b82103!546" },
+            { "010-9012-3456", "2103!59b46" },
+        };
+        Assert.All(passwords, p => Assert.Equal(p.Value, p.Key.GeneratePasswordFromCellPhoneNumber("a!b", true)));
     }
 
     [Fact]

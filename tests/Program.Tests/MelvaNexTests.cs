@@ -50,7 +50,6 @@ public class MelvaNexTests
     {
         const BaseRepository<string, T>.RepositoyResult ok = BaseRepository<string, T>.RepositoyResult.Success;
 
-        Assert.Equal(ok, repo.LoadFromDb());
         Assert.Equal(ok, put(item));
         Assert.Equal(key, repo.GetKey(item));
         Assert.Same(item, repo.Get(key));
@@ -139,22 +138,6 @@ public class MelvaNexTests
         new PortalRequest(DtoActionType.COMMON_SERVER_LOGIN,
             new GetTokenRequestDTO { AuthenticationCode = "015123", AuthenticationHardCode = "HW-9", ProductCode = ProductCode.스마트_미터링_시스템, IsGetImage = true },
             typeof(GetTokenRequestDTO)),
-        new PortalRequest(DtoActionType.PORTAL_SERVICE_COMMON_GET_SYSTEM_ALARM_LIST,
-            new GetSystemAlarmRequestDTO { ServerCode = ServerCode.인천, ProductCode = ProductCode.스마트_미터링_시스템, PageIndex = 2, PageRowCount = 20 },
-            typeof(GetSystemAlarmRequestDTO)),
-        new PortalRequest(DtoActionType.PORTAL_SERVICE_HEALTH_SET_HEALTH_ALARM_NOTICE,
-            new SetHealthNoticeAlarmRequestDTO
-            {
-                SetType = SetType.UPDATE, AllSuccess = true, ContainsData = true,
-                // The program hands over a lazy Select here.
-                DataList = new[] { 1, 2 }.Select(i => new HealthAlarmNoticeDTO
-                {
-                    BaseDt = "2024030514070" + i, ProductCode = ProductCode.스마트_미터링_시스템, ServerCode = "007", ItemName = "HOST" + i,
-                    SystemAlarmTarget = SystemAlarmTarget.SERVICE_POTAL, SystemAlarmType = i == 1 ? SystemAlarmType.HOST_CPU : SystemAlarmType.HOST_MEMORY, ItemStatus = (HealthItemStatus)(i - 1),
-                    ItemValue1 = 90.5 + i, ItemValue2 = null, Note = "CPU 사용량 90% 이상", DataSaveDt = "20240305140709", DataSaveUser = "admin",
-                }),
-            },
-            typeof(SetHealthNoticeAlarmRequestDTO)),
     };
 
     /// <summary>

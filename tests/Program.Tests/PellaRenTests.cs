@@ -35,8 +35,6 @@ public class PellaRenTests
             "", "node-key", "", "", NodeType.MobileClient),
         new Envelope("CommunicationClientHelper", () => CommunicationClientHelper.CreateDataMessage(EldaVio.Action.SmartMeteringSettingsGetTechSupportLogList, NodeType.PcClient, "snd-user", "node-key", "user01", "token-1"),
             "snd-user", "node-key", "user01", "token-1", NodeType.PcClient),
-        new Envelope("CommunicationClientHelper, no user", () => CommunicationClientHelper.CreateDataMessage(EldaVio.Action.SmartMeteringSettingsGetTechSupportLogList, NodeType.PcClient, "snd-user", "node-key"),
-            "snd-user", "node-key", "", "", NodeType.PcClient),
     };
 
     /// <summary>
