@@ -1050,7 +1050,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                     {
                         TargetSuyonggaInfoList = items,
                     };
-                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, param);
+                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: param);
                     return;
                 }
                 // Debug mode routes to the v2 result entry screen, which receives the items alone.
@@ -1119,7 +1119,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 {
                     TargetSuyonggaInfoList = items
                 };
-                await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, param);
+                await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: param);
                 return;
             }
             this.MainVM.ToastAsync($"{Res.common_NoSelectedItems}");

@@ -23,5 +23,14 @@ namespace NorveVio
 
             InitializeComponent();
         }
+
+        // An hour box runs the hour-taking toggle for the state the click left it in; the hour is the box's text.
+        private void NotiTime_Click(object sender, RoutedEventArgs e)
+        {
+            if (sender is CheckBox box && DataContext is AsRequestStatusSnsNotificationManagementByTargetViewModel vm)
+            {
+                (box.IsChecked == true ? vm.NotiTimeToggleOnCommand : vm.NotiTimeToggleOffCommand).Execute(int.Parse((string)box.Content));
+            }
+        }
     }
 }

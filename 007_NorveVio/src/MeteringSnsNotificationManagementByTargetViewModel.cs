@@ -200,6 +200,9 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
         set
         {
             SetProperty(ref _selectedSuyonggaByNotiTarget, value);
+            // CanSave and CanTargetClear depend on the selected row, as register/unregister on their counts.
+            _saveCommand?.NotifyCanExecuteChanged();
+            _targetClearCommand?.NotifyCanExecuteChanged();
         }
     }
 

@@ -25,5 +25,14 @@ namespace NorveVio
             // exist.
             InitializeComponent();
         }
+
+        // An hour box runs the hour-taking toggle for the state the click left it in; the hour is the box's text.
+        private void NotiTime_Click(object sender, RoutedEventArgs e)
+        {
+            if (sender is CheckBox box && DataContext is MeteringSnsNotificationManagementByTargetViewModel vm)
+            {
+                (box.IsChecked == true ? vm.NotiTimeToggleOnCommand : vm.NotiTimeToggleOffCommand).Execute(int.Parse((string)box.Content));
+            }
+        }
     }
 }
