@@ -810,14 +810,23 @@ namespace NorveVio
                 }
                 var item = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
 
+                // A task that is already done opens the work-board detail rather than result entry,
+                // as the AS request board does for a done request.
+                if (item.WorkBoardItem?.IsDone == true)
+                {
+                    await Overlay.RequestMenu(MenuType.업무관리게시판_상세보기, loadParam: item);
+                    return;
+                }
+
                 MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel param
                     = new MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel(null)
                     {
                         SelectedSuyongga = item
                     };
 
+                // The result entry takes the checked row itself.
                 await Overlay.RequestMenu(MenuType.업무관리게시판_처리등록,
-                                loadParam: param);
+                                loadParam: item);
 
             }
             catch (Exception ex)

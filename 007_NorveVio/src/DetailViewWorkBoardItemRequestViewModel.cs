@@ -1200,16 +1200,16 @@ namespace NorveVio
 
                     TargetSuyonggaInfoList = new List<SuyonggaTotalInfoDtoViewModel>() { TargetSuyonggaInfo };
 
-                    // The detail query runs only when AfterServiceItemLoadaram is set. Otherwise
-                    // the message is stored and shown as an alert below.
-                    if (TargetSuyonggaInfo.AfterServiceItemLoadaram is not null)
+                    // The detail query runs only when WorkBoardItemLoadaram (the board row's work item) is set.
+                    // Otherwise the message is stored and shown as an alert below.
+                    if (TargetSuyonggaInfo.WorkBoardItemLoadaram is not null)
                     {
                         // 수용가: 수용가 객체 <- 수용가 번호 / AS: AS 객체 <- AS 번호
                         await QueryAsync(param1);
                     }
                     else
                     {
-                        LogStr = $"AS 객체가 없습니다.";
+                        LogStr = $"업무 요청 객체가 없습니다!";
                     }
                 }
                 else
