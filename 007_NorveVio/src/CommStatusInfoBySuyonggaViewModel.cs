@@ -743,9 +743,9 @@ namespace NorveVio
                 {
                     List< SuyonggaTotalInfoDtoViewModel> selectedItems = new();
                     selectedItems.Add(QueryParameterVM.SelectedSuyongga);
-                    // The AS screen opens in update mode with a one-element list of the queried
+                    // The AS screen opens for a new request with a one-element list of the queried
                     // customer.
-                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, default, (selectedItems, EditModeType.MODIFY));
+                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, default, (selectedItems, EditModeType.NEW));
                 }
                 else
                 {
@@ -784,9 +784,9 @@ namespace NorveVio
                 {
                     List<SuyonggaTotalInfoDtoViewModel> selectedItems = new();
                     selectedItems.Add(QueryParameterVM.SelectedSuyongga);
-                    // Opens the communication check request screen in update mode for the queried
+                    // Opens the AS history register screen for a new entry for the queried
                     // customer.
-                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, default, (selectedItems, EditModeType.MODIFY));
+                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, default, (selectedItems, EditModeType.NEW));
                 }
                 else
                 {

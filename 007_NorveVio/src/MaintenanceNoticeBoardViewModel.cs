@@ -1063,9 +1063,9 @@ namespace NorveVio
                         return;
                     }
 
-                    // The payload is a tuple of the selected items and Edit mode, and all selected
+                    // The payload is a tuple of the selected items and New mode, and all selected
                     // items are passed.
-                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, fromMenu: MenuType.NONE, loadParam: (targetItem, EditModeType.MODIFY));
+                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, fromMenu: MenuType.NONE, loadParam: (targetItem, EditModeType.NEW));
                 }
                 else
                 {
@@ -1115,7 +1115,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await this.Overlay.RequestMenu(targetMenu: MenuType.AS요청게시판_이력등록, fromMenu: MenuType.NONE, loadParam: (targetItem, EditModeType.MODIFY));
+                    await this.Overlay.RequestMenu(targetMenu: MenuType.AS요청게시판_이력등록, fromMenu: MenuType.NONE, loadParam: (targetItem, EditModeType.NEW));
                 }
                 else
                 {
