@@ -300,6 +300,7 @@ namespace NorveVio
                 case DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_FILE_LIST: return Read<SuyonggaNoteFileListResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
                 case DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_LIST: return Read<AsBoardSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
                 case DtoActionType.SMARTMETERING_MAINTENANCE_SET_WORK_BOARD_LIST: return Read<WorkBoardSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_MAINTENANCE_SET_COMPLAINT_BOARD_LIST: return Read<SetResponseBaseDTO<ComplaintBoard>>(dataContent, useServerDTO, r => r.ToQuarelixSetResponse(i => i.ToQuarelixBasicType()));
                 case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_DETAIL: return Read<AsBoardDetailResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
                 case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_FILE_LIST: return Read<AsBoardFileListResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
                 case DtoActionType.SMARTMETERING_MAINTENANCE_SET_ABNORMAL_THRES_SETTING: return Read<AbnormalThresSettingSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());

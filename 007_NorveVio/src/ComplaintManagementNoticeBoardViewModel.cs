@@ -1034,7 +1034,28 @@ namespace NorveVio
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
                     MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
+                    return;
                 }
+                // The checked rows' complaints are deleted in one request, as the work board deletes its tasks.
+                var complaintItemList = SuyonggaTotalInfoListVM.CheckedRawItems.Where(i => i.ComplaintItem != null).Select(i => ComplaintItemDtoViewModel.From(i.ComplaintItem)).ToList();
+                complaintItemList.ForEach(i => i.EditMode = EditModeType.DELETE);
+                var answer = DialogManager.Confirm(Overlay, $"삭제된 민원 건은, 복구 불가능 합니다.삭제하시겠습니까?\r\n민원 삭제", null, false, false, false, MessageBoxIconType.INFO);
+                if (answer != DialogReturnType.YES && answer != DialogReturnType.OK)
+                {
+                    return;
+                }
+                string? errorLog = null;
+                await RunActionInProgressAsync(async (progress) =>
+                {
+                    var dqr = await MainVM.DataQueryMaintenanceManagementComplaintBoardRegister(complaintItemList, EldaVio.SetType.DELETE, BoardDmlDetailType.요청_삭제);
+                    if (!dqr.QueryResult.IsSuccess) errorLog = dqr.ErrorLog;
+                }, Res.common_OnQuery);
+                if (!string.IsNullOrWhiteSpace(errorLog))
+                {
+                    DialogManager.Alert(Overlay, errorLog);
+                    return;
+                }
+                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.유지관리종합정보_민원관리게시판 }.Distinct().ToList(), MenuType.유지관리종합정보_민원관리게시판));
             }
             catch (Exception ex)
             {

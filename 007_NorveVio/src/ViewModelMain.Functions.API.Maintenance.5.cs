@@ -279,6 +279,53 @@ namespace NorveVio
             });
         }
 
+        //유지관리/민원관리게시판 - 등록/수정/삭제: one request carries the whole list, as the work-board write does.
+        public Task<DataQueryResult<SetResponseBaseDTO<ComplaintItemDtoViewModel>?>> DataQueryMaintenanceManagementComplaintBoardRegister(IEnumerable<ComplaintItemDtoViewModel> complaintItemList, EldaVio.SetType setType = EldaVio.SetType.INSERT, BoardDmlDetailType setDetailType = BoardDmlDetailType.요청_추가, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        {
+            return Task.Run(async () =>
+            {
+                try
+                {
+                    LogUtil.AddLog($"DataQueryMaintenanceManagementComplaintBoardRegister: complaintItemList={complaintItemList}, setType={setType}, setDetailType={setDetailType}  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+
+                    string? errorLog = null;
+
+                    if (complaintItemList.IsNullOrEmpty()) { throw new NullReferenceException(nameof(complaintItemList)); }
+
+                    var askDto = new ComplaintBoardSetRequestDTO()
+                    {
+                        SetType = setType,
+                        AllSuccess = allSuccess,
+                        ContainsData = containsData,
+                        DataList = complaintItemList.Select(i => i.ToDtoType()).ToList(),
+                        BoardDmlDetailType = setDetailType,
+                    };
+
+                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_COMPLAINT_BOARD_LIST, DtoDataType.JSON, askDto);
+                    var queryResult = result.QueryResult;
+                    var resultData = result.DtoDataObject as SetResponseBaseDTO<ComplaintItemDtoViewModel>;
+                    if (queryResult != null && queryResult.IsSuccess)
+                    {
+                        if (resultData == null) { throw new ArgumentNullException("resultData is NULL"); }
+                    }
+                    else
+                    {
+                        errorLog = "[유지관리/민원관리게시판/등록/수정/삭제 " + Res.common_Fail + "]\r\n-" + queryResult!.Reason;
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
+                        if (showMessagePopup)
+                            this.BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
+                    }
+
+                    return new DataQueryResult<SetResponseBaseDTO<ComplaintItemDtoViewModel>?>(queryResult!, resultData, errorLog);
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+                    return new DataQueryResult<SetResponseBaseDTO<ComplaintItemDtoViewModel>?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
+                }
+            });
+        }
+
         // [데이터 조회] - 이상사용량 감지 기준 조회
         public Task<DataQueryResult<PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemDtoViewModel>>>
             DataQueryDataQueryMaintenanceManagementAbnormalUsageCriteria(PaginationQueryItemViewModel<object>? pageQueryParam = null, bool showMessagePopup = false)
