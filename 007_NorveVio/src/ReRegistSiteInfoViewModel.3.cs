@@ -194,7 +194,7 @@ namespace NorveVio
                 // two assignments changes nothing.
                 suyonggaSearchVM.IsSearchResultViewEmbedded = true;
 
-                await Overlay.RequestMenu(MenuType.수용가검색, suyonggaSearchVM);
+                await Overlay.RequestMenu(MenuType.수용가검색, suyonggaSearchVM, true);
                 if (suyonggaSearchVM != null)
                 {
                     if (suyonggaSearchVM.IsOk)
