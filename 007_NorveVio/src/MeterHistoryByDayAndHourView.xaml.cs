@@ -35,5 +35,10 @@ namespace NorveVio
             // named fields.
             InitializeComponent();
         }
+
+        // A double-clicked day cell loads that day's hours, any other cell opens the customer (the list view model's
+        // double-click handler, which reads the current cell).
+        private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+            => (DataContext as MeterHistoryByDayAndHourViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
     }
 }

@@ -1,20 +1,21 @@
-// Stand-in for Microsoft.Xaml.Behaviors.Wpf (not served): Behavior<T> as the callers use it.
+// Stand-in for Microsoft.Xaml.Behaviors.Wpf (not served): Behavior<T> as the callers use it (attached through
+// Interaction.Behaviors, Interaction.cs).
 using System.Windows;
 
 namespace Microsoft.Xaml.Behaviors
 {
     /// <summary>
     /// Attaches to one element of type T; derived behaviors hook the element's events in
-    /// OnAttached and unhook them in OnDetaching. A DependencyObject so that derived
-    /// behaviors can register dependency properties.
+    /// OnAttached and unhook them in OnDetaching. A Behavior (a Freezable) so that derived
+    /// behaviors can register dependency properties whose bindings see the element's DataContext.
     /// </summary>
-    public abstract class Behavior<T> : DependencyObject where T : DependencyObject
+    public abstract class Behavior<T> : Behavior where T : DependencyObject
     {
         /// <summary>The element this behavior is attached to, or null while detached.</summary>
         protected T AssociatedObject { get; private set; }
 
         /// <summary>Attaches to the element and calls OnAttached.</summary>
-        public void Attach(DependencyObject dependencyObject)
+        public override void Attach(DependencyObject dependencyObject)
         {
             if (dependencyObject == AssociatedObject)
                 return;
@@ -27,7 +28,7 @@ namespace Microsoft.Xaml.Behaviors
         }
 
         /// <summary>Calls OnDetaching while AssociatedObject is still set, then clears it.</summary>
-        public void Detach()
+        public override void Detach()
         {
             if (AssociatedObject == null)
                 return;
