@@ -106,13 +106,14 @@ public partial class ViewModelMain
     /// <param name="communicationManagementSidePanelVM"></param>
     public async void CreateCommunicationManagementSidePanelVM(CommunicationManagementSidePanelViewModel communicationManagementSidePanelVM = null)
     {
+        // Made once and set before the caller shows it, as the meter panel above; the builder in ViewModelMain.Functions.18.cs
+        // names its categories and sets it on CommunicationManagementOverallVM.
+        CreateCommunicationManagementSidePanelViewModel(communicationManagementSidePanelVM ?? CommunicationManagementSidePanelVM);
         await Task.Run(() =>
         {
             switch (CustomerSite)
             {
                 default:
-                    /// Side Panel VM 설정
-                    CommunicationManagementOverallVM.SidePanelVM = communicationManagementSidePanelVM;
                     LogUtil.AddLog($"CreateCommunicationManagementSidePanelVM");
                     break;
             }
