@@ -261,7 +261,7 @@ namespace LanvoRix
         검침관리종합정보_월과금사용량분석 = 81,
         [Display(Name = "경보/이상 분석현황", GroupName = "검침관리", Prompt = "TOTAL_MENU/고객사/ALL", Description = "검침관리그룹/검침관리종합정보(경보/이상 분석현황)")]
         검침관리종합정보_경보이상알람분석현황 = 82,
-        [Display(Name = "월과금 사용량 연계이력", GroupName = "검침관리", Prompt = "NO_MENU/고객사/ALL", Description = "검침관리그룹/월과금사용량연계이력")]
+        [Display(Name = "월과금 사용량 연계이력", GroupName = "검침관리", Prompt = "MENU/고객사/ALL", Description = "검침관리그룹/월과금사용량연계이력")]
         월과금사용량연계이력 = 83,
         [Display(Name = "수기검침 내역관리", GroupName = "검침관리", Prompt = "MENU/고객사/ALL", Description = "검침관리그룹/수기검침 내역관리")]
         수기검침내역관리 = 84,
