@@ -1429,6 +1429,10 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             {
                 Overlay.ToastAsync(Res.common_NoSelectedItems);
             }
+            else
+            {
+                await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, loadParam: SelectedSuyongga);
+            }
         }
         catch (Exception e)
         {

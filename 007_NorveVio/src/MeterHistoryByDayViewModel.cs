@@ -1197,6 +1197,7 @@ namespace NorveVio
                     Overlay.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
+                await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, loadParam: SelectedSuyongga);
             }
 
             catch (Exception ex)
