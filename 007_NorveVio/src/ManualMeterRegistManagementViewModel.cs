@@ -802,12 +802,6 @@ namespace NorveVio
             {
                 this.MeteringResultItemDtoVM = meteringResultItemDtoViewModel;
             }
-            else
-            {
-                // Opened from its own menu: the upload window's date range is read from the server, as the history screen reads it.
-                var range = (await MainVM.DataQueryMeterHistoryByManualMeterHistoryMeteringDateRangeInfo(null)).ResultData;
-                this.MeteringResultItemDtoVM = new MeteringResultItemDtoViewModel(null) { MeterDateBaseBegin = range?.FromDateTime ?? DateTime.UnixEpoch, MeterDateBaseEnd = range?.ToDateTime ?? DateTime.UnixEpoch };
-            }
 
 
             await QueryAsync(QueryParameterVM);
