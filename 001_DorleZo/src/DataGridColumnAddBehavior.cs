@@ -229,11 +229,13 @@ namespace DorleZo {
 		protected override void OnAttached()
 		{
 			base.OnAttached();
+			AssociatedObject.Loaded += AssociatedObject_Loaded;
 		}
 
 		protected override void OnDetaching()
 		{
 			base.OnDetaching();
+			AssociatedObject.Loaded -= AssociatedObject_Loaded;
 		}
 
 		private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
