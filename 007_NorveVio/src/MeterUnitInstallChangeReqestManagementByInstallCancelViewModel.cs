@@ -874,14 +874,14 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
     private bool CanShowMemo(object? obj)
     {
         // A non-empty list or a single maintenance item enables the command.
-        if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> items)
+        if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> items)
         {
             if (!items.IsNullOrEmpty())
             {
                 return true;
             }
         }
-        else if (obj is HistoryByRmUnitMaintenanceDtoViewModel)
+        else if (obj is HistoryByMeterUnitInstallMaintenanceDtoViewModel)
             return true;
         return false;
     }
@@ -892,7 +892,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
             if (!CanShowMemo(obj))
                 return;
             LogUtil.AddLog($"{MainRes.common_MemoShow}: obj={obj}", LogType.INFO, LogSrcType.PC, true);
-            if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> items)
+            if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> items)
             {
                 if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                 {
@@ -908,7 +908,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                 }
                 _ = InstallChangeRequestListVM.CheckedRawItems.FirstOrDefault();
             }
-            else if (obj is not HistoryByRmUnitMaintenanceDtoViewModel)
+            else if (obj is not HistoryByMeterUnitInstallMaintenanceDtoViewModel)
             {
                 MainVM.ToastAsync(MainRes.common_NoSelectedItems, NotiLevel.NORMAL);
                 return;
@@ -1104,7 +1104,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
     private bool CanRegisterMemo(object? obj)
     {
-        if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> items)
+        if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> items)
         {
             if (!items.IsNullOrEmpty())
                 return true;
@@ -1124,10 +1124,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
 
 
-            if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> items)
+            if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> items)
             {
-                // Memo registration passes the given items straight to the memo menu.
-                await Overlay!.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, items);
+                // Memo registration passes the base customers of the given items to the memo menu.
+                await Overlay!.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, items.Select(i => i.OriginalSuyonggaTotalInfo).ToList());
             }
             else
             {

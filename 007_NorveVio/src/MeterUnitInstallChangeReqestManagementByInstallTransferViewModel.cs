@@ -596,7 +596,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
 
   private bool CanShowMemo(object obj)
   {
-    if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> source && !source.IsNullOrEmpty<HistoryByRmUnitMaintenanceDtoViewModel>() || obj is HistoryByRmUnitMaintenanceDtoViewModel)
+    if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> source && !source.IsNullOrEmpty<HistoryByMeterUnitInstallMaintenanceDtoViewModel>() || obj is HistoryByMeterUnitInstallMaintenanceDtoViewModel)
       return true;
     return false;
   }
@@ -608,7 +608,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       if (!this.CanShowMemo(obj))
         return;
       LogUtil.AddLog($"{FensaTia.Localization.Res.common_MemoShow}: obj={obj}", LogType.INFO);
-      if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> maintList && !maintList.IsNullOrEmpty<HistoryByRmUnitMaintenanceDtoViewModel>())
+      if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> maintList && !maintList.IsNullOrEmpty<HistoryByMeterUnitInstallMaintenanceDtoViewModel>())
       {
         if (this.InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty<HistoryByMeterUnitInstallMaintenanceDtoViewModel>())
         {
@@ -622,7 +622,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         }
         HistoryByMeterUnitInstallMaintenanceDtoViewModel maintItem = this.InstallChangeRequestListVM.CheckedRawItems.FirstOrDefault<HistoryByMeterUnitInstallMaintenanceDtoViewModel>();
       }
-      else if (!(obj is HistoryByRmUnitMaintenanceDtoViewModel))
+      else if (!(obj is HistoryByMeterUnitInstallMaintenanceDtoViewModel))
       {
         this.MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
       }
@@ -777,7 +777,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
 
   private bool CanRegisterMemo(object obj)
   {
-    if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> source && !source.IsNullOrEmpty<HistoryByRmUnitMaintenanceDtoViewModel>())
+    if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> source && !source.IsNullOrEmpty<HistoryByMeterUnitInstallMaintenanceDtoViewModel>())
       return true;
     return false;
   }
@@ -789,8 +789,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       if (!this.CanRegisterMemo(obj))
         return;
       LogUtil.AddLog($"메모등록: obj={obj}", LogType.INFO);
-      if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> maintList)
-        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, default(MenuType), maintList);
+      if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> maintList)
+        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, default(MenuType), maintList.Select(i => i.OriginalSuyonggaTotalInfo).ToList());
       else
         (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
     }

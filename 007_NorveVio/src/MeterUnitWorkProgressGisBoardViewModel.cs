@@ -221,7 +221,7 @@ namespace NorveVio
 
 
             // The initial load runs only when a project and company are already selected.
-            var queryfilter = QueryFilterVM.QueryFilterItems.First() as QueryFilterByWorkProgressGisBoardViewModel;
+            var queryfilter = QueryFilterVM.QueryFilterItems.First() as QueryFilterByMeterUnitWorkProgressGisBoardViewModel;
             if (queryfilter?.SelectedTargetProject == null
                || queryfilter?.SelectedCompany == null)
             {
@@ -390,7 +390,7 @@ namespace NorveVio
                 // cleared the field, which every manual query does first.
                 if (_timer == null)
                 {
-                    var queryfilter = QueryFilterVM.QueryFilterItems.First() as QueryFilterByWorkProgressGisBoardViewModel;
+                    var queryfilter = QueryFilterVM.QueryFilterItems.First() as QueryFilterByMeterUnitWorkProgressGisBoardViewModel;
 
                     if (queryfilter?.SelectedTargetProject == null
                         || queryfilter?.SelectedCompany == null)

@@ -358,7 +358,7 @@ namespace NorveVio
                     IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     // 경고창 출력
-                    DialogManager.Alert(Overlay, LogStr);
+                    Invoke(() => DialogManager.Alert(Overlay, LogStr));
                 }
             }
             catch (Exception ex)
