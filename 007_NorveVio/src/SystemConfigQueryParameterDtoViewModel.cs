@@ -253,7 +253,7 @@ public class SystemConfigQueryParameterDtoViewModel: ServiceBaseViewModel
                 // UserPasswordEncrypted follows UserPassword on every effective change. Setting
                 // UserPasswordEncrypted directly is overwritten the next time UserPassword
                 // changes.
-                UserPasswordEncrypted = EncryptKeyAndConvertToBase64(_userPassword, 64, "<encryption-key-placeholder>");
+                UserPasswordEncrypted = EncryptKeyAndConvertToBase64(_userPassword, 64, "<encryption-key>");
             }
         }
     }

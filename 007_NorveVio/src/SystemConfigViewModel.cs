@@ -143,6 +143,9 @@ namespace NorveVio
         private SystemConfigTechnicalSupportViewModel _technicalSupportManagementVM;
         public SystemConfigTechnicalSupportViewModel TechnicalSupportManagementVM { get => _technicalSupportManagementVM; set => SetProperty(ref _technicalSupportManagementVM, value); }
 
+        // The technical-support tab shows only when the user's menus hold it, as the main menu does.
+        public bool IsTechnicalSupportVisible => MainVM?.AppConfig?.MenuList?.Any(i => i.MenuType == MenuType.환경설정_기술지원) == true;
+
         #endregion
 
         public SystemConfigViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
