@@ -767,12 +767,12 @@ namespace NorveVio
         private bool CanShowMemo(object? obj)
         {
             // check precondition
-            IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel>? memoItems = obj as IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel>;
+            IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel>? memoItems = obj as IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel>;
             if (memoItems != null && memoItems.IsNullOrEmpty() == false)
             {
                 return true;
             }
-            if (obj is HistoryByRmUnitMaintenanceDtoViewModel item)
+            if (obj is HistoryByMeterUnitInstallMaintenanceDtoViewModel item)
             {
                 return true;
             }
@@ -788,7 +788,7 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}");
 
-                    IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel>? memoItems = obj as IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel>;
+                    IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel>? memoItems = obj as IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel>;
                     
                     if (memoItems != null)
                     {
@@ -807,7 +807,7 @@ namespace NorveVio
                         return;
                     }
 
-                    var targetItems = obj as HistoryByRmUnitMaintenanceDtoViewModel;
+                    var targetItems = obj as HistoryByMeterUnitInstallMaintenanceDtoViewModel;
                     if (targetItems != null)
                     {
                         return;
@@ -1009,7 +1009,7 @@ namespace NorveVio
         private bool CanRegisterMemo(object? obj)
         {
             // check precondition
-            IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel>? memoItems = obj as IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel>;
+            IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel>? memoItems = obj as IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel>;
             if (memoItems != null && memoItems.IsNullOrEmpty() == false)
             {
                 return true;
@@ -1026,10 +1026,10 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"메모등록: obj={obj}");
 
-                    IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel>? memoItems = obj as IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel>;
+                    IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel>? memoItems = obj as IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel>;
                     if (memoItems != null)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, default, memoItems);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, default, memoItems.Select(i => i.OriginalSuyonggaTotalInfo).ToList());
 
                         return;
                     }
