@@ -196,6 +196,9 @@ namespace DorleZo
                         // An item that is not in Items gives -1.
                         SelectedItemIndex = Items.IndexOf(_selectedItem);
                     }
+                    // A grid's SelectedItem binding reports the row as SelectionChangedCommand does;
+                    // in Extended mode that command brings the whole selection instead.
+                    if (SelectionMode != DataGridSelectionMode.Extended) UpdateSelectedItems(_selectedItem);
                 }
             }
         }
