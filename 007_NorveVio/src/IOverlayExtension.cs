@@ -1655,7 +1655,7 @@ namespace NorveVio
             switch (targetMenu)
             {
                 case var _ when targetMenu == MenuType.수용가검색:
-                    window.Topmost = true;
+                    window?.Topmost = true;
                     break;
                 default:
                     break;
