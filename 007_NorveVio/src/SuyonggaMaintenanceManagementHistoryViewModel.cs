@@ -52,7 +52,7 @@ namespace NorveVio
             }
 
             // The customer's maintenance history is listed as the customer overview lists it.
-            QueryParameterVM = new SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel(this);
+            QueryParameterVM = new SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel(this) { QueryCommand = QueryCommand, ExcelExportCommand = ExcelExportCommand };
             SuyonggaMaintenanceHistoryListVM = new ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>(this)
             {
                 IsTitleVisible = false,
