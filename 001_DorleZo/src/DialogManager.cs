@@ -175,13 +175,14 @@ public static class DialogManager
     }
 
     /// <summary>
-    /// Unlike the Confirm overloads, isDefault defaults to true here, and the dialog is owned by
-    /// ownerVM rather than by self, so with no ownerVM it has no owner.
+    /// Unlike the Confirm overloads, isDefault defaults to true here (the Ok/Apply/Cancel preset when no captions
+    /// are passed; passed captions are used), and the dialog is owned by ownerVM rather than by self, so with no
+    /// ownerVM it has no owner.
     /// </summary>
     public static DialogReturnType? ConfirmAlt(this IOverlay self, string message, IEnumerable<string> subMessages = null, bool isXamlMessage = false, bool isXamlSubMessage = false, bool isDefault = true, IEnumerable<string> altButtonTextList=null, WindowViewModel ownerVM = null, MessageBoxIconType iconType = MessageBoxIconType.INFO)
     {
         IEnumerable<DialogResultViewModel> resultTypes = null;
-        if (isDefault)
+        if (isDefault && altButtonTextList is null)
         {
             resultTypes = OkApplyCancelResultType;
         }

@@ -378,9 +378,9 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
             #endregion
 
             #region 업체
-            // SelectedTargetProject must be non-null here; an empty project list makes this line
-            // throw, which the caller has to handle.
-            CompanyList = SelectedTargetProject.ChildrenNodeItems.Cast<TreeViewItemByProjectCompanyInfoViewModel>().ToList();
+            // With an empty project list SelectedTargetProject is null and the company list is
+            // empty.
+            CompanyList = SelectedTargetProject?.ChildrenNodeItems.Cast<TreeViewItemByProjectCompanyInfoViewModel>().ToList() ?? [];
             // The contractor is resolved the same way as the project: a map id of 0 or less or no
             // match falls back to the first child node, which may be a dummy node.
             if (selProjectCompanyMapId <= 0)

@@ -1190,9 +1190,9 @@ namespace NorveVio
                         requestStr += "\r\n-" + restorePrevRemoteUnitStr.ToString();
 
                     var result = DialogManager.Confirm(Overlay, $"신청하시겠습니까? {requestStr}", iconType: MessageBoxIconType.INFO);
-                    // Either First or OK counts as consent, so this works whichever button set the
+                    // Either YES or OK counts as consent, so this works whichever button set the
                     // confirm dialog returns.
-                    if (result == DialogReturnType.OK || result == DialogReturnType.OK)
+                    if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
@@ -1367,7 +1367,7 @@ namespace NorveVio
                     var selTxt = $"선택 요청: {count}건";
 
                     var result = DialogManager.Confirm(Overlay, $"승인하시겠습니까?\r\n{selTxt}", iconType: MessageBoxIconType.INFO);
-                    if (result == DialogReturnType.OK || result == DialogReturnType.OK)
+                    if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
@@ -1460,7 +1460,7 @@ namespace NorveVio
                     var selTxt = $"선택 요청: {count}건";
 
                     var result = DialogManager.Confirm(Overlay, $"거절하시겠습니까?\r\n{selTxt}", iconType: MessageBoxIconType.INFO);
-                    if (result == DialogReturnType.OK || result == DialogReturnType.OK)
+                    if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                     {
                         // 개발요청 273767: 설치거절 사유입력
                         RegisterRejectReasonViewModel vm = new RegisterRejectReasonViewModel(this) // 저장 버튼 명칭 바꿈

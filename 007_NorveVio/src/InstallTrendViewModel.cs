@@ -341,15 +341,16 @@ namespace NorveVio
         /// 설치완료수량트렌드 설치 현황 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private async void OnInstallStatusLink(object obj)
+        private void OnInstallStatusLink(object obj)
         {
             try
             {
                 if (!CanInstallStatusLink(obj)) return;
-                // Like the other link handlers below, this opens for the selected row's overview the screen the
-                // project status overview's same-named link opens (the company status link has none and only logs).
+                // Like the other link handlers below, this runs the project status overview's same-named link on the
+                // selected row's overview (it opens its screen when the overview shows the row's category; the
+                // company status link has none and only logs).
                 LogUtil.AddLog($"설치 현황 링크: obj={obj}");
-                await ProjectManagementOverallRows.InstallStatusLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.InstallStatusLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {
@@ -379,13 +380,13 @@ namespace NorveVio
         /// 설치완료수량트렌드 업무게시판 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private async void OnWorkBoardLink(object obj)
+        private void OnWorkBoardLink(object obj)
         {
             try
             {
                 if (!CanWorkBoardLink(obj)) return;
                 LogUtil.AddLog($"업무게시판 링크: obj={obj}");
-                await ProjectManagementOverallRows.WorkBoardLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.WorkBoardLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {
@@ -448,13 +449,13 @@ namespace NorveVio
         /// 설치완료수량트렌드 단말기 자산 관리 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private async void OnAssetManagementLink(object obj)
+        private void OnAssetManagementLink(object obj)
         {
             try
             {
                 if (!CanAssetManagementLink(obj)) return;
                 LogUtil.AddLog($"단말기 자산 관리 링크: obj={obj}");
-                await ProjectManagementOverallRows.AssetManagementLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.AssetManagementLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {
@@ -484,13 +485,13 @@ namespace NorveVio
         /// 설치완료수량트렌드 단가 관리 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private async void OnUnitCostManagementLink(object obj)
+        private void OnUnitCostManagementLink(object obj)
         {
             try
             {
                 if (!CanUnitCostManagementLink(obj)) return;
                 LogUtil.AddLog($"단가 관리 링크: obj={obj}");
-                await ProjectManagementOverallRows.UnitCostManagementLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.UnitCostManagementLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {
@@ -519,13 +520,13 @@ namespace NorveVio
         /// 설치완료수량트렌드 해지관리 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private async void OnUnsubscribeManagementLink(object obj)
+        private void OnUnsubscribeManagementLink(object obj)
         {
             try
             {
                 if (!CanUnsubscribeManagementLink(obj)) return;
                 LogUtil.AddLog($"해지관리 링크: obj={obj}");
-                await ProjectManagementOverallRows.UnsubscribeManagementLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.UnsubscribeManagementLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {
@@ -554,13 +555,13 @@ namespace NorveVio
         /// 설치완료수량트렌드 파싱 유틸 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private async void OnParsingUtilLink(object obj)
+        private void OnParsingUtilLink(object obj)
         {
             try
             {
                 if (!CanParsingUtilLink(obj)) return;
                 LogUtil.AddLog($"파싱 유틸 링크: obj={obj}");
-                await ProjectManagementOverallRows.ParsingUtilLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.ParsingUtilLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {

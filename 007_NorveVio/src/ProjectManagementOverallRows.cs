@@ -8,9 +8,8 @@ namespace NorveVio;
 /// <summary>
 /// The rows of the project status overview (0x1393) of a category (project, company, communication type, protocol),
 /// as the list the category screens show (install-count trend, comm-termination targets), each with the count the
-/// screen is about; the row's overview is its payload. The links open, for a row's overview, the screen the
-/// project status overview's same-named link opens for its category's row (ProjectManagementOverallViewModel); a row
-/// the link has no screen for opens nothing.
+/// screen is about; the row's overview is its payload, on which the screens run the project status overview's
+/// same-named links (ProjectManagementOverallViewModel).
 /// </summary>
 public static class ProjectManagementOverallRows
 {
@@ -41,59 +40,4 @@ public static class ProjectManagementOverallRows
     /// <summary>The rows' overviews to the project status overview's Excel sheet of the category.</summary>
     public static void ExcelExport(ManagementCategoryFillter? category, IEnumerable<SelectableItemViewModel>? rows)
         => UtilExcel.ProjectManagementExcelExport(category ?? ManagementCategoryFillter.ByProject, (rows ?? []).OfType<SelectableItemViewModel<ProjectManagementOverallBaseDtoViewModel>>().Select(r => r.Payload).ToList());
-
-    public static async Task InstallStatusLinkAsync(IOverlay overlay, object? row)
-    {
-        if (row is ProjectManagementOverallByProjectDtoViewModel byProject)
-            await overlay.RequestMenu(MenuType.설치현황상세내역, loadParam: new InstallStatusDetailHistoryQueryParameterDtoViewModel(null) { SelectedProjectId = byProject.ProjectId });
-    }
-
-    /// <summary>Users in the company role get no work board.</summary>
-    public static async Task WorkBoardLinkAsync(IOverlay overlay, object? row)
-    {
-        if (row is ProjectManagementOverallByProjectDtoViewModel byProject && !ViewModelMain.Instance.AppConfig.UserInfo.AsCompanyRole)
-            await overlay.RequestMenu(MenuType.사업관리업무게시판, loadParam: byProject.ProjectId);
-    }
-
-    /// <summary>The asset screen filtered to the row's company, communication type or protocol.</summary>
-    public static async Task AssetManagementLinkAsync(IOverlay overlay, object? row)
-    {
-        (FilterStatusInfo Filter, ManagementCategoryFillter Category)? link = row switch
-        {
-            ProjectManagementOverallByCompanyDtoViewModel c => (new FilterStatusInfo { ItemName = c.CompanyName, ItemCode = c.BuildCompanyId.ToString(), IsChecked = true }, ManagementCategoryFillter.ByCompany),
-            ProjectManagementOverallByCommunicationTypeDtoViewModel t => (new FilterStatusInfo { ItemName = t.IspCommType.GetDisplayAttributeInfo<IspCommType>(), ItemId = (int)t.IspCommType, IsChecked = true }, ManagementCategoryFillter.ByCommunicationType),
-            ProjectManagementOverallByProtocolDtoViewModel p => (new FilterStatusInfo { ItemName = p.ProtocolType.GetDisplayAttributeInfo<ProtocolType>(), ItemId = (int)p.ProtocolType, IsChecked = true }, ManagementCategoryFillter.ByProtocol),
-            _ => null,
-        };
-        if (link is { } l)
-            await overlay.RequestMenu(MenuType.계량기자산관리, loadParam: new RemoteUnitAssetManagementQueryParameterDtoViewModel(null) { FilterStatusInfo = l.Filter, ManagementCategoryFillterType = l.Category });
-    }
-
-    public static async Task UnitCostManagementLinkAsync(IOverlay overlay, object? row)
-    {
-        if (row is ProjectManagementOverallByCommunicationTypeDtoViewModel byCommType)
-            await overlay.RequestMenu(MenuType.통신비단가관리, loadParam: new List<object> { byCommType.IspCommType });
-    }
-
-    public static async Task UnsubscribeManagementLinkAsync(IOverlay overlay, object? row)
-    {
-        if (row is ProjectManagementOverallByCommunicationTypeDtoViewModel byCommType)
-            await overlay.RequestMenu(MenuType.관리필요단말기현황, loadParam: new Tuple<MenuType, IspCommType>(MenuType.관리필요단말기현황, byCommType.IspCommType));
-    }
-
-    /// <summary>The parsing utility set to the row's protocol and its communication types (the first one chosen).</summary>
-    public static async Task ParsingUtilLinkAsync(WindowViewModel owner, object? row)
-    {
-        if (row is not ProjectManagementOverallByProtocolDtoViewModel byProtocol)
-            return;
-        var ispCommTypes = byProtocol.IspCommTypeList;
-        OriginalCommunicationVerificationUtilViewModel parameter = new(owner) { SelectedProotocolTypes = byProtocol.ProtocolType };
-        if (!ispCommTypes.IsNullOrEmpty())
-        {
-            if (ispCommTypes.Count() > 1)
-                parameter.IspCommTypes = ispCommTypes;
-            parameter.SelectedIspCommTypes = ispCommTypes.FirstOrDefault();
-        }
-        await owner.RequestMenu(MenuType.통신원본검증유틸, parameter);
-    }
 }

@@ -688,7 +688,7 @@ namespace NorveVio
                                 ManagementCategoryFillterType = SelectedCategory.Category,
                             };
 
-                            await Overlay.RequestMenu(MenuType.계량기자산관리, loadParam: queryParameterDto);
+                            await Overlay.RequestMenu(MenuType.원격단말기자산관리, loadParam: queryParameterDto);
                         }
                         else
                             LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
@@ -709,7 +709,7 @@ namespace NorveVio
                                 ManagementCategoryFillterType = SelectedCategory.Category,
                             };
 
-                            await Overlay.RequestMenu(MenuType.계량기자산관리, loadParam: queryParameterDto);
+                            await Overlay.RequestMenu(MenuType.원격단말기자산관리, loadParam: queryParameterDto);
                         }
                         else
                             LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
@@ -731,7 +731,7 @@ namespace NorveVio
                                 ManagementCategoryFillterType = SelectedCategory.Category,
                             };
 
-                            await Overlay.RequestMenu(MenuType.계량기자산관리, loadParam: queryParameterDto);
+                            await Overlay.RequestMenu(MenuType.원격단말기자산관리, loadParam: queryParameterDto);
                         }
                         else
                             LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);

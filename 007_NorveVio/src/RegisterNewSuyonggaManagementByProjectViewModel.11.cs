@@ -71,10 +71,10 @@ namespace NorveVio
                     dialogResult = DialogManager.Confirm(Overlay, message: contents, subMessages: null);
                 }
 
-                // Ok means register everything and Option2 means leave the closed-service
+                // Ok (Yes from the plain confirm) means register everything and Option2 means leave the closed-service
                 // customers out. Any other result, including cancel or null, skips registration
                 // and leaves the selection untouched.
-                if (dialogResult == DialogReturnType.OK
+                if (dialogResult == DialogReturnType.OK || dialogResult == DialogReturnType.YES
                     || dialogResult == DialogReturnType.APPLY)
                 {
                     // Option2: 운영불가 수용가 제외하고 등록

@@ -255,14 +255,14 @@ namespace NorveVio
                 //default 초기화
                 if (SelectedTargetProject == null)
                 {
-                    // Last fallback may pick an item without a payload; the next line needs a
-                    // non-null project, so an empty project list throws there.
+                    // Last fallback may pick an item without a payload; with an empty project list
+                    // it stays null and the company list below is empty.
                     SelectedTargetProject = TargetProjectList.FirstOrDefault();
                 }
 
                 // Company list comes from the selected project's child nodes; every child must be
                 // a project-company item or the cast throws.
-                CompanyList = SelectedTargetProject.ChildrenNodeItems.Cast<TreeViewItemByProjectCompanyInfoViewModel>().ToList();
+                CompanyList = SelectedTargetProject?.ChildrenNodeItems.Cast<TreeViewItemByProjectCompanyInfoViewModel>().ToList() ?? [];
 
 
                 // Same rule as for the project: a non-positive map id takes the first company and

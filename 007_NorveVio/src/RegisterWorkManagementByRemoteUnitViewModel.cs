@@ -743,9 +743,9 @@ namespace NorveVio
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
 
                 IsBusy = true;
-                // Three choices: PositiveFirst exports the rows currently loaded into one file,
-                // Negative exports all rows page by page, and anything else cancels.
-                var excelRequestType = DialogManager.ConfirmAlt(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion, ["현재", "전체", "취소"]);
+                // Three choices: OK exports the rows currently loaded into one file,
+                // APPLY exports all rows page by page, and anything else cancels.
+                var excelRequestType = DialogManager.ConfirmAlt(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion, altButtonTextList: ["현재", "전체", "취소"]);
                 if (excelRequestType == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("계량기작업관리등록_신규등록");
@@ -781,7 +781,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     });
                 }
-                else if (excelRequestType == DialogReturnType.NO)
+                else if (excelRequestType == DialogReturnType.APPLY)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("계량기작업관리등록_신규등록");
                     if (string.IsNullOrEmpty(filepath))

@@ -423,10 +423,11 @@ namespace NorveVio
             return true;
         }
         /// <summary>
-        /// The link commands from here on open, for the selected row's overview, the screen the project status
-        /// overview's same-named link opens (the company status link has none and only logs).
+        /// The link commands from here on run the project status overview's same-named link on the selected row's
+        /// overview (it opens its screen when the overview shows the row's category; the company status link has
+        /// none and only logs).
         /// </summary>
-        private async void OnInstallStatusLink(object obj)
+        private void OnInstallStatusLink(object obj)
         {
             try
             {
@@ -436,7 +437,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"설치 현황 링크: obj={obj}");
-                await ProjectManagementOverallRows.InstallStatusLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.InstallStatusLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {
@@ -449,7 +450,7 @@ namespace NorveVio
         {
             return true;
         }
-        private async void OnWorkBoardLink(object obj)
+        private void OnWorkBoardLink(object obj)
         {
             try
             {
@@ -459,7 +460,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"업무게시판 링크: obj={obj}");
-                await ProjectManagementOverallRows.WorkBoardLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.WorkBoardLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {
@@ -494,7 +495,7 @@ namespace NorveVio
         {
             return true;
         }
-        private async void OnAssetManagementLink(object obj)
+        private void OnAssetManagementLink(object obj)
         {
             try
             {
@@ -504,7 +505,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"단말기 자산 관리 링크: obj={obj}");
-                await ProjectManagementOverallRows.AssetManagementLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.AssetManagementLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {
@@ -517,7 +518,7 @@ namespace NorveVio
         {
             return true;
         }
-        private async void OnUnitCostManagementLink(object obj)
+        private void OnUnitCostManagementLink(object obj)
         {
             try
             {
@@ -527,7 +528,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"단가 관리 링크: obj={obj}");
-                await ProjectManagementOverallRows.UnitCostManagementLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.UnitCostManagementLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {
@@ -540,7 +541,7 @@ namespace NorveVio
         {
             return true;
         }
-        private async void OnUnsubscribeManagementLink(object obj)
+        private void OnUnsubscribeManagementLink(object obj)
         {
             try
             {
@@ -550,7 +551,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"해지관리 링크: obj={obj}");
-                await ProjectManagementOverallRows.UnsubscribeManagementLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.UnsubscribeManagementLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {
@@ -563,7 +564,7 @@ namespace NorveVio
         {
             return true;
         }
-        private async void OnParsingUtilLink(object obj)
+        private void OnParsingUtilLink(object obj)
         {
             try
             {
@@ -573,7 +574,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"파싱 유틸 링크: obj={obj}");
-                await ProjectManagementOverallRows.ParsingUtilLinkAsync(this, obj);
+                ViewModelMain.Instance.ProjectManagementOverallVM.ParsingUtilLinkCommand.Execute(obj);
             }
             catch (Exception ex)
             {

@@ -375,11 +375,11 @@ namespace NorveVio
                         LogUtil.AddLog($"SuccessCount={resultData.SuccessCount} / FailCount={resultData.FailCount} / SuccessList={resultData.SuccessList.Count()} / FailList={resultData.FailList.Count()}", LogType.INFO);
                     }
 
-                    // Only the success list goes back to the caller. The success and fail counts
-                    // and the fail list appear only in the info log above. On a failed query
-                    // resultData may be null, so the null-conditional leaves the payload null
-                    // instead of throwing.
-                    return new DataQueryResult<IEnumerable<ProjectWorkBoardItemDtoViewModel>>(queryResult, resultData?.SuccessList, errorLog);
+                    // Only the fail list goes back to the caller (the work board removes the rows when it is
+                    // empty). The success and fail counts and the success list appear only in the info log
+                    // above. On a failed query resultData may be null, so the null-conditional leaves the
+                    // payload null instead of throwing.
+                    return new DataQueryResult<IEnumerable<ProjectWorkBoardItemDtoViewModel>>(queryResult, resultData?.FailList, errorLog);
                 }
                 catch (Exception err)
                 {
