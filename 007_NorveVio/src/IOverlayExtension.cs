@@ -420,7 +420,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.단말기설치정보_조회:
+                case var _ when targetMenu == MenuType.단말기설치정보_조회 || (targetMenu == MenuType.단말기설치정보 && loadParam is RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel { EditMode: EditModeType.VIEW }):
                     dialog = await RequestWindow<RemoteUnitInstallInfomationManagementReadOnlyWindow, RemoteUnitInstallInfomationManagementViewModel>
                                                             (          targetMenu
                                                                      , targetViewModel as RemoteUnitInstallInfomationManagementViewModel ?? new RemoteUnitInstallInfomationManagementViewModel(MenuViewModel)

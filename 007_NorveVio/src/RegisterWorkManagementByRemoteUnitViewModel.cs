@@ -108,6 +108,9 @@ namespace NorveVio
         /// </summary>
         private IEnumerable<MeterJobType> _meterJobTypeList = Enum.GetValues<MeterJobType>().Where(c => c != MeterJobType.전체);
         private MeterJobType _selectedMeterJobType = MeterJobType.신설;
+        private IEnumerable<RmWorkerType> _rmWorkerTypes = Enum.GetValues<RmWorkerType>().Where(c => c != RmWorkerType.전체);
+        private RmWorkerType _selectedRmWorkerType = RmWorkerType.공동작업자;
+        private MeterUnitWorkerManRegistStatusDtoViewModel _meterUnitWorkerManRegistStatusDtoVM = new();
         private ServerCode _customerSite;
         private string _customerSiteName;
         private bool _asCompanyRole;
@@ -144,6 +147,9 @@ namespace NorveVio
             CustomerSite = MainVM.CustomerSite;
             CustomerSiteName = MainVM.CustomerSiteName;
             QueryParameterVM = new RemoteUnitWorkRegisterManagementQueryParameterDtoViewModel(this);
+            // The query bar (on QueryParameterVM.QueryFilterVM) runs this screen's query and Excel export.
+            QueryParameterVM.QueryFilterVM.QueryCommand = QueryCommand;
+            QueryParameterVM.QueryFilterVM.ExcelExportCommand = ExcelExportCommand;
             IsExcelExportEnabled = false;
 
             #region Suyongga 리스트 VM
@@ -457,6 +463,11 @@ namespace NorveVio
 
         public IEnumerable<MeterJobType> MeterJobTypeList { get => _meterJobTypeList; set => SetProperty(ref _meterJobTypeList, value); }
         public MeterJobType SelectedMeterJobType { get => _selectedMeterJobType; set => SetProperty(ref _selectedMeterJobType, value); }
+        /// <summary>The register's worker type: the common work (all the company's workers) or the checked workers.</summary>
+        public IEnumerable<RmWorkerType> RmWorkerTypes { get => _rmWorkerTypes; set => SetProperty(ref _rmWorkerTypes, value); }
+        public RmWorkerType SelectedRmWorkerType { get => _selectedRmWorkerType; set => SetProperty(ref _selectedRmWorkerType, value); }
+        /// <summary>The selected company's workers (0x1722), the ones checked taking the registered targets.</summary>
+        public MeterUnitWorkerManRegistStatusDtoViewModel MeterUnitWorkerManRegistStatusDtoVM { get => _meterUnitWorkerManRegistStatusDtoVM; set => SetProperty(ref _meterUnitWorkerManRegistStatusDtoVM, value); }
         public ServerCode CustomerSite { get => _customerSite; set => SetProperty(ref _customerSite, value); }
         public string CustomerSiteName { get => _customerSiteName; set => SetProperty(ref _customerSiteName, value); }
         public bool AsCompanyRole { get => _asCompanyRole; set => SetProperty(ref _asCompanyRole, value); }
@@ -967,10 +978,10 @@ namespace NorveVio
                     return;
                 }
                 LogUtil.AddLog($"업체선택 변경: obj={obj}");
-                if (obj is MeterJobStatusInfoPerCompany v)
+                if (obj is TreeViewItemByProjectCompanyInfoViewModel v)
                 {
                     // The mapping id is set before the status query because that query reads it.
-                    SelectedProjectCompanyMapId = v.HisProjectCompanyMap.ProjectCompanyMapId;
+                    SelectedProjectCompanyMapId = v.Payload.ProjectCompanyMapId;
                     await CompanyWorkManRegistStatusAsync();
                 }
             }
@@ -1057,7 +1068,13 @@ namespace NorveVio
                     return;
                 }
 
-                // The targets go to the selected project and company as common work (all its workers).
+                // The targets go to the selected project and company as common work (all its workers) or to
+                // the checked workers, as the meter work registration sends them.
+                if (SelectedRmWorkerType == RmWorkerType.현장작업자 && MeterUnitWorkerManRegistStatusDtoVM?.SelectedMeterJobWorkerList.Any() != true)
+                {
+                    DialogManager.Alert(this.Overlay, "작업자가 선택되지 않았습니다.");
+                    return;
+                }
                 if (DialogManager.Confirm(this.Overlay, $"{SelectedTargetSuyonggaList.Count():N0}건 {Res.common_RegisterAsk}") != DialogReturnType.YES)
                 {
                     return;
@@ -1066,7 +1083,8 @@ namespace NorveVio
                 {
                     ProjectId = SelectedTargetProject?.Payload?.ProjectId ?? SelectedProjectId,
                     ProjectCompanyMapId = SelectedCompany?.Payload?.ProjectCompanyMapId ?? SelectedProjectCompanyMapId,
-                    WorkerType = RmWorkerType.공동작업자,
+                    WorkerType = SelectedRmWorkerType,
+                    WorkerIdList = MeterUnitWorkerManRegistStatusDtoVM?.SelectedMeterJobWorkerList.ToList() ?? [],
                     DataList = SelectedTargetSuyonggaList.Select(i => i.SuyonggaInfo.SuyPkMain).ToList(),
                 });
                 if (!response.QueryResult.IsSuccess)
@@ -1565,8 +1583,10 @@ namespace NorveVio
                     progress?.Report($"{Res.common_Begin}");
                     // Queries by the current company mapping id, so that id must be set before
                     // calling. OnCompanySelectionChanged and LoadAsync set it first.
-                    var result = await MainVM.DataQueryMeterUnitWorkerManMngRegistStatus(this.SelectedProjectCompanyMapId);
+                    var result = await MainVM.DataQueryRemoteUnitWorkersRegistStatus(this.SelectedProjectCompanyMapId);
                     RunResult runResult = result.QueryResult;
+                    // The company's workers for the register's worker choice (none when the query fails).
+                    MeterUnitWorkerManRegistStatusDtoVM = result.ResultData ?? new();
                     if (!runResult.IsSuccess)
                     {
                         errorLog = result.ErrorLog;

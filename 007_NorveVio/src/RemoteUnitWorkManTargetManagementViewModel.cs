@@ -22,10 +22,14 @@ namespace NorveVio
             this.WhoAmI = $"원격단말기 작업자간 대상관리 - 작업자간 대상관리 VM";
 
             MainVM = ViewModelMain.Instance;
+            // The source worker (or the common work) and the target workers, picked as on the meter screen; the
+            // remote-unit worker types are only the common work and field workers.
+            MeterUnitWorkManTargetManagementDtoVM = new(parentViewModel) { BaseMeterWorkerTypes = [MeterWorkerType.공동작업자, MeterWorkerType.현장작업자], TargetMeterWorkerTypes = [MeterWorkerType.공동작업자, MeterWorkerType.현장작업자] };
         }
 
         public ViewModelMain MainVM { get; init; }
         public UserItemInfo UserInfo { get; set; }
+        public MeterUnitWorkManTargetManagementDtoViewModel MeterUnitWorkManTargetManagementDtoVM { get; }
 
 
         #region Buttons Commands
@@ -51,7 +55,8 @@ namespace NorveVio
             try
             {
                 LogUtil.AddLog("작업자간 대상관리 적용", LogType.INFO);
-                
+                if (DialogManager.Confirm(Overlay, "선택한 작업자의 작업대상을 변경하시겠습니까?") != DialogReturnType.YES) return;
+
                 // The parent view model is passed on as the query parameter, so this child works
                 // against the dialog's state.
                 await QueryAsync(ParentViewModel);
@@ -75,6 +80,13 @@ namespace NorveVio
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
             base.LoadAsync(loadParam, caller);
+
+            // The company's workers (0x1722, from the dialog): the row without a worker is the common work.
+            if (loadParam is MeterUnitWorkerManRegistStatusDtoViewModel param)
+            {
+                MeterUnitWorkManTargetManagementDtoVM.CommonWorkerNotCompleteCount = param.MeterJobWorkerStatusInfos?.Where(c => c.WorkerInfo == null).Sum(c => c.InCompleteCnt) ?? 0;
+                MeterUnitWorkManTargetManagementDtoVM.MeterJobWorkerStatusInfos = param.MeterJobWorkerStatusInfos?.Where(c => c.WorkerInfo != null).ToList();
+            }
         }
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
@@ -122,7 +134,30 @@ namespace NorveVio
 
                     progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
-
+                    // Sends 0x1725 from the source worker to the checked target workers, as the meter screen does
+                    // (the remote-unit and meter worker types share their values).
+                    if (loadParam is RemoteUnitWorkManTargetManagementOverallDialogViewModel dto)
+                    {
+                        var vm = MeterUnitWorkManTargetManagementDtoVM;
+                        var resp = await MainVM.DataQueryRemoteUnitWorkerCopyAndRefreshSet(new PellaRen.RmJobWorkerCopySetRequestDTO
+                        {
+                            RmWorkerMngType = RmWorkerMngType.작업자간_대상관리,
+                            ProjectId = dto.SelectedProjectId,
+                            ProjectCompanyMapId = dto.SelectedProjectCompanyMapId,
+                            TargetMngTypeBetweenWorkers = vm.TargetManagementType,
+                            OriRmWorkerType = (RmWorkerType)vm.SelectedBaseMeterWorkerType,
+                            OriRmWorkerId = vm.SelectedDisplayMeterJobWorkerStatusInfos?.WorkerInfo?.UserSeqId ?? 0,
+                            TgtRmWorkerType = (RmWorkerType)vm.SelectedTargetMeterWorkerType,
+                            DataList = vm.DisplayTargetMeterJobWorkerStatusInfos.Where(c => c.IsChecked).Select(c => c.UserSeqId ?? 0).ToList(),
+                        });
+                        if (resp.QueryResult.IsSuccess)
+                        {
+                            DialogManager.DisplayMessage(Overlay, "정상적으로 적용되었습니다.");
+                            _ = Task.Run(() => dto.ProjectWorkRegistMngStatusAsync());
+                        }
+                        else
+                            DialogManager.Alert(Overlay, resp.ErrorLog);
+                    }
                 },
                 message: FensaTia.Localization.Res.common_OnQuery);
             }
