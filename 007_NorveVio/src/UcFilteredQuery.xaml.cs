@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 
@@ -52,6 +53,14 @@ public partial class UcFilteredQuery : UserControl
         DependencyProperty.Register("ExcelExportCommandParameter", typeof(object), typeof(UcFilteredQuery), new FrameworkPropertyMetadata(null));
 
     /// <summary>
+    /// The status chips shown under the filters: the screen's QueryParameterVM.ToggleFilterVM,
+    /// read from the host's DataContext (the screen view model that hands this control its
+    /// QueryParameterVM.QueryFilterVM).
+    /// </summary>
+    public static readonly DependencyProperty ToggleFilterProperty =
+        DependencyProperty.Register("ToggleFilter", typeof(object), typeof(UcFilteredQuery), new FrameworkPropertyMetadata(null));
+
+    /// <summary>
     /// Taken once on Loaded; a DataContext that is swapped later or is not a QueryFilterViewModel
     /// leaves this stale or null, and every handler then skips the view model update.
     /// </summary>
@@ -68,6 +77,10 @@ public partial class UcFilteredQuery : UserControl
         }
 
         InitializeComponent();
+        SetBinding(ToggleFilterProperty, new Binding("DataContext.QueryParameterVM.ToggleFilterVM")
+        {
+            RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(FrameworkElement), 1)
+        });
     }
     public override void OnApplyTemplate()
     {
@@ -169,6 +182,12 @@ public partial class UcFilteredQuery : UserControl
     {
         get { return GetValue(ExcelExportCommandParameterProperty); }
         set { SetValue(ExcelExportCommandParameterProperty, value); }
+    }
+
+    public object ToggleFilter
+    {
+        get { return GetValue(ToggleFilterProperty); }
+        set { SetValue(ToggleFilterProperty, value); }
     }
 
     /// <summary>
