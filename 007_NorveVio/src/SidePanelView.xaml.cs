@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 
 namespace NorveVio
 {
@@ -27,5 +28,19 @@ namespace NorveVio
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
         }       
+
+        /// <summary>
+        /// Hovering the comm-drop alarm button (or the popup it opens) keeps its day/hour popup
+        /// open; leaving both closes it.
+        /// </summary>
+        private void CommDrop_MouseEnterLeave(object sender, MouseEventArgs e)
+        {
+            (DataContext as SidePanelViewModel)?.CommonMiniViewAlarmVM?.CommDropMouseEnterLeaveCommand.Execute(e.RoutedEvent == MouseEnterEvent);
+        }
+
+        private void CommDropPopup_MouseEnterLeave(object sender, MouseEventArgs e)
+        {
+            (DataContext as SidePanelViewModel)?.CommonMiniViewAlarmVM?.CommDropTooltipPopupMouseEnterLeaveCommand.Execute(e.RoutedEvent == MouseEnterEvent);
+        }
     }
 }

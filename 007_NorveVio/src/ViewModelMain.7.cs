@@ -44,12 +44,13 @@ namespace NorveVio
                 TimeSpan spanPivot = TimeSpan.FromSeconds(3);
                 // The UnixEpoch check means nothing loads while the last timestamp is still
                 // earlier than 1970, for instance DateTime.MinValue. A refresh also needs a
-                // selected total menu, whose MenuID is passed on.
+                // selected total menu, whose MenuID is requested again (its overview reloads in
+                // place).
                 if (CurrentTotalMenuItem != null && _dataRefreshRequestLastTimeStamp >= DateTime.UnixEpoch)
                 {
                     if (span > spanPivot)
                     {
-                        await Overlay.RequestMenu(MenuType.MAIN, null, false, null, MenuType.NONE, CurrentTotalMenuItem.MenuID);
+                        await Overlay.RequestMenu(CurrentTotalMenuItem.MenuID);
                         // The timestamp is moved only after a load, so skipped requests do not
                         // push the next allowed refresh further away.
                         _dataRefreshRequestLastTimeStamp = timeStampCurrent;
