@@ -479,12 +479,12 @@ namespace NorveVio
             try
             {
                 LogUtil.AddLog("Shutdown Try...");
-                // Shutdown happens only on an explicit OK. Any other dialog result leaves the
+                // Shutdown happens only on an explicit Yes. Any other dialog result leaves the
                 // application running.
                 var msgResult = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, null, false, false, false, MessageBoxIconType.INFO);
 
                 Console.WriteLine($"확인메시지 결과={msgResult}");
-                if (msgResult is DialogReturnType.OK)
+                if (msgResult is DialogReturnType.YES)
                 {
                     LogUtil.AddLog("AppShutdown", logType: LogType.INFO);
                     Application.Current.Shutdown();

@@ -522,7 +522,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
             var msg = $"승인을 진행하시겠습니까?";
 
             var dlgRet = DialogManager.ConfirmSave(Overlay, msg);
-            if (dlgRet == DialogReturnType.OK)
+            if (dlgRet == DialogReturnType.YES)
             {
                string? errorLog = null;
                await RunActionInProgressAsync(async progress =>
@@ -859,7 +859,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
       var msg = $"승인을 진행하시겠습니까?";
 
       var dlgRet = DialogManager.ConfirmSave(Overlay, msg);
-      if (dlgRet == DialogReturnType.OK)
+      if (dlgRet == DialogReturnType.YES)
       {
          string? errorLog = null;
          await RunActionInProgressAsync(async progress =>

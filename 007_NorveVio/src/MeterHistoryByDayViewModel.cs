@@ -835,12 +835,12 @@ namespace NorveVio
                 // Rows are rebuilt for each export, so a second export does not append to rows
                 // left over from the first.
                 dics = new List<Dictionary<string?, string?>>();
-                // The three button labels map, in order, to YES ("current page"), NO ("all pages")
-                // and the cancel choice. Any result other than YES or NO exports nothing.
+                // The three button labels map, in order, to OK ("current page"), APPLY ("all pages")
+                // and the cancel choice. Any result other than OK or APPLY exports nothing.
                 DialogReturnType? result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<String>() { "현재", "전체", "취소" });
 
 
-                if (result.Value == DialogReturnType.YES)
+                if (result.Value == DialogReturnType.OK)
                 {
                     // The current-page export writes only the rows already loaded in the grid; no
                     // server query is made.
@@ -890,7 +890,7 @@ namespace NorveVio
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
                     });
                 }
-                else if (result.Value == DialogReturnType.NO)
+                else if (result.Value == DialogReturnType.APPLY)
                 {
                     string? filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("검침관리종합정보_일단위이력조회_전체", false);
                     if (string.IsNullOrEmpty(filepath))

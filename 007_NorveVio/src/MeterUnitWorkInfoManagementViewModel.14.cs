@@ -29,11 +29,11 @@ namespace NorveVio
                     return;
                 LogUtil.AddLog($"초기화: 2단계: obj={obj}", LogType.INFO, LogSrcType.PC);
 
-                // Nothing is cleared unless the user answers OK; cancel or any other result leaves
+                // Nothing is cleared unless the user answers Yes; cancel or any other result leaves
                 // every test field as it was.
                 var res = DialogManager.Confirm(this.Overlay, "통신시험 조회결과가 초기화됩니다.\r\n" + Res.common_ProceedAsk, null, false, false, false, MessageBoxIconType.INFO);
                 LogUtil.AddLog($"확인메시지 결과={res}", LogType.INFO, LogSrcType.PC);
-                if (res is DialogReturnType.OK)
+                if (res is DialogReturnType.YES)
                 {
                     // 각종 초기화
                     this.IsStep2Success = null;

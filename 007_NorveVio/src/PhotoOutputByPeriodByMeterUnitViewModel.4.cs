@@ -103,7 +103,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
 
             // 질문 처리 - 선택, 전체, 취소
             var ret = DialogManager.ConfirmAlt(Overlay, query, altButtonTextList: ["선택", "전체", "취소"]);
-            if (ret is DialogReturnType.YES)
+            if (ret is DialogReturnType.OK)
             {
                 selectType = true;
                 // The command parameter is expected to be the grid's selected rows. Any other
@@ -128,7 +128,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                     return;
                 }
             }
-            else if (ret is DialogReturnType.NO)
+            else if (ret is DialogReturnType.APPLY)
             {
                 // "All" ignores the grid's loaded page and re-queries the full result set with the
                 // current query parameters.

@@ -280,10 +280,10 @@ namespace NorveVio
 
                 errorLog = null;
 
-                // Only OK goes on to save; any other answer leaves the dialog open.
+                // Only Yes goes on to save; any other answer leaves the dialog open.
                 var res = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
 
-                if (res == DialogReturnType.OK)
+                if (res == DialogReturnType.YES)
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
@@ -419,9 +419,9 @@ namespace NorveVio
         /// <param name="obj"></param>
         public override void Cancel(object obj)
         {
-            // The dialog closes only on OK; any other answer keeps the entered data.
+            // The dialog closes only on Yes; any other answer keeps the entered data.
             var exitConfirmResult = DialogManager.Confirm(this.Overlay, Res.common_ExitNoSaveAsk2);
-            if (exitConfirmResult == DialogReturnType.OK)
+            if (exitConfirmResult == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }

@@ -662,9 +662,9 @@ namespace NorveVio
 
                 var confirmResult = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
                 Console.WriteLine($"확인메시지 결과={confirmResult}");
-                // The result is compared with OK explicitly, so closing the confirm box or any
+                // The result is compared with Yes explicitly, so closing the confirm box or any
                 // other answer leaves the dialog open with nothing saved.
-                if (confirmResult != null && confirmResult == DialogReturnType.OK)
+                if (confirmResult != null && confirmResult == DialogReturnType.YES)
                 {
                     MeteringResultItem.EditMode = EditMode;
                     long onsiteGumchimId = MeteringResultItem.OnsiteGumchimId;
@@ -785,7 +785,7 @@ namespace NorveVio
             else
             {
                 var confirmResult = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
-                if (confirmResult != null && confirmResult == DialogReturnType.OK)
+                if (confirmResult != null && confirmResult == DialogReturnType.YES)
                 {
                     // Cancel from Modify only drops back to read-only view, which restores the
                     // saved values through the EditMode setter. Cancel from Add closes the dialog.

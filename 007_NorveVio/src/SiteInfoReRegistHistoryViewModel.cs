@@ -901,8 +901,8 @@ namespace NorveVio
                     var targetChangedAlert = targetChanged.Any() ? $"총 {target:N0}건중 기존정보 불일치 항목이 {targetChangedCount:N0}건 있습니다. \n그래도 승인 하시겠습니까?" : $"총 {target:N0}건에 대한 승인을 진행하시겠습니까?";
 
                     var result = DialogManager.ConfirmSave(Overlay, targetChangedAlert);
-                    // Only an explicit OK proceeds. A null or any other result cancels.
-                    if (result.HasValue && result == DialogReturnType.OK)
+                    // Only an explicit Yes proceeds. A null or any other result cancels.
+                    if (result.HasValue && result == DialogReturnType.YES)
                     {
                         string? errorLog = null;
                         await this.RunActionInProgressAsync(async (progress) =>

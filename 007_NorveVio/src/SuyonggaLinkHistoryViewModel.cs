@@ -562,7 +562,7 @@ namespace NorveVio
                 dics = new List<Dictionary<string, string>>();
                 IsBusy = true;
 
-                // The three buttons map in order to OK ("current page"), NO ("all pages") and
+                // The three buttons map in order to OK ("current page"), APPLY ("all pages") and
                 // cancel. Any other answer exports nothing.
                 var ans = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
 
@@ -619,7 +619,7 @@ namespace NorveVio
                     $"");
 
                 }
-                else if (ans.Value == DialogReturnType.NO)
+                else if (ans.Value == DialogReturnType.APPLY)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("계량기수용가연결관리_수용가연결이력_전체");
                     if (string.IsNullOrEmpty(filepath)) return;

@@ -1545,7 +1545,7 @@ namespace NorveVio
 
 
         /// <summary>
-        /// This returns true when the user answers OK to the unsaved-changes prompt. Callers treat
+        /// This returns true when the user answers Yes to the unsaved-changes prompt. Callers treat
         /// true as "stay on this screen", so Ok and Cancel do not close the dialog. It returns
         /// false right away when nothing is dirty.
         /// </summary>
@@ -1564,7 +1564,7 @@ namespace NorveVio
 
             var result = DialogManager.ConfirmSaveIsDirty(this.Overlay, IsDirtyMessageList);
             LogUtil.AddLog($"확인메시지 결과={result}");
-            if (result == DialogReturnType.OK)
+            if (result == DialogReturnType.YES)
                 return true;
             else
                 return false;
