@@ -50,7 +50,8 @@ namespace NorveVio
 
             UserInfo = MainVM.AppConfig.UserInfo;
 
-            QueryParameterVM = new OverallBySuyonggaQueryParameterDtoViewModel(this);
+            // The query bar (on QueryParameterVM.QueryFilterVM) runs this viewer's query and Excel export.
+            QueryParameterVM = new OverallBySuyonggaQueryParameterDtoViewModel(this) { QueryCommand = QueryCommand, ExcelExportCommand = ExcelExportCommand };
             TitleText = "사진보기";
 
             // 수용가 검색
