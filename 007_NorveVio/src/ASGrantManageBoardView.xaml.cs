@@ -20,6 +20,7 @@ namespace NorveVio
             InitializeComponent();
         }
 
-
+        private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+            => (DataContext as ASGrantManageBoardViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
     }
 }

@@ -17,5 +17,8 @@ namespace NorveVio
         {
             InitializeComponent();
         }
+
+        private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+            => (DataContext as ASRequestNoticeBoardViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
     }
 }

@@ -11,5 +11,8 @@ namespace NorveVio
         {
             InitializeComponent();
         }
+
+        private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+            => (DataContext as ChangeStatusOfRemoteTargetNoticeBoardViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
     }
 }

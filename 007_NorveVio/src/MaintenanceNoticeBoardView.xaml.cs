@@ -15,5 +15,8 @@ namespace NorveVio
         {
             InitializeComponent();
         }
+
+        private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+            => (DataContext as MaintenanceNoticeBoardViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
     }
 }
