@@ -386,7 +386,7 @@ namespace NorveVio
                         firstItem.WorkBoardItemEdit = WorkBoardItemDtoViewModel.From(originWorkItem);
                         firstItem.WorkBoardItemEdit.EditMode = EditModeType.MODIFY;
 
-                        await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_문의_요청등록, null, false, null, MenuType.NONE, TargetSuyonggaInfoList, caller: $"OnModifyASRequest");
+                        await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_문의_요청등록, null, false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.MODIFY), caller: $"OnModifyASRequest");
                     }
                     else
                     {
@@ -468,6 +468,8 @@ namespace NorveVio
                                 progress?.Report(Res.common_Begin ?? "");
 
                                 progress?.Report($"업무 요청 삭제");
+                                var dqr = await MainVM.DataQueryMaintenanceManagementWorkBoardRegister(workboardItemList, EldaVio.SetType.DELETE, BoardDmlDetailType.요청_삭제);
+                                if (!dqr.QueryResult.IsSuccess) errorLog = dqr.ErrorLog;
 
                                 progress?.Report(Res.common_End ?? "");
                             }, Res.common_OnQuery);
@@ -567,16 +569,14 @@ namespace NorveVio
                         firstItem.WorkBoardItemEdit = WorkBoardItemDtoViewModel.From(originWorkItem);
                         firstItem.WorkBoardItemEdit.EditMode = EditModeType.MODIFY;
 
-                        // In debug mode the update screen gets the bare target list. Otherwise the
-                        // reply registration screen gets a tuple of the list and EditModeType.NEW,
-                        // so that screen must accept that tuple shape.
+                        // The reply registration screen takes the target row itself, in both modes.
                         if (IsDebugMode)
                         {
-                            await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, TargetSuyonggaInfoList, caller: $"OnModifyASReply");
+                            await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, firstItem, caller: $"OnModifyASReply");
                         }
                         else
                         {
-                            await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.NEW), caller: $"OnModifyASReply");
+                            await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, firstItem, caller: $"OnModifyASReply");
                         }
                     }
                     else
@@ -658,6 +658,8 @@ namespace NorveVio
                                 progress?.Report(Res.common_Begin ?? "");
 
                                 progress?.Report($"업무 처리 삭제");
+                                var dqr = await MainVM.DataQueryMaintenanceManagementWorkBoardRegister(workboardItemList, EldaVio.SetType.DELETE, BoardDmlDetailType.처리_삭제);
+                                if (!dqr.QueryResult.IsSuccess) errorLog = dqr.ErrorLog;
 
                                 progress?.Report(Res.common_End ?? "");
                             }, Res.common_OnQuery);
@@ -1374,6 +1376,14 @@ namespace NorveVio
 
                         #region 동작영역
                         var currWorkItem = queryParam.WorkBoardItemLoadaram;
+                        // No work-board detail query exists, so the sections show the board row's work item, as the AS
+                        // detail shows the item its query returns.
+                        WorkBoardItem = WorkBoardItemDtoViewModel.From(currWorkItem);
+                        RequestTitleSectionVM.Contents = currWorkItem.ReqContentAsAggregated;
+                        RequestTitleSectionVM.ContentsSectionAttatchedList = currWorkItem.AttatchedPhotoFileInfoByRequestList.IsNullOrEmpty() ? currWorkItem.AttatchedPhotoFileInfoPreviewByRequestList : currWorkItem.AttatchedPhotoFileInfoByRequestList;
+                        RequestTitleSectionByReplyVM.SubContents = currWorkItem.WorkStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME);
+                        RequestTitleSectionByReplyVM.Contents = currWorkItem.ReplyContentAsAggregated;
+                        RequestTitleSectionByReplyVM.ContentsSectionAttatchedList = currWorkItem.AttatchedPhotoFileInfoByReplyList.IsNullOrEmpty() ? currWorkItem.AttatchedPhotoFileInfoPreviewByReplyList : currWorkItem.AttatchedPhotoFileInfoByReplyList;
                         #endregion 동작영역
 
                         progress?.Report(Res.common_End ?? "");
