@@ -49,6 +49,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async progress =>
                     {
                         LogUtil.AddLog($"entered confirm Interst Suyongga to removes)");
+                        await OnApplyInterestSuyongga(obj, progress);
                     },
                         Res.common_BookmarkSuyongga);
 
