@@ -817,24 +817,33 @@ namespace NorveVio
                 }
 
                 // The customer overview on its 통신현황 tab, as the per-customer comm analysis (156) opens it for its own 수용가별 통신이력.
-                var payLoad = new OverallBySuyonggaQueryParameterDtoViewModel()
-                {
-                    SuyonggaTotalInfoList = SuyonggaTotalInfoListVM.RawItems,
-                    SelectedSuyonggaInfo = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault(),
-                    SelectedMenuType = MenuType.수용가별종합정보_통신현황
-                };
-                var baseQueryParamVM = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
-                payLoad.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12)
-                {
-                    StartDate = baseQueryParamVM.StartDate,
-                    EndDate = baseQueryParamVM.EndDate
-                };
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: payLoad);
+                await OpenOverallBySuyonggaAsync(MenuType.수용가별종합정보_통신현황);
 
             }
             catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
+        /// <summary>
+        /// The customer overview for the checked customer (with this result's rows and query period), on the tab given,
+        /// as the per-customer comm analysis (156) opens it.
+        /// </summary>
+        private async Task OpenOverallBySuyonggaAsync(MenuType tab)
+        {
+            var payLoad = new OverallBySuyonggaQueryParameterDtoViewModel()
+            {
+                SuyonggaTotalInfoList = SuyonggaTotalInfoListVM.RawItems,
+                SelectedSuyonggaInfo = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault(),
+                SelectedMenuType = tab
+            };
+            var baseQueryParamVM = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
+            payLoad.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12)
+            {
+                StartDate = baseQueryParamVM.StartDate,
+                EndDate = baseQueryParamVM.EndDate
+            };
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: payLoad);
+        }
+
         #region >>>>>> 수용가별 검침이력
         // 수용가별 검침이력
         private RelayCommand<object>? _gumchimHistoryBySuyonggaCommand;
@@ -867,19 +876,7 @@ namespace NorveVio
                 }
 
                 // The customer overview on its 검침이력(시) tab, opened as the per-customer comm analysis (156) opens it.
-                var payLoad = new OverallBySuyonggaQueryParameterDtoViewModel()
-                {
-                    SuyonggaTotalInfoList = SuyonggaTotalInfoListVM.RawItems,
-                    SelectedSuyonggaInfo = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault(),
-                    SelectedMenuType = MenuType.수용가별종합정보_검침이력_시
-                };
-                var baseQueryParamVM = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
-                payLoad.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12)
-                {
-                    StartDate = baseQueryParamVM.StartDate,
-                    EndDate = baseQueryParamVM.EndDate
-                };
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: payLoad);
+                await OpenOverallBySuyonggaAsync(MenuType.수용가별종합정보_검침이력_시);
 
             }
             catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
