@@ -89,17 +89,15 @@ public class MainServerTests
     }
 
     /// <summary>
-    /// The portal flow of the program (CommunicationServiceSetup, then a call): CreateInstanceAsHttp1 for gRPC-Web
-    /// or CreateInstance for gRPC, Connect, sender keys in HeaderDto, GetMainServerClient, CallData; the client
-    /// reads the reply off its channel and disconnects.
+    /// The portal flow of the program (CommunicationServiceSetup, then a call) over plain gRPC (CreateInstance; the
+    /// gRPC-Web path is MelvaNexTests' PortalCallCarries…): Connect, sender keys in HeaderDto, GetMainServerClient,
+    /// CallData; the client reads the reply off its channel and disconnects.
     /// </summary>
-    [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public async Task PortalClientGetsTheReplyToItsAction(bool grpcWeb)
+    [Fact]
+    public async Task PortalClientGetsTheReplyToItsAction()
     {
-        await using var server = await StandIn.Start(tls: !grpcWeb);
-        var manager = grpcWeb ? MelvaNex.Client.CommunicationClientManager.CreateInstanceAsHttp1() : MelvaNex.Client.CommunicationClientManager.CreateInstance();
+        await using var server = await StandIn.Start(tls: true);
+        var manager = MelvaNex.Client.CommunicationClientManager.CreateInstance();
         Assert.True(await manager.Connect(server.Url));
         manager.HeaderDto.SendUserKey = NetUtil.GetNodeInfo();
         manager.HeaderDto.SendCommKey = "DvSm";
@@ -114,16 +112,14 @@ public class MainServerTests
     }
 
     /// <summary>
-    /// The main-server flow: the same setup through PellaRen's manager, the message built by its
+    /// The main-server flow over plain gRPC: the same setup through PellaRen's manager, the message built by its
     /// CommunicationClientHelper; the client reads the reply off its channel and disconnects.
     /// </summary>
-    [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public async Task MainServerClientGetsTheReplyToItsAction(bool grpcWeb)
+    [Fact]
+    public async Task MainServerClientGetsTheReplyToItsAction()
     {
-        await using var server = await StandIn.Start(tls: !grpcWeb);
-        var manager = grpcWeb ? CommunicationClientManager.CreateInstanceAsHttp1() : CommunicationClientManager.CreateInstance();
+        await using var server = await StandIn.Start(tls: true);
+        var manager = CommunicationClientManager.CreateInstance();
         Assert.True(await manager.Connect(server.Url));
         manager.HeaderDto.SendUserKey = NetUtil.GetNodeInfo();
         manager.HeaderDto.SendCommKey = "DvSm";

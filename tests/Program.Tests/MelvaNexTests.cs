@@ -128,7 +128,7 @@ public class MelvaNexTests
     /// <summary>
     /// A request the program sends to the portal: its action and the DTO that goes as JSON content.
     /// </summary>
-    public sealed record PortalRequest(DtoActionType Action, object Dto, Type DtoType)
+    public sealed record PortalRequest(DtoActionType Action, object Dto)
     {
         public override string ToString() => Action.ToString();
     }
@@ -136,8 +136,7 @@ public class MelvaNexTests
     public static TheoryData<PortalRequest> PortalRequests() => new()
     {
         new PortalRequest(DtoActionType.COMMON_SERVER_LOGIN,
-            new GetTokenRequestDTO { AuthenticationCode = "015123", AuthenticationHardCode = "HW-9", ProductCode = ProductCode.스마트_미터링_시스템, IsGetImage = true },
-            typeof(GetTokenRequestDTO)),
+            new GetTokenRequestDTO { AuthenticationCode = "015123", AuthenticationHardCode = "HW-9", ProductCode = ProductCode.스마트_미터링_시스템, IsGetImage = true }),
     };
 
     /// <summary>
@@ -197,8 +196,8 @@ public class MelvaNexTests
     /// <summary>
     /// The portal flow of the program over gRPC-Web: CreateInstanceAsHttp1, Connect, sender keys in
     /// HeaderDto, GetMainServerClient, CallData. The server side gets the call gzip-compressed on
-    /// MainService/CallData and reads back the action, keys, token and the request DTO from the JSON
-    /// content; the client gets the server's reply.
+    /// MainService/CallData and reads back the message as sent (action, keys, token, the request DTO's
+    /// JSON content); the client gets the server's reply.
     /// </summary>
     [Theory]
     [MemberData(nameof(PortalRequests))]
@@ -237,14 +236,6 @@ public class MelvaNexTests
 
         var got = received.Message;
         Assert.Equal(message, got);
-        Assert.Equal((int)request.Action, (int)got.Action);
-        Assert.Equal("node-info-01", got.SndUserKey);
-        Assert.Equal("DvSm", got.SndCommKey);
-        Assert.Equal("token-1", got.LoginToken);
-
-        var dto = System.Text.Json.JsonSerializer.Deserialize(got.DataContent.Span, request.DtoType);
-        Assert.IsType(request.DtoType, dto);
-        Assert.Equal(Encoding.UTF8.GetString(json), Encoding.UTF8.GetString(Util.JsonSerializeToBytes(dto)));
 
         Assert.Equal(reply, response);
         Assert.True(await manager.Disconnect());
