@@ -42,8 +42,8 @@ namespace NorveVio
                 DateTime timeStampCurrent = DateTime.Now;
                 TimeSpan span = timeStampCurrent - _dataRefreshRequestLastTimeStamp;
                 TimeSpan spanPivot = TimeSpan.FromSeconds(3);
-                // The UnixEpoch check means nothing loads while the last timestamp is still
-                // earlier than 1970, for instance DateTime.MinValue. A refresh also needs a
+                // The last timestamp starts at UnixEpoch, so the first request passes the
+                // UnixEpoch check and loads. A refresh also needs a
                 // selected total menu, whose MenuID is requested again (its overview reloads in
                 // place).
                 if (CurrentTotalMenuItem != null && _dataRefreshRequestLastTimeStamp >= DateTime.UnixEpoch)

@@ -273,7 +273,7 @@ namespace NorveVio
         private static RelayCommand<object> _testCommand2;
         private RelayCommand<object> _testACommand;
         private const int _dataRefreshRequestMinimumInterval = 3;
-        private DateTime _dataRefreshRequestLastTimeStamp;
+        private DateTime _dataRefreshRequestLastTimeStamp = DateTime.UnixEpoch;
         private string _dataRefreshRequestLog;
 
         /// <summary>
