@@ -240,6 +240,7 @@ namespace DorleZo {
 
 		private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
 		{
+			this.RemoveDynamicColumns();
 			this.AddDataGridColumns();
 		}
 
