@@ -764,6 +764,11 @@ namespace NorveVio
                         AsCompanyRole = userInfo.AsCompanyRole,
                     };
 
+                    // A customer found by either search goes to the customer sub panel, as a board
+                    // selection does.
+                    MainVM.SuyonggaSearchVM.DataItemSelected += (sender, e) => MainVM.MainWindowSubPanelVM.SuyonggaTotalInfo = e.ItemSelected as SuyonggaTotalInfoDtoViewModel;
+                    MainVM.MiniViewSuyonggaSearchVM.DataItemSelected += (sender, e) => MainVM.MainWindowSubPanelVM.SuyonggaTotalInfo = e.ItemSelected as SuyonggaTotalInfoDtoViewModel;
+
                     #endregion 슈퍼관리자 검색(아이디 비밀번호 검색)관련
 
 
