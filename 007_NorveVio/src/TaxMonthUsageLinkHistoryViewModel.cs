@@ -13,6 +13,7 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
+using ObvoTo;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 
@@ -610,10 +611,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 	/// <returns></returns>
 	private bool CanExcelExport(object? obj)
 	{
-		// A null parameter disables export. Any other object enables it, and OnExcelExport checks
-		// the type itself.
-		if (obj == null) return false;
-
+		// The query bar passes no parameter: the export writes the screen's send-record list.
 		return true;
 	}
 
@@ -631,7 +629,8 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 
 			LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
 
-			if (obj is ItemsControlViewModel<SuyonggaSearchRequestConditionDtoViewModel, SuyonggaTotalInfoDtoViewModel> itemsControlVM)
+			var filepath = UtilExcel.OpenExcelSaveDialog("월과금 사용량 연계이력");
+			if (!string.IsNullOrEmpty(filepath))
 			{
 				await RunActionInProgressAsync(async progress =>
 				{
@@ -639,36 +638,23 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 
 					progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
-					// step #1. Excel 컬럼 정보 생성
-					var colHeaders = new List<string>();
-					var selectedColTypes = MainVM.CheckedDataGridColumnTypeList;
-					double current = 0;
-					double total = selectedColTypes.Count();
-
-					foreach (var ct in selectedColTypes)
+					// Excel Data 생성: 전송이력 목록의 컬럼 (화면의 목록과 같은 컬럼)
+					var dics = new List<Dictionary<string, string>>();
+					foreach (var item in TaxMonthUsageLinkHistoryItemListVM.RawItems)
 					{
-						// 1) Excel 파일의 Header Name 찾기 - by Attribute
-						string colHeader = ct.GetDisplayAttributeInfo(DisplayAttrType.NAME);
-						colHeaders.Add(colHeader);
-
-						await Task.Delay(300);
-						current += 1;
-						// For example, 3 of 4 columns done reports " 75 %". A total of zero never
-						// reaches this line because the loop does not run.
-						progress?.Report($"{(current / total) * 100: ##0} {"%"}");
+						dics.Add(new Dictionary<string, string>
+						{
+							{ "납기일", $"{item.DueDate:yyyy-MM-dd}" },
+							{ "전송일시", $"{item.ChargeSendDate:yyyy-MM-dd HH:mm:ss}" },
+							{ "전송자", item.SendWorkerName },
+							{ "정례일", $"{item.ChargeBaseDay}" },
+							{ "전송건수", $"{item.SendCount}" },
+							{ "전송상태", item.TaxMeteringSendStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME) },
+							{ "비고", item.Note },
+						});
 					}
 
-					// step #2. Excel Data 생성
-					var itemList = new List<string>();
-					foreach (var item in itemsControlVM.RawItems)
-					{
-						var suyInfo = item.SuyonggaInfo;
-						var suyMeterUnitInfo = item.MeterUnitInfo;
-						var suyRemoteUnitInfo = item.RemoteUnitInfo;
-						var suyAssignUserInfo = item.ProjectInfo;
-						var suyAssignCompayInfo = item.ProjectCompanyInfo;
-						var suyMeterManInfo = item.MeterManInfo;
-					}
+					await UtilExcel.PagingExcelExport(filepath, "월과금 사용량 연계이력", null, UtilExcel.ConvertToDataTable(dics));
 
 					progress?.Report($"{Res.common_Excel}: {Res.common_End}");
 				}, Res.common_Excel);
@@ -971,8 +957,9 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 
 			LogUtil.AddLog($"{Res.common_Excel} 내보내기-상세내역: obj={obj}");
 
-			// RootItems Source Pattern 처리
-			if (obj is ItemsControlViewModel<SuyonggaSearchRequestConditionDtoViewModel, SuyonggaTotalInfoDtoViewModel> itemsControlVM)
+			var filepath = UtilExcel.OpenExcelSaveDialog("월과금 사용량 연계이력_상세내역");
+			// 상세내역 목록의 체크한 행 (버튼의 CommandParameter)
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList && !string.IsNullOrEmpty(filepath))
 			{
 				await RunActionInProgressAsync(async progress =>
 				{
@@ -980,35 +967,24 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 
 					progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
-					// step #1. Excel 컬럼 정보 생성
-					var colHeaders = new List<string>();
-					var selectedColTypes = MainVM.CheckedDataGridColumnTypeList;
-					double current = 0;
-					double total = selectedColTypes.Count();
-
-					foreach (var ct in selectedColTypes)
+					// Excel Data 생성: 이 화면의 컬럼선택에서 체크한 컬럼, 뒤에 상세내역 컬럼
+					var dics = new List<Dictionary<string, string>>();
+					foreach (var item in suyonggaList)
 					{
-						// 1) Excel 파일의 Header Name 찾기 - by Attribute
-						string colHeader = ct.GetDisplayAttributeInfo(DisplayAttrType.NAME);
-						colHeaders.Add(colHeader);
+						var dic = new Dictionary<string, string>();
+						dic.AddRange(DataGridColumnFilterListVM.CheckedItems.Select(i => i.Payload).Select(i => ExcelConvertManager.CheckColumnByDic(i, item).FirstOrDefault()));
 
-						await Task.Delay(300);
-						current += 1;
-						// Same progress format as the root export: 3 of 4 columns reports " 75 %".
-						progress?.Report($"{(current / total) * 100: ##0} {"%"}");
+						var detail = item.TaxMonthUsageLinkHistoryDetailItem;
+						dic.TryAdd("이상유무", detail?.AbnormalStatus);
+						dic.TryAdd("검침일자", $"{detail?.MeteringDate:yyyy-MM-dd}");
+						dic.TryAdd("전월지침", $"{detail?.BeforeMeteringValue}");
+						dic.TryAdd("당월지침", $"{detail?.NowMeteringValue}");
+						dic.TryAdd("사용량", $"{detail?.NowUsage}");
+						dic.TryAdd("전송상태", detail?.TaxMeteringSendStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+						dics.Add(dic);
 					}
 
-					// step #2. Excel Data 생성
-					var itemList = new List<string>();
-					foreach (var item in itemsControlVM.RawItems)
-					{
-						var suyInfo = item.SuyonggaInfo;
-						var suyMeterUnitInfo = item.MeterUnitInfo;
-						var suyRemoteUnitInfo = item.RemoteUnitInfo;
-						var suyAssignUserInfo = item.ProjectInfo;
-						var suyAssignCompayInfo = item.ProjectCompanyInfo;
-						var suyMeterManInfo = item.MeterManInfo;
-					}
+					await UtilExcel.PagingExcelExport(filepath, "월과금 사용량 연계이력_상세내역", null, UtilExcel.ConvertToDataTable(dics));
 
 					progress?.Report($"{Res.common_Excel}: {Res.common_End}");
 				}, Res.common_Excel);
