@@ -1019,7 +1019,7 @@ namespace NorveVio
                 }
                 #endregion
 
-                // The customer overview on its 통신현황 tab, as the per-customer comm analysis (156) opens it for its own 수용가별 통신이력.
+                // Opens the customer overview for the checked customer on its 통신현황 tab.
                 await OpenOverallBySuyonggaAsync(MenuType.수용가별종합정보_통신현황);
             }
             catch (Exception e)
@@ -1030,8 +1030,8 @@ namespace NorveVio
         #endregion
 
         /// <summary>
-        /// The customer overview for the checked customer (with this result's rows and query period), on the tab given,
-        /// as the per-customer comm analysis (156) opens it.
+        /// Opens the customer overview (수용가별종합정보) for the first checked customer on the tab given, handing it this
+        /// result's rows and this query's start and end dates.
         /// </summary>
         private async Task OpenOverallBySuyonggaAsync(MenuType tab)
         {
@@ -1087,7 +1087,7 @@ namespace NorveVio
                 }
                 #endregion
 
-                // The customer overview on its 검침이력(일) tab, opened as the per-customer comm analysis (156) opens it.
+                // Opens the customer overview for the checked customer on its 검침이력(일) tab.
                 await OpenOverallBySuyonggaAsync(MenuType.수용가별종합정보_검침이력_일);
             }
             catch (Exception e)
