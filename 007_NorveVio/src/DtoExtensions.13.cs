@@ -340,9 +340,9 @@ public static partial class DtoExtensions
 			CommunicationStatisticsSummary = self?.CommunicationStatisticsSummary,
 			CommunicationTrendDaily = self?.CommunicationTrendDaily,
 			CommunicationTrendHourly = self?.CommunicationTrendHourly,
-			CommunicationAbnormalReceive = self?.CommunicationAbnormalSummary.CommunicationAbnormalReceive.Select(c => c.ToQuarelixBasicType()).OrderByDescending(c => c.LastDateTime),
-			CommunicationAbnormalGumchim = self?.CommunicationAbnormalSummary.CommunicationAbnormalGumchim.Select(c => c.ToQuarelixBasicType()).OrderByDescending(c => c.LastDateTime),
-			CommunicationAbnormalOperation = self?.CommunicationAbnormalSummary.CommunicationAbnormalState.Select(c => c.ToQuarelixBasicType()).OrderByDescending(c => c.ChangeDateTime),
+			CommunicationAbnormalReceive = self?.CommunicationAbnormalSummary?.CommunicationAbnormalReceive.Select(c => c.ToQuarelixBasicType()).OrderByDescending(c => c.LastDateTime),
+			CommunicationAbnormalGumchim = self?.CommunicationAbnormalSummary?.CommunicationAbnormalGumchim.Select(c => c.ToQuarelixBasicType()).OrderByDescending(c => c.LastDateTime),
+			CommunicationAbnormalOperation = self?.CommunicationAbnormalSummary?.CommunicationAbnormalState.Select(c => c.ToQuarelixBasicType()).OrderByDescending(c => c.ChangeDateTime),
 			CommunicationSuddenDropCompanyStatus = self?.CommunicationSuddenDropCompanyStatus?.CommunicationSuddenDropCompany.Select(c => c.ToQuarelixBasicType()).OrderBy(c => c.CompanyName),
 			CommunicationSuddenDropIspCommTypeStatus = self?.CommunicationSuddenDropIspCommTypeStatus?.CommunicationSuddenDropIspCommType?.Select(c => c.ToQuarelixBasicType()).OrderBy(c => c.IspCommType)
 		};
