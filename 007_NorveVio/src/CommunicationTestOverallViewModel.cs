@@ -257,6 +257,7 @@ public class CommunicationTestOverallViewModel : DialogViewModel
         if (loadParam is SuyonggaTotalInfoDtoViewModel suyonggaInfo)
         {
             SuyonggaTotalInfo = suyonggaInfo;
+            SubPanelVM!.SuyonggaTotalInfo = suyonggaInfo;
             // Only the send data verification view is loaded here, without awaiting, and its load
             // flag is not set, so selecting that menu later will call LoadAsync on it again.
             RemoteUnitReceiveSendDataVerificationVM!.LoadAsync(suyonggaInfo);
