@@ -1,6 +1,7 @@
 using LanvoRix;
 using FensaTia;
 using DorleZo;
+using PellaRen;
 
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
@@ -341,16 +342,17 @@ namespace NorveVio
         /// 설치완료수량트렌드 설치 현황 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnInstallStatusLink(object obj)
+        private async void OnInstallStatusLink(object obj)
         {
             try
             {
                 if (!CanInstallStatusLink(obj)) return;
-                // Like the other link handlers below, this runs the project status overview's same-named link on the
-                // selected row's overview (it opens its screen when the overview shows the row's category; the
-                // company status link has none and only logs).
+                // Like the other link handlers below, this opens for the selected row's overview the screen that the
+                // project status overview's same-named link opens for a row of its category (the company status link
+                // has none and only logs).
                 LogUtil.AddLog($"설치 현황 링크: obj={obj}");
-                ViewModelMain.Instance.ProjectManagementOverallVM.InstallStatusLinkCommand.Execute(obj);
+                if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
+                    await Overlay.RequestMenu(MenuType.설치현황상세내역, loadParam: new InstallStatusDetailHistoryQueryParameterDtoViewModel(null) { SelectedProjectId = overallByProject.ProjectId });
             }
             catch (Exception ex)
             {
@@ -380,13 +382,15 @@ namespace NorveVio
         /// 설치완료수량트렌드 업무게시판 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnWorkBoardLink(object obj)
+        private async void OnWorkBoardLink(object obj)
         {
             try
             {
                 if (!CanWorkBoardLink(obj)) return;
                 LogUtil.AddLog($"업무게시판 링크: obj={obj}");
-                ViewModelMain.Instance.ProjectManagementOverallVM.WorkBoardLinkCommand.Execute(obj);
+                // Users in the company role get no work board, as on the overview.
+                if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject && !ViewModelMain.Instance.AppConfig.UserInfo.AsCompanyRole)
+                    await Overlay.RequestMenu(MenuType.사업관리업무게시판, loadParam: overallByProject.ProjectId);
             }
             catch (Exception ex)
             {
@@ -449,13 +453,22 @@ namespace NorveVio
         /// 설치완료수량트렌드 단말기 자산 관리 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnAssetManagementLink(object obj)
+        private async void OnAssetManagementLink(object obj)
         {
             try
             {
                 if (!CanAssetManagementLink(obj)) return;
                 LogUtil.AddLog($"단말기 자산 관리 링크: obj={obj}");
-                ViewModelMain.Instance.ProjectManagementOverallVM.AssetManagementLinkCommand.Execute(obj);
+                // The asset screen filtered to the row's company (by its id as ItemCode), communication type or protocol.
+                (FilterStatusInfo Filter, ManagementCategoryFillter Category)? link = obj switch
+                {
+                    ProjectManagementOverallByCompanyDtoViewModel c => (new FilterStatusInfo { ItemName = c.CompanyName, ItemCode = c.BuildCompanyId.ToString(), IsChecked = true }, ManagementCategoryFillter.ByCompany),
+                    ProjectManagementOverallByCommunicationTypeDtoViewModel t => (new FilterStatusInfo { ItemName = t.IspCommType.GetDisplayAttributeInfo<IspCommType>(), ItemId = (int)t.IspCommType, IsChecked = true }, ManagementCategoryFillter.ByCommunicationType),
+                    ProjectManagementOverallByProtocolDtoViewModel p => (new FilterStatusInfo { ItemName = p.ProtocolType.GetDisplayAttributeInfo<ProtocolType>(), ItemId = (int)p.ProtocolType, IsChecked = true }, ManagementCategoryFillter.ByProtocol),
+                    _ => null,
+                };
+                if (link is { } l)
+                    await Overlay.RequestMenu(MenuType.원격단말기자산관리, loadParam: new RemoteUnitAssetManagementQueryParameterDtoViewModel(null) { FilterStatusInfo = l.Filter, ManagementCategoryFillterType = l.Category });
             }
             catch (Exception ex)
             {
@@ -485,13 +498,14 @@ namespace NorveVio
         /// 설치완료수량트렌드 단가 관리 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnUnitCostManagementLink(object obj)
+        private async void OnUnitCostManagementLink(object obj)
         {
             try
             {
                 if (!CanUnitCostManagementLink(obj)) return;
                 LogUtil.AddLog($"단가 관리 링크: obj={obj}");
-                ViewModelMain.Instance.ProjectManagementOverallVM.UnitCostManagementLinkCommand.Execute(obj);
+                if (obj is ProjectManagementOverallByCommunicationTypeDtoViewModel overallByCommType)
+                    await Overlay.RequestMenu(MenuType.통신비단가관리, loadParam: new List<object> { overallByCommType.IspCommType });
             }
             catch (Exception ex)
             {
@@ -520,13 +534,14 @@ namespace NorveVio
         /// 설치완료수량트렌드 해지관리 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnUnsubscribeManagementLink(object obj)
+        private async void OnUnsubscribeManagementLink(object obj)
         {
             try
             {
                 if (!CanUnsubscribeManagementLink(obj)) return;
                 LogUtil.AddLog($"해지관리 링크: obj={obj}");
-                ViewModelMain.Instance.ProjectManagementOverallVM.UnsubscribeManagementLinkCommand.Execute(obj);
+                if (obj is ProjectManagementOverallByCommunicationTypeDtoViewModel overallByCommType)
+                    await Overlay.RequestMenu(MenuType.관리필요단말기현황, loadParam: new Tuple<MenuType, IspCommType>(MenuType.관리필요단말기현황, overallByCommType.IspCommType));
             }
             catch (Exception ex)
             {
@@ -555,13 +570,25 @@ namespace NorveVio
         /// 설치완료수량트렌드 파싱 유틸 링크 처리
         /// </summary>
         /// <param name="obj"></param>
-        private void OnParsingUtilLink(object obj)
+        private async void OnParsingUtilLink(object obj)
         {
             try
             {
                 if (!CanParsingUtilLink(obj)) return;
                 LogUtil.AddLog($"파싱 유틸 링크: obj={obj}");
-                ViewModelMain.Instance.ProjectManagementOverallVM.ParsingUtilLinkCommand.Execute(obj);
+                // The utility set to the row's protocol and its communication types (the first one chosen).
+                if (obj is ProjectManagementOverallByProtocolDtoViewModel overallByProtocol)
+                {
+                    var ispCommTypeList = overallByProtocol.IspCommTypeList;
+                    OriginalCommunicationVerificationUtilViewModel parameter = new(this) { SelectedProotocolTypes = overallByProtocol.ProtocolType };
+                    if (!ispCommTypeList.IsNullOrEmpty())
+                    {
+                        if (ispCommTypeList.Count() > 1)
+                            parameter.IspCommTypes = ispCommTypeList;
+                        parameter.SelectedIspCommTypes = ispCommTypeList.FirstOrDefault();
+                    }
+                    await Overlay.RequestMenu(MenuType.통신원본검증유틸, parameter);
+                }
             }
             catch (Exception ex)
             {

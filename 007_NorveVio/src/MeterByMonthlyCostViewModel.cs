@@ -1036,13 +1036,18 @@ namespace NorveVio
                 if (!CanInstallDoneManagement(obj)) return;
                 LogUtil.AddLog(log: $"설치완료관리: obj={obj}");
 
-                // These two handlers only check that a selection exists. No dialog is opened after
-                // the check.
                 if (SelectedSuyongga == null)
                 {
                     Overlay.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
+                // The install-info screen takes the customer and the kind of install work.
+                var vm = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel
+                {
+                    SuyonggaTotalInfo = SelectedSuyongga,
+                    MngType = MngType.원격단말기_신규설치,
+                };
+                await Overlay.RequestMenu(MenuType.단말기설치정보, null, true, null, MenuType.검침관리종합정보_월과금사용량분석, vm);
             }
             catch (Exception ex)
             {
@@ -1068,6 +1073,12 @@ namespace NorveVio
                     Overlay.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }                
+                await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, loadParam: new InstallChangeManagementQueryParameterDtoViewModel()
+                {
+                    ProjectId = SelectedSuyongga.ProjectInfo?.ProjectId ?? 0,
+                    ProjectCompanyMapId = SelectedSuyongga.ProjectCompanyInfo?.ProjectCompanyMapId ?? 0,
+                    SelectedBaseSuyongga = SelectedSuyongga
+                });
             }
             catch (Exception ex)
             {

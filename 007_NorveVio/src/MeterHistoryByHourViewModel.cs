@@ -1253,6 +1253,13 @@ namespace NorveVio
                     Overlay.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
+                // The install-info screen takes the customer and the kind of install work.
+                var vm = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel
+                {
+                    SuyonggaTotalInfo = SelectedSuyongga,
+                    MngType = MngType.원격단말기_신규설치,
+                };
+                await Overlay.RequestMenu(MenuType.단말기설치정보, null, true, null, MenuType.검침관리종합정보_시단위이력조회, vm);
             }
             catch (Exception ex)
             {
@@ -1274,7 +1281,12 @@ namespace NorveVio
                     Overlay.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
-                await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, loadParam: SelectedSuyongga);
+                await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, loadParam: new InstallChangeManagementQueryParameterDtoViewModel()
+                {
+                    ProjectId = SelectedSuyongga.ProjectInfo?.ProjectId ?? 0,
+                    ProjectCompanyMapId = SelectedSuyongga.ProjectCompanyInfo?.ProjectCompanyMapId ?? 0,
+                    SelectedBaseSuyongga = SelectedSuyongga
+                });
             }
             catch (Exception ex)
             {

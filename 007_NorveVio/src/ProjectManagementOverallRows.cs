@@ -8,8 +8,8 @@ namespace NorveVio;
 /// <summary>
 /// The rows of the project status overview (0x1393) of a category (project, company, communication type, protocol),
 /// as the list the category screens show (install-count trend, comm-termination targets), each with the count the
-/// screen is about; the row's overview is its payload, on which the screens run the project status overview's
-/// same-named links (ProjectManagementOverallViewModel).
+/// screen is about; the row's overview is its payload, for which the screens' links open what the project status
+/// overview's same-named links open (ProjectManagementOverallViewModel).
 /// </summary>
 public static class ProjectManagementOverallRows
 {

@@ -454,9 +454,14 @@ namespace NorveVio
                     return;
 
                 LogUtil.AddLog($"단말기 설치변경관리 팝업화면 요청", LogType.INFO);
-                // The same rule applies here: whatever rows are checked are passed to the dialog
-                // without a check.
-                MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, asDialog: true, loadParam: SuyonggaTotalInfoListVM.CheckedRawItems);
+                // The first checked row, if any, is handed as the base customer of the change request.
+                var suyongga = SuyonggaTotalInfoListVM.CheckedRawItems?.FirstOrDefault();
+                MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, asDialog: true, loadParam: new InstallChangeManagementQueryParameterDtoViewModel()
+                {
+                    ProjectId = suyongga?.ProjectInfo?.ProjectId ?? 0,
+                    ProjectCompanyMapId = suyongga?.ProjectCompanyInfo?.ProjectCompanyMapId ?? 0,
+                    SelectedBaseSuyongga = suyongga
+                });
 
             }
             catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }

@@ -55,6 +55,17 @@ namespace NorveVio
             try
             {
                 LogUtil.AddLog("작업자간 대상관리 적용", LogType.INFO);
+                // As on the meter tab: no common-to-common transfer, and at least one target checked.
+                if (MeterUnitWorkManTargetManagementDtoVM.SelectedBaseMeterWorkerType == MeterWorkerType.공동작업자 && MeterUnitWorkManTargetManagementDtoVM.SelectedTargetMeterWorkerType == MeterWorkerType.공동작업자)
+                {
+                    (ParentViewModel as IOverlay).ToastAsync($"공동작업자 => 공동작업자로의 대상관리는 불가능합니다.", NotiLevel.IMPORTANT);
+                    return;
+                }
+                if (MeterUnitWorkManTargetManagementDtoVM.DisplayTargetMeterJobWorkerStatusInfos.Where(c => c.IsChecked).Count() == 0)
+                {
+                    (ParentViewModel as IOverlay).ToastAsync($"선택된 항목이 없습니다.", NotiLevel.IMPORTANT);
+                    return;
+                }
                 if (DialogManager.Confirm(Overlay, "선택한 작업자의 작업대상을 변경하시겠습니까?") != DialogReturnType.YES) return;
 
                 // The parent view model is passed on as the query parameter, so this child works

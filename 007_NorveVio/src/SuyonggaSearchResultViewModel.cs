@@ -874,7 +874,12 @@ namespace NorveVio
                     MainVM.ToastAsync(Res.common_NoSelectedItems);
                 else
                 {
-                    await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, loadParam: SelectedSuyongga);
+                    await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, loadParam: new InstallChangeManagementQueryParameterDtoViewModel()
+                    {
+                        ProjectId = SelectedSuyongga.ProjectInfo?.ProjectId ?? 0,
+                        ProjectCompanyMapId = SelectedSuyongga.ProjectCompanyInfo?.ProjectCompanyMapId ?? 0,
+                        SelectedBaseSuyongga = SelectedSuyongga
+                    });
                 }
             }
             catch (Exception ex)
