@@ -300,7 +300,7 @@ namespace NorveVio
             base.LoadAsync(loadParam, caller);
 
             LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}");
-            // Opened from its menu (or with the checked customers): a fresh query parameter. A parameter
+            // Opened from its menu: a fresh query parameter (a caller that hands a customer builds one). A parameter
             // that names no tab opens the tab of the menu that requested the window.
             if (loadParam is not InstallChangeManagementQueryParameterDtoViewModel)
             {
