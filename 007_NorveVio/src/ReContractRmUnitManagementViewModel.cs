@@ -972,7 +972,12 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
             var vm = new InstallChangeReqestManagementViewModel(this);
             var requestResult = await MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, vm
-                , loadParam: SelectedSuyongga
+                , loadParam: new InstallChangeManagementQueryParameterDtoViewModel()
+                {
+                    ProjectId = SelectedSuyongga.ProjectInfo?.ProjectId ?? 0,
+                    ProjectCompanyMapId = SelectedSuyongga.ProjectCompanyInfo?.ProjectCompanyMapId ?? 0,
+                    SelectedBaseSuyongga = SelectedSuyongga
+                }
                 , caller: nameof(OnInstallChangeManagement));
 
             LogUtil.AddLog($"RequestMenu Return: {requestResult}");
