@@ -702,7 +702,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 
                 // The tuple of items and edit mode is what the AS request screen receives as
                 // tableData.
-                var asType = EditModeType.MODIFY;
+                var asType = EditModeType.NEW;
                 await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (s, asType), caller: nameof(OnProcessAS));
             }
             else

@@ -828,7 +828,7 @@ namespace NorveVio
                     // The service request always targets the one customer currently loaded, not
                     // the grid rows.
                     var items = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (items, EditModeType.MODIFY));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (items, EditModeType.NEW));
                 }
                 else
                 {
@@ -862,7 +862,7 @@ namespace NorveVio
                 if (QueryParameterVM!.SelectedSuyongga != null)
                 {
                     var items = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (items, EditModeType.MODIFY));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (items, EditModeType.NEW));
                 }
                 else
                 {

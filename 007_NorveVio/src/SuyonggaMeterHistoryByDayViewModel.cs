@@ -649,11 +649,11 @@ namespace NorveVio
                 if (QueryParameterVM.SelectedSuyongga != null)
                 {
                     var param = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
-                    // The AS registration menu receives the customer list together with Edit mode
+                    // The AS registration menu receives the customer list together with create-new mode
                     // as a tuple.
                     await this.Overlay.RequestMenu(
                         MenuType.AS요청게시판_접수,
-                        loadParam: (param, EditModeType.MODIFY)
+                        loadParam: (param, EditModeType.NEW)
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
@@ -684,7 +684,7 @@ namespace NorveVio
                     var param = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
                     await this.Overlay.RequestMenu(
                         MenuType.AS요청게시판_이력등록,
-                        loadParam: (param, EditModeType.MODIFY)
+                        loadParam: (param, EditModeType.NEW)
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
