@@ -818,12 +818,6 @@ namespace NorveVio
                     return;
                 }
 
-                MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel param
-                    = new MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel(null)
-                    {
-                        SelectedSuyongga = item
-                    };
-
                 // The result entry takes the checked row itself.
                 await Overlay.RequestMenu(MenuType.업무관리게시판_처리등록,
                                 loadParam: item);
