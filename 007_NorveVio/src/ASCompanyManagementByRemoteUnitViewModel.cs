@@ -485,12 +485,23 @@ namespace NorveVio {
                 }
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: {"obj"}={obj}");
 
-                 if (obj is ItemsControlViewModel<SuyonggaSearchRequestConditionDtoViewModel, ASCompanyProjectCompanyInfoDtoViewModel> currentVM) {
+                 if (obj is ItemsControlViewModel<ASCompanyManagementQueryParameterDtoViewModel, ASCompanyProjectCompanyInfoDtoViewModel> currentVM) {
+                    string filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("단말기AS업체대상관리", false);
+                    if (filepath.IsNullOrEmpty()) {
+                        return;
+                    }
                     // RunActionInProgressAsync는 실제 실행할 비동기함수를 Delegate로 넘겨주면 화면에 "잠시만 기다려주세요." 애니메이션 추가를 담당 함수임
                     await RunActionInProgressAsync(async (progress) => {
 
                          LogUtil.AddLog($"RunActionInProgressAsync: {$" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})"}", LogType.INFO);
                          progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
+                        var dics = new List<Dictionary<string, string>>();
+                        foreach (var row in currentVM.Items.Select(c => c.Payload)) {
+                            var dic = new Dictionary<string, string>();
+                            ExcelConvertManager.FixColumnAdd(MenuType.AS업체_대상관리_단말기, dic, row);
+                            dics.Add(dic);
+                        }
+                        await ObvoTo.UtilExcel.PagingExcelExport(filepath, "단말기AS업체대상관리", null, ObvoTo.UtilExcel.ConvertToDataTable(dics), true);
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     }, $"{Res.common_Excel}");
 

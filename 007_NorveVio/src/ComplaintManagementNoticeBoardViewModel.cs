@@ -745,6 +745,33 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
+
+                string filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("유지관리종합정보_민원관리게시판", false);
+                if (filepath.IsNullOrEmpty())
+                    return;
+
+                await MainVM.RunActionInProgressAsync(async (progress) =>
+                {
+                    progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
+                    // The rows loaded on screen: the checked columns, then the board's fixed columns.
+                    var dics = new List<Dictionary<string, string>>();
+                    await Task.Run(() =>
+                    {
+                        foreach (var row in SuyonggaTotalInfoListVM.Items.Select(c => c.Payload))
+                        {
+                            var dic = new Dictionary<string, string>();
+                            if (ColumnSelectorVM != null)
+                                dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
+                            ExcelConvertManager.FixColumnAdd(MenuType.유지관리종합정보_민원관리게시판, dic, row);
+                            dics.Add(dic);
+                        }
+                    });
+
+                    var addInfos = new Dictionary<string, string>();
+                    addInfos.Add("조회기간", QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") + "-" + QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd"));
+                    await ObvoTo.UtilExcel.PagingExcelExport(filepath, "유지관리종합정보_민원관리게시판", addInfos, ObvoTo.UtilExcel.ConvertToDataTable(dics), true);
+                    progress?.Report($"{Res.common_Excel}: {Res.common_End}");
+                });
             }
             catch (Exception ex)
             {

@@ -62,6 +62,25 @@ namespace NorveVio
         }
 
         /// <summary>
+        ///     단말기 AS업체 대상관리 (목록, 등록/수정): 사업 업체 목록 한 행, 화면 그리드의 컬럼
+        /// </summary>
+        public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, ASCompanyProjectCompanyInfoDtoViewModel item)
+        {
+            dic.Add("AS완료건수", item.CompleteCount.ToString("n0"));
+            dic.Add("사업ID", $"{item.ProjectInfo?.ProjectId}");
+            dic.Add("사업명", item.ProjectInfo?.ProjectName ?? "");
+            dic.Add("사업설명", item.ProjectInfo?.ProjectDesc ?? "");
+            dic.Add("사업유형", item.ProjectInfo?.ProjectType.GetDisplayAttributeInfo() ?? "");
+            dic.Add("진행현황", item.ProjectInfo?.ProgressStatus.GetDisplayAttributeInfo() ?? "");
+            dic.Add("계약정보", item.ProjectInfo?.ContractInfo ?? "");
+            dic.Add("시작일", $"{item.ProjectInfo?.StartDate:yyyy-MM-dd}");
+            dic.Add("종료일", $"{item.ProjectInfo?.EndDate:yyyy-MM-dd}");
+            dic.Add("계약일", $"{item.ProjectInfo?.ContractDate:yyyy-MM-dd}");
+            dic.Add("준공예정일", $"{item.ProjectInfo?.CompleteDueDate:yyyy-MM-dd}");
+            dic.Add("준공일", $"{item.ProjectInfo?.CompleteDate:yyyy-MM-dd}");
+        }
+
+        /// <summary>
         ///     MenuType 에 따라 handling 되는게 다르기 때문에 처리
         /// </summary>
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, MeterRemainingDurabilityInfoItemDtoViewModel item)

@@ -126,16 +126,27 @@ namespace NorveVio
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
 
                 // 업체별
-                if (obj is ItemsControlViewModel<SuyonggaSearchRequestConditionDtoViewModel, SuyonggaTotalInfoDtoViewModel> itemsControlViewModelWithTotalInfo)
+                if (obj is ItemsControlViewModel<ASCompanyManagementQueryParameterDtoViewModel, ASCompanyProjectCompanyInfoDtoViewModel> projectCompanyInfoListVM)
                 {
-                    // The progress action only reports begin and end. The export runs only when
-                    // the parameter is the per-company items control; other types pass through
-                    // silently.
+                    string filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("단말기AS업체대상관리_등록수정", false);
+                    if (filepath.IsNullOrEmpty())
+                        return;
+
+                    // The export runs only when the parameter is the per-company items control;
+                    // other types pass through silently.
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
+                        var dics = new List<Dictionary<string, string>>();
+                        foreach (var row in projectCompanyInfoListVM.Items.Select(c => c.Payload))
+                        {
+                            var dic = new Dictionary<string, string>();
+                            ExcelConvertManager.FixColumnAdd(MenuType.AS업체_대상관리_단말기_등록수정, dic, row);
+                            dics.Add(dic);
+                        }
+                        await ObvoTo.UtilExcel.PagingExcelExport(filepath, "단말기AS업체대상관리_등록수정", null, ObvoTo.UtilExcel.ConvertToDataTable(dics), true);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     }, Res.common_Excel);

@@ -110,22 +110,40 @@ namespace NorveVio
         }
 
         private bool CanExcelExport(object obj) => true;
-        private void OnExcelExport(object obj)
+        private async void OnExcelExport(object obj)
         {
             try
             {
                 if (!CanExcelExport(obj)) return;
 
-                LogUtil.AddLog($"엑셀 내보내기: obj={obj}");
-
-                // Only a sequence of ProjectCompanyInfoDtoViewModel is logged. Any other argument,
-                // including null, is ignored silently.
-                if (obj is IEnumerable<ProjectCompanyInfoDtoViewModel> exportItems)
+                if (SuyonggaMaintenanceHistoryListVM.Items.Count == 0)
                 {
-                    if (!exportItems.IsNullOrEmpty())
-                        LogUtil.AddLog($"대상항목: {exportItems.Count()} / 첫항목: {exportItems.FirstOrDefault()}");
+                    this.ToastAsync("조회된 이력정보가 없습니다.");
+                    return;
                 }
 
+                LogUtil.AddLog($"엑셀 내보내기: obj={obj}");
+
+                string filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("수용가별유지관리이력", false);
+                if (filepath.IsNullOrEmpty()) return;
+
+                await MainVM.RunActionInProgressAsync(async (progress) =>
+                {
+                    progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
+                    // The loaded rows, in the columns the customer overview exports for the same history.
+                    var dics = new List<Dictionary<string, string>>();
+                    foreach (var row in SuyonggaMaintenanceHistoryListVM.Items.Select(c => c.Payload))
+                    {
+                        var dic = new Dictionary<string, string>();
+                        ExcelConvertManager.FixColumnAdd(MenuType.수용가별종합정보_수용가정보, dic, row);
+                        dics.Add(dic);
+                    }
+
+                    var addInfos = new Dictionary<string, string>();
+                    addInfos.Add("조회기간", QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") + "-" + QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd"));
+                    await ObvoTo.UtilExcel.PagingExcelExport(filepath, "수용가별유지관리이력", addInfos, ObvoTo.UtilExcel.ConvertToDataTable(dics), true);
+                    progress?.Report($"{Res.common_Excel}: {Res.common_End}");
+                });
             }
             catch (Exception ex)
             {
