@@ -1015,12 +1015,12 @@ namespace NorveVio
                     progress?.Report(Res.common_End ?? "");
                 }, Res.common_OnQuery);
 
-                if (!string.IsNullOrWhiteSpace(LogStr))
+                if (!string.IsNullOrWhiteSpace(errorLog))
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.ERROR);
-                    DialogManager.Alert(Overlay, LogStr);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                    DialogManager.Alert(Overlay, errorLog);
                 }
             }
             catch (Exception ex)

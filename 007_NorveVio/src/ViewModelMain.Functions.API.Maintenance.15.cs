@@ -277,16 +277,10 @@ namespace NorveVio
                         (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_AUTO_RECEPT_SETTING, LanvoRix.DtoDataType.JSON, request);
 
                     var result = asBoardAutoReceptSettingResult.QueryResult;
+                    // A successful reply with no settings converts to null: the server holds none yet.
                     var resultData = asBoardAutoReceptSettingResult.DtoDataObject as CommAnomalyASRegisterAutoSetItemDtoViewModel;
 
-                    if (result != null && result.IsSuccess)
-                    {
-                        if (resultData is null)
-                        {
-                            throw new System.ArgumentNullException("resultData is NULL");
-                        }
-                    }
-                    else
+                    if (result is null || !result.IsSuccess)
                     {
                         // This read failure message has square brackets and no space after the
                         // dash, so its format differs from the save messages.
