@@ -17,5 +17,9 @@ namespace NorveVio
             // until it runs.
             InitializeComponent();
         }
+
+        // A double-click runs the list view model's double-click handler, which reads the current cell.
+        private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+            => (DataContext as CommunicationStatusAnalysisOverallByDayViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
     }
 }

@@ -29,5 +29,9 @@ namespace NorveVio
             // so no code may touch them before this call.
             InitializeComponent();
         }
+
+        // A double-click runs the list view model's double-click handler, which reads the current cell.
+        private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+            => (DataContext as MeterByMonthlyCostViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
     }
 }

@@ -36,5 +36,9 @@ namespace NorveVio
             // only after this point.
             InitializeComponent();
         }
+
+        // A double-click runs the list view model's double-click handler, which reads the current cell.
+        private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+            => (DataContext as MeterHistoryByDayViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
     }
 }

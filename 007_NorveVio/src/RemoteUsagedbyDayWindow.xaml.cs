@@ -23,5 +23,9 @@ namespace NorveVio
             // this call.
             InitializeComponent();
         }
+
+        // A double-click runs the list view model's double-click handler, which reads the current cell.
+        private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+            => (DataContext as RemoteUsagedbyDayViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
     }
 }

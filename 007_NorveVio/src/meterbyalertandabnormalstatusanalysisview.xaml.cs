@@ -18,4 +18,8 @@ public partial class MeterByAlertAndAbnormalStatusAnalysisView : UserControl
         // Loads the XAML. Named rows and columns are null before this.
         InitializeComponent();
     }
+
+    // A double-click runs the list view model's double-click handler, which reads the current cell.
+    private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        => (DataContext as MeterByAlertAndAbnormalStatusAnalysisViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
 }

@@ -17,4 +17,8 @@ public partial class MeterByRealtimeView : UserControl
         // Loads the XAML. Named fields are null before this.
         InitializeComponent();
     }
+
+    // A double-click runs the list view model's double-click handler, which reads the current cell.
+    private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        => (DataContext as MeterByRealtimeViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
 }

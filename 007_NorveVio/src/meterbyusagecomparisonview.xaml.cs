@@ -20,4 +20,8 @@ public partial class MeterByUsageComparisonView : UserControl
         // Loads the XAML. The named rows, buttons and columns are null before this.
         InitializeComponent();
     }
+
+    // A double-click runs the list view model's double-click handler, which reads the current cell.
+    private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        => (DataContext as MeterByUsageComparisonViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
 }

@@ -17,4 +17,8 @@ public partial class MeterHistoryByHourView : UserControl
         // Loads the XAML, including the ResultItemTitleCol column.
         InitializeComponent();
     }
+
+    // A double-click runs the list view model's double-click handler, which reads the current cell.
+    private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        => (DataContext as MeterHistoryByHourViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
 }

@@ -19,4 +19,8 @@ public partial class RemoteUsagedbyHourWindow : MainWindowBase
         // fields stay null until this call.
         InitializeComponent();
     }
+
+    // A double-click runs the list view model's double-click handler, which reads the current cell.
+    private void SuyonggaGrid_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        => (DataContext as RemoteUsagedbyHourViewModel)?.SuyonggaTotalInfoListVM.MouseDoubleClickCommand?.Execute(null);
 }
