@@ -40,4 +40,57 @@ public static class ProjectManagementOverallRows
     /// <summary>The rows' overviews to the project status overview's Excel sheet of the category.</summary>
     public static void ExcelExport(ManagementCategoryFillter? category, IEnumerable<SelectableItemViewModel>? rows)
         => UtilExcel.ProjectManagementExcelExport(category ?? ManagementCategoryFillter.ByProject, (rows ?? []).OfType<SelectableItemViewModel<ProjectManagementOverallBaseDtoViewModel>>().Select(r => r.Payload).ToList());
+
+    // What the project status overview's same-named links open for a row of its category, opened through the screen's
+    // own overlay; a row of another category opens nothing.
+    public static async Task InstallStatusLinkAsync(IOverlay overlay, object? row)
+    {
+        if (row is ProjectManagementOverallByProjectDtoViewModel overallByProject)
+            await overlay.RequestMenu(MenuType.설치현황상세내역, loadParam: new InstallStatusDetailHistoryQueryParameterDtoViewModel(null) { SelectedProjectId = overallByProject.ProjectId });
+    }
+    /// <summary>Users in the company role get no work board, as on the overview.</summary>
+    public static async Task WorkBoardLinkAsync(IOverlay overlay, object? row)
+    {
+        if (row is ProjectManagementOverallByProjectDtoViewModel overallByProject && !ViewModelMain.Instance.AppConfig.UserInfo.AsCompanyRole)
+            await overlay.RequestMenu(MenuType.사업관리업무게시판, loadParam: overallByProject.ProjectId);
+    }
+    /// <summary>The asset screen filtered to the row's company (by its id as ItemCode), communication type or protocol.</summary>
+    public static async Task AssetManagementLinkAsync(IOverlay overlay, object? row)
+    {
+        (FilterStatusInfo Filter, ManagementCategoryFillter Category)? link = row switch
+        {
+            ProjectManagementOverallByCompanyDtoViewModel c => (new FilterStatusInfo { ItemName = c.CompanyName, ItemCode = c.BuildCompanyId.ToString(), IsChecked = true }, ManagementCategoryFillter.ByCompany),
+            ProjectManagementOverallByCommunicationTypeDtoViewModel t => (new FilterStatusInfo { ItemName = t.IspCommType.GetDisplayAttributeInfo<IspCommType>(), ItemId = (int)t.IspCommType, IsChecked = true }, ManagementCategoryFillter.ByCommunicationType),
+            ProjectManagementOverallByProtocolDtoViewModel p => (new FilterStatusInfo { ItemName = p.ProtocolType.GetDisplayAttributeInfo<ProtocolType>(), ItemId = (int)p.ProtocolType, IsChecked = true }, ManagementCategoryFillter.ByProtocol),
+            _ => null,
+        };
+        if (link is { } l)
+            await overlay.RequestMenu(MenuType.원격단말기자산관리, loadParam: new RemoteUnitAssetManagementQueryParameterDtoViewModel(null) { FilterStatusInfo = l.Filter, ManagementCategoryFillterType = l.Category });
+    }
+    public static async Task UnitCostManagementLinkAsync(IOverlay overlay, object? row)
+    {
+        if (row is ProjectManagementOverallByCommunicationTypeDtoViewModel overallByCommType)
+            await overlay.RequestMenu(MenuType.통신비단가관리, loadParam: new List<object> { overallByCommType.IspCommType });
+    }
+    public static async Task UnsubscribeManagementLinkAsync(IOverlay overlay, object? row)
+    {
+        if (row is ProjectManagementOverallByCommunicationTypeDtoViewModel overallByCommType)
+            await overlay.RequestMenu(MenuType.관리필요단말기현황, loadParam: new Tuple<MenuType, IspCommType>(MenuType.관리필요단말기현황, overallByCommType.IspCommType));
+    }
+    /// <summary>The utility, owned by the screen, set to the row's protocol and its communication types (the first one chosen).</summary>
+    public static async Task ParsingUtilLinkAsync(IOverlay overlay, ViewModelBase owner, object? row)
+    {
+        if (row is ProjectManagementOverallByProtocolDtoViewModel overallByProtocol)
+        {
+            var ispCommTypeList = overallByProtocol.IspCommTypeList;
+            OriginalCommunicationVerificationUtilViewModel parameter = new(owner) { SelectedProotocolTypes = overallByProtocol.ProtocolType };
+            if (!ispCommTypeList.IsNullOrEmpty())
+            {
+                if (ispCommTypeList.Count() > 1)
+                    parameter.IspCommTypes = ispCommTypeList;
+                parameter.SelectedIspCommTypes = ispCommTypeList.FirstOrDefault();
+            }
+            await overlay.RequestMenu(MenuType.통신원본검증유틸, parameter);
+        }
+    }
 }

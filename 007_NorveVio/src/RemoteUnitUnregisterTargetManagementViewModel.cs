@@ -3,7 +3,6 @@ using BelraRia;
 using FensaTia;
 using EldaVio;
 using DorleZo;
-using PellaRen;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Collections;
@@ -438,8 +437,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"설치 현황 링크: obj={obj}");
-                if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
-                    await Overlay.RequestMenu(MenuType.설치현황상세내역, loadParam: new InstallStatusDetailHistoryQueryParameterDtoViewModel(null) { SelectedProjectId = overallByProject.ProjectId });
+                await ProjectManagementOverallRows.InstallStatusLinkAsync(Overlay, obj);
             }
             catch (Exception ex)
             {
@@ -462,9 +460,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"업무게시판 링크: obj={obj}");
-                // Users in the company role get no work board, as on the overview.
-                if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject && !ViewModelMain.Instance.AppConfig.UserInfo.AsCompanyRole)
-                    await Overlay.RequestMenu(MenuType.사업관리업무게시판, loadParam: overallByProject.ProjectId);
+                await ProjectManagementOverallRows.WorkBoardLinkAsync(Overlay, obj);
             }
             catch (Exception ex)
             {
@@ -509,16 +505,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"단말기 자산 관리 링크: obj={obj}");
-                // The asset screen filtered to the row's company (by its id as ItemCode), communication type or protocol.
-                (FilterStatusInfo Filter, ManagementCategoryFillter Category)? link = obj switch
-                {
-                    ProjectManagementOverallByCompanyDtoViewModel c => (new FilterStatusInfo { ItemName = c.CompanyName, ItemCode = c.BuildCompanyId.ToString(), IsChecked = true }, ManagementCategoryFillter.ByCompany),
-                    ProjectManagementOverallByCommunicationTypeDtoViewModel t => (new FilterStatusInfo { ItemName = t.IspCommType.GetDisplayAttributeInfo<IspCommType>(), ItemId = (int)t.IspCommType, IsChecked = true }, ManagementCategoryFillter.ByCommunicationType),
-                    ProjectManagementOverallByProtocolDtoViewModel p => (new FilterStatusInfo { ItemName = p.ProtocolType.GetDisplayAttributeInfo<ProtocolType>(), ItemId = (int)p.ProtocolType, IsChecked = true }, ManagementCategoryFillter.ByProtocol),
-                    _ => null,
-                };
-                if (link is { } l)
-                    await Overlay.RequestMenu(MenuType.원격단말기자산관리, loadParam: new RemoteUnitAssetManagementQueryParameterDtoViewModel(null) { FilterStatusInfo = l.Filter, ManagementCategoryFillterType = l.Category });
+                await ProjectManagementOverallRows.AssetManagementLinkAsync(Overlay, obj);
             }
             catch (Exception ex)
             {
@@ -541,8 +528,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"단가 관리 링크: obj={obj}");
-                if (obj is ProjectManagementOverallByCommunicationTypeDtoViewModel overallByCommType)
-                    await Overlay.RequestMenu(MenuType.통신비단가관리, loadParam: new List<object> { overallByCommType.IspCommType });
+                await ProjectManagementOverallRows.UnitCostManagementLinkAsync(Overlay, obj);
             }
             catch (Exception ex)
             {
@@ -565,8 +551,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"해지관리 링크: obj={obj}");
-                if (obj is ProjectManagementOverallByCommunicationTypeDtoViewModel overallByCommType)
-                    await Overlay.RequestMenu(MenuType.관리필요단말기현황, loadParam: new Tuple<MenuType, IspCommType>(MenuType.관리필요단말기현황, overallByCommType.IspCommType));
+                await ProjectManagementOverallRows.UnsubscribeManagementLinkAsync(Overlay, obj);
             }
             catch (Exception ex)
             {
@@ -589,19 +574,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"파싱 유틸 링크: obj={obj}");
-                // The utility set to the row's protocol and its communication types (the first one chosen).
-                if (obj is ProjectManagementOverallByProtocolDtoViewModel overallByProtocol)
-                {
-                    var ispCommTypeList = overallByProtocol.IspCommTypeList;
-                    OriginalCommunicationVerificationUtilViewModel parameter = new(this) { SelectedProotocolTypes = overallByProtocol.ProtocolType };
-                    if (!ispCommTypeList.IsNullOrEmpty())
-                    {
-                        if (ispCommTypeList.Count() > 1)
-                            parameter.IspCommTypes = ispCommTypeList;
-                        parameter.SelectedIspCommTypes = ispCommTypeList.FirstOrDefault();
-                    }
-                    await Overlay.RequestMenu(MenuType.통신원본검증유틸, parameter);
-                }
+                await ProjectManagementOverallRows.ParsingUtilLinkAsync(Overlay, this, obj);
             }
             catch (Exception ex)
             {
