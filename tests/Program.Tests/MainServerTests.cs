@@ -26,10 +26,9 @@ public class MainServerTests
     }
 
     /// <summary>
-    /// The stand-in on a free port. gRPC-Web goes over http. The clients' plain gRPC channel asks for "HTTP/2 or
-    /// lower", which over cleartext is always HTTP/1.1, so it reaches HTTP/2 only over TLS: then the server gets a
-    /// self-signed certificate for 127.0.0.1, trusted (CurrentUser Root store) while it runs, since the clients
-    /// accept no certificate error.
+    /// The stand-in on a free port, over TLS. The clients' plain gRPC channel asks for "HTTP/2 or lower", which over
+    /// cleartext is always HTTP/1.1, so it reaches HTTP/2 only over TLS: the server gets a self-signed certificate
+    /// for 127.0.0.1, trusted (CurrentUser Root store) while it runs, since the clients accept no certificate error.
     /// </summary>
     private sealed class StandIn : IAsyncDisposable
     {
@@ -39,34 +38,28 @@ public class MainServerTests
 
         public string Url { get; private set; }
 
-        public static async Task<StandIn> Start(bool tls)
+        public static async Task<StandIn> Start()
         {
-            var standIn = new StandIn { Url = $"{(tls ? "https" : "http")}://127.0.0.1:{FreePort()}" };
+            var standIn = new StandIn { Url = $"https://127.0.0.1:{FreePort()}" };
             var args = new List<string> { "--urls", standIn.Url };
-            if (tls)
-            {
-                using var key = RSA.Create(2048);
-                var request = new CertificateRequest("CN=127.0.0.1", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
-                var names = new SubjectAlternativeNameBuilder();
-                names.AddIpAddress(IPAddress.Loopback);
-                request.CertificateExtensions.Add(names.Build());
-                using var certificate = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1));
-                standIn._certDir = Directory.CreateTempSubdirectory("mainserver-").FullName;
-                var pfx = Path.Combine(standIn._certDir, "server.pfx");
-                File.WriteAllBytes(pfx, certificate.Export(X509ContentType.Pfx, "test"));
-                args.Add("--Kestrel:Certificates:Default:Path=" + pfx);
-                args.Add("--Kestrel:Certificates:Default:Password=test");
-                standIn._trusted = X509CertificateLoader.LoadCertificate(certificate.RawData);
-            }
+            using var key = RSA.Create(2048);
+            var request = new CertificateRequest("CN=127.0.0.1", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            var names = new SubjectAlternativeNameBuilder();
+            names.AddIpAddress(IPAddress.Loopback);
+            request.CertificateExtensions.Add(names.Build());
+            using var certificate = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1));
+            standIn._certDir = Directory.CreateTempSubdirectory("mainserver-").FullName;
+            var pfx = Path.Combine(standIn._certDir, "server.pfx");
+            File.WriteAllBytes(pfx, certificate.Export(X509ContentType.Pfx, "test"));
+            args.Add("--Kestrel:Certificates:Default:Path=" + pfx);
+            args.Add("--Kestrel:Certificates:Default:Password=test");
+            standIn._trusted = X509CertificateLoader.LoadCertificate(certificate.RawData);
 
             standIn._app = MainServer.Program.Build(args.ToArray());
             await standIn._app.StartAsync();
-            if (tls)
-            {
-                using var root = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-                root.Open(OpenFlags.ReadWrite);
-                root.Add(standIn._trusted);
-            }
+            using var root = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+            root.Open(OpenFlags.ReadWrite);
+            root.Add(standIn._trusted);
             return standIn;
         }
 
@@ -96,7 +89,7 @@ public class MainServerTests
     [Fact]
     public async Task PortalClientGetsTheReplyToItsAction()
     {
-        await using var server = await StandIn.Start(tls: true);
+        await using var server = await StandIn.Start();
         var manager = MelvaNex.Client.CommunicationClientManager.CreateInstance();
         Assert.True(await manager.Connect(server.Url));
         manager.HeaderDto.SendUserKey = NetUtil.GetNodeInfo();
@@ -118,7 +111,7 @@ public class MainServerTests
     [Fact]
     public async Task MainServerClientGetsTheReplyToItsAction()
     {
-        await using var server = await StandIn.Start(tls: true);
+        await using var server = await StandIn.Start();
         var manager = CommunicationClientManager.CreateInstance();
         Assert.True(await manager.Connect(server.Url));
         manager.HeaderDto.SendUserKey = NetUtil.GetNodeInfo();
