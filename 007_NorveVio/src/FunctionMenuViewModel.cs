@@ -32,14 +32,6 @@ public class FunctionMenuViewModel : BaseFunctionMenuViewModel<MenuType>
     public override void InitiaizeVM([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
     {
         base.InitiaizeVM(caller);
-
-        // The base hands each item the commands; their parameter is the item's own menu, which
-        // both command handlers cast to MenuType.
-        foreach (var item in MenuGroups.SelectMany(g => g.GroupedMenuItems))
-        {
-            item.MenuActionCommandParameter = item.MenuID;
-            item.MenuBookMarkCommandParameter = item.MenuID;
-        }
     }
 
     public override async Task LoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")

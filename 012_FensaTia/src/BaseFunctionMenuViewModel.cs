@@ -124,6 +124,9 @@ namespace FensaTia
                         // MenuActionCommand, MenuBookMarkCommand 할당
                         item.MenuActionCommand = MenuActionCommand;
                         item.MenuBookMarkCommand = BookMarkCommand;
+                        // Their parameter is the item's own menu, the T both command handlers cast to.
+                        item.MenuActionCommandParameter = item.MenuID;
+                        item.MenuBookMarkCommandParameter = item.MenuID;
 
                         // The limit is checked before the item's own flag. Once 8 are collected,
                         // every later item is unmarked and logged, even one that was not
