@@ -79,9 +79,10 @@ namespace NorveVio
                 // throws KeyNotFoundException if ColumnFilterDictIntact has no entry for
                 // otherSite. Entries that name no column of this program (NONE) and repeats of a
                 // column are left out: each would add the same key to an export row twice.
+                var siteColumns = MainVM.AppConfig.ColumnFilterDictIntact[otherSite].Where(c => c.ColumnType != DataColumnType.NONE).DistinctBy(c => c.ColumnType).ToList();
                 foreach (var target in Enum.GetValues<DataGridColumnFilterTarget>())
                 {
-                    MainVM.AppConfig.DataGridColumnFilteListDictIntact[target] = MainVM.AppConfig.ColumnFilterDictIntact[otherSite].Where(c => c.ColumnType != DataColumnType.NONE).DistinctBy(c => c.ColumnType).ToList();
+                    MainVM.AppConfig.DataGridColumnFilteListDictIntact[target] = siteColumns;
                 }
             }
 
