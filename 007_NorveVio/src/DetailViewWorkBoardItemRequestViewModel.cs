@@ -569,15 +569,8 @@ namespace NorveVio
                         firstItem.WorkBoardItemEdit = WorkBoardItemDtoViewModel.From(originWorkItem);
                         firstItem.WorkBoardItemEdit.EditMode = EditModeType.MODIFY;
 
-                        // The reply registration screen takes the target row itself, in both modes.
-                        if (IsDebugMode)
-                        {
-                            await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, firstItem, caller: $"OnModifyASReply");
-                        }
-                        else
-                        {
-                            await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, firstItem, caller: $"OnModifyASReply");
-                        }
+                        // The reply registration screen takes the target row itself.
+                        await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, firstItem, caller: $"OnModifyASReply");
                     }
                     else
                     {
