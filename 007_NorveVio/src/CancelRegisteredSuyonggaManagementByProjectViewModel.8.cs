@@ -95,7 +95,14 @@ namespace NorveVio
                     // The toast task is not awaited, so the handler returns without waiting for
                     // the notice to close.
                     Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
+                    return;
                 }
+                MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, asDialog: true, loadParam: new InstallChangeManagementQueryParameterDtoViewModel()
+                {
+                    ProjectId = SelectedSuyongga.ProjectInfo?.ProjectId ?? 0,
+                    ProjectCompanyMapId = SelectedSuyongga.ProjectCompanyInfo?.ProjectCompanyMapId ?? 0,
+                    SelectedBaseSuyongga = SelectedSuyongga
+                });
 
             }
             catch (Exception ex)
@@ -121,7 +128,13 @@ namespace NorveVio
                 if (SelectedSuyongga is null)
                 {
                     Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
+                    return;
                 }
+                MainVM.RequestMenu(MenuType.단말기설치정보, asDialog: true, loadParam: new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
+                {
+                    SuyonggaTotalInfo = SelectedSuyongga,
+                    MngType = MngType.원격단말기_신규설치,
+                });
 
             }
             catch (Exception ex)

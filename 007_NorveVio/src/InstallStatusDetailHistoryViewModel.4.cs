@@ -46,10 +46,10 @@ namespace NorveVio
                         return;
                     }
 
-                    // The selection and Update mode go as a tuple payload. The receiving menu must
+                    // The selection and create-new mode go as a tuple payload. The receiving menu must
                     // deconstruct exactly this shape.
                     await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE,
-                              (selectedSuyonggaTotalInfoList, EditModeType.MODIFY));
+                              (selectedSuyonggaTotalInfoList, EditModeType.NEW));
                 }
                 else
                 {

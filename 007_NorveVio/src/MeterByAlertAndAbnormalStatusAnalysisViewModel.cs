@@ -1430,7 +1430,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (suyonggaInfoList, EditModeType.MODIFY) );//121
+					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (suyonggaInfoList, EditModeType.NEW) );//121
 				}
 				else
 				{
@@ -1482,7 +1482,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (suyonggaInfoList, EditModeType.MODIFY));//124
+					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (suyonggaInfoList, EditModeType.NEW));//124
 
 				}
 				else

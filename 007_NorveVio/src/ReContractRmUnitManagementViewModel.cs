@@ -938,7 +938,11 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
             var vm = new RemoteUnitInstallInfomationManagementViewModel(this);
             var requestResult = await MainVM.RequestMenu(MenuType.단말기설치정보, vm
-                , loadParam: SelectedSuyongga
+                , loadParam: new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
+                {
+                    SuyonggaTotalInfo = SelectedSuyongga,
+                    MngType = MngType.원격단말기_신규설치,
+                }
                 , caller: nameof(OnInstallDoneManagement));
 
             LogUtil.AddLog($"RequestMenu Return: {requestResult}");

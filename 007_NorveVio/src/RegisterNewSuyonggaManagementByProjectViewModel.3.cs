@@ -438,9 +438,13 @@ namespace NorveVio
                     return;
 
                 LogUtil.AddLog($"설치완료처리관리 팝업화면 요청", LogType.INFO);
-                // The checked rows are passed as they are, with no emptiness check, so the dialog
-                // may receive an empty selection.
-                MainVM.RequestMenu(MenuType.단말기설치정보, asDialog: true, loadParam: SuyonggaTotalInfoListVM.CheckedRawItems);
+                // The first checked row, if any, is handed as the customer of the install info.
+                var suyongga = SuyonggaTotalInfoListVM.CheckedRawItems?.FirstOrDefault();
+                MainVM.RequestMenu(MenuType.단말기설치정보, asDialog: true, loadParam: new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
+                {
+                    SuyonggaTotalInfo = suyongga,
+                    MngType = MngType.원격단말기_신규설치,
+                });
 
             }catch(Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }

@@ -794,7 +794,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems && !targetItems.IsNullOrEmpty())
                 {
-                    await MainVM.RequestMenu(MenuType.AS요청게시판_접수, fromMenu: MenuType.수용가검색결과, loadParam: targetItems);
+                    await MainVM.RequestMenu(MenuType.AS요청게시판_접수, fromMenu: MenuType.수용가검색결과, loadParam: (targetItems, EditModeType.NEW));
                 }
                 else
                 {
