@@ -350,7 +350,7 @@ namespace NorveVio
                     // PageQeuryDelegate를 설정하면 IsLoadedAll 속성 값에 따라서 자동으로 추가조회(ItemsControlViewModel.QueryPageSequence) 실행
                     // 단, 이때 SuyonggaTotalInfoListVM의 PageQeuryDelegate를 추가조회실행하지 않고 LastRunParameter.PageQueryDelegateParameter.PageQueryAsync()를 호출하면
                     // 마지막 추가조회 페이지 부터 조회되어 누락이 생김!!!
-                    PageQueryDelegate = MainVM.DataQueryAreaSuyonggaHistoryByDay,
+                    PageQueryDelegate = MainVM.DataQueryAreaSuyonggaHistoryByHour,
                 };
 
                 SuyonggaTotalInfoListVM.Filter = obj =>
@@ -1130,6 +1130,8 @@ namespace NorveVio
                     return;
 
                 LogUtil.AddLog($"조회: obj={obj}");
+
+                _ = QueryAsync(null);
             }
             catch (Exception ex)
             {
@@ -1284,6 +1286,25 @@ namespace NorveVio
         {
             try
             {
+                await RunActionInProgressAsync(async progress =>
+                {
+                    progress?.Report($"{FensaTia.Localization.Res.common_Begin ?? ""}");
+
+                    PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> queryParam =
+                     new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100
+                     , QueryParameterVM)
+                    {
+                        AsAsync = false
+                    };
+
+                    LastPageQueryParam = queryParam;
+
+                    await Task.Run(() =>
+                    {
+                        SuyonggaTotalInfoListVM.PageQueryCommand.Execute(LastPageQueryParam);
+                    });
+                    progress?.Report($"{FensaTia.Localization.Res.common_End ?? ""}");
+                });
             }
             finally
             {

@@ -68,7 +68,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                     return category ?? "";
                 },
                 BindingPath = "Payload.MeteringResultInfo.MeteringResultItemList",
-                PageQueryDelegate = MainVM.DataQueryAreaSuyonggaHistoryByDay,
+                PageQueryDelegate = MainVM.DataQueryAreaSuyonggaHistoryByTax,
             };
 
             // An empty or whitespace keyword keeps every row; otherwise a row is kept only when
@@ -1471,6 +1471,25 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
     {
         try
         {
+            await RunActionInProgressAsync(async progress =>
+            {
+                progress?.Report($"{Res.common_Begin ?? ""}");
+
+                PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> queryParam =
+                 new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100
+                 , QueryParameterVM)
+                {
+                    AsAsync = false
+                };
+
+                LastPageQueryParam = queryParam;
+
+                await Task.Run(() =>
+                {
+                    SuyonggaTotalInfoListVM.PageQueryCommand.Execute(LastPageQueryParam);
+                });
+                progress?.Report($"{Res.common_End ?? ""}");
+            });
         }
         finally
         {
