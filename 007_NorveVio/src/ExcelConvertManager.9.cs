@@ -34,16 +34,6 @@ namespace NorveVio
                 return;
             }
 
-            // 기간별 사진보기: 컬럼 선택이 없는 화면이라 수용가를 알아볼 컬럼
-            if (menu == MenuType.사진저장_기간별_계량기_사진보기)
-            {
-                dic.TryAdd("수용가번호", item?.SuyonggaInfo?.SuyonggaNumber ?? "");
-                dic.TryAdd("수용가명", item?.SuyonggaInfo?.SuyName ?? "");
-                dic.TryAdd("주소", item?.SuyonggaInfo?.SuyAddr1 ?? "");
-                dic.TryAdd("계량기번호", item?.MeterUnitInfo?.MeterSerialNumber ?? "");
-                return;
-            }
-
             // 게시판: 고정 컬럼 맨 앞에 게시물 번호
             if (menu == MenuType.유지관리종합정보_업무관리게시판)
             {

@@ -339,17 +339,6 @@ namespace NorveVio
             try
             {
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
-
-                string filepath = UtilExcel.OpenExcelSaveDialog("기간별사진저장_사진보기");
-                if (string.IsNullOrEmpty(filepath)) return;
-
-                var dics = QueryParameterVM.SuyonggaTotalInfoList.Select(row =>
-                {
-                    var dic = new Dictionary<string, string>();
-                    ExcelConvertManager.FixColumnAdd(MenuType.사진저장_기간별_계량기_사진보기, dic, row);
-                    return dic;
-                }).ToList();
-                UtilExcel.PagingExcelExport(filepath, "기간별사진저장_사진보기", null, UtilExcel.ConvertToDataTable(dics));
             }
             catch (Exception ex)
             {
