@@ -957,8 +957,9 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 
 			LogUtil.AddLog($"{Res.common_Excel} 내보내기-상세내역: obj={obj}");
 
-			// 상세내역 목록의 체크한 행 (버튼의 CommandParameter); the save dialog only once the rows are there
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList && UtilExcel.OpenExcelSaveDialog("월과금 사용량 연계이력_상세내역") is { Length: > 0 } filepath)
+			var filepath = UtilExcel.OpenExcelSaveDialog("월과금 사용량 연계이력_상세내역");
+			// 상세내역 목록의 체크한 행 (버튼의 CommandParameter)
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList && !string.IsNullOrEmpty(filepath))
 			{
 				await RunActionInProgressAsync(async progress =>
 				{

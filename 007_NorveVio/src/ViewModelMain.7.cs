@@ -42,10 +42,9 @@ namespace NorveVio
                 DateTime timeStampCurrent = DateTime.Now;
                 TimeSpan span = timeStampCurrent - _dataRefreshRequestLastTimeStamp;
                 TimeSpan spanPivot = TimeSpan.FromSeconds(3);
-                // The last timestamp starts at UnixEpoch, so the first request passes the
-                // UnixEpoch check and loads. A refresh also needs a
-                // selected total menu, whose MenuID is requested again (its overview reloads in
-                // place).
+                // A refresh needs a selected total menu, whose MenuID is requested again (its
+                // overview reloads in place), and the last timestamp starts at UnixEpoch, so the
+                // first request passes the UnixEpoch check and loads.
                 if (CurrentTotalMenuItem != null && _dataRefreshRequestLastTimeStamp >= DateTime.UnixEpoch)
                 {
                     if (span > spanPivot)
