@@ -113,6 +113,8 @@ public static class AttachedProperties
     // 添加附加属性（DependencyObject Getter/Setter）
     public static void SetHasDropShadowEffectD( DependencyObject obj, bool value ) { obj.SetValue( HasDropShadowEffectProperty, value ); }
     // 添加附加属性（DependencyObject Getter/Setter）
+    public static void SetHasDropShadowEffect( DependencyObject obj, bool value ) { obj.SetValue( HasDropShadowEffectProperty, value ); }
+    // 添加附加属性（DependencyObject Getter/Setter）
     public static bool GetHasCheckBox( DependencyObject obj ) { return ( bool )obj.GetValue( HasCheckBoxProperty ); }
     // 添加附加属性（DependencyObject Getter/Setter）
     public static void SetHasCheckBox( DependencyObject obj, bool value ) { obj.SetValue( HasCheckBoxProperty, value ); }
@@ -417,27 +419,27 @@ public static class AttachedProperties
     // 添加附加属性（DependencyObject Getter/Setter）
     public static ImageSource? GetBadgeImage( DependencyObject obj ) { return ( ImageSource? )obj.GetValue( BadgeImageProperty ); }
     // 添加附加属性（DependencyObject Getter/Setter）
-    public static void SetBadgeImage( DependencyObject obj, Image value ) { obj.SetValue( BadgeImageProperty, value ); }
+    public static void SetBadgeImage( DependencyObject obj, Image value ) { obj.SetValue( BadgeImageProperty, value?.Source ); }
 
     // 添加附加属性（DependencyObject Getter/Setter）
     public static ImageSource? GetNormalImage( DependencyObject obj ) { return ( ImageSource? )obj.GetValue( NormalImageProperty ); }
     // 添加附加属性（DependencyObject Getter/Setter）
-    public static void SetNormalImage( DependencyObject obj, Image value ) { obj.SetValue( NormalImageProperty, value ); }
+    public static void SetNormalImage( DependencyObject obj, Image value ) { obj.SetValue( NormalImageProperty, value?.Source ); }
 
     // 添加附加属性（DependencyObject Getter/Setter）
     public static ImageSource? GetFocusImage( DependencyObject obj ) { return ( ImageSource? )obj.GetValue( FocusImageProperty ); }
     // 添加附加属性（DependencyObject Getter/Setter）
-    public static void SetFocusImage( DependencyObject obj, Image value ) { obj.SetValue( FocusImageProperty, value ); }
+    public static void SetFocusImage( DependencyObject obj, Image value ) { obj.SetValue( FocusImageProperty, value?.Source ); }
 
     // 添加附加属性（DependencyObject Getter/Setter）
     public static ImageSource? GetSelectImage( DependencyObject obj ) { return ( ImageSource? )obj.GetValue( SelectImageProperty ); }
     // 添加附加属性（DependencyObject Getter/Setter）
-    public static void SetSelectImage( DependencyObject obj, Image value ) { obj.SetValue( SelectImageProperty, value ); }
+    public static void SetSelectImage( DependencyObject obj, Image value ) { obj.SetValue( SelectImageProperty, value?.Source ); }
 
     // 添加附加属性（DependencyObject Getter/Setter）
     public static ImageSource? GetDisableImage( DependencyObject obj ) { return ( ImageSource? )obj.GetValue( DisableImageProperty ); }
     // 添加附加属性（DependencyObject Getter/Setter）
-    public static void SetDisableImage( DependencyObject obj, Image value ) { obj.SetValue( DisableImageProperty, value ); }
+    public static void SetDisableImage( DependencyObject obj, Image value ) { obj.SetValue( DisableImageProperty, value?.Source ); }
 
     // 添加附加属性（DependencyObject Getter/Setter）
     public static FrameworkElement? GetLayoutRoot( DependencyObject obj ) { return ( FrameworkElement? )obj.GetValue( LayoutRootProperty ); }
