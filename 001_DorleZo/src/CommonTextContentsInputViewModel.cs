@@ -125,11 +125,11 @@ namespace DorleZo
         }
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
         }
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         #endregion
