@@ -11,7 +11,36 @@ public class DataGridRowNumberShowBehavior : Behavior<DataGrid>
 {
     public static readonly DependencyProperty ShowRowNumberProperty = DependencyProperty.Register(
         "ShowRowNumber", typeof(bool), typeof(DataGridRowNumberShowBehavior),
-        new FrameworkPropertyMetadata(false));
+        new FrameworkPropertyMetadata(false, OnShowRowNumberChanged));
+
+    private static void OnShowRowNumberChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+        if (d is not DataGridRowNumberShowBehavior behavior || behavior.AssociatedObject == null)
+        {
+            return;
+        }
+
+        var grid = behavior.AssociatedObject;
+        grid.LoadingRow -= behavior.AssociatedObject_LoadingRow;
+        grid.UnloadingRow -= behavior.AssociatedObject_UnloadingRow;
+        if ((bool)e.NewValue)
+        {
+            grid.RowHeaderWidth = 40;
+            grid.LoadingRow += behavior.AssociatedObject_LoadingRow;
+            grid.UnloadingRow += behavior.AssociatedObject_UnloadingRow;
+            behavior.RefreshRowNumber();
+        }
+        else
+        {
+            foreach (var item in grid.Items)
+            {
+                if (grid.ItemContainerGenerator.ContainerFromItem(item) is DataGridRow row)
+                {
+                    row.Header = null;
+                }
+            }
+        }
+    }
 
     public bool ShowRowNumber
     {
@@ -23,8 +52,7 @@ public class DataGridRowNumberShowBehavior : Behavior<DataGrid>
     {
         base.OnAttached();
 
-        // ShowRowNumber is read once here, so changing it after the behavior is attached neither
-        // hooks nor unhooks the row events.
+        // Later changes to ShowRowNumber hook or unhook the row events in OnShowRowNumberChanged.
         AssociatedObject.Loaded += AssociatedObject_Loaded;
 
         // 如果设置了显示行号，则挂接事件
@@ -45,8 +73,7 @@ public class DataGridRowNumberShowBehavior : Behavior<DataGrid>
         // 如果之前挂接了事件，这里移除
         if (ShowRowNumber)
         {
-            // Unhooking also depends on ShowRowNumber, so the handlers stay attached if the value
-            // changed between attach and detach.
+            // The handlers are hooked exactly while ShowRowNumber is true, so this condition matches them.
             AssociatedObject.LoadingRow -= AssociatedObject_LoadingRow;
             AssociatedObject.UnloadingRow -= AssociatedObject_UnloadingRow;
         }
