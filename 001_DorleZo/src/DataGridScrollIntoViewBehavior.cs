@@ -262,6 +262,9 @@ public class DataGridScrollIntoViewBehavior : Behavior<DataGrid>
         {
             // The count is read again inside the callback because rows may change between queueing
             // and running.
+            if (AssociatedObject.Items.Count <= 0)
+                return;
+
             var lastIndex = AssociatedObject.Items.Count - 1;
             var targetItem = isTop
                 ? AssociatedObject.Items[0] // 第一行
