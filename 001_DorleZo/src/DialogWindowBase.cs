@@ -95,7 +95,8 @@ namespace DorleZo
                 {
                     return true;
                 }
-                obj = VisualTreeHelper.GetParent(obj);
+                // A text element such as a Run is no Visual, so its parent is the logical one.
+                obj = obj is Visual ? VisualTreeHelper.GetParent(obj) : LogicalTreeHelper.GetParent(obj);
             }
             return false;
         }
@@ -112,6 +113,10 @@ namespace DorleZo
             // DragMove throws InvalidOperationException when the left button is no longer down, so
             // the drag is skipped in that case.
             if (e.ButtonState != MouseButtonState.Pressed)
+            {
+                return;
+            }
+            if (ShouldDisableWindowDrag(e.OriginalSource as DependencyObject))
             {
                 return;
             }
