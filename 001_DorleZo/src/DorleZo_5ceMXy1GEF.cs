@@ -157,7 +157,7 @@ namespace DorleZo
 					Value = $"{_valueNumeric:N0}";
 				}
 				else {
-					Value = $"{_valueNumeric:#,##}";
+					Value = $"{_valueNumeric:N1}";
 				}
 			}
 		}
@@ -176,7 +176,7 @@ namespace DorleZo
 					Value = $"{_valueNumeric:N0}";
 				}
 				else {
-					Value = $"{_valueNumeric:#,##}";
+					Value = $"{_valueNumeric:N1}";
 				}
 
 			}
@@ -254,7 +254,7 @@ namespace DorleZo
 					Value2 = $"{_value2Numeric:N0}";
 				}
 				else {
-					Value2 = $"{_value2Numeric:#,##}";
+					Value2 = $"{_value2Numeric:N1}";
 				}
 			}
 		}
@@ -282,7 +282,7 @@ namespace DorleZo
 					Value2 = $"{_value2Numeric:N0}";
 				}
 				else {
-					Value2 = $"{_value2Numeric:#,##}";
+					Value2 = $"{_value2Numeric:N1}";
 				}
 
 			}
@@ -358,7 +358,7 @@ namespace DorleZo
 					Value3 = $"{_value3Numeric:N0}";
 				}
 				else {
-					Value3 = $"{_value3Numeric:#,##}";
+					Value3 = $"{_value3Numeric:N1}";
 				}
 			}
 		}
@@ -377,7 +377,7 @@ namespace DorleZo
 					Value3 = $"{_value3Numeric:N0}";
 				}
 				else {
-					Value3 = $"{_value3Numeric:#,##}";
+					Value3 = $"{_value3Numeric:N1}";
 				}
 
 			}
