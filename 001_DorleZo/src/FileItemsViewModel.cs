@@ -2948,10 +2948,10 @@ namespace DorleZo
                 if (oldItem != null)
                 {
                     oldIndex = FileRawDataList!.IndexOf(oldItem);
-                    // The old item's position in the list must match its FileIndex; a mismatch
+                    // In positional mode the old item's position in the list must match its FileIndex; a mismatch
                     // throws, the catch below logs it, and the add returns a failure, so callers
                     // never replace the wrong slot.
-                    if (oldIndex != oldItem.FileIndex)
+                    if (IsPositional && oldIndex != oldItem.FileIndex)
                     {
                         throw new Exception($"Index Match! oldIndex={oldIndex} / oldItem.FileIndex={oldItem.FileIndex}");
                     }
