@@ -22,7 +22,8 @@ public class FocusOnTextBoxBehavior : Behavior<FrameworkElement>
         DependencyPropertyChangedEventArgs e)
     {
         if (d is FocusOnTextBoxBehavior focusOnTextBoxBehavior &&
-            e.NewValue is bool isFocus)
+            e.NewValue is bool isFocus &&
+            focusOnTextBoxBehavior.AssociatedObject != null)
         {
             // Both true and false trigger focusing, so a bound flag has to change value to focus
             // again; setting the same value raises no change.
