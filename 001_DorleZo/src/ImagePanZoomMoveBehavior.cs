@@ -33,7 +33,7 @@ public class ImagePanZoomMoveBehavior : Behavior<FrameworkElement>
     private static void OnRotateAngleChange(DependencyObject d,
         DependencyPropertyChangedEventArgs e)
     {
-        if (d is ImagePanZoomMoveBehavior behavior)
+        if (d is ImagePanZoomMoveBehavior behavior && behavior.AssociatedObject != null)
         {
             // Creates the transform group if it is missing, so setting RotateAngle before any
             // mouse input still takes effect.
@@ -54,6 +54,15 @@ public class ImagePanZoomMoveBehavior : Behavior<FrameworkElement>
         AssociatedObject.MouseLeftButtonUp += OnMouseLeftButtonUp;
         AssociatedObject.MouseMove += OnMouseMove;
         AssociatedObject.MouseRightButtonDown += OnMouseRightButtonDown;
+        if (RotateAngle != 0.0)
+        {
+            var rotateTransform = GetOrCreateTransformGroup()
+                .Children.OfType<RotateTransform>().FirstOrDefault();
+            if (rotateTransform != null)
+            {
+                rotateTransform.Angle = RotateAngle;
+            }
+        }
     }
 
     protected override void OnDetaching()
@@ -96,7 +105,7 @@ public class ImagePanZoomMoveBehavior : Behavior<FrameworkElement>
         else
         {
             // 正常缩放逻辑
-            var position = e.GetPosition(AssociatedObject);
+            var position = transformGroup.Transform(e.GetPosition(AssociatedObject));
             // Keeps the point under the cursor fixed: with position 100, X 0 and factor 1.1, X
             // becomes 100 - 100*1.1 = -10.
             translateTransform.X = position.X -
