@@ -193,9 +193,8 @@ public class LabelValueItemViewModel : ViewModelBase
     public double ExtraValue1 { get; set => SetProperty(ref field, value); }
     public string ExtraUnit1
     {
-        // The stored value is taken from Unit, and the incoming value is not used, so ExtraUnit1
-        // always ends up as the current Unit at the time of the call.
-        get; set => SetProperty(ref field, Unit);
+        // The stored value is the one given by the caller, independent of Unit.
+        get; set => SetProperty(ref field, value);
     } = "";
     public Brush ExtraBrush1
     {
@@ -209,9 +208,8 @@ public class LabelValueItemViewModel : ViewModelBase
     {
         get; set
         {
-            // As with ExtraUnit1, this copies Unit at the time of the call and takes no value from
-            // the caller.
-            SetProperty(ref field, Unit);
+            // As with ExtraUnit1, this stores the value given by the caller.
+            SetProperty(ref field, value);
         }
     } = "";
     public Brush ExtraBrush2
