@@ -30,8 +30,8 @@ public partial class ManualWindow : MainWindowBase
             XpsDocument xpsDoc = new(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".\\Assets\\Manuals\\manual.xps"), FileAccess.Read);
             DocViewerManualUserXpsReader.Document = xpsDoc.GetFixedDocumentSequence();
             DocViewerManualUserXpsReader.FitToWidth();
-            // The package is closed after the document sequence is handed to the viewer.
-            xpsDoc.Close();
+            // The package stays open while the viewer loads pages and is closed with the window.
+            Closed += (_, _) => xpsDoc.Close();
         }
         catch (Exception ex)
         {
