@@ -626,9 +626,8 @@ public class Paginator : Selector
                         if (IsDesignatedPaginationEnabled)
                         {
                             var tmp = DesignatedPageIndex;
-                            // Unlike the CanExecute check, this compares against TargetPageIndex
-                            // rather than CurrentPageIndex.
-                            if (TargetPageIndex != tmp && tmp > 0 && tmp <= TotalPagesCount)
+                            // Like the CanExecute check, this compares against CurrentPageIndex.
+                            if (CurrentPageIndex != tmp && tmp > 0 && tmp <= TotalPagesCount)
                             {
                                 TargetPageIndex = tmp;
                             }
