@@ -352,14 +352,14 @@ namespace DorleZo
         }
         /// <summary>
         /// New containers are subscribed here as well as in RegisterItemIsCheckedEventHandler so
-        /// containers realized later still report check changes. IsCheckable is left for the
-        /// register pass.
+        /// containers realized later still report check changes and show their checkbox.
         /// </summary>
         protected override DependencyObject GetContainerForItemOverride()
         {
             QuarelixComboBoxItem container = new QuarelixComboBoxItem();
             if (IsMultiSelectable)
             {
+                container.IsCheckable = true;
                 container.IsCheckedChanged -= ComboBoxItem_IsCheckedChanged;
                 container.IsCheckedChanged += ComboBoxItem_IsCheckedChanged;
             }
