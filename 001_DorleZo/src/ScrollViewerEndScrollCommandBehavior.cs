@@ -126,9 +126,9 @@ public class ScrollViewerEndScrollCommandBehavior : Behavior<ScrollViewer>
         // not request more.
         if ((e.VerticalChange > 0.0) && CanExecuteEndScrollCommand())
         {
-            // The command runs with a null parameter, the same null that CanExecute was checked
+            // The command runs with the bound parameter, the same value that CanExecute was checked
             // with.
-            EndScrollCommand.Execute(null);
+            EndScrollCommand.Execute(EndScrollCommandParameter);
             // Marking the event handled keeps outer handlers from reacting to the same scroll.
             e.Handled = true;
         }
@@ -147,7 +147,7 @@ public class ScrollViewerEndScrollCommandBehavior : Behavior<ScrollViewer>
 
         // 最下部から40px以内
         return (AssociatedObject.IsEnabled && ((AssociatedObject.ScrollableHeight - AssociatedObject.VerticalOffset) < 40.0) &&
-               (EndScrollCommand is not null) && (EndScrollCommand.CanExecute(null)));
+               (EndScrollCommand is not null) && (EndScrollCommand.CanExecute(EndScrollCommandParameter)));
     }
 
     private void ResetScrollOffset(bool isTop = true)
