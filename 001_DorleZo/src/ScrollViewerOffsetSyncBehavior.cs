@@ -47,7 +47,7 @@ public class ScrollViewerOffsetSyncBehavior : Behavior<ScrollViewer>
             {
                 // This runs only when the bound value changes. Setting the same offset again does
                 // not re-scroll a viewer the user has moved since.
-                behavior.AssociatedObject.ScrollToVerticalOffset(behavior.VerticalOffset);
+                behavior.AssociatedObject?.ScrollToVerticalOffset(behavior.VerticalOffset);
             }
         }
     }
@@ -73,8 +73,8 @@ public class ScrollViewerOffsetSyncBehavior : Behavior<ScrollViewer>
             if (behavior.ScrollType.HasFlag(ScrollType.HORIZONTAL))
             {
                 // The callback reads AssociatedObject, so a value arriving before attach or after
-                // detach hits a null viewer.
-                behavior.AssociatedObject.ScrollToHorizontalOffset(behavior.HorizontalOffset);
+                // detach is not applied to any viewer.
+                behavior.AssociatedObject?.ScrollToHorizontalOffset(behavior.HorizontalOffset);
             }
         }
     }
