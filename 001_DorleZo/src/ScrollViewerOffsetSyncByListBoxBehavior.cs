@@ -59,8 +59,8 @@ public class ScrollViewerOffsetSyncByListBoxBehavior : Behavior<ListBox>
             if (behavior.ScrollType.HasFlag(ScrollType.VERTICAL))
             {
                 // This relies on OnAttached having set ScrollViewer. An offset value set before
-                // attach goes to a null viewer.
-                behavior.ScrollViewer.ScrollToVerticalOffset(behavior.VerticalOffset);
+                // the viewer is found is skipped.
+                behavior.ScrollViewer?.ScrollToVerticalOffset(behavior.VerticalOffset);
             }
         }
     }
@@ -85,7 +85,7 @@ public class ScrollViewerOffsetSyncByListBoxBehavior : Behavior<ListBox>
         {
             if (behavior.ScrollType.HasFlag(ScrollType.HORIZONTAL))
             {
-                behavior.ScrollViewer.ScrollToHorizontalOffset(behavior.HorizontalOffset);
+                behavior.ScrollViewer?.ScrollToHorizontalOffset(behavior.HorizontalOffset);
             }
         }
     }
@@ -96,13 +96,20 @@ public class ScrollViewerOffsetSyncByListBoxBehavior : Behavior<ListBox>
         // This line assigns to the dependency property, so any ScrollViewer binding set in markup
         // is replaced by the visual child found here.
         ScrollViewer = DataGridScrollIntoViewBehavior.FindVisualChild<ScrollViewer>(AssociatedObject);
-        // If the ListBox has no template-generated ScrollViewer yet, attaching fails instead of
-        // leaving the offset callbacks to hit null later.
-        if (ScrollViewer is null) throw new InvalidOperationException("ScrollViewer Not Found");
+        // If the ListBox has no template-generated ScrollViewer yet, the lookup is repeated once
+        // the ListBox has loaded.
+        if (ScrollViewer is null) AssociatedObject.Loaded += OnAssociatedObjectLoaded;
+    }
+
+    private void OnAssociatedObjectLoaded(object sender, RoutedEventArgs e)
+    {
+        AssociatedObject.Loaded -= OnAssociatedObjectLoaded;
+        ScrollViewer = DataGridScrollIntoViewBehavior.FindVisualChild<ScrollViewer>(AssociatedObject);
     }
 
     protected override void OnDetaching()
     {
+        AssociatedObject.Loaded -= OnAssociatedObjectLoaded;
         base.OnDetaching();
     }
 }
