@@ -133,7 +133,7 @@ namespace DorleZo
             {
                 // Detaching first keeps at most one handler on the viewer across repeated changes.
                 scrollviewer.ScrollChanged -= ScrollViewerByOffset_ScrollChanged;
-                if (e.OldValue is null && e.NewValue is not null)
+                if (e.NewValue is not null)
                 {
                     scrollviewer.ScrollChanged += ScrollViewerByOffset_ScrollChanged;
                 }
@@ -153,7 +153,7 @@ namespace DorleZo
                 LogUtil.AddLog($"VerticalChange={e.VerticalChange} / VerticalOffset={e.VerticalOffset} /  ExtentHeight={e.ExtentHeight} / ExtentHeightChange={e.ExtentHeightChange}", LogType.DEBUG);
 
                 var temp = ScrollViewerProperties.GetEndScrollByOffsetCommand(_grid);
-                if (temp is not null && temp.CanExecute(_grid))
+                if (temp is not null && temp.CanExecute((e.VerticalOffset, e.HorizontalOffset)))
                 {
                     if (false == _grid.IsEnabled)
                         return;
@@ -184,6 +184,11 @@ namespace DorleZo
         }
 
         public static void SeEndScrollByOffsetCommand(DependencyObject obj, ICommand? value)
+        {
+            obj.SetValue(EndScrollByOffsetCommandProperty, value);
+        }
+
+        public static void SetEndScrollByOffsetCommand(DependencyObject obj, ICommand? value)
         {
             obj.SetValue(EndScrollByOffsetCommandProperty, value);
         }
@@ -219,6 +224,16 @@ namespace DorleZo
         }
 
         public static void SetHorizontalOffsetSynct(DependencyObject obj, double value)
+        {
+            obj.SetValue(HorizontalOffsetSyncProperty, value);
+        }
+
+        public static double GetHorizontalOffsetSync(DependencyObject obj)
+        {
+            return (double)obj.GetValue(HorizontalOffsetSyncProperty);
+        }
+
+        public static void SetHorizontalOffsetSync(DependencyObject obj, double value)
         {
             obj.SetValue(HorizontalOffsetSyncProperty, value);
         }
