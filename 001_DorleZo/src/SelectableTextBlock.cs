@@ -102,6 +102,7 @@ public class SelectableTextBlock : TextBlock
         {
             Point clickPosition = e.GetPosition(this);           // クリック位置
             _startSelectPosition = GetPositionFromPoint(clickPosition, true);
+            _endSelectPosition = _startSelectPosition;
             CaptureMouse();         // マウスキャプチャ
         }
 
