@@ -6,7 +6,7 @@ using System.Windows.Input;
 namespace DorleZo
 {
 	/// <summary>
-	/// Blocks Ctrl+A always, and Ctrl+C and Ctrl+Delete when CanCopyOrCut is false; only exact
+	/// Blocks Ctrl+A always, and Ctrl+C and Ctrl+X when CanCopyOrCut is false; only exact
 	/// Control is matched, so Ctrl+Shift combinations pass through.
 	/// </summary>
 	public class TextBoxCopyAndPasteDisableBehavior : Behavior<TextBox>
@@ -49,9 +49,9 @@ namespace DorleZo
 			if (CanCopyOrCut == false &&
 				Keyboard.Modifiers == ModifierKeys.Control)
 			{
-				// Only Key.C and Key.Delete are checked here; Key.X and Key.V are not in this
+				// Only Key.C and Key.X are checked here; Key.V is not in this
 				// test.
-				if (e.Key == Key.Delete ||
+				if (e.Key == Key.X ||
 					e.Key == Key.C)
 				{
 					e.Handled = true;
