@@ -50,9 +50,7 @@ namespace DorleZo
 		static readonly IEnumerable<Key> AllowedKeys = new[]
 		{
 			Key.Back, Key.Delete, Key.Left, Key.Right, Key.Up, Key.Down, Key.Tab, Key.Home, Key.End,
-			Key.Decimal, Key.Subtract, Key.Divide, Key.Multiply,
-			Key.NumPad0, Key.NumPad1, Key.NumPad2, Key.NumPad3, Key.NumPad4,
-			Key.NumPad5, Key.NumPad6, Key.NumPad7, Key.NumPad8, Key.NumPad9
+			Key.Enter
 		};
 
 		static void OnInputModeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
