@@ -92,6 +92,7 @@ namespace DorleZo
             this.AssociatedObject.PreviewTextInput += this.AssociatedObject_PreviewTextInput;
             this.AssociatedObject.TextChanged += this.AssociatedObject_TextChanged;
             DataObject.AddPastingHandler(this.AssociatedObject, this.AssociatedObject_Pasting);
+            DataObject.AddCopyingHandler(this.AssociatedObject, this.AssociatedObject_Copying);
         }
 
         protected override void OnDetaching()
@@ -101,6 +102,7 @@ namespace DorleZo
             this.AssociatedObject.PreviewTextInput -= this.AssociatedObject_PreviewTextInput;
             this.AssociatedObject.TextChanged -= this.AssociatedObject_TextChanged;
             DataObject.RemovePastingHandler(this.AssociatedObject, this.AssociatedObject_Pasting);
+            DataObject.RemoveCopyingHandler(this.AssociatedObject, this.AssociatedObject_Copying);
         }
 
         /// <summary>
@@ -215,6 +217,14 @@ namespace DorleZo
             finally
             {
                 this._isFormatting = false;
+            }
+        }
+
+        private void AssociatedObject_Copying(object sender, DataObjectCopyingEventArgs e)
+        {
+            if (this.CanCopyOrCut == false)
+            {
+                e.CancelCommand();
             }
         }
 
@@ -362,10 +372,12 @@ namespace DorleZo
                 this.AssociatedObject.PreviewTextInput -= this.AssociatedObject_PreviewTextInput;
                 this.AssociatedObject.TextChanged -= this.AssociatedObject_TextChanged;
                 DataObject.RemovePastingHandler(this.AssociatedObject, this.AssociatedObject_Pasting);
+                DataObject.RemoveCopyingHandler(this.AssociatedObject, this.AssociatedObject_Copying);
                 this.AssociatedObject.PreviewKeyDown += this.AssociatedObject_PreviewKeyDown;
                 this.AssociatedObject.PreviewTextInput += this.AssociatedObject_PreviewTextInput;
                 this.AssociatedObject.TextChanged += this.AssociatedObject_TextChanged;
                 DataObject.AddPastingHandler(this.AssociatedObject, this.AssociatedObject_Pasting);
+                DataObject.AddCopyingHandler(this.AssociatedObject, this.AssociatedObject_Copying);
             }
         }
 
