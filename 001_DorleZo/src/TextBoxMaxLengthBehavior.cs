@@ -48,12 +48,9 @@ namespace DorleZo
             this.AssociatedObject.PreviewTextInput += this.AssociatedObject_PreviewTextInput;
             this.AssociatedObject.TextChanged += this.AssociatedObject_TextChanged;
 
-            // CanPaste is read only here and in OnDetaching, so later changes do not add or remove
-            // the pasting handler; the Ctrl+V check in PreviewKeyDown reads the live value.
-            if (CanPaste == true)
-            {
-                DataObject.AddPastingHandler(this.AssociatedObject, this.PastingHandler);
-            }
+            // The pasting handler is always attached and reads the live CanPaste value, as does
+            // the Ctrl+V check in PreviewKeyDown.
+            DataObject.AddPastingHandler(this.AssociatedObject, this.PastingHandler);
         }
 
         protected override void OnDetaching()
@@ -63,10 +60,7 @@ namespace DorleZo
             this.AssociatedObject.PreviewTextInput -= this.AssociatedObject_PreviewTextInput;
             this.AssociatedObject.TextChanged -= this.AssociatedObject_TextChanged;
 
-            if (CanPaste == true)
-            {
-                DataObject.RemovePastingHandler(this.AssociatedObject, this.PastingHandler);
-            }
+            DataObject.RemovePastingHandler(this.AssociatedObject, this.PastingHandler);
         }
 
         private void AssociatedObject_PreviewTextInput(object sender, TextCompositionEventArgs e)
@@ -82,12 +76,15 @@ namespace DorleZo
                 return;
             }
 
-            // Delete, Backspace and arrows always pass so over-long text can still shrink. Other
-            // keys are measured with one space appended in place of the coming character. Example:
+            // Delete, Backspace, arrows, Home, End, Tab and Ctrl combinations always pass so over-long
+            // text can still shrink and be navigated. Other keys are measured with the selection
+            // removed and one space appended in place of the coming character. Example:
             // MaxLength 5 and text "abcde" measures 6, so the key is blocked.
-            if (e.Key != Key.Delete && e.Key != Key.Back && e.Key != Key.Left && e.Key != Key.Right)
+            if (e.Key != Key.Delete && e.Key != Key.Back && e.Key != Key.Left && e.Key != Key.Right
+                && e.Key != Key.Up && e.Key != Key.Down && e.Key != Key.Home && e.Key != Key.End && e.Key != Key.Tab
+                && (Keyboard.Modifiers & ModifierKeys.Control) == 0)
             {
-                string text = this.AssociatedObject.Text + " ";
+                string text = this.AssociatedObject.Text.Remove(this.AssociatedObject.SelectionStart, this.AssociatedObject.SelectionLength) + " ";
                 var result = this.InputLengthIsInvallid(text);
                 e.Handled = result.Item1;
                 this.InputLength = result.Item2;
@@ -100,6 +97,12 @@ namespace DorleZo
 
         private void PastingHandler(object sender, DataObjectPastingEventArgs e)
         {
+            if (this.CanPaste == false)
+            {
+                e.CancelCommand();
+                return;
+            }
+
             string? payloadText = null;
 
             try
@@ -131,14 +134,15 @@ namespace DorleZo
                 return;
             }
 
-            // Only the pasted text is measured, not combined with the existing text.
+            // The text the box would hold after the paste (selection replaced by the payload) is measured.
+            payloadText = this.AssociatedObject.Text.Remove(this.AssociatedObject.SelectionStart, this.AssociatedObject.SelectionLength).Insert(this.AssociatedObject.SelectionStart, payloadText);
             var result = this.InputLengthIsInvallid(payloadText);
 
             /* 최대 크기 초과라면 자르고, 아니라면 그대로 붙여넣기 함! */
             if (result.Item1 == true)
             {
-                // An oversized paste replaces the whole box content with the cut payload rather
-                // than inserting it at the caret.
+                // An oversized paste replaces the whole box content with that text, cut to fit,
+                // rather than inserting the payload at the caret.
                 e.CancelCommand();
 
                 // The character cut bounds the work first; the byte loop then drops one character
