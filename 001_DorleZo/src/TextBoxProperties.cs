@@ -60,7 +60,7 @@ namespace DorleZo
         /// </summary>
         /// <param name="obj"></param>
         /// <param name="value"></param>
-        public static void SetEnterKeyDown(DependencyObject obj, int value)
+        public static void SetEnterKeyDown(DependencyObject obj, ICommand value)
         {
             obj.SetValue(EnterKeyDownProperty, value);
         }
@@ -131,7 +131,7 @@ namespace DorleZo
         /// </summary>
         /// <param name="obj"></param>
         /// <param name="value"></param>
-        public static void SetEscKeyDown(DependencyObject obj, int value)
+        public static void SetEscKeyDown(DependencyObject obj, ICommand value)
         {
             obj.SetValue(EscKeyDownProperty, value);
         }
@@ -199,7 +199,7 @@ namespace DorleZo
         /// </summary>
         /// <param name="obj"></param>
         /// <param name="value"></param>
-        public static void SetClearTextCommand(DependencyObject obj, int value)
+        public static void SetClearTextCommand(DependencyObject obj, ICommand value)
         {
             obj.SetValue(ClearTextCommandProperty, value);
         }
