@@ -15,13 +15,13 @@ namespace DorleZo
         public bool IsVisible { get => (bool)GetValue(IsVisibleProperty); set => SetValue(IsVisibleProperty, value); }
 
         /// <summary>
-        /// Set to false when the mouse leaves; with the default two-way-less binding, a OneWay
-        /// source binding would be replaced by this local value.
+        /// Set to false when the mouse leaves; the property binds two-way by default, so
+        /// the bound source receives this value.
         /// </summary>
         public static readonly DependencyProperty IsVisibleProperty = DependencyProperty.Register("IsVisible",
                                                                                                  typeof(bool),
                                                                                                  typeof(UIElementCloseBehavior),
-                                                                                                 new FrameworkPropertyMetadata(default(bool), OnisVisiblePropertyChanged));
+                                                                                                 new FrameworkPropertyMetadata(default(bool), FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnisVisiblePropertyChanged));
 
         private static void OnisVisiblePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
