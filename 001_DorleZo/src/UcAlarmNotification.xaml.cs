@@ -589,39 +589,40 @@ public partial class UcAlarmNotification : UserControl
 
         #region X_001 ~ Default Brush
         // These assignments replace the registered defaults with theme resources each time the
-        // template is applied. FindResource throws ResourceReferenceKeyNotFoundException when a
-        // key is missing, so every key named here must be reachable from this control's resource
-        // lookup path, or template application fails.
-        DefaultBackgroundBrush = (Brush)FindResource("AlarmNoticeBackgroundBrush");
-        DefaultBorderBrush = (Brush)FindResource("AlarmNoticeBorderBrush");
+        // template is applied, unless a local value or binding has been set on the property.
+        // FindResource throws ResourceReferenceKeyNotFoundException when a key is missing, so
+        // every key named here must be reachable from this control's resource lookup path, or
+        // template application fails.
+        if (ReadLocalValue(DefaultBackgroundBrushProperty) == DependencyProperty.UnsetValue) DefaultBackgroundBrush = (Brush)FindResource("AlarmNoticeBackgroundBrush");
+        if (ReadLocalValue(DefaultBorderBrushProperty) == DependencyProperty.UnsetValue) DefaultBorderBrush = (Brush)FindResource("AlarmNoticeBorderBrush");
 
-        DefaultTitleForegroundBrush = (Brush)FindResource("AlarmNoticeTitleForegroundBrush");
+        if (ReadLocalValue(DefaultTitleForegroundBrushProperty) == DependencyProperty.UnsetValue) DefaultTitleForegroundBrush = (Brush)FindResource("AlarmNoticeTitleForegroundBrush");
 
-        DefaultValueBackgroundBrush = (Brush)FindResource("AlarmNoticeValueBackgroundBrush");
-        DefaultValueBorderBrush = (Brush)FindResource("AlarmNoticeValueBorderBrush");
-        DefaultValueForegroundBrush = (Brush)FindResource("AlarmNoticeValueForegroundBrush");
+        if (ReadLocalValue(DefaultValueBackgroundBrushProperty) == DependencyProperty.UnsetValue) DefaultValueBackgroundBrush = (Brush)FindResource("AlarmNoticeValueBackgroundBrush");
+        if (ReadLocalValue(DefaultValueBorderBrushProperty) == DependencyProperty.UnsetValue) DefaultValueBorderBrush = (Brush)FindResource("AlarmNoticeValueBorderBrush");
+        if (ReadLocalValue(DefaultValueForegroundBrushProperty) == DependencyProperty.UnsetValue) DefaultValueForegroundBrush = (Brush)FindResource("AlarmNoticeValueForegroundBrush");
 
         // The four fluctuation brushes are loaded as separate resources. Up and down are kept
         // apart from the plain fluctuation foreground, so a theme can colour a rise and a fall
         // differently while a change of unknown direction uses the plain brush.
-        FluctuationValueBackgroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationBackgroundBrush");
-        FluctuationValueForegroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationForegroundBrush");
-        FluctuationValueUpForegroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationUpForegroundBrush");
-        FluctuationValueDownForegroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationDownForegroundBrush");
+        if (ReadLocalValue(FluctuationValueBackgroundBrushProperty) == DependencyProperty.UnsetValue) FluctuationValueBackgroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationBackgroundBrush");
+        if (ReadLocalValue(FluctuationValueForegroundBrushProperty) == DependencyProperty.UnsetValue) FluctuationValueForegroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationForegroundBrush");
+        if (ReadLocalValue(FluctuationValueUpForegroundBrushProperty) == DependencyProperty.UnsetValue) FluctuationValueUpForegroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationUpForegroundBrush");
+        if (ReadLocalValue(FluctuationValueDownForegroundBrushProperty) == DependencyProperty.UnsetValue) FluctuationValueDownForegroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationDownForegroundBrush");
 
         // The lamp has two brushes, one for the idle state and one for when HasNew is true. The
         // choice between them is made in the XAML bindings, not in this class.
-        DefaultLampBrush = (Brush)FindResource("AlarmNoticeLampBackgroundBrush");
-        DefaultLampHasNewBrush = (Brush)FindResource("AlarmNoticeLampHasNewBackgroundBrush");
+        if (ReadLocalValue(DefaultLampBrushProperty) == DependencyProperty.UnsetValue) DefaultLampBrush = (Brush)FindResource("AlarmNoticeLampBackgroundBrush");
+        if (ReadLocalValue(DefaultLampHasNewBrushProperty) == DependencyProperty.UnsetValue) DefaultLampHasNewBrush = (Brush)FindResource("AlarmNoticeLampHasNewBackgroundBrush");
         #endregion ~ Default Brush
 
         #region X_001 ~ Default 
         // The casts to CornerRadius and Thickness are unboxing conversions. A resource with the
         // right key but a different type, such as a double, throws InvalidCastException here
         // instead of being converted.
-        DefaultCornerRadius = (CornerRadius)FindResource("DefaultAlarmNotificationCornerRadius");
-        DefaultInnerCornerRadius = (CornerRadius)FindResource("DefaultAlarmNotificationInnerCornerRadius");
-        DefaultBorderThickness = (Thickness)FindResource("DefaultAlarmNotificationBorderThickness");
+        if (ReadLocalValue(DefaultCornerRadiusProperty) == DependencyProperty.UnsetValue) DefaultCornerRadius = (CornerRadius)FindResource("DefaultAlarmNotificationCornerRadius");
+        if (ReadLocalValue(DefaultInnerCornerRadiusProperty) == DependencyProperty.UnsetValue) DefaultInnerCornerRadius = (CornerRadius)FindResource("DefaultAlarmNotificationInnerCornerRadius");
+        if (ReadLocalValue(DefaultBorderThicknessProperty) == DependencyProperty.UnsetValue) DefaultBorderThickness = (Thickness)FindResource("DefaultAlarmNotificationBorderThickness");
         #endregion ~ Default 
     }
 }
