@@ -21,6 +21,8 @@ public class CommunicationClientManager
     private GrpcChannel? _MainServerChannel;
     
     private readonly object _channelLock = new object();
+
+    private readonly ConcurrentBag<GrpcChannel> _createdChannels = new ConcurrentBag<GrpcChannel>();
     
     public readonly ConcurrentDictionary<string, GrpcChannel> ChannelDic = new ConcurrentDictionary<string, GrpcChannel>();
 
@@ -172,6 +174,11 @@ public class CommunicationClientManager
             
             ChannelDic.Clear();
         }
+
+        while (_createdChannels.TryTake(out var created))
+        {
+            created.Dispose();
+        }
     }
 
     public MainServiceClient GetMainServerClient()
@@ -236,8 +243,8 @@ public class CommunicationClientManager
     }
 
     /// <summary>
-    /// Every call opens a new channel that is never cached. The caller owns it, and it is never
-    /// disposed here.
+    /// Every call opens a new channel that is never reused. It is tracked and disposed by
+    /// ResetMainServerClient.
     /// </summary>
     public MainServiceClient CreateMainServerClient()
     {
@@ -248,6 +255,8 @@ public class CommunicationClientManager
         {
             throw new Exception("서버 접속에 실패하였습니다.");
         }
+
+        _createdChannels.Add(channel);
 
         // Every client wraps its channel with the gzip request interceptor.
         return new MainServiceClient(channel.Intercept(GzipRequestInterceptor.Instance));
