@@ -116,7 +116,7 @@ namespace PellaRen
         {
             get
             {
-                if (DataCount <= 0)
+                if (DataCount <= 0 || OperationSuyonggaCount <= 0)
                     return 0;
 
                 return ((double)RcvSuccessCount / OperationSuyonggaCount) * 100;
@@ -130,7 +130,7 @@ namespace PellaRen
         {
             get
             {
-                if (DataCount <= 0)
+                if (DataCount <= 0 || OperationSuyonggaCount <= 0)
                     return 0;
 
                 return ((double)MeterSuccessCount / OperationSuyonggaCount) * 100;
@@ -300,7 +300,7 @@ namespace PellaRen
         {
             get
             {
-                if (DataCount <= 0)
+                if (DataCount <= 0 || OperationSuyonggaCount <= 0)
                     return 0;
 
                 return ((double)RcvSuccessCount / OperationSuyonggaCount) * 100;
@@ -314,7 +314,7 @@ namespace PellaRen
         {
             get
             {
-                if (DataCount <= 0)
+                if (DataCount <= 0 || OperationSuyonggaCount <= 0)
                     return 0;
 
                 return ((double)MeterSuccessCount / OperationSuyonggaCount) * 100;
