@@ -277,8 +277,7 @@ public class TaxSuyonggaInfoDorbelor : BaseDmlInsert
         try
         {
             // Ids and block id are left at 0 and contact fields at "" here; they are expected to
-            // be resolved or filled after conversion. BEmdCode takes LocGovCode, not the BEmdCode
-            // column.
+            // be resolved or filled after conversion. BEmdCode takes the BEmdCode column.
             var result = new SuyonggaInfo
             {
                 SuyPkMain = suyPkMain,
@@ -286,7 +285,7 @@ public class TaxSuyonggaInfoDorbelor : BaseDmlInsert
                 EmdLocGovId = 0,
                 BEmdLocGovId = 0,
                 EmdCode = this.EmdCode,
-                BEmdCode = this.LocGovCode,
+                BEmdCode = this.BEmdCode,
                 BlockId = 0,
                 Block1Code = this.BlockCode1 ?? "",
                 Block2Code = this.BlockCode2,
@@ -494,9 +493,9 @@ public class TaxSuyonggaInfoDorbelor : BaseDmlInsert
                     result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"행정동코드({suyonggaInfo.EmdCode} -> {this.EmdCode})"));
                     suyonggaInfo.EmdCode = this.EmdCode ?? "";
                 }
-                // This compares against BEmdCode, while ToSuyonggaInfo fills BEmdCode from
-                // LocGovCode. A record built by that method and checked right away can therefore
-                // report a change on this field.
+                // This compares against BEmdCode, which ToSuyonggaInfo also fills from the
+                // BEmdCode column. A record built by that method and checked right away reports
+                // no change on this field.
                 if (0 != StringUtil.Compare(suyonggaInfo.BEmdCode, this.BEmdCode))
                 {
                     result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"법정동코드({suyonggaInfo.BEmdCode} -> {this.BEmdCode})"));
