@@ -115,12 +115,11 @@ public class MarshalingUtil
 
     #region " JSON "
     /// <summary>
-    /// The bytes come back compressed by default, so this string is compressed data decoded as
-    /// UTF-8, not readable JSON.
+    /// The bytes are written without compression, so this string is readable JSON.
     /// </summary>
     public static string SerializeJson<T>(T obj)
     {
-        var jsonBytes = SerializeJsonBytes(obj);
+        var jsonBytes = SerializeJsonBytes(obj, false);
         if (jsonBytes is null){
             return null;
         }
@@ -146,8 +145,8 @@ public class MarshalingUtil
     }
 
     /// <summary>
-    /// Null, empty or whitespace input returns default; otherwise the text is decompressed before
-    /// parsing, so plain JSON text does not fit this path.
+    /// Null, empty or whitespace input returns default; otherwise the text is parsed as plain JSON
+    /// without decompression.
     /// </summary>
     public static T? DeserializeJson<T>(string json)
     {
@@ -156,7 +155,7 @@ public class MarshalingUtil
             return default;
         }
 
-        return DeserializeJsonBytes<T>(System.Text.Encoding.UTF8.GetBytes(json));
+        return DeserializeJsonBytes<T>(System.Text.Encoding.UTF8.GetBytes(json), false);
     }
 
     /// <summary>
