@@ -88,12 +88,11 @@ public class SerializeUtil<T>
 
     #region " JSON "
     /// <summary>
-    /// With the default compression this string is compressed data read as UTF-8, so it cannot be
-    /// passed back through DeserializeJson.
+    /// This string is uncompressed JSON text, so it can be passed back through DeserializeJson.
     /// </summary>
     public static string? SerializeJson(T obj)
     {
-        var jsonBytes = SerializeJsonBytes(obj);
+        var jsonBytes = SerializeJsonBytes(obj, false);
         if (jsonBytes is null)
         {
             return null;
@@ -135,8 +134,7 @@ public class SerializeUtil<T>
     #region " Deserialize "
 
     /// <summary>
-    /// Null, empty or whitespace returns default; other text is decompressed first, like the byte
-    /// overload.
+    /// Null, empty or whitespace returns default; other text is read as plain, uncompressed JSON.
     /// </summary>
     public static T? DeserializeJson(string json)
     {
@@ -145,7 +143,7 @@ public class SerializeUtil<T>
             return default;
         }
 
-        return DeserializeJsonBytes(System.Text.Encoding.UTF8.GetBytes(json));
+        return DeserializeJsonBytes(System.Text.Encoding.UTF8.GetBytes(json), false);
     }
 
     /// <summary>
