@@ -59,9 +59,9 @@ namespace EldaVio
             if (compareResultStr.Length > fixLength)
                 compareResultStr = compareResultStr.Substring(0, fixLength);
 
-            // A trimmed original shorter than fixLength always sorts first, whatever the other
-            // value is; two short equal strings still give -1.
-            if (oriResultStr.Length < fixLength)
+            // A trimmed original shorter than fixLength sorts first, whatever the other
+            // value is, unless both values are equal, which gives 0.
+            if (oriResultStr.Length < fixLength && oriResultStr != compareResultStr)
                 return -1;
 
             return String.Compare(oriResultStr, compareResultStr);
