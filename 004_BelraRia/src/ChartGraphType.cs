@@ -42,8 +42,7 @@ namespace BelraRia
     }
 
     /// <summary>
-    /// Flag values can be combined with bitwise OR. IntInt and IntDouble share 0x8 and cannot be
-    /// told apart.
+    /// Flag values can be combined with bitwise OR. IntInt and IntDouble use distinct bits.
     /// </summary>
     [Flags]
 	//
@@ -70,7 +69,7 @@ namespace BelraRia
 		//
 		// 요약:
 		//     Int X , Double Y>
-		IntDouble = 0x8,
+		IntDouble = 0x4000,
 		//
 		// 요약:
 		//     Int X , Double 비율 Y>
