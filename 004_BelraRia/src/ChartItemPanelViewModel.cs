@@ -117,6 +117,7 @@ namespace BelraRia
                             _seriesChartVM.ClearAxesY();
                             _seriesChartVM.AddXAxis(ChartAxisDataType.NumbericCustom_OldNew, ChartAxisType.X, ChartAxisAlignment.Bottom, axisVisible: Visibility.Visible, axisTitle: "", textFormatting: "", subTextFormatting: "HH시mm분");
                             _seriesChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "", "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0d);
+                            if (_commChartItems == null) { return; }
                             // Items are expected as three current-day values followed by the
                             // previous-day values; X runs 1 to 3. IndexOf finds the first equal
                             // item, so duplicate items repeat an X value.
