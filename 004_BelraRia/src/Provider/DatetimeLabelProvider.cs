@@ -68,10 +68,18 @@ namespace BelraRia.Provider
                 case double:
                 case long:
                 case int:
-                    // Negative or too-large tick counts make the DateTime constructor throw
-                    // ArgumentOutOfRangeException.
-                    dt = new DateTime(Convert.ToInt64(value));
-                    return true;
+                    // Negative, too-large or NaN values are no valid tick count; they fall back
+                    // to the base formatting.
+                    try
+                    {
+                        dt = new DateTime(Convert.ToInt64(value));
+                        return true;
+                    }
+                    catch (Exception e) when (e is OverflowException || e is ArgumentOutOfRangeException)
+                    {
+                        dt = default;
+                        return false;
+                    }
                 default:
                     dt = default;
                     return false;
