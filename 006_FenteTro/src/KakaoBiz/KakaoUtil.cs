@@ -36,6 +36,7 @@ namespace FenteTro.KakaoBiz
             try
             {
                 string JsonString = "";
+                string Messages = "";
 
                 // Each user's phone number is rewritten in place, so the caller's list holds the
                 // reformatted numbers after this call.
@@ -43,10 +44,11 @@ namespace FenteTro.KakaoBiz
                 {
                     usr.PhoneNo = usr.PhoneNo.ExtractDigitsOnly();
                     // Placeholders are swapped by plain string replacement rather than
-                    // string.Format, so braces in the template stay literal. Bodies for several
-                    // users are joined end to end with no separator or enclosing array.
-                    JsonString += BizTalkReqJSON.Replace("{0}", usr.PhoneNo).Replace("{1}", usr.UserName);
+                    // string.Format, so braces in the template stay literal. Messages for several
+                    // users are joined with commas inside the one request's messages array.
+                    Messages += (Messages.Length > 0 ? ", " : "") + Talk_Message.Replace("{0}", usr.PhoneNo).Replace("{1}", usr.UserName);
                 }
+                JsonString = BizTalkReqJSON.Replace(Talk_Message, Messages);
 
                 // A new HttpClient is created and disposed on every call.
                 using (HttpClient client = new HttpClient())
