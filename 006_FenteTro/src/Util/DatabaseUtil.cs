@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Text;
 using LanvoRix;
 using FenteTro.Common.Const;
@@ -64,7 +65,7 @@ namespace FenteTro.Util
                 else
                     return value;
             }
-            else if (conversionType == typeof(byte)) {
+            else if (conversionType == typeof(byte[])) {
                 byte[] v = (byte[])value;
                 if (v.Length <= 1) return null;
                 return value;
@@ -983,10 +984,11 @@ namespace FenteTro.Util
                             lStr.Add($"'{ToSqlLiteral(value)}'");
                         } else if(descriptor.PropertyType.IsEnum || descriptor.PropertyType.IsValueType || descriptor.PropertyType.IsPrimitive)
                         {
-                            // Value-type and enum properties are written unquoted. A missing value
-                            // or DBNull is written as 0.
-                            int intValue = (value == null || value is DBNull) ? 0 : (int)value; 
-                            lStr.Add($"{intValue}");
+                            // Numbers and enums are written unquoted in invariant form. Text (a bool
+                            // on a YN column arrives as "Y"/"N"), other bools and dates are quoted, a
+                            // date as yyyy-MM-dd HH:mm:ss. A missing value or DBNull is written as 0.
+                            string numValue = (value == null || value is DBNull) ? "0" : Convert.ToString(value is Enum ? Convert.ToInt32(value) : value is DateTime d ? d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : value, CultureInfo.InvariantCulture);
+                            lStr.Add(value is string || value is bool || value is DateTime ? $"'{ToSqlLiteral(numValue)}'" : $"{numValue}");
                         }
                         else
                         {
