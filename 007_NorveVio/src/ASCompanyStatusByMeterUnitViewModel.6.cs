@@ -318,9 +318,9 @@ namespace NorveVio
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
             // The selected item is read only for the log line below.
-            var dataItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var dataItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var dataItem2 = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={dataItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={dataItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={dataItem2} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={dataItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={dataItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={dataItem2} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // The screen counts as dirty while any row has a pending bookmark add or remove.
             IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
