@@ -332,6 +332,7 @@ namespace NorveVio
                     SelectedTargetProject = TargetProjectList.FirstOrDefault();
                     QueryParameterVM.SelectedProjectId = SelectedTargetProject?.Payload?.ProjectId ?? 0;
                 }
+                QueryParameterVM.IsProjectAllSelected = SelectedTargetProject == null || SelectedTargetProject.IsDummy || SelectedTargetProject.IsSelectAllDummy;
                 LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
             }
             else
@@ -342,12 +343,14 @@ namespace NorveVio
 
                 var project = TargetProjectList.FirstOrDefault();
                 int name = project?.Payload?.ProjectId ?? 0;
-                // IsProjectAllSelected is set here but never reset to false in this branch, so a
-                // value left from an earlier load stays in place.
                 if (project == null || project.IsDummy || project.IsSelectAllDummy)
                 {
                     name = 0;
                     QueryParameterVM.IsProjectAllSelected = true;
+                }
+                else
+                {
+                    QueryParameterVM.IsProjectAllSelected = false;
                 }
 
                 SelectedTargetProject = project;
