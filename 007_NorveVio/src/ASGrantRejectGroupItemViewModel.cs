@@ -319,7 +319,7 @@ namespace NorveVio
                             }
                         }
 
-                        if (ASGrantRejectItemList is IList<AfterServiceItemDtoViewModel> listVM)
+                        if (ASGrantRejectItemList is IList<AfterServiceItemDtoViewModel> listVM && listVM.IsReadOnly == false)
                         {
                             listVM.Clear();
                         }
