@@ -414,11 +414,25 @@ namespace NorveVio
                     {
                         double? item2 = item.ItemVlu2;
                         if (string.IsNullOrWhiteSpace(item.Item2) == false)
-                            item2 = Convert.ToDouble(item.Item2);
+                        {
+                            if (double.TryParse(item.Item2, out var parsed2) == false)
+                            {
+                                DialogManager.Alert(Overlay, $"입력값이 숫자가 아닙니다: {item.Item2}");
+                                return;
+                            }
+                            item2 = parsed2;
+                        }
 
                         double? item4 = item.ItemVlu4;
                         if (string.IsNullOrWhiteSpace(item.Item4) == false)
-                            item4 = Convert.ToDouble(item.Item4);
+                        {
+                            if (double.TryParse(item.Item4, out var parsed4) == false)
+                            {
+                                DialogManager.Alert(Overlay, $"입력값이 숫자가 아닙니다: {item.Item4}");
+                                return;
+                            }
+                            item4 = parsed4;
+                        }
                         // Each type stores its thresholds in different value fields. For example,
                         // the HighUsedState types move Item1 into ItemVlu3, while the daily-check
                         // types put Item1 into ItemVlu3 and Item2 into ItemVlu2. Types not listed
