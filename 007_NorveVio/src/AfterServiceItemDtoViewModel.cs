@@ -576,9 +576,8 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
                 // v0.9.9.1 이미지 누수 (CHN-30009) 이슈 수정반영
                 if (!AttatchedPhotoFileInfoByRequestList.IsNullOrEmpty())
                 {
-                    // Count and ElementAtOrDefault re-enumerate the source. For a lazy Select
-                    // produced by From, each pass can create new DeepCopy items, so the items
-                    // disposed here are not necessarily the ones that were bound.
+                    // Count and ElementAtOrDefault re-enumerate the source. From materializes its
+                    // copies, so the items disposed here are the ones that were bound.
                     int count = AttatchedPhotoFileInfoByRequestList.Count();
                     for (int i = 0; i < count; i++)
                     {
@@ -742,28 +741,27 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
         IEnumerable<FileInfoViewModel> list = null;
         if (self.AttatchedPhotoFileInfoByRequestList != null)
         {
-            // Select is lazy: the copy holds a query, not a materialized list. Each enumeration
-            // calls DeepCopy again and yields new instances. A null source list leaves the
-            // constructor's empty collection in place.
-            list = self.AttatchedPhotoFileInfoByRequestList.Select(i => i.DeepCopy());
+            // The copies are materialized once, so every enumeration yields the same instances.
+            // A null source list leaves the constructor's empty collection in place.
+            list = self.AttatchedPhotoFileInfoByRequestList.Select(i => i.DeepCopy()).ToList();
             vm.AttatchedPhotoFileInfoByRequestList = list;
         }
         // AS 요청에 첨부된 사진 미리보기 파일 복사
         if (self.AttatchedPhotoFileInfoPreviewByRequestList != null)
         {
-            list = self.AttatchedPhotoFileInfoPreviewByRequestList.Select(i => i.DeepCopy());
+            list = self.AttatchedPhotoFileInfoPreviewByRequestList.Select(i => i.DeepCopy()).ToList();
             vm.AttatchedPhotoFileInfoPreviewByRequestList = list;
         }
         // AS 회신에 첨부된 사진 파일 복사
         if (self.AttatchedPhotoFileInfoByReplyList != null)
         {
-            list = self.AttatchedPhotoFileInfoByReplyList.Select(i => i.DeepCopy());
+            list = self.AttatchedPhotoFileInfoByReplyList.Select(i => i.DeepCopy()).ToList();
             vm.AttatchedPhotoFileInfoByReplyList = list;
         }
         // AS 회신에 첨부된 사진 미리보기 파일 복사
         if (self.AttatchedPhotoFileInfoPreviewByReplyList != null)
         {
-            list = self.AttatchedPhotoFileInfoPreviewByReplyList.Select(i => i.DeepCopy());
+            list = self.AttatchedPhotoFileInfoPreviewByReplyList.Select(i => i.DeepCopy()).ToList();
             vm.AttatchedPhotoFileInfoPreviewByReplyList = list;
         }
 
