@@ -593,8 +593,8 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 
                         var queryResult = await MainVM.DataQueryMaintenanceManagementAlarmDetectionTargetManagement(pageParam);
 
-                        // A failed page is skipped without notice, so the file can be missing
-                        // rows; only successful pages add to dics.
+                        // A failed page stops the export with an alert; only successful pages
+                        // add to dics.
                         if (queryResult.QueryResult.IsSuccess)
                         {
                             IEnumerable<SuyonggaTotalInfoDtoViewModel> result = queryResult.ResultData.Items;
@@ -620,6 +620,13 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 
                                 });
                             }
+                        }
+                        else
+                        {
+                            var pageErrorLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                            LogUtil.AddLog(pageErrorLog);
+                            BeginInvoke(() => DialogManager.Alert(Overlay, pageErrorLog));
+                            return;
                         }
                         // A short pause between page requests, so consecutive server queries are
                         // spaced apart.
@@ -1162,11 +1169,11 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 
     private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
     {
-        // The edited row is taken from the list's selected item, so a bookmark toggle is expected
-        // to select its row first.
-        var editedItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        // The edited row is taken from the list's selected item, which may be null when the
+        // toggled row was not selected first.
+        var editedItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
         var isBookmarkGrouping = e.AssignBookmarkGroup;
-        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={editedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={editedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={isBookmarkGrouping} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={editedItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={editedItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={isBookmarkGrouping} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
         this.IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
