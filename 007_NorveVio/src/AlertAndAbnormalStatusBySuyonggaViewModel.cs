@@ -2596,12 +2596,12 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
 
     private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
     {
-        // Reads the current selection, so it assumes the bookmark toggle happened on a selected
-        // row. With no selection this throws before the dirty state is updated.
-        var item = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        // Reads the current selection for logging only. With no selection the logged item
+        // details are empty and the dirty state is still updated.
+        var item = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
         var bookMarkGroup = e.AssignBookmarkGroup;
 
-        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={bookMarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item?.SuyonggaInfo.IsBookmarked} / BookMarkStat={item?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={bookMarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
         // Dirty state is recomputed over every raw item, not just the changed one. An item toggled
         // back to no pending change can therefore clear the flag.
