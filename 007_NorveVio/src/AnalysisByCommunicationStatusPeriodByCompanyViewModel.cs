@@ -275,9 +275,6 @@ public class AnalysisByCommunicationStatusPeriodByCompanyViewModel : DialogViewM
                     if (!string.IsNullOrWhiteSpace(LogStr)) LogStr += $"\r\n" + errorLog2;
                     else LogStr = errorLog2 ?? "";
 
-                    // 복수 조회로 인해 조회 오류 발생시 Alert 처리
-                    if (!string.IsNullOrWhiteSpace(LogStr)) DialogManager.Alert(Overlay, LogStr);
-
                     progress?.Report(Res.common_End ?? "");
                 }, Res.common_OnQuery);
             }
