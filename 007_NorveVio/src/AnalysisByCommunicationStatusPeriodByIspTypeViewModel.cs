@@ -257,7 +257,7 @@ namespace NorveVio
         // ReLoadAsync 를 통해서 조회
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(loadParam ?? LoadParam, caller);
         }
 
         // 화면 메시지 사용시 
@@ -355,7 +355,9 @@ namespace NorveVio
                         // gathered. A successful query with no error shows nothing.
                         if (!string.IsNullOrWhiteSpace(LogStr))
                         {
+                            LogUtil.AddLog(LogStr, LogType.ERROR);
                             DialogManager.Alert(Overlay, LogStr);
+                            LogStr = "";
                         }
 
                         // The text goes to the parent's loading overlay. The null fallback keeps
