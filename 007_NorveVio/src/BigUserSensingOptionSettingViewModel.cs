@@ -155,15 +155,15 @@ namespace NorveVio;
 
         public override async Task LoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            // The base task is not awaited, so LoadAsync can finish before the base load does.
-            base.LoadAsync(loadParam, caller);
+            // The base task is awaited, so LoadAsync finishes only after the base load does.
+            await base.LoadAsync(loadParam, caller);
         }
 
         public override async Task ReLoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
             // The LoadParam property is passed on rather than the loadParam argument, so a value
             // given to this call does not reach the base reload.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
