@@ -1556,10 +1556,10 @@ namespace NorveVio
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
             // The selected item is used only for logging.
-            var recipientViewModel = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var recipientViewModel = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={recipientViewModel.SuyonggaInfo.IsBookmarked} / BookMarkStat={recipientViewModel.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={recipientViewModel?.SuyonggaInfo.IsBookmarked} / BookMarkStat={recipientViewModel?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // Both All and IsDirty count Add and ShouldBeRemove rows. For example, 3 to add and 2
             // to remove give All 5, logged as "All: 5 / Add: 3 / Delete: 2". A part is left out
