@@ -27,6 +27,8 @@ namespace NorveVio
         public async Task UnRegisterAsync(object loadParam = null)
         {
             string errorLog = null;
+            bool rejectedAsBusy = false;
+            string priorLogStr = null;
             try
             {
                 // != required Null and Empty List
@@ -34,6 +36,8 @@ namespace NorveVio
                 {
                     // A second call while a run is in progress only reports busy; it does not
                     // queue.
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = Res.common_IsBusy ?? "";
                 }
                 else if (TargetDataVM == null)
@@ -134,7 +138,7 @@ namespace NorveVio
                 // above and a failure text set inside the action.
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -147,9 +151,10 @@ namespace NorveVio
             }
             finally
             {
-                // LogStr is cleared so the next call starts without a stale message.
-                LogStr = "";
-                IsBusy = false;
+                // LogStr is cleared so the next call starts without a stale message. A call
+                // rejected as busy restores the running operation's state instead.
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
         }
 
@@ -450,11 +455,11 @@ namespace NorveVio
 
         void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            // Assumes a selected item exists. A null SelectedItem throws here.
-            SuyonggaTotalInfoDtoViewModel targetItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // The selected item is read only for the log line below; it may be null.
+            SuyonggaTotalInfoDtoViewModel targetItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             bool assignBookmarkGroup = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={targetItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={targetItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={targetItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={targetItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // 변경분 추출
             IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)) || (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)));
