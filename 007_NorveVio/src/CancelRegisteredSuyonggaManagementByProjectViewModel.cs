@@ -356,12 +356,15 @@ namespace NorveVio
                 {
                     if (_selectedCompany != null && _selectedCompany.Payload != null)
                     {
-                        // Only a 완료 status sets the flag to true, and a company with a payload in
-                        // any other status leaves the flag as it was; it is cleared only when the
-                        // company or its payload is null.
+                        // Only a 완료 status sets the flag to true; any other status, or a null
+                        // company or payload, clears it.
                         if (_selectedCompany.Payload.ProgressStatus is ProgressStatus.완료)
                         {
                             IsSelectedCompanyCompleted = true;
+                        }
+                        else
+                        {
+                            IsSelectedCompanyCompleted = false;
                         }
                     }
                     else
