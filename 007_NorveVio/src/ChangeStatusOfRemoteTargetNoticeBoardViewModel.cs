@@ -725,8 +725,8 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                         progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                         DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> queryResult = await MainVM.DataQueryMaintenanceManagementNoticeBoardByChangeStatusOfRemoteTarget(queryparam);
-                        // A failed page is skipped silently, so the file can be missing rows
-                        // without any alert.
+                        // A failed page stops the export and is reported in an alert, so no
+                        // incomplete file is written.
                         if (queryResult.QueryResult.IsSuccess)
                         {
                             IEnumerable<SuyonggaTotalInfoDtoViewModel> result = queryResult.ResultData.Items;
@@ -754,6 +754,14 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                                     }
                                 });
                             }
+                        }
+                        else
+                        {
+                            RunResult runResult = queryResult.QueryResult;
+                            string errorLog = $"{queryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
+                            BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
+                            return;
                         }
                         // A short pause is made between page requests.
                         await Task.Delay(100);
@@ -1378,12 +1386,12 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
     private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
     {
-        // This reads SelectedItem only for the log line below. It assumes a row is selected when
-        // the bookmark toggles; a null SelectedItem throws here before the dirty state is updated.
-        SuyonggaTotalInfoDtoViewModel item = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        // This reads SelectedItem only for the log line below; it may be null when the toggled row
+        // was not selected first.
+        SuyonggaTotalInfoDtoViewModel item = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
         bool assignBookmarkGroup = e.AssignBookmarkGroup;
 
-        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item?.SuyonggaInfo.IsBookmarked} / BookMarkStat={item?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
         // The dirty flag is recomputed from every raw row, not from the changed item alone.
         // Reverting the last pending change therefore clears it again.
