@@ -103,7 +103,11 @@ namespace NorveVio
         public string? SearchKeyword
         {
             get => _searchKeyword;
-            set { SetProperty(ref _searchKeyword, value); }
+            set
+            {
+                SetProperty(ref _searchKeyword, value);
+                ItemCollectionView?.Refresh();
+            }
         }
         public bool IsAllItemsChecked
         {
@@ -190,14 +194,13 @@ namespace NorveVio
             if (!CanAllCheckToggle(obj))
                 return;
 
-            // Runs off the UI thread and is not awaited, so the command returns before the items
-            // change.
-            Task.Run(() =>
+            // Runs on the UI thread, so the items change before the command returns.
+            this.UiDispatcher.Invoke(() =>
             {
                 LogUtil.AddLog($"ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
                 var value = obj;
                 // Goes through the filtered view, so only rows that match the current keyword get
-                // the new value; hidden rows keep theirs. The view is read from a worker thread.
+                // the new value; hidden rows keep theirs. The view is read on the UI thread.
                 foreach (DataColumnItem? item in this.ItemCollectionView)
                     item!.IsSelected = value;
             });
@@ -255,8 +258,8 @@ namespace NorveVio
         #region ■ LoadAsync(override)
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string? caller = "")
         {
-            // Not awaited, so this method can return before the base load has finished.
-            base.LoadAsync(loadParam, caller);
+            // Awaited, so this method returns after the base load has finished.
+            await base.LoadAsync(loadParam, caller);
         }
         #endregion
 
