@@ -426,9 +426,10 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                 return;
             }
 
-            // The history view opens for SelectedHistory, and only if that record has a remote
-            // unit with a non-blank RemoteUnitKey.
-            if (SelectedHistory.RemoteUnitInfo == null || string.IsNullOrWhiteSpace(SelectedHistory.RemoteUnitInfo.RemoteUnitKey))
+            // The history view opens for the single checked detail row, and only if that record
+            // has a remote unit with a non-blank RemoteUnitKey.
+            var checkedHistory = DetailHistoryVM.CheckedRawItems.First();
+            if (checkedHistory.RemoteUnitInfo == null || string.IsNullOrWhiteSpace(checkedHistory.RemoteUnitInfo.RemoteUnitKey))
             {
                 DialogManager.Alert(this.Overlay, "설치된 단말기 정보가 없습니다");
                 return;
@@ -436,7 +437,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
 
             var parameter = new MaintenanceManagementChangeHistoryQueryParameterDtoViewModel(null)
             {
-                SuyonggaTotalInfo = SelectedHistory,
+                SuyonggaTotalInfo = checkedHistory,
             };
 
             await Overlay.RequestMenu(MenuType.원격단말기_변동이력, null, false, null, MenuType.NONE, parameter);
@@ -911,8 +912,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
 
         if (firstItem != null)
         {
-            // The detail selection is kept in SelectedHistory, and the change-history command then
-            // reads it.
+            // The detail selection is kept in SelectedHistory.
             SelectedHistory = firstItem.Payload;
         }
     }
