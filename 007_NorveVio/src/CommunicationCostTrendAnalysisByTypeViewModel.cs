@@ -389,6 +389,10 @@ namespace NorveVio
 							}
 						}
 					}, FensaTia.Localization.Res.common_OnQuery);
+					if (!string.IsNullOrWhiteSpace(errorLog))
+					{
+						LogStr = errorLog;
+					}
 				}
 				else
 				{
@@ -463,6 +467,13 @@ namespace NorveVio
 							}
 						}
 					}, FensaTia.Localization.Res.common_OnQuery);
+					if (!string.IsNullOrWhiteSpace(errorLog))
+					{
+						IsBusy = false;
+
+						LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.CLIENT);
+						DialogManager.Alert(Overlay, errorLog);
+					}
 				}
 				else
 				{
