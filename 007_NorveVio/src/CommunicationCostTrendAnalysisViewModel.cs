@@ -58,10 +58,10 @@ namespace NorveVio
             get { return _selectedMenuType; }
             set
             {
-                // This runs before SetProperty, so MenuID receives the selection being replaced,
-                // not the new one. It is written on every set, even when the value does not
+                // This runs before SetProperty and writes the new selection into MenuID.
+                // It is written on every set, even when the value does not
                 // change.
-                CurrentTotalMenuItem.MenuID = _selectedMenuType;
+                CurrentTotalMenuItem.MenuID = value;
                 // A view loads only when the selection changes, so picking the view that is
                 // already selected does not reload it.
                 if (SetProperty(ref _selectedMenuType, value))
@@ -136,7 +136,7 @@ namespace NorveVio
         }
         public override async Task ReLoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(loadParam ?? LoadParam, caller);
         }
 
         public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
