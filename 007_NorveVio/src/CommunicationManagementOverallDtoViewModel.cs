@@ -262,7 +262,7 @@ namespace NorveVio
             get => _communicationStatisticsSummary;
             set
             {
-                if (SetProperty(ref _communicationStatisticsSummary, value))
+                if (SetProperty(ref _communicationStatisticsSummary, value) && _communicationStatisticsSummary is not null)
                 {
                     // Each status takes the first matching entry. When a status is absent from the
                     // new sequence, its summary property keeps the value from the previous
@@ -306,7 +306,7 @@ namespace NorveVio
             get => _communicationTrendDaily;
             set
             {
-                if (SetProperty(ref _communicationTrendDaily, value))
+                if (SetProperty(ref _communicationTrendDaily, value) && _communicationTrendDaily is not null)
                 {
                     CommStatusByRcvDayLabel
                         = new LabelValueRatioItemViewModel(Res.common_ReceiveRate
@@ -441,6 +441,11 @@ namespace NorveVio
             {
                 if (SetProperty(ref _communicationTrendHourly, value))
                 {
+                    if (_communicationTrendHourly is null)
+                    {
+                        OnPropertyChanged(nameof(BaseHourTitle));
+                        return;
+                    }
                     CommStatusByRcvHourLabel
                         = new LabelValueRatioItemViewModel(Res.common_ReceiveRate
                             , $"{_communicationTrendHourly.ReceiveRateDiff.ToString("n1")}"
@@ -467,6 +472,7 @@ namespace NorveVio
                     // of 11:00, 13:20 − 11:00 = 2h20m gives 2. TimeSpan.Hours drops whole days, so
                     // a 25-hour gap yields 1. A base later than now-1h gives a negative value.
                     BaseHourValue = (DateTime.Now.AddHours(-1) - _communicationTrendHourly.BaseDateTime).Hours;
+                    OnPropertyChanged(nameof(BaseHourTitle));
                 }
             }
         }
