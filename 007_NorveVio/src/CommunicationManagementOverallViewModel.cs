@@ -78,6 +78,7 @@ namespace NorveVio
                 }
 
                 TargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
+                TargetIdList = [];
 
                 // [성공 : 검증완료] 고객/사업소별 필터
                 if (TargetFilter == TargetFilterType.사업_단말기업체)
@@ -90,11 +91,10 @@ namespace NorveVio
                         dict = new Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> { { SidePanelVM.TargetFilterVM.SelectedTargetFilterType, targetItems.ToList() } };
                         MainVM.SideFilterSelectionStateDict[SelectedMenuType] = dict;
 
-                        // targetItems is a deferred OfType over CheckedItems, so this ID list is
-                        // re-read from CheckedItems each time it is enumerated, not fixed at this
-                        // moment. When no checked item matches the selected filter type,
-                        // TargetIdList keeps its previous value.
-                        TargetIdList = targetItems.Select(i => i.Payload.ProjectCompanyMapId);
+                        // ToList fixes this ID list at this moment, so later changes to
+                        // CheckedItems do not alter it. When no checked item matches the selected
+                        // filter type, TargetIdList stays empty.
+                        TargetIdList = targetItems.Select(i => i.Payload.ProjectCompanyMapId).ToList();
                     }
                 }
                 // [성공 : 검증완료] 검침원별 필터
@@ -106,7 +106,7 @@ namespace NorveVio
                         dict = new Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> { { SidePanelVM.TargetFilterVM.SelectedTargetFilterType, targetItems.ToList() } };
                         MainVM.SideFilterSelectionStateDict[SelectedMenuType] = dict;
 
-                        TargetIdList = targetItems.Select(i => i.Payload.MeterManId);
+                        TargetIdList = targetItems.Select(i => i.Payload.MeterManId).ToList();
                     }
                 }
                 // [성공 : 검증완료] 블록별 필터
@@ -118,7 +118,7 @@ namespace NorveVio
                         dict = new Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> { { SidePanelVM.TargetFilterVM.SelectedTargetFilterType, targetItems.ToList() } };
                         MainVM.SideFilterSelectionStateDict[SelectedMenuType] = dict;
 
-                        TargetIdList = targetItems.Select(i => i.Payload.BlockId);
+                        TargetIdList = targetItems.Select(i => i.Payload.BlockId).ToList();
                     }
                 }
                 // [성공 : 검증완료] 통신망별 필터
@@ -130,7 +130,7 @@ namespace NorveVio
                         dict = new Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> { { SidePanelVM.TargetFilterVM.SelectedTargetFilterType, targetItems.ToList() } };
                         MainVM.SideFilterSelectionStateDict[SelectedMenuType] = dict;
 
-                        TargetIdList = targetItems.Select(i => i.Payload.CompanyTypeId);
+                        TargetIdList = targetItems.Select(i => i.Payload.CompanyTypeId).ToList();
                     }
                 }
 
@@ -1284,6 +1284,7 @@ namespace NorveVio
                 }
 
                 TargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
+                TargetIdList = [];
 
                 // [성공 : 검증완료] 고객/사업소별 필터
                 if (TargetFilter == TargetFilterType.사업_단말기업체)
