@@ -176,10 +176,9 @@ namespace NorveVio
                         brush = (SolidColorBrush)App.Current.TryFindResource("DefaultFallbackBrush");
                     }
 
-                    // The counts for an item are matched to dates by position, so an item missing
-                    // on some date shifts its later counts onto earlier dates and the series ends
-                    // up shorter than the x values.
-                    var yDataCount = CommChargeChangeStatusSeries.SelectMany(i=>i.IspCommTypeRmCountList).Where(c=> c.ItemId == type.Key.ItemId).Select(i => (int)(i.Cnt1));
+                    // The counts for an item are looked up per date, so an item missing on some
+                    // date shows 0 there and the series matches the x values in length.
+                    var yDataCount = CommChargeChangeStatusSeries.Select(i => (int)(i.IspCommTypeRmCountList.FirstOrDefault(c => c.ItemId == type.Key.ItemId)?.Cnt1 ?? 0));
                     _commChargeChangeStatusChartVM.InsertXyDataSeries<DateTime, int>
                         ( SeriesChartDataType.DateTimeInt, xDatetems, yDataCount, toolTipProviderCountUnit
                         , ChartGraphType.Bar, brush, brush.Color, type.Key.ItemName, "YDataCount", "YDataCount");
