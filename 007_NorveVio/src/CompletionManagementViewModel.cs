@@ -194,11 +194,10 @@ namespace NorveVio
 			{
 				if (SetProperty(ref _defectExpirationYear, value))
 				{
-					// The year is added to the current DefectExpirationDate, not to a fixed base,
-					// so each change of the year shifts the date again. With a starting date of
-					// today and a year of 2, the date becomes two years from today; setting the
-					// same value again does nothing because SetProperty returns false.
-					DefectExpirationDate = DefectExpirationDate.AddYears(_defectExpirationYear);
+					// The year is added to today's date, so each change of the year gives a date
+					// that many years from today. With a year of 2, the date becomes two years from
+					// today; setting the same value again does nothing because SetProperty returns false.
+					DefectExpirationDate = DateTime.Now.AddYears(_defectExpirationYear);
 				}
 			}
 		}
@@ -843,8 +842,8 @@ namespace NorveVio
 			LogUtil.AddLog("Init Called: caller=" + caller);
 
 			#region 하자만료일 기본값 설정 
-			// The date must be set before DefectExpirationYear below, because the year setter adds
-			// years onto whatever date is already held.
+			// The date is set to today first; DefectExpirationYear below then replaces it with a
+			// date counted from today.
 			DefectExpirationDate = DateTime.Now;
 			if (MainVM.CommonCodeByGlobalSettingList.IsNullOrEmpty() == false)
 			{
