@@ -640,7 +640,7 @@ namespace NorveVio
                         }
                         // The selection is matched again by FileKey, because the server list holds
                         // new instances. If nothing matches, the selection becomes null.
-                        selectedItem = attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                        selectedItem = selectedItem == null ? null : attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
                     }
                     else
                     {
@@ -1009,7 +1009,7 @@ namespace NorveVio
                         {
                             attatchedFilesVM.FileRawDataList.AddRange(dataList);
                         }
-                        selectedItem = attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                        selectedItem = selectedItem == null ? null : attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
                     }
                     else
                     {
@@ -1662,7 +1662,7 @@ namespace NorveVio
                                 RequestTitleSectionVM.ContentsSectionAttatchedList = reqAttatchedList;
 
                                 // 처리
-                                RequestTitleSectionByReplyVM.Contents = AfterServiceItem.ReqContentAsAggregated;
+                                RequestTitleSectionByReplyVM.Contents = AfterServiceItem.ReplyContentAsAggregated;
                                 var replyAttatchedList = new List<FensaTia.FileInfoViewModel>();
                                 if (!AfterServiceItem.AttatchedPhotoFileInfoByReplyList.IsNullOrEmpty())
                                 {
