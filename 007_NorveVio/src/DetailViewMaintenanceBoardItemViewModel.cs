@@ -1050,6 +1050,10 @@ namespace NorveVio
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 base.IsBusy = false;
             }
+            finally
+            {
+                base.IsBusy = false;
+            }
         }
         #endregion
 
