@@ -1295,7 +1295,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                      }
 
                      var imgList = DetailViewReRegistSiteInfo.ImgList;
-                     var fileCount = imgList.Count();
+                     var fileCount = imgList?.Count() ?? 0;
                      LogUtil.AddLog($"fileCount={fileCount}");
                      if (imgList.IsNullOrEmpty())
                      {
@@ -1317,10 +1317,10 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                            AttatchedFileSectionVM.ReplaceFileItem(currentItem, item);
                         }
                      }
-                     // Reads the first slot unconditionally, so this needs AttatchedFileSectionVM
-                     // to have been built by the DetailViewReRegistSiteInfo setter, which only
-                     // happens when ImgList is non-empty; with no images the section may be null
-                     // and this line throws, ending the query in the catch below.
+                     // Reads the first slot unconditionally, so this needs AttatchedFileSectionVM.
+                     // The DetailViewReRegistSiteInfo setter only builds it when ImgList is
+                     // non-empty, so an empty section is built here when none exists yet.
+                     AttatchedFileSectionVM ??= InitAttatchedFileSectionVM();
                      FileGroupKey = AttatchedFileSectionVM.FileRawDataList.First().CustomKey;
 
                      AttatchedFileSectionVM.IsReadOnly = true;
