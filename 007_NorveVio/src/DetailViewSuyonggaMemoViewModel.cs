@@ -1039,6 +1039,11 @@ namespace NorveVio
 				}
 
 
+				if (!string.IsNullOrWhiteSpace(errorLog))
+				{
+					this.LogStr = errorLog;
+				}
+
 				//초기화면에서 에러로그 존재시 보여줌
 				if (!string.IsNullOrWhiteSpace(this.LogStr))
 				{
