@@ -120,6 +120,7 @@ namespace NorveVio
                     }
                     else
                     {
+                        _departmentSelected = null;
                         DepartmentSelected = _departmentList.FirstOrDefault();
                     }
                 }
@@ -166,6 +167,7 @@ namespace NorveVio
                     {
                         // The first sub-department is picked automatically, so choosing a
                         // department always fills the user list without a second click.
+                        _departmentSubSelected = null;
                         DepartmentSubSelected = _departmentSubList.FirstOrDefault();
                     }
                 }
