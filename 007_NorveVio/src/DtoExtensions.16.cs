@@ -43,7 +43,7 @@ namespace NorveVio
                 ContractDate              = self.HisProject != null ? self.HisProject.StartDt.TryParseExtractWithFormat("yyyyMMdd")!.Value : DateTime.UnixEpoch,
                 DueDate                   = self.HisProject != null ? self.HisProject.CompleteDueDt.TryParseExtractWithFormat("yyyyMMdd")!.Value  : DateTime.UnixEpoch,
                 CompanyName               = self.ConsCompanyInfo == null ? "" : self.ConsCompanyInfo?.CompanyName,
-                CommunicationPlan         = self.HisProjectCompanyMap.JurisdictionArea,
+                CommunicationPlan         = self.HisProjectCompanyMap?.JurisdictionArea,
                 SalesManager              = new PersonInChargeViewModel()
                 {
                     Name                  = self.HisProjectCompanyMap?.SalesMngName,
