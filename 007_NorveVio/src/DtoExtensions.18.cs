@@ -55,12 +55,12 @@ namespace NorveVio
             var customerFilterItem = self.QueryFilterVM.QueryFilterItems.Where((i) => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
             // Each First() call throws if no filter item carried the matching prompt text, so the
-            // requestor-type, meter and customer groups must all be present in QueryFilterItems.
+            // meter and customer groups must both be present in QueryFilterItems.
             return new MeterJobFreezingHisListRequestDTO()
             {
                 TargetFilterType = self.TargetFilter,
 
-                FilterSuyonggaInfo = requestorTypeFilterItem.First().ToFilterSuyonggaDtoType(),
+                FilterSuyonggaInfo = customerFilterItem.First().ToFilterSuyonggaDtoType(),
                 FilterMeterUnitInfo = meterUnitFilterItem.First().ToFilterMeterUnitDtoType(),
                 FilterChargingInfo = customerFilterItem.First().ToFilterChargingInfoDtoType(),
 
