@@ -44,6 +44,8 @@ namespace NorveVio
                 MobileMenuTemplateID = self.MobileTemplateId,
                 IsMobileUser = self.IsMobileUser,
                 IsPcUser = self.IsPcUser,
+                IsPcShowPrivateInfo = self.IsPcShowPrivateInfo,
+                IsMobileShowPrivateInfo = self.IsMobileShowPrivateInfo,
                 IsUse = self.IsUse,
                 Note = self.Note,
                 
