@@ -347,6 +347,7 @@ namespace NorveVio {
                 DefectExpirationDt = defectExpirationDateByApply,
                 DefectExpirationChgType = self.DefectExpirationDateByApplyType,
                 DefectExpirationChgReason = self.DefectExpirationDateByApplyChangeReason,
+                DeliveryMethod = self.DeliveryMethod, // 설치 방법
                 Note = self.Note
             };
         }
