@@ -398,10 +398,9 @@ namespace NorveVio
             var baseDmlObj = self.ToBaseDml();
             string strMeterInsertDt = self.MeterInstallDate <= DateTime.UnixEpoch ? "" : self.MeterInstallDate.ToString("yyyyMMdd");
             string strMeterTransDt = self.MeterTransferDate <= DateTime.UnixEpoch ? "" : self.MeterTransferDate.ToString("yyyyMMdd");
-            // MeterExpireDate is the display string built on the way in, so it goes back exactly
-            // as shown, dashes and "-----" included, with no reformatting to "yyyyMMdd" like the
-            // other dates.
-            string strMeterExpireDt = self.MeterExpireDate;
+            // MeterExpireDate is the display string built on the way in, so the "-----"
+            // placeholder goes back as an empty string and the display dashes are removed.
+            string strMeterExpireDt = self.MeterExpireDate == "-----" ? "" : self.MeterExpireDate?.Replace("-", "");
             string strDefectExpirationDt = self.DefectExpirationDate <= DateTime.UnixEpoch ? "" : self.DefectExpirationDate.ToString("yyyyMMdd");
             return new()
             {
