@@ -62,8 +62,8 @@ namespace NorveVio
 
             var serviceBaseVM = self.FromBaseDml();
             // Unparsable or missing dates become default(DateTime), year 1, not the Unix epoch
-            // used by the history conversions. Writing back then sends "00010101", not an empty
-            // string.
+            // used by the history conversions. Writing back then sends an empty string for such
+            // dates.
             var startDate = (self.StartDt.TryParseExtractWithFormat("yyyyMMdd") ?? default);
             var endDate = (self.EndDt.TryParseExtractWithFormat("yyyyMMdd") ?? default);
             var completeDueDate = (self.CompleteDueDt.TryParseExtractWithFormat("yyyyMMdd") ?? default);
@@ -181,10 +181,10 @@ namespace NorveVio
                 ProjectDesc = self.ProjectDesc,
                 ProjectType = self.ProjectType,
 
-                StartDt = self.ContractDate.ToString("yyyyMMdd"),
-                EndDt = self.EndDate.ToString("yyyyMMdd"),
-                CompleteDt = self.CompleteDate.ToString("yyyyMMdd"),
-                CompleteDueDt = self.CompleteDueDate.ToString("yyyyMMdd"),
+                StartDt = self.ContractDate == default ? "" : self.ContractDate.ToString("yyyyMMdd"),
+                EndDt = self.EndDate == default ? "" : self.EndDate.ToString("yyyyMMdd"),
+                CompleteDt = self.CompleteDate == default ? "" : self.CompleteDate.ToString("yyyyMMdd"),
+                CompleteDueDt = self.CompleteDueDate == default ? "" : self.CompleteDueDate.ToString("yyyyMMdd"),
 
                 BudgetItem1 = budgetLength <= 0 ? "" : budgetItems?[0]?.BudgetItem ?? "",
                 BudgetCost1 = budgetLength <= 0 ? 0 : budgetItems?[0]?.BudgetCost ?? 0,
