@@ -159,9 +159,8 @@ public static partial class DtoExtensions {
     var remoteUnitAlertList = Enumerable.Empty<SelectableItemViewModel<ItemStatusInfo>>();
     var remoteUnitInfoErrorList = Enumerable.Empty<SelectableItemViewModel<ItemStatusInfo>>();
     if(!self.DeviceAlarmStatusList.IsNullOrEmpty()) {
-      // This projection is deferred, so each of the four filters below, and every later
-      // enumeration of their results, builds new item view models. Checked state set on one
-      // enumeration is not seen by the next.
+      // This projection is built once, so the four filters below and every later enumeration
+      // of their results share the same item view models, and checked state is kept.
       var tempList = self.DeviceAlarmStatusList.Select(i => {
         var itemId = i.ItemId;
         // ItemId is cast directly to the alarm enum. The display name and the DetailType group
@@ -173,7 +172,7 @@ public static partial class DtoExtensions {
         return new SelectableItemViewModel<ItemStatusInfo>(title, isChecked, i, true, false, isNew, 0, value, null, "전") {
           ItemValueByEnum = (DeviceAlarmStatus)i.ItemId
         };
-      });
+      }).ToList();
       // Items are sorted into groups by exact match on the DetailType text. An alarm whose
       // DetailType matches none of the four texts appears in no group, but it is still passed on
       // in DeviceAlarmStatusList.
@@ -283,7 +282,7 @@ public static partial class DtoExtensions {
     string? vpnUrl = null;
     int vpnPort = -1;
     if(vpnInfo != null) {
-      var tempVpnInfoSplit = vpnInfo.Split(':', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+      var tempVpnInfoSplit = SplitUrlPort(vpnInfo);
       if (tempVpnInfoSplit.Length == 2) {
         vpnUrl = tempVpnInfoSplit[0];
         // When the port text does not parse, TryParse writes 0 to vpnPort, so -1 remains only when
@@ -298,7 +297,7 @@ public static partial class DtoExtensions {
     if(accsyviZa != null) {
       // Same "url:port" rule as the VPN entry: only the first list entry is read, and the port
       // stays -1 unless the entry splits into exactly two parts.
-      var tempVpnInfoSplit = accsyviZa.Split(':', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+      var tempVpnInfoSplit = SplitUrlPort(accsyviZa);
       if (tempVpnInfoSplit.Length == 2) {
         accessUrl = tempVpnInfoSplit[0];
         // A port text that does not parse sets accessPort to 0, not -1.
@@ -311,7 +310,7 @@ public static partial class DtoExtensions {
     int geoPort = -1;
     if(geoInfo != null) {
       // Same "url:port" rule as the VPN entry, applied to the first geo server entry only.
-      var tempGeoInfoSplit = geoInfo.Split(':', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+      var tempGeoInfoSplit = SplitUrlPort(geoInfo);
       if (tempGeoInfoSplit.Length == 2) {
         geoUrl = tempGeoInfoSplit[0];
         // A port text that does not parse sets geoPort to 0, not -1.
@@ -422,5 +421,12 @@ public static partial class DtoExtensions {
       ServerCode = self.ServerCode,
       ProductCode = self.ProductCode
     };
+  }
+
+  //"url:port" 분리 (마지막 ':' 기준)
+  private static string[] SplitUrlPort(string info) {
+    var idx = info.LastIndexOf(':');
+    var parts = idx < 0 ? new[] { info } : new[] { info[..idx], info[(idx + 1)..] };
+    return parts.Select(p => p.Trim()).Where(p => p.Length > 0).ToArray();
   }
 }
