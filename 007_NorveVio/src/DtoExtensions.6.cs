@@ -263,14 +263,12 @@ namespace NorveVio
         // 이상사용량 예외 설정 상세 조회 응답 DTO
         public static PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemExceptDetailDtoViewModel> ToQuarelixBasicType(this AbnormalThresSettingExceptDetailResponseDTO self)
         {
-            // This is the only mapping in the file without the IsValidGetResponseBaseDTO check.
-            // Every sub-list is dereferenced directly, so the caller has to supply a response
-            // whose lists are all non-null.
-            var abnormalUsageCriteriaItemExcept = self.AbnormalThresSettingExcept.ToQuarelixBasicType();
-            var abnormalUsageCriteriaItemExceptTypeList = self.AbnormalThresSettingExceptTypeList.Select(i => i.ToQuarelixBasicType());
-            var abnormalUsageCriteriaItemByCaliberList = self.AbnormalThresSettingMeterGuList.Select(i => i.ToQuarelixBasicType());
-            var abnormalUsageCriteriaItemByBusinessSectorList = self.AbnormalThresSettingUpJongList.Select(i => i.ToQuarelixBasicType());
-            var abnormalUsageCriteriaItemBySuyonggaList = self.AbnormalThresSettingSuyonggaList.Select(i => i.ToQuarelixBasicType());
+            // Any sub-object or sub-list the server leaves out stays null in the result.
+            var abnormalUsageCriteriaItemExcept = self.AbnormalThresSettingExcept?.ToQuarelixBasicType();
+            var abnormalUsageCriteriaItemExceptTypeList = self.AbnormalThresSettingExceptTypeList?.Select(i => i.ToQuarelixBasicType());
+            var abnormalUsageCriteriaItemByCaliberList = self.AbnormalThresSettingMeterGuList?.Select(i => i.ToQuarelixBasicType());
+            var abnormalUsageCriteriaItemByBusinessSectorList = self.AbnormalThresSettingUpJongList?.Select(i => i.ToQuarelixBasicType());
+            var abnormalUsageCriteriaItemBySuyonggaList = self.AbnormalThresSettingSuyonggaList?.Select(i => i.ToQuarelixBasicType());
 
 
             // All four sub-lists are materialized with ToList, so the detail view model keeps its
@@ -278,10 +276,10 @@ namespace NorveVio
             var infoExt = new AbnormalUsageCriteriaItemExceptDetailDtoViewModel(null)
             {
                 AbnormalUsageCriteriaItemExcept = abnormalUsageCriteriaItemExcept,
-                AbnormalUsageCriteriaItemExceptTypeList = abnormalUsageCriteriaItemExceptTypeList.ToList(),
-                AbnormalUsageCriteriaItemByCaliberList = abnormalUsageCriteriaItemByCaliberList.ToList(),
-                AbnormalUsageCriteriaItemByBusinessSectorList = abnormalUsageCriteriaItemByBusinessSectorList.ToList(),
-                AbnormalUsageCriteriaItemBySuyonggaList = abnormalUsageCriteriaItemBySuyonggaList.ToList()
+                AbnormalUsageCriteriaItemExceptTypeList = abnormalUsageCriteriaItemExceptTypeList?.ToList(),
+                AbnormalUsageCriteriaItemByCaliberList = abnormalUsageCriteriaItemByCaliberList?.ToList(),
+                AbnormalUsageCriteriaItemByBusinessSectorList = abnormalUsageCriteriaItemByBusinessSectorList?.ToList(),
+                AbnormalUsageCriteriaItemBySuyonggaList = abnormalUsageCriteriaItemBySuyonggaList?.ToList()
             };
 
             // The single detail object is wrapped as a one-item page, so the caller can use the
