@@ -188,8 +188,11 @@ namespace NorveVio
 
         public static PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel> ToQuarelixBasicType(this CommunicationStatusAnalysisBySuyonggaDetailResponseDTO self)
         {
-            // This overload skips IsValidGetResponseBaseDTO, so a response that the other
-            // overloads would turn into null is still read here, DataList included.
+            // This overload skips IsValidGetResponseBaseDTO, but a null DataList still gives
+            // null, as in the other overloads.
+            if (self?.DataList == null)
+                return null;
+
             var tempSuyonggaTotalInfoDtoViewModel = self.DataList.Select(i => ToQuarelixBasicType(i));
 
             // Rows are sorted newest first by CommHistory.BaseDateTime; each converted row needs a
