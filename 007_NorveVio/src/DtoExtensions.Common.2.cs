@@ -99,8 +99,8 @@ public static partial class DtoExtensions
 		if (!string.IsNullOrWhiteSpace(self.FileKey1) &&
 			self.FileSize1 > 0)
 		{
-			// Same copy rule as slot 0. Note that this block and slots 2 to 4 do not copy the save
-			// and modify sequence IDs, unlike slot 0.
+			// Same copy rule as slot 0. Note that this block and slots 2 to 4 copy the save
+			// and modify sequence IDs, like slot 0.
 			Byte[]? byteTemp = null;
 			if (!self.FileData1.IsNullOrEmpty())
 			{
@@ -116,8 +116,10 @@ public static partial class DtoExtensions
 			{
 				SaveTime = baseDml.SaveTime,
 				SaveUserID = baseDml.SaveUserID,
+				SaveUserSequenceID = baseDml.SaveUserSequenceID,
 				ModifyTime = baseDml.ModifyTime,
 				ModifyUserID = baseDml.ModifyUserID,
+				ModifyUserSequenceID = baseDml.ModifyUserSequenceID,
 				SaveUserInfo = baseDml.SaveUserInfo,
 				ModifyUserInfo = baseDml.ModifyUserInfo,
 
@@ -174,8 +176,10 @@ public static partial class DtoExtensions
 			{
 				SaveTime = baseDml.SaveTime,
 				SaveUserID = baseDml.SaveUserID,
+				SaveUserSequenceID = baseDml.SaveUserSequenceID,
 				ModifyTime = baseDml.ModifyTime,
 				ModifyUserID = baseDml.ModifyUserID,
+				ModifyUserSequenceID = baseDml.ModifyUserSequenceID,
 				SaveUserInfo = baseDml.SaveUserInfo,
 				ModifyUserInfo = baseDml.ModifyUserInfo,
 
@@ -230,8 +234,10 @@ public static partial class DtoExtensions
 			{
 				SaveTime = baseDml.SaveTime,
 				SaveUserID = baseDml.SaveUserID,
+				SaveUserSequenceID = baseDml.SaveUserSequenceID,
 				ModifyTime = baseDml.ModifyTime,
 				ModifyUserID = baseDml.ModifyUserID,
+				ModifyUserSequenceID = baseDml.ModifyUserSequenceID,
 				SaveUserInfo = baseDml.SaveUserInfo,
 				ModifyUserInfo = baseDml.ModifyUserInfo,
 
@@ -286,8 +292,10 @@ public static partial class DtoExtensions
 			{
 				SaveTime = baseDml.SaveTime,
 				SaveUserID = baseDml.SaveUserID,
+				SaveUserSequenceID = baseDml.SaveUserSequenceID,
 				ModifyTime = baseDml.ModifyTime,
 				ModifyUserID = baseDml.ModifyUserID,
+				ModifyUserSequenceID = baseDml.ModifyUserSequenceID,
 				SaveUserInfo = baseDml.SaveUserInfo,
 				ModifyUserInfo = baseDml.ModifyUserInfo,
 
