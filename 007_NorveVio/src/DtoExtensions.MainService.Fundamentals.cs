@@ -284,7 +284,7 @@ namespace NorveVio
             // raw text was kept in MstIndexOriginValue. That text is sent back instead, so saving
             // the record writes the server's own index string rather than "Unknown".
             var mstIndex = self.MstIndex.ToString();
-            if (!string.IsNullOrWhiteSpace(self.MstIndexOriginValue)) mstIndex = self.MstIndexOriginValue;
+            if (self.MstIndex == CommonIndex.NONE && !string.IsNullOrWhiteSpace(self.MstIndexOriginValue)) mstIndex = self.MstIndexOriginValue;
 
             return new CommonCodeInfo()
             {
