@@ -174,14 +174,14 @@ namespace NorveVio
             // Any date at or before the Unix epoch is sent as an empty string, matching the epoch
             // fallback used when reading.
             var rmUnitInsertDt
-                = self.RemoteUnitInstallDate <= DateTime.UnixEpoch ? "" : self.RemoteUnitInstallDate.ToString("yyyyMMdd");
+                = self.RemoteUnitInstallDate <= DateTime.UnixEpoch ? "" : self.RemoteUnitInstallDate.ToString("yyyyMMddHH");
             var rmUnitTransDt
-                = self.RemoteUnitTransferDate <= DateTime.UnixEpoch ? "" : self.RemoteUnitTransferDate.ToString("yyyyMMdd");
+                = self.RemoteUnitTransferDate <= DateTime.UnixEpoch ? "" : self.RemoteUnitTransferDate.ToString("yyyyMMddHH");
 
             var lastRcvDate
-                = self.LastReceiveDate <= DateTime.UnixEpoch ? "" : self.LastReceiveDate.ToString("yyyyMMdd");
+                = self.LastReceiveDate <= DateTime.UnixEpoch ? "" : self.LastReceiveDate.ToString("yyyyMMddHHmmss");
             var lastMeterDate
-                = self.LastMeterDate <= DateTime.UnixEpoch ? "" : self.LastMeterDate.ToString("yyyyMMdd");
+                = self.LastMeterDate <= DateTime.UnixEpoch ? "" : self.LastMeterDate.ToString("yyyyMMddHHmmss");
 
             return new SuyonggaInfo()
             {
