@@ -2,6 +2,7 @@ using LanvoRix;
 using EldaVio;
 using Google.Protobuf;
 using System;
+using System.Globalization;
 
 namespace NorveVio
 {
@@ -73,12 +74,12 @@ namespace NorveVio
             cbHeader.NodeType       = pb.NodeType.ToQuarelixBasicType();
             cbHeader.NodeInfo       = pb.NodeInfo;
 
-            // DateTime.TryParse does not parse the compact yyyyMMddHHmmssfff form written by
-            // ToProtoBufType; on failure the out value is DateTime default and no error is raised.
-            DateTime.TryParse(pb.CreateMessageTime, out var dtCreateMessageTime);
+            // The compact yyyyMMddHHmmssfff form written by ToProtoBufType is parsed exactly;
+            // on failure the out value is DateTime default and no error is raised.
+            DateTime.TryParseExact(pb.CreateMessageTime, "yyyyMMddHHmmssfff", CultureInfo.InvariantCulture, DateTimeStyles.None, out var dtCreateMessageTime);
             cbHeader.CreateMessageTime  = dtCreateMessageTime;
 
-            DateTime.TryParse(pb.ModifyMessageTime, out var dtModifyMessageTime);
+            DateTime.TryParseExact(pb.ModifyMessageTime, "yyyyMMddHHmmssfff", CultureInfo.InvariantCulture, DateTimeStyles.None, out var dtModifyMessageTime);
             cbHeader.ModifyMessageTime  = dtModifyMessageTime;
 
             cbHeader.ResultCode         = pb.ResultCode.ToQuarelixBasicType();
