@@ -26,7 +26,7 @@ namespace NorveVio
                 // row.
                 dic.Add("단말기업체", item.AggregatedCompanyName ?? "");
                 dic.Add("진행현황", item.ProgressStatus.GetDisplayAttributeInfo() ?? "");
-                dic.Add("계약일", item.CompleteDueDate.ToString("yyyy-MM-dd") ?? "");
+                dic.Add("계약일", item.ContractDate.ToString("yyyy-MM-dd") ?? "");
                 dic.Add("사업비(백만)", $"{item.ProjectBudget?.BudgetCost}");
                 dic.Add("통신계획", item.CommunicationPlan ?? "");
                 // 세부내용 처리
@@ -45,7 +45,7 @@ namespace NorveVio
             else if (menu == MenuType.계량기사업등록관리_상세보기)
             {
                 // This menu exports the contract date and the completion due date as separate
-                // columns. Project05 instead labels CompleteDueDate as the contract date.
+                // columns. Project05 exports only the contract date.
                 dic.Add("계량기업체", item.BuildCompanyName ?? "");
                 dic.Add("진행현황", item.ProgressStatus.GetDisplayAttributeInfo() ?? "");
                 dic.Add("계약일", item.ContractDate.ToString("yyyy-MM-dd") ?? "");
