@@ -45,7 +45,7 @@ namespace NorveVio
                 dic.Add("통보일", DateTime.Today.ToString("yyyyMMdd") ?? "");
                 dic.Add("봉인여부", "봉인(문자)");
                 dic.Add("봉인번호", item?.MeterUnitInfo?.SealNumber ?? "");
-                dic.Add("교체사유", item.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo.MstDisplayName ?? "");
+                dic.Add("교체사유", item.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo?.MstDisplayName ?? "");
                 string upDatedtm = item?.SuyonggaInfo?.UpdateSkipReleaseDt;
                 // A 14-character timestamp is cut to minute precision, so "20250101123045" becomes
                 // "202501011230". Any other length passes through unchanged.
