@@ -227,7 +227,7 @@ namespace NorveVio
                     // Alarm hours and options are written unless alarm reception is explicitly
                     // false. A null flag still writes them. Example: "9시 ~ 18시 / 공휴일 O / 일괄수신 X)".
                     dic.Add("알람 옵션",(user?.UserItem?.IsAlarmRcv != false)? 
-                        $"{user?.UserAlarmReceiveInfo.RcvStartHour}시 ~ {user?.UserAlarmReceiveInfo.RcvEndHour}시 " +
+                        $"{user?.UserAlarmReceiveInfo?.RcvStartHour}시 ~ {user?.UserAlarmReceiveInfo?.RcvEndHour}시 " +
                         $"/ 공휴일 {new BoolToStringConverter().Convert(user?.UserAlarmReceiveInfo?.IsHoliday, null, "O|X", null)} " +
                         $"/ 일괄수신 {new BoolToStringConverter().Convert(user?.UserAlarmReceiveInfo?.IsBulkRcv, null, "O|X", null)})":"");
 
