@@ -30,6 +30,8 @@ namespace NorveVio
 
       LayerInit();
 
+      DataLayerInit();
+
       DeviceListInit();
 
       var _GisLayerAttMapInfoList = MainVM.GisLayerAttitudeModelInfoList
