@@ -607,7 +607,7 @@ namespace NorveVio
                         string searchWord = InstallChangeRequestListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(searchWord)) return true;
                         searchWord = searchWord.ToLower();
-                        return obj.RmMaintenanceKey.ToLower().Contains(searchWord);
+                        return (obj.RmMaintenanceKey ?? "").ToLower().Contains(searchWord);
                     }
                     return true;
                 };
