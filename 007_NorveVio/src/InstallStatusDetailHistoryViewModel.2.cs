@@ -461,15 +461,16 @@ namespace NorveVio
             get => _defectExpirationYear;
             set
             {
-                // Each change of the year count adds that many years to the current
-                // DefectExpirationDate rather than to a fixed base, so changes accumulate. For
-                // example, a date of 2020-03-01 set to 2 becomes 2022-03-01; setting 3 afterwards
-                // gives 2025-03-01, not 2023-03-01. Setting the same value again does nothing.
+                // Each change of the year count moves DefectExpirationDate by the difference from
+                // the previous count, so changes do not accumulate. For example, a date of
+                // 2020-03-01 set to 2 becomes 2022-03-01; setting 3 afterwards gives 2023-03-01.
+                // Setting the same value again does nothing.
+                int previousYear = _defectExpirationYear;
                 if (SetProperty(ref _defectExpirationYear, value))
                 {
                     // AddYears throws ArgumentOutOfRangeException if the result falls outside the
                     // DateTime range. A negative year count moves the date backward.
-                    DefectExpirationDate = DefectExpirationDate.AddYears(_defectExpirationYear);
+                    DefectExpirationDate = DefectExpirationDate.AddYears(_defectExpirationYear - previousYear);
                 }
             }
         }
