@@ -455,10 +455,10 @@ namespace NorveVio
                     // When the requested project is no longer in the list, the first tree node is
                     // used and the parameter's project id is rewritten to match it.
                     SelectedTargetProject = TargetProjectList.FirstOrDefault();
-                    QueryParameterVM.SelectedProjectId = SelectedTargetProject.Payload.ProjectId;
+                    QueryParameterVM.SelectedProjectId = SelectedTargetProject?.Payload?.ProjectId ?? 0;
                 }
                 // --
-                CompanyList = SelectedTargetProject.ChildrenNodeItems.Cast<TreeViewItemByProjectCompanyInfoViewModel>().ToList();
+                CompanyList = SelectedTargetProject?.ChildrenNodeItems.Cast<TreeViewItemByProjectCompanyInfoViewModel>().ToList() ?? new List<TreeViewItemByProjectCompanyInfoViewModel>();
                 // --
                 QueryParameterVM.SelectedProjectCompanyMapId = selectedProjectCompanyMapId;
                 // A company map id of 0 means no specific company was requested, so the first
