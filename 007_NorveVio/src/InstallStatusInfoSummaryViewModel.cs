@@ -120,7 +120,7 @@ namespace NorveVio
                     // runs, so both are checked before the tooltip is written.
                     if (BuildStatusOverview is not null && BuildStatusOverview.ReservedRemoteUnitLabelVM is not null)
                     {
-                        BuildStatusOverview.ReservedRemoteUnitLabelVM.ValueToolTip = $"12222ndsfsd]\r\nsdfsdfsdfsdflk3qw\r\n";
+                        BuildStatusOverview.ReservedRemoteUnitLabelVM.ValueToolTip = ReservedRemoteUnitToolTipByIspCommType;
                     }
                 }
             }
@@ -159,7 +159,7 @@ namespace NorveVio
                     }
                     if (BuildStatusOverview is not null && BuildStatusOverview.ReservedRemoteUnitLabelVM is not null)
                     {
-                        BuildStatusOverview.ReservedRemoteUnitLabelVM.ValueToolTip = $"12222ndsfsd]\r\nsdfsdfsdfsdflk3qw\r\n";
+                        BuildStatusOverview.ReservedRemoteUnitLabelVM.ValueToolTip = ReservedRemoteUnitToolTipAsCheckByIspCommType;
                     }
                 }
             }
@@ -350,9 +350,9 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base call is not awaited, so LogStr below may be checked before the base load
-            // has finished.
-            base.LoadAsync(loadParam, caller);
+            // The base call is awaited, so LogStr below is checked after the base load has
+            // finished.
+            await base.LoadAsync(loadParam, caller);
 
             // A non-blank LogStr is both logged as an error and shown to the user in an alert.
             if (!string.IsNullOrWhiteSpace(LogStr))
