@@ -539,7 +539,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            base.ReLoadAsync(loadParam ?? LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
@@ -769,7 +769,7 @@ namespace NorveVio
                 THeme12.Name = "중권역";
                 THeme12.WmsName = "lt_c_wkmmbsn";
                 THeme12.StyleName = "lt_c_wkmmbsn";
-                THeme12.Style3DName = "lt_c_wkmmbsn_3d\t";
+                THeme12.Style3DName = "lt_c_wkmmbsn_3d";
                 THeme12.WmsMaxZoomLevel = 16;
                 THeme12.WmsMinZoomLevel = 13;
                 THeme12.Remark = "국내 물관련 기관간 자료를 공동으로 활용하기 위한 기준 공통유역";
@@ -791,7 +791,7 @@ namespace NorveVio
                 THeme14.Name = "하천망";
                 THeme14.WmsName = "lt_c_wkmstrm";
                 THeme14.StyleName = "lt_c_wkmstrm";
-                THeme14.Style3DName = "lt_c_wkmstrm_3d\t";
+                THeme14.Style3DName = "lt_c_wkmstrm_3d";
                 THeme14.WmsMaxZoomLevel = 16;
                 THeme14.WmsMinZoomLevel = 13;
                 THeme14.Remark = "하천법상의 하천경계";
