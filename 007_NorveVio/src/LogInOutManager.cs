@@ -42,7 +42,7 @@ namespace NorveVio
                 {
 
 
-                    string tokenPart = string.IsNullOrWhiteSpace(loginToken) ? "" : $" /loginToken={loginToken}";
+                    string tokenPart = string.IsNullOrWhiteSpace(loginToken) ? "" : " /loginToken=***";
                     LogUtil.AddLog($@"LogIn: username={userID}{tokenPart}");
 
                     string errorLog = null;
