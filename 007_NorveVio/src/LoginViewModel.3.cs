@@ -259,12 +259,12 @@ namespace NorveVio
             }
 
             var userInfo = MainVM.AppConfig?.UserInfo;
-            var selectedCustomerInfo = MainVM.AppConfig.SelectedCustomerInfo;
+            var selectedCustomerInfo = MainVM.AppConfig?.SelectedCustomerInfo;
             // A completed authentication restores the saved site only when that site is still in
             // CustomerInfoList. Otherwise the current CustomerInfoVM is used only if it is the
             // single entry in the list, or the user is known and lacks the developer role. Failing
             // both, CustomerInfo keeps its previous value.
-            if (MainVM.AppConfig.IsAuthenticationCompleted && selectedCustomerInfo != null && !MainVM.CustomerInfoList.IsNullOrEmpty()
+            if (MainVM.AppConfig?.IsAuthenticationCompleted == true && selectedCustomerInfo != null && !MainVM.CustomerInfoList.IsNullOrEmpty()
                 && MainVM.CustomerInfoList.Any(i => i.CustomerSite == selectedCustomerInfo.CustomerSite))
             {
                 // Any() above guarantees a match, so FirstOrDefault never yields null here.
