@@ -348,6 +348,8 @@ namespace NorveVio
 
 						LoginResultMessage = msgNoti;
 						Overlay.ToastAsync(msgNoti);
+						IsBusy = false;
+						return;
 					}
 
 
