@@ -1348,9 +1348,14 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 								// The handler is called directly so the checked reader is saved
 								// and passed to the boards even if the collection events above did
 								// not run it. It is not awaited. It runs before SelectedMenuType
-								// is set, so the selection is saved under the menu that was
-								// selected before.
+								// is set, so the handler saves the selection under the menu that
+								// was selected before; the line below also stores it under the
+								// requested menu so the menu setter restores it.
 								TargetFilterVM_CheckedItemCollectionChanged(this, null);
+								MainVM.SideFilterSelectionStateDict[menu]
+									= new Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> {
+										{ TargetFilterType.사업소_검침원, new List<TreeViewItemViewModel> { item } }
+									};
 							}
 						}
 					}
