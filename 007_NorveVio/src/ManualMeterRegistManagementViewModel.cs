@@ -262,6 +262,7 @@ namespace NorveVio
                 else if (ret == DialogReturnType.APPLY)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("수기검침_업로드및검증_전체", false);
+                    string exportError = null;
                     if (string.IsNullOrEmpty(filepath))
                         return;
 
@@ -291,8 +292,8 @@ namespace NorveVio
 
                             DataQueryResult<PaginationQueryResultItemViewModel<ManualMeterExcelUploadHistoryDtoViewModel>> ret = await MainVM.DataQueryMeterHistoryByManualMeterExcelUpload(PaginationQuery, false);
 
-                            // A failed page is skipped silently. The file is still written with
-                            // whatever pages succeeded.
+                            // A failed page stops the export, so no partial file is written, and
+                            // the reason is shown afterwards.
                             if (ret.QueryResult.IsSuccess)
                             {
                                 IEnumerable<ManualMeterExcelUploadHistoryDtoViewModel> result = ret.ResultData.Items;
@@ -313,6 +314,11 @@ namespace NorveVio
                                     });
                                 }
                             }
+                            else
+                            {
+                                exportError = string.IsNullOrWhiteSpace(ret.ErrorLog) ? $"엑셀 출력자료 조회 실패 {page}/{totalpage}" : ret.ErrorLog;
+                                return;
+                            }
                             // Short pause between page requests, so the server is not hit back to
                             // back.
                             await Task.Delay(100);
@@ -325,6 +331,12 @@ namespace NorveVio
                     },
                     "",
                     true);
+
+                    if (!string.IsNullOrWhiteSpace(exportError))
+                    {
+                        LogUtil.AddLog(exportError);
+                        DialogManager.Alert(Overlay, exportError);
+                    }
                 }
 
             }
@@ -1034,7 +1046,7 @@ namespace NorveVio
 
                     // Opening with FileMode.Open fails if the template is removed after the check.
                     // The stream is disposed when this scope ends.
-                    using var reader = new FileStream(path,System.IO.FileMode.Open);
+                    using var reader = new FileStream(path,System.IO.FileMode.Open, FileAccess.Read);
                     UtilExcel.MeterDeviceExportResultDown(filePath, reader, 1, table,true, table);
                 }
 
