@@ -150,7 +150,7 @@ namespace NorveVio
                     {
                         // The template is opened read-only as the source. The result is written to
                         // filePath, so the template on disk is never modified.
-                        using (FileStream fs = new FileStream(sourceFilePath, FileMode.Open))
+                        using (FileStream fs = new FileStream(sourceFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             // 데이터 테이블 값을 원하는 엑셀 결과값 row index 입력 하여 엑셀 파일 다운로드(xls,xlsx)
                             UtilExcel.MeterDeviceExportResultDown(filePath, fs, 1, table, overwrite: true, table);
