@@ -1819,9 +1819,9 @@ namespace NorveVio
         {
 
             // Reads the list's current selection only for the log line.
-            var selectedSuynggaInfo = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var selectedSuynggaInfo = this.SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             bool offerBookMarkGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedSuynggaInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedSuynggaInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={offerBookMarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedSuynggaInfo?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedSuynggaInfo?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={offerBookMarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 
 
