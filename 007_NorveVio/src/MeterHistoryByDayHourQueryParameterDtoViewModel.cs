@@ -30,9 +30,9 @@ public class MeterHistoryByDayHourQueryParameterDtoViewModel : MeterHistoryByOve
         var queryByDateTimeBeginEndWidthAbnormalSign = new QueryFilterByDateTimeBeginEndWithAbnormalSignDtoViewModel(this);
         queryByDateTimeBeginEndWidthAbnormalSign.DayRangeMax = rangeDayMax;
         queryByDateTimeBeginEndWidthAbnormalSign.DateTimeRangeStart = now.AddDays(-queryByDateTimeBeginEndWidthAbnormalSign.DayRangeMax);
-        // The range end is midnight today while EndDate is the end of today, so the default end
-        // sits later than DateTimeRangeEnd.
-        queryByDateTimeBeginEndWidthAbnormalSign.DateTimeRangeEnd = now;
+        // The range end and EndDate are both the end of today, so the default end
+        // sits inside the range.
+        queryByDateTimeBeginEndWidthAbnormalSign.DateTimeRangeEnd = now.EndOfDay();
         queryByDateTimeBeginEndWidthAbnormalSign.StartDate = now.AddMonths(-1);
         queryByDateTimeBeginEndWidthAbnormalSign.EndDate = now.EndOfDay();
         queryByDateTimeBeginEndWidthAbnormalSign.DateTitle = Res.common_QueryPeriod;
