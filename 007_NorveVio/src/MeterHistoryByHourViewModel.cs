@@ -1971,10 +1971,13 @@ namespace NorveVio
                             //조회된 수용가 검침건이 없음
                             if (meteringResultInfoItem.MeteringResultItemListCount <= 0)
                             {
-                                // A row with no readings clears the selected date. A later row
-                                // that does have data can set it again, as long as Lock is still
-                                // false.
-                                SelectedDateColumnDisplayName = null;
+                                // A row with no readings clears the selected date unless it is
+                                // already locked. A later row that does have data can set it again,
+                                // as long as Lock is still false.
+                                if (!Lock)
+                                {
+                                    SelectedDateColumnDisplayName = null;
+                                }
                                 continue;
                             }
                             MeteringResultItemDtoViewModel meteringResultItem = meteringResultItemList.First();
@@ -2104,12 +2107,12 @@ namespace NorveVio
 
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            var target = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var target = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
 
             var assign = e.AssignBookmarkGroup;
             LogUtil.AddLog($"BookMarkStatusChanged:" +
-                $"  IsBookmarked={target.SuyonggaInfo.IsBookmarked}" +
-                $" / BookMarkStat={target.SuyonggaInfo.BookMarkStat}" +
+                $"  IsBookmarked={target?.SuyonggaInfo.IsBookmarked}" +
+                $" / BookMarkStat={target?.SuyonggaInfo.BookMarkStat}" +
                 $" / e.BookMarkStat={e.BookMarkStat}" +
                 $" / e.AssignBookmarkGroup={assign}" +
                 $" / ThreadId={Thread.CurrentThread.ManagedThreadId}" +
