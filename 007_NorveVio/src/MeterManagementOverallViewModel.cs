@@ -102,13 +102,14 @@ namespace NorveVio
 
                                 MeterHistoryByDayAndHourVM.MenuSetting.SelectedTargetFilterType = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
                                 MeterHistoryByDayAndHourVM.MenuSetting.SelectedTargetFilterKeyword = SidePanelVM.TargetFilterVM.SearchKeyword;
-                                // Select is deferred. TargetIdList holds a query over
-                                // targetNodeItems, which is itself an OfType query over
-                                // CheckedItems. The ids are therefore read again from CheckedItems
-                                // each time a tab enumerates them, not fixed at this moment. If
-                                // three meters are checked here and one is unchecked before a tab
-                                // enumerates the list, that tab sees two ids.
-                                MeterHistoryByDayAndHourVM.MenuSetting.SelectedTargetIdList = targetNodeItems.Select(i => i.Payload.MeterManId);
+                                // The saved id list is copied with ToList, so it keeps the ids
+                                // checked at this moment. Select is deferred for TargetIdList
+                                // below: it holds a query over targetNodeItems, which is itself an
+                                // OfType query over CheckedItems, so those ids are read again from
+                                // CheckedItems each time a tab enumerates them. If three meters
+                                // are checked here and one is unchecked before a tab enumerates
+                                // that list, that tab sees two ids.
+                                MeterHistoryByDayAndHourVM.MenuSetting.SelectedTargetIdList = targetNodeItems.Select(i => i.Payload.MeterManId).ToList();
 
                                 MeterHistoryByDayAndHourVM.QueryParameterVM.TargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
                                 MeterHistoryByDayAndHourVM.QueryParameterVM.TargetIdList = targetNodeItems.Select(i => i.Payload.MeterManId);                               
