@@ -717,8 +717,14 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
               };
               progress?.Report($"엑셀 출력자료 조회중 {p}/{totalpage}");
               DataQueryResult<PaginationQueryResultItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>> pageResult = await this.MainVM.DataQueryMeterUnitInstallChangeByRequestManagementList(param, false);
-              // A page that fails is silently skipped, and the export continues with the remaining
-              // pages.
+              // A page that fails stops the export with an alert, and no file is written.
+              if (!pageResult.QueryResult.IsSuccess)
+              {
+                string errLog = $"{pageResult.ErrorLog}\r\n- {pageResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {pageResult.QueryResult.ResultErrorCodeDisplay})\r\n- {pageResult.QueryResult.Reason}";
+                LogUtil.AddLog(errLog, LogType.ERROR);
+                this.BeginInvoke((Action) (() => DorleZo.DialogManager.Alert(this.Overlay, $"엑셀 출력자료 조회 실패 {p}/{totalpage}\r\n{errLog}")));
+                return;
+              }
               if (pageResult.QueryResult.IsSuccess)
               {
                 IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> items = pageResult.ResultData.Items;
