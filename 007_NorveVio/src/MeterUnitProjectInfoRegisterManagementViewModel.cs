@@ -429,13 +429,19 @@ namespace NorveVio
                     var existItem = items.Where(i => i.BuildCompanyId == OriginalMeterUnitCompanyBuildCompanyId).FirstOrDefault();
                     if (existItem != null)
                     {
+                        if (items.Any(i => i != existItem && i.BuildCompanyId == companyInfo.BuildCompanyId))
+                        {
+                            DialogManager.Alert(this.Overlay, "이미 등록된 업체입니다:" + companyInfo.BuildCompanyName);
+                            return;
+                        }
+
                         DateTime now = DateTime.Now;
                         companyInfo.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, now, UserInfo);
 
-                        // This total is taken over every item in the list, including the entry
+                        // This total is taken over every item in the list, excluding the entry
                         // that is about to be replaced, and then the edited entry's budget is
                         // added on top of it.
-                        double currentTotal = items.Sum(i => i.ProjectBudget?.BudgetCost ?? 0);
+                        double currentTotal = items.Where(i => i != existItem).Sum(i => i.ProjectBudget?.BudgetCost ?? 0);
 
                         // The same 999,999 million cap as registration applies here, and it is
                         // checked before the list is touched, so a rejected edit leaves the list
