@@ -463,11 +463,11 @@ namespace NorveVio
                     progress?.Report(Res.common_End ?? string.Empty);
                 }, Res.common_OnQuery);
 
-                if (string.IsNullOrWhiteSpace(LogStr) == false)
+                if (string.IsNullOrWhiteSpace(errorLog) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.ERROR);
-                    DialogManager.Alert(base.Overlay, LogStr);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                    DialogManager.Alert(base.Overlay, errorLog);
                 }
             }
             catch (Exception ex)
