@@ -294,7 +294,7 @@ namespace NorveVio
                                 // rebuilds CompanyList, and the company is looked up in that new
                                 // list.
                                 SelectedTargetProject = TargetProjectList.FirstOrDefault(i => i.Payload.ProjectId == hisProjectCompanyMapForMeter.ProjectId);
-                                SelectedCompany = CompanyList.FirstOrDefault(i => i.Payload.BuildCompanyId == hisProjectCompanyMapForMeter.BuildCompanyId);
+                                SelectedCompany = CompanyList?.FirstOrDefault(i => i.Payload.BuildCompanyId == hisProjectCompanyMapForMeter.BuildCompanyId);
                             }
 
                             var hisMeterSuyonggaMap = SelectedSuyongga.HistoryByMeterUnitMaintenance;
