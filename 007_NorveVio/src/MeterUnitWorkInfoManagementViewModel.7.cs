@@ -240,11 +240,6 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
                     OkContents = Res.common_Download,
                     CancelContents = Res.common_Exit,
                 };
-                // Re-resolves the selected item by FileKey from the current list so the viewer
-                // receives an entry that is in the list it shows; FirstOrDefault yields null when
-                // no entry has that key.
-                selectedFileItem = this.AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == fileKey);
-
                 attachedFilesVM.FileRawDataList.Clear();
                 var list = new List<FileInfoViewModel>();
                 // Deep copies are handed to the viewer so that checking or other edits made there
@@ -255,6 +250,11 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
                 }
 
                 attachedFilesVM.FileRawDataList.AddRange(list);
+
+                // Re-resolves the selected item by FileKey from the copied list so the viewer
+                // receives an entry that is in the list it shows; FirstOrDefault yields null when
+                // no entry has that key.
+                selectedFileItem = attachedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == fileKey);
 
                 // The viewer is disposed only after RequestMenu completes; an exception before
                 // that point goes to the catch below and skips the Dispose call.
