@@ -261,11 +261,10 @@ namespace NorveVio
                 if (this.SelectedDisplayMeterJobWorkerStatusInfos != null)
                 {
                     // When the base selection is the pool row (no worker), every worker is offered
-                    // as a target. Every row here is assumed to have a worker, since WorkerInfo is
-                    // read without a check.
+                    // as a target. Rows without a worker are left out.
                     if (this.SelectedDisplayMeterJobWorkerStatusInfos.WorkerInfo == null)
                     {
-                        var k = MeterJobWorkerStatusInfos.Select(c => new MeterUnitWorkManTargetManagementLabelViewModel
+                        var k = (MeterJobWorkerStatusInfos ?? Enumerable.Empty<MeterJobWorkerStatusInfo>()).Where(c => c.WorkerInfo != null).Select(c => new MeterUnitWorkManTargetManagementLabelViewModel
                         {
                             IsPublicWorker = false,
                             WorkManInfo = $"{c.WorkerInfo.UserId}({c.WorkerInfo.UserName})",
@@ -281,9 +280,8 @@ namespace NorveVio
                     else
                     {
                         // Leaves out the selected base worker by UserId, so work is never moved
-                        // from a worker to the same worker. Every row must have a worker, or
-                        // reading UserId throws.
-                        var k = MeterJobWorkerStatusInfos.Where(c => c.WorkerInfo.UserId != this.SelectedDisplayMeterJobWorkerStatusInfos.WorkerInfo.UserId).Select(c => new MeterUnitWorkManTargetManagementLabelViewModel
+                        // from a worker to the same worker. Rows without a worker are left out.
+                        var k = MeterJobWorkerStatusInfos.Where(c => c.WorkerInfo != null && c.WorkerInfo.UserId != this.SelectedDisplayMeterJobWorkerStatusInfos.WorkerInfo.UserId).Select(c => new MeterUnitWorkManTargetManagementLabelViewModel
                         {
                             IsPublicWorker = false,
                             WorkManInfo = $"{c.WorkerInfo.UserId}({c.WorkerInfo.UserName})",
