@@ -117,8 +117,8 @@ namespace NorveVio
             {
                 SetProperty(ref _filterText, value);
 
-                // The filter reads _filterText when it runs, not when it is set. A collection
-                // rebuilt later gets a new view without this filter until FilterText is set again.
+                // The filter reads _filterText when it runs, not when it is set. TargetWorkManListInit
+                // applies it again to the new view of each rebuilt collection.
                 FilteredCollection.Filter =
                                item =>
                                {
@@ -179,12 +179,13 @@ namespace NorveVio
                 DisplayTargetMeterJobWorkerStatusInfos = new System.Collections.ObjectModel.ObservableCollection<MeterUnitWorkManTargetManagementLabelViewModel>(new List<MeterUnitWorkManTargetManagementLabelViewModel>() { addItem });
 
                 FilteredCollection = System.Windows.Data.CollectionViewSource.GetDefaultView(DisplayTargetMeterJobWorkerStatusInfos);
+                FilterText = _filterText;
                 return;
             }
-            // Every other type expects WorkerInfo on every entry; the label reads as
+            // Every other type lists only entries that have WorkerInfo; the label reads as
             // UserId(UserName), for example "1234(Kim)".
             var displayTargetMeterJobWorkerStatusInfos 
-            = MeterJobWorkerStatusInfos?.Select(c => 
+            = MeterJobWorkerStatusInfos?.Where(c => c.WorkerInfo != null).Select(c => 
                     new MeterUnitWorkManTargetManagementLabelViewModel
                     {
                         IsPublicWorker = false,
@@ -200,6 +201,7 @@ namespace NorveVio
             // The view must be fetched again after the collection is swapped, or the bound view
             // keeps showing the old rows.
             FilteredCollection = System.Windows.Data.CollectionViewSource.GetDefaultView(DisplayTargetMeterJobWorkerStatusInfos);
+            FilterText = _filterText;
         }
         #endregion
     }
