@@ -174,6 +174,7 @@ public class MeterUnitWorkProgressGisBoardDtoViewModel : ServiceBaseViewModel
                                      0);
 
             _installProgressChartVM.ClearRenderableSeriesVM();
+            _installProgressChartVM.CustomLegends.Clear();
 
             if (InstallProgressTrend is not null)
             {
