@@ -530,6 +530,9 @@ namespace NorveVio
                             }
                         }, Res.common_OnQuery
                     );
+
+                    if (!String.IsNullOrWhiteSpace(errorLog))
+                        LogStr = String.IsNullOrWhiteSpace(LogStr) ? errorLog : $"{LogStr}\r\n---------------\r\n{errorLog}";
                 }
                 else
                 {
