@@ -465,8 +465,7 @@ namespace NorveVio
                             var pageQueryParam = new PaginationQueryItemViewModel<MeterRemainingDurabilityQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, i, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                             var queryresult = await MainVM.DataQueryMeterUnitAssetManagementOverviewByRemainingDurability(pageQueryParam);
-                            // A page whose query fails is skipped without notice. The file is
-                            // still written from the pages that succeeded.
+                            // If a page query fails, the export stops and no file is written.
                             if (queryresult.QueryResult.IsSuccess)
                             {
                                 IEnumerable<MeterRemainingDurabilityInfoItemDtoViewModel> result = queryresult.ResultData.Items;
@@ -485,6 +484,12 @@ namespace NorveVio
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                LogUtil.AddLog($"엑셀 출력자료 조회 실패 {i}/{totalpage}");
+                                MainVM.ToastAsync($"엑셀 출력자료 조회 실패 {i}/{totalpage}");
+                                return;
                             }
                             // A short pause is inserted between page requests.
                             await Task.Delay(100);
