@@ -152,7 +152,7 @@ namespace NorveVio
 
                     // The template is opened read-only in effect and passed as a stream. It is
                     // disposed right after the write, so each file reopens it.
-                    using (FileStream fs = new FileStream(dataFormPath, FileMode.Open))
+                    using (FileStream fs = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         // The argument passed as true here and as false in the full export is the
                         // only difference between the two writes.
@@ -276,8 +276,8 @@ namespace NorveVio
 
                             // Each chunk gets its own file name made by inserting the chunk number
                             // after the base file name in the chosen path.
-                            string whereFileSave = filepath.Replace(filename, $"{filename}_{fileNum}");
-                            using (FileStream fs = new FileStream(dataFormPath, FileMode.Open))
+                            string whereFileSave = Path.Combine(Path.GetDirectoryName(filepath), $"{Path.GetFileNameWithoutExtension(filepath)}_{fileNum}{Path.GetExtension(filepath)}");
+                            using (FileStream fs = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                             {
                                 var fileSaved = UtilExcel.MeterDeviceExportResultDown(whereFileSave, fs, rowindex, csvConvert, false, detailcsvConvert);
                                 fileInfo.Add(whereFileSave, fileSaved);
