@@ -116,6 +116,8 @@ namespace NorveVio
                         throw;
                     }
                 }
+
+                await RunActionAsync(null);
             }
             catch (Exception ex)
             {
