@@ -65,6 +65,10 @@ namespace NorveVio
             set
             {
                 SetProperty(ref _filterText, value);
+                if (FilteredCollection == null)
+                {
+                    return;
+                }
                 // Each filter pass sets IsChecked to false on every item it tests, so changing the
                 // text clears all worker checks and SelectedMeterJobWorkerList holds only checks
                 // made afterwards. An empty text matches every worker, since Contains of an empty
