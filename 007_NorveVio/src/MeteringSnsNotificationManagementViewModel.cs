@@ -898,7 +898,7 @@ namespace NorveVio
             if (MeteringSnsNotiHistoryListVM.SelectionUnit == DataGridSelectionUnit.Cell)
             {
                 SelectedMeteringSnsNotiHistoryItem = selectedItem?.Payload;
-                QueryParameterVM.SelectedSuyongga.SuyonggaInfo = SelectedMeteringSnsNotiHistoryItem.SuyonggaInfo;
+                QueryParameterVM.SelectedSuyongga.SuyonggaInfo = SelectedMeteringSnsNotiHistoryItem?.SuyonggaInfo;
             }
         }
         async void CellDoubleClick(object sender, ItemsControlViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel, MeteringSnsNotificationHistoryInfoDtoViewModel>.CellDoubleClickEventArgs e)
