@@ -1617,11 +1617,11 @@ namespace NorveVio
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
             // This reads the grid's current SelectedItem, not the row carried by the event. It
-            // assumes a row is selected when the bookmark toggle fires.
-            var suyonggaInfo = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // is null when no row is selected and is used only for logging.
+            var suyonggaInfo = this.SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo?.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfo?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
                 LogType.INFO, LogSrcType.PC);
 
             // IsDirty is true when any loaded row has a pending Added or Removed bookmark state.
