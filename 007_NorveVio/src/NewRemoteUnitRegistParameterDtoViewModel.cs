@@ -49,8 +49,8 @@ namespace NorveVio
                     var commTypeList = _selectedCompany.ChildrenNodeItems.Cast<TreeViewItemByIspCommTypeInfoViewModel>();
                     CommtypeList = new ObservableCollection<TreeViewItemByIspCommTypeInfoViewModel>(commTypeList);
 
-                    // An empty comm-type list leaves SelectedComtype unchanged, so only the
-                    // protocol list is cleared and the charge list keeps its old contents.
+                    // An empty comm-type list clears the comm type, protocol and charge
+                    // selections together with their lists.
                     if (CommtypeList.Count > 0)
                     {
                         // Assigning the first comm type runs its setter, which rebuilds the
@@ -59,7 +59,10 @@ namespace NorveVio
                     }
                     else
                     {
+                        SelectedComtype = null;
                         ProtocolList.Clear();
+                        SelectedProtocolType = null;
+                        CommChargeModelInfoList = Enumerable.Empty<CommChargeInfoDtoViewModel>();
                     }
                 }
             }
@@ -526,7 +529,7 @@ namespace NorveVio
             // FixExpiredDate must be set before DefectExpirationYear below, because that setter
             // derives ExpiredDate from it.
             FixExpiredDate = nowDate;
-            ExpiredDate = nowDate;
+            ExpiredDate = nowDate.AddYears(DefectExpirationYear);
 
             var domCode = MainVM.CommonCodeByGlobalSettingList.Where(c => c.MstCode == "RM_DEFECT_EXPIRATION_YEAR").FirstOrDefault();
             if (domCode != null)
@@ -535,7 +538,7 @@ namespace NorveVio
                 if (!string.IsNullOrEmpty(domCode?.MstName))
                 {
                     // The global setting overrides the default of 2 years only when it parses as
-                    // an integer. Otherwise ExpiredDate stays equal to now.
+                    // an integer. Otherwise ExpiredDate keeps the default of now plus 2 years.
                     if (int.TryParse(domCode.MstName, out setValue)) { DefectExpirationYear = setValue; }
                 }
             }
