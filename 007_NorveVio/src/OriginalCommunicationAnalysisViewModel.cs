@@ -175,7 +175,11 @@ namespace NorveVio
             // Commands that check for a selected customer rely on this value. It is set by the
             // search events, by LoadAsync, and cleared to null when a search fails.
             get => _selectedSuyongga;
-            set => SetProperty(ref _selectedSuyongga, value);
+            set
+            {
+                SetProperty(ref _selectedSuyongga, value);
+                _excelExportCommand?.NotifyCanExecuteChanged();
+            }
         }
 
         /// <summary>
@@ -820,7 +824,7 @@ namespace NorveVio
             // {생성자 내에서 참조가 설정되어 있음}
             // ------------------------
 
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
