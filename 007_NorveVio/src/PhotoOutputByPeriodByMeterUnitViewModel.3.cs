@@ -141,8 +141,8 @@ namespace NorveVio
 
                             var fillterResult = await MainVM.DataQueryCompletionPhotoOutputByPeriodByMeterUnit(queryParameter, false);
 
-                            // A failed page is passed over without notice, so the exported file
-                            // can hold fewer rows than the grid's total.
+                            // A failed page stops the export with a warning, so no partial file
+                            // is saved.
                             if (fillterResult.QueryResult.IsSuccess)
                             {
 
@@ -172,6 +172,11 @@ namespace NorveVio
                                     });
                                 }
 
+                            }
+                            else
+                            {
+                                this.ToastAsync($"엑셀 출력자료 조회에 실패했습니다. {i}/{totalpage}", NotiLevel.IMPORTANT);
+                                return;
                             }
                             // A short pause between page queries keeps the per-page progress text
                             // visible and spaces out server requests.
