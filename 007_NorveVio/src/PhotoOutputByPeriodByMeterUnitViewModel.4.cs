@@ -694,7 +694,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                     }
 
                                     // 첨부 파일이 없는 경우
-                                    if (file1ByDb is null || file1IsOnlyMetadata == true)    // 파일이 없음
+                                    if (file1ByDb is null || file1IsOnlyMetadata == true || item.AttatchedPhotoFileNameList.Count < 1)    // 파일이 없음
                                     {
                                         w = file1IsOnlyMetadata == true ? "파일 데이터가 없음(파일 메타데이터만 존재)" : "파일 데이터가 없음";
                                         w += $"- MngType: {mngType} / File1: {item.AttatchedPhotoFileTitleList[0]}";
@@ -731,7 +731,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
 
                                     // The second photo is handled on its own, so one photo may be
                                     // saved while the other is missing.
-                                    if (file2ByDb is null || file2IsOnlyMetadata == true)    // 파일이 없음
+                                    if (file2ByDb is null || file2IsOnlyMetadata == true || item.AttatchedPhotoFileNameList.Count < 2)    // 파일이 없음
                                     {
                                         w = file2IsOnlyMetadata == true ? "파일 데이터가 없음(파일 메타데이터만 존재)" : "파일 데이터가 없음";
                                         w += $"- MngType: {mngType} / File2: {item.AttatchedPhotoFileTitleList[1]}";
