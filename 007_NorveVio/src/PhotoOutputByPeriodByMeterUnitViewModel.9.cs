@@ -128,7 +128,7 @@ namespace NorveVio
 
                 if (obj is TreeViewItemByProjectCompanyInfoViewModel)
                 {
-                    LogUtil.AddLog($"업체선택 변경: obj={obj} / selCompanyName={selCompany?.Payload.AggregatedCompanyName} / selProjectCompanyMapId={selCompany?.Payload.ProjectCompanyMapId} ");
+                    LogUtil.AddLog($"업체선택 변경: obj={obj} / selCompanyName={selCompany?.Payload?.AggregatedCompanyName} / selProjectCompanyMapId={selCompany?.Payload?.ProjectCompanyMapId} ");
 
                     // Dummy and select-all entries mean all companies (0), except for company-role
                     // users, who are pinned to the first real company.
