@@ -5,6 +5,7 @@ using CommunityToolkit.Mvvm.Input;
 using Google.Protobuf.WellKnownTypes;
 using System;
 using System.Collections.Frozen;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
@@ -36,7 +37,7 @@ namespace NorveVio
             // company".
             if (loadParam == null)
             {
-                var firstProject = TargetProjectList.FirstOrDefault();
+                var firstProject = TargetProjectList.FirstOrDefault(i => i.Payload is not null);
                 if (firstProject != null)
                 {
                     CompanyList = firstProject.ChildrenNodeItems.Cast<TreeViewItemByProjectCompanyInfoViewModel>().ToList();
@@ -57,13 +58,13 @@ namespace NorveVio
                 // is rewritten to match it so the filter and the selection agree.
                 if (SelectedTargetProject == null)
                 {
-                    SelectedTargetProject = TargetProjectList.FirstOrDefault();
-                    QueryParameterVM.SelectedProjectId = SelectedTargetProject.Payload.ProjectId;
+                    SelectedTargetProject = TargetProjectList.FirstOrDefault(i => i.Payload is not null);
+                    QueryParameterVM.SelectedProjectId = SelectedTargetProject?.Payload?.ProjectId ?? 0;
                 }
 
                 // The company list is rebuilt from the resolved project, not the requested one, so
                 // companies always belong to the selected project.
-                CompanyList = SelectedTargetProject.ChildrenNodeItems.Cast<TreeViewItemByProjectCompanyInfoViewModel>().ToList();
+                CompanyList = SelectedTargetProject?.ChildrenNodeItems.Cast<TreeViewItemByProjectCompanyInfoViewModel>().ToList() ?? new List<TreeViewItemByProjectCompanyInfoViewModel>();
                 QueryParameterVM.SelectedProjectCompanyMapId = selectedProjectCompanyMapId;
 
                 // A map id of 0 means no specific company and picks the first entry; a nonzero id
@@ -186,7 +187,7 @@ namespace NorveVio
 
                 if (obj is TreeViewItemByProjectCompanyInfoViewModel selProjectCompany)
                 {
-                    LogUtil.AddLog($"업체선택 변경: obj={obj} / selCompanyName={selProjectCompany?.Payload.AggregatedCompanyName} / selProjectCompanyMapId={selProjectCompany?.Payload.ProjectCompanyMapId} ");
+                    LogUtil.AddLog($"업체선택 변경: obj={obj} / selCompanyName={selProjectCompany?.Payload?.AggregatedCompanyName} / selProjectCompanyMapId={selProjectCompany?.Payload?.ProjectCompanyMapId} ");
 
                     // Same rule as for projects: a dummy node means every company (map id 0),
                     // except for company-role users, who get the first real company.
