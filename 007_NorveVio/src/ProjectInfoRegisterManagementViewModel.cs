@@ -390,8 +390,13 @@ namespace NorveVio
                                 return;
                             }
 
-                            // The edited builder id is not checked against the other entries here,
-                            // so a change can leave two entries with the same builder.
+                            // The edited builder id is checked against the other entries here,
+                            // so a change cannot leave two entries with the same builder.
+                            if (collection.Any(i => !ReferenceEquals(i, preUpdateCompanyInfo) && i.BuildCompanyId == modifyingCompanyInfo.BuildCompanyId))
+                            {
+                                DialogManager.Alert(Overlay, "이미 추가된 업체입니다:" + modifyingCompanyInfo.BuildCompanyName);
+                                return;
+                            }
                             collection.ReplaceInList(preUpdateCompanyInfo, modifyingCompanyInfo);
                             RemoteUnitCompanyInfoListVM.LoadData(collection);
 
@@ -585,9 +590,10 @@ namespace NorveVio
                                 .Where(i => i.CompanyId == projectCompanyInfo.BuildCompanyId).FirstOrDefault()
                                 ?? CompanyInfoList.First();
                             // Setting this also copies the builder into the manufacturer fields,
-                            // so an entry whose manufacturer differed from its builder opens with
-                            // the manufacturer replaced by the builder.
+                            // so the entry's own manufacturer is written back afterwards.
                             SelectedBuildCompany = prevSelectedBuildCompany;
+                            RemoteUnitCompanyInfo.ManufacturerCompanyId = projectCompanyInfo.ManufacturerCompanyId;
+                            RemoteUnitCompanyInfo.ManufacturerCompanyName = projectCompanyInfo.ManufacturerCompanyName;
                         }
                     }
                 }
