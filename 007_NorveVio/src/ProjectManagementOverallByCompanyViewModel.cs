@@ -64,9 +64,11 @@ namespace NorveVio
                 // The operation remote unit subtotal takes OperationCount, the same field as the
                 // operation count subtotal above.
                 OperationRemoteUnitCountSubtotalItem.ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.OperationCount);
-                // Ratio is the plain sum of each maker's OperationRatio, not a weighted rate, so
-                // with three makers at 40 each it reads 120.
-                OperationRemoteUnitCountSubtotalItem.Ratio = ItemsVM.CheckedItems.Sum(i => i.Payload.OperationRatio);
+                // Ratio is the operation count over the remote unit asset count of the checked makers,
+                // as a percentage; a zero count gives 0.
+                double operationSum = ItemsVM.CheckedItems.Sum(i => Convert.ToDouble(i.Payload.OperationCount));
+                double assetSum = ItemsVM.CheckedItems.Sum(i => Convert.ToDouble(i.Payload.RemoteUnitAssetCount));
+                OperationRemoteUnitCountSubtotalItem.Ratio = (operationSum == 0 || assetSum == 0) ? 0 : (operationSum / assetSum) * 100;
 
                 // The pagination text lists the names of the checked makers.
                 ItemsVM.PaginationInfo = ItemsVM.CheckedItems.Select(i => i.Payload.CompanyName).AggregatedPrint();
