@@ -210,9 +210,9 @@ namespace NorveVio
 						return;
 					}
 					// Rows are grouped by the pair of ItemType and ItemName across all checked
-					// projects. Cnt1, Cnt2 and Per1 are summed per group, so two projects
-					// reporting the same company merge into one bar. Summing Per1 adds percentages
-					// rather than averaging them. The query is deferred, so it runs when AddRange
+					// projects. Cnt1 and Cnt2 are summed and Per1 is averaged per group, so two
+					// projects reporting the same company merge into one bar. Averaging Per1 keeps
+					// the rate a percentage. The query is deferred, so it runs when AddRange
 					// enumerates it.
 					IEnumerable<LabelValueRatioChangedDiffItemViewModel> enumerable = (from g in from i in ItemsVM.CheckedItems.SelectMany((SelectableItemViewModel<ProjectManagementOverallByProjectDtoViewModel> i) => i.Payload.RemoteUnitCompanyStatusList)
 							group i by new
@@ -220,7 +220,7 @@ namespace NorveVio
 								ItemType = i.ItemType,
 								ItemName = i.ItemName
 							}
-						select new LabelValueRatioChangedDiffItemViewModel(g.Key.ItemName, $"{g.Sum((ItemStatusInfo i) => i.Cnt1)}", g.Sum((ItemStatusInfo i) => i.Per1), true, "", $"{g.Sum((ItemStatusInfo i) => i.Cnt2)}", 0.0, "", 0.0, g.Sum((ItemStatusInfo i) => i.Cnt1), g.Sum((ItemStatusInfo i) => i.Cnt2), "", "%", false, false, false, true, false));
+						select new LabelValueRatioChangedDiffItemViewModel(g.Key.ItemName, $"{g.Sum((ItemStatusInfo i) => i.Cnt1)}", g.Average((ItemStatusInfo i) => i.Per1), true, "", $"{g.Sum((ItemStatusInfo i) => i.Cnt2)}", 0.0, "", 0.0, g.Sum((ItemStatusInfo i) => i.Cnt1), g.Sum((ItemStatusInfo i) => i.Cnt2), "", "%", false, false, false, true, false));
 					ObservableCollection<LabelValueRatioChangedDiffItemViewModel> observableCollection = new ObservableCollection<LabelValueRatioChangedDiffItemViewModel>();
 					if (enumerable != null)
 					{
@@ -232,7 +232,7 @@ namespace NorveVio
 								ItemType = i.ItemType,
 								ItemName = i.ItemName
 							}
-						select new LabelValueRatioChangedDiffItemViewModel(g.Key.ItemName, $"{g.Sum((ItemStatusInfo i) => i.Cnt1)}", g.Sum((ItemStatusInfo i) => i.Per1), true, "", $"{g.Sum((ItemStatusInfo i) => i.Cnt2)}", 0.0, "", 0.0, g.Sum((ItemStatusInfo i) => i.Cnt1), g.Sum((ItemStatusInfo i) => i.Cnt2), "", "%", false, false, false, true, false);
+						select new LabelValueRatioChangedDiffItemViewModel(g.Key.ItemName, $"{g.Sum((ItemStatusInfo i) => i.Cnt1)}", g.Average((ItemStatusInfo i) => i.Per1), true, "", $"{g.Sum((ItemStatusInfo i) => i.Cnt2)}", 0.0, "", 0.0, g.Sum((ItemStatusInfo i) => i.Cnt1), g.Sum((ItemStatusInfo i) => i.Cnt2), "", "%", false, false, false, true, false);
 					ObservableCollection<LabelValueRatioChangedDiffItemViewModel> observableCollection2 = new ObservableCollection<LabelValueRatioChangedDiffItemViewModel>();
 					if (enumerable2 != null)
 					{
@@ -244,7 +244,7 @@ namespace NorveVio
 								ItemType = i.ItemType,
 								ItemName = i.ItemName
 							}
-						select new LabelValueRatioChangedDiffItemViewModel(g.Key.ItemName, $"{g.Sum((ItemStatusInfo i) => i.Cnt1)}", g.Sum((ItemStatusInfo i) => i.Per1), true, "", $"{g.Sum((ItemStatusInfo i) => i.Cnt2)}", 0.0, "", 0.0, g.Sum((ItemStatusInfo i) => i.Cnt1), g.Sum((ItemStatusInfo i) => i.Cnt2), "", "%", false, false, false, true, false);
+						select new LabelValueRatioChangedDiffItemViewModel(g.Key.ItemName, $"{g.Sum((ItemStatusInfo i) => i.Cnt1)}", g.Average((ItemStatusInfo i) => i.Per1), true, "", $"{g.Sum((ItemStatusInfo i) => i.Cnt2)}", 0.0, "", 0.0, g.Sum((ItemStatusInfo i) => i.Cnt1), g.Sum((ItemStatusInfo i) => i.Cnt2), "", "%", false, false, false, true, false);
 					ObservableCollection<LabelValueRatioChangedDiffItemViewModel> observableCollection3 = new ObservableCollection<LabelValueRatioChangedDiffItemViewModel>();
 					if (enumerable3 != null)
 					{
