@@ -58,16 +58,21 @@ namespace NorveVio
 
         /// <summary>
         /// Changing the category is the only path that swaps the visible grouping and, through
-        /// OverallSelected, triggers a data load. Selecting the category whose grouping is already
-        /// shown loads nothing, because SetProperty returns false.
+        /// OverallSelected, triggers a data load. After the first category, selecting a category
+        /// whose grouping is already shown loads nothing, because SetProperty returns false.
         /// </summary>
         public ManagementCategoryFilterViewModel? SelectedCategory
         {
             get => _selectedCategory;
             set
             {
+                bool wasUnset = _selectedCategory is null;
                 if (SetProperty(ref _selectedCategory, value))
                 {
+                    if (wasUnset)
+                    {
+                        _overallSelected = null;
+                    }
                     // An unknown or null category sets OverallSelected to null. The
                     // OverallSelected setter then skips the load, since its target is null too.
                     OverallSelected = SelectedCategory?.Category switch
