@@ -1079,8 +1079,8 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(_meterUnitNumber))
                 {
-                    // The raw value is a copy of the entered text.
-                    MeterUnitNumberAsRawNumber = _meterUnitNumber;
+                    // The raw value is the entered text with commas removed.
+                    MeterUnitNumberAsRawNumber = _meterUnitNumber.Replace(",", "");
 
                     IsDirtyByMeterUnitNumber = true;
                 }
