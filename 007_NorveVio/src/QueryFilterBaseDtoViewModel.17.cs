@@ -45,9 +45,12 @@ namespace NorveVio
 			}
 			else
 			{
-				// The count is decremented even when the name was not in the list, so an unmatched
-				// "unchanged" report still lowers it and still raises the event.
-				DataChangedFilterItemNameList.Remove(filterItemName);
+				// The count is decremented only when the name was in the list; an unmatched
+				// "unchanged" report returns early without raising the event.
+				if (!DataChangedFilterItemNameList.Remove(filterItemName))
+				{
+					return;
+				}
 				DataChangedFilterItemCount--;
 			}
 
