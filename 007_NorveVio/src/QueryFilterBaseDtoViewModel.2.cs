@@ -1107,7 +1107,7 @@ namespace NorveVio
         /// <summary>
         /// Start date of the first range. While UseDate is off it is always forced to default, so a
         /// caller cannot store a date without enabling the range first. When the new start falls
-        /// after EndDate, EndDate is pushed forward by the same whole days, so the order start ≤
+        /// after EndDate, EndDate is moved to the end of the start's day, so the order start ≤
         /// end is kept by moving the end rather than rejecting the start.
         /// </summary>
         public DateTime StartDate
@@ -1128,12 +1128,10 @@ namespace NorveVio
                 {
                     if (value > EndDate)
                     {
-                        // Only the whole-day part of the gap is applied to EndDate, and EndOfDay
-                        // then stretches it to the last moment of that day. Example: end Mar 3
-                        // 18:00, new start Mar 5 09:00 gives a gap of 1 day 15 hours. EndDate
-                        // becomes Mar 4 end of day, which still lies before the start. The gap is
-                        // the new start minus the current EndDate, so it must be taken before
-                        // EndDate changes.
+                        // EndDate is moved to the last moment of the new start's day. Example:
+                        // end Mar 3 18:00, new start Mar 5 09:00 gives EndDate Mar 5 end of day.
+                        // The gap is the new start minus the current EndDate, so it must be
+                        // taken before EndDate changes.
                         var monthsDiff = value - EndDate;
 
                         // StartDate is stored before EndDate is moved, so an EndDate setter that
@@ -1142,7 +1140,7 @@ namespace NorveVio
 
                         var endDateTmp = EndDate;
                         // 종료일자를 기준으로 '+1' 날짜를 정한다.
-                        EndDate = endDateTmp.AddDays(monthsDiff.Days).EndOfDay();
+                        EndDate = value.EndOfDay();
                     }
                     else
                     {
@@ -1157,10 +1155,9 @@ namespace NorveVio
                     // through to the next branch.
                     var timeDiff = EndDate - value;
 
-                    // A start more than SelectableDayRangeMax days before the end is kept, not
-                    // clamped. EndDate is moved instead. Example: limit 7, end Jan 31, new start
-                    // Jan 10 gives 21 > 7, so EndDate becomes Feb 7 end of day. The end is moved
-                    // away from the start, so the span grows instead of shrinking.
+                    // A start more than SelectableDayRangeMax days before the end is kept, and
+                    // EndDate is clamped to the limit from it. Example: limit 7, end Jan 31, new
+                    // start Jan 10 gives 21 > 7, so EndDate becomes Jan 17 end of day.
                     if (SelectableDayRangeMax < timeDiff.Days)
                     {
                         SetProperty(ref _startDate, value, nameof(StartDate));
@@ -1168,7 +1165,7 @@ namespace NorveVio
                         var endDateTmp = EndDate;
 
                         // 종료일자를 기준으로 '+1' 날짜를 정한다.
-                        EndDate = endDateTmp.AddDays(SelectableDayRangeMax).EndOfDay();
+                        EndDate = value.AddDays(SelectableDayRangeMax).EndOfDay();
 
                     }
                     else if (value > EndDate)
@@ -1182,7 +1179,7 @@ namespace NorveVio
 
                         var endDateTmp = EndDate;
                         // 종료일자를 기준으로 '+1' 날짜를 정한다.
-                        EndDate = endDateTmp.AddDays(monthsDiff.Days).EndOfDay();
+                        EndDate = value.EndOfDay();
                     }
                     else
                     {
