@@ -753,8 +753,8 @@ namespace NorveVio
 
                 StartMonthRange = Enumerable.Range(1, 12);
                 // Keeps month and day of StartDate; a 29 February start moved to a non-leap year
-                // makes the DateTime constructor throw.
-                StartDate = new DateTime(_startYear, StartDate.Month, StartDate.Day);
+                // becomes 28 February.
+                StartDate = new DateTime(_startYear, StartDate.Month, Math.Min(StartDate.Day, DateTime.DaysInMonth(_startYear, StartDate.Month)));
             }
         }
 
