@@ -301,6 +301,8 @@ namespace NorveVio {
                                 // setter runs and moves SelectedMeterManByDivision to the first
                                 // reader of this division.
                                 this.MeterManByDivisionList = new ObservableCollection<TreeViewItemByMeterManInfoViewModel>(meterMans);
+                            } else {
+                                this.SelectedMeterManByDivision = null;
                             }
                         } else {
                             // Only picking the dummy entry resets every block and division
