@@ -131,7 +131,7 @@ namespace NorveVio
         /// This is recomputed on every read. The result follows the IsSelected flags and is never a
         /// stored copy.
         /// </summary>
-        public IEnumerable<DisplayType>? SelectedRemoteUnitTypeList => RemoteUnitTypeList.Where(i => i.IsSelected).Select(i => i.Payload);
+        public IEnumerable<DisplayType>? SelectedRemoteUnitTypeList => RemoteUnitTypeList?.Where(i => i.IsSelected).Select(i => i.Payload);
 
         public SelectableItemViewModel<DisplayType>? SelectedRemoteUnitType
         {
