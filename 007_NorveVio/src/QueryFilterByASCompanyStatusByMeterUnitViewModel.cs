@@ -134,9 +134,9 @@ namespace NorveVio
                 DialogManager.Alert(Overlay, this.LogStr ?? "");
             }
 
-            // Not awaited: the method may finish before the base load does, and faults from it are
-            // not caught here.
-            base.LoadAsync(loadParam, caller);
+            // Awaited: the method finishes only after the base load does, and faults from it are
+            // passed on to the caller.
+            await base.LoadAsync(loadParam, caller);
         }
 
         #endregion
