@@ -134,9 +134,9 @@ namespace NorveVio
                 DialogManager.Alert(Overlay, this.LogStr ?? "");
             }
 
-            // The base load is not awaited, so it can still be running after this returns and its
-            // exceptions escape this method.
-            base.LoadAsync(loadParam, caller);
+            // The base load is awaited, so it has finished before this returns and its
+            // exceptions reach the caller.
+            await base.LoadAsync(loadParam, caller);
         }
 
         #endregion
