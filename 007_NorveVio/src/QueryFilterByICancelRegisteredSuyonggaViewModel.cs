@@ -84,7 +84,7 @@ namespace NorveVio
             {
                 var _ = (int)loadParam;
                 RunResult ret = null;
-                if (ret.IsSuccess == false)
+                if (ret?.IsSuccess == false)
                 {
                     var title = "";
                     if (string.IsNullOrWhiteSpace(LogStr))
