@@ -84,7 +84,7 @@ namespace NorveVio
             {
                 var _ = (int)loadParam;
                 RunResult ret = null;
-                if (ret.IsSuccess == false)
+                if (ret != null && ret.IsSuccess == false)
                 {
                     var title = "";
                     if (string.IsNullOrWhiteSpace(LogStr))
@@ -109,7 +109,7 @@ namespace NorveVio
                 LogUtil.AddLog(LogStr);
                 DialogManager.Alert(Overlay, LogStr);
             }
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
         }
     }
