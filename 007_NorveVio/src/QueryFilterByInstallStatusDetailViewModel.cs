@@ -87,7 +87,7 @@ namespace NorveVio
             {
                 var _ = (int)loadParam;
                 RunResult ret = null;
-                if (ret.IsSuccess == false)
+                if (ret != null && ret.IsSuccess == false)
                 {
                     var title = "";
                     if (string.IsNullOrWhiteSpace(LogStr))
