@@ -23,7 +23,7 @@ public class QueryFilterByMeterUnitProgressTrendDtoViewModel : QueryFilterBaseDt
 
         UseDateFixed = true;
 
-        // DateTime.Now keeps the current time of day, so the start date is not midnight.
+        // DateTime.Now keeps the current time of day, so the start date is taken from its date part.
         var nowDate = DateTime.Now;
 
         // ExcludeDummyCompany is set before the project is selected here, so the base setter logic
@@ -36,9 +36,9 @@ public class QueryFilterByMeterUnitProgressTrendDtoViewModel : QueryFilterBaseDt
 
         // The default range covers 30 days, within the 62-day maximum.
         DayRangeMax = 62;
-        // Subtracting 30 days from the current time gives a start at the same time of day, 30 days
+        // Subtracting 30 days from the start of today gives a start at midnight, 30 days
         // earlier.
-        InitDateTimeStart = nowDate - TimeSpan.FromDays(30);
+        InitDateTimeStart = nowDate.Date - TimeSpan.FromDays(30);
         InitDateTimeEnd = nowDate.EndOfDay();
         StartDate = InitDateTimeStart;
         EndDate = InitDateTimeEnd;
