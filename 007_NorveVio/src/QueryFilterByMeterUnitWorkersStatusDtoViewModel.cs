@@ -232,9 +232,9 @@ namespace NorveVio
                 if (_selectedCompany != null)
                 {
                     // The task is not awaited, so selecting another company can start a second
-                    // query before the first finishes. Whichever completes last decides the
-                    // displayed worker list. Exceptions are caught and logged inside the method,
-                    // so they do not surface here.
+                    // query before the first finishes. Only the most recently started query
+                    // decides the displayed worker list. Exceptions are caught and logged inside
+                    // the method, so they do not surface here.
                     CompanyWorkManRegistStatusAsync(_selectedCompany.Payload);
                 }
             }
@@ -330,8 +330,11 @@ namespace NorveVio
             return base.LoadAsync(loadParam, caller);
         }
 
+        private int _companyWorkManQueryVersion;
+
         public async Task CompanyWorkManRegistStatusAsync(object loadParam = null)
         {
+            var queryVersion = ++_companyWorkManQueryVersion;
             try
             {
                 // The displayed list is cleared before the query. If the parameter is not a
@@ -342,6 +345,10 @@ namespace NorveVio
                 if (loadParam is ProjectCompanyInfoDtoViewModel selectedProjectCompanyInfo)
                 {
                     var qry = await MainVM.DataQueryMeterUnitWorkerManMngRegistStatus(selectedProjectCompanyInfo.ProjectCompanyMapId);
+                    if (queryVersion != _companyWorkManQueryVersion)
+                    {
+                        return;
+                    }
                     if (qry.QueryResult.IsSuccess)
                     {
                         MeterUnitWorkerManRegistStatusDtoVM = qry.ResultData;
@@ -441,8 +448,11 @@ namespace NorveVio
             {
                 // On failure the display is emptied and nothing is selected, so views must
                 // tolerate a null SelectedDisplayTargetMeterJobWorkerStatusInfos.
-                DisplayTargetMeterJobWorkerStatusInfos = new ObservableCollection<MeterUnitWorkManTargetManagementLabelViewModel>();
-                SelectedDisplayTargetMeterJobWorkerStatusInfos = null;
+                if (queryVersion == _companyWorkManQueryVersion)
+                {
+                    DisplayTargetMeterJobWorkerStatusInfos = new ObservableCollection<MeterUnitWorkManTargetManagementLabelViewModel>();
+                    SelectedDisplayTargetMeterJobWorkerStatusInfos = null;
+                }
 
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
