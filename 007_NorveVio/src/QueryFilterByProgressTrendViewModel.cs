@@ -134,9 +134,9 @@ namespace NorveVio
                 DialogManager.Alert(Overlay, this.LogStr ?? "");
             }
 
-            // The base load is not awaited, so this method can return before it finishes and its
-            // exceptions are not seen here.
-            base.LoadAsync(loadParam, caller);
+            // The base load is awaited, so this method returns only after it finishes and its
+            // exceptions reach the caller.
+            await base.LoadAsync(loadParam, caller);
         }
 
         #endregion
