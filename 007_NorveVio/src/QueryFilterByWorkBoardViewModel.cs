@@ -27,9 +27,9 @@ namespace NorveVio
             // gives 2024 to 2025.
             CurrentQueryFilterItem.YearRangeStart = now.AddYears(-1).Year;
             CurrentQueryFilterItem.YearRangeEnd = now.Year;
-            // The month window is the current month minus six through the current month, with no
-            // wrap into the previous year.
-            CurrentQueryFilterItem.StartMonth = now.Month - 6;
+            // The month window is the current month minus six (not earlier than January) through the
+            // current month, with no wrap into the previous year.
+            CurrentQueryFilterItem.StartMonth = Math.Max(1, now.Month - 6);
             CurrentQueryFilterItem.EndMonth = now.Month;
             QueryFilterItems.Add(CurrentQueryFilterItem);
             // No extra filter panel for this screen.
@@ -94,7 +94,7 @@ namespace NorveVio
             {
                 var _ = (int)loadParam;
                 RunResult ret = null;
-                if (ret.IsSuccess == false)
+                if (ret?.IsSuccess == false)
                 {
                     var title = "";
                     if (string.IsNullOrWhiteSpace(LogStr))
