@@ -685,7 +685,7 @@ namespace NorveVio
 						{
 							DetailViewReRegistSiteInfo.ReRegistSiteInfoItem = new(null);
 						}
-						DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtModelId = _productionCompanySelected.ModelId;
+						DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtModelId = (_productionCompanySelected != null) ? _productionCompanySelected.ModelId : default;
 						DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtModelInfo = _productionCompanySelected;
 					}
 				}
