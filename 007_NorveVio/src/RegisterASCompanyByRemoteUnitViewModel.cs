@@ -408,8 +408,8 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
                 },
                 PageQueryDelegate = MainVM.DataQueryASCompanyManagementProjectList
             };
-            // In the project list, the search keyword is matched against the progress status name,
-            // not the project name. The match ignores case through ToLower on both sides.
+            // In the project list, the search keyword is matched against the project name.
+            // The match ignores case through ToLower on both sides.
             this.ProjectCompanyInfoListVM.Filter = (obj) =>
             {
                 if (obj is ASCompanyProjectCompanyInfoDtoViewModel viewModel)
@@ -418,7 +418,7 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
                     // A blank or whitespace keyword shows every item.
                     if (string.IsNullOrWhiteSpace(searchKeyword)) return true;
                     searchKeyword = searchKeyword.ToLower();
-                    return viewModel.ProjectCompanyInfo.ProgressStatus.ToString().ToLower().Contains(searchKeyword);
+                    return viewModel.ProjectCompanyInfo.ProjectName.ToLower().Contains(searchKeyword);
                 }
                 // Objects of any other type always pass the filter.
                 return true;
