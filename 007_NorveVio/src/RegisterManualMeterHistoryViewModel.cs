@@ -595,8 +595,8 @@ namespace NorveVio
 
                 DateTime meterDate = MeterDate;
                 // An unset date is represented by UnixEpoch (see UpdateMeteringResult), so any
-                // date before it counts as not entered.
-                if (meterDate < DateTime.UnixEpoch)
+                // date on or before it counts as not entered.
+                if (meterDate <= DateTime.UnixEpoch)
                 {
                     DialogManager.Alert(Overlay, $"검침일을 입력하세요!");
                     return;
