@@ -132,9 +132,8 @@ public class ScrollViewerScrollCommandBehavior : Behavior<ScrollViewer>
         // the command.
         if ((e.VerticalChange > 0) && CanExecuteEndScrollCommand())
         {
-            // The command is executed with null, matching the CanExecute(null) check.
-            // EndScrollCommandParameter is not passed.
-            EndScrollCommand.Execute(null);
+            // The command is executed with EndScrollCommandParameter, matching the CanExecute check.
+            EndScrollCommand.Execute(EndScrollCommandParameter);
             // Marking the event handled keeps parent handlers from reacting to the same scroll.
             e.Handled = true;
         }
@@ -152,7 +151,7 @@ public class ScrollViewerScrollCommandBehavior : Behavior<ScrollViewer>
         // once VerticalOffset exceeds 960, and content too short to scroll is always within range.
         return ((AssociatedObject.IsEnabled) &&
             (AssociatedObject.ScrollableHeight - AssociatedObject.VerticalOffset < 40) &&
-            (EndScrollCommand is not null) && (EndScrollCommand.CanExecute(null)));
+            (EndScrollCommand is not null) && (EndScrollCommand.CanExecute(EndScrollCommandParameter)));
     }
 
     private void ResetScrollOffset()
