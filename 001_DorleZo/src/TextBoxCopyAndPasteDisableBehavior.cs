@@ -7,7 +7,8 @@ namespace DorleZo
 {
 	/// <summary>
 	/// Blocks Ctrl+A always, and Ctrl+C and Ctrl+X when CanCopyOrCut is false; only exact
-	/// Control is matched, so Ctrl+Shift combinations pass through.
+	/// Control is matched, so Ctrl+Shift combinations pass through. Copy and cut by other ways
+	/// (context menu, Ctrl+Insert, Shift+Delete) are cancelled in the Copying handler.
 	/// </summary>
 	public class TextBoxCopyAndPasteDisableBehavior : Behavior<TextBox>
 	{
@@ -27,12 +28,22 @@ namespace DorleZo
 		{
 			base.OnAttached();
 			AssociatedObject.PreviewKeyDown += AssociatedObject_PreviewKeyDown;
+			DataObject.AddCopyingHandler(AssociatedObject, AssociatedObject_Copying);
 		}
 
 		protected override void OnDetaching()
 		{
 			base.OnDetaching();
 			AssociatedObject.PreviewKeyDown -= AssociatedObject_PreviewKeyDown;
+			DataObject.RemoveCopyingHandler(AssociatedObject, AssociatedObject_Copying);
+		}
+
+		private void AssociatedObject_Copying(object sender, DataObjectCopyingEventArgs e)
+		{
+			if (CanCopyOrCut == false)
+			{
+				e.CancelCommand();
+			}
 		}
 
 		private void AssociatedObject_PreviewKeyDown(object sender, KeyEventArgs e)
