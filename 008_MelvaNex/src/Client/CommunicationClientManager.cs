@@ -23,6 +23,7 @@ namespace MelvaNex.Client
         private static readonly Lazy<CommunicationClientManager> _instance = new(() => new CommunicationClientManager());
         private GrpcChannel _MainServerChannel = null;
         private readonly object _channelLock = new();
+        private readonly ConcurrentBag<GrpcChannel> _createdChannels = new();
 
         public readonly ConcurrentDictionary<string, GrpcChannel> ChannelDic = new();
 
@@ -180,6 +181,11 @@ namespace MelvaNex.Client
 
                 ChannelDic.Clear();
             }
+
+            while (_createdChannels.TryTake(out var created))
+            {
+                created.Dispose();
+            }
         }
 
         /// <summary>
@@ -322,8 +328,8 @@ namespace MelvaNex.Client
         }
 
         /// <summary>
-        /// Builds a new, uncached channel on every call; the caller owns it and it is never
-        /// disposed by this manager.
+        /// Builds a new channel on every call that is never reused; it is tracked and disposed by
+        /// ResetMainServerClient.
         /// </summary>
         public MainServiceClient CreateMainServerClient()
         {
@@ -332,6 +338,8 @@ namespace MelvaNex.Client
             {
                 throw new Exception("Channel connect fail");
             }
+
+            _createdChannels.Add(channel);
 
             var client = new MainServiceClient(channel.Intercept(GzipRequestInterceptor.Instance));
             return client;
