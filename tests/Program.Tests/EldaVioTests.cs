@@ -87,6 +87,19 @@ public class EldaVioTests
         Assert.Equal(page.PagedList, SerializeUtil<PagedResult<int>>.DeserializeJsonBytes(plain, useCompress: false).PagedList);
     }
 
+    /// <summary>The JSON text form is plain JSON, and it reads back through the text path.</summary>
+    [Fact]
+    public void JsonTextIsPlainAndReadsBack()
+    {
+        var page = new PagedResult<int> { PagedList = [1, 2, 3] };
+
+        var text = SerializeUtil<PagedResult<int>>.Serialize(page, DataType.Json);
+
+        Assert.StartsWith("{", text);
+        Assert.Equal(page.PagedList, SerializeUtil<PagedResult<int>>.Deserialize(text, DataType.Json).PagedList);
+        Assert.Equal(page.PagedList, MarshalingUtil.Deserialize<PagedResult<int>>(MarshalingUtil.Serialize(page, DataType.Json), DataType.Json).PagedList);
+    }
+
     /// <summary>A TotalCount already above zero is kept; otherwise the filtered count stands in.</summary>
     [Theory]
     [InlineData(0, 5, 5)]

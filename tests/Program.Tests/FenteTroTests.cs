@@ -122,7 +122,8 @@ public class FenteTroTests
 
     /// <summary>
     /// columnList with contains=false leaves the listed columns out; with contains=true it keeps only
-    /// those. The value list lines up with the column list and doubles quotes.
+    /// those. The value list lines up with the column list and doubles quotes; numbers are written
+    /// unquoted in invariant form and a bool on a YN column as quoted 'Y'/'N'.
     /// </summary>
     [Fact]
     public void ColumnAndValueListsFollowTheSameColumnSelection()
@@ -131,6 +132,7 @@ public class FenteTroTests
 
         Assert.Equal("METER_ID,METER_NM", DatabaseUtil.ToSql<MeterRow>("Oracle", ColumnMappingType.ColumnName, columnList: only, contains: true).ReplaceLineEndings(""));
         Assert.Equal("3,'O''Hara'", DatabaseUtil.ToDbValues(new MeterRow { Id = 3, Name = "O'Hara" }, "Oracle", columnList: only, contains: true));
+        Assert.Equal("'Y',2,12.25", DatabaseUtil.ToDbValues(new MeterRow { IsUse = true, Kind = MeterKind.Gas, ReadValue = 12.25 }, "Oracle", columnList: ["USE_YN", "KIND", "READ_VAL"], contains: true));
         Assert.Equal("t.USE_YN,t.KIND", DatabaseUtil.ToSql<MeterRow>("Oracle", ColumnMappingType.ColumnName, columnList: [.. only, .. Counters, "READ_VAL", "RAW"], srcAlias: "t").ReplaceLineEndings(""));
         Assert.Equal("a.X=b.X and a.Y=b.Y", DatabaseUtil.ToWhere(["X", "Y"], "a", "b"));
         Assert.Equal("", DatabaseUtil.ToWhere(["X", "Y"], "a", ["X"], "b"));
@@ -159,7 +161,7 @@ public class FenteTroTests
 
     /// <summary>
     /// Database values become property values: "Y"/"TRUE" are true and any other text false, an enum
-    /// comes from its name or a decimal, a decimal becomes a double.
+    /// comes from its name or a decimal, a decimal becomes a double (or a byte).
     /// </summary>
     public static TheoryData<object, Type, object> DatabaseValues() => new()
     {
@@ -169,6 +171,7 @@ public class FenteTroTests
         { "Gas", typeof(MeterKind), MeterKind.Gas },
         { 2m, typeof(MeterKind), 2 },
         { 2.5m, typeof(double?), 2.5 },
+        { 5m, typeof(byte), (byte)5 },
         { "12", typeof(int), 12 },
         { "x", typeof(int), "x" },
     };

@@ -271,5 +271,31 @@ public class PellaRenTests
     public void ContractEndDateFallsInItsPeriod(int daysFromToday, LanvoRix.PeriodCategory expected)
         => Assert.Equal(expected, EnumCastUtil.EndDateToPeriod(DateTime.Today.AddDays(daysFromToday).ToString("yyyyMMdd")));
 
+    /// <summary>A report row with data but no operated customers has receive and meter rates of 0.</summary>
+    [Fact]
+    public void ReportRatesWithoutOperatedCustomersAreZero()
+    {
+        var daily = new DailyIspCommTypeReport { DataCount = 5, RcvSuccessCount = 3 };
+        var company = new DailyProjectCompanyReport { DataCount = 5, RcvSuccessCount = 3 };
+
+        Assert.Equal((0d, 0d), (daily.RcvPer, daily.MeterPer));
+        Assert.Equal((0d, 0d), (company.RcvPer, company.MeterPer));
+    }
+
+    /// <summary>
+    /// A Dorbelor tax row becomes a customer record with its own legal-dong code (not the upper
+    /// administrative code), so checking the row against that record finds no change.
+    /// </summary>
+    [Fact]
+    public void DorbelorRowConvertedToACustomerRecordShowsNoChange()
+    {
+        var tax = new TaxSuyonggaInfoDorbelor { LocGovCode = "28110", BEmdCode = "2811010100", EmdCode = "2811051000" };
+
+        var info = tax.ToSuyonggaInfo("main", "rm");
+
+        Assert.Equal("2811010100", info.BEmdCode);
+        Assert.Empty(tax.CheckChanges(ref info));
+    }
+
     #endregion
 }
