@@ -272,12 +272,12 @@ namespace NorveVio
 
         private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
         {
-            // The handler reads the grid's selected item, so a bookmark toggle expects a selected
-            // row.
-            var item = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // The handler reads the grid's selected item for the log line only; it may be null
+            // when the toggled row was not selected first.
+            var item = this.SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item?.SuyonggaInfo.IsBookmarked} / BookMarkStat={item?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // A row counts as dirty only while a bookmark is pending, either a new add or a
             // removal of an existing one.
