@@ -411,6 +411,10 @@ namespace NorveVio
                     selectedProjectId = 0;
                     QueryParameterVM.IsProjectAllSelected = true;
                 }
+                else
+                {
+                    QueryParameterVM.IsProjectAllSelected = false;
+                }
 
                 SelectedTargetProject = findItem;
                 QueryParameterVM.SelectedProjectId = selectedProjectId;
@@ -430,6 +434,10 @@ namespace NorveVio
                 {
                     selectedProjectId = 0;
                     QueryParameterVM.IsProjectAllSelected = true;
+                }
+                else
+                {
+                    QueryParameterVM.IsProjectAllSelected = false;
                 }
 
                 SelectedTargetProject = findItem;
