@@ -337,7 +337,7 @@ namespace NorveVio
             get => _selectedMenuType;
             set
             {
-                CurrentTotalMenuItem.MenuID = _selectedMenuType;
+                CurrentTotalMenuItem.MenuID = value;
                 SetProperty(ref _selectedMenuType, value);
             }
         }
