@@ -475,15 +475,10 @@ namespace NorveVio
 
 
 
-                        // Errors are shown inside the progress action, while the progress display
-                        // is still up.
+                        // Errors are gathered in LogStr and shown once after the progress action.
                         if (!string.IsNullOrWhiteSpace(errorLog)) LogStr = errorLog ?? "";
                         if (!string.IsNullOrWhiteSpace(LogStr)) LogStr += "\r\n" + errorLog2;
                         else LogStr = errorLog2 ?? "";
-                        if (!string.IsNullOrWhiteSpace(LogStr))
-                        {
-                            DialogManager.Alert(Overlay, LogStr);
-                        }
 
                         progress?.Report(Res.common_End ?? "");
                     }, message: Res.common_OnQuery);
@@ -495,8 +490,7 @@ namespace NorveVio
                     else LogStr += $"\r\n---------------\r\n{errorLog}";
                 }
 
-                // Reached after a query as well, so a message already shown inside the progress
-                // action can be shown again here if LogStr still holds it.
+                // Reached after a query as well, so a failed query's message is shown here.
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
