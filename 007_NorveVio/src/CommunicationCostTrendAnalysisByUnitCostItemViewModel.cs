@@ -421,6 +421,10 @@ namespace NorveVio
                            
                         }
                     }, message: Res.common_OnQuery);
+                    if (!string.IsNullOrWhiteSpace(errorLog))
+                    {
+                        this.LogStr = errorLog;
+                    }
                 }
                 else
                 {
@@ -430,8 +434,7 @@ namespace NorveVio
                     this.LogStr = string.IsNullOrWhiteSpace(this.LogStr) ? $"{message}" : $"{this.LogStr}\r\n---------------\r\n{message}";
                 }
 
-                // Only messages gathered in LogStr raise an alert. Errors kept in the local
-                // errorLog are not shown here.
+                // Only messages gathered in LogStr raise an alert, a failed query's errorLog included.
                 if (!string.IsNullOrWhiteSpace(this.LogStr))
                 {
                     this.IsBusy = false;
@@ -492,6 +495,13 @@ namespace NorveVio
 
                         }
                     }, message: Res.common_OnQuery);
+                    if (!string.IsNullOrWhiteSpace(errorLog))
+                    {
+                        this.IsBusy = false;
+
+                        LogUtil.AddLog(log: errorLog, logType: LogType.ERROR);
+                        DialogManager.Alert(self: base.Overlay, message: errorLog);
+                    }
                 }
                 else
                 {
