@@ -371,17 +371,18 @@ namespace NorveVio
                             else
                             {
                                 // The existing log text is appended to itself, so it appears twice
-                                // around the separator. The local errorLog is not copied into
-                                // LogStr here, so the alert after the progress action does not
-                                // show it.
+                                // around the separator.
                                 errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {ret.ResultCode}({Res.common_ErrorCode}: {ret.ResultErrorCodeDisplay})\r\n- {ret.Reason}";
                             }
                         }
                     }, Res.common_OnQuery);
+                    if (!string.IsNullOrWhiteSpace(errorLog))
+                    {
+                        LogStr = errorLog;
+                    }
                 }
 
-                // LogStr is only filled in the type-mismatch branch above. A failed query result
-                // alone does not raise this alert.
+                // LogStr holds the type-mismatch text or a failed query's errorLog.
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
@@ -452,6 +453,12 @@ namespace NorveVio
                             }
                         }
                     }, Res.common_OnQuery);
+                    if (!string.IsNullOrWhiteSpace(errorLog))
+                    {
+                        IsBusy = false;
+                        LogUtil.AddLog(errorLog);
+                        DialogManager.Alert(Overlay, errorLog);
+                    }
                 }
             }
             catch (Exception ex)
