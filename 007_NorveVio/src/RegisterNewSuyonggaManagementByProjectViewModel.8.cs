@@ -163,6 +163,8 @@ namespace NorveVio
         public async Task RegisterAsync(object? loadParam = null)
         {
             string? errorLog = default!;
+            bool rejectedAsBusy = false;
+            string? priorLogStr = null;
 
             try
             {
@@ -171,6 +173,8 @@ namespace NorveVio
                 // registration is refused.
                 if (IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = Res.common_IsBusy ?? "";
                 }
                 else if (TargetDataVM is null)
@@ -255,7 +259,7 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
 
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
@@ -267,8 +271,9 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
-                IsBusy = false;
+                // A call rejected as busy restores the running operation's state.
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
         }
 
