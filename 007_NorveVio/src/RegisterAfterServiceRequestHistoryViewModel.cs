@@ -808,7 +808,7 @@ namespace NorveVio
                         // The section's current selection is matched by FileKey in the new list.
                         // If nothing matches, selectedItem becomes null and the viewer opens with
                         // no preselection.
-                        selectedItem = attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                        selectedItem = selectedItem == null ? null : attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
                     }        // END: if (rResult.IsSuccess == true)
                     else
                     {
@@ -1005,7 +1005,7 @@ namespace NorveVio
                         }
 
                         // 재등록 선택건
-                        selectedItem = AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                        selectedItem = selectedItem == null ? null : AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
                     }        // END: if (rResult.IsSuccess == true)
                     else
                     {
@@ -1800,7 +1800,7 @@ namespace NorveVio
 
 
                                 // 처리영역 정보 매핑
-                                ProcessTitleSectionVM.Contents = AfterServiceItem.ReqContentAsAggregated;
+                                ProcessTitleSectionVM.Contents = AfterServiceItem.ReplyContentAsAggregated;
 
 
 
