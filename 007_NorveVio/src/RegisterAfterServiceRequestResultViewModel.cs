@@ -1004,7 +1004,7 @@ namespace NorveVio
                                     }
 
                                     // 첨부파일 선택 초기 설정
-                                    selectedItem = attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                                    selectedItem = selectedItem == null ? null : attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
                                 }
                                 else
                                 {
@@ -1180,7 +1180,7 @@ namespace NorveVio
                                     }
 
                                     // 첨부파일 선택 초기 설정
-                                    selectedItem = AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                                    selectedItem = selectedItem == null ? null : AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
                                 }
                                 else
                                 {
