@@ -848,9 +848,8 @@ namespace NorveVio
 
                         // The list now holds the objects returned by the query, not the earlier
                         // copies, so the selection is found again by FileKey. The result is null
-                        // when no returned file has that key. selectedItem must not be null here
-                        // because its FileKey is read.
-                        selectedItem = AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                        // when no returned file has that key, or when nothing was selected.
+                        selectedItem = selectedItem == null ? null : AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
                     }
                     else
                     {
@@ -1028,9 +1027,9 @@ namespace NorveVio
                         }
 
                         // The selection is found again by FileKey among the objects the query
-                        // returned. The result is null when no file matches, and selectedItem must
-                        // not be null here.
-                        selectedItem = AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                        // returned. The result is null when no file matches or nothing was
+                        // selected.
+                        selectedItem = selectedItem == null ? null : AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
                     }
                     else
                     {
