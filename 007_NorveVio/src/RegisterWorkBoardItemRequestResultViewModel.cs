@@ -618,7 +618,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     }
                     // The selection is matched to the reloaded list by FileKey. It becomes null
                     // when that file is not among the results.
-                    selectedItem = AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                    selectedItem = selectedItem == null ? null : AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
                 }
                 else
                 {
@@ -778,7 +778,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     {
                         AttatchedFilesVM.FileRawDataList.AddRange(attatchedFilesData);
                     }
-                    selectedItem = AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                    selectedItem = selectedItem == null ? null : AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
                 }
                 else
                 {
