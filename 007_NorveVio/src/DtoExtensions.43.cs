@@ -132,8 +132,7 @@ public static partial class DtoExtensions
         if (string.IsNullOrWhiteSpace(self.ProjectCompanyMapKey)) return null;
 
         // An empty or unparsable yyyyMMdd text becomes default(DateTime) rather than failing.
-        // Writing such a value back through ToDtoType gives "00010101", not the original empty
-        // text.
+        // Writing such a value back through ToDtoType gives an empty text again.
         var contractDate = self.ContractDt.TryParseExtractWithFormat("yyyyMMdd") ?? default;
         var completeDueDate = self.CompleteDueDt.TryParseExtractWithFormat("yyyyMMdd") ?? default;
         var completeDate = self.CompleteDt.TryParseExtractWithFormat("yyyyMMdd") ?? default;
@@ -192,7 +191,7 @@ public static partial class DtoExtensions
     }
 
     /// <summary>
-    /// A value that was never set goes out as "00010101" in the three date fields. A missing budget
+    /// A value that was never set goes out as an empty text in the three date fields. A missing budget
     /// is sent as 0, and missing managers are sent as null names and contacts.
     /// </summary>
     public static Calvotix.HisProjectCompanyMap ToDtoType(this ProjectCompanyInfoDtoViewModel self)
@@ -220,9 +219,9 @@ public static partial class DtoExtensions
             ManuAddress = self.ManufacturerCompanyAddress,
             ContractInfo = self.CommunicationPlan,
             ProgressStatus = self.ProgressStatus,
-            ContractDt = self.ContractDate.ToString("yyyyMMdd"),
-            CompleteDueDt = self.CompleteDueDate.ToString("yyyyMMdd"),
-            CompleteDt = self.CompleteDate.ToString("yyyyMMdd"),
+            ContractDt = self.ContractDate == default ? "" : self.ContractDate.ToString("yyyyMMdd"),
+            CompleteDueDt = self.CompleteDueDate == default ? "" : self.CompleteDueDate.ToString("yyyyMMdd"),
+            CompleteDt = self.CompleteDate == default ? "" : self.CompleteDate.ToString("yyyyMMdd"),
             BudgetCost = self.ProjectBudget?.BudgetCost ?? 0,
             SuyCnt = self.ContractCount,
             Note = self.Memo,
