@@ -731,7 +731,7 @@ namespace NorveVio
                         {
                             // Keyword matching on the maintenance key is case-insensitive. A blank
                             // keyword shows every row.
-                            return (item.RmMaintenanceKey.ToLower().Contains(regiterNo.ToLower()));
+                            return ((item.RmMaintenanceKey ?? "").ToLower().Contains(regiterNo.ToLower()));
                         }
                     }
                     else
