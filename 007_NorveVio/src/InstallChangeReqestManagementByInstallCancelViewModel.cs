@@ -816,7 +816,7 @@ namespace NorveVio
                         }
 
                         keyword = keyword.ToLower();
-                        return item.RmMaintenanceKey.ToLower().Contains(keyword);
+                        return (item.RmMaintenanceKey ?? "").ToLower().Contains(keyword);
                     }
                     return true;
                 };
