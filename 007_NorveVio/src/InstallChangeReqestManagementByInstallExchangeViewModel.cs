@@ -185,9 +185,7 @@ namespace NorveVio
                             else
                             {
                                 strFilter = strFilter.ToLower();
-                                // Assumes every listed request has a non-null RmMaintenanceKey
-                                // while a keyword is set.
-                                return item.RmMaintenanceKey.ToLower().Contains(strFilter);
+                                return (item.RmMaintenanceKey ?? "").ToLower().Contains(strFilter);
                             }
                         }
                     }
