@@ -404,7 +404,7 @@ namespace AlraVio
                 temp12.Name = "중권역";
                 temp12.WmsName = "lt_c_wkmmbsn";
                 temp12.StyleName = "lt_c_wkmmbsn";
-                temp12.Style3DName = "lt_c_wkmmbsn_3d	";
+                temp12.Style3DName = "lt_c_wkmmbsn_3d";
                 temp12.WmsMaxZoomLevel = 16;
                 temp12.WmsMinZoomLevel = 13;
                 temp12.Remark = "국내 물관련 기관간 자료를 공동으로 활용하기 위한 기준 공통유역";
@@ -426,7 +426,7 @@ namespace AlraVio
                 temp14.Name = "하천망";
                 temp14.WmsName = "lt_c_wkmstrm";
                 temp14.StyleName = "lt_c_wkmstrm";
-                temp14.Style3DName = "lt_c_wkmstrm_3d	";
+                temp14.Style3DName = "lt_c_wkmstrm_3d";
                 temp14.WmsMaxZoomLevel = 16;
                 temp14.WmsMinZoomLevel = 13;
                 temp14.Remark = "하천법상의 하천경계";
