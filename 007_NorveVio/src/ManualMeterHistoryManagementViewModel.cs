@@ -343,6 +343,7 @@ namespace NorveVio
                 else if (isOk == DialogReturnType.APPLY)
                 {
                     var filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog($"수기검침내역관리_전체");
+                    string exportError = null;
                     if (string.IsNullOrEmpty(filepath))
                         return;
 
@@ -361,8 +362,8 @@ namespace NorveVio
                             var param = new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, page, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
                             var queryResult = await MainVM.DataQueryMeterHistoryByManualMeterHistoryManagement(param);
-                            // A failed page is skipped silently and the loop goes on, so the file
-                            // can hold fewer rows than TotalItemsCount.
+                            // A failed page stops the export, so no partial file is written, and
+                            // the reason is shown afterwards.
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 var ResultDataView = queryResult.ResultData.Items;
@@ -382,6 +383,11 @@ namespace NorveVio
                                     });
                                 }
                             }
+                            else
+                            {
+                                exportError = string.IsNullOrWhiteSpace(queryResult.ErrorLog) ? $"엑셀 출력자료 조회 실패 {page}/{totalpage}" : queryResult.ErrorLog;
+                                return;
+                            }
                             // The short pause between page queries spaces out the server calls and
                             // lets the progress text repaint.
                             await Task.Delay(100);
@@ -395,6 +401,12 @@ namespace NorveVio
 
 
                     }, "", true);
+
+                    if (!string.IsNullOrWhiteSpace(exportError))
+                    {
+                        LogUtil.AddLog(exportError, LogType.ERROR);
+                        DialogManager.Alert(Overlay, exportError);
+                    }
                 }
             }
             catch (Exception ex)
