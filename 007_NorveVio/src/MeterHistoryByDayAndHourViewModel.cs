@@ -2399,8 +2399,12 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                         }
                         else
                         {
-                            // A row with no daily items clears the selected hourly date.
-                            SelectedDateColumnDisplayName = null;
+                            // A row with no daily items clears the selected hourly date
+                            // unless an earlier row has already set it.
+                            if (!isLast)
+                            {
+                                SelectedDateColumnDisplayName = null;
+                            }
                         }
                     }
                 }
