@@ -453,9 +453,12 @@ namespace NorveVio
                                 }
                                 else
                                 {
-                                    // A row with no items clears the selected date, even if an
+                                    // A row with no items clears the selected date unless an
                                     // earlier row in the same pass has already set it.
-                                    SelectedDateColumnDisplayName = null;
+                                    if (isDynamicTemplateColumnMade == false)
+                                    {
+                                        SelectedDateColumnDisplayName = null;
+                                    }
                                 }
                             }
                             SuyonggaTotalInfoListVM.DynamicColumnHeaderSequence = dataTimeColumnHeaderSequence;
