@@ -161,11 +161,14 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                             if (meteringResultInfo != null)
                             {
                                 var meterResult = meteringResultInfo.MeteringResultItemList;
-                                // A row with no readings clears the highlighted date column. That
-                                // clearing happens even if an earlier row had already set it.
+                                // A row with no readings clears the highlighted date column,
+                                // unless an earlier row has already set it.
                                 if (meteringResultInfo.MeteringResultItemListCount <= 0)
                                 {
-                                    SelectedDateColumnDisplayName = null;
+                                    if (isFirstChecked == false)
+                                    {
+                                        SelectedDateColumnDisplayName = null;
+                                    }
                                     continue;
                                 }
                                 else
