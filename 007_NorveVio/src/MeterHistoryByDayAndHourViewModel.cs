@@ -2748,11 +2748,11 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
     private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
     {
-        // This assumes a list item is selected when a bookmark status changes.
-        var selectedItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        // No list item needs to be selected when a bookmark status changes.
+        var selectedItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
         var assignBookmarkGroup = e.AssignBookmarkGroup;
         LogUtil.AddLog(
-            $"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
+            $"BookMarkStatusChanged:  IsBookmarked={selectedItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
         // The screen counts as dirty while any raw row still has a pending bookmark assign or
         // release. It is recomputed over all raw rows, not just the row that changed, so reverting
