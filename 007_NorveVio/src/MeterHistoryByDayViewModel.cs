@@ -2215,11 +2215,11 @@ namespace NorveVio
         {
             // Reads the selected row only for the log line. The dirty state below is computed over
             // all raw rows, not just this one.
-            var curRowItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var curRowItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
 
             bool assignBookmarkGroup = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={curRowItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={curRowItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Environment.CurrentManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={curRowItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={curRowItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Environment.CurrentManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // The screen is dirty while any row has a pending bookmark add or remove. This drives
             // whether the apply command is enabled.
