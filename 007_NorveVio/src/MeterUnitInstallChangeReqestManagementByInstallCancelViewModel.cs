@@ -1023,9 +1023,21 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                             };
                         progress?.Report($"엑셀 출력자료 조회중 {Page}/{totalpage}");
                         var queryResult = await MainVM.DataQueryMeterUnitInstallChangeByRequestManagementList(tmpMisapPageQueryParam, false);
-                        // If a page query fails, that page is skipped silently and the export
-                        // carries on with the rest. The file can then hold fewer rows than
-                        // TotalItemsCount.
+                        // If a page query fails, the export stops with an alert and no file is
+                        // written.
+                        if (!queryResult.QueryResult.IsSuccess)
+                        {
+                            var rst = queryResult.QueryResult;
+                            string errLog = queryResult.ErrorLog + "\r\n"
+                                + $"- {rst.ResultCode}({MainRes.common_ErrorCode}: {rst.ResultErrorCodeDisplay})" + "\r\n"
+                                + $"- {rst.Reason}";
+                            LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, true);
+                            BeginInvoke(() =>
+                            {
+                                DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {Page}/{totalpage}\r\n{errLog}");
+                            });
+                            return;
+                        }
                         if (queryResult.QueryResult.IsSuccess)
                         {
                             var installChangeList = queryResult.ResultData.Items;
