@@ -1110,8 +1110,8 @@ namespace NorveVio
                         // 전체 페이지 수 계산
                         int totalpage = (int)Math.Ceiling((double)InstallChangeRequestListVM.TotalItemsCount / 500);
 
-                        // Pages are 1-based. A page whose query fails is skipped silently, so the
-                        // file can hold fewer rows than TotalItemsCount.
+                        // Pages are 1-based. A page whose query fails stops the export with an
+                        // alert, and no file is written.
                         foreach (var pagenum in Enumerable.Range(1, totalpage))
                         {
                             // AsAsync = true asks for the page directly instead of through the
@@ -1129,6 +1129,13 @@ namespace NorveVio
                             progress?.Report($"엑셀 출력자료 조회중 {pagenum}/{totalpage}");
                             var dr = await MainVM.DataQueryInstallChangeByRequestManagementList(PaginationQueryitemVM, false);
 
+                            if (!dr.QueryResult.IsSuccess)
+                            {
+                                string errLog = $"{dr.ErrorLog}\r\n- {dr.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {dr.QueryResult.ResultErrorCodeDisplay})\r\n- {dr.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {pagenum}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
                             if (dr.QueryResult.IsSuccess)
                             {
                                 IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> result = dr.ResultData.Items;
