@@ -825,8 +825,14 @@ namespace NorveVio
                             { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {index}/{totalpage}");
                             var queryResult = await MainVM.DataQueryInstallChangeByRequestManagementList(queryParamEx);
-                            // A failed page is skipped without a message. The export still saves,
-                            // and the rows of that page are missing from the file.
+                            // A failed page stops the export with an alert, and no file is written.
+                            if (!queryResult.QueryResult.IsSuccess)
+                            {
+                                string errLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {index}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> items = queryResult.ResultData.Items;
