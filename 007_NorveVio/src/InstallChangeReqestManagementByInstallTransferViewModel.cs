@@ -992,8 +992,15 @@ namespace NorveVio
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
 
                             var queryResult = await MainVM.DataQueryInstallChangeByRequestManagementList(queryParam, false);
-                            // A page whose query fails adds no rows and the loop moves on. The
-                            // file is then written without that page.
+                            // A page whose query fails stops the export with an alert, and no
+                            // file is written.
+                            if (!queryResult.QueryResult.IsSuccess)
+                            {
+                                string errLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                this.BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 var cntList = queryResult.ResultData.Items;
