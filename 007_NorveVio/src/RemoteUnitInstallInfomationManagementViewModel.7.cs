@@ -124,11 +124,11 @@ namespace NorveVio
 					, Res.common_OnQuery, true, false, false, true);
 
 
-				if (!string.IsNullOrWhiteSpace(LogStr))
+				if (!string.IsNullOrWhiteSpace(errorLog))
 				{
 					IsBusy = false;
-					LogUtil.AddLog(LogStr, LogType.ERROR);
-					DialogManager.Alert(Overlay, LogStr);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
+					DialogManager.Alert(Overlay, errorLog);
 					return;
 				}
 			}
