@@ -927,14 +927,12 @@ namespace NorveVio
                 FensaTia.Localization.Res.common_OnQuery,
                 true);
 
-                // This checks LogStr, not the local errorLog, so failures recorded in errorLog
-                // during the query are neither logged nor shown here.
-                if (!string.IsNullOrWhiteSpace(LogStr))
+                if (!string.IsNullOrWhiteSpace(errorLog))
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.ERROR);
-                    DialogManager.Alert(Overlay, LogStr);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                    DialogManager.Alert(Overlay, errorLog);
                 }
             }
             catch (Exception ex)
