@@ -836,14 +836,12 @@ namespace NorveVio
                 }, Res.common_OnQuery);
 
                 #region Error Log
-                // The check is on LogStr, not on the local errorLog, so a failure written only
-                // into errorLog causes no alert here.
-                if (!string.IsNullOrWhiteSpace(LogStr))
+                if (!string.IsNullOrWhiteSpace(errorLog))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.FATAL);
+                    LogUtil.AddLog(errorLog, LogType.FATAL);
 
-                    DialogManager.Alert(Overlay, LogStr, null, false, false);
+                    DialogManager.Alert(Overlay, errorLog, null, false, false);
                 }
                 #endregion // Error Log
             }
