@@ -245,11 +245,6 @@ namespace NorveVio
                         CancelContents = Res.common_Exit,
                     };
 
-                    // The selection is looked up again by FileKey in the current list, so the
-                    // viewer opens on the live item even if the list changed. No match passes
-                    // null.
-                    currentSelectedFileItem = AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == fileKey);
-
                     attatchedFilesVM.FileRawDataList.Clear();
 
                     var fileRawDataList2 = new List<FileInfoViewModel>();
@@ -261,6 +256,9 @@ namespace NorveVio
                     };
 
                     attatchedFilesVM.FileRawDataList.AddRange(fileRawDataList2);
+                    // The selection is looked up again by FileKey in the copied list, so the
+                    // viewer opens on an entry of the list it shows. No match passes null.
+                    currentSelectedFileItem = attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == fileKey);
                     await Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, loadParam: currentSelectedFileItem);
 
                     // The viewer model is disposed once the menu request finishes.
