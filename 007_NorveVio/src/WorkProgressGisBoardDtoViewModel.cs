@@ -125,6 +125,7 @@ namespace NorveVio
                 _installProgressChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxLeft", "", "###0'건'", "HH시mm분ss초", Visibility.Visible, 0);
                 _installProgressChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRight", "", "###0'명'", "HH시mm분ss초", Visibility.Visible, 0);
                 _installProgressChartVM.ClearRenderableSeriesVM();
+                _installProgressChartVM.CustomLegends.Clear();
                 // With no trend data the chart is returned with axes but no series.
                 if (InstallProgressTrend == null)
                 {
