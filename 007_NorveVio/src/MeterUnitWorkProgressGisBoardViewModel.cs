@@ -325,8 +325,7 @@ namespace NorveVio
                         else
                         {
                             // On failure, the result code, error code and reason are appended to
-                            // the server's error text. Note that errorLog is local to this lambda,
-                            // while the alert below is driven by LogStr.
+                            // the server's error text, which is added to LogStr after the run.
                             errorLog = queryResult.ErrorLog;
                             if (string.IsNullOrWhiteSpace(errorLog))
                             {
@@ -339,6 +338,9 @@ namespace NorveVio
                         }
                         return;
                     }, Res.common_OnQuery);
+
+                    if (!string.IsNullOrWhiteSpace(errorLog))
+                        LogStr = string.IsNullOrWhiteSpace(LogStr) ? errorLog : $"{LogStr}\r\n---------------\r\n{errorLog}";
                 }
                 else
                 {

@@ -356,8 +356,8 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
                     }
                     else
                     {
-                        // Errors collected here only reach a local variable; the alert below is
-                        // driven by LogStr alone.
+                        // Errors collected here are added to LogStr after the run, which drives
+                        // the alert below.
                         errorLog = result.ErrorLog;
 
                         if (string.IsNullOrWhiteSpace(errorLog))
@@ -370,6 +370,9 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
                         }
                     }
                 }, Res.common_OnQuery);
+
+                if (!string.IsNullOrWhiteSpace(errorLog))
+                    LogStr = string.IsNullOrWhiteSpace(LogStr) ? errorLog : $"{LogStr}\r\n---------------\r\n{errorLog}";
             }
             else // QueryFilterByWorkProgressGisBoardViewModel loadParam 파라미터타입 불일치(비정상 호출)
             {
@@ -388,8 +391,8 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
 
             }
 
-            // A type-mismatch message is logged and shown to the user before LogStr is cleared in
-            // finally.
+            // A type-mismatch or failed-query message is logged and shown to the user before
+            // LogStr is cleared in finally.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
