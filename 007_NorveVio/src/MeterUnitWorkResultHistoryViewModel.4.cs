@@ -114,7 +114,7 @@ namespace NorveVio
           DataTable valueDataTable1 = valueList.Count == 0 ? (DataTable) null : UtilExcel.ConvertToDataTable(valueList);
           // The template is opened read-only and is disposed after each write, so the same
           // template can be reopened for the next file.
-          FileStream fileStream = new FileStream(dataFormPath, FileMode.Open);
+          FileStream fileStream = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read);
           try
           {
             isExported = UtilExcel.MeterDeviceExportResultDown(filepath, (Stream) fileStream, rowindex, valueDataTable, true, valueDataTable1);
@@ -214,14 +214,13 @@ namespace NorveVio
               }
               DataTable dataTable = UtilExcel.ConvertToDataTable(dics);
               DataTable valueDataTable2 = valueList.Count == 0 ? (DataTable) null : UtilExcel.ConvertToDataTable(valueList);
-              // Each chunk gets its own file: the base name in the chosen path is replaced with
-              // name_index. For example, "…_전체.xlsx" becomes "…_전체_0.xlsx" for rows 0–19999 and
-              // "…_전체_1.xlsx" for rows 20000–39999. This only works if the chosen path still
-              // contains the suggested base name.
-              string path = filepath.Replace(filename, $"{filename}_{fileIndex}");
+              // Each chunk gets its own file: the chosen file name gets _index. For example,
+              // "…_전체.xlsx" becomes "…_전체_0.xlsx" for rows 0–19999 and "…_전체_1.xlsx" for rows
+              // 20000–39999.
+              string path = Path.Combine(Path.GetDirectoryName(filepath), $"{Path.GetFileNameWithoutExtension(filepath)}_{fileIndex}{Path.GetExtension(filepath)}");
               // Opens a new template stream for each chunk, because each save consumes its own
               // stream.
-              FileStream fileStream = new FileStream(dataFormPath, FileMode.Open);
+              FileStream fileStream = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read);
               try
               {
                 bool isSaved = UtilExcel.MeterDeviceExportResultDown(path, (Stream) fileStream, rowindex, dataTable, false, valueDataTable2);
