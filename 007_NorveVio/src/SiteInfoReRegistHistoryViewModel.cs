@@ -1142,7 +1142,7 @@ namespace NorveVio
                             DialogManager.Alert(Overlay, $"기존정보 불일치 항목이 {targetChangedCount}건 있습니다. \n저장완료 후 서식을 확인해주세요");
                         }
                         DataTable dt = UtilExcel.ConvertToDataTable(dics);
-                        using (FileStream fsformat = new FileStream(dataFormPath, FileMode.Open))
+                        using (FileStream fsformat = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                         {
                             // rowindex 1 is passed to the template writer as the starting row. The
                             // bool result decides whether the export date is recorded.
@@ -1238,11 +1238,9 @@ namespace NorveVio
 
                                 }
                                 DataTable dt = UtilExcel.ConvertToDataTable(dics);
-                                // The suffix is inserted by replacing the default file name inside
-                                // the chosen path. This works only when the user kept that name in
-                                // the save dialog.
-                                string ps = filepath.Replace(filename, $"{filename}_{cnt}");
-                                using (FileStream fsformat = new FileStream(dataFormPath, FileMode.Open))
+                                // The suffix is appended to the file name chosen in the save dialog.
+                                string ps = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(filepath), $"{System.IO.Path.GetFileNameWithoutExtension(filepath)}_{cnt}{System.IO.Path.GetExtension(filepath)}");
+                                using (FileStream fsformat = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                                 {
                                     bool p = UtilExcel.MeterDeviceExportResultDown(ps, fsformat, rowindex, dt, false);
                                     pari.Add(ps, p);
