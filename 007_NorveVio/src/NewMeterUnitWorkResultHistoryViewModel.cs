@@ -1158,7 +1158,7 @@ namespace NorveVio
                     var dt = UtilExcel.ConvertToDataTable(dics);
                     // The template is opened fresh for every file written, because each write
                     // consumes the stream.
-                    using (System.IO.FileStream fs = new FileStream(dataFormPath, FileMode.Open))
+                    using (System.IO.FileStream fs = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         issuccessworksheet = UtilExcel.MeterDeviceExportResultDown(filepath, fs, rowindex, dt, true);
                     }
@@ -1238,7 +1238,7 @@ namespace NorveVio
                                 // zero-based suffix. For example, "out.xlsx" becomes "out_0.xlsx",
                                 // "out_1.xlsx" and so on.
                                 var FName = Path.Combine(Path.GetDirectoryName(filepath) ?? "", $"{Path.GetFileNameWithoutExtension(filepath)}_{n}{Path.GetExtension(filepath)}");
-                                using (System.IO.FileStream fs = new FileStream(dataFormPath, FileMode.Open))
+                                using (System.IO.FileStream fs = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                                 {
                                     var issuc = UtilExcel.MeterDeviceExportResultDown(FName, fs, rowindex, dt, false);
                                     dic1.Add(FName, issuc);
