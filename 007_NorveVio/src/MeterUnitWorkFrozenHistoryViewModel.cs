@@ -886,7 +886,7 @@ namespace NorveVio
 
 						// The template is opened in FileMode.Open, so a missing file throws here.
 						// The existence check above covers the usual case.
-						using (FileStream formStream = new FileStream(dataFormPath, FileMode.Open))
+						using (FileStream formStream = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read))
 						{
 							ObvoTo.UtilExcel.MeterUnitFrozenBurst_ExcelExport(report.DataList, report.DivisionDataList, report.BeforeYearList, report.CurrentYearList, MainVM.CustomerSite, filepath, formStream, true);
 						}
