@@ -1563,7 +1563,7 @@ namespace NorveVio
 
                     // The site template is opened from disk and handed over as a stream. The
                     // result is written to the chosen path, and the template file is only read.
-                    using (FileStream fileStream = new FileStream(dataFormPath, FileMode.Open))
+                    using (FileStream fileStream = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         UtilExcel.MeterDeviceExportResultDown(filepath, fileStream, 1, dtForExport);
                     }
