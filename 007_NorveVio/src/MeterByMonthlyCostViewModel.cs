@@ -1999,11 +1999,10 @@ namespace NorveVio
         }
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            // Assumes a row is selected when a bookmark status changes; SelectedItem is
-            // dereferenced without a null check.
-            var item = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // The selected row is null when no row is selected and is used only for logging.
+            var item = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignMG = e.AssignBookmarkGroup;
-            LogUtil.AddLog(log: $"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignMG} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"BookMarkStatusChanged:  IsBookmarked={item?.SuyonggaInfo.IsBookmarked} / BookMarkStat={item?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignMG} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // The screen is dirty while any loaded item is marked for bookmark add or remove. This
             // flag alone decides whether the apply command can run.
