@@ -2065,11 +2065,10 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 	/// <param name="e"></param>
 	private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
 	{
-		var selectedSuyongga = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+		var selectedSuyongga = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
 		bool assignBookmarkGroup = e.AssignBookmarkGroup;
-		// Assumes the detail list has a selected item when the bookmark state changes. The log
-		// reads it before anything else.
-		LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedSuyongga.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedSuyongga.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+		// The selected item is null when no row is selected and is used only for logging.
+		LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedSuyongga?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedSuyongga?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 		// Save 대상 데이터가 있으면 활성화...
 		IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
