@@ -230,9 +230,10 @@ namespace NorveVio
             ArgumentNullException.ThrowIfNull(item);
 
             // Order matters: {{SUYONGGA_NO_TITLE}} is replaced before {{SUYONGGA_NO}}, though the
-            // two markers differ after "NO", so either order gives the same text. Both photo lists
-            // must hold at least two entries or indexing throws; the photo title and path are
-            // taken from matching positions.
+            // two markers differ after "NO", so either order gives the same text. The title list
+            // must hold at least two entries or indexing throws; an empty file name list (no name
+            // column checked) gives an empty name. The photo title and path are taken from
+            // matching positions.
             return template
                 .Replace("{{TITLE}}", Encode(item.Title ?? ""))
                 .Replace("{{SUYONGGA_NO_TITLE}}", Encode(this.SuyonggaManagementNumberTitle ?? ""))
@@ -241,8 +242,8 @@ namespace NorveVio
                 .Replace("{{MEMO}}", Encode(item.Note ?? ""))
                 .Replace("{{PHOTO1_TITLE}}", Encode(item.AttatchedPhotoFileTitleList[0] ?? ""))
                 .Replace("{{PHOTO2_TITLE}}", Encode(item.AttatchedPhotoFileTitleList[1] ?? ""))
-                .Replace("{{PHOTO1_PATH}}", ToWebPath("사진폴더/" + item.AttatchedPhotoFileNameList[0] + "_Pic1.png"))
-                .Replace("{{PHOTO2_PATH}}", ToWebPath("사진폴더/" + item.AttatchedPhotoFileNameList[1] + "_Pic2.png"));
+                .Replace("{{PHOTO1_PATH}}", ToWebPath("사진폴더/" + item.AttatchedPhotoFileNameList.ElementAtOrDefault(0) + "_Pic1.png"))
+                .Replace("{{PHOTO2_PATH}}", ToWebPath("사진폴더/" + item.AttatchedPhotoFileNameList.ElementAtOrDefault(1) + "_Pic2.png"));
         }
         #endregion "REGION: METHOD"
     }
