@@ -1585,7 +1585,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                                 // 0 for picture 1 and index 1 for picture 2. Both names share a
                                 // base, and the "_Pic1.png" and "_Pic2.png" suffixes keep the two
                                 // files apart. If the management number is blank, nothing is
-                                // added, and any later [0] or [1] read of this list will throw.
+                                // added, and the photos of this item are not saved.
                                 raw.AttatchedPhotoFileNameList.Add(p);
                             }
                             photoOutputListItemList.Add(raw);
@@ -1875,7 +1875,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                                 // File1 사진 저장
                                 {
                                     // 파일이 존재하지 않거나 파일 데이터가 NULL인 경우
-                                    if (file1 == null || emptyFilek1)
+                                    if (file1 == null || emptyFilek1 || outputItem.AttatchedPhotoFileNameList.Count < 1)
                                     {
                                         itemErrLog = $"파일 데이터가 없음";
                                         itemErrLog += emptyFilek1 ? "(파일 메타데이터만 존재)" : "";
@@ -1928,7 +1928,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                                 {
 
                                     // 파일이 존재하지 않거나 파일 데이터가 NULL인 경우
-                                    if (file2 == null || emptyFilek2)
+                                    if (file2 == null || emptyFilek2 || outputItem.AttatchedPhotoFileNameList.Count < 2)
                                     {
                                         itemErrLog = $"파일 데이터가 없음";
                                         itemErrLog += emptyFilek2 ? "(파일 메타데이터만 존재)" : "";
@@ -2780,8 +2780,8 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
             .Replace("{{PHOTO1_TITLE}}", Encode(item.AttatchedPhotoFileTitleList[0] ?? ""))
             .Replace("{{PHOTO2_TITLE}}", Encode(item.AttatchedPhotoFileTitleList[1] ?? ""))
 
-            .Replace("{{PHOTO1_PATH}}", ToRelativeHtmlPath("사진폴더/" + item.AttatchedPhotoFileNameList[0] + "_Pic1.png"))
-            .Replace("{{PHOTO2_PATH}}", ToRelativeHtmlPath("사진폴더/" + item.AttatchedPhotoFileNameList[1] + "_Pic2.png"))
+            .Replace("{{PHOTO1_PATH}}", ToRelativeHtmlPath("사진폴더/" + item.AttatchedPhotoFileNameList.ElementAtOrDefault(0) + "_Pic1.png"))
+            .Replace("{{PHOTO2_PATH}}", ToRelativeHtmlPath("사진폴더/" + item.AttatchedPhotoFileNameList.ElementAtOrDefault(1) + "_Pic2.png"))
 
             ;
 
