@@ -269,17 +269,17 @@ namespace NorveVio;
                     //--------------------------------------
                     {
                         // Rows from the checked protocols are merged by item type and name. Counts
-                        // and ratios from different protocols that share a name are summed into a
-                        // single bar.
+                        // from different protocols that share a name are summed and their ratios
+                        // averaged into a single bar.
                         var projectChartItems = ItemsVM.CheckedItems.SelectMany(c=>c.Payload.ProjectStatusList)
                             .GroupBy(i => new { i.ItemType, i.ItemName })
                             .Select(g =>
                             {
                                 string label = g.Key.ItemName;
                                 string value = $"{g.Sum(i => i.Cnt1)}";
-                                // Per1 is summed across protocols, not averaged or recomputed, so
-                                // the merged ratio is the sum of the per-protocol ratios.
-                                double per = g.Sum(i => i.Per1);    //비율표시
+                                // Per1 is averaged across protocols, so the merged ratio stays a
+                                // percentage.
+                                double per = g.Average(i => i.Per1);    //비율표시
                                 bool? isIncText = true;
                                 string value2 = $"{g.Sum(i => i.Cnt2)}";
                                 double dblVal = g.Sum(i => i.Cnt1);
@@ -305,7 +305,7 @@ namespace NorveVio;
                             {
                                 string label = g.Key.ItemName;
                                 string value = $"{g.Sum(i => i.Cnt1)}";
-                                double per = g.Sum(i => i.Per1);    //비율표시
+                                double per = g.Average(i => i.Per1);    //비율표시
                                 bool? isIncText = true;
                                 string value2 = $"{g.Sum(i => i.Cnt2)}";
                                 double dblVal = g.Sum(i => i.Cnt1);
@@ -337,7 +337,7 @@ namespace NorveVio;
                             {
                                 string label = g.Key.ItemName;
                                 string value = $"{g.Sum(i => i.Cnt1)}";
-                                double per = g.Sum(i => i.Per1);    //비율표시
+                                double per = g.Average(i => i.Per1);    //비율표시
                                 bool? isIncText = true;
                                 string value2 = $"{g.Sum(i => i.Cnt2)}";
                                 double dblVal = g.Sum(i => i.Cnt1);
