@@ -294,8 +294,8 @@ namespace NorveVio
                     }
 
                     // Groups are keyed on both ItemType and ItemName, so the same name under two
-                    // types stays as two rows. Cnt1, Cnt2 and Per1 are summed across all checked
-                    // communication types.
+                    // types stays as two rows. Cnt1 and Cnt2 are summed and Per1 is averaged across
+                    // all checked communication types.
                     var groupedItems02 =
                         ItemsVM.CheckedItems
                             .SelectMany(i => i.Payload.ProjectStatusList)
@@ -308,7 +308,7 @@ namespace NorveVio
                             {
                                 var displayText = g.Key.ItemName;
                                 var label1 = $"{g.Sum(i => i.Cnt1)}";
-                                var value1 = g.Sum(i => i.Per1);
+                                var value1 = g.Average(i => i.Per1);
 
                                 var valueNumeric = true;
                                 var diffUnit = "";
@@ -356,7 +356,7 @@ namespace NorveVio
                             {
                                 var displayText = g.Key.ItemName;
                                 var label1 = $"{g.Sum(i => i.Cnt1)}";
-                                var value1 = g.Sum(i => i.Per1);
+                                var value1 = g.Average(i => i.Per1);
 
                                 var valueNumeric = true;
                                 var diffUnit = "";
@@ -404,7 +404,7 @@ namespace NorveVio
                             {
                                 var displayText = g.Key.ItemName;
                                 var label1 = $"{g.Sum(i => i.Cnt1)}";
-                                var value1 = g.Sum(i => i.Per1);
+                                var value1 = g.Average(i => i.Per1);
 
                                 var valueNumeric = true;
                                 var diffUnit = "";
