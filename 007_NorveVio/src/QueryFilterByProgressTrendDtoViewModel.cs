@@ -37,7 +37,7 @@ namespace NorveVio
             // Allowed span is 62 days while the default span is about 30, so the user can widen it
             // to roughly two months.
             DayRangeMax = 62;
-            InitDateTimeStart = dtNow - TimeSpan.FromDays(30);
+            InitDateTimeStart = dtNow.Date - TimeSpan.FromDays(30);
             // End is pushed to the end of today so records stamped later today still fall inside
             // the range.
             InitDateTimeEnd = dtNow.EndOfDay();
