@@ -1664,10 +1664,10 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
     #region BookMarkStatusChanged
     private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
     {
-        var item = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        var item = this.SuyonggaTotalInfoListVM.SelectedItem?.Payload;
         var isExtractGroupingMode = e.AssignBookmarkGroup;
 
-        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={isExtractGroupingMode} / ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}");
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item?.SuyonggaInfo.IsBookmarked} / BookMarkStat={item?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={isExtractGroupingMode} / ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}");
 
         // Bookmark changes are staged on the rows and saved later. The screen counts as dirty
         // while any row is marked Add or Remove.
