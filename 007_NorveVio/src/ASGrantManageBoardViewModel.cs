@@ -865,8 +865,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                         };
                         progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                         var result = await MainVM.DataQueryMaintenanceManagementNoticeBoardByASGrantManagement(paginationQueryParam);
-                        // A failed page is skipped without notice. The export goes on with the
-                        // remaining pages.
+                        // A failed page stops the export with an alert, and no file is written.
                         if (result.QueryResult.IsSuccess)
                         {
                             var items = result.ResultData!.Items;
@@ -888,6 +887,13 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                                     }
                                 });
                             }
+                        }
+                        else
+                        {
+                            var errLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                            LogUtil.AddLog(errLog, logType: LogType.ERROR);
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errLog}"));
+                            return;
                         }
                         //UI 반영을 위한 딜레이
                         await Task.Delay(100);
