@@ -2124,9 +2124,9 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
     /// </summary>
     private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
     {
-        var suyonggaTotalInfo = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        var suyonggaTotalInfo = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
         var bookMarkGroupCheck = e.AssignBookmarkGroup;
-        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaTotalInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaTotalInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={bookMarkGroupCheck} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaTotalInfo?.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaTotalInfo?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={bookMarkGroupCheck} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
         // Any row marked Add or Remove makes the screen dirty and enables saving favourites.
         IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
