@@ -339,6 +339,12 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                             LogUtil.AddLog("Excel Export 서버조회종료 RowCount = 0 ; " + DateTime.Now.ToString("HH:mm:ss") + ")");
                         }
                     }
+                    else
+                    {
+                        var errLog = $"{responseData.ErrorLog}\r\n- {responseData.QueryResult.ResultCode}({Res.common_ErrorCode}: {responseData.QueryResult.ResultErrorCodeDisplay})\r\n- {responseData.QueryResult.Reason}";
+                        LogUtil.AddLog(errLog);
+                        BeginInvoke(() => DialogManager.Alert(base.Overlay, $"엑셀 {param.TargetPageIndex}페이지 출력 실패\r\n{errLog}"));
+                    }
                 });
             }
         }
