@@ -851,6 +851,12 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                             LogUtil.AddLog("Excel Export 서버조회종료 RowCount = 0 ; " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                         }
                     }
+                    else
+                    {
+                        var errLog = $"{listResult.ErrorLog}\r\n- {listResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {listResult.QueryResult.ResultErrorCodeDisplay})\r\n- {listResult.QueryResult.Reason}";
+                        LogUtil.AddLog(errLog, LogType.ERROR);
+                        BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 {param.TargetPageIndex}페이지 출력 실패\r\n{errLog}"));
+                    }
                 }, "");
             }
         }
