@@ -1051,8 +1051,7 @@ namespace NorveVio
                             };
 
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
-                            // A failed page is skipped silently. The export still continues and
-                            // writes whatever rows the other pages returned.
+                            // A failed page stops the export with an alert, and no file is written.
                             var result = await MainVM.DataQueryExcessiveRetransmissionRmUnitManagement(param, false);
                             if (result.QueryResult.IsSuccess)
                             {
@@ -1080,6 +1079,13 @@ namespace NorveVio
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                var errLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errLog}"));
+                                return;
                             }
                             // A short pause between page requests, so the server is not queried
                             // back to back.
