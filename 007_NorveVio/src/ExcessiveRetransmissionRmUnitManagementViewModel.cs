@@ -1941,9 +1941,9 @@ namespace NorveVio
         {
             // This reads the list's current SelectedItem, not the row carried by the event. It is
             // used only for the log line below.
-            var selectedItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var selectedItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var AssignBookmarkGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={AssignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={AssignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // Dirty means at least one loaded row has a pending Add or Remove bookmark status. It
             // is recomputed over all raw rows on every change, not just the row that raised the
