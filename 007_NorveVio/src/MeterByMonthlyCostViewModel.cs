@@ -864,8 +864,7 @@ namespace NorveVio
                             progress?.Report($"엑셀 출력자료 조회중 {p}/{totalpage}");
 
                             var resultForExcel = await MainVM.DataQueryMeterHistoryByMonthlyCostUsageAanlysis(queryParamTotal, false);
-                            // A failed page is skipped silently, and the loop goes on to the next
-                            // page. The saved file then lacks those rows.
+                            // A failed page stops the export with an alert, and no file is written.
                             if (resultForExcel.QueryResult.IsSuccess)
                             {
                                 var result = resultForExcel.ResultData.Items;
@@ -894,9 +893,16 @@ namespace NorveVio
                                     });
                                 }
                             }
+                            else
+                            {
+                                var errLog = $"{resultForExcel.ErrorLog}\r\n- {resultForExcel.QueryResult.ResultCode}({Res.common_ErrorCode}: {resultForExcel.QueryResult.ResultErrorCodeDisplay})\r\n- {resultForExcel.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {p}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
 
-                            // A short pause after each page request, including failed ones, spaces
-                            // out the calls to the server.
+                            // A short pause after each page request spaces out the calls to the
+                            // server.
                             await Task.Delay(100);
                         }
 
@@ -1527,10 +1533,17 @@ namespace NorveVio
                                 await Task.Delay(1000);
 
                                 // Paging stops at the first page that comes back empty, even if
-                                // the computed page count is larger. A failed query does not stop
-                                // the loop; that page is skipped.
+                                // the computed page count is larger. A failed query stops the
+                                // export with an alert, and no file is written.
                                 break;
                             }
+                        }
+                        else
+                        {
+                            var errLog = $"{resultForExcel.ErrorLog}\r\n- {resultForExcel.QueryResult.ResultCode}({Res.common_ErrorCode}: {resultForExcel.QueryResult.ResultErrorCodeDisplay})\r\n- {resultForExcel.QueryResult.Reason}";
+                            LogUtil.AddLog(errLog, LogType.ERROR);
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {p}/{totalpage}\r\n{errLog}"));
+                            return;
                         }
 
                         await Task.Delay(100);
