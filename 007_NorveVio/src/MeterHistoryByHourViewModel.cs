@@ -1046,8 +1046,7 @@ namespace NorveVio
                             progress?.Report($"엑셀 출력자료 조회중 {pageIndex}/{totalPage}");
 
                             var dataQueryResult = await MainVM.DataQueryMeterHistoryByHour(pageQueryItem, false);
-                            // A failed page is skipped without a message, so the file is still
-                            // written from the pages that did succeed.
+                            // A failed page stops the export with an alert, and no file is written.
                             if (dataQueryResult.QueryResult.IsSuccess)
                             {
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel> pageItems = dataQueryResult.ResultData.Items;
@@ -1071,7 +1070,14 @@ namespace NorveVio
                                     });
                                 }
                             }
-                            // Waits 100 ms after every page request, whether or not it succeeded.
+                            else
+                            {
+                                var errLog = $"{dataQueryResult.ErrorLog}\r\n- {dataQueryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {dataQueryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {dataQueryResult.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {pageIndex}/{totalPage}\r\n{errLog}"));
+                                return;
+                            }
+                            // Waits 100 ms after every page request that succeeded.
                             // For example, a 3-page export spends about 0.3 s in these waits.
                             await Task.Delay(100);
                         }
