@@ -162,7 +162,8 @@ namespace NorveVio
               };
               progress?.Report($"엑셀 출력자료 조회중 {pageNumber}/{totalPage}");
               DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> dataQueryResult = await MainVM.DataQueryMeterUnitWorkResultHistory(queryTemp, false);
-              // A failed page adds no rows, and the loop moves on to the next page.
+              // A failed page stops the export with a toast, so no file is written and no row is
+              // marked as reflected.
               if (dataQueryResult.QueryResult.IsSuccess)
               {
                 IEnumerable<SuyonggaTotalInfoDtoViewModel> items = dataQueryResult.ResultData.Items;
@@ -172,6 +173,13 @@ namespace NorveVio
                 // nothing.
                 if (!items.IsNullOrEmpty<SuyonggaTotalInfoDtoViewModel>())
                   exportSuyonggaList.AddRange(collection);
+              }
+              else
+              {
+                string errLog = $"{dataQueryResult.ErrorLog}\r\n- {dataQueryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {dataQueryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {dataQueryResult.QueryResult.Reason}";
+                LogUtil.AddLog(errLog, LogType.ERROR);
+                Overlay.ToastAsync($"엑셀 출력자료 조회 실패 {pageNumber}/{totalPage} -- {dataQueryResult.QueryResult.ResultErrorCode}");
+                return;
               }
               // Pauses briefly between page requests.
               await Task.Delay(100);
