@@ -276,8 +276,7 @@ namespace NorveVio
 
                             DataQueryResult<PaginationQueryResultItemViewModel<MeteringSnsNotificationHistoryInfoDtoViewModel>> queryResult = await MainVM.DataQueryMeteringSnsNotiHistory(pageQueryParam);
 
-                            // A failed page is skipped without any message, so the exported file
-                            // can hold fewer rows than TotalItemsCount.
+                            // A failed page stops the export with an alert, and no file is written.
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 var listResult = queryResult.ResultData.Items;
@@ -300,9 +299,16 @@ namespace NorveVio
 
                                 }
                             }
+                            else
+                            {
+                                var errLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {c}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
 
-                            // A fixed 100 ms pause after every page query, whether it succeeded or
-                            // not, so 20 pages add about two seconds to the export.
+                            // A fixed 100 ms pause after every successful page query, so 20 pages
+                            // add about two seconds to the export.
                             await Task.Delay(TimeSpan.FromMilliseconds(100));
                         }
 
