@@ -105,10 +105,10 @@ namespace NorveVio
         // BookMark 상태가 바뀌면 SelectedItem의 상태를 BookMarkGroupViewModel에 연결시킴
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            // Assumes a selected row exists; with no SelectedItem this throws.
-            var selectedItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // Read only for the log line below; it is null when no row is selected.
+            var selectedItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var isAssignToSelectedBookmarkGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={isAssignToSelectedBookmarkGroup} / ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={isAssignToSelectedBookmarkGroup} / ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}");
 
             // 이미 BookmarkGroup에 할당된 할당된 항목 × (추가 or 삭제한 경우에 한하여 작동)
             // 추가된 즐겨찾기가 있으면 IsDirty 상태로 변경
