@@ -775,8 +775,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                     progress?.Report($"엑셀 출력자료 조회중 {pnum}/{totalpage}");
                     var result = await MainVM.DataQueryReContractRmUnitManagement(q);
 
-                    // A failed page adds nothing and the loop moves on to the next page. The file
-                    // can therefore hold fewer rows than TotalItemsCount.
+                    // A failed page stops the export with an alert, and no file is written.
                     if(result.QueryResult.IsSuccess)
                     {
                         var data = result.ResultData.Items;
@@ -802,6 +801,13 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                                 }
                             });
                         }
+                    }
+                    else
+                    {
+                        var errLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                        LogUtil.AddLog(errLog, LogType.ERROR);
+                        this.BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {pnum}/{totalpage}\r\n{errLog}"));
+                        return;
                     }
                     // A short pause between page requests spaces out the calls to the server
                     // during a long export.
