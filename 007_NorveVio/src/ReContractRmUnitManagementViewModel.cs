@@ -1666,11 +1666,11 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
     void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
     {
-        // This handler expects a selected item whose SuyonggaInfo is set. It reads the item only
-        // for logging.
-        var item = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        // This handler reads the selected item only for logging; it is null when no row is
+        // selected.
+        var item = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
         var assignBookmarkGroup = e.AssignBookmarkGroup;
-        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item?.SuyonggaInfo.IsBookmarked} / BookMarkStat={item?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
         // The screen counts as dirty while any row has a pending bookmark add or delete. That
         // state enables the apply command.
