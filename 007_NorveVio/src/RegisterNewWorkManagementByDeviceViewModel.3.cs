@@ -294,8 +294,7 @@ namespace NorveVio
                             
                             var res = await this.MainVM.DataQueryMeterUnitWorkRegisterManagementAsNew(param);                        
                              
-                            // A failed page is passed over without stopping the loop, so the file
-                            // can be written with only the pages that succeeded.
+                            // A failed page stops the export with a toast, and no file is written.
                             if (res.QueryResult.IsSuccess)
                             {
                                 var list = res.ResultData.Items;
@@ -321,9 +320,15 @@ namespace NorveVio
                                 });
                             }
                         }
+                            else
+                            {
+                                var errLog = $"{res.ErrorLog}\r\n- {res.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {res.QueryResult.ResultErrorCodeDisplay})\r\n- {res.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                (this.ParentViewModel as IOverlay)?.ToastAsync($"엑셀 출력자료 조회에 실패했습니다. {pageindex}/{totalpage}", NotiLevel.IMPORTANT);
+                                return;
+                            }
 
-                            // The short pause between page requests paces the server calls; it
-                            // runs whether or not the page succeeded.
+                            // The short pause between page requests paces the server calls.
                             await Task.Delay(100);
                         }
 
