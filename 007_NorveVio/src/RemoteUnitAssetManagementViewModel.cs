@@ -510,8 +510,8 @@ namespace NorveVio
                             };                            
                             progress?.Report($"엑셀 출력자료 조회중 {p}/{totalpage}");
                             var qryresult = await MainVM.DataQueryRemoteUnitAssetManagement(pqry, false);
-                            // A page whose query fails adds no rows, and the loop moves on to the
-                            // next page.
+                            // A page whose query fails stops the export with an alert, and no file
+                            // is written.
                             if (qryresult.QueryResult.IsSuccess)
                             {
                                 var result = qryresult.ResultData.Items;
@@ -532,6 +532,13 @@ namespace NorveVio
                                     });
                                 }
                                 #endregion
+                            }
+                            else
+                            {
+                                var errLog = $"{qryresult.ErrorLog}\r\n- {qryresult.QueryResult.ResultCode}({Res.common_ErrorCode}: {qryresult.QueryResult.ResultErrorCodeDisplay})\r\n- {qryresult.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog);
+                                BeginInvoke(() => { DialogManager.Alert(this.Overlay, $"엑셀 출력자료 조회 실패 {p}/{totalpage}\r\n{errLog}"); });
+                                return;
                             }
                             // A short pause between page requests keeps the pages spaced out on
                             // the server.
