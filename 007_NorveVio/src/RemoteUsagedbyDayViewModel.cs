@@ -1188,9 +1188,15 @@ namespace NorveVio
                                     });
                                 }
                             }
-                            // A short pause between page queries. Rows from a page whose query
-                            // fails are skipped without an error, so the file can come out with
-                            // fewer rows than TotalItemsCount.
+                            else
+                            {
+                                var errLog = $"{allExportItems.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {tp}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
+                            // A short pause between page queries. A page whose query fails stops
+                            // the export with an alert, and no file is written.
                             await Task.Delay(100);
                         }
                         progress?.Report("엑셀파일로 저장중...");
