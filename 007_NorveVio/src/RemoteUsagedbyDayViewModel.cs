@@ -450,11 +450,11 @@ namespace NorveVio
                 SuyonggaTotalInfoListVM.BookMarkStatusChanged += new EventHandler<BookMarkStatusChangedEventArgs>(
                    (sender, e) =>
                    {
-                       var currentVM = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+                       var currentVM = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
                        var assignBookmarkGroup = e.AssignBookmarkGroup;
                        LogUtil.AddLog($"BookMarkStatusChanged:"
-                           + $"  IsBookmarked={currentVM.SuyonggaInfo.IsBookmarked}"
-                           + $" / BookMarkStat={currentVM.SuyonggaInfo.BookMarkStat}"
+                           + $"  IsBookmarked={currentVM?.SuyonggaInfo.IsBookmarked}"
+                           + $" / BookMarkStat={currentVM?.SuyonggaInfo.BookMarkStat}"
                            + $" / e.BookMarkStat={e.BookMarkStat}"
                            + $" / e.AssignBookmarkGroup={assignBookmarkGroup}"
                            + $" / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
