@@ -798,8 +798,8 @@ namespace NorveVio
 							{
 								var Items = result.ResultData.Items;
 								AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
-								// A failed or empty page adds nothing, and the export continues
-								// with the next page.
+								// An empty page adds nothing, and the export continues with the
+								// next page.
 								if (!Items.IsNullOrEmpty())
 								{
 									await Task.Run(() =>
@@ -821,6 +821,14 @@ namespace NorveVio
 									});
 
 								}
+							}
+							else
+							{
+								// A failed page stops the export with an alert, and no file is written.
+								var errLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+								AddLog(errLog, LogType.ERROR);
+								BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errLog}"));
+								return;
 							}
 
 							// A short pause is left between page requests.
