@@ -1553,10 +1553,10 @@ namespace NorveVio
 
 		private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
 		{
-			var suyonggaInfo = SuyonggaTotalInfoListVM!.SelectedItem!.Payload;
+			var suyonggaInfo = SuyonggaTotalInfoListVM!.SelectedItem?.Payload;
 
 			var assignBookmarkGroup = e.AssignBookmarkGroup;
-			AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+			AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo?.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfo?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 			// The screen counts as dirty while any loaded row is marked for regrouping or for
 			// removal. That flag gates the apply command.
