@@ -544,6 +544,13 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                                     });
                             }
                         }
+                        else
+                        {
+                            var errLog = $"{qr.ErrorLog}\r\n- {qr.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {qr.QueryResult.ResultErrorCodeDisplay})\r\n- {qr.QueryResult.Reason}";
+                            LogUtil.AddLog(errLog);
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {cur_page}/{totalpage}\r\n{errLog}"));
+                            return;
+                        }
 
                         await Task.Delay(100); // DB 과부하 방지, UI 반응성 확보
                     }
