@@ -518,6 +518,13 @@ namespace NorveVio
                                     });
                                 }
                             }
+                            else
+                            {
+                                var errLog = $"{response.ErrorLog}\r\n- {response.QueryResult.ResultCode}({Res.common_ErrorCode}: {response.QueryResult.ResultErrorCodeDisplay})\r\n- {response.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {pageIndex}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
 
                             // The short pause between page requests spaces out the server calls
                             // and lets the progress text update.
