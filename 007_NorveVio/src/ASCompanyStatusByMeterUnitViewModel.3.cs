@@ -178,9 +178,8 @@ namespace NorveVio
                                 var pqparam = new PaginationQueryItemViewModel<ASCompanyStatusByMeterUnitQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, i, 500, QueryParameterVM) { AsAsync = true };
                                 progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                                 var data = await this.MainVM.DataQueryMaintenanceManagementASCompanyStatusByMeterUnit(pqparam, false);
-                                // If a page fails, it is silently left out and the loop moves on
-                                // to the next page. The finished file can therefore hold fewer
-                                // rows than TotalItemsCount.
+                                // If a page fails, the export stops with an alert and no file
+                                // is written.
                                 if (data.QueryResult.IsSuccess)
                                 {
                                     var datalist = data.ResultData.Items;
@@ -203,6 +202,13 @@ namespace NorveVio
                                             }
                                         });
                                     }
+                                }
+                                else
+                                {
+                                    string errorLog = $"{data.ErrorLog}\r\n- {data.QueryResult.ResultCode}({Res.common_ErrorCode}: {data.QueryResult.ResultErrorCodeDisplay})\r\n- {data.QueryResult.Reason}";
+                                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errorLog}"));
+                                    return;
                                 }
 
                                 // A short pause between page requests.
