@@ -680,8 +680,8 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                         progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
 
                         DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> dqr = await this.MainVM.DataQueryMaintenanceManagementNoticeBoardByASRequestManagement(queryParam);
-                        // A page that fails is skipped silently. The file is still written from
-                        // the pages that succeeded.
+                        // A page that fails stops the export with an alert, and no file is
+                        // written.
                         if (dqr.QueryResult.IsSuccess)
                         {
                             IEnumerable<SuyonggaTotalInfoDtoViewModel> result = dqr.ResultData.Items;
@@ -700,6 +700,13 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                                     }
                                 });
                             }
+                        }
+                        else
+                        {
+                            string errorLog = $"{dqr.ErrorLog}\r\n- {dqr.QueryResult.ResultCode}({Res.common_ErrorCode}: {dqr.QueryResult.ResultErrorCodeDisplay})\r\n- {dqr.QueryResult.Reason}";
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
+                            BeginInvoke(() => DialogManager.Alert(this.Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errorLog}"));
+                            return;
                         }
 
                         // A short pause between page requests keeps the requests spaced out over
