@@ -1660,11 +1660,11 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
 
     private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
     {
-        // This reads the grid's selected item, so a bookmark toggle is expected to come from the
-        // selected row.
-        var targetVM = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        // This reads the grid's selected item for the log line only; it may be null when the
+        // toggled row was not selected first.
+        var targetVM = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
         var assignBookmarkGroupYN = e.AssignBookmarkGroup;
-        LogUtil.AddLog($"{nameof(BookMarkStatusChanged)}:  IsBookmarked={targetVM.SuyonggaInfo.IsBookmarked} / BookMarkStat={targetVM.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroupYN} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        LogUtil.AddLog($"{nameof(BookMarkStatusChanged)}:  IsBookmarked={targetVM?.SuyonggaInfo.IsBookmarked} / BookMarkStat={targetVM?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroupYN} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
         // The screen is dirty while any row is marked or unmarked but not yet saved. The apply
         // command is enabled only in that state.
