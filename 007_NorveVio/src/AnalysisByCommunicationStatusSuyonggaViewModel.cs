@@ -949,6 +949,13 @@ namespace NorveVio
                                     });
                                 }
                             }
+                            else
+                            {
+                                string errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errorLog}"));
+                                return;
+                            }
 
                             // There is a short pause between page requests before the next one is
                             // sent.
