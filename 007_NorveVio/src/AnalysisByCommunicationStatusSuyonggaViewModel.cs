@@ -1785,11 +1785,11 @@ namespace NorveVio
         private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
         {
             // The bookmark counts are taken from all raw items, but this row is only used for
-            // logging. It assumes a selected item exists.
-            SuyonggaTotalInfoDtoViewModel row = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // logging. It may be null when the toggled row was not selected first.
+            SuyonggaTotalInfoDtoViewModel row = this.SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={row.SuyonggaInfo.IsBookmarked} / BookMarkStat={row.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={row?.SuyonggaInfo.IsBookmarked} / BookMarkStat={row?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // The dirty state is derived again from every row each time, so toggling a bookmark
             // back to its original state clears it.
