@@ -206,8 +206,8 @@ namespace NorveVio
 
                             progress?.Report($"엑셀 출력자료 조회중 {(page)}/{totalpage}");
                             var queryResult = await MainVM.DataQueryMeterUnitWorkRegisterManagementAsCancel(queryitem);
-                            // A failed page is skipped silently and the loop moves on. The file
-                            // can then be missing those rows with no warning to the user.
+                            // A failed page stops the export with an alert, and no file is
+                            // written.
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 var result = queryResult.ResultData.Items;
@@ -230,6 +230,13 @@ namespace NorveVio
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errorLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errorLog}"));
+                                return;
                             }
 
                             // Short pause between page queries, so the server is not hit with
