@@ -589,8 +589,8 @@ namespace NorveVio
                             progress?.Report($"엑셀 출력자료 조회중 {index}/{totalpage}");
                             var pageRst = await MainVM.DataQueryCommunicationStatusAnalysisOverallByDay(p);
 
-                            // A page whose query fails is skipped without notice, so the file can
-                            // lack those rows while the export still completes.
+                            // A page whose query fails stops the export with an alert, and no
+                            // file is written.
                             if (pageRst.QueryResult.IsSuccess)
                             {
                                 var result = pageRst.ResultData.Items;
@@ -620,6 +620,13 @@ namespace NorveVio
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errorLog = $"{pageRst.ErrorLog}\r\n- {pageRst.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {pageRst.QueryResult.ResultErrorCodeDisplay})\r\n- {pageRst.QueryResult.Reason}";
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {index}/{totalpage}\r\n{errorLog}"));
+                                return;
                             }
                             // There is a short pause between page requests. It is paid once per
                             // page, so 3 pages add about 300 ms.
