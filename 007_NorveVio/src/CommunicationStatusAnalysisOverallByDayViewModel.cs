@@ -1846,14 +1846,14 @@ namespace NorveVio
         }
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            // This uses the grid's SelectedItem rather than an item from the event arguments, so
-            // it throws if no row is selected when the event fires.
-            var suyonggaInfo = SuyonggaTotalInfoListVM.SelectedItem.Payload;            //즐겨찾기 체크된 아이템
-            var suyonggaInfoBookMarkStat = suyonggaInfo.SuyonggaInfo.BookMarkStat;      //즐겨찾기 체크된 아이템의 BookMarkStat
+            // This uses the grid's SelectedItem rather than an item from the event arguments, only
+            // for the log line; it may be null when no row is selected.
+            var suyonggaInfo = SuyonggaTotalInfoListVM.SelectedItem?.Payload;           //즐겨찾기 체크된 아이템
+            var suyonggaInfoBookMarkStat = suyonggaInfo?.SuyonggaInfo.BookMarkStat;     //즐겨찾기 체크된 아이템의 BookMarkStat
             var eventArgsBookMarkStat = e.BookMarkStat;                                 //이벤트 호출시 BookMarkStat
             var assignBookmarkGroup = e.AssignBookmarkGroup;                            //이벤트 호출시 AssignBookmarkGroup Flag
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfoBookMarkStat} / e.BookMarkStat={eventArgsBookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo?.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfoBookMarkStat} / e.BookMarkStat={eventArgsBookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // The screen is dirty while any loaded row sits in Bookmarked or NonBookmarked. Rows
             // that never changed are expected to carry some other BookMarkStat, so only pending
