@@ -730,8 +730,8 @@ namespace NorveVio
                             var param = new PaginationQueryItemViewModel<InstallCancelAndRecallRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, page, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
                             var apiResult = await MainVM.DataQueryInstallCancelAndRecallRmUnitManagement(param, false);
-                            // A failed page is skipped without notice, so the file then holds only
-                            // the pages that succeeded.
+                            // A failed page stops the export with an alert, and no file is
+                            // written.
                             if (apiResult.QueryResult.IsSuccess)
                             {
                                 var result = apiResult.ResultData.Items;
@@ -754,6 +754,13 @@ namespace NorveVio
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errorLog = $"{apiResult.ErrorLog}\r\n- {apiResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {apiResult.QueryResult.ResultErrorCodeDisplay})\r\n- {apiResult.QueryResult.Reason}";
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errorLog}"));
+                                return;
                             }
 
                             // There is a short pause between page requests, so the server is not
