@@ -1498,10 +1498,10 @@ namespace NorveVio
         #region [BookMark EventHandler]
         void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            var row = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var row = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={row.SuyonggaInfo.IsBookmarked} / BookMarkStat={row.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={row?.SuyonggaInfo.IsBookmarked} / BookMarkStat={row?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // The screen counts as dirty while any raw row is marked for bookmark Add or Remove.
             // This flag alone enables ApplyInterestSuyonggaCommand.
