@@ -843,9 +843,17 @@ namespace NorveVio
                                         });
                                     }
                                 }
+                                else
+                                {
+                                    string errorLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                                    this.BeginInvoke(() => DialogManager.Alert(this.Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errorLog}"));
+                                    return;
+                                }
 
-                                // Short pause between page requests. Pages that fail or come back
-                                // empty are skipped without stopping the loop.
+                                // Short pause between page requests. Pages that come back empty
+                                // are skipped without stopping the loop; a failed page stops the
+                                // export with an alert, and no file is written.
                                 await Task.Delay(100);
                             }
 
