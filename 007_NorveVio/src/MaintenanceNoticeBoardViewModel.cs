@@ -1953,11 +1953,11 @@ namespace NorveVio
 
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            // Reads SelectedItem.Payload without a null check, so a row is assumed to be selected
-            // when a bookmark changes.
-            var selectedItem = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // Reads SelectedItem.Payload only for the log line; it may be null when the toggled
+            // row was not selected first.
+            var selectedItem = this.SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             // IsDirty is the only input to CanApplyInterestSuyongga, so the apply command is
             // enabled only while at least one row is marked ADD or DELETE.
