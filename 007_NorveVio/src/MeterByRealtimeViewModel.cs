@@ -662,6 +662,13 @@ namespace NorveVio
 
                                 }
                             }
+                            else
+                            {
+                                string errorLog = $"{aa.ErrorLog}\r\n- {aa.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {aa.QueryResult.ResultErrorCodeDisplay})\r\n- {aa.QueryResult.Reason}";
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {row}/{totalpage}\r\n{errorLog}"));
+                                return;
+                            }
 
                             await Task.Delay(100);
                         }
