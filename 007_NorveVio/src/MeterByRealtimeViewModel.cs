@@ -1339,10 +1339,10 @@ namespace NorveVio
 
         private void SuyonggaTotalInfoListVM_BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            var s = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var s = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var t = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={s.SuyonggaInfo.IsBookmarked} / BookMarkStat={s.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={t} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={s?.SuyonggaInfo.IsBookmarked} / BookMarkStat={s?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={t} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 
             IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
