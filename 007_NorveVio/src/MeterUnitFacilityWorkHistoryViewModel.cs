@@ -719,8 +719,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                         // 데이터 조회
                         var result = await MainVM.DataQueryMeterUnitFacilityWorkHistory(queryParam, false);
 
-                        // A failed page is skipped silently, so the file can be written with rows
-                        // missing.
+                        // A failed page stops the export with an alert, and no file is written.
                         if (result.QueryResult.IsSuccess)
                         {
 
@@ -747,6 +746,13 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                                     }
                                 });
                             }
+                        }
+                        else
+                        {
+                            string errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                            LogUtil.AddLog(errorLog);
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {pagenum}/{totalpage}\r\n{errorLog}"));
+                            return;
                         }
                         await Task.Delay(100);
                     }
