@@ -2629,11 +2629,11 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
     private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
     {
-        // This assumes a selected item exists whenever the bookmark status changes.
-        var vm = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        // The selected item is read only for the log line; it may be null when no row is selected.
+        var vm = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
         var groupAssign = e.AssignBookmarkGroup;
 
-        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={vm.SuyonggaInfo.IsBookmarked} / BookMarkStat={vm.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={groupAssign} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={vm?.SuyonggaInfo.IsBookmarked} / BookMarkStat={vm?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={groupAssign} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
         // 관심수용가 저장 필요여부 재검사
         // 관심수용가등록 플래그 셋
