@@ -394,9 +394,9 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                         progress?.Report($"엑셀 출력자료 조회중 {it}/{totalpage}");
                         var dataResult = await MainVM.DataQueryMeterUnitResistInOutManagement(queryParam);
-                        // A failed page is skipped without an alert, so the file can lack those
-                        // rows. Rows keep server page order because the pages are awaited one
-                        // after another.
+                        // A failed page stops the export with an alert, and no file is written.
+                        // Rows keep server page order because the pages are awaited one after
+                        // another.
                         if (dataResult.QueryResult.IsSuccess)
                         {
                             var result = dataResult.ResultData.Items;
@@ -417,6 +417,13 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                                 });
 
                             }
+                        }
+                        else
+                        {
+                            string errorLog = $"{dataResult.ErrorLog}\r\n- {dataResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {dataResult.QueryResult.ResultErrorCodeDisplay})\r\n- {dataResult.QueryResult.Reason}";
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {it}/{totalpage}\r\n{errorLog}"));
+                            return;
                         }
                         // Waits a short time between page requests so they are not sent back to
                         // back.
