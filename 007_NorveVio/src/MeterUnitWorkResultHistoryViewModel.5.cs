@@ -215,6 +215,12 @@ namespace NorveVio
                                     ExportSuyonggaList.AddRange(itemstemp);
                                 }
                             }
+                            else
+                            {
+                                LogUtil.AddLog($"엑셀 출력자료 조회 실패 {item}/{totalpage}\r\n{SuyonggaTotalInfoList.ErrorLog}");
+                                Overlay.ToastAsync($"엑셀 출력자료 조회 실패 {item}/{totalpage} -- " + SuyonggaTotalInfoList.QueryResult.ResultErrorCode.ToString());
+                                return;
+                            }
                             await Task.Delay(100);
                         }
 
