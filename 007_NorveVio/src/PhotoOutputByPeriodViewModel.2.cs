@@ -361,8 +361,8 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                         progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
 
                         var _result = await MainVM.DataQueryCompletionPhotoOutputByPeriod(_queryFilter);
-                        // A failed page is passed over without stopping the loop, so the file can
-                        // lack those rows while the export still completes.
+                        // A failed page stops the export with a warning, so no partial file is
+                        // saved.
                         if (_result.QueryResult.IsSuccess)
                         {
                             var result = _result.ResultData.Items;
@@ -388,6 +388,12 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
 
                                 });
                             }
+                        }
+                        else
+                        {
+                            LogUtil.AddLog($"엑셀 출력자료 조회 실패 {page}/{totalpage} / Reason = {_result.QueryResult.Reason}", LogType.ERROR);
+                            Overlay.ToastAsync($"엑셀 출력자료 조회에 실패했습니다. {page}/{totalpage}", NotiLevel.IMPORTANT);
+                            return;
                         }
 
                         // The short pause between page queries lets the progress text refresh,
