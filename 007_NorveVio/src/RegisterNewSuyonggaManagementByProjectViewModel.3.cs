@@ -308,8 +308,8 @@ namespace NorveVio
 
 
                             var data = await MainVM.DataQuerySuyonggaRegisterManagementAsNew(queryParameter);
-                            // A page whose query fails is skipped without a message, and the
-                            // export goes on with the remaining pages.
+                            // A page whose query fails stops the export with an alert, and no
+                            // file is written.
                             if (data.QueryResult.IsSuccess)
                             {
                                 var result = data.ResultData!.Items;
@@ -337,6 +337,13 @@ namespace NorveVio
                                      });
 
                                 }
+                            }
+                            else
+                            {
+                                string errorLog = $"{data.ErrorLog}\r\n- {data.QueryResult.ResultCode}({Res.common_ErrorCode}: {data.QueryResult.ResultErrorCodeDisplay})\r\n- {data.QueryResult.Reason}";
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errorLog}"));
+                                return;
                             }
                             // The short pause between page requests spaces out the server calls.
                             // Removing it sends all the pages back to back.
