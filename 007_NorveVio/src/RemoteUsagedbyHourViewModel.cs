@@ -1052,8 +1052,8 @@ namespace NorveVio
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                             var result = await MainVM.DataQueryMeterHistoryByDay(pqparam);
 
-                            // A page whose query fails is skipped without a message, so the
-                            // exported file then holds fewer rows than TotalItemsCount.
+                            // A page whose query fails stops the export with an alert, and no
+                            // file is written.
                             if (result.QueryResult.IsSuccess)
                             {
                                 var temp = result.ResultData.Items;
@@ -1088,6 +1088,13 @@ namespace NorveVio
                                         });
                                 }
 
+                            }
+                            else
+                            {
+                                string errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errorLog}"));
+                                return;
                             }
                             // The loop waits 100 ms between page requests, so a 20-page export
                             // spends at least 2 seconds in delays alone.
