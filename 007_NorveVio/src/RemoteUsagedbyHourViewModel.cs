@@ -640,9 +640,9 @@ namespace NorveVio
 
                 SuyonggaTotalInfoListVM.BookMarkStatusChanged += (sender, e) =>
                 {
-                    SuyonggaTotalInfoDtoViewModel suyongga = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+                    SuyonggaTotalInfoDtoViewModel suyongga = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
                     bool rbtn = e.AssignBookmarkGroup;
-                    LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyongga.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyongga.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={rbtn} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+                    LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyongga?.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyongga?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={rbtn} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
                     // The screen counts as dirty while any row has a pending bookmark set or
                     // remove. The add list is assigned before the remove list because the remove
