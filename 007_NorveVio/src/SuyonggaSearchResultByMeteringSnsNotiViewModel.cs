@@ -1263,11 +1263,11 @@ namespace NorveVio
 
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            // This reads the grid's current SelectedItem, so a bookmark event arriving with no
-            // selected row would stop here.
-            var selectedItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // This reads the grid's current SelectedItem for the log line only; it may be null
+            // when a bookmark event arrives with no selected row.
+            var selectedItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // The dialog counts as dirty while any loaded row has a bookmark marked Added or
             // Removed. The whole list is re-scanned on each change, so undoing the last change
