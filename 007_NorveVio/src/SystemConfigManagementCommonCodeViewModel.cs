@@ -423,8 +423,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                        progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
                        var result = await MainVM.DataQueryConfigGetCommonCodeInfoList(param1, false);
 
-                       // A failed page is skipped without stopping the loop, so the file may hold
-                       // fewer rows than TotalItemsCount without any error shown.
+                       // A failed page stops the export with an alert, and no file is written.
                        if (result.QueryResult.IsSuccess)
                        {
                            var payloadList = result.ResultData.Items;
@@ -447,6 +446,13 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
 
 
                            }
+                       }
+                       else
+                       {
+                           string errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                           LogUtil.AddLog(errorLog, LogType.ERROR);
+                           BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errorLog}"));
+                           return;
                        }
 
                        // Short pause between page requests so consecutive queries are spaced out
