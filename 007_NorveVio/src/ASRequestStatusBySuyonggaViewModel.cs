@@ -1627,10 +1627,10 @@ namespace NorveVio
         private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
         {
             // The event is handled against the list's currently selected item.
-            var clickedItem = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var clickedItem = this.SuyonggaTotalInfoListVM.SelectedItem?.Payload;
 
             var assignBookmarkGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={clickedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={clickedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={clickedItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={clickedItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // Dirty means at least one loaded row carries a pending bookmark add or removal. The
             // apply command's CanExecute reads this flag, so the NotifyCanExecuteChanged call at
