@@ -1539,13 +1539,13 @@ namespace NorveVio
 
         private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
         {
-            // Reads the selected row, so it needs a selected item at the time the bookmark status
-            // changes.
-            SuyonggaTotalInfoDtoViewModel selItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // Reads the selected row only for the log line below; it may be null when the toggled
+            // row was not selected first.
+            SuyonggaTotalInfoDtoViewModel selItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             BookMarkStatus st = e.BookMarkStat;
             bool assignBookmarkGroup = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={st} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={st} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // IsDirty is true when any row is marked for bookmark assignment or removal. It is the
             // only condition CanApplyInterestSuyongga checks.
