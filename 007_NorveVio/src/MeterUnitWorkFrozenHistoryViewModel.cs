@@ -1205,10 +1205,10 @@ namespace NorveVio
 		private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
 		{
 			// The log reads the list's SelectedItem, which can differ from the row whose bookmark
-			// changed. It throws when nothing is selected.
-			var rs = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+			// changed. It is null when nothing is selected.
+			var rs = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
 			var boolAssignGroup = e.AssignBookmarkGroup;
-			LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={rs.SuyonggaInfo.IsBookmarked} / BookMarkStat={rs.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={boolAssignGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+			LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={rs?.SuyonggaInfo.IsBookmarked} / BookMarkStat={rs?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={boolAssignGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 			// Dirty means some loaded row holds a pending SET or UNSET state. The add list is
 			// assigned before the remove list because HasOnlyRemoveItems reads the popup flag that
