@@ -325,16 +325,16 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
 
     private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e) {
 
-        // The row is taken from the grid's current selection, not from the event args, so this
-        // assumes a row is selected whenever a bookmark status changes. With no selection the
-        // null-forgiving access throws here.
-        var currRow = SuyonggaTotalInfoListVM.SelectedItem!.Payload;
+        // The row is taken from the grid's current selection, not from the event args, and is
+        // read only for the log line below. It is null when the toggled row was not selected
+        // first.
+        var currRow = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
         var assignBookmarkGroup = e.AssignBookmarkGroup;
 
         LogUtil.AddLog(
             $"BookMarkStatusChanged: " +
-            $" IsBookmarked={currRow.SuyonggaInfo.IsBookmarked}" +
-            $" / BookMarkStat={currRow.SuyonggaInfo.BookMarkStat}" +
+            $" IsBookmarked={currRow?.SuyonggaInfo.IsBookmarked}" +
+            $" / BookMarkStat={currRow?.SuyonggaInfo.BookMarkStat}" +
             $" / e.BookMarkStat={e.BookMarkStat}" +
             $" / e.AssignBookmarkGroup={assignBookmarkGroup}" +
             $" / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}"
