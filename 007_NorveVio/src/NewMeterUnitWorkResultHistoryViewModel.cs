@@ -1699,11 +1699,11 @@ namespace NorveVio
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
             // 수용가그룹 이벤트
-            SuyonggaTotalInfoDtoViewModel suyonggaInfo = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            SuyonggaTotalInfoDtoViewModel suyonggaInfo = this.SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             // The bookmark state is recomputed over every raw row, not just the selected one.
             var assignBookmarkGroup = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo?.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfo?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             // IsDirty gates CanApplyInterestSuyongga. It is true while any listed row is marked
             // Add or Remove.
             base.IsDirty = SuyonggaTotalInfoListVM.RawItems.Where(i=>i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)).Any();
