@@ -433,10 +433,10 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             // rows, not just the toggled one.
             SuyonggaTotalInfoListVM.BookMarkStatusChanged += (object? sender, BookMarkStatusChangedEventArgs e) =>
             {
-                var item = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+                var item = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
 
                 var assign = e.AssignBookmarkGroup;
-                LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assign} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+                LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item?.SuyonggaInfo.IsBookmarked} / BookMarkStat={item?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assign} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
                 IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
