@@ -1828,9 +1828,9 @@ namespace NorveVio
         {
             // This reads the list's currently selected row only for logging. The dirty state is
             // computed from all rows.
-            var suyonggaInfo = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var suyonggaInfo = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo?.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfo?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 
             // A record counts as a pending change only while its bookmark state is BookmarkAdded
