@@ -741,6 +741,13 @@ namespace NorveVio
                             var param = new PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, item, 500, this.QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {item}/{totalpage}");
                             var result = await MainVM.DataQueryMaintenanceManagementBySuyonggaASRequestStatus(param);
+                            if (!result.QueryResult.IsSuccess)
+                            {
+                                string errLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                this.BeginInvoke(() => DialogManager.Alert(this.Overlay, $"엑셀 출력자료 조회 실패 {item}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
                             if (result.QueryResult.IsSuccess)
                             {
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel> resultSet = result.ResultData.Items;
