@@ -333,8 +333,15 @@ namespace NorveVio
 
                             var remoteResult = await MainVM.DataQueryAsRequestStatusSnsNotiSendHistory(parameter);
 
-                            // A page that fails or comes back empty is passed over without notice.
-                            // The file is still written with whatever pages did succeed.
+                            // A page that comes back empty is passed over; a page that fails stops
+                            // the export with an alert, and no file is written.
+                            if (!remoteResult.QueryResult.IsSuccess)
+                            {
+                                string errLog = $"{remoteResult.ErrorLog}\r\n- {remoteResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {remoteResult.QueryResult.ResultErrorCodeDisplay})\r\n- {remoteResult.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                this.BeginInvoke(new System.Action(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errLog}")));
+                                return;
+                            }
                             if (remoteResult.QueryResult.IsSuccess)
                             {
                                 var result = remoteResult.ResultData.Items;
