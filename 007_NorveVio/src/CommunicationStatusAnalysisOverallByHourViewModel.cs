@@ -466,11 +466,17 @@ namespace NorveVio
                                     AsAsync = true
                                 };
                             progress?.Report($"엑셀 출력자료 조회중 {param}/{totalpage}");
-                            // A page whose query does not succeed adds no rows and the loop goes
-                            // on to the next page. The file then holds only the pages that came
-                            // back successfully.
+                            // A page whose query does not succeed stops the export with an alert,
+                            // and no file is written.
                             DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> resp = await MainVM.DataQueryCommunicationStatusAnalysisOverallByHour(param2, false);
 
+                            if (!resp.QueryResult.IsSuccess)
+                            {
+                                string errLog = $"{resp.ErrorLog}\r\n- {resp.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {resp.QueryResult.ResultErrorCodeDisplay})\r\n- {resp.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                this.BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {param}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
                             if (resp.QueryResult.IsSuccess)
                             {
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel> result = resp.ResultData.Items;
