@@ -840,8 +840,15 @@ namespace NorveVio
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                             DataQueryResult<PaginationQueryResultItemViewModel<HistoryByRmUnitMaintenanceDtoViewModel>> result_ = await MainVM.DataQueryInstallChangeByRequestManagementList(pageQuery, false);
 
-                            // A page that fails is skipped without a message, so the file can have
-                            // fewer rows than TotalItemsCount.
+                            // A page that fails stops the export with an alert, and no file is
+                            // written.
+                            if (!result_.QueryResult.IsSuccess)
+                            {
+                                string errLog = $"{result_.ErrorLog}\r\n- {result_.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {result_.QueryResult.ResultErrorCodeDisplay})\r\n- {result_.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
                             if (result_.QueryResult.IsSuccess)
                             {
                                 var list = result_.ResultData.Items;
