@@ -765,8 +765,15 @@ namespace NorveVio
                             };
                             progress?.Report($"엑셀 출력자료 조회중 {pageIndex}/{totalpage}");
                             var qr = await MainVM.DataQueryMeterHistoryByUsageByPeriod(queryparam);
-                            // A page whose query fails adds no rows, and the loop continues with
-                            // the next page.
+                            // A page whose query fails stops the export with an alert, and no file
+                            // is written.
+                            if (qr.QueryResult.IsSuccess == false)
+                            {
+                                string errLog = $"{qr.ErrorLog}\r\n- {qr.QueryResult.ResultCode}({Res.common_ErrorCode}: {qr.QueryResult.ResultErrorCodeDisplay})\r\n- {qr.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {pageIndex}/{totalpage}\r\n{errLog}", null, false, false));
+                                return;
+                            }
                             if (qr.QueryResult.IsSuccess == true)
                             {
                                 var items = qr.ResultData.Items;
