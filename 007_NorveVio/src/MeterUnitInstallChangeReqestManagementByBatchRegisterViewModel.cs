@@ -931,8 +931,15 @@ namespace NorveVio
 
                                 progress?.Report($"엑셀 출력자료 조회중 {pagNum}/{totalpage}");
                                 var queryResult = await MainVM.DataQueryMeterUnitInstallChangeByRequestManagementList(queryParamVM, false);
-                                // A page whose query fails is skipped without a message, so the
-                                // file may hold fewer rows than TotalItemsCount.
+                                // A page whose query fails stops the export with an alert, and no
+                                // file is written.
+                                if (queryResult.QueryResult.IsSuccess == false)
+                                {
+                                    string errLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                                    LogUtil.AddLog(errLog, LogType.ERROR);
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {pagNum}/{totalpage}\r\n{errLog}"));
+                                    return;
+                                }
                                 if (queryResult.QueryResult.IsSuccess == true)
                                 {
                                     var result = queryResult.ResultData.Items;
