@@ -643,8 +643,15 @@ namespace NorveVio
 						progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
 
 						var dataQueryResult = await MainVM.DataQueryMeterUnitWorkFrozenHistory(param, false);
-						// A failed page is skipped without any message, so the file can be written
-						// with some pages missing.
+						// A failed page stops the export with an alert, so no file is written with
+						// some pages missing.
+						if (!dataQueryResult.QueryResult.IsSuccess)
+						{
+							string errLog = $"{dataQueryResult.ErrorLog}\r\n- {dataQueryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {dataQueryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {dataQueryResult.QueryResult.Reason}";
+							LogUtil.AddLog(errLog, LogType.ERROR);
+							this.BeginInvoke(() => DialogManager.Alert(this.Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errLog}"));
+							return;
+						}
 						if (dataQueryResult.QueryResult.IsSuccess)
 						{
 							IEnumerable<SuyonggaTotalInfoDtoViewModel> result = dataQueryResult.ResultData.Items;
