@@ -590,6 +590,13 @@ namespace NorveVio
                              progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                              var result = await MainVM.DataQueryNewMeterUnitWorkResultHistory(param);
 
+                             if (!result.QueryResult.IsSuccess)
+                             {
+                                 string errLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                 LogUtil.AddLog(errLog, LogType.ERROR);
+                                 BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errLog}", null, false, false));
+                                 return;
+                             }
                              if (result.QueryResult.IsSuccess)
                              {
                                  var items = result.ResultData.Items;
@@ -1200,6 +1207,13 @@ namespace NorveVio
 
                                 progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                                 var result = await MainVM.DataQueryNewMeterUnitWorkResultHistory(param);
+                                if (!result.QueryResult.IsSuccess)
+                                {
+                                    string errLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                    LogUtil.AddLog(errLog, LogType.ERROR);
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errLog}", null, false, false));
+                                    return;
+                                }
                                 if (result.QueryResult.IsSuccess)
                                 {
                                     var items = result.ResultData.Items;
