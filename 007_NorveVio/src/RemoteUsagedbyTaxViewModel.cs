@@ -1104,10 +1104,16 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
 
                         progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
                         // Each page is fetched with a copy of the current query parameters. A page
-                        // that fails is skipped silently and the export carries on with the pages
-                        // that did succeed.
+                        // that fails stops the export with an alert, and no file is written.
                         var qResult = await MainVM.DataQueryMeterHistoryByDay(param);
 
+                        if (!qResult.QueryResult.IsSuccess)
+                        {
+                            string errLog = $"{qResult.ErrorLog}\r\n- {qResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {qResult.QueryResult.ResultErrorCodeDisplay})\r\n- {qResult.QueryResult.Reason}";
+                            LogUtil.AddLog(errLog, logType: LogType.ERROR);
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errLog}", null, false, false));
+                            return;
+                        }
                         if (qResult.QueryResult.IsSuccess)
                         {
                             IEnumerable<SuyonggaTotalInfoDtoViewModel> result = qResult.ResultData.Items;
