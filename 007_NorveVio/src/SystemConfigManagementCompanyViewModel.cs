@@ -398,10 +398,17 @@ namespace NorveVio
 
                             progress?.Report($"엑셀 출력자료 조회중 {ipage}/{totalpage}");
 
-                            // A page whose query fails is skipped without a message, so the file
-                            // is still written, just with fewer rows than TotalItemsCount.
+                            // A page whose query fails stops the export with an alert, and no file
+                            // is written.
                             var res = await MainVM.DataQueryConfigGetCompanyInfoList(param);
 
+                            if (!res.QueryResult.IsSuccess)
+                            {
+                                string errLog = $"{res.ErrorLog}\r\n- {res.QueryResult.ResultCode}({Res.common_ErrorCode}: {res.QueryResult.ResultErrorCodeDisplay})\r\n- {res.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DorleZo.DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {ipage}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
                             if (res.QueryResult.IsSuccess)
                             {
                                 var agentList = res.ResultData.Items;
