@@ -343,8 +343,15 @@ namespace NorveVio
                                 };
                                 progress?.Report($"엑셀 출력자료 조회중 {a}/{totalpage}");
                                 DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> queryResult = await MainVM.DataQueryUnverifiableServerReceivedRmUnitManagent(param);
-                                // A page whose query fails adds no rows, and the loop moves on to
-                                // the next page without telling the user.
+                                // A page whose query fails stops the export with an alert, and no
+                                // file is written.
+                                if (!queryResult.QueryResult.IsSuccess)
+                                {
+                                    string errLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                                    LogUtil.AddLog(errLog, LogType.ERROR);
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {a}/{totalpage}\r\n{errLog}"));
+                                    return;
+                                }
                                 if (queryResult.QueryResult.IsSuccess)
                                 {
                                     var result = queryResult.ResultData.Items;
