@@ -246,8 +246,15 @@ namespace NorveVio
                             var param = new PaginationQueryItemViewModel<RemoteUnitRegistManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, num, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {num}/{totalpage}");
                             var resultData = await this.MainVM.DataQueryRemoteUnitRegistManagement(param, false);
-                            // A failed page is skipped without a message, and the loop goes on to
-                            // the next page, so the file can be missing those rows.
+                            // A failed page stops the export with an alert, so no file is written
+                            // with those rows missing.
+                            if (!resultData.QueryResult.IsSuccess)
+                            {
+                                string errLog = $"{resultData.ErrorLog}\r\n- {resultData.QueryResult.ResultCode}({Res.common_ErrorCode}: {resultData.QueryResult.ResultErrorCodeDisplay})\r\n- {resultData.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                this.BeginInvoke(() => DialogManager.Alert(this.Overlay, $"엑셀 출력자료 조회 실패 {num}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
                             if (resultData.QueryResult.IsSuccess)
                             {
                                 var result = resultData.ResultData.Items;
