@@ -302,9 +302,14 @@ namespace NorveVio
                             progress?.Report($"엑셀 출력자료 조회중 {pageNo}/{totalpage}");
                             var suyonggaResult = await MainVM.FundamentalDataQueryInstallStatusDetailHistory(paginationVM, showMessagePopup: false);
 
-                            // A page whose query fails is skipped silently, and the loop goes on
-                            // with the next page, so the file can miss rows without any error
-                            // being raised.
+                            // A page whose query fails stops the export with a warning, so no
+                            // file is written with rows missing.
+                            if (!suyonggaResult.QueryResult.IsSuccess)
+                            {
+                                LogUtil.AddLog($"{suyonggaResult.ErrorLog}\r\n- {suyonggaResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {suyonggaResult.QueryResult.ResultErrorCodeDisplay})\r\n- {suyonggaResult.QueryResult.Reason}", LogType.ERROR);
+                                Overlay.ToastAsync($"엑셀 출력자료 조회에 실패했습니다. {pageNo}/{totalpage}", NotiLevel.IMPORTANT);
+                                return;
+                            }
                             if (suyonggaResult.QueryResult.IsSuccess)
                             {
                                 var items = suyonggaResult.ResultData.Items;
