@@ -120,8 +120,14 @@ namespace NorveVio
                             progress?.Report($"엑셀 출력자료 조회중 {p}/{totalpage}");
                             var response = await MainVM.DataQuerySuyonggaRegisterManagementAsNew(queryParaVM);
 
-                            // A failed page is passed over without a message, so the exported file
-                            // then holds only the pages that succeeded.
+                            // A failed page stops the export with a warning, so no partial file is
+                            // written.
+                            if (!response.QueryResult.IsSuccess)
+                            {
+                                LogUtil.AddLog($"{response.ErrorLog}\r\n- {response.QueryResult.ResultCode}({Res.common_ErrorCode}: {response.QueryResult.ResultErrorCodeDisplay})\r\n- {response.QueryResult.Reason}", LogType.ERROR);
+                                (ParentViewModel as IOverlay).ToastAsync($"엑셀 출력자료 조회에 실패했습니다. {p}/{totalpage}", NotiLevel.IMPORTANT);
+                                return;
+                            }
                             if (response.QueryResult.IsSuccess)
                             {
                                 var result = response.ResultData.Items;
@@ -148,7 +154,7 @@ namespace NorveVio
                             }
 
                             // Short pause between page queries so each round trip is spaced; it
-                            // runs once per page, even when a page fails or is empty.
+                            // runs once per page, even when a page is empty.
                             await Task.Delay(100);
                         }
                         progress?.Report($"엑셀파일로 저장중...");
