@@ -85,9 +85,9 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
 
     private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
     {
-        var meterUnitWorkRegisterManagementQueryParameterInfo = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        var meterUnitWorkRegisterManagementQueryParameterInfo = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
         bool assignBookmarkGroup = e.AssignBookmarkGroup;
-        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={meterUnitWorkRegisterManagementQueryParameterInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={meterUnitWorkRegisterManagementQueryParameterInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={meterUnitWorkRegisterManagementQueryParameterInfo?.SuyonggaInfo.IsBookmarked} / BookMarkStat={meterUnitWorkRegisterManagementQueryParameterInfo?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
         // Only rows marked Add or Remove count as pending, so toggling a row back to its unchanged
         // status can clear IsDirty again.
         IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
