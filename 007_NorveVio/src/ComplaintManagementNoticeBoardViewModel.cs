@@ -1596,10 +1596,10 @@ namespace NorveVio
 
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            // Assumes the toggled row is the selected row; a null SelectedItem here would throw.
-            var targetItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // Read only for the log line below; it may be null when no row is selected.
+            var targetItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={targetItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={targetItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={targetItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={targetItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 
             // Recomputed over every row on each bookmark toggle, so toggling an item back to its
