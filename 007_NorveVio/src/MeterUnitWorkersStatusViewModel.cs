@@ -934,11 +934,11 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
 	private void BookMarkStatusChanged ( object? sender , BookMarkStatusChangedEventArgs e )
 	{
-		// SelectedItem is read without a null check, so this handler expects a selected row
-		// whenever bookmark state changes.
-		var selectedItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+		// SelectedItem is read only for the log line below; it may be null when the toggled row
+		// was not selected first.
+		var selectedItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
 		var assignBookmarkGroup = e.AssignBookmarkGroup;
-		LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.INFO , LogSrcType.PC , true);
+		LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.INFO , LogSrcType.PC , true);
 
 		// 1. 목록 항목중 하나라도 "관심수용가낭 추가" 또는 "관심수용가 삭제예정" 상태면 일괄적용 활성화시킴
 		IsDirty = SuyonggaTotalInfoListVM.RawItems.Any ( i => i . SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i . SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE) );
