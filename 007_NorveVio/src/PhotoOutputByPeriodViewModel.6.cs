@@ -90,8 +90,8 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
     /// </summary>
     private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
     {
-        var ssi = SuyonggaTotalInfoListVM.SelectedItem.Payload;
-        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={ssi.SuyonggaInfo.IsBookmarked} / BookMarkStat={ssi.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={e.AssignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        var ssi = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={ssi?.SuyonggaInfo.IsBookmarked} / BookMarkStat={ssi?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={e.AssignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
         // The dirty state is derived again from all raw items on every change, not tracked step by
         // step. It follows the current Added/Removed state even when a toggle undoes an earlier
