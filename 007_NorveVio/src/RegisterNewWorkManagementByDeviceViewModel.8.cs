@@ -107,13 +107,13 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
     // 북마크 여부 값 변경 시 발생하는 이벤트
     private void BookMarkStatusChanged(object sender, LanvoRix.BookMarkStatusChangedEventArgs e)
     {
-        // The changed row is taken from the grid's current selection, not from the event
-        // arguments, so it relies on the clicked row being the selected one.
-        SuyonggaTotalInfoDtoViewModel changedSuyongga = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        // The grid's current selection is read only for the log line below; it may be null
+        // when the toggled row was not selected first.
+        SuyonggaTotalInfoDtoViewModel changedSuyongga = this.SuyonggaTotalInfoListVM.SelectedItem?.Payload;
 
         bool assignGroup = e.AssignBookmarkGroup;
 
-        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={changedSuyongga.SuyonggaInfo.IsBookmarked} / BookMarkStat={changedSuyongga.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={changedSuyongga?.SuyonggaInfo.IsBookmarked} / BookMarkStat={changedSuyongga?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
         // A row counts as an unsaved edit only while its status is Selected or Unselected; any
         // other status leaves the screen clean, so the dirty flag clears once every change is
         // undone.
