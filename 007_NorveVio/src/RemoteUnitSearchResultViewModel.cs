@@ -2153,12 +2153,12 @@ namespace NorveVio
 
         private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
         {
-            // This assumes a row is selected when a bookmark toggles; the row is used only for the
-            // log entry.
-            var item = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // The selected row is used only for the log entry; it may be null when the toggled
+            // row was not selected first.
+            var item = this.SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             bool assignBookmarkGroup = e.AssignBookmarkGroup;
 
-            LanvoRix.LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
+            LanvoRix.LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item?.SuyonggaInfo.IsBookmarked} / BookMarkStat={item?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
                                     LogType.INFO, LogSrcType.PC);
 
             // IsDirty is true whenever any loaded row carries a pending Bookmark or NoBookmark
