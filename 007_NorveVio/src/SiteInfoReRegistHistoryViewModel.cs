@@ -1713,10 +1713,10 @@ namespace NorveVio
         }
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            var item = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var item = this.SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             BookMarkStatus status = e.BookMarkStat;
             bool assignGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={status} / e.AssignBookmarkGroup={assignGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item?.SuyonggaInfo.IsBookmarked} / BookMarkStat={item?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={status} / e.AssignBookmarkGroup={assignGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // Pending changes are rows marked ADD or CANCEL. The flag is recomputed over all raw
             // items, not only the row that changed.
