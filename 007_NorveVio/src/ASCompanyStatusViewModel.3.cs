@@ -191,9 +191,8 @@ namespace NorveVio
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                             var result = await MainVM.DataQueryMaintenanceManagementASCompanyStatus(param);
 
-                            // A failed page is skipped without a message; the loop goes on to the
-                            // next page, and the file is still written with whatever rows were
-                            // gathered.
+                            // A failed page stops the export with an alert, so no partial file is
+                            // written.
                             if (result.QueryResult.IsSuccess)
                             {
                                 var querys = result.ResultData.Items;
@@ -216,6 +215,13 @@ namespace NorveVio
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errorLog}"));
+                                return;
                             }
 
                             // A short pause between page requests spaces out the server calls
