@@ -465,8 +465,8 @@ namespace NorveVio
                                 AsAsync = true
                             };
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
-                            // A failed page is skipped without an alert. The loop goes on, and the
-                            // file is written with whatever pages did succeed.
+                            // A failed page stops the export with an alert, so no partial file is
+                            // written.
                             var res = await MainVM.DataQueryMaintenanceManagementAbnormalUsagedDetectExceptionManagementHistory(pagingQueryParameter, false);
                             if (res.QueryResult.IsSuccess)
                             {
@@ -485,6 +485,13 @@ namespace NorveVio
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errorLog = $"{res.ErrorLog}\r\n- {res.QueryResult.ResultCode}({Res2.common_ErrorCode}: {res.QueryResult.ResultErrorCodeDisplay})\r\n- {res.QueryResult.Reason}";
+                                LogUtil.AddLog(errorLog, logType: LogType.ERROR, logSrcType: LogSrcType.PC);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errorLog}"));
+                                return;
                             }
                             // Each page request is followed by a short pause before the next one,
                             // so the export never sends page requests back to back.
