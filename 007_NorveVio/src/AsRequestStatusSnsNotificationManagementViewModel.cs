@@ -765,8 +765,8 @@ namespace NorveVio
 
 							progress?.Report($"엑셀 출력자료 조회중 {pageNumber}/{totalPage}");
 							var queryResult = await MainVM.DataQueryAsRequestStatusSnsNotiHistory(pageQueryParam, false);
-							// A failed page is skipped without an alert, so the file can be
-							// missing that page's rows.
+							// A failed page stops the export with an alert, so no partial file is
+							// written.
 							if (queryResult.QueryResult.IsSuccess == true)
 							{
 								IEnumerable<AsRequestStatusSnsNotificationHistoryInfoDtoViewModel> asRequestStatusSnsNotiItems = queryResult.ResultData.Items;
@@ -788,6 +788,13 @@ namespace NorveVio
 										}
 									});
 								}
+							}
+							else
+							{
+								string errorLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+								LogUtil.AddLog(errorLog, LogType.ERROR);
+								BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {pageNumber}/{totalPage}\r\n{errorLog}"));
+								return;
 							}
 
 							await Task.Delay(100); //엑셀 자료를 가공하는 시간을 벌기 위해...
