@@ -457,8 +457,8 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                         pageParam.AsAsync = true;
                         progress?.Report($"엑셀 출력자료 조회중 {item}/{totalpage}");
                         var resultData = await MainVM.DataQueryInstallChangeByBatchUploadHistory(pageParam);
-                        // A failed page is skipped and the loop moves on to the next one. The file
-                        // can therefore hold fewer rows than TotalItemsCount.
+                        // A failed page stops the export with an alert, so no partial file is
+                        // written.
                         if (resultData.QueryResult.IsSuccess)
                         {
                             var data = resultData.ResultData.Items;
@@ -478,8 +478,14 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                             }
 
                         }
-                        // The loop waits briefly after every page, whether or not the request
-                        // succeeded.
+                        else
+                        {
+                            string errorLog = $"{resultData.ErrorLog}\r\n- {resultData.QueryResult.ResultCode}({Res.common_ErrorCode}: {resultData.QueryResult.ResultErrorCodeDisplay})\r\n- {resultData.QueryResult.Reason}";
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
+                            this.BeginInvoke(() => DialogManager.Alert(this.Overlay, $"엑셀 출력자료 조회 실패 {item}/{totalpage}\r\n{errorLog}"));
+                            return;
+                        }
+                        // The loop waits briefly after every fetched page.
                         await Task.Delay(100);
                     }
 
