@@ -947,8 +947,8 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                                 AsAsync = true
                             };
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
-                            // A failed page is skipped silently, so the file can hold fewer rows
-                            // than TotalItemsCount.
+                            // A failed page stops the export with an alert, so no partial file is
+                            // written.
                             var result =
                                 await MainVM.DataQueryMeterHistoryByDay(queryPage,false);
 
@@ -984,6 +984,13 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                LogUtil.AddLog($"{errorLog}", LogType.ERROR);
+                                BeginInvoke(() => { DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errorLog}"); });
+                                return;
                             }
 
                             // A short pause between page requests.
@@ -1132,6 +1139,13 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                LogUtil.AddLog($"{errorLog}", LogType.ERROR);
+                                BeginInvoke(() => { DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errorLog}"); });
+                                return;
                             }
 
                             await Task.Delay(100);
