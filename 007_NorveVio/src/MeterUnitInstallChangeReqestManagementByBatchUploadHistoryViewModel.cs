@@ -556,9 +556,8 @@ namespace NorveVio
 
                                 progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
                                 var result = await this.MainVM.DataQueryMeterUnitInstallChangeByBatchUploadHistory(queryParam);
-                                // A page whose query fails is passed over without a message. The
-                                // file is still written from the pages that did succeed, so it can
-                                // hold fewer rows than TotalItemsCount.
+                                // A page whose query fails stops the export with an alert, so no
+                                // partial file is written.
                                 if (result.QueryResult.IsSuccess)
                                 {
                                     var items = result.ResultData.Items;
@@ -578,6 +577,13 @@ namespace NorveVio
                                             }
                                         });
                                     }
+                                }
+                                else
+                                {
+                                    string errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                                    BeginInvoke(() => DialogManager.Alert(this.Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errorLog}"));
+                                    return;
                                 }
                                 // Waits 100 ms between page requests, so the server gets
                                 // sequential calls with a gap between them.
