@@ -513,8 +513,8 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
 						// Each page is queried with AsAsync set and awaited in turn, so pages
 						// arrive in order and the rows in dics keep the server's page order. A
-						// page whose query fails is skipped without stopping the export, so the
-						// file can be missing those rows.
+						// page whose query fails stops the export with an alert, so no partial
+						// file is written.
 						var resultQuery = await MainVM.DataQueryMeterUnitWorkersStatus ( queryParam , false );
 						if(resultQuery.QueryResult.IsSuccess)
 						{
@@ -542,6 +542,13 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 									}
 								});
 							}
+						}
+						else
+						{
+							string errorLog = $"{resultQuery.ErrorLog}\r\n- {resultQuery.QueryResult.ResultCode}({Res.common_ErrorCode}: {resultQuery.QueryResult.ResultErrorCodeDisplay})\r\n- {resultQuery.QueryResult.Reason}";
+							LogUtil.AddLog ( errorLog , LogType.ERROR , LogSrcType.PC , true );
+							BeginInvoke ( () => DialogManager.Alert ( Overlay , $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errorLog}" , null , false , false ) );
+							return;
 						}
 						// A short pause between page requests; the loop takes at least 100 ms per
 						// page, so 20 pages add about 2 seconds on top of the queries.
