@@ -389,8 +389,8 @@ namespace NorveVio
                                 { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
                             var queryResult = await this.MainVM.DataQuerySiteInfoReRegistHistory(param);
-                            // A page whose query fails is skipped without a message, so the file
-                            // can hold fewer rows than TotalItemsCount.
+                            // A page whose query fails stops the export with an alert, so no
+                            // partial file is written.
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 var exp = queryResult.ResultData.Items;
@@ -414,6 +414,13 @@ namespace NorveVio
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errorLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                                LogUtil.AddLog(errorLog, logType: LanvoRix.LogType.ERROR);
+                                this.BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errorLog}"));
+                                return;
                             }
                             // There is a 100 ms pause between page requests. It spaces out the
                             // server calls for large exports.
@@ -1196,8 +1203,8 @@ namespace NorveVio
                                 {
                                     var exp = queryResult.ResultData.Items;
                                     // The approval filter is applied page by page. Only approved
-                                    // rows from successful pages are gathered, so the files can be
-                                    // fewer rows than the query total.
+                                    // rows are gathered, so the files can be fewer rows than the
+                                    // query total.
                                     var wait = exp.Where(c => c.ReRegistSiteInfo.ApprovalStatus == ApprovalStatus.승인);
                                     LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", logType: LanvoRix.LogType.ERROR);
 
@@ -1205,6 +1212,13 @@ namespace NorveVio
                                     {
                                         ExportSuyonggaList.AddRange(wait);
                                     }
+                                }
+                                else
+                                {
+                                    string errorLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                                    LogUtil.AddLog(errorLog, logType: LanvoRix.LogType.ERROR);
+                                    this.BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errorLog}"));
+                                    return;
                                 }
                                 await Task.Delay((100));
                             }
