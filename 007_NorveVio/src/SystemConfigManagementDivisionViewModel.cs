@@ -486,8 +486,8 @@ namespace NorveVio
                             };
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
                             var queryResult = await MainVM.DataQueryConfigGetDivisionInfoList(query);
-                            // A failed page is skipped without notice and the loop goes on, so the
-                            // file can be missing whole pages with no error shown.
+                            // A failed page stops the export with an alert, so no partial file is
+                            // written.
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 var result2 = queryResult.ResultData.Items;
@@ -509,6 +509,13 @@ namespace NorveVio
                                         return;
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errorLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errorLog}"));
+                                return;
                             }
                             // There is a short pause between page requests, so the loop takes at
                             // least 100 ms for each page.
