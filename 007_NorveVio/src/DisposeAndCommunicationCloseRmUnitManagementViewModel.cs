@@ -2071,10 +2071,10 @@ namespace NorveVio
         {
             // This uses the grid's selected item, not the row that raised the event, and logs its
             // bookmark state.
-            var selectedItem = SuyonggaTotalInfoListVM.SelectedItem.Payload as SuyonggaTotalInfoDtoViewModel;
+            var selectedItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload as SuyonggaTotalInfoDtoViewModel;
             bool isWithBookmarkGroup = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={isWithBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={isWithBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // IsDirty is recomputed over all raw rows on each status change, not only the row that
             // changed.
