@@ -16,14 +16,14 @@ namespace NorveVio
     public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
     {
         /// <summary>
-        /// This handler reads the selected row only for logging. SelectedItem must be non-null when
-        /// a bookmark change is raised.
+        /// This handler reads the selected row only for logging. SelectedItem may be null when the
+        /// toggled row was not selected first.
         /// </summary>
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            var item = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            var item = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item?.SuyonggaInfo.IsBookmarked} / BookMarkStat={item?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             // The view is dirty while any row still carries a pending Add or Delete mark. Clearing
             // every mark resets the summary to empty.
             IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)));
