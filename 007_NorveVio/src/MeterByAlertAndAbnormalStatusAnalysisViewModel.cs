@@ -2527,12 +2527,12 @@ namespace NorveVio
 		//110 관심수용가 추가 삭제 선택 콤보상자 팝업 표출 여부 설정 프로퍼티
 		private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
 		{
-			// SelectedItem is used without a null check, so this event relies on a row being
-			// selected.
-			var selectedSuyongg = SuyonggaTotalInfoListVM.SelectedItem.Payload ; ;
+			// SelectedItem is read only for the log line below; it may be null when the toggled
+			// row was not selected first.
+			var selectedSuyongg = SuyonggaTotalInfoListVM.SelectedItem?.Payload ; ;
 			var assignBookmarkGroup = e.AssignBookmarkGroup;
 
-			LogUtil.AddLog($"{nameof(BookMarkStatusChanged)}:  IsBookmarked={selectedSuyongg.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedSuyongg.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+			LogUtil.AddLog($"{nameof(BookMarkStatusChanged)}:  IsBookmarked={selectedSuyongg?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedSuyongg?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 			// 수용가의 DataGrid BookMark 상태 변화 --> IsDirty 처리
 			IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
