@@ -1882,11 +1882,11 @@ namespace NorveVio
 
         private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
         {
-            // This reads the list's SelectedItem, so it assumes a row is selected when a bookmark
-            // status changes.
-            var item = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+            // This reads the list's SelectedItem only for the log line; it may be null when the
+            // toggled row was not selected first.
+            var item = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item?.SuyonggaInfo.IsBookmarked} / BookMarkStat={item?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // Dirty means at least one loaded row still carries a pending Add or Remove bookmark
             // mark. The apply command is enabled only while this holds.
