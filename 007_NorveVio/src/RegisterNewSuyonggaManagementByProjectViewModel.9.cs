@@ -293,12 +293,12 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
     // Bookmark
     void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
     {
-        // Assumes a row is selected when the bookmark status changes; with no selection this
-        // throws.
-        var suyongga = SuyonggaTotalInfoListVM!.SelectedItem.Payload;
+        // Reads the selected row only for the log line; it may be null when the toggled row was
+        // not selected first.
+        var suyongga = SuyonggaTotalInfoListVM!.SelectedItem?.Payload;
         var assignBookmarkGroup = e.AssignBookmarkGroup;
 
-        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyongga.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyongga.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyongga?.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyongga?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
         // Dirty means at least one row has a pending interest-group add or remove across all raw
         // rows, not only the filtered ones.
