@@ -149,10 +149,16 @@ namespace NorveVio
 
                             // Each page is queried with the same QueryParameterVM the screen uses,
                             // so a change in filters during the export changes the later pages. A
-                            // failed page is skipped silently and the file is written without its
-                            // rows.
+                            // failed page stops the export with an alert, and no file is written.
                             DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> itemsVm = await MainVM.DataQuerySuyonggaRegisterManagementAsCancel(paginationQueryItemViewModel, false);
 
+                            if (!itemsVm.QueryResult.IsSuccess)
+                            {
+                                string errLog = $"{itemsVm.ErrorLog}\r\n- {itemsVm.QueryResult.ResultCode}({Res.common_ErrorCode}: {itemsVm.QueryResult.ResultErrorCodeDisplay})\r\n- {itemsVm.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
                             if (itemsVm.QueryResult.IsSuccess)
                             {
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel> result = itemsVm.ResultData.Items;
