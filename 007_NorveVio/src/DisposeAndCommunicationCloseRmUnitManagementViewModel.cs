@@ -821,9 +821,14 @@ namespace NorveVio
                             // 서버 조회
                             var queryResultOrg = await MainVM.DataQueryDisposeAndCommCloseRmUnitManagement(queryParam);
 
-                            // A failed page is skipped without any message. The loop moves on to
-                            // the next page, and the file is written from whatever rows were
-                            // gathered.
+                            // A failed page stops the export with an alert, and no file is written.
+                            if (!queryResultOrg.QueryResult.IsSuccess)
+                            {
+                                string errLog = $"{queryResultOrg.ErrorLog}\r\n- {queryResultOrg.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResultOrg.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResultOrg.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {pageIndex}/{totalpage}\r\n{errLog}"));
+                                return;
+                            }
                             if (queryResultOrg.QueryResult.IsSuccess)
                             {
                                 var result = queryResultOrg.ResultData.Items;
