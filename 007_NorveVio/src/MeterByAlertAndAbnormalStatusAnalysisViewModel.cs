@@ -1142,9 +1142,9 @@ namespace NorveVio
 							IEnumerable<int> totalpagelist = Enumerable.Range(1, totalpage);
 
 							// Pages are fetched one at a time and their rows appended to dics in
-							// page order, so the sheet keeps server order. A page that fails or
-							// returns no items is skipped without a message, and the export still
-							// goes ahead.
+							// page order, so the sheet keeps server order. A page that returns no
+							// items adds nothing; a page that fails stops the export with an alert,
+							// and no file is written.
 							foreach (int lpage in totalpagelist)
 							{
 								var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, lpage, 500, QueryParameterVM)
@@ -1179,6 +1179,13 @@ namespace NorveVio
 											}
 										});
 									}
+								}
+								else
+								{
+									string errLog = $"{response.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
+									LogUtil.AddLog(errLog, LogType.ERROR);
+									this.BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {lpage}/{totalpage}\r\n{errLog}", null));
+									return;
 								}
 
 								// Short pause between page requests. Removing it sends the
