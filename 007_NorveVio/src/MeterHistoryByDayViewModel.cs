@@ -922,8 +922,8 @@ namespace NorveVio
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel>? result = response.ResultData.Items;
                                 //대량 데이터 가공이슈
                                 LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
-                                // A failed or empty page is skipped without stopping the loop, so
-                                // the file can contain fewer rows than TotalItemsCount.
+                                // An empty page is skipped without stopping the loop; a failed page
+                                // stops the export with an alert below, and no file is written.
                                 if (!result.IsNullOrEmpty())
                                 {
                                     await Task.Run(() =>
@@ -944,6 +944,13 @@ namespace NorveVio
                                     });
 
                                 }
+                            }
+                            else
+                            {
+                                string errLog = $"{response.ErrorLog}\r\n- {response.QueryResult.ResultCode}({Res.common_ErrorCode}: {response.QueryResult.ResultErrorCodeDisplay})\r\n- {response.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {iNum}/{totalpage}\r\n{errLog}"));
+                                return;
                             }
                             // Short pause between page requests, so consecutive server queries are
                             // not fired back to back.
