@@ -273,8 +273,8 @@ namespace NorveVio
                             // 조회성공시
                             if (results.QueryResult.IsSuccess)
                             {
-                                // A page whose query fails is skipped without notice. The file is
-                                // still written, just with fewer rows.
+                                // A page whose query fails stops the export with an alert below, and
+                                // no file is written.
                                 var items = results.ResultData.Items;
                                 LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR, LogSrcType.PC);
 
@@ -298,6 +298,13 @@ namespace NorveVio
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errLog = $"{results.ErrorLog}\r\n- {results.QueryResult.ResultCode}({Res.common_ErrorCode}: {results.QueryResult.ResultErrorCodeDisplay})\r\n- {results.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {num}/{totalpage}\r\n{errLog}"));
+                                return;
                             }
                             // There is a 100 ms pause after every page, so a large export costs at
                             // least totalpage × 100 ms beyond the queries themselves.
