@@ -273,9 +273,8 @@ namespace NorveVio
 
                             progress?.Report($"엑셀 출력자료 조회중 {idx}/{totalpage}");
                             var result = await MainVM!.DataQueryMeteringSnsNotiSendHistory(curParam);
-                            // A page whose query fails is skipped without notice and the loop
-                            // moves on, so the file can be missing rows while still being saved as
-                            // complete.
+                            // A page whose query fails stops the export with an alert, and no file
+                            // is written.
                             if (result.QueryResult.IsSuccess)
                             {
                                 var items = result.ResultData!.Items;
@@ -295,6 +294,13 @@ namespace NorveVio
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay!, $"엑셀 출력자료 조회 실패 {idx}/{totalpage}\r\n{errLog}"));
+                                return;
                             }
 
                             // Short pause between consecutive page queries. Removing it sends the
