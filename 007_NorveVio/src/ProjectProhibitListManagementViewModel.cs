@@ -763,8 +763,8 @@ namespace NorveVio
                             var pQueryParam = new PaginationQueryItemViewModel<ProjectProhibitListManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, pagenum, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {pagenum}/{totalpage}");
                             var result = await MainVM.DataQueryProjectProhibitList(pQueryParam);
-                            // A failed page is skipped silently. The file is still written with
-                            // the pages that succeeded.
+                            // A failed page stops the export with an alert, and no file is
+                            // written.
                             if (result.QueryResult.IsSuccess)
                             {
                                 var resultD = result.ResultData.Items;
@@ -788,6 +788,13 @@ namespace NorveVio
                                         }
                                     });
                                 }
+                            }
+                            else
+                            {
+                                string errLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                LogUtil.AddLog(errLog, LogType.ERROR);
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {pagenum}/{totalpage}\r\n{errLog}"));
+                                return;
                             }
                             // This pauses 100 ms between page requests before asking for the next
                             // page.
