@@ -649,8 +649,8 @@ namespace NorveVio
                                 var result = await MainVM.DataQueryMeterAssetManagementGetSuyonggaLinkHistoryList(pageQueryParam, false);
 
 
-                                // A page that fails is dropped without notice and the loop goes
-                                // on. The file can then have fewer rows than TotalItemsCount.
+                                // A page that fails stops the export with an alert, and no file is
+                                // written.
                                 if (result.QueryResult.IsSuccess)
                                 {
                                     var readRawList = result.ResultData.Items;
@@ -678,6 +678,13 @@ namespace NorveVio
 
                                         });
                                     }
+                                }
+                                else
+                                {
+                                    string errLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                                    LogUtil.AddLog(errLog, LogType.ERROR);
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {i}/{totalpage}\r\n{errLog}"));
+                                    return;
                                 }
 
 
