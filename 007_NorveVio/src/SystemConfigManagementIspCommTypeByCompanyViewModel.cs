@@ -339,8 +339,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
                         var queryResult = await MainVM.DataQueryConfigGetCompanyTypeList(queryParam , false);
 
-                        // A failed page is skipped and the loop goes on, so the file can miss rows
-                        // without any message to the user.
+                        // A failed page stops the export with an alert, and no file is written.
                         if(queryResult.QueryResult.IsSuccess == true)
                         {
                             var results = queryResult.ResultData.Items;
@@ -364,6 +363,13 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                                     }
                                 } );
                             }
+                        }
+                        else
+                        {
+                            string errLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
+                            LogUtil.AddLog(errLog, LogType.ERROR);
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {page}/{totalpage}\r\n{errLog}"));
+                            return;
                         }
                         // The short delay between page requests spaces out the server calls and
                         // lets progress text reach the UI.
