@@ -238,6 +238,12 @@ namespace NorveVio
                                 LogUtil.AddLog("Excel Export 서버조회종료 RowCount = 0 ; " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                             }
                         }
+                        else
+                        {
+                            var errLog = $"{dqr.ErrorLog}\r\n- {dqr.QueryResult.ResultCode}({common_ErrorCode}: {dqr.QueryResult.ResultErrorCodeDisplay})\r\n- {dqr.QueryResult.Reason}";
+                            LogUtil.AddLog(errLog, LogType.ERROR);
+                            BeginInvoke(new Action(() => DialogManager.Alert(Overlay, $"엑셀 {param.TargetPageIndex}페이지 출력 실패\r\n{errLog}")));
+                        }
                     });
                 }
             }
