@@ -298,13 +298,15 @@ namespace NorveVio
                 else
                 {
                     // With nothing selected on the base side, the target list is emptied and given
-                    // a new view. Any filter text is not re-applied to that new view until the
-                    // text changes.
+                    // a new view.
                     this.DisplayTargetMeterJobWorkerStatusInfos = new ObservableCollection<MeterUnitWorkManTargetManagementLabelViewModel>();
 
                     this.FilteredCollection = CollectionViewSource.GetDefaultView(this.DisplayTargetMeterJobWorkerStatusInfos);
                 }
             }
+
+            // Every branch fetched a new view, so the filter text is applied to it again.
+            this.FilterText = _filterText;
         }
         #endregion
     }
