@@ -54,13 +54,13 @@ namespace NorveVio
                 if (null == SelectedTargetProject)
                 {
                     SelectedTargetProject = TargetProjectList.FirstOrDefault();
-                    // If TargetProjectList is empty, SelectedTargetProject is still null here and
-                    // Payload access throws.
-                    QueryParameterVM.SelectedProjectId = SelectedTargetProject.Payload.ProjectId;
+                    // If TargetProjectList is empty, SelectedTargetProject stays null, the project id
+                    // becomes 0 and the company list is empty.
+                    QueryParameterVM.SelectedProjectId = SelectedTargetProject?.Payload?.ProjectId ?? 0;
                 }
 
-                CompanyList = SelectedTargetProject.ChildrenNodeItems
-                    .Cast<TreeViewItemByProjectCompanyInfoViewModel>().ToList();
+                CompanyList = SelectedTargetProject?.ChildrenNodeItems
+                    .Cast<TreeViewItemByProjectCompanyInfoViewModel>().ToList() ?? Enumerable.Empty<TreeViewItemByProjectCompanyInfoViewModel>();
 
                 // The requested map id is stored as given, even when no company in the list
                 // matches it and SelectedCompany ends up null.
