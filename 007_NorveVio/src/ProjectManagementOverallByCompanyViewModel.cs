@@ -95,7 +95,7 @@ namespace NorveVio
                         .Select(g => new LabelValueRatioChangedDiffItemViewModel(
                                 label: g.Key.ItemName,
                                 value: $"{g.Sum(i => i.Cnt1)}",
-                                ratio: g.Sum(i => i.Per1),
+                                ratio: g.Average(i => i.Per1),
                                 isIncreased: null,
                                 labelChanged: "",
                                 valueChanged: $"{g.Sum(i => i.Cnt2)}",
@@ -128,7 +128,7 @@ namespace NorveVio
                         .Select(g => new LabelValueRatioChangedDiffItemViewModel(
                                 label: g.Key.ItemName,
                                 value: $"{g.Sum(i => i.Cnt1)}",
-                                ratio: g.Sum(i => i.Per1),
+                                ratio: g.Average(i => i.Per1),
                                 isIncreased: null,
                                 labelChanged: "",
                                 valueChanged: $"{g.Sum(i => i.Cnt2)}",
@@ -158,7 +158,7 @@ namespace NorveVio
                         .Select(g => new LabelValueRatioChangedDiffItemViewModel(
                                 label: g.Key.ItemName,
                                 value: $"{g.Sum(i => i.Cnt1)}",
-                                ratio: g.Sum(i => i.Per1),
+                                ratio: g.Average(i => i.Per1),
                                 isIncreased: null,
                                 labelChanged: "",
                                 valueChanged: $"{g.Sum(i => i.Cnt2)}",
