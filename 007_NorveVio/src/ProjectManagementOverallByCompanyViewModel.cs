@@ -60,7 +60,7 @@ namespace NorveVio
                 InstallCountSubtotalItem.ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.InstallCount);
                 OperationCountSubtotalItem.ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.OperationCount);
 
-                TotalRemoteUnitCountSubtotalItem.ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.RegisterCount);
+                TotalRemoteUnitCountSubtotalItem.ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.RemoteUnitAssetCount);
                 // The operation remote unit subtotal takes OperationCount, the same field as the
                 // operation count subtotal above.
                 OperationRemoteUnitCountSubtotalItem.ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.OperationCount);
