@@ -154,15 +154,14 @@ namespace NorveVio
                     {
                         if (value > EndDate2)
                         {
-                            // When the new start passes the end, the end is moved forward by the
-                            // same whole number of days so the pair keeps its order; a partial day
-                            // is dropped by diff.Days.
+                            // When the new start passes the end, the end is moved to the end of
+                            // the new start's day so the pair keeps its order.
                             TimeSpan diff = value - EndDate2;
 
                             SetProperty(ref _startDate2, value);
                             // Assigning through EndDate2 runs its own clamping, so the end can be
                             // adjusted again against the new StartDate2 after this line.
-                            EndDate2 = EndDate2.AddDays(diff.Days).EndOfDay();
+                            EndDate2 = value.EndOfDay();
                         }
                         else
                         {
@@ -178,10 +177,9 @@ namespace NorveVio
                         if (SelectableDayRangeMax2 < span.Days) // SelectableDays에 대한 조정
                         {
                             SetProperty(ref _startDate2, value);
-                            // The end is moved forward by SelectableDayRangeMax2 days from its old
-                            // value, then the EndDate2 setter clamps it to StartDate2 plus that
-                            // span.
-                            EndDate2 = EndDate2.AddDays(SelectableDayRangeMax2).EndOfDay();
+                            // The end is clamped to SelectableDayRangeMax2 days from the new
+                            // start, at the end of that day.
+                            EndDate2 = value.AddDays(SelectableDayRangeMax2).EndOfDay();
                         }
                         else
                         {
@@ -190,7 +188,7 @@ namespace NorveVio
                                 var diff = value - EndDate2;
 
                                 SetProperty(ref _startDate2, value);
-                                EndDate2 = EndDate2.AddDays(diff.Days).EndOfDay();
+                                EndDate2 = value.EndOfDay();
                             }
                             else
                             {
@@ -348,10 +346,9 @@ namespace NorveVio
                         {
                             TimeSpan diff = value - EndDate3;
                             SetProperty(ref _startDate3, value);
-                            // Same ordering rule as the second range: the end moves forward by the
-                            // whole days the start passed it, and the EndDate3 setter then
-                            // re-validates it.
-                            EndDate3 = EndDate3.AddDays(diff.Days).EndOfDay();
+                            // Same ordering rule as the second range: the end moves to the end of
+                            // the new start's day, and the EndDate3 setter then re-validates it.
+                            EndDate3 = value.EndOfDay();
                         }
                         else
                         {
@@ -365,7 +362,7 @@ namespace NorveVio
                         if (SelectableDayRangeMax3 < span.Days) // SelectableDays에 대한 조정
                         {
                             SetProperty(ref _startDate3, value);
-                            EndDate3 = EndDate3.AddDays(SelectableDayRangeMax3).EndOfDay();
+                            EndDate3 = value.AddDays(SelectableDayRangeMax3).EndOfDay();
                         }
                         else
                         {
@@ -373,7 +370,7 @@ namespace NorveVio
                             {
                                 var diff = value - EndDate3;
                                 SetProperty(ref _startDate3, value);
-                                EndDate3 = EndDate3.AddDays(diff.Days).EndOfDay();
+                                EndDate3 = value.EndOfDay();
                             }
                             else
                             {
