@@ -628,7 +628,7 @@ public static partial class UtilExcel
 				workbook.DocumentSettings.R1C1ReferenceStyle = true;
 				// Opens the template for reading and closes it after loading. Only the in-memory
 				// copy is saved to the chosen path.
-				using (var fs = new System.IO.FileStream(sampleFilePath, FileMode.Open))
+				using (var fs = new System.IO.FileStream(sampleFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
 				{
 					workbook.LoadDocument(fs, DocumentFormat.Xlsx);
 				}
