@@ -663,11 +663,11 @@ namespace NorveVio
 
 
 							//에러로그 존재시 보여줌
-							if (!string.IsNullOrWhiteSpace(this.LogStr))
+							if (!string.IsNullOrWhiteSpace(errorLog))
 							{
 								IsBusy = false;
-								LogUtil.AddLog(this.LogStr, LogType.ERROR);
-								DialogManager.Alert(Overlay, this.LogStr);
+								LogUtil.AddLog(errorLog, LogType.ERROR);
+								DialogManager.Alert(Overlay, errorLog);
 							}
 							else if (attatchedFilesVM.FileRawDataList.IsNullOrEmpty())
 							{
