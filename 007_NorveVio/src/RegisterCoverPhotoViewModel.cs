@@ -317,11 +317,11 @@ namespace NorveVio
 
                 LogUtil.AddLog($"사진 보기: {ProjectSearchType}", LogType.DEBUG);
 
-                // SelectedFileItem is dereferenced here, so a missing selection throws. The catch
-                // below then logs it.
+                // SelectedFileItem may be null (no photo selected); the viewer then opens with no
+                // preselection.
                 var selectedItem = AttatchedFileSectionVM.SelectedFileItem;
-                var selectedItemFileKey = selectedItem.FileKey;
-                var selectedItemCustomParams = selectedItem.CustomKey;
+                var selectedItemFileKey = selectedItem?.FileKey;
+                var selectedItemCustomParams = selectedItem?.CustomKey;
 
                 // A fresh section of the same unit type is built just for the viewer. Its download
                 // setting can then differ from the editing section without changing it.
@@ -342,7 +342,7 @@ namespace NorveVio
 
                 // After the copy, the viewer is given the item from the new section that matches
                 // the chosen FileKey. It is null if no item matches.
-                selectedItem = selectedItemsVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                selectedItem = selectedItem == null ? null : selectedItemsVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
 
                 await IOverlayExtension.RequestMenu(Overlay, MenuType.IMAGE_VIEW, selectedItemsVM, false, null, MenuType.NONE, selectedItem, nameof(OnPhotoShow));
             }
