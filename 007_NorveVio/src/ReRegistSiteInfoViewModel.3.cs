@@ -452,12 +452,12 @@ namespace NorveVio
 
                 LogUtil.AddLog($"사진 보기:");
 
-                // SelectedFileItem must be set before this command runs. A null here ends in the
-                // catch block.
+                // SelectedFileItem may be null (no photo selected); the viewer then opens with no
+                // preselection.
                 var selectedItem = AttatchedInputSectionVM.SelectedFileItem;
 
-                var fileKey = selectedItem.FileKey;
-                var customKey = selectedItem.CustomKey;
+                var fileKey = selectedItem?.FileKey;
+                var customKey = selectedItem?.CustomKey;
 
                 // A new read-only section with download enabled and checking disabled. The viewer
                 // works on it, so the input section's check state is not altered.
@@ -481,7 +481,7 @@ namespace NorveVio
                 // The selected item is looked up again by FileKey so that the viewer receives the
                 // instance that belongs to fileItemsDBVM and not the one from the input section.
                 // If no key matches, the result is null.
-                selectedItem = fileItemsDBVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                selectedItem = selectedItem == null ? null : fileItemsDBVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
 
 
                 await Overlay.RequestMenu(MenuType.IMAGE_VIEW, fileItemsDBVM, false, null, MenuType.NONE, selectedItem);
