@@ -358,9 +358,8 @@ namespace NorveVio
 						progress?.Report("통신비 트랜드 조회");
 
 						// The base year is combined with today's month and day. On 29 February
-						// with a non-leap base year the DateTime constructor throws, and the catch
-						// below only logs it.
-						var dt = new DateTime(queryParam.StartYear, DateTime.Today.Month, DateTime.Today.Day);
+						// with a non-leap base year the day becomes 28 February.
+						var dt = new DateTime(queryParam.StartYear, DateTime.Today.Month, Math.Min(DateTime.Today.Day, DateTime.DaysInMonth(queryParam.StartYear, DateTime.Today.Month)));
 						var qr = await MainVM.DataQueryCommunicationCostTrendAnalysis(dt);
 						var baseResult = qr.QueryResult;
 
@@ -444,7 +443,7 @@ namespace NorveVio
 						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.CLIENT);
 						progress?.Report("원격단말기 자산현황 조회");
 
-						var dt = new DateTime(queryParam.StartYear, DateTime.Today.Month, DateTime.Today.Day);
+						var dt = new DateTime(queryParam.StartYear, DateTime.Today.Month, Math.Min(DateTime.Today.Day, DateTime.DaysInMonth(queryParam.StartYear, DateTime.Today.Month)));
 						var qr = await MainVM.DataQueryCommunicationCostChangeHistory(dt);
 						var baseResult = qr.QueryResult;
 
