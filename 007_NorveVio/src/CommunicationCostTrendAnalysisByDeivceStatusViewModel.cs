@@ -340,10 +340,8 @@ namespace NorveVio
                         progress?.Report("통신비 트랜드 조회");
 
                         // Only the year comes from the filter; month and day are today's. If today
-                        // is 29 February and StartYear is not a leap year, the DateTime
-                        // constructor throws ArgumentOutOfRangeException. The catch below logs it,
-                        // and no trend data is loaded.
-                        DateTime targetDt = new DateTime(queryParam.StartYear, DateTime.Today.Month, DateTime.Today.Day);
+                        // is 29 February and StartYear is not a leap year, 28 February is used.
+                        DateTime targetDt = new DateTime(queryParam.StartYear, DateTime.Today.Month, Math.Min(DateTime.Today.Day, DateTime.DaysInMonth(queryParam.StartYear, DateTime.Today.Month)));
 
                         DataQueryResult<CommunicationCostTrendAnalysisDtoViewModel> result = await MainVM.DataQueryCommunicationCostTrendAnalysis(targetDt);
                         RunResult ret = result.QueryResult;
@@ -429,9 +427,8 @@ namespace NorveVio
                         progress?.Report("원격단말기 자산현황 조회");
 
                         // Built the same way as the trend query's date, so both queries share the
-                        // 29 February case. Here the exception is also caught and logged, and the
-                        // history list keeps its previous contents.
-                        DateTime targetDt = new DateTime(queryParam.StartYear, DateTime.Today.Month, DateTime.Today.Day);
+                        // 29 February case.
+                        DateTime targetDt = new DateTime(queryParam.StartYear, DateTime.Today.Month, Math.Min(DateTime.Today.Day, DateTime.DaysInMonth(queryParam.StartYear, DateTime.Today.Month)));
 
                         DataQueryResult<CommunicationCostChangeHistoryDtoViewModel> result = await MainVM.DataQueryCommunicationCostChangeHistory(targetDt);
 
