@@ -389,7 +389,7 @@ namespace NorveVio
 
                         // The query date is the selected year combined with today's month and day.
                         // Running the same year on different days sends a different date.
-                        var compareDate = new DateTime(queryParam.StartYear, DateTime.Today.Month, DateTime.Today.Day);
+                        var compareDate = new DateTime(queryParam.StartYear, DateTime.Today.Month, Math.Min(DateTime.Today.Day, DateTime.DaysInMonth(queryParam.StartYear, DateTime.Today.Month)));
                         
                         var response = await this.MainVM.DataQueryCommunicationCostTrendAnalysis(compareDate);
 
@@ -474,7 +474,7 @@ namespace NorveVio
 
                         // Uses the same year, month and day rule as the trend query, so both
                         // result sets are anchored to the same date.
-                        var compareDate = new DateTime(queryParam.StartYear, DateTime.Today.Month, DateTime.Today.Day);
+                        var compareDate = new DateTime(queryParam.StartYear, DateTime.Today.Month, Math.Min(DateTime.Today.Day, DateTime.DaysInMonth(queryParam.StartYear, DateTime.Today.Month)));
 
                         var response = await this.MainVM.DataQueryCommunicationCostChangeHistory(compareDate);
 
