@@ -638,9 +638,9 @@ namespace NorveVio
 
 									// The row's selected file is looked up again by FileKey in the
 									// new list, so the viewer opens on the same file. If no file
-									// matches, this becomes null. This line expects the row to
-									// have a selected attachment.
-									selectedItemSeq = attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItemSeq.FileKey);
+									// matches, or the row has no selected attachment, this
+									// becomes null.
+									selectedItemSeq = selectedItemSeq == null ? null : attatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItemSeq.FileKey);
 								}
 								else
 								{
