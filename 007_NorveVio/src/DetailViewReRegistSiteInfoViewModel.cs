@@ -688,10 +688,10 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
             return;
          }
 
-         // Assumes a photo is selected; a null selection throws and only gets logged.
+         // A photo may not be selected; the viewer then opens with no preselection.
          var selectedItem = AttatchedFileSectionVM.SelectedFileItem;
-         _ = selectedItem.FileKey;
-         var suyonggaMainKey = selectedItem.CustomKey;
+         _ = selectedItem?.FileKey;
+         var suyonggaMainKey = selectedItem?.CustomKey;
 
          var fileFileItems = InitAttatchedFileSectionVM();
          fileFileItems.IsFileDownloadEnabled = true;
@@ -710,7 +710,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
          // Looks up the selected photo again by FileKey inside the copy so the viewer opens on the
          // matching item. If nothing matches, null is passed and the viewer gets no start item.
-         selectedItem = fileFileItems.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+         selectedItem = selectedItem == null ? null : fileFileItems.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
 
 
          await Overlay.RequestMenu(MenuType.IMAGE_VIEW, fileFileItems, false, null, MenuType.NONE, selectedItem);
