@@ -537,8 +537,8 @@ namespace NorveVio
                 LogUtil.AddLog($"사진 보기:");
 
                 var selectedItem = AttatchedInputSectionVM.SelectedFileItem;
-                string fileKey = selectedItem.FileKey;
-                string selectedCustomKey = selectedItem.CustomKey;
+                string fileKey = selectedItem?.FileKey;
+                string selectedCustomKey = selectedItem?.CustomKey;
 
                 //VM 만들기
                 var suyonggaPhotoImageShow = InitAttatchedFileSectionVM();
@@ -555,7 +555,7 @@ namespace NorveVio
                 }
 
                 // The viewer is opened on the copy of the selected file, matched by FileKey.
-                selectedItem = suyonggaPhotoImageShow.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
+                selectedItem = selectedItem == null ? null : suyonggaPhotoImageShow.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
 
                 //팝업창 띄우기
                 await IOverlayExtension.RequestMenu(Overlay, MenuType.IMAGE_VIEW, suyonggaPhotoImageShow, false, null, MenuType.수기검침내역등록, selectedItem, caller: nameof(OnPhotoShow));
