@@ -156,8 +156,6 @@ namespace NorveVio
                         {
                             // When the new start passes the end, the end is moved to the end of
                             // the new start's day so the pair keeps its order.
-                            TimeSpan diff = value - EndDate2;
-
                             SetProperty(ref _startDate2, value);
                             // Assigning through EndDate2 runs its own clamping, so the end can be
                             // adjusted again against the new StartDate2 after this line.
@@ -185,8 +183,6 @@ namespace NorveVio
                         {
                             if (value > EndDate2)
                             {
-                                var diff = value - EndDate2;
-
                                 SetProperty(ref _startDate2, value);
                                 EndDate2 = value.EndOfDay();
                             }
@@ -344,7 +340,6 @@ namespace NorveVio
                     {
                         if (value > EndDate3)
                         {
-                            TimeSpan diff = value - EndDate3;
                             SetProperty(ref _startDate3, value);
                             // Same ordering rule as the second range: the end moves to the end of
                             // the new start's day, and the EndDate3 setter then re-validates it.
@@ -368,7 +363,6 @@ namespace NorveVio
                         {
                             if (value > EndDate3)
                             {
-                                var diff = value - EndDate3;
                                 SetProperty(ref _startDate3, value);
                                 EndDate3 = value.EndOfDay();
                             }
