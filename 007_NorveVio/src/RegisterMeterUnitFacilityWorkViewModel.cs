@@ -46,7 +46,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 
 	private string _suyonggaManagementNumberFormat = "AA-AAAAA-AAA-AAA-AAAA-AA-A";
 
-	private int _suyonggaManagementNumberValidCount;
+	private int _suyonggaManagementNumberValidCount = 20;
 
 	private string? _suyonggaManagementNumber;
 
@@ -372,8 +372,9 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				// The valid count is the number of mask positions, i.e. the format length without
 				// dashes. "AA-AAAAA-AAA-AAA-AAAA-AA-A" gives 20, "AA-AAAA-AAA-AAA-AAAA-AA-A" gives
 				// 19, "AAA-AAA-AAAA-AAAA-A" gives 15, "AA-AA-AAA-AAAAAA" gives 13, and
-				// "AAA-AAA-AAAA-AA" gives 12. It is derived only here, so a format assigned
-				// straight to the field leaves the count at its current value.
+				// "AAA-AAA-AAAA-AA" gives 12. The field starts at the count of the initial format, and
+				// after that it is derived only here, so a format assigned straight to the field
+				// leaves the count at its current value.
 				SuyonggaManagementNumberValidCount = _suyonggaManagementNumberFormat?.Trim()?.Replace("-", "")?.Length ?? 0;
 			}
 		}
@@ -1082,10 +1083,9 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				{
 					RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo = new MeterUnitInstallInfoDtoViewModel();
 				}
-				// This branch reads the selection without a null guard, unlike the sibling
-				// setters.
-				RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.NewModelId = _productionCompanySelected.ModelId;
-				RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.NewModelName = _productionCompanySelected.ModelName;
+				// No maker selection is saved as the default id and name.
+				RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.NewModelId = (_productionCompanySelected != null) ? _productionCompanySelected.ModelId : default;
+				RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.NewModelName = (_productionCompanySelected != null) ? _productionCompanySelected.ModelName : default;
 			}
 		}
 	}
@@ -1978,6 +1978,10 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 					}, Res.common_OnQuery);
 				}
 			}
+			if (!string.IsNullOrWhiteSpace(errorLog))
+			{
+				base.LogStr = errorLog;
+			}
 			// LogStr doubles as the error channel here. A non-blank value at this point is shown
 			// as an alert.
 			if (string.IsNullOrWhiteSpace(base.LogStr))
@@ -2265,7 +2269,11 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				}
 				progress?.Report(Res.common_End ?? "");
 			}, Res.common_OnQuery);
-			// Only LogStr triggers the alert. errorLog from the delegate is not shown here.
+			if (!string.IsNullOrWhiteSpace(errorLog))
+			{
+				base.LogStr = errorLog;
+			}
+			// Only LogStr triggers the alert. errorLog from the delegate is copied into it above.
 			if (string.IsNullOrWhiteSpace(base.LogStr))
 			{
 				return;
