@@ -659,10 +659,9 @@ namespace NorveVio
                             /// 대체되어야 할 UI 요소가 뭔지 애매해져서 결과적으로 덮어쓰는 식으로 사용해야 할 수 밖에 없음
                             if (RegisterMeterUnitWorkResultItemForSave != null && RegisterMeterUnitWorkResultItemForSave.ImgList.IsNullOrEmpty() == false)
                             {
-                                int imgListCount = RegisterMeterUnitWorkResultItemForSave.ImgList.Count();
+                                int imgListCount = Math.Min(RegisterMeterUnitWorkResultItemForSave.ImgList.Count(), this.AttatchedInputSectionVM.FileRawDataList.Count());
                                 // Items are paired by position. ImgList[i] replaces
-                                // FileRawDataList[i], so FileRawDataList must hold at least as
-                                // many entries as ImgList.
+                                // FileRawDataList[i], up to the shorter of the two lists.
                                 for (int loop = 0; loop < imgListCount; loop++)
                                 {
                                     FileInfoViewModel tmpFileInfo = this.AttatchedInputSectionVM.FileRawDataList.ElementAt(loop);
@@ -692,7 +691,7 @@ namespace NorveVio
                         /// 대체되어야 할 UI 요소가 뭔지 애매해져서 결과적으로 덮어쓰는 식으로 사용해야 할 수 밖에 없음
                         if (RegisterMeterUnitWorkResultItem != null && RegisterMeterUnitWorkResultItem.ImgList.IsNullOrEmpty() == false)
                         {
-                            int imgListCount = RegisterMeterUnitWorkResultItem.ImgList.Count();
+                            int imgListCount = Math.Min(RegisterMeterUnitWorkResultItem.ImgList.Count(), this.AttatchedInputSectionVM.FileRawDataList.Count());
                             // Same positional pairing as in edit mode: entry i of
                             // RegisterMeterUnitWorkResultItem.ImgList overwrites
                             // FileRawDataList[i].
@@ -919,12 +918,11 @@ namespace NorveVio
                             this.RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo = new MeterUnitInstallInfoDtoViewModel(null);
                         }
 
-                        // Unlike the neighbouring setters, this dereferences the selection without
-                        // a null check, so assigning null throws here once the save item exists.
+                        // Clearing the selection stores the default model id and name.
                         this.RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.NewModelId =
-                            this._productionCompanySelected.ModelId;
+                            this._productionCompanySelected != null ? this._productionCompanySelected.ModelId : default;
                         this.RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.NewModelName =
-                            this._productionCompanySelected.ModelName;
+                            this._productionCompanySelected != null ? this._productionCompanySelected.ModelName : default;
                     }
                 }
             }
