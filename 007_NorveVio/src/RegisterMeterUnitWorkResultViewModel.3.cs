@@ -458,6 +458,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 
 			// null 체크
 			string errorLog = null;
+			bool isDupCheckPassed = false;
 			if (string.IsNullOrWhiteSpace(SuyonggaManagementNumberInternal))
 			{
 				DialogManager.Alert(Overlay, "수용가번호를 입력하세요", null, false);
@@ -498,6 +499,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 					else
 					{
 						errorLog = "등록 가능한 수용가 번호 입니다.";
+						isDupCheckPassed = true;
 					}
 				}
 				else
@@ -521,7 +523,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 			}, Res.common_OnQuery, true);
 
 			// 중복체크 허용 처리
-			IsSuyonggaDupChecked = true;
+			IsSuyonggaDupChecked = isDupCheckPassed;
 
 			// 오류일 경우 에러 로그
 			if (!string.IsNullOrWhiteSpace(errorLog))
