@@ -231,6 +231,7 @@ namespace NorveVio {
                             else {
                                 errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
                             }
+                            this.LogStr = errorLog;
                         }
                         progress?.Report($"{Res.common_End}");
                     }, Res.common_OnQuery, true);
