@@ -146,10 +146,11 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                 }
             }
 
-            // SuyPk2 is overwritten with the management number, not the customer number that was
-            // just checked. For SGMW and SGMO the check above therefore tests the value before it
-            // is replaced.
-            RegisterMeterUnitWorkResultItemForSave.TempSuyonggaInfo!.SuyPk2 = SuyonggaManagementNumberInternal;
+            // For 인천 and 인천_외부, SuyPk2 takes the customer number checked above. Other sites take
+            // the management number.
+            RegisterMeterUnitWorkResultItemForSave.TempSuyonggaInfo!.SuyPk2 = (CustomerSite == ServerCode.인천 || CustomerSite == ServerCode.인천_외부)
+                ? SuyonggaCustomerNumberInternal
+                : SuyonggaManagementNumberInternal;
 
             if (string.IsNullOrWhiteSpace(RegisterMeterUnitWorkResultItemForSave.TempSuyonggaInfo.SuyName))
             {
