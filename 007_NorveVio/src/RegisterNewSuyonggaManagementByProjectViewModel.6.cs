@@ -135,8 +135,8 @@ namespace NorveVio
                 if (queryParam.SelectedDistrictByAdminUpper is not null)
                 {
                     // The upper and lower lists are read without a null check, even though only
-                    // SelectedDistrictByAdminUpper was tested. A null list makes the Select below
-                    // throw, and that exception goes to the outer handler.
+                    // SelectedDistrictByAdminUpper was tested. A null list gives a null comparison
+                    // list below.
                     QueryParameterVM.SelectedDistrictByAdminUpperList = queryParam.SelectedDistrictByAdminUpperList;
                     QueryParameterVM.SelectedDistrictByAdminUpper = queryParam.SelectedDistrictByAdminUpper;
 
@@ -146,8 +146,8 @@ namespace NorveVio
                     // Both Select calls are deferred, so they are re-enumerated on every Contains
                     // check inside the loops below. Each evaluation reads the list currently
                     // assigned to QueryParameterVM, not a snapshot.
-                    var compareListLocGovUpper = QueryParameterVM.SelectedDistrictByAdminUpperList.Select(i => i.LocGovId);
-                    var compareListLocGovLower = QueryParameterVM.SelectedDistrictByAdminLowerList.Select(i => i.LocGovId);
+                    var compareListLocGovUpper = QueryParameterVM.SelectedDistrictByAdminUpperList?.Select(i => i.LocGovId);
+                    var compareListLocGovLower = QueryParameterVM.SelectedDistrictByAdminLowerList?.Select(i => i.LocGovId);
 
                     var compareCodeUpper = (from i in QueryParameterVM.QueryFilterBySuyonggaVM.DistrictUpperList
                                             where i.Payload != null
@@ -230,8 +230,8 @@ namespace NorveVio
                     QueryParameterVM.SelectedDistrictByLegalLowerList = queryParam.SelectedDistrictByLegalLowerList;
                     QueryParameterVM.SelectedDistrictByLegalLower = queryParam.SelectedDistrictByLegalLower;
 
-                    var compareListLocGovUpper = QueryParameterVM.SelectedDistrictByLegalUpperList.Select(i => i.LocGovId);
-                    var compareListLocGovLower = QueryParameterVM.SelectedDistrictByLegalLowerList.Select(i => i.LocGovId);
+                    var compareListLocGovUpper = QueryParameterVM.SelectedDistrictByLegalUpperList?.Select(i => i.LocGovId);
+                    var compareListLocGovLower = QueryParameterVM.SelectedDistrictByLegalLowerList?.Select(i => i.LocGovId);
 
                     var compareCodeUpper = (from i in QueryParameterVM.QueryFilterBySuyonggaVM.DistrictUpperList
                                             where i.Payload != null
