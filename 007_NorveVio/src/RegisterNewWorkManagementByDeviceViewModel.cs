@@ -146,6 +146,10 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                     SelectedTargetProject = TargetProjectList.FirstOrDefault();
                 }
             }
+            else
+            {
+                SelectedTargetProject = TargetProjectList.FirstOrDefault();
+            }
         }
        
         else
