@@ -358,6 +358,10 @@ namespace NorveVio
                             var failList = registRes.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList != null && failList.Any())
+                            {
+                                errorLog = $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                            }
 
                             // 3) 화면 갱신 처리 메시지
                             // 트리구조 항목 Reload 메시지
