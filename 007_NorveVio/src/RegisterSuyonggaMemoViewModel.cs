@@ -738,6 +738,12 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 					}, Res.common_OnQuery);
 
 
+					if (string.IsNullOrWhiteSpace(errorLog) == false)
+					{
+						LogUtil.AddLog(errorLog, LogType.ERROR);
+						DialogManager.Alert(Overlay, errorLog);
+					}
+
 					/// REMARK: 첨부파일 세팅
 					if (SuyonggaMemo.AttatchedPhotoFileInfoList.IsNullOrEmpty())
 					{
