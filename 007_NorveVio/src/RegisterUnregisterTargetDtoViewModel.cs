@@ -884,7 +884,7 @@ namespace NorveVio
         /// <returns>행위 결과</returns>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
         }
 
         /// <summary>
@@ -895,7 +895,7 @@ namespace NorveVio
         /// <returns>행위 결과</returns>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(loadParam ?? LoadParam, caller);
         }
 
         /// <summary>
