@@ -510,7 +510,7 @@ namespace NorveVio
 						{
 							aWorkBoardItem.ModifyTime = WorkBoardItemRequest.ModifyTime;
 							aWorkBoardItem.ModifyUserID = UserInfo.UserID;
-							aWorkBoardItem.ModifyUserSequenceID = UserInfo.ModifyUserSequenceID;
+							aWorkBoardItem.ModifyUserSequenceID = UserInfo.UserSeqId;
 							aWorkBoardItem.ModifyUserInfo = UserInfo;
 						}
 						else
@@ -518,11 +518,11 @@ namespace NorveVio
 							aWorkBoardItem.SaveTime = WorkBoardItemRequest.SaveTime;
 							aWorkBoardItem.ModifyTime = WorkBoardItemRequest.ModifyTime;
 							aWorkBoardItem.SaveUserID = UserInfo.UserID;
-							aWorkBoardItem.SaveUserSequenceID = UserInfo.SaveUserSequenceID;
+							aWorkBoardItem.SaveUserSequenceID = UserInfo.UserSeqId;
 							aWorkBoardItem.SaveUserInfo = UserInfo;
 							aWorkBoardItem.ModifyUserID = UserInfo.UserID;
 							aWorkBoardItem.ModifyUserInfo = UserInfo;
-							aWorkBoardItem.ModifyUserSequenceID = UserInfo.ModifyUserSequenceID;
+							aWorkBoardItem.ModifyUserSequenceID = UserInfo.UserSeqId;
 						}
 
 						//첨부파일의 키
