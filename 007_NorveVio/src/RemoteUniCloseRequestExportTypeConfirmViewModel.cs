@@ -205,7 +205,8 @@ namespace NorveVio
                         // 목록(LTE)_20240305.xlsx". An existing file with the same name in the
                         // folder is written to again.
                         string exportFileName = string.Format(filename, kvp.Key, DateTime.Today.ToString("yyyyMMdd"));
-                        UtilExcel.CloseRegistExportData_ExcelExport(System.IO.Path.Combine(selectedPath, exportFileName), kvp.Value);
+                        if (!UtilExcel.CloseRegistExportData_ExcelExport(System.IO.Path.Combine(selectedPath, exportFileName), kvp.Value))
+                            LogStr += $"파일 저장에 실패했습니다: {exportFileName}\r\n";
                     }
 
                     //작업 종료
@@ -218,13 +219,15 @@ namespace NorveVio
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     // 경고창 출력
                     DialogManager.Alert(Overlay, LogStr);
+                    LogStr = "";
+                    return;
                 }
                 else
                 {
                     Overlay.ToastAsync("파일이 저장되었습니다.");
                 }
 
-                // Fire-and-forget: the submission runs even when the export logged an error, and
+                // Fire-and-forget: the submission runs only when the export logged no error, and
                 // Ok does not wait for it. Failures surface through its own alert.
                 _ = Task.Run(() => RemoteUnitSetCancelQueryAsync(rmkeys));
             }
