@@ -687,13 +687,9 @@ namespace NorveVio
                             // 전개/설치대기 상태에서 이상값인 화목 목록
                             AbnormalByCalibrationCodeOnInstallHoldCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치보류 && x.IsCalibrationCodeByFaucetClosure == true).Count();
                             AbnormalByMeterUnitTypeOnInstallHoldCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치보류 && x.IsMeterTypeByAMR == false).Count();
-                            // The "etc" count is derived by subtraction, not counted by its own
-                            // filter. Example: 7 InstallHold items, 2 flagged by calibration code
-                            // and 3 by meter type give 7 - 2 - 3 = 2. An item that matches both
-                            // flags is subtracted twice, so this only equals the Ok() etc filter
-                            // (meter type true and calibration false) when no item carries both
-                            // flags.
-                            AbnormalByEtcOnInstallHoldCount = BuildStatusInstallHoldCount - AbnormalByCalibrationCodeOnInstallHoldCount - AbnormalByMeterUnitTypeOnInstallHoldCount;
+                            // The "etc" count uses the same filter as the Ok() etc group:
+                            // meter type true and calibration false.
+                            AbnormalByEtcOnInstallHoldCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치보류 && x.IsMeterTypeByAMR == true && x.IsCalibrationCodeByFaucetClosure == false).Count();
                         }
 
                         // 설치완료 분석
@@ -701,9 +697,9 @@ namespace NorveVio
                             // 전개/설치완료 상태에서 이상값인 화목 목록
                             AbnormalByCalibrationCodeOnInstallDoneCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치완료 && x.IsCalibrationCodeByFaucetClosure == true).Count();
                             AbnormalByMeterUnitTypeOnInstallDoneCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치완료 && x.IsMeterTypeByAMR == false).Count();
-                            // Same subtraction rule as the InstallHold group, applied to Installed
+                            // Same etc filter as the InstallHold group, applied to Installed
                             // items.
-                            AbnormalByEtcOnInstallDoneCount = BuildStatusInstalledCount - AbnormalByCalibrationCodeOnInstallDoneCount - AbnormalByMeterUnitTypeOnInstallDoneCount;
+                            AbnormalByEtcOnInstallDoneCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치완료 && x.IsMeterTypeByAMR == true && x.IsCalibrationCodeByFaucetClosure == false).Count();
                         }
 
                         // 설치확인 분석
@@ -712,9 +708,9 @@ namespace NorveVio
                             // 전개/설치확인 상태에서 이상값인 화목 목록
                             AbnormalByCalibrationCodeOnInstalledAndCheckCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.AS점검 && x.IsCalibrationCodeByFaucetClosure == true).Count();
                             AbnormalByMeterUnitTypeOnInstalledAndCheckCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.AS점검 && x.IsMeterTypeByAMR == false).Count();
-                            // Same subtraction rule as the InstallHold group, applied to
+                            // Same etc filter as the InstallHold group, applied to
                             // InstalledAndCheck items.
-                            AbnormalByEtcOnInstalledAndCheckCount = BuildStatusInstalledAndCheckCount - AbnormalByCalibrationCodeOnInstalledAndCheckCount - AbnormalByMeterUnitTypeOnInstalledAndCheckCount;
+                            AbnormalByEtcOnInstalledAndCheckCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.AS점검 && x.IsMeterTypeByAMR == true && x.IsCalibrationCodeByFaucetClosure == false).Count();
                         }
 
                         // 설치대기 사유별 아이템 리스트 조회
@@ -796,14 +792,12 @@ namespace NorveVio
                     { LabelWidth = 100, IsValueNumericInteger = true, DataColorType = DataColorType.ProjectNonTarget };
 
                     // The fourth argument is three-state: null when the count is 0, true when it
-                    // is positive. The false branch of "> 0" is reached only for a negative count,
-                    // which the subtraction-based etc counts can produce.
+                    // is positive.
                     AbnormalByCalibrationCodeOnInstallHoldLabel = new($"{FaucetStatusTitle} {Res.common_Abnormal}", AbnormalByCalibrationCodeOnInstallHoldCount, 222d, AbnormalByCalibrationCodeOnInstallHoldCount == 0 ? null : AbnormalByCalibrationCodeOnInstallHoldCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
                     AbnormalByMeterUnitTypeOnInstallHoldLabel = new($"{MeterUnitTypeTitle} {Res.common_Abnormal}", AbnormalByMeterUnitTypeOnInstallHoldCount, 222d, AbnormalByMeterUnitTypeOnInstallHoldCount == 0 ?  null : AbnormalByMeterUnitTypeOnInstallHoldCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
-                    // The etc label takes the derived etc count, so it shows whatever the
-                    // subtraction above produced.
+                    // The etc label takes the etc count computed above.
                     AbnormalByEtcOnInstallHoldLabel = new($"{Res.common_ReasonByEtc}", AbnormalByEtcOnInstallHoldCount, 222d, AbnormalByEtcOnInstallHoldCount == 0 ? null : AbnormalByEtcOnInstallHoldCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
 
@@ -1621,7 +1615,7 @@ namespace NorveVio
                     // The filters below mirror the counting in the ImportTargetSuyonggaList
                     // setter, with a null-conditional on SuyonggaInfo so that non-target items
                     // drop out. An item matching both the calibration and the meter-type filter is
-                    // added twice when both labels are selected.
+                    // added twice when both labels are selected; duplicates are dropped before export.
                     List<SuyonggaTotalInfoDtoViewModel> importTargetSuyonggaListbyCondition = [];
 
                     if (IsAbnormalByCalibrationCodeOnInstallHoldLabelSelected == true)
@@ -1639,8 +1633,8 @@ namespace NorveVio
                     if (IsAbnormalByEtcOnInstallHoldLabelSelected == true)
                     {
                         // The etc filter selects explicitly: meter type by AMR true and
-                        // calibration code false. The label count for this group is derived by
-                        // subtraction instead.
+                        // calibration code false. The label count for this group uses the same
+                        // filter.
                         var suyonggaListByEtcOnInstallHold = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.설치보류 && x.IsMeterTypeByAMR == true && x.IsCalibrationCodeByFaucetClosure == false);
                         importTargetSuyonggaListbyCondition.AddRange(suyonggaListByEtcOnInstallHold);
                     }
@@ -1682,7 +1676,7 @@ namespace NorveVio
                     }
 
                     // 엑셀로 템플릿에 붙여넣기 용도 리스트
-                    ExportTargetSuyonggaList = importTargetSuyonggaListbyCondition;
+                    ExportTargetSuyonggaList = importTargetSuyonggaListbyCondition.Distinct().ToList();
 
                     // errorLog is set only inside the progress lambda. After the await it decides
                     // between the error alert and closing the screen.
@@ -1691,6 +1685,8 @@ namespace NorveVio
                     // errorLog2 is never assigned, so it only adds an empty string or an empty
                     // trailing line.
                     string errorLog2 = null;
+                    // Set when the request succeeds but some items land in the fail list.
+                    string failLog = null;
                     await RunActionInProgressAsync(async (IProgress<string> progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
@@ -1712,9 +1708,8 @@ namespace NorveVio
 
                         var result = await executeSetRequest;
                         var queryResult = result.QueryResult;
-                        // On success only the counts of successes and failures are logged.
-                        // Individual failures leave errorLog null, so the screen still closes as a
-                        // success.
+                        // On success the counts of successes and failures are logged.
+                        // Individual failures set failLog, which is shown before the screen closes.
                         if (queryResult.IsSuccess == true)
                         {
                             var successList = result.ResultData.SuccessList;
@@ -1723,6 +1718,10 @@ namespace NorveVio
                             //결과 해석
                             {
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Count() > 0)
+                                {
+                                    failLog = $"설치취소(회수) 처리 실패: {failList.Count()}건 (성공: {successList.Count()}건)";
+                                }
                             }
                         }
                         else
@@ -1769,6 +1768,12 @@ namespace NorveVio
                     }
                     else
                     {
+                        if (string.IsNullOrWhiteSpace(failLog) == false)
+                        {
+                            LogUtil.AddLog(failLog, logType: LogType.ERROR);
+                            DialogManager.Alert(Overlay, failLog);
+                        }
+
                         // 설치취소(회수) 요청검토 화면과 설치취소(회수) 확인/승인 화면의 데이터를 갱신하라고 요청하기
                         MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
                         {
