@@ -101,10 +101,12 @@ namespace NorveVio
                     // UploadDataChange overwrites fields on the DTO from ToDtoType(), so every
                     // setting lands on one object that is sent as a whole; delivery method is set
                     // separately below, after the decryption-file check.
-                    var rmUploadinfo = UploadDataChange(UploadHistory.RemoteUnitUploadInfo.ToDtoType(), RegistParameter);
+                    var rmUploadinfo = UploadHistory.RemoteUnitUploadInfo.ToDtoType();
+                    var prevCompanyTypeId = rmUploadinfo.CompanyTypeId;
+                    rmUploadinfo = UploadDataChange(rmUploadinfo, RegistParameter);
 
                     // 암호화 통신 시 DB파일 선택하지 않았을 경우 경고문 출력
-                    if (rmUploadinfo.CompanyTypeId != companyInfo.FirstOrDefault().CompanyTypeId)
+                    if (prevCompanyTypeId != companyInfo.FirstOrDefault().CompanyTypeId)
                     {
                         if (RegistParameter.SelectedProtocolType.ProtocolType == ProtocolType.레오테크_암호화_v1_5
                             && RegistParameter.IsUseDBfileUpload == true
