@@ -650,11 +650,10 @@ namespace NorveVio
         }
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base reload is started but not awaited, so this method's task completes before
-            // the reload does, and any exception from the base reload is not seen by callers of
-            // this method. It passes the LoadParam property, not the loadParam argument, so a
-            // value given by the caller is not forwarded.
-            _ = base.ReLoadAsync(LoadParam, caller);
+            // The base reload is awaited, so this method's task completes with the reload and
+            // carries its exceptions. The caller's loadParam is forwarded; when none is given,
+            // the stored LoadParam is used.
+            await base.ReLoadAsync(loadParam ?? LoadParam, caller);
         }
         public override void ResetVM([CallerMemberName] string caller = "")
         {
