@@ -140,7 +140,7 @@ public class SubPanelItemPanelViewModel : ViewModelBase
     public bool IsDataSelectEnabled
     {
         get { return _isDataSelectEnabled; }
-        set { SetProperty(ref _isDataSelectEnabled, value); }
+        set { if (SetProperty(ref _isDataSelectEnabled, value)) (_dataSelectCommand as IRelayCommand)?.NotifyCanExecuteChanged(); }
     }
 
     /// <summary>
@@ -299,8 +299,8 @@ public class SubPanelItemPanelViewModel : ViewModelBase
     }
  
     /// <summary>
-    /// CanDataSelect follows IsDataSelectEnabled. Whether the button refreshes when that flag
-    /// changes depends on the command's CanExecuteChanged being raised.
+    /// CanDataSelect follows IsDataSelectEnabled. Setting that flag raises the command's
+    /// CanExecuteChanged, so the button refreshes.
     /// </summary>
     public ICommand DataSelectCommand =>
         _dataSelectCommand ??= new RelayCommand<object>(OnDataSelect, CanDataSelect);
