@@ -188,14 +188,14 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 			LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR);
 		}
 
-		base.LoadAsync(loadParam, caller);
+		await base.LoadAsync(loadParam, caller);
 	}
 
 	public override async Task ReLoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
 	{
 		// The loadParam argument is ignored; the stored LoadParam is passed instead, so a reload
 		// repeats the last query settings.
-		base.ReLoadAsync(LoadParam, caller);
+		await base.ReLoadAsync(LoadParam, caller);
 	}
 
 	public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
