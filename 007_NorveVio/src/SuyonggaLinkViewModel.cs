@@ -1443,6 +1443,8 @@ namespace NorveVio
                         return;
                     }
 
+                    ResetMismatchField(false);
+
                     IsMismatchBySiGunGu = vm.IsChangedByCityCdInfo; //시군구주소
 
                     // The installer counts as mismatched only when the project info differs. In
@@ -1451,7 +1453,7 @@ namespace NorveVio
                     IsMismatchByInstallWorker = vm.IsChangedByProjectSuyonggaInfo && (vm.ProjectSuyonggaInfo?.IsChangedByRmUnitUserInfo ?? true); //설치업체
 
                     // The flags in this block are assigned only when the consumer info changed.
-                    // Otherwise they keep whatever values the previous selection left. A null
+                    // Otherwise they stay cleared by the reset above. A null
                     // SuyonggaInfo on the real side flags all five consumer fields.
                     if (vm.IsChangedBySuyonggaInfo == true)
                     {
