@@ -305,19 +305,27 @@ namespace NorveVio
             result.SuyNoteKey = self.SuyNoteKey;
             result.Note = self.Note;
 
-            // The new collections hold the same FileInfoViewModel instances, not copies. Disposing
-            // one memo therefore disposes the photos the other memo still shows.
+            // The new collections hold copies of the FileInfoViewModel instances, each pointed at
+            // the new memo as its parent.
             if (self.AttatchedPhotoFileInfoList != null)
             {
                 var ol = new System.Collections.ObjectModel.ObservableCollection<FileInfoViewModel>();
-                ol.AddRange(self.AttatchedPhotoFileInfoList.ToList());
+                ol.AddRange(self.AttatchedPhotoFileInfoList.Select(f => f.DeepCopy()).ToList());
+                foreach (var f in ol)
+                {
+                    f.ChangeParentViewModel(result);
+                }
                 result.AttatchedPhotoFileInfoList = ol;
             }
 
             if (self.AttatchedPhotoFileInfoPreviewList != null)
             {
                 var ol = new System.Collections.ObjectModel.ObservableCollection<FileInfoViewModel>();
-                ol.AddRange(self.AttatchedPhotoFileInfoPreviewList.ToList());
+                ol.AddRange(self.AttatchedPhotoFileInfoPreviewList.Select(f => f.DeepCopy()).ToList());
+                foreach (var f in ol)
+                {
+                    f.ChangeParentViewModel(result);
+                }
                 result.AttatchedPhotoFileInfoPreviewList = ol;
             }
 
@@ -360,6 +368,10 @@ namespace NorveVio
                 // see items added later.
                 other.AttatchedPhotoFileInfoList = l;
             }
+            else if (AttatchedPhotoFileInfoList != null)
+            {
+                other.AttatchedPhotoFileInfoList = new System.Collections.ObjectModel.ObservableCollection<FileInfoViewModel>();
+            }
 
             // SuyonggaMemoDtoViewModel Data
             if (AttatchedPhotoFileInfoPreviewList.IsNullOrEmpty() == false)
@@ -373,6 +385,10 @@ namespace NorveVio
                     f.ChangeParentViewModel(other);
                 }
                 other.AttatchedPhotoFileInfoPreviewList = l;
+            }
+            else if (AttatchedPhotoFileInfoPreviewList != null)
+            {
+                other.AttatchedPhotoFileInfoPreviewList = new System.Collections.ObjectModel.ObservableCollection<FileInfoViewModel>();
             }
 
 
