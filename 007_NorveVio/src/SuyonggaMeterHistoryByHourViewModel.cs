@@ -412,7 +412,6 @@ namespace NorveVio
 		{
 			get
 			{
-				this._selectedSuyonggaMeteringResultItem = this.SuyonggaMeteringResultItemListVM.RawItems.First<MeteringResultItemDtoViewModel>();
 				return this._selectedSuyonggaMeteringResultItem;
 			}
 			set
