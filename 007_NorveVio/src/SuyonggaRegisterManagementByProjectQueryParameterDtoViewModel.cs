@@ -90,8 +90,8 @@ namespace NorveVio
                 // Propagation runs only when the id actually changes, so setting the same id again
                 // does not resync the other filters. The id is looked up in the filtered
                 // remote-unit list; if there is no match, for example with 0 or a dummy project's
-                // id, none of the other filters change. Only the suyongga and cancel filters are
-                // updated here.
+                // id, none of the other filters change. The suyongga, project and cancel filters are
+                // all updated here.
                 if (SetProperty(ref _selectedProjectId, value))
                 {
                     // 프로젝트목록에서 선택된 프로젝트로 필터 정보를 모두 설정
@@ -100,6 +100,8 @@ namespace NorveVio
                     {
                         if (QueryFilterBySuyonggaVM != null)
                             QueryFilterBySuyonggaVM.SelectedTargetProject = findedItem;
+                        if (QueryFilterByProjectVM != null)
+                            QueryFilterByProjectVM.SelectedTargetProject = findedItem;
                         if (QueryFilterByCancelVM != null)
                             QueryFilterByCancelVM.SelectedTargetProject = findedItem;
                     }
@@ -115,7 +117,7 @@ namespace NorveVio
             {
                 // The map id is looked up in the remote-unit filter's company list. If several
                 // entries share the id, FirstOrDefault takes the first one. If there is no match,
-                // all three filters keep their current company. Unlike the project setter, this
+                // all three filters keep their current company. Like the project setter, this
                 // one also updates the project filter.
                 if (SetProperty(ref _selectedProjectCompanyMapId, value))
                 {
