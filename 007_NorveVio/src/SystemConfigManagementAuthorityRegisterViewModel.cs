@@ -242,6 +242,8 @@ namespace NorveVio
             {
                 if (SetProperty(ref _authorityName, value))
                 {
+                    IsDuplicationCheckPassed = false;
+
                     if (QueryParameterVM != null)
                     {
                         QueryParameterVM.AuthorityName = _authorityName;
@@ -1155,6 +1157,10 @@ namespace NorveVio
                                 var isSuccess = result.ResultData.IsSuccess;
                                 var fileItem = result.ResultData.Data;
                                 LogUtil.AddLog($"isSuccess={isSuccess} / fileItem={fileItem}");
+                                if (isSuccess != true)
+                                {
+                                    errorLog = string.IsNullOrWhiteSpace(result.ErrorLog) ? "권한 정보 저장에 실패했습니다." : result.ErrorLog;
+                                }
                                 //갱신 요청
                                 MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>([MenuType.환경설정_권한관리]));
                             }
@@ -1366,6 +1372,11 @@ namespace NorveVio
 
                         }, FensaTia.Localization.Res.common_OnQuery, true
                     );
+                }
+
+                if (!string.IsNullOrWhiteSpace(errorLog))
+                {
+                    LogStr = errorLog;
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
