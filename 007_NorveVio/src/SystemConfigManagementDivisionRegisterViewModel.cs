@@ -2012,6 +2012,7 @@ namespace NorveVio
                                     }
 
                                     TotalCountByMeterMan = meterManInfoDtoViewModelList.Count();
+                                    SelectCountByMeterMan = meterManInfoDtoViewModelList.Count(i => i.IsSelected);
 
                                     // Available means the rows this dialog can change: rows with
                                     // no office (0) plus rows owned by this office. Rows owned by
@@ -2059,6 +2060,7 @@ namespace NorveVio
                                     }
 
                                     TotalCountByBlock = blockInfoDtoViewModelList.Count();
+                                    SelectCountByBlock = blockInfoDtoViewModelList.Count(i => i.IsSelected);
 
                                     AvailableCountByBlock =
                                         blockInfoDtoViewModelList.Count(
@@ -2101,6 +2103,8 @@ namespace NorveVio
 
                                     TotalCountByDistrictAsLegal =
                                         districtAsLegalItemList.Count();
+                                    SelectCountByDistrictAsLegal =
+                                        districtAsLegalItemList.Count(i => i.IsSelected);
 
                                     AvailableCountByDistrictAsLegal =
                                         districtAsLegalItemList.Count(
@@ -2143,6 +2147,8 @@ namespace NorveVio
 
                                     TotalCountByDistrictAsAdmin =
                                         districtAsAdminItemList.Count();
+                                    SelectCountByDistrictAsAdmin =
+                                        districtAsAdminItemList.Count(i => i.IsSelected);
 
                                     AvailableCountByDistrictAsAdmin =
                                         districtAsAdminItemList.Count(
@@ -2173,6 +2179,11 @@ namespace NorveVio
                             progress?.Report(Res.common_End ?? "");
                         },
                         Res.common_OnQuery);
+
+                    if (!string.IsNullOrWhiteSpace(errorLog))
+                    {
+                        LogStr = errorLog;
+                    }
 
                     #endregion - 백그라운드 진행율 표시와 함께 실제 작업을 수행 -
                 } while (false);
