@@ -128,21 +128,25 @@ namespace NorveVio
                 // fully visible.
                 if (this.SetProperty(ref _selectedCustomerNode, value, nameof(this.SelectedCustomerNode)))
                 {
-                    // RootNodeList always holds exactly one entry after a switch, and it can be
-                    // null when the selection is cleared.
+                    // RootNodeList holds exactly one entry after a switch, and it is left empty
+                    // when the selection is cleared.
                     this.RootNodeList.Clear();
-                    this.RootNodeList.Add(_selectedCustomerNode);
+                    if (_selectedCustomerNode != null)
+                    {
+                        this.RootNodeList.Add(_selectedCustomerNode);
+                    }
 
                     LogUtil.AddLog($"{CheckedItems}");
-                    // Throws ArgumentNullException when the new value is null, because the rebuild
-                    // requires a node.
-                    this.ReloadCheckedItems(_selectedCustomerNode);
+                    // The rebuild requires a node, so it is skipped when the selection is cleared.
+                    if (_selectedCustomerNode != null)
+                    {
+                        this.ReloadCheckedItems(_selectedCustomerNode);
+                    }
 
-                    // Setting the keyword to null runs the filter only if the old keyword was not
-                    // null. The explicit Execute after it guarantees one unfiltered pass either
-                    // way.
+                    // The filter ignores a null keyword, so the explicit Execute with an empty
+                    // keyword after it makes one unfiltered pass.
                     this.SearchKeyword = null;
-                    FilterCommand?.Execute(this.SearchKeyword);
+                    FilterCommand?.Execute(this.SearchKeyword ?? string.Empty);
                 }
             }
         }
