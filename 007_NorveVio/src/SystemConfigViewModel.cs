@@ -266,7 +266,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
@@ -300,9 +300,9 @@ namespace NorveVio
         {
             try
             {
-                // Only an OverallBySuyonggaQueryParameterDtoViewModel starts a query. Any other
+                // Only a SystemConfigQueryParameterDtoViewModel starts a query. Any other
                 // type is recorded as a mismatch.
-                if (loadParam is OverallBySuyonggaQueryParameterDtoViewModel loadParamVM)
+                if (loadParam is SystemConfigQueryParameterDtoViewModel loadParamVM)
                 {
                     if (QueryParameterVM == null)
                     {
