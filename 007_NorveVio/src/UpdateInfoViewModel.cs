@@ -151,7 +151,10 @@ namespace NorveVio
 
                 // Shutdown follows the download call so the running app does not keep its own
                 // files in use while the update is applied.
-                AutoUpdater.DownloadUpdate(UpdateInfoEventArgs);
+                if (!AutoUpdater.DownloadUpdate(UpdateInfoEventArgs))
+                {
+                    return;
+                }
                 LogUtil.AddLog($"App 종료 처리 @ 업데이터");
 
                 // The short delay lets the download call and the log write finish before the app
