@@ -534,7 +534,7 @@ namespace NorveVio
                 // these after CommonMiniViewAlarmVM keeps their flags. Setting them before lets
                 // the alarm setter overwrite them.
                 if (SetProperty(ref _systemStatNotiVM, value))
-                    HasNewStatNoti |= _systemStatNotiVM.HasNew;
+                    HasNewStatNoti |= _systemStatNotiVM?.HasNew == true;
             }
         }
 
@@ -544,7 +544,7 @@ namespace NorveVio
             set
             {
                 if (SetProperty(ref _jobRequestStatNotiVM, value))
-                    HasNewStatNoti |= _jobRequestStatNotiVM.HasNew;
+                    HasNewStatNoti |= _jobRequestStatNotiVM?.HasNew == true;
             }
         }
 
@@ -554,7 +554,7 @@ namespace NorveVio
             set
             {
                 if (SetProperty(ref _afterServiceRequestStatNotiVM, value))
-                    HasNewStatNoti |= _afterServiceRequestStatNotiVM.HasNew;
+                    HasNewStatNoti |= _afterServiceRequestStatNotiVM?.HasNew == true;
             }
         }
 
@@ -564,7 +564,7 @@ namespace NorveVio
             set
             {
                 if (SetProperty(ref _commDownStatNotiVM, value))
-                    HasNewStatNoti |= _commDownStatNotiVM.HasNew;
+                    HasNewStatNoti |= _commDownStatNotiVM?.HasNew == true;
             }
         }
 
@@ -574,7 +574,7 @@ namespace NorveVio
             set
             {
                 if (SetProperty(ref _operationAbnormalStatNotiVM, value))
-                    HasNewStatNoti |= _operationAbnormalStatNotiVM.HasNew;
+                    HasNewStatNoti |= _operationAbnormalStatNotiVM?.HasNew == true;
             }
         }
 
@@ -584,7 +584,7 @@ namespace NorveVio
             set
             {
                 if (SetProperty(ref _leakageAssumptionStatNotiVM, value))
-                    HasNewStatNoti |= _leakageAssumptionStatNotiVM.HasNew;
+                    HasNewStatNoti |= _leakageAssumptionStatNotiVM?.HasNew == true;
             }
         }
     }
