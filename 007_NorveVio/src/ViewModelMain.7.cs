@@ -249,7 +249,7 @@ namespace NorveVio
                     // finalList starts from the last saved favourites, not from the current
                     // selection, so it ends up holding only what the server confirmed: adds that
                     // failed are never added and removals that failed stay in the list.
-                    finalList.AddRange(functionMenuVM.BookMarkedMenuItemsOld);
+                    finalList.AddRange(functionMenuVM.BookMarkedMenuItemsOld ?? Enumerable.Empty<MenuType>());
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         // Logs the thread the action runs on, because this lambda is handed to
