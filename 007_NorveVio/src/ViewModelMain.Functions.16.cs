@@ -163,8 +163,8 @@ public sealed partial class ViewModelMain
                             var stream = entry.Open();
                             await LocalFileSystemProvider.WriteBytesAsync(StreamHelper.ReadToEnd(stream),
                                 entryDestinationPath);
-                            // Only the first non-null entry is written before the method returns.
-                            return;
+                            // Every non-null entry is written in turn.
+                            continue;
                         }
                     }
                 }
@@ -187,7 +187,7 @@ public sealed partial class ViewModelMain
                             var stream = entry.Open();
                             await LocalFileSystemProvider.WriteBytesAsync(StreamHelper.ReadToEnd(stream),
                                 entryDestinationPath);
-                            return;
+                            continue;
                         }
                     }
                 }
@@ -196,11 +196,11 @@ public sealed partial class ViewModelMain
             {
                 if (success == false)
                     await this.InvokeAsync(() => InProcess?.Invoke());
-                // An InvalidDataException retries in memory mode with depth plus one. These
-                // recursive calls are not awaited.
-                if (depth < 9)
+                // An InvalidDataException in memory mode retries with depth plus one; in file-save
+                // mode it ends here. These recursive calls are not awaited.
+                if (depth < 9 && !isFileSaveMode)
                     DecompressionOperation(compressionFilePath, compressionFileDestinationPath, depth + 1);
-                else if (depth == 9)
+                else if (depth == 9 && !isFileSaveMode)
                 {
                     // At depth 9 it waits 500 ms and then retries once in file-save mode with
                     // depth reset to 0.
@@ -222,12 +222,11 @@ public sealed partial class ViewModelMain
             {
                 if(success == false)
                     await this.InvokeAsync(() => InProcess?.Invoke());
-                throw new Exception(ex.ToString());
+                System.Diagnostics.Debug.WriteLine(ex);
             }
             finally
             {
-                // The stream is disposed on every path, including after an early return from the
-                // entry loop.
+                // The stream is disposed on every path.
                 memoryOrStream?.Dispose();
             }
         });
