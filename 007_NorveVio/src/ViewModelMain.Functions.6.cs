@@ -56,8 +56,8 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 					#endregion
 					#region 업체 유저인 경우 - 사업업체 확인
 					// A company user sees only projects that appear in ProjectCompanyInfoList. If
-					// that list is empty, no filter is applied and every project stays visible;
-					// only a log line records the missing mapping.
+					// that list is empty, no project stays visible and a log line records the
+					// missing mapping.
 					if (AppConfig.UserInfo.AsCompanyRole)
 					{
 						if (ProjectCompanyInfoList.IsNullOrEmpty())
@@ -71,6 +71,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 								errorLog += "\r\n사업/업체 매핑 정보 없음";
 							}
 
+							projectInfoVmList = Enumerable.Empty<ProjectInfoDtoViewModel>();
 							// no more inspection
 						}
 						else
