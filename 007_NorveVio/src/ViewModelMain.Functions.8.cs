@@ -320,10 +320,10 @@ namespace NorveVio
                                         var userNodeByDivision = userListByDivisionOrdered
                                                                 .Select(i => new TreeViewItemByUserInfoViewModel(i , eachDivision
                                                                                                                 , i.UserName));
-                                        // Children are appended without clearing, so running this
-                                        // again on the same division adds a second set of user
-                                        // nodes. Groups with no matching division node are
-                                        // skipped.
+                                        // Children are cleared before appending, so running this
+                                        // again on the same division replaces the user nodes.
+                                        // Groups with no matching division node are skipped.
+                                        eachDivision.ChildrenNodeItems.Clear();
                                         eachDivision.ChildrenNodeItems.AddRange(userNodeByDivision);
                                     }
                                 }
