@@ -187,23 +187,29 @@ public sealed partial class ViewModelMain
         {
             // The idle and service checks run on the UI thread because they show dialogs and
             // change the run status the view binds to.
+            string? blockReason = null;
             await InvokeOnUIThreadAsync(() =>
             {
                 if (!IsPageInIdleState)
                 {
                     DialogManager.DisplayMessage(Overlay, Res.AppMsg_PageOpBlockedByActiveJob);
+                    blockReason = Res.AppMsg_PageOpBlockedByActiveJob ?? "";
                     return;
                 }
 
                 if (!P2CServiceProvider.IsReady)
                 {
                     ShowInfoMsgBox(Res.AppMsg_ServiceDisabled);
+                    blockReason = Res.AppMsg_ServiceDisabled ?? "";
                     return;
                 }
 
                 Env.RunStatus = RunStatus.MENU_AUTH;
                 (this as ILogMessageOutDetail).AddLog($"[{Res.AppMsg_AuthSeqStarted}] ({Env.RunStatus})");
             });
+
+            if (blockReason != null)
+                return new(new(false, blockReason), null);
 
             LogUtil.AddLog($"{Res.mnu_SmartMeteringPortalUserInfo} 조회 시작");
 
