@@ -154,6 +154,7 @@ namespace NorveVio
                         DataList = projectCompanyMapIdList,
                         InstallCntCompletionReasion = reasonByInstallCount,
                         RcvRateCompletionReasion = reasonByReceiveRate,
+                        DefectExpirationDt = defectExpirationDate <= DateTime.UnixEpoch ? "" : defectExpirationDate.ToString("yyyyMMdd"),
                         AllSuccess = true
                     };
 
@@ -214,8 +215,7 @@ namespace NorveVio
             });
         }
         /// <summary>
-        /// Same as DataQueryCompletionConfirm, but it uses the reservation action and also sends
-        /// the defect expiration date.
+        /// Same as DataQueryCompletionConfirm, but it uses the reservation action.
         /// </summary>
         public Task<DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>> DataQueryCompletionConfirmReserve(
             IEnumerable<int> projectCompanyMapIdList,
