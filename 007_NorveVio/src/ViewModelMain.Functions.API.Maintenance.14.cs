@@ -256,9 +256,9 @@ namespace NorveVio
 
                     var filter = filters.First();
                     var startDate = filter.StartDate;
-                    // Unlike the history query above, the end date is sent without EndOfDay. Any
-                    // time-of-day cut-off therefore rests with the filter value or the server.
-                    var endDate = filter.EndDate;
+                    // As in the history query above, EndOfDay stretches the end date to the end
+                    // of that day, so the last day is fully included.
+                    var endDate = filter.EndDate.EndOfDay();
                     var filterSuyongga = filter.ToFilterSuyonggaDtoType();
                     int companyId = filter.CommonCompanySelected.CompanyId;
                     var telNo = filter.SnsNotiReceiveNumber;
