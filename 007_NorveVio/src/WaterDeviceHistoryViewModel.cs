@@ -139,13 +139,14 @@ namespace NorveVio
 
                 IsBusy = true;
 
-                dics = new List<Dictionary<string, string>>();
+                dics ??= new List<Dictionary<string, string>>();
 
                 // A null or empty path means the save dialog was cancelled, and nothing is
                 // written.
                 var filepath = UtilExcel.OpenExcelSaveDialog($"검침관리종합정보_장비별이력관리");
                 if (string.IsNullOrEmpty(filepath))
                 {
+                    IsBusy = false;
                     return;
                 }
                
@@ -269,6 +270,10 @@ namespace NorveVio
                             {
                                 MainChartVM = SeriesChartInit(result.ResultData.Items?.Select(i => new SelectableItemViewModel<SuyonggaTotalInfoDtoViewModel>(i.DisplayName, false, i)).FirstOrDefault());
                                 MainChartVM.YaxisVisibleRangeInitialize();
+                                // The export writes the readings that the chart shows.
+                                dics = result.ResultData.Items?.FirstOrDefault()?.MeteringResultInfo?.MeteringResultItemList?
+                                    .Select(i => { var dic = new Dictionary<string, string>(); ExcelConvertManager.FixColumnAdd(MenuType.수용가별종합정보_검침이력_시, dic, i); return dic; })
+                                    .ToList() ?? new List<Dictionary<string, string>>();
                             }
                             else
                             {
