@@ -247,6 +247,7 @@ namespace NorveVio
                 _ispTypeByWorkerChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRight", "", "###0'명'", "HH시mm분ss초");
 
                 _ispTypeByWorkerChartVM.ClearRenderableSeriesVM();
+                _ispTypeByWorkerChartVM.CustomLegends.Clear();
 
                 if (InstallProgressTrend is not null)
                 {
