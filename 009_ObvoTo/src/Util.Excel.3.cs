@@ -686,14 +686,12 @@ namespace ObvoTo
                     }                    
                 }
 
-                // This returns false even after a successful save, so the result does not signal
-                // success.
-                return false;
+                // This returns true after a successful save.
+                return true;
             }
             catch (Exception e)
             {
-                // Errors are logged and shown, and the method returns false the same as on
-                // success.
+                // Errors are logged and shown, and the method returns false.
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
                 DialogManager.Alert($"{Res.common_Error}\r\n{Localization.Res.doc_ExcelFileGenerationError}\r\n{e.Message}");
                 return false;
