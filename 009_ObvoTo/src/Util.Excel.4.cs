@@ -235,8 +235,8 @@ namespace ObvoTo
                 }
 
                 // In this site's template, the period labels sit in column 14 and the three
-                // district totals in columns 16 to 18. The totals are always written as 0 here
-                // instead of being taken from divisionData.
+                // district totals in columns 16 to 18. The totals are taken from divisionData,
+                // and a district absent from it writes 0.
                 if (server.GetDisplayAttributeInfo(DisplayAttrType.NAME) == "고양")
                 {
                     Worksheet? sheet = book.Sheets[0 + 1] as Worksheet;
@@ -249,9 +249,9 @@ namespace ObvoTo
                     sheet[0 + 16, 0].Value = $"{betweenTxtAtFifth}년 3월";
                     sheet[0 + 4, 21 + -7].Value = $"{betweenTxtAtFirst}.11.15 ~ {betweenTxtAtSecond}.3.15";
                     sheet[0 + 5, 21 + -7].Value = $"{betweenTxtAtThird}.11.15 ~ {betweenTxtAtFifth}.3.15";
-                    sheet[0 + 4, 21 + -5].Value = 0;
-                    sheet[0 + 4, 22 + -5].Value = 0;
-                    sheet[0 + 4, 23 + -5].Value = 0;
+                    sheet[0 + 4, 21 + -5].Value = divisionData!.Where(c => c.DivisionName == "덕양구").FirstOrDefault() == null ? 0 : divisionData!.Where(c => c.DivisionName == "덕양구").FirstOrDefault()!.TotalCount;
+                    sheet[0 + 4, 22 + -5].Value = divisionData!.Where(c => c.DivisionName == "일산동구").FirstOrDefault() == null ? 0 : divisionData!.Where(c => c.DivisionName == "일산동구").FirstOrDefault()!.TotalCount;
+                    sheet[0 + 4, 23 + -5].Value = divisionData!.Where(c => c.DivisionName == "일산서구").FirstOrDefault() == null ? 0 : divisionData!.Where(c => c.DivisionName == "일산서구").FirstOrDefault()!.TotalCount;
 
                     // Same layout as the first site: rows from 17, column 2 skipped, three
                     // district counts in columns 3 to 5.
@@ -346,7 +346,7 @@ namespace ObvoTo
                 }
 
                 // This block matches the second site except for the district names and the city
-                // name in the titles. The total cells are likewise fixed at 0.
+                // name in the titles. The total cells are likewise taken from divisionData.
                 if (server.GetDisplayAttributeInfo(DisplayAttrType.NAME) == "부천")
                 {
                     Worksheet? sheet = book.Sheets[0 + 1] as Worksheet;
@@ -359,9 +359,9 @@ namespace ObvoTo
                     sheet[0 + 16, 0].Value = $"{betweenTxtAtFifth}년 3월";
                     sheet[0 + 4, 21 + -7].Value = $"{betweenTxtAtFirst}.11.15 ~ {betweenTxtAtSecond}.3.15";
                     sheet[0 + 5, 21 + -7].Value = $"{betweenTxtAtThird}.11.15 ~ {betweenTxtAtFifth}.3.15";
-                    sheet[0 + 4, 21 + -5].Value = 0;
-                    sheet[0 + 4, 22 + -5].Value = 0;
-                    sheet[0 + 4, 23 + -5].Value = 0;
+                    sheet[0 + 4, 21 + -5].Value = divisionData!.Where(c => c.DivisionName == "소사구").FirstOrDefault() == null ? 0 : divisionData!.Where(c => c.DivisionName == "소사구").FirstOrDefault()!.TotalCount;
+                    sheet[0 + 4, 22 + -5].Value = divisionData!.Where(c => c.DivisionName == "오정구").FirstOrDefault() == null ? 0 : divisionData!.Where(c => c.DivisionName == "오정구").FirstOrDefault()!.TotalCount;
+                    sheet[0 + 4, 23 + -5].Value = divisionData!.Where(c => c.DivisionName == "원미구").FirstOrDefault() == null ? 0 : divisionData!.Where(c => c.DivisionName == "원미구").FirstOrDefault()!.TotalCount;
 
                     int i = 0 + 17;
                     int j = 0;
