@@ -332,7 +332,7 @@ namespace LanvoRix
 
 
         //-- App Auto Update -------------------------------
-        public const string kUpdateDownloadPath = @"E:\_TMP\autoUpdateDownload\";
+        public const string kUpdateDownloadPath = kRootDataPath + kUpdateFolder + @"\";
         //------------------------------------------------------------------------------
 
 
@@ -591,19 +591,19 @@ namespace LanvoRix
         /// Number lengths per region. Each length agrees with its mask, e.g. Dorbelor is 20 A's in
         /// 7 groups. Keep count, group count and format in step when editing.
         /// </summary>
-        public const int kSuyonggaCustomerNumberCountByDorbelor = 8;
+        public const int kSuyonggaCustomerNumberCountByDorbelor = 9;
         public const int kSuyonggaNumberCountByDorbelor = 20;
-        public const int kSuyonggaNumberCountByTorvetor = 12;
+        public const int kSuyonggaNumberCountByTorvetor = 19;
         public const int kSuyonggaNumberCountByAllaro = 12;
         public const int kSuyonggaNumberCountByRaltatix = 13;
         public const int kSuyonggaNumberCountByLorlavik = 13;
-        public const int kSuyonggaNumberCountByQuatarel = 14;
+        public const int kSuyonggaNumberCountByQuatarel = 13;
         public const int kSuyonggaNumberCountByVelsanix = 15;
         public const int kSuyonggaNumberCountByBrimetia = 13;
 
         public const int kSuyonggaCustomerNumberGroupCountByDorbelor = 2;
         public const int kSuyonggaNumberGroupCountByDorbelor = 7;
-        public const int kSuyonggaNumberGroupCountByTorvetor = 4;
+        public const int kSuyonggaNumberGroupCountByTorvetor = 7;
         public const int kSuyonggaNumberGroupCountByAllaro = 4;
         public const int kSuyonggaNumberGroupCountByRaltatix = 4;
         public const int kSuyonggaNumberGroupCountByLorlavik = 4;
