@@ -13,9 +13,10 @@ namespace LanvoRix
             ColumnType = columnType;
             IsSelected = isSelected;
             IsFixedSelected = isFixedSelected;
+            IsEnabled = true;
 
-            // Fixed selection overrides the isSelected argument; otherwise IsEnabled stays false
-            // as left by default.
+            // Fixed selection overrides the isSelected argument and disables the item; otherwise
+            // IsEnabled stays true.
             if (IsFixedSelected)
             {
                 IsSelected = IsFixedSelected;
