@@ -118,8 +118,8 @@ namespace LanvoRix
         private static object _addLogLock = new object();
         /// <summary>
         /// LogInfo is changed from the background task, not the UI thread; a bound view may need a
-        /// dispatcher or collection synchronisation. The two lock objects are never taken in this
-        /// class.
+        /// dispatcher or collection synchronisation. Changes here are made under
+        /// _logInfoCollectionLock; _addLogLock is never taken in this class.
         /// </summary>
         public static ObservableCollection<SystemLogItem> LogInfo { get; set; } = new ObservableCollection<SystemLogItem>();
 
@@ -166,7 +166,8 @@ namespace LanvoRix
                                 if (logItem != null)
                                 {
                                     if (IsUseLogInfoView)
-                                        LogInfo.Add(logItem);
+                                        lock (_logInfoCollectionLock)
+                                            LogInfo.Add(logItem);
                                 }
 
 #pragma warning disable CS0162 // Unreachable code detected
@@ -410,7 +411,8 @@ namespace LanvoRix
             try
             {
                 AddLog($"Log Count Before Clear= {LogInfo.Count}", LogType.DEBUG);
-                LogInfo.Clear();
+                lock (_logInfoCollectionLock)
+                    LogInfo.Clear();
                 AddLog($"Log Count After Clear = {LogInfo.Count}", LogType.DEBUG);
             }
             catch (Exception ex)
