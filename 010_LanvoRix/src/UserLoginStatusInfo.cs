@@ -92,11 +92,11 @@ namespace LanvoRix
         public string? ModifyUserID { get; set; }
 
         /// <summary>
-        /// Prints the login token, so that token will appear in any log that prints this object.
+        /// Prints the login state; the login token is shown masked.
         /// </summary>
         public override string ToString()
         {
-            return $"UserSeqId: {UserSeqId} / NodeType: {NodeType} / LoginTryCnt: {LoginTryCnt} / LoginLockMinute: {LoginLockMinute} / LoginStatusCode: {LoginStatusCode} / LoginToken: {LoginToken} / Note: {Note} / LoginDateTime: {LoginDateTime} / LockClearDateTime: {LockClearDateTime} / LogoutDateTime: {LogoutDateTime}";
+            return $"UserSeqId: {UserSeqId} / NodeType: {NodeType} / LoginTryCnt: {LoginTryCnt} / LoginLockMinute: {LoginLockMinute} / LoginStatusCode: {LoginStatusCode} / LoginToken: {(string.IsNullOrEmpty(LoginToken) ? "" : "****")} / Note: {Note} / LoginDateTime: {LoginDateTime} / LockClearDateTime: {LockClearDateTime} / LogoutDateTime: {LogoutDateTime}";
         }
     }
 }
