@@ -944,7 +944,7 @@ public static partial class UtilExtensions
                             var second = cleaned.Substring(3);
                             string merged = first + second;
 
-                            var startStr = merged.Substring(0, 8);
+                            var startStr = merged.Substring(0, Math.Min(8, merged.Length));
                             cleaned = startStr;
                         }
 

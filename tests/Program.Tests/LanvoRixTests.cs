@@ -38,6 +38,16 @@ public class LanvoRixTests
         Assert.All(passwords, p => Assert.Equal(p.Value, p.Key.GeneratePasswordFromCellPhoneNumber("a!b", true)));
     }
 
+    /// <summary>
+    /// Incheon's meter serial drops its third digit and keeps the first 8 digits left; a shorter
+    /// serial keeps all that is left.
+    /// </summary>
+    [Theory]
+    [InlineData("12-3456789012", "12456789")]
+    [InlineData("12-3456", "12456")]
+    public void IncheonMeterSerialDropsTheThirdDigit(string serial, string expected)
+        => Assert.Equal(expected, serial.ExtractMeterUnitSerialNumber(ServerCode.인천));
+
     [Fact]
     public void LogUtilWritesALogLine()
     {
