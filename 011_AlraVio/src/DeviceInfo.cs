@@ -406,6 +406,8 @@ namespace AlraVio
             {
                 _IsSelected = value;
                 OnPropertyChanged("IsSelected");
+                OnPropertyChanged("BackgroundColor");
+                OnPropertyChanged("ForegroundColor");
             }
         }
 
