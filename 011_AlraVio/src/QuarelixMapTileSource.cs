@@ -44,9 +44,13 @@ namespace AlraVio
                 //URL 다음과 같은 형식을 사용하여 (tms - 왼쪽 아래에서 시작하여 Y축이 위쪽을 향함).
                 int timg = (int)Math.Pow(2, zoomLevel);
                 // In TMS mode the Y axis is flipped, tmsY = 2^z - y - 1. For example, at z = 3 and
-                // y = 0 this gives 7. The template must use positional placeholders {0} to {3};
-                // named ones such as {tileLevel} make string.Format throw FormatException.
-                url = string.Format(url, LayerName, zoomLevel, tilePositionX, timg - tilePositionY - 1);
+                // y = 0 this gives 7. The template may use positional placeholders {0} to {3};
+                // named ones such as {tileLevel} are replaced before string.Format runs.
+                long tmsY = timg - tilePositionY - 1;
+                url = url.Replace("{tileX}", tmsY.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                url = url.Replace("{tileY}", tilePositionX.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                url = url.Replace("{tileLevel}", zoomLevel.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                url = string.Format(url, LayerName, zoomLevel, tilePositionX, tmsY);
             }
             else
             {
