@@ -426,6 +426,8 @@ namespace AlraVio
             }
             catch (Exception ex)
             {
+                IsBusy = false;
+
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
 
                 LogUtil.AddLog(LogStr);
