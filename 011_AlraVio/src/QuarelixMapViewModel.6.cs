@@ -408,11 +408,11 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
                             obj.Tag = themeLayer;
                             ThemeLayerData.Items.Add(obj);
                         }
-                        // This request is WMS 1.3.0 but still lists longitude first in bbox, using
-                        // the same corner order as the data layer request. The layer name is
+                        // This request is WMS 1.3.0, so with EPSG:4326 the bbox lists latitude
+                        // first: minLat,minLon,maxLat,maxLon. The layer name is
                         // lower-cased before it is sent.
                         string imageURI = "https://api.vworld.kr/req/wms?key=YOUR_VWORLD_API_KEY&domain=https://play.google.com/store/apps/details?id=example.maps.mobile&pcampaignid=web_share" +
-                           $"&service=WMS&version=1.3.0&request=GetMap&layers={themeLayer.WmsName?.ToLower()}&bbox={BoundingBoxTopLeft.Longitude},{BoundingBoxBottomRight.Latitude},{BoundingBoxBottomRight.Longitude},{BoundingBoxTopLeft.Latitude}&width={(int)Map.ActualWidth}&height={(int)Math.Floor(Map.ActualHeight)}&format=image/png&crs=EPSG:4326";
+                           $"&service=WMS&version=1.3.0&request=GetMap&layers={themeLayer.WmsName?.ToLower()}&bbox={BoundingBoxBottomRight.Latitude},{BoundingBoxTopLeft.Longitude},{BoundingBoxTopLeft.Latitude},{BoundingBoxBottomRight.Longitude}&width={(int)Map.ActualWidth}&height={(int)Math.Floor(Map.ActualHeight)}&format=image/png&crs=EPSG:4326";
 
                         SetThemeLayerImageSource(obj, imageURI);
 
