@@ -118,17 +118,17 @@ namespace AlraVio
 
                 if (obj is ThemeLayerInfo layer)
                 {
-                    // Unchecking only returns here. The layer stays in ActiveThemeMapList because
-                    // this method never removes it.
+                    // Unchecking removes the layer from ActiveThemeMapList and returns here.
                     if (!layer.IsChecked)
                     {
+                        ActiveThemeMapList.Remove(layer);
+                        UpdateThemeMap();
                         IsBusy = false;
                         return;
                     }
 
-                    // The layer is added on every check, so checking it again adds a duplicate
-                    // entry.
-                    ActiveThemeMapList.Add(layer);
+                    // The layer is added only when it is not already in the list.
+                    if (!ActiveThemeMapList.Contains(layer)) ActiveThemeMapList.Add(layer);
 
                     // The zoom is checked against the layer's WMS range, since the layer does not
                     // draw outside that range.
