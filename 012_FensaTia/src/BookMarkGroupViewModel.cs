@@ -158,8 +158,8 @@ namespace FensaTia
             set
             {
                 SetProperty(ref _items, value);
-                // ItemsCount is only recomputed when the whole collection is replaced; Add and
-                // Remove on the existing collection leave it unchanged.
+                // ItemsCount is recomputed here when the whole collection is replaced; the add and
+                // remove commands refresh it after changing the existing collection.
                 ItemsCount = _items?.Count ?? 0;
             }
         }
@@ -312,6 +312,7 @@ namespace FensaTia
                     // A null or empty sequence adds nothing.
                     if (!enumInfo.IsNullOrEmpty()) { Items.AddRange(enumInfo); }
                 }
+                ItemsCount = Items.Count;
             }
             catch (Exception ex)
             {
@@ -352,6 +353,7 @@ namespace FensaTia
                         foreach(var item in _items) { Items.Remove(item); }
                     }
                 }
+                ItemsCount = Items.Count;
             }
             catch (Exception ex)
             {
@@ -484,6 +486,9 @@ namespace FensaTia
             // Without clearing, the copy would reuse the source's view bound to the source's
             // collection.
             entity._itemCollectionView = null;
+            entity._addBookmarkItemsCommand = null;
+            entity._removeBookmarkItemsCommand = null;
+            entity._changeSortingBaseCommand = null;
 
             return entity;
         }
