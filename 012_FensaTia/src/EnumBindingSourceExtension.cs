@@ -42,7 +42,11 @@ namespace FensaTia {
         /// ItemsSource.
         /// </summary>
         public override object ProvideValue(IServiceProvider serviceProvider) {
-            return Enum.GetValues(EnumType);
+            if (null == EnumType) {
+                return new object[0];
+            }
+            Type enumType = Nullable.GetUnderlyingType(EnumType) ?? EnumType;
+            return Enum.GetValues(enumType);
         }
     }
 }
