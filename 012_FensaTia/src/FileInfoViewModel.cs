@@ -1,6 +1,7 @@
 using LanvoRix;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
@@ -534,10 +535,10 @@ namespace FensaTia
             // from b.IsEqualCheck(a).
             if (IsPreciseCompare)
             {
-                // When both arrays are null the comparison is skipped; this compares lengths only,
-                // not the bytes.
+                // When both arrays are null the comparison is skipped; otherwise both must exist
+                // and hold the same bytes.
                 if (FileData != null || other.FileData != null)
-                    result = result && FileData?.Length == other.FileData?.Length;              // byte 배열 > 바이트 수준 비교
+                    result = result && FileData != null && other.FileData != null && FileData.SequenceEqual(other.FileData);              // byte 배열 > 바이트 수준 비교
             }
 
             return result;
