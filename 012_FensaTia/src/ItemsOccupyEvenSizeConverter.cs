@@ -19,9 +19,9 @@ namespace FensaTia
             if (value is ItemsControl itemCtrl && itemCtrl.Items.Count > 0)
             {
                 double actualMaxSize = 0;
-                // Any boolean parameter selects the height, including false. Without a boolean
+                // A boolean parameter of true selects the height. Without a boolean
                 // parameter the width is used.
-                if (parameter != null && parameter is bool _isVertical)
+                if (parameter != null && parameter is bool _isVertical && _isVertical)
                 {
                     actualMaxSize = itemCtrl.ActualHeight;
                 }
