@@ -229,14 +229,14 @@ public class TreeViewItemViewModel : ServiceBaseViewModel, ICheckable
                 _itemCollectionView?.SortDescriptions.Add(
                     new System.ComponentModel.SortDescription("DisplayName", System.ComponentModel.ListSortDirection.Ascending)
                 );
-                // The filter reads each child's own ChildItemSearchKeyword, not this node's. A
-                // child whose keyword is null or whitespace is always shown, and so is any object
-                // that is not a TreeViewItemViewModel.
+                // The filter reads this node's ChildItemSearchKeyword. When that keyword is null or
+                // whitespace every child is shown, and any object that is not a
+                // TreeViewItemViewModel is always shown.
                 _itemCollectionView.Filter = (obj) =>
                 {
                     if (obj is TreeViewItemViewModel item)
                     {
-                        var keyword = item.ChildItemSearchKeyword;
+                        var keyword = ChildItemSearchKeyword;
 
                         if (string.IsNullOrWhiteSpace(keyword))
                         {
@@ -264,7 +264,10 @@ public class TreeViewItemViewModel : ServiceBaseViewModel, ICheckable
         }
         set
         {
-            SetProperty(ref _childItemSearchKeyword, value);
+            if (SetProperty(ref _childItemSearchKeyword, value))
+            {
+                _itemCollectionView?.Refresh();
+            }
         }
     }
     public bool IsItemCountVisible
