@@ -406,9 +406,10 @@ namespace FensaTia
 
                 StringBuilder sbLog = new StringBuilder();
 
-                // The Bitmap is not disposed, so the file may stay open until the Bitmap is
-                // finalized.
-                PropertyItem[] propItems = new Bitmap(filePath).PropertyItems;
+                // The Bitmap is disposed once its property items are copied, so the file is not
+                // held open.
+                PropertyItem[] propItems;
+                using (Bitmap exifBitmap = new Bitmap(filePath)) propItems = exifBitmap.PropertyItems;
                 // -1 and 0 act as "not seen" values. Because these variables live outside the
                 // loop, a tag whose type case did not match reports whatever value an earlier item
                 // left in them.
@@ -449,9 +450,9 @@ namespace FensaTia
                                 break;
                             case 0x5:
                                 // PropertyItem types 5 and 10 are rational values of two 32-bit
-                                // integers, not IEEE doubles, so the value read here is the raw
-                                // bit pattern of the first 8 bytes.
-                                brightnessValue = BitConverter.ToDouble(propItem.Value, 0);
+                                // integers, not IEEE doubles, so the first numerator is divided
+                                // by its denominator.
+                                brightnessValue = BitConverter.ToUInt32(propItem.Value, 0) / (double)BitConverter.ToUInt32(propItem.Value, 4);
                                 break;
                             case 0x6:
                                 // BitConverter.ToString produces dash-separated hex, for example
@@ -469,7 +470,7 @@ namespace FensaTia
                                 imageLen = BitConverter.ToInt32(propItem.Value, 0);
                                 break;
                             case 0xa:
-                                brightnessValue = BitConverter.ToDouble(propItem.Value, 0);
+                                brightnessValue = BitConverter.ToInt32(propItem.Value, 0) / (double)BitConverter.ToInt32(propItem.Value, 4);
                                 break;
                         }
 
@@ -597,8 +598,8 @@ namespace FensaTia
         /// <summary>
         /// Fills the caller's transforms from the EXIF orientation. CenterX and CenterY are set to
         /// 0.5, which is an absolute position in the transforms' coordinate space, not a relative
-        /// one. ScaleX is only ever set to -1 and never reset, so a transform that is reused keeps
-        /// an earlier flip. Returns false when no EXIF info could be read.
+        /// one. ScaleX is set to -1 for a flipped image and to 1 otherwise, so a reused transform
+        /// keeps no earlier flip. Returns false when no EXIF info could be read.
         /// </summary>
         public static bool MakeProperTransformOnImage(string filePath, ref RotateTransform rotateTransform, ref ScaleTransform scaleTransform, string queryItem = "")
         {
@@ -613,6 +614,10 @@ namespace FensaTia
                     if(info.OrientationIsFlipped)
                     {
                         scaleTransform.ScaleX = -1;
+                    }
+                    else
+                    {
+                        scaleTransform.ScaleX = 1;
                     }
                     return true;
                 }
