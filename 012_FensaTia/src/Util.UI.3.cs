@@ -682,10 +682,10 @@ namespace FensaTia
         {
             double theta = lon1 - lon2;
             double dist =
-                Math.Acos(
+                Math.Acos(Math.Min(1.0, Math.Max(-1.0,
                     Math.Sin(Util.DegreeToRadian(lat1)) * Math.Sin(Util.DegreeToRadian(lat2)) +
                     Math.Cos(Util.DegreeToRadian(lat1)) * Math.Cos(Util.DegreeToRadian(lat2)) * Math.Cos(Util.DegreeToRadian(theta))
-                    );
+                    )));
 
             dist = Util.RadianToDegree(dist);
             dist = dist * 60 * 1.1515;
