@@ -354,9 +354,14 @@ namespace FensaTia
                     return null;
                 }
 
-                // BitmapImage loads lazily through a URI. A relative path is resolved as a URI
-                // rather than against the current directory.
-                BitmapImage srcBitmapImage = new BitmapImage(new Uri(SrcImgFilePath, UriKind.RelativeOrAbsolute));
+                // The source is read whole at load (OnLoad) and its file released, since the PNG
+                // below may be written under the source's own path. A relative path is resolved
+                // as a URI rather than against the current directory.
+                BitmapImage srcBitmapImage = new BitmapImage();
+                srcBitmapImage.BeginInit();
+                srcBitmapImage.CacheOption = BitmapCacheOption.OnLoad;
+                srcBitmapImage.UriSource = new Uri(SrcImgFilePath, UriKind.RelativeOrAbsolute);
+                srcBitmapImage.EndInit();
                 
                 LogUtil.AddLog($"Src Img Format: {srcBitmapImage.Format} / Tgt Img Format: {tgtFormat}", LogType.INFO);
 
@@ -378,9 +383,9 @@ namespace FensaTia
 
                 if (isSaveTgtFile)
                 {
-                    // The output name has no directory part, so the PNG is written to the
-                    // process's current directory, not beside the source file.
-                    using (var fs = new FileStream(Path.GetFileNameWithoutExtension(SrcImgFilePath) + ".png", FileMode.Create))
+                    // The PNG is written beside the source file, under its name with a .png
+                    // extension.
+                    using (var fs = new FileStream(Path.Combine(Path.GetDirectoryName(SrcImgFilePath) ?? "", Path.GetFileNameWithoutExtension(SrcImgFilePath) + ".png"), FileMode.Create))
                     {
                         PngBitmapEncoder encoder = new PngBitmapEncoder();
                         encoder.Frames.Add(BitmapFrame.Create(converted));
@@ -412,7 +417,11 @@ namespace FensaTia
                 }
 
                 // 1. 소스 이미지 로드
-                BitmapImage srcBitmap = new BitmapImage(new Uri(SrcImgFilePath, UriKind.RelativeOrAbsolute));
+                BitmapImage srcBitmap = new BitmapImage();
+                srcBitmap.BeginInit();
+                srcBitmap.CacheOption = BitmapCacheOption.OnLoad;
+                srcBitmap.UriSource = new Uri(SrcImgFilePath, UriKind.RelativeOrAbsolute);
+                srcBitmap.EndInit();
 
                 LogUtil.AddLog($"Src Img Format: {srcBitmap.Format} / Tgt Img Format: {tgtFormat}", LogType.INFO);
 
@@ -476,9 +485,8 @@ namespace FensaTia
                 // 3. 파일 저장
                 encoder.Frames.Add(BitmapFrame.Create(srcBitmap));
 
-                // The source is decoded through BitmapImage before this file is opened.
-                // Overwriting the same path therefore depends on the decoder having released the
-                // source file.
+                // The source was read whole at load (OnLoad) and its file released, so the same
+                // path can be overwritten here.
                 using (FileStream fileStream = new FileStream(tgtFilePath, FileMode.Create))
                 {
                     encoder.Save(fileStream);
