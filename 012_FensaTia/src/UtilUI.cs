@@ -62,16 +62,24 @@ public static partial class UtilUI
             // 기본 화면 대상 시
             if (capturePrimaryScreenOnly)
             {
-                // Only width and height are swapped for the primary screen; X and Y stay at the
-                // virtual screen origin. When a monitor lies left of or above the primary, that
-                // origin is negative and the capture starts on that monitor instead.
+                // The primary screen starts at (0, 0) of the virtual screen, so the origin is
+                // moved there along with the size.
+                captureSize.X = 0;
+                captureSize.Y = 0;
                 captureSize.Width = SystemParameters.PrimaryScreenWidth;
                 captureSize.Height = SystemParameters.PrimaryScreenHeight;
             }
 
             // SystemParameters reports device-independent units, while Bitmap and CopyFromScreen
-            // work in pixels. At scaling above 100% the bitmap is smaller than the real screen, so
-            // the right and bottom edges are cut off.
+            // work in pixels, so the capture area is scaled by the desktop DPI first.
+            double dpiScaleX = 1;
+            double dpiScaleY = 1;
+            using (Graphics gfxDesktop = Graphics.FromHwnd(IntPtr.Zero))
+            {
+                dpiScaleX = gfxDesktop.DpiX / 96.0;
+                dpiScaleY = gfxDesktop.DpiY / 96.0;
+            }
+            captureSize = new Rect(captureSize.X * dpiScaleX, captureSize.Y * dpiScaleY, captureSize.Width * dpiScaleX, captureSize.Height * dpiScaleY);
             resultBitmap = new((int)captureSize.Width, (int)captureSize.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             using (Graphics gfxScreenshot = Graphics.FromImage(resultBitmap))
             {
@@ -90,10 +98,9 @@ public static partial class UtilUI
                         saveFilePath = Path.Combine("CAPTURE", "CAPTURE_" + DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                     }
                     var directoryPath = Path.GetDirectoryName(saveFilePath);
-                    // GetDirectoryName returns an empty string for a bare file name, and
-                    // Directory.CreateDirectory throws on empty; the catch below then logs it and
-                    // the save is skipped.
-                    if (!Directory.Exists(directoryPath))
+                    // GetDirectoryName returns an empty string for a bare file name; the file is
+                    // then saved in the current directory.
+                    if (!string.IsNullOrEmpty(directoryPath) && !Directory.Exists(directoryPath))
                     {
                         Directory.CreateDirectory(directoryPath);
                     }
@@ -156,6 +163,9 @@ public static partial class UtilUI
             // 기본 화면 대상 시
             if (capturePrimaryScreenOnly)
             {
+                // The primary screen starts at (0, 0) of the virtual screen.
+                captureSize.X = 0;
+                captureSize.Y = 0;
                 captureSize.Width = SystemParameters.PrimaryScreenWidth;
                 captureSize.Height = SystemParameters.PrimaryScreenHeight;
             }
@@ -232,8 +242,8 @@ public static partial class UtilUI
                     {
                         //清除在此之前的矩形框
                         canvas.Children.Clear();
-                        width = recCapture.Width;
-                        height = recCapture.Height;
+                        width = Math.Abs(screenX2 - screenX);
+                        height = Math.Abs(screenY2 - screenY);
                         // A click without dragging leaves width or height at 0; then no bitmap is
                         // made, resultBitmap stays null and the method returns null with nothing
                         // saved.
@@ -241,10 +251,8 @@ public static partial class UtilUI
                         {
                             resultBitmap = new((int)width, (int)height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                             using Graphics gfxScreenshot = Graphics.FromImage(resultBitmap);
-                            // The source corner is taken from the screen-converted points, but the
-                            // size below comes from the rectangle drawn in window units. On a
-                            // display scaled above 100% these differ, so the copied area is
-                            // smaller than the screen region the two points span.
+                            // The source corner and the size are both taken from the
+                            // screen-converted points, so they are in the same pixel units.
                             gfxScreenshot.CopyFromScreen((int)Math.Min(screenX2, screenX), (int)Math.Min(screenY2, screenY), 0, 0, new System.Drawing.Size((int)width, (int)height), CopyPixelOperation.SourceCopy);
                         }
                         isMouseDown = false;
@@ -267,7 +275,7 @@ public static partial class UtilUI
                         saveFilePath = Path.Combine("CAPTURE", "CAPTURE_" + DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                     }
                     var directoryPath = Path.GetDirectoryName(saveFilePath);
-                    if (!Directory.Exists(directoryPath))
+                    if (!string.IsNullOrEmpty(directoryPath) && !Directory.Exists(directoryPath))
                     {
                         Directory.CreateDirectory(directoryPath);
                     }
