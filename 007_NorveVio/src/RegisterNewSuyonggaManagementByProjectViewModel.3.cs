@@ -361,6 +361,10 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         private bool CanQuery(object? obj) => true;
