@@ -170,6 +170,10 @@ namespace NorveVio
                 // gets no message.
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
+            finally
+            {
+                IsBusy = false;
+            }
         }
         private bool CanOverallBySuyongga(object obj)
         {
