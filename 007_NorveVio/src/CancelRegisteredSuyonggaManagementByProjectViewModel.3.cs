@@ -215,6 +215,10 @@ namespace NorveVio
                 // because an async void handler cannot pass an exception back to its caller.
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
+            finally
+            {
+                IsBusy = false;
+            }
         }
         #endregion // OnExcelExport
         #endregion // 04_4. 타겟 (Excel)
