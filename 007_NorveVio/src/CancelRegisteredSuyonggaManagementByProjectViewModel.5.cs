@@ -142,9 +142,8 @@ namespace NorveVio
                 #endregion
 
                 #region [# 행정구역]
-                // This check is on the single upper district, not on its list. If the upper is set
-                // but SelectedDistrictByAdminUpperList or the lower list is null, the Select calls
-                // below throw, and the catch ends the restore from here on.
+                // This check is on the single upper district, not on its list. A null upper or
+                // lower list gives a null comparison list below.
                 if (queryParam.SelectedDistrictByAdminUpper != null)
                 {
                     QueryParameterVM.SelectedDistrictByAdminUpperList = queryParam.SelectedDistrictByAdminUpperList;
@@ -152,8 +151,8 @@ namespace NorveVio
                     QueryParameterVM.SelectedDistrictByAdminLowerList = queryParam.SelectedDistrictByAdminLowerList;
                     QueryParameterVM.SelectedDistrictByAdminLower = queryParam.SelectedDistrictByAdminLower;
 
-                    var upperCompareList = QueryParameterVM.SelectedDistrictByAdminUpperList.Select(i => i.LocGovId);
-                    var lowerCompareList = QueryParameterVM.SelectedDistrictByAdminLowerList.Select(i => i.LocGovId);
+                    var upperCompareList = QueryParameterVM.SelectedDistrictByAdminUpperList?.Select(i => i.LocGovId);
+                    var lowerCompareList = QueryParameterVM.SelectedDistrictByAdminLowerList?.Select(i => i.LocGovId);
 
                     var selectedUpper = QueryParameterVM.QueryFilterBySuyonggaVM.DistrictUpperList.Where(i => i.Payload != null)
                                                                                                     .Where(i => !i.IsDummy)
@@ -239,8 +238,8 @@ namespace NorveVio
                     QueryParameterVM.SelectedDistrictByLegalLowerList = queryParam.SelectedDistrictByLegalLowerList;
                     QueryParameterVM.SelectedDistrictByLegalLower = queryParam.SelectedDistrictByLegalLower;
 
-                    var upperCompareList = QueryParameterVM.SelectedDistrictByLegalUpperList.Select(i => i.LocGovId);
-                    var lowerCompareList = QueryParameterVM.SelectedDistrictByLegalLowerList.Select(i => i.LocGovId);
+                    var upperCompareList = QueryParameterVM.SelectedDistrictByLegalUpperList?.Select(i => i.LocGovId);
+                    var lowerCompareList = QueryParameterVM.SelectedDistrictByLegalLowerList?.Select(i => i.LocGovId);
 
                     var selectedUpper = QueryParameterVM.QueryFilterBySuyonggaVM.DistrictUpperList.Where(i => i.Payload != null)
                                                                                                     .Where(i => !i.IsDummy)
