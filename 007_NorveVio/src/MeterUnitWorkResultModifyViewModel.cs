@@ -209,7 +209,7 @@ namespace NorveVio
             }
         }
 
-        private int _suyonggaManagementNumberValidCount = 0;
+        private int _suyonggaManagementNumberValidCount = 20;
         public int SuyonggaManagementNumberValidCount { get => _suyonggaManagementNumberValidCount; set => SetProperty(ref _suyonggaManagementNumberValidCount, value); }
 
         private string _suyonggaManagementNumber;                                          // 검색 조건으로 사용될 수도 있는 수용가 번호(포맷 적용)
