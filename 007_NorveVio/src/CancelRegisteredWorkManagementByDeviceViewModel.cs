@@ -426,8 +426,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         // name is picked, with the first listed project as the fallback.
         if (UserInfo.DivisionID != 0 && UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.고객사)
         {
-            // At any other site, a utility-company user with a division reaches neither assignment
-            // here, so SelectedTargetProject keeps its default. SelectedProjectId then becomes 0.
+            // At any other site, a utility-company user with a division gets the first project.
             if (
                 MainVM.CustomerInfoVM.CustomerSite == ServerCode.인천 ||
                 MainVM.CustomerInfoVM.CustomerSite == ServerCode.인천_외부
@@ -441,6 +440,8 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
                 else
                     SelectedTargetProject = TargetProjectList.FirstOrDefault();
             }
+            else
+                SelectedTargetProject = TargetProjectList.FirstOrDefault();
         }
         else
         {
