@@ -961,6 +961,10 @@ namespace NorveVio
                                 var successList = result.ResultData.SuccessList;
                                 var failList = result.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList != null && failList.Any())
+                                {
+                                    errorLog = $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                                }
                                 var reloadMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() {                                    
                                     MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.MAIN,
                                     MainVM.LastAccessMenuItem?.MenuID ?? MenuType.MAIN,
