@@ -911,7 +911,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     // 수정
                     currentWorkBoard.ModifyTime = WorkBoardItem.ModifyTime;
                     currentWorkBoard.ModifyUserID = UserInfo.UserID;
-                    currentWorkBoard.ModifyUserSequenceID = UserInfo.ModifyUserSequenceID;
+                    currentWorkBoard.ModifyUserSequenceID = UserInfo.UserSeqId;
                     currentWorkBoard.ModifyUserInfo = UserInfo;
                 }
                 else
@@ -919,11 +919,11 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     currentWorkBoard.SaveTime = WorkBoardItem.SaveTime;
                     currentWorkBoard.ModifyTime = WorkBoardItem.ModifyTime;
                     currentWorkBoard.SaveUserID = UserInfo.UserID;
-                    currentWorkBoard.SaveUserSequenceID = UserInfo.SaveUserSequenceID;
+                    currentWorkBoard.SaveUserSequenceID = UserInfo.UserSeqId;
                     currentWorkBoard.SaveUserInfo = UserInfo;
                     currentWorkBoard.ModifyUserID = UserInfo.UserID;
                     currentWorkBoard.ModifyUserInfo = UserInfo;
-                    currentWorkBoard.ModifyUserSequenceID = UserInfo.ModifyUserSequenceID;
+                    currentWorkBoard.ModifyUserSequenceID = UserInfo.UserSeqId;
                 }
 
                 if (!currentWorkBoard.AttatchedPhotoFileInfoByReplyList.IsNullOrEmpty())
