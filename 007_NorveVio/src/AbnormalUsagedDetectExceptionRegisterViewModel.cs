@@ -558,7 +558,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                 save.AbnormalUsageCriteriaItemExcept.Reason = ContentsInputSectionVM.Contents;
 
                 /*기본정보설정*/
-                save.AbnormalUsageCriteriaItemExcept.UpdateBaseDmlData(UserInfo.UserID, UserInfo.SaveUserSequenceID, dtSaveDateTime, UserInfo, false);
+                save.AbnormalUsageCriteriaItemExcept.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, dtSaveDateTime, UserInfo, false);
 
                 // Every criterion row is stamped with the same save time. Only rows with IsUse set
                 // get their values copied; unused rows keep their previous ItemVlu values.
