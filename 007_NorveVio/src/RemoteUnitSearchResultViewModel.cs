@@ -1056,9 +1056,9 @@ namespace NorveVio
                     LanvoRix.LogType.INFO,
                     LanvoRix.LogSrcType.PC);
 
-                // The export runs only when the argument is a list of this exact generic type. Any
-                // other non-null argument is ignored without a message.
-                if (obj is ItemsControlViewModel<SuyonggaSearchRequestConditionDtoViewModel, SuyonggaTotalInfoDtoViewModel> itemsControlVM)
+                // The export runs only when the argument is this screen's result list (the view
+                // passes SuyonggaTotalInfoListVM). Any other non-null argument is ignored.
+                if (obj is ItemsControlViewModel<RemoteUnitSearchRequestConditionDtoViewModel, SuyonggaTotalInfoDtoViewModel> itemsControlVM)
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
