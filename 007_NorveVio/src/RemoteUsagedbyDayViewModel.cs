@@ -1071,8 +1071,8 @@ namespace NorveVio
 
                 // DialogReturnType.OK is the first button ("현재"), which exports only the rows
                 // already loaded in the grid. ButtonX, checked below, is the "전체" branch that
-                // queries every page again. Any other answer, including "취소", falls through and
-                // does nothing.
+                // queries every page again. Any other answer, including "취소", falls through,
+                // exports nothing and clears IsBusy.
                 if (excelType.Value == DialogReturnType.OK)
                 {
                     //현재페이지만 내보내기
@@ -1206,6 +1206,7 @@ namespace NorveVio
                     }, "", true, false, false, true);
                     return;
                 }
+                IsBusy = false;
             }
             catch (Exception e)
             {
