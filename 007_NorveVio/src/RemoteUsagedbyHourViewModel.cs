@@ -966,7 +966,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
 
-                // IsBusy is set here but cleared nowhere in this method.
+                // IsBusy is set here and cleared once the chosen export, or the cancel, is done.
                 IsBusy = true;
 
                 // dics is replaced at the start of every export, so rows from an earlier export
@@ -1110,6 +1110,7 @@ namespace NorveVio
 
                     }, ""/* 메시지에 이미 {0} 포함됨*/);
                 }
+                IsBusy = false;
             }
             catch (Exception ex)
             {
