@@ -1148,6 +1148,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                     await ObvoTo.UtilExcel.AllRowExcelExport(dataTable, exportFileFullPath, $"구역사용량조회_일");
                 });
             }
+            IsBusy = false;
         }
         catch (Exception ex)
         {
