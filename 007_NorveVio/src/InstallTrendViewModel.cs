@@ -712,11 +712,10 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task ReLoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            // The base task is discarded, not awaited. Its completion and any exception it throws
-            // are not seen by callers of ReLoadAsync, which itself finishes without waiting for
-            // the reload. The argument passed is the LoadParam property, not the loadParam
-            // parameter.
-            _ = base.ReLoadAsync(LoadParam, caller);
+            // The base reload is awaited, so this method's task completes with the reload and
+            // carries its exceptions. The caller's loadParam is forwarded; when none is given,
+            // the stored LoadParam is used.
+            await base.ReLoadAsync(loadParam ?? LoadParam, caller);
 
 
         }
