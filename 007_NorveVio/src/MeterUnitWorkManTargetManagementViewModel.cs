@@ -102,7 +102,7 @@ namespace NorveVio {
         }
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "") {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             //계량기 작업진행현황 VM에서 넘어온 값.
             var param = loadParam as MeterUnitWorkerManRegistStatusDtoViewModel;
@@ -126,7 +126,7 @@ namespace NorveVio {
         }
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "") {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "") {
