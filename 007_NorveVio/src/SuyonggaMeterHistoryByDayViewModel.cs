@@ -311,9 +311,6 @@ namespace NorveVio
         {
             get
             {
-                // The getter always returns the first loaded raw item and overwrites the backing
-                // field, so a value set through the setter is not what a later get returns.
-                _selectedSuyonggaMeteringResultItem = SuyonggaMeteringResultItemListVM?.RawItems?.FirstOrDefault<MeteringResultItemDtoViewModel>();
                 return _selectedSuyonggaMeteringResultItem;
             }
 
