@@ -1695,6 +1695,10 @@ namespace NorveVio
 
                                 LogUtil.AddLog($"isSuccess={isSuccess} / userItem={userItem}",
                                                LogType.INFO);
+                                if (isSuccess != true)
+                                {
+                                    errorLog = string.IsNullOrWhiteSpace(getDataResult.ErrorLog) ? "사업소 정보 저장에 실패했습니다." : getDataResult.ErrorLog;
+                                }
 
                                 // After a save, only the office list is asked to reload. This
                                 // dialog does not reload itself.
