@@ -580,6 +580,10 @@ namespace NorveVio
                             var userItem = dret.ResultData.Data;
 
                             LogUtil.AddLog($"isSuccess={isSuccess} / userItem={userItem}");
+                            if (isSuccess != true)
+                            {
+                                errorLog = string.IsNullOrWhiteSpace(dret.ErrorLog) ? "업체 정보 저장에 실패했습니다." : dret.ErrorLog;
+                            }
 
                             // 업체목록/업체정보 다시 갱신요청 메시지 전송
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.환경설정_업체관리 }));
