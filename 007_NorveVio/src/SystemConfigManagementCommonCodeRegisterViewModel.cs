@@ -622,6 +622,10 @@ namespace NorveVio
                             var userItem = result.ResultData.Data;
 
                             LogUtil.AddLog($"isSuccess={isSuccess} / userItem={userItem}", LogType.DEBUG);
+                            if (isSuccess != true)
+                            {
+                                errorLog = string.IsNullOrWhiteSpace(result.ErrorLog) ? "공통코드 정보 저장에 실패했습니다." : result.ErrorLog;
+                            }
 
                             // Only the common code management list is told to reload. This dialog
                             // listens for SystemConfigCommonCodeRegAdjust, not for that target.
@@ -873,6 +877,11 @@ namespace NorveVio
 
                         progress?.Report(Res.common_End ?? "");
                     }, Res.common_OnQuery);
+
+                    if (!string.IsNullOrWhiteSpace(errorLog))
+                    {
+                        LogStr = errorLog;
+                    }
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
