@@ -391,6 +391,10 @@ namespace NorveVio
                             var userItem = dataQueryRseult.ResultData.Data;
 
                             LogUtil.AddLog($"isSuccess={isSuccess} / userItem={userItem}");
+                            if (isSuccess != true)
+                            {
+                                errorLog = string.IsNullOrWhiteSpace(dataQueryRseult.ErrorLog) ? "업체별 통신타입 정보 저장에 실패했습니다." : dataQueryRseult.ErrorLog;
+                            }
 
                             // The list screen is told to reload, so the entry just saved shows up
                             // and can be selected there.
@@ -670,10 +674,13 @@ namespace NorveVio
 
                         progress?.Report($"{FensaTia.Localization.Res.common_End ?? ""}");
                     }, $"{FensaTia.Localization.Res.common_OnQuery}", true, false, false);
+
+                    if (!string.IsNullOrWhiteSpace(errorLog))
+                    {
+                        LogStr = errorLog;
+                    }
                 }
 
-                // In this method LogStr is set only when queryParam is null; query failures go to
-                // errorLog inside the progress action instead.
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
