@@ -334,6 +334,8 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         {
             if (SetProperty(ref _userId, value))
             {
+                IsDuplicationCheckPassed = false;
+
                 if (QueryParameterVM != null)
                 {
                     QueryParameterVM.UserId = _userId;
@@ -2079,6 +2081,10 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                     if (x.QueryResult.IsSuccess)
                     {
                         LogUtil.AddLog($"isSuccess={x.ResultData.IsSuccess} / userItem={x.ResultData.Data}", LogType.INFO);
+                        if (x.ResultData.IsSuccess != true)
+                        {
+                            errorLog = string.IsNullOrWhiteSpace(x.ErrorLog) ? "사용자 정보 저장에 실패했습니다." : x.ErrorLog;
+                        }
 
                         // Only the list screen is told to reload, since this dialog closes right
                         // after.
@@ -2518,6 +2524,8 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                             errorLog +=
                                 $"\r\n---------------\r\n{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
                         }
+
+                        LogStr = errorLog;
                     }
 
                     progress?.Report($"{Res.common_End}");
