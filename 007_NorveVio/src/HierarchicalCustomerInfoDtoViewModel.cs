@@ -108,9 +108,8 @@ namespace NorveVio
                     _ => throw new NotImplementedException(),
                 };
 
-                // If the mapped node is still null, SelectedCustomerNode receives null.
-                // RootNodeList then holds a single null entry, and ReloadCheckedItems throws
-                // ArgumentNullException.
+                // If the mapped node is still null, SelectedCustomerNode receives null and the
+                // displayed tree is left empty.
                 SelectedCustomerNode = targetNode;
             }
         }
@@ -193,11 +192,18 @@ namespace NorveVio
                 if (SetProperty(ref _selectedCustomerNode, value))
                 {
                     RootNodeList.Clear();
-                    RootNodeList.Add(_selectedCustomerNode);
+                    if (_selectedCustomerNode != null)
+                    {
+                        RootNodeList.Add(_selectedCustomerNode);
+                    }
 
                     LogUtil.AddLog($"{CheckedItems}");
 
-                    ReloadCheckedItems(_selectedCustomerNode);
+                    // The rebuild requires a node, so it is skipped when the selection is cleared.
+                    if (_selectedCustomerNode != null)
+                    {
+                        ReloadCheckedItems(_selectedCustomerNode);
+                    }
                     // Clearing the keyword runs the filter through the SearchKeyword setter only
                     // when the keyword actually changes. The explicit call below makes the filter
                     // run even when the keyword was already empty, so the new tree always starts
