@@ -502,7 +502,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
             var parameterVM = new InstallStatusDetailHistoryQueryParameterDtoViewModel()
             {
                 SelectedProjectId = queryfilter.SelectedTargetProject.Payload.ProjectId,
-                SelectedProjectCompanyMapId = queryfilter.SelectedCompany.Payload.BuildCompanyId
+                SelectedProjectCompanyMapId = queryfilter.SelectedCompany.Payload.ProjectCompanyMapId
             };
 
             await Overlay.RequestMenu(MenuType.설치현황상세내역, loadParam: parameterVM);
