@@ -53,7 +53,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 				var f1 = dt.First();
 
 				var startdt = f1.StartDate;
-				var enddt = f1.EndDate;
+				var enddt = f1.EndDate.EndOfDay();
 
 				var suyongt = f1.ToFilterSuyonggaDtoType();
 				var strNumbert = f1.SnsNotiReceiveNumber;
