@@ -476,9 +476,8 @@ public static partial class UtilExcel
 					}
 				}
 
-				// Returns false even after a successful save, so callers cannot tell success from
-				// failure by the result.
-				return false;
+				// Returns true after a successful save.
+				return true;
 			}
 		}
 		catch (Exception ex)
@@ -569,7 +568,7 @@ public static partial class UtilExcel
 				}
 			}
 
-			return false;
+			return true;
 		}
 		catch (Exception ex)
 		{
