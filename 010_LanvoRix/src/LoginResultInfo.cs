@@ -30,7 +30,7 @@ namespace LanvoRix
         /// </summary>
         public override string ToString()
         {
-            return $"LoginId: {LoginId} / LoginToken: {LoginToken} / LoginMessage: {LoginMessage} / AllMenuList: {AllMenuList}";
+            return $"LoginId: {LoginId} / LoginToken: {(string.IsNullOrEmpty(LoginToken) ? "" : "****")} / LoginMessage: {LoginMessage} / AllMenuList: {AllMenuList}";
         }
     }
 }

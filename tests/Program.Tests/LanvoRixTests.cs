@@ -48,6 +48,16 @@ public class LanvoRixTests
     public void IncheonMeterSerialDropsTheThirdDigit(string serial, string expected)
         => Assert.Equal(expected, serial.ExtractMeterUnitSerialNumber(ServerCode.인천));
 
+    /// <summary>
+    /// The login state and the login result print without the session's login token.
+    /// </summary>
+    [Fact]
+    public void LoginTokenIsNotPrinted()
+    {
+        Assert.DoesNotContain("secret-token-1", new UserLoginStatusInfo { UserSeqId = 7, LoginToken = "secret-token-1" }.ToString());
+        Assert.DoesNotContain("secret-token-1", new LoginResultInfo { LoginId = "user01", LoginToken = "secret-token-1" }.ToString());
+    }
+
     [Fact]
     public void LogUtilWritesALogLine()
     {
