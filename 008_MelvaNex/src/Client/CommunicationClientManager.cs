@@ -11,8 +11,8 @@ using System.Collections.Generic;
 namespace MelvaNex.Client
 {
     /// <summary>
-    /// Process-wide holder of gRPC channels: one shared main-server channel plus one channel per
-    /// URL in ChannelDic. Both the gzip and gRPC-Web clients draw on the same main channel slot.
+    /// Process-wide holder of gRPC channels: one main-server channel per kind plus one channel per
+    /// URL in ChannelDic. The gRPC-Web clients draw on their own main channel slot and URL cache.
     /// </summary>
     public class CommunicationClientManager
     {
@@ -22,10 +22,12 @@ namespace MelvaNex.Client
         /// </summary>
         private static readonly Lazy<CommunicationClientManager> _instance = new(() => new CommunicationClientManager());
         private GrpcChannel _MainServerChannel = null;
+        private GrpcChannel _MainServerWebChannel = null;
         private readonly object _channelLock = new();
         private readonly ConcurrentBag<GrpcChannel> _createdChannels = new();
 
         public readonly ConcurrentDictionary<string, GrpcChannel> ChannelDic = new();
+        private readonly ConcurrentDictionary<string, GrpcChannel> _webChannelDic = new();
 
         private CommunicationClientManager() { }
 
@@ -170,6 +172,11 @@ namespace MelvaNex.Client
                 _MainServerChannel.Dispose();
                 _MainServerChannel = null;
             }
+            if (_MainServerWebChannel != null)
+            {
+                _MainServerWebChannel.Dispose();
+                _MainServerWebChannel = null;
+            }
             if (ChannelDic.Values.IsNullOrEmpty() == false)
             {
                 // Disposes before clearing so no channel is dropped from the dictionary while
@@ -181,6 +188,11 @@ namespace MelvaNex.Client
 
                 ChannelDic.Clear();
             }
+            foreach (var item in _webChannelDic.Values)
+            {
+                item.Dispose();
+            }
+            _webChannelDic.Clear();
 
             while (_createdChannels.TryTake(out var created))
             {
@@ -216,25 +228,24 @@ namespace MelvaNex.Client
         }
 
         /// <summary>
-        /// Shares _MainServerChannel with GetMainServerClient: whichever builds it first fixes its
-        /// kind, so a web client may run on a normal channel or the reverse until a reset or
-        /// shutdown.
+        /// Uses its own _MainServerWebChannel, kept apart from the channel of GetMainServerClient,
+        /// so a web client always runs on a gRPC-Web channel.
         /// </summary>
         public MainServiceClient GetMainServerWebClient()
         {
             lock (_channelLock)
             {
-                if (_MainServerChannel == null || _MainServerChannel.State == ConnectivityState.Shutdown)
+                if (_MainServerWebChannel == null || _MainServerWebChannel.State == ConnectivityState.Shutdown)
                 {
-                    _MainServerChannel?.Dispose();
-                    _MainServerChannel = GetServerChannelForWeb(MainServerUrl);
-                    if (_MainServerChannel == null)
+                    _MainServerWebChannel?.Dispose();
+                    _MainServerWebChannel = GetServerChannelForWeb(MainServerUrl);
+                    if (_MainServerWebChannel == null)
                     {
                         throw new Exception("Channel connect fail");
                     }
                 }
 
-                var client = new MainServiceClient(_MainServerChannel);
+                var client = new MainServiceClient(_MainServerWebChannel);
                 return client;
             }
         }
@@ -284,8 +295,8 @@ namespace MelvaNex.Client
         }
 
         /// <summary>
-        /// Shares ChannelDic with GetMainServerClient(url), so one URL maps to whichever channel
-        /// kind was added first.
+        /// Keeps its own per-URL cache apart from ChannelDic, so one URL has one channel of each
+        /// kind.
         /// </summary>
         public MainServiceClient GetMainServerWebClient(string url)
         {            
@@ -294,14 +305,14 @@ namespace MelvaNex.Client
                 throw new Exception("url is null or empty");
             }
 
-            ChannelDic.TryGetValue(url, out var channel);
+            _webChannelDic.TryGetValue(url, out var channel);
 
             if (channel == null || channel.State == ConnectivityState.Shutdown)
             {
                 // 關閉舊的 channel（如果有）
                 if (channel != null)
                 {
-                    ChannelDic.TryRemove(new KeyValuePair<string, GrpcChannel>(url, channel));
+                    _webChannelDic.TryRemove(new KeyValuePair<string, GrpcChannel>(url, channel));
                     channel.Dispose();
                 }
 
@@ -313,7 +324,7 @@ namespace MelvaNex.Client
                 }
 
                 // 加入字典（支援多執行緒）
-                channel = ChannelDic.GetOrAdd(url, newChannel);
+                channel = _webChannelDic.GetOrAdd(url, newChannel);
 
                 // 若此 channel 非剛建立（表示那一瞬間其他執行緒已建立）
                 if (channel != newChannel)
