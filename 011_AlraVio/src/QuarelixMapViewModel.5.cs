@@ -78,7 +78,7 @@ namespace AlraVio
                 Map.CenterPoint = new GeoPoint(lat, lon);
                 // In altitude mode the given lat and lon are passed on directly, together with the
                 // optional address info. In other modes the marker position is read back from the
-                // map's new center through GetX and GetY.
+                // map's new center, latitude through GetY and longitude through GetX.
                 if (MapBase == MapBaseFunction.CustomType1)
                 {
                     // When info is null, both address fields in the event args are null.
@@ -87,7 +87,7 @@ namespace AlraVio
                 }
                 else
                 {
-                    LocationAddMarker(Map.CenterPoint.GetX(), Map.CenterPoint.GetY());
+                    LocationAddMarker(Map.CenterPoint.GetY(), Map.CenterPoint.GetX());
                 }
             }
             catch (Exception ex)
@@ -117,7 +117,7 @@ namespace AlraVio
                 // GeoPoint takes latitude first, so yCoord is used as latitude and xCoord as
                 // longitude.
                 Map.CenterPoint = new GeoPoint(SelectedAddrsyviZa.yCoord, SelectedAddrsyviZa.xCoord);
-                LocationAddMarker(Map.CenterPoint.GetX(), Map.CenterPoint.GetY());
+                LocationAddMarker(Map.CenterPoint.GetY(), Map.CenterPoint.GetX());
             }
             catch (Exception ex)
             {
