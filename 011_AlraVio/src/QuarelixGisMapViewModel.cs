@@ -1115,8 +1115,8 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 						+ "&bbox={0},{1},{2},{3}"
 						+ "&width={4}&height={5}"
 						+ "&format=image/png&crs=EPSG:4326";
-						var url = string.Format(wmsUrlTemplate, _currentViewPort.TopLeft.Longitude, _currentViewPort.BottomRight.Latitude,
-							 _currentViewPort.BottomRight.Longitude, _currentViewPort.TopLeft.Latitude, (int)Map.ActualWidth, (int)(Math.Floor(Map.ActualHeight)), themeLayer.WmsName?.ToLower());
+						var url = string.Format(wmsUrlTemplate, _currentViewPort.BottomRight.Latitude, _currentViewPort.TopLeft.Longitude,
+							 _currentViewPort.TopLeft.Latitude, _currentViewPort.BottomRight.Longitude, (int)Map.ActualWidth, (int)(Math.Floor(Map.ActualHeight)), themeLayer.WmsName?.ToLower());
 						SetThemeLayerImageSource(mapitem, url);
 					}
 					if(mapitem != null) {
