@@ -1074,16 +1074,16 @@ namespace AlraVio
                                 "service=WMS&version=1.3.0&request=GetMap&" +
                                 "layers={6}&bbox={0},{1},{2},{3}&width={4}&height={5}&format=image/png&crs=EPSG:4326";
 
-                            // The bbox is passed as minLon, minLat, maxLon, maxLat: left and
-                            // bottom come from TopLeft.Longitude and BottomRight.Latitude, right
-                            // and top from BottomRight.Longitude and TopLeft.Latitude. Swapping a
-                            // pair gives an empty or inverted box. Width and height are the map's
+                            // WMS 1.3.0 with EPSG:4326 reads the bbox latitude first, so it is
+                            // passed as minLat, minLon, maxLat, maxLon: bottom and left come from
+                            // BottomRight.Latitude and TopLeft.Longitude, top and right from
+                            // TopLeft.Latitude and BottomRight.Longitude. Width and height are the map's
                             // current pixel size, so the returned image covers the visible
                             // viewport exactly and Stretch.Fill maps it one to one.
-                            string wmsUrl = String.Format(wmsUrlTemplate, _currentViewPort.TopLeft.Longitude
-                                                                        , _currentViewPort.BottomRight.Latitude
-                                                                        , _currentViewPort.BottomRight.Longitude
+                            string wmsUrl = String.Format(wmsUrlTemplate, _currentViewPort.BottomRight.Latitude
+                                                                        , _currentViewPort.TopLeft.Longitude
                                                                         , _currentViewPort.TopLeft.Latitude
+                                                                        , _currentViewPort.BottomRight.Longitude
                                                                         , (int)Map.ActualWidth
                                                                         , (int)Math.Floor(Map.ActualHeight)
                                                                         , (themeLayer.WmsName?.ToLower()));
