@@ -342,6 +342,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			IsBusy = false;
 		}
 		catch (Exception exc) {
+			IsBusy = false;
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
 			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
