@@ -505,6 +505,7 @@ namespace AlraVio
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
                 LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
