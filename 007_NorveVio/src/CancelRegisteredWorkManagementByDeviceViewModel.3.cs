@@ -124,8 +124,8 @@ namespace NorveVio
                 // dics is a field, reset here on every export. The worker tasks below append to
                 // it, so two exports running at once would mix their rows into one list.
                 dics = new List<Dictionary<string, string>>();
-                // IsBusy is set here but never cleared in this method, including on the early
-                // returns when the save dialog is cancelled.
+                // IsBusy is set here and cleared in finally, including on the early returns when
+                // the save dialog is cancelled.
                 IsBusy = true;
 
                 // The buttons map by order to the results: "현재" gives Ok, "전체" gives Other1, and
@@ -260,6 +260,10 @@ namespace NorveVio
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
 
         }
