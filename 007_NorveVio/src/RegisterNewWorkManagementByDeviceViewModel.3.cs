@@ -344,6 +344,7 @@ namespace NorveVio
                 }
             }
             catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
+            finally { IsBusy = false; }
         }
 
         private Boolean CanQuery(Object? commandParameter)
