@@ -830,6 +830,10 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
+            finally
+            {
+                IsBusy = false;
+            }
         }
         public async Task ExcelQueryAsync(string path, object loadParam, ColumnSelectorViewModel colvm = null)
         {
