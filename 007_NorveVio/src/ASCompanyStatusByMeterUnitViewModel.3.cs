@@ -224,6 +224,7 @@ namespace NorveVio
 
                         await Overlay.RunActionInProgressAsync(Delegate, "", true, false, false, true);
                     }
+                    IsBusy = false;
                 }
                 #endregion 엑셀 저장처리
             }
