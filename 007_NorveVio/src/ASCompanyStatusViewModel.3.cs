@@ -235,6 +235,7 @@ namespace NorveVio
                         await UtilExcel.AllRowExcelExport(await dics.ConvertToDataTableAsync(), filepath, "설치현황상세내역");
                     }));
                 }
+                IsBusy = false;
             }
             catch (Exception ex)
             {
