@@ -510,6 +510,7 @@ namespace NorveVio
                     }, message: "");
 
                 }
+                IsBusy = false;
             }
             catch (Exception ex)
             {
