@@ -970,6 +970,7 @@ namespace NorveVio
                     });
 
                 }
+                IsBusy = false;
 
 
             }
