@@ -371,6 +371,7 @@ namespace NorveVio
 
                     }, message: string.Empty);
                 }
+                IsBusy = false;
             }
             catch (Exception ex)
             {
