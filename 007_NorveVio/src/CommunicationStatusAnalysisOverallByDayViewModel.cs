@@ -645,6 +645,7 @@ namespace NorveVio
                         await UtilExcel.AllRowExcelExport(st, filepath, "통신현황분석(일)");
                     });
                 }
+                IsBusy = false;
             }
             catch(Exception e)
             {
