@@ -511,7 +511,7 @@ namespace NorveVio
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "통신현황분석(시)");
                     });
                 }
-                else { return; }
+                else { IsBusy = false; return; }
 
             }
             catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
