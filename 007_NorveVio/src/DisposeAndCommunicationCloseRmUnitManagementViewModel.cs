@@ -869,6 +869,7 @@ namespace NorveVio
                     });
                     #endregion
                 }
+                IsBusy = false;
             }
             catch (Exception ex)
             {
