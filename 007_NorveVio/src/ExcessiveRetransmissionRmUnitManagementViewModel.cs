@@ -958,7 +958,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
-                // IsBusy is set here, but nothing in this method clears it.
+                // IsBusy is set here and cleared at the end, after the chosen export or the cancel.
                 IsBusy = true;
 
                 // Rows are collected into a fresh list each run, so a previous export's rows are
@@ -1101,6 +1101,7 @@ namespace NorveVio
                     }
                     , "");
                 }
+                IsBusy = false;
             }
             catch (Exception exc)
             {
