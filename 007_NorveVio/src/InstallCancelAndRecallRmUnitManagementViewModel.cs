@@ -772,6 +772,7 @@ namespace NorveVio
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "관리필요단말기현황_설치취소회수단말관리", null, 10000);
                     }, "");
                 }
+                IsBusy = false;
             }
             catch (Exception ex)
             {
