@@ -966,6 +966,7 @@ namespace NorveVio
 
                     });
                 }
+                this.IsBusy = false;
             }
             catch (Exception ex)
             {
