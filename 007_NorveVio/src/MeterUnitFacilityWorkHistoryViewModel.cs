@@ -766,6 +766,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
                 }, "", true, false, false);
             }
+            IsBusy = false;
         }
         catch (Exception ex)
         {
