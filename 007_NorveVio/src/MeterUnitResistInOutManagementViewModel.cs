@@ -277,6 +277,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                 #endregion
                 progress?.Report(common_Excel + ": " + common_End);
             });            
+            IsBusy = false;
         }
         catch (Exception ex)
         {
@@ -439,6 +440,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                     await UtilExcel.AllRowExcelExport(dataTable, filepath, $"계량기등록반출관리", data);
                 });
             }
+            IsBusy = false;
 
         }
         catch (Exception ex)
