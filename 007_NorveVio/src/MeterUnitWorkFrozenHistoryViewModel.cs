@@ -550,7 +550,7 @@ namespace NorveVio
 				null, false, false, false, new List<string> { "현재", "전체", "취소" });
 
 				// Primary is the first button ("현재"), Auxiliary the second ("전체"). Any other
-				// result, including cancel, does nothing.
+				// result, including cancel, exports nothing and clears IsBusy.
 				if(excelExportType == DialogReturnType.OK)
 				{
                 string filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("계량기작업동파이력_현재");
@@ -692,6 +692,7 @@ namespace NorveVio
 				}, "", true);
 
                 }
+				IsBusy = false;
 
             }
 			catch (Exception ex)
