@@ -564,6 +564,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
 				return;
 			}
+			IsBusy = false;
 		}
 		catch(Exception ex)
 		{
