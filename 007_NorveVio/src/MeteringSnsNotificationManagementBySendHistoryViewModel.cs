@@ -316,6 +316,7 @@ namespace NorveVio
                     });
                 }
                 #endregion
+                IsBusy = false;
             }
             catch (Exception ex)
             {
