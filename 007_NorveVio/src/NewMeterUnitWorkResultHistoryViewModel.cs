@@ -628,6 +628,7 @@ namespace NorveVio
                         ""
                     );
                 }
+                IsBusy = false;
             }
             catch (Exception ex)
             {
