@@ -263,6 +263,7 @@ namespace NorveVio
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                 });
+                IsBusy = false;
             }
             catch (Exception ex)
             {
