@@ -820,6 +820,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                 await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "관리필요단말기현황_재약정필요단말관리", null, 10000);
             });
         }
+        IsBusy = false;
 
         }
         catch (Exception ex)
