@@ -499,6 +499,7 @@ namespace NorveVio
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                 });
+                IsBusy = false;
             }
             catch (Exception ex)
             {
