@@ -177,6 +177,7 @@ namespace NorveVio
                         }
                     });
                 }
+                IsBusy = false;
             }
             catch (Exception e)
             {
