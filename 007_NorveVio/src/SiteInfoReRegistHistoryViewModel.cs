@@ -434,6 +434,7 @@ namespace NorveVio
 
                     });
                 }
+                IsBusy = false;
 
             }
             catch (Exception ex)
