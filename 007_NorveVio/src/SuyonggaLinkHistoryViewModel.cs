@@ -702,6 +702,7 @@ namespace NorveVio
                         },
                         $"");
                 }
+                IsBusy = false;
             }
             catch (Exception e)
             {
