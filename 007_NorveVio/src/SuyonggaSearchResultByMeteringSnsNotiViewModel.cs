@@ -704,9 +704,9 @@ namespace NorveVio
 
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
 
-                // Export runs only when the argument is this list VM type. Any other non-null
-                // argument does nothing.
-                if (obj is ItemsControlViewModel<SuyonggaSearchRequestConditionDtoViewModel, SuyonggaTotalInfoDtoViewModel> itemsControlVM)
+                // Export runs only when the argument is this dialog's result list
+                // (SuyonggaTotalInfoListVM). Any other non-null argument does nothing.
+                if (obj is ItemsControlViewModel<SuyonggaSearchRequestConditionDtoViewModel, MeteringSnsNotificationHistoryInfoDtoViewModel> itemsControlVM)
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
