@@ -767,6 +767,9 @@ namespace NorveVio {
                                     var runResult = queryResult.QueryResult;
                                     if (runResult.IsSuccess) {
                                         LogUtil.AddLog($"isSuccess={queryResult.ResultData.IsSuccess} / fileItem={queryResult.ResultData.Data}", LogType.INFO);
+                                        if (queryResult.ResultData.IsSuccess != true) {
+                                            errorLog = string.IsNullOrWhiteSpace(queryResult.ErrorLog) ? "첨부파일 저장에 실패했습니다." : queryResult.ErrorLog;
+                                        }
                                     } else {
                                         errorLog = BuildErrorLog(queryResult.ErrorLog, runResult);
                                         logStr = $"{logStr}\r\n{errorLog}";
@@ -775,7 +778,7 @@ namespace NorveVio {
                                 }, $"{Res.common_OnQuery}");
 
                                 // A non-blank errorLog is the only failure signal here; it is set
-                                // only when the server run fails.
+                                // when the server run fails or the save itself reports failure.
                                 if (!string.IsNullOrWhiteSpace(errorLog)) {
                                     projectCompanyInfo.AttatchedFileItemsVM.IsFileAddPreActionDone = false;
                                     logStr = $"파일 추가 전처리 실패! obj={fileObj}";
@@ -844,6 +847,9 @@ namespace NorveVio {
                                     var runResult = queryResult.QueryResult;
                                     if (runResult.IsSuccess) {
                                         LogUtil.AddLog($"isSuccess={queryResult.ResultData.IsSuccess} / fileItem={queryResult.ResultData.Data}", LogType.INFO);
+                                        if (queryResult.ResultData.IsSuccess != true) {
+                                            errorLog = string.IsNullOrWhiteSpace(queryResult.ErrorLog) ? "첨부파일 삭제에 실패했습니다." : queryResult.ErrorLog;
+                                        }
                                     } else {
                                         errorLog = BuildErrorLog(queryResult.ErrorLog, runResult);
                                         logStr = $"{logStr}\r\n{errorLog}";
