@@ -721,7 +721,10 @@ namespace NorveVio
                             LogUtil.AddLog($"isSuccess={isSuccess} / data={data}");
 
                             string okDial = "통신이상 AS접수 자동설정 처리 완료 되었습니다";
-                            DialogManager.Alert(Overlay, okDial);
+                            if (isSuccess != true)
+                                errorLog = string.IsNullOrWhiteSpace(tryResult.ErrorLog) ? "통신이상 AS접수 자동설정 저장에 실패했습니다." : tryResult.ErrorLog;
+                            else
+                                DialogManager.Alert(Overlay, okDial);
 
                             // Distinct removes duplicates when the current menu and the last
                             // accessed menu are the same, or when both fall back to NONE, so each
