@@ -361,9 +361,10 @@ namespace NorveVio
                                 var successList = processResult.ResultData.SuccessList;
                                 var failList = processResult.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO, LogSrcType.PC);
-                                // Success is reported from the overall query result; success and
-                                // fail list counts are only logged, not shown.
-                                DialogManager.Alert(Overlay, "정상처리되었습니다.");
+                                // Success is reported from the overall query result; units in the
+                                // fail list are alerted instead, and the reload and close still
+                                // follow because the other units are already done.
+                                DialogManager.Alert(Overlay, failList.Any() ? $"폐기처리(불용) 처리 실패: {failList.Count()}건 (성공: {successList.Count()}건)" : "정상처리되었습니다.");
                             }
                             else
                             {
