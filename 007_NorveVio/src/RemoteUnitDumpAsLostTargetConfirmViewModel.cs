@@ -410,8 +410,9 @@ namespace NorveVio
 
                         DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> queryResult = await MainVM.DataQueryRemoteUnitDumpAsLostConfirm(ExportTargetSuyonggaList,
                                                                                                                                                               Reason);
-                        // On success only the counts of the success and fail lists are logged.
-                        // Units in the fail list do not turn this into an error.
+                        // On success the counts of the success and fail lists are logged. Units in
+                        // the fail list are alerted instead of the done message; the reload and
+                        // close still follow because the other units are already done.
                         if (queryResult.QueryResult.IsSuccess)
                         {
                             // SUCCESS
@@ -420,7 +421,7 @@ namespace NorveVio
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-                            DialogManager.Alert(Overlay, $"정상처리되었습니다.");
+                            DialogManager.Alert(Overlay, failList.Any() ? $"폐기처리(분실) 처리 실패: {failList.Count()}건 (성공: {successList.Count()}건)" : $"정상처리되었습니다.");
 
 
                         }
