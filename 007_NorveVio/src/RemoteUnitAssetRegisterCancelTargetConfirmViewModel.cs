@@ -212,6 +212,8 @@ namespace NorveVio
 
                     #region DataQuery
                     string? errorLog = null;
+                    // Set when the request succeeds but some units land in the fail list.
+                    string? failLog = null;
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
@@ -224,11 +226,15 @@ namespace NorveVio
                         var dataResult = await MainVM.DataQueryRemoteUnitAssetRegisterCancelConfirm(ExportTargetSuyonggaList!, Reason);
                         if (dataResult.QueryResult.IsSuccess)
                         {
-                            // Success and fail lists are only logged. Per-item failures do not set
-                            // errorLog, so a partial failure still reloads the parent and closes.
+                            // Per-item failures do not set errorLog but failLog, which is alerted;
+                            // a partial failure still reloads the parent and closes.
                             IEnumerable<SuyonggaTotalInfoDtoViewModel>? successList = dataResult.ResultData!.SuccessList;
                             IEnumerable<SuyonggaTotalInfoDtoViewModel>? failList = dataResult.ResultData!.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.DEBUG, LogSrcType.PC);
+                            if (failList.Count() > 0)
+                            {
+                                failLog = $"자산취소(등록취소) 처리 실패: {failList.Count()}건 (성공: {successList.Count()}건)";
+                            }
                         }
                         else
                         {
@@ -259,6 +265,12 @@ namespace NorveVio
 
                         _ = DialogManager.Alert(Overlay, errorLog);
                         return;
+                    }
+
+                    if (!string.IsNullOrWhiteSpace(failLog))
+                    {
+                        LogUtil.AddLog(failLog, LogType.ERROR, LogSrcType.PC);
+                        _ = DialogManager.Alert(Overlay, failLog);
                     }
 
                     // 부모창 데이터 리로드 메세지 전송
