@@ -1334,6 +1334,8 @@ namespace NorveVio
                 Console.WriteLine($"확인메시지 결과={dlgResult}");
                 if (dlgResult == DialogReturnType.YES)
                 {
+                    // Set when the request succeeds but some items land in the fail list.
+                    string failLog = null;
                     await RunActionInProgressAsync(async progress =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync: " + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
@@ -1367,6 +1369,10 @@ namespace NorveVio
 
                                 // STEP5: HISTORY ADDED BY AS 이력 추가
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Count() > 0)
+                                {
+                                    failLog = $"AS이력 등록 실패: {failList.Count()}건 (성공: {successList.Count()}건)";
+                                }
                                 // On success, a reload request goes to the current and
                                 // last-accessed menus, with duplicates removed. Its target
                                 // parameter is the report-history menu.
@@ -1408,6 +1414,13 @@ namespace NorveVio
                         return;
                     }
 
+                    // A partial failure is alerted, and the dialog still closes because the
+                    // other items are already registered.
+                    if (string.IsNullOrWhiteSpace(failLog) == false)
+                    {
+                        LogUtil.AddLog(failLog, LogType.ERROR);
+                        DialogManager.Alert(Overlay, failLog);
+                    }
 
                     // 편집정보 초기화
                     ResetAfterServiceItemEditInfo(TargetSuyonggaInfoList);
