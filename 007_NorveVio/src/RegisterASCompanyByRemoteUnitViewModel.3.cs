@@ -113,6 +113,8 @@ namespace NorveVio
                                             {
                                                 var serverResult = await MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList, SetType.DELETE);
                                                 errorLog = serverResult.QueryResult.IsSuccess ? null : serverResult.ErrorLog ?? serverResult.QueryResult.Reason;
+                                                if (serverResult.QueryResult.IsSuccess && serverResult.ResultData?.IsSuccess != true)
+                                                    errorLog = string.IsNullOrWhiteSpace(serverResult.ErrorLog) ? "첨부파일 삭제에 실패했습니다." : serverResult.ErrorLog;
                                             }
                                             catch (Exception ex) { errorLog = ex.Message; }
                                         }, Res.common_OnQuery, true);
