@@ -530,6 +530,10 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                         var failList = listResult.ResultData.FailList;
 
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // Send Message - FavoriteSuyonggaBoard Reload
                         var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MainVM.CurrentTotalMenuItem.MenuID, MainVM.LastAccessMenuItem.MenuID, MenuType.AS업체_유지관리이력_단말기 }.Distinct().ToList(), MenuType.AS업체_유지관리이력_단말기);
