@@ -265,7 +265,7 @@ namespace NorveVio
                     SetType.DELETE);
 
                 // The reload request goes out only when the query succeeds. This holds even if
-                // every item lands in the fail list.
+                // items land in the fail list, which is alerted.
                 var queryResult = response.QueryResult;
                 if (queryResult.IsSuccess)
                 {
@@ -273,6 +273,10 @@ namespace NorveVio
                     var dataFailList = response.ResultData.FailList;
 
                     LogUtil.AddLog($"successList={dataSuccessList.Count()} / failList={dataFailList.Count()}");
+                    if (dataFailList.Any())
+                    {
+                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {dataSuccessList.Count()} / 실패: {dataFailList.Count()}"));
+                    }
 
                     // A missing current or last menu becomes NONE. Distinct removes repeats, e.g.
                     // when the last accessed menu is this screen itself, so each screen gets one
