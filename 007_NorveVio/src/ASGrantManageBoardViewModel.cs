@@ -608,7 +608,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     progress?.Report(Res.common_Delete + ": " + Res.common_Begin);
 
                     // Sends only the removal list. The result is split into success and fail
-                    // lists, which are logged but not shown to the user.
+                    // lists, which are logged; a non-empty fail list is alerted.
                     var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true, false);
 
                     var qResult = result.QueryResult;
@@ -617,6 +617,10 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                         var successList = result.ResultData!.SuccessList;
                         var failList = result.ResultData!.FailList;
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // Asks the current menu and the last accessed menu to reload, addressed to
                         // this board. Distinct avoids sending the same target twice when both are
@@ -1303,6 +1307,10 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                             var successList = result.ResultData!.SuccessList;
                             var failList = result.ResultData!.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
                         }
                         else
                         {
@@ -1602,6 +1610,10 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                                     var successList = result.ResultData!.SuccessList;
                                     var failList = result.ResultData!.FailList;
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                    if (failList.Any())
+                                    {
+                                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                    }
 
                                     DataReloadRequestMessageWithTarget<MenuType> message = new(
                                         new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE }.Distinct().ToList(),
