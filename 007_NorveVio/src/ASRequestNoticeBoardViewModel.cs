@@ -439,6 +439,10 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                         var successList = dqr.ResultData.SuccessList;
                         var failList = dqr.ResultData.FailList;
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // Reload the current menu, the last accessed menu, this board and the
                         // image popup. A missing menu item becomes MenuType.NONE, and Distinct
@@ -1200,6 +1204,10 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                             var successList = dqr.ResultData.SuccessList;
                             var failList = dqr.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                         }
                         else
