@@ -514,6 +514,10 @@ namespace NorveVio
                             var successList = saveResult.ResultData.SuccessList;
                             var failList = saveResult.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             //메시지 호출
                             DataReloadRequestMessageWithTarget<MenuType> message = new(new List<MenuType>() { MenuType.수용가별종합정보_AS요청현황, MenuType.관심그룹, }.Distinct().ToList(), MenuType.수용가별종합정보_AS요청현황);
@@ -1215,7 +1219,7 @@ namespace NorveVio
                                 progress?.Report($"AS요청 삭제");
 
                                 // All checked items are deleted in one call. Success and failure
-                                // counts are only logged.
+                                // counts are logged, and failures are alerted.
                                 var result = await this.MainVM.DataQueryMaintenanceManagementAfterServiceRegister(asItemList, false, true, setType: SetType.DELETE
                                 , setDetailType: BoardDmlDetailType.요청_삭제
                                 );
@@ -1226,6 +1230,10 @@ namespace NorveVio
                                     var successList = result.ResultData.SuccessList;
                                     var failList = result.ResultData.FailList;
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                    if (failList.Any())
+                                    {
+                                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                    }
                                 }
                                 else // runResult.IsSuccess == false
                                 {
