@@ -662,6 +662,10 @@ namespace NorveVio
                             var failList = res.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", logSrcType: LogSrcType.PC);
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // After a successful release, a reload message is sent that targets
                             // this menu. The handler in InitMessaging picks it up and reloads this
@@ -720,6 +724,10 @@ namespace NorveVio
                             var failList = res.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", logSrcType: LogSrcType.PC);
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             var reload = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.이상사용량감지예외관리 }.Distinct().ToList(), MenuType.이상사용량감지예외관리);
                             MessagingService.SendMessage(reload);
