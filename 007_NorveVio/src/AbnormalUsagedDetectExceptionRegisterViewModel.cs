@@ -760,6 +760,10 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                         var successList = dataQueryResult.ResultData.SuccessList;
                         var failList = dataQueryResult.ResultData.FailList;
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // Asks the exception management menu to reload, targeting the exception
                         // list view, so the new or changed entry shows there.
