@@ -536,6 +536,10 @@ namespace NorveVio
 
 
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // Sent to this same menu, so this screen and any other open copy of it
                         // reload through ReLoadAsync.
