@@ -392,6 +392,10 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                         var failList = result.ResultData.FailList;
 
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // Reloads both this screen and the bookmark group screen, since both show
                         // group membership.
