@@ -1184,6 +1184,10 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                         var successList = result.ResultData.SuccessList;
                         var failList = result.ResultData.FailList;
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // 수용가 목록을 다시 쿼리해야 하고 + 관심그룹 컨트롤 뷰모델 값도 갱신해야 한다!!
                         var reQueryExecute = new DataReloadRequestMessageWithTarget<MenuType>(
