@@ -680,6 +680,10 @@ namespace NorveVio
                             var failList = waiting.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // Both the bookmark menu and this screen are told to reload, so the
                             // removed bookmarks show up here at once.
