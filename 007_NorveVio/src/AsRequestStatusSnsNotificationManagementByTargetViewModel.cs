@@ -241,6 +241,10 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         var failList = queryResult.ResultData.FailList;
 
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.DEBUG, AppBase.UILogSrcType);
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // After registering, the list is re-queried with the id filter cleared, so
                         // every target company is shown.
@@ -320,6 +324,10 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         // 서버 리턴값 return
                         var successList = queryResult.ResultData.SuccessList.ToList();
                         var failList = queryResult.ResultData.FailList;
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // 데이터 재조회 요청 메시지 발행
                         DataReloadRequestMessageWithTarget<MenuType> send = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>().Distinct().ToList(), MenuType.AS접수현황SNS알림관리_대상관리);
@@ -591,6 +599,10 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                             var failList = queryResult.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.DEBUG, AppBase.UILogSrcType);
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // 입력창 초기화 버튼 강제 클릭
                             TargetClearCommand?.Execute(null);
