@@ -358,6 +358,10 @@ namespace NorveVio
                             // The success list is counted without a null check, while the fail
                             // list tolerates null.
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList?.Count()}");
+                            if (failList?.Any() == true)
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList?.Count()} / 실패: {failList?.Count()}"));
+                            }
 
                             // Distinct removes repeats. For example, when the current menu is this
                             // board, the list holds it only once. A null menu item contributes
