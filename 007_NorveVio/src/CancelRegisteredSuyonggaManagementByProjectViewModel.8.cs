@@ -43,14 +43,18 @@ namespace NorveVio
 
                                                          // Only the query status decides the branch. A
                                                          // successful query that lists failed items still
-                                                         // triggers the reload and raises no alert; the fail
-                                                         // count only reaches the log.
+                                                         // triggers the reload; the fail count is logged and
+                                                         // alerted.
                                                          if (query.QueryResult.IsSuccess)
                                                          {
                                                              var successList = query.ResultData.SuccessList;
                                                              var failList = query.ResultData.FailList;
 
                                                              LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                                             if (failList.Any())
+                                                             {
+                                                                 BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                                             }
 
                                                              // Both history screens are asked to reload, with the
                                                              // cancel-registration history as the target.
