@@ -453,6 +453,10 @@ namespace NorveVio
                             var successList = queryResultWrapper.ResultData.SuccessList;
                             var failList = queryResultWrapper.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // On success the customer list and bookmark screens are asked to
                             // reload so they pick up the new interest group membership.
