@@ -467,6 +467,10 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                         IEnumerable<SuyonggaTotalInfoDtoViewModel> failList = resultResult.ResultData.FailList;
 
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // The reload message targets the current menu, the last accessed menu and
                         // the two list menus. Distinct collapses duplicates, so a None entry or a
