@@ -755,7 +755,7 @@ namespace NorveVio
                         progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_Begin}");
 
                         // SetType.DELETE sends the removal request for the listed items; success and
-                        // failure counts per item are only logged here.
+                        // failure counts per item are logged, and failures are alerted.
                         var taskResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true);
 
                         var queryResult = taskResult.QueryResult;
@@ -769,6 +769,10 @@ namespace NorveVio
                             var failList = resultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // After a successful removal, this screen and the bookmark-group
                             // screen are asked to reload. This screen receives the message through
