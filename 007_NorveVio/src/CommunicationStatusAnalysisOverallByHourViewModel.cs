@@ -607,6 +607,10 @@ namespace NorveVio
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel> successList = response.ResultData.SuccessList;
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel> failList = response.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Any())
+                                {
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                }
 
                                 // 수용가 메타정보 또는 통신현황 이력 등 다시 조회하여 데이터 갱신
                                 MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
