@@ -577,6 +577,10 @@ namespace NorveVio
                             IEnumerable<SuyonggaTotalInfoDtoViewModel> failList = responseBase.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
 
                             //-- 관심수용가 조회및 갱신 요청                        
