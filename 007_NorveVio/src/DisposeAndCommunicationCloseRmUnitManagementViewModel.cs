@@ -584,6 +584,10 @@ namespace NorveVio
                             var fail = queryResult.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={success.Count()} / failList={fail.Count()}");
+                            if (fail.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {success.Count()} / 실패: {fail.Count()}"));
+                            }
 
                             // 관심수용가 목록 갱신
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new[] { MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리, MenuType.관심그룹 }));
@@ -1793,8 +1797,8 @@ namespace NorveVio
                             var queryResultOrg = await MainVM.DataQueryRemoteUnitCloseRegistCancel(suyonggaList);
                             var result = queryResultOrg.QueryResult;
 
-                            // On success, the success and failure counts are only logged, and the
-                            // user gets a plain completion alert, even if some items failed.
+                            // On success, the success and failure counts are logged, and the
+                            // completion alert tells of any failed items.
                             if (result.IsSuccess)
                             {
                                 var success = queryResultOrg.ResultData.SuccessList;
@@ -1802,7 +1806,7 @@ namespace NorveVio
 
                                 LogUtil.AddLog($"successList={success.Count()} / failList={fail.Count()}");
 
-                                DialogManager.Alert(Overlay, "정상처리되었습니다.");
+                                DialogManager.Alert(Overlay, fail.Any() ? $"일부 처리 실패: {fail.Count()}건 (성공: {success.Count()}건)" : "정상처리되었습니다.");
                             }
                             else
                             {
