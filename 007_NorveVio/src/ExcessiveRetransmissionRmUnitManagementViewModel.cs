@@ -635,8 +635,8 @@ namespace NorveVio
                         var removeLogStr = $"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_Begin}";
                         progress?.Report(removeLogStr);
                         // Only the remove list is sent, with SetType.DELETE and append: true.
-                        // Counts of rows that succeeded and failed are logged but not shown to the
-                        // user.
+                        // Counts of rows that succeeded and failed are logged; failed rows are
+                        // alerted.
                         var resultRemove = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
                         var queryResultRemove = resultRemove.QueryResult;
                         if (queryResultRemove.IsSuccess)
@@ -645,6 +645,10 @@ namespace NorveVio
                             System.Collections.Generic.IEnumerable<SuyonggaTotalInfoDtoViewModel> failListRemove = resultRemove.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successListRemove.Count()} / failList={failListRemove.Count()}");
+                            if (failListRemove.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successListRemove.Count()} / 실패: {failListRemove.Count()}"));
+                            }
 
                             // Reloading this menu also reaches this instance's own
                             // DataReloadRequestMessageWithTarget handler, which calls ReLoadAsync.
