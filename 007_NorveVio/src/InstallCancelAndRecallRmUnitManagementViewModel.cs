@@ -505,6 +505,10 @@ namespace NorveVio
                             var successList = apiResult.ResultData.SuccessList;
                             var failList = apiResult.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // After a successful delete, the 수용가정제 screens are asked to reload so
                             // their bookmark state matches the server.
@@ -1259,7 +1263,7 @@ namespace NorveVio
                                 var failList = apiResult2.ResultData.FailList;
 
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
-                                DialogManager.Alert(Overlay, "정상처리되었습니다.");
+                                DialogManager.Alert(Overlay, failList.Any() ? $"일부 처리 실패: {failList.Count()}건 (성공: {successList.Count()}건)" : "정상처리되었습니다.");
 
                             }
                             else
