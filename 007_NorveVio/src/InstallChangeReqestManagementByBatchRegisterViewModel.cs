@@ -1098,7 +1098,10 @@ namespace NorveVio
                                     // thread, because this lambda runs inside the progress runner.
                                     Invoke(() =>
                                     {
-                                        DialogManager.DisplayMessage(Overlay, "작업 성공!", null, false, false);
+                                        if (failList.Any())
+                                            DialogManager.Alert(Overlay, $"작업 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                        else
+                                            DialogManager.DisplayMessage(Overlay, "작업 성공!", null, false, false);
                                     });
 
                                     // This broadcast is also received by this view model's own
@@ -1205,6 +1208,10 @@ namespace NorveVio
                                         var failList = installChangeResult.ResultData.FailList;
 
                                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                        if (failList.Any())
+                                        {
+                                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                        }
 
                                         DataReloadRequestMessageWithTarget<MenuType> _msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                         MessagingService.SendMessage(_msg);
@@ -1317,6 +1324,10 @@ namespace NorveVio
                                                 var failList = installChangeResult.ResultData.FailList;
 
                                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                                if (failList.Any())
+                                                {
+                                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                                }
 
                                                 DataReloadRequestMessageWithTarget<MenuType> _msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                                 MessagingService.SendMessage(_msg);
