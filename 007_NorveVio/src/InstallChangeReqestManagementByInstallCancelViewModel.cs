@@ -1411,7 +1411,10 @@ namespace NorveVio
                                 }
                                 Invoke(() =>
                                 {
-                                    DorleZo.DialogManager.DisplayMessage(this.Overlay, $"작업 성공!");
+                                    if (failList.Any())
+                                        DorleZo.DialogManager.Alert(this.Overlay, $"작업 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                    else
+                                        DorleZo.DialogManager.DisplayMessage(this.Overlay, $"작업 성공!");
                                 });
 
                                 // Broadcast to this menu, so every open instance, including this
@@ -1506,6 +1509,10 @@ namespace NorveVio
                                 var successList = result.ResultData.SuccessList;
                                 var failList = result.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Any())
+                                {
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                }
 
                                 // Approval also reloads the installation application menu, since
                                 // approving a cancel changes installation state there.
@@ -1611,6 +1618,10 @@ namespace NorveVio
                                     var successList = result.ResultData.SuccessList;
                                     var failList = result.ResultData.FailList;
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                    if (failList.Any())
+                                    {
+                                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                    }
 
                                     var datareloadmsgs = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                     MessagingService.SendMessage(datareloadmsgs);
