@@ -1112,7 +1112,10 @@ namespace NorveVio
 
                                 Invoke(() =>
                                 {
-                                    DialogManager.DisplayMessage(Overlay, "작업 성공!");
+                                    if (failList.Any())
+                                        DialogManager.Alert(Overlay, $"작업 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                    else
+                                        DialogManager.DisplayMessage(Overlay, "작업 성공!");
                                 });
 
                                 // The reload message targets this screen only. InitMessaging's
@@ -1211,6 +1214,10 @@ namespace NorveVio
                                 IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> failList = send.ResultData.FailList;
 
                                 var args1 = "successList=" + successList.Count() + " / failList=" + failList.Count();
+                                if (failList.Any())
+                                {
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                }
                                 LogUtil.AddLog(args1);
 
                                 // Approval also reloads the install-change work-result screen,
@@ -1318,6 +1325,10 @@ namespace NorveVio
                                         IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> failList = send.ResultData.FailList;
 
                                         var args1 = "successList=" + successList.Count() + " / failList=" + failList.Count();
+                                        if (failList.Any())
+                                        {
+                                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                        }
                                         LogUtil.AddLog(args1);
                                         var message = new DataReloadRequestMessageWithTarget<MenuType>(
                                          new List<MenuType>
