@@ -1291,7 +1291,10 @@ namespace NorveVio
                                 // the reload message below is sent only after the user closes it.
                                 this.Invoke(() =>
                                 {
-                                    DialogManager.DisplayMessage(Overlay, "작업 성공!");
+                                    if (failList.Any())
+                                        DialogManager.Alert(Overlay, $"작업 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                    else
+                                        DialogManager.DisplayMessage(Overlay, "작업 성공!");
                                 });
 
                                 // The reload message targets only this menu. InitMessaging turns
@@ -1383,8 +1386,8 @@ namespace NorveVio
 
                             string errorLog = null;
 
-                            // Approval is sent in one batch. Partial failures appear only in the
-                            // logged counts.
+                            // Approval is sent in one batch. Partial failures are logged and
+                            // alerted.
                             var setResult = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.승인,
                                 reason: null);
                             var runResult = setResult.QueryResult;
@@ -1394,6 +1397,10 @@ namespace NorveVio
                                 var successList = setResult.ResultData.SuccessList;
                                 var failList = setResult.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Any())
+                                {
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                }
 
                                 // Approval also reloads map monitoring, while request and reject
                                 // reload only this menu.
@@ -1505,6 +1512,10 @@ namespace NorveVio
                                         var successList = setResult.ResultData.SuccessList;
                                         var failList = setResult.ResultData.FailList;
                                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                        if (failList.Any())
+                                        {
+                                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                        }
 
                                         // 이력관리(WithOriginal, WihtTarget포함) 및 단말기정보 데이터 초기화
                                         var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
