@@ -82,6 +82,10 @@ namespace NorveVio
                 IEnumerable<SuyonggaTotalInfoDtoViewModel> failList = result.ResultData.FailList;
 
                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                if (failList.Any())
+                {
+                    BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                }
 
                 // The target list can name the same menu twice, for example when the current and
                 // last-accessed menus are the same, or when either is null and falls back to 0.
