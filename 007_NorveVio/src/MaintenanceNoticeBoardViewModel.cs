@@ -566,6 +566,10 @@ namespace NorveVio
                             var failList = result.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // The reload goes to the current menu, the last accessed menu, this
                             // board and the interest group. Distinct drops duplicates, for example
