@@ -892,6 +892,10 @@ namespace NorveVio
 							var failList = response.ResultData.FailList;
 
 							LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+							if (failList.Any())
+							{
+								BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+							}
 
 							// After a successful removal, a reload is sent to the current menu,
 							// the last accessed menu, this screen and the history total screen.
