@@ -601,6 +601,10 @@ namespace NorveVio
                             var failList = resultRemove.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // The reload request goes to the current menu, the last accessed menu,
                             // this screen and the favourites screen. Distinct drops duplicates
