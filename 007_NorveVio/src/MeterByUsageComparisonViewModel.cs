@@ -539,6 +539,10 @@ namespace NorveVio
                             var successList = responseData.ResultData.SuccessList;
                             var failList = responseData.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
                             // Requests a reload of the current menu, the last accessed menu, this
                             // screen and bookmark management. Distinct keeps each target once even
                             // when the current and last menus coincide or are None.
