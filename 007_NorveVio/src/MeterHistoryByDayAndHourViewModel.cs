@@ -661,6 +661,10 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                         var successList = result.ResultData.SuccessList;
                         var failList = result.ResultData.FailList;
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // The reload targets the current menu, the last accessed menu, this screen
                         // and the billing history screen. Distinct drops repeats, and a missing
