@@ -680,6 +680,10 @@ namespace NorveVio
                             IEnumerable<SuyonggaTotalInfoDtoViewModel>? successList = response.ResultData.SuccessList;
                             IEnumerable<SuyonggaTotalInfoDtoViewModel>? failList = response.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
                             // List에 항목을 추가하기
                             List<MenuType> menuList = new List<MenuType>
                                 //메인메뉴
