@@ -809,6 +809,10 @@ namespace NorveVio
                             var successList = dataQueryResult.ResultData.SuccessList;
                             var failList = dataQueryResult.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // The reload message lists the current menu, the last menu, this
                             // screen and the bookmark screen, with duplicates removed. Because
