@@ -863,6 +863,10 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                         var failList = queryResult.ResultData.FailList;
 
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
 
                         // 메시지 보내기 (리로드 적용)
