@@ -1164,7 +1164,10 @@ namespace NorveVio
 
                                     this.Invoke(() =>
                                     {
-                                        DialogManager.DisplayMessage(Overlay, "작업 성공!");
+                                        if (failList.Any())
+                                            DialogManager.Alert(Overlay, $"작업 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                        else
+                                            DialogManager.DisplayMessage(Overlay, "작업 성공!");
                                     });
 
                                     // Sends a reload to every listener registered for this menu,
@@ -1264,6 +1267,10 @@ namespace NorveVio
                                     IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel>? failList = queryResult.ResultData!.FailList;
 
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                    if (failList.Any())
+                                    {
+                                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                    }
 
                                     var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_교체목록일괄등록 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_교체목록일괄등록);
                                     MessagingService.SendMessage(msg);
@@ -1367,6 +1374,10 @@ namespace NorveVio
                                             IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel>? failList = queryResult.ResultData!.FailList;
 
                                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                            if (failList.Any())
+                                            {
+                                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                            }
 
                                             var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_교체목록일괄등록 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_교체목록일괄등록);
                                             MessagingService.SendMessage(msg);
