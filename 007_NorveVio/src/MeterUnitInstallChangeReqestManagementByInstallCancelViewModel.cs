@@ -1283,7 +1283,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
                             Invoke(() =>
                             {
-                                DialogManager.DisplayMessage(Overlay, "작업 성공!");
+                                if (failList.Any())
+                                    DialogManager.Alert(Overlay, $"작업 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                else
+                                    DialogManager.DisplayMessage(Overlay, "작업 성공!");
                             });
 
                             // The reload is broadcast through messaging rather than called
@@ -1371,6 +1374,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                             var successList = queryResult.ResultData.SuccessList;
                             var failList = queryResult.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO, LogSrcType.PC, true);
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             var dt = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_설치취소 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_설치취소);
                             MessagingService.SendMessage(dt);
@@ -1477,6 +1484,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                                     var successList = queryResult.ResultData.SuccessList;
                                     var failList = queryResult.ResultData.FailList;
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO, LogSrcType.PC, true);
+                                    if (failList.Any())
+                                    {
+                                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                    }
 
                                     var dt = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_설치취소 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_설치취소);
                                     MessagingService.SendMessage(dt);
