@@ -897,7 +897,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                 if (installTransfer != null && !installTransfer.RequestResultList.IsNullOrEmpty<SelectableItemViewModel<ReqTaskStatus>>())
                   installTransfer.SelectedRequestResult = installTransfer.RequestResultList.Where<SelectableItemViewModel<ReqTaskStatus>>((Func<SelectableItemViewModel<ReqTaskStatus>, bool>) (i => i.Payload == ReqTaskStatus.승인)).First<SelectableItemViewModel<ReqTaskStatus>>();
               }
-              this.Invoke((Action) (() => DorleZo.DialogManager.DisplayMessage(this.Overlay, "작업 성공!", null, false, false)));
+              this.Invoke((Action) (() => { if (failList.Any()) DorleZo.DialogManager.Alert(this.Overlay, $"작업 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"); else DorleZo.DialogManager.DisplayMessage(this.Overlay, "작업 성공!", null, false, false); }));
               // Reload is broadcast through the messenger. This screen's own handler in
               // InitMessaging reacts to MN000234 and reloads itself.
               this.MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
@@ -962,7 +962,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
               progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
               string errLog = (string) null;
               // Approval applies to every item in the passed list in one call. Per-item outcomes
-              // come back as success and fail lists, which are only logged.
+              // come back as success and fail lists, which are logged; failures are alerted.
               DataQueryResult<SetResponseBaseDTO<HistoryByMeterUnitInstallMaintenanceDtoViewModel>> result = await this.MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.승인);
               RunResult runResult = result.QueryResult;
               if (runResult.IsSuccess)
@@ -970,6 +970,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                 IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> successList = result.ResultData.SuccessList;
                 IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> failList = result.ResultData.FailList;
                 LogUtil.AddLog($"successList={successList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()} / failList={failList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()}", LogType.INFO);
+                if (failList.Any())
+                {
+                    BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                }
                 this.MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
                 {
                   MenuType.계량기_설치변경요청관리_설치이전
@@ -1050,6 +1054,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                     IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> successList = result.ResultData.SuccessList;
                     IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> failList = result.ResultData.FailList;
                     LogUtil.AddLog($"successList={successList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()} / failList={failList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()}", LogType.INFO);
+                    if (failList.Any())
+                    {
+                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                    }
                     this.MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
                     {
                       MenuType.계량기_설치변경요청관리_설치이전
