@@ -794,10 +794,13 @@ namespace NorveVio
 							var failList = dataQueryResult.ResultData.FailList;
 
 							LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+							if (failList.Any())
+							{
+								BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+							}
 
 							// On success, this screen and the favorite-customer screen are asked
-							// to reload. The per-item fail list is counted in the log but is not
-							// shown to the user.
+							// to reload. The per-item fail list is counted in the log and alerted.
 							MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.계량기작업동파이력, MenuType.관심그룹 }));
 						}
 						else
