@@ -78,12 +78,16 @@ namespace NorveVio
 
                         if (queryResult.IsSuccess)
                         {
-                            // Success and fail counts are only logged here. A partial failure
-                            // still counts as success and still triggers the reload.
+                            // Success and fail counts are logged here. A partial failure is
+                            // alerted and still triggers the reload.
                             var successList = setResult.ResultData.SuccessList;
                             var failList = setResult.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             //DataReloadRequestMessageWithTarget 이용해서 조회화면 모두 다시 조회
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.관심그룹, MenuType.계량기작업결과이력 }));
