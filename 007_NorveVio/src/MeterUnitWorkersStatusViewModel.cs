@@ -686,6 +686,10 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 						var failList = resultFundamental.ResultData.FailList;
 
 						LogUtil.AddLog ( $"successList={successList.Count()} / failList={failList.Count()}" , LogType.INFO , LogSrcType.PC , true );
+						if (failList.Any())
+						{
+							BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+						}
 
 						// 관심수용가 데이터 리로드
 						MessagingService.SendMessage ( new DataReloadRequestMessageWithTarget < MenuType > ( new List < MenuType > { MenuType.계량기작업자별작업현황조회 , MenuType.관심그룹 } ) );
