@@ -354,6 +354,10 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
                     var successList = messageToServer.ResultData.SuccessList;
                     var failList = messageToServer.ResultData.FailList;
                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                    if (failList.Any())
+                    {
+                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                    }
 
                     // 대상 ItemsClear
                     SuyonggaSearchByRegisterTargetVM?.SuyonggaSearchResultVM?.SuyonggaTotalInfoListVM?.AllCheckToggleCommand?.Execute(false);
@@ -417,6 +421,10 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
                 {
                     var successList = messageToServer.ResultData.SuccessList.ToList();
                     var failList = messageToServer.ResultData.FailList;
+                    if (failList.Any())
+                    {
+                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                    }
 
                     // 대상 ItemsClear
                     SuyonggaSearchByNotiTargetVM?.SuyonggaSearchResultVM?.SuyonggaTotalInfoListVM?.AllCheckToggleCommand?.Execute(false);
@@ -532,6 +540,10 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
                     var successList = messageToServer.ResultData.SuccessList;
                     var failList = messageToServer.ResultData.FailList;
                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                    if (failList.Any())
+                    {
+                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                    }
 
                     TargetClearCommand?.Execute(null);
 
