@@ -430,6 +430,10 @@ namespace NorveVio
                             var successList = result.ResultData.SuccessList;
                             var failList = result.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO, LogSrcType.PC);
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             //DataReloadRequestMessage 를 통한 초기화...
                             var reloadTargetList = new List<MenuType>()
