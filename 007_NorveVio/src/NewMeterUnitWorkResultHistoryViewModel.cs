@@ -720,6 +720,10 @@ namespace NorveVio
                                 var failList = resultRemove.ResultData.FailList;
 
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Any())
+                                {
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                }
 
                                 // 신규납품관리 재조회
                                 MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.계량기작업결과이력_신설, MenuType.관심그룹 }));
@@ -989,7 +993,10 @@ namespace NorveVio
 
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-                                    DialogManager.DisplayMessage(Overlay, "승인 성공");
+                                    if (failList.Any())
+                                        DialogManager.Alert(Overlay, $"승인 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                    else
+                                        DialogManager.DisplayMessage(Overlay, "승인 성공");
                                     // Asks this screen to re-run its query. The handler in
                                     // InitMessaging reacts only when this menu is in the target
                                     // list.
