@@ -553,6 +553,10 @@ namespace NorveVio
                             var successList = queryResult.ResultData.SuccessList;
                             var failList = queryResult.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
                             // The current menu and the last-accessed menu can be the same entry,
                             // or the main menu when null, so Distinct keeps each target once. The
                             // equipment search screen is also told to reload after bookmark
