@@ -507,6 +507,10 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                         var failList = result.ResultData.FailList;
 
                         LogUtil.AddLog($"successList={list.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {list.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         // Other menus that list bookmarks are asked to reload, so they show the
                         // removal that was just saved.
