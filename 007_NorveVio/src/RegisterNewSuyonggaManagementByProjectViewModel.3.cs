@@ -73,6 +73,10 @@ namespace NorveVio
                             var successList = result.ResultData.SuccessList;
                             var failList = result.ResultData.FailList;
                             LanvoRix.LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // Both the install and register management screens are told to reload, with
                             // install management as the target; Distinct guards against the list naming a
