@@ -191,9 +191,13 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                 var successList = jobResult.ResultData.SuccessList;
                 var failList = jobResult.ResultData.FailList;
 
-                // A successful query can still have failed items; they are only counted in the
-                // log.
+                // A successful query can still have failed items; they are counted in the log
+                // and alerted.
                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                if (failList.Any())
+                {
+                    BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                }
 
                 // 계량작업 목록
                 MessagingService.SendMessage(
