@@ -626,6 +626,10 @@ namespace NorveVio
                                 var successList = result.ResultData.SuccessList;
                                 var failList = result.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Any())
+                                {
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                }
                                 // Only this screen's menu types are targeted. Distinct keeps the
                                 // list free of duplicates if both enum names resolve to the same
                                 // value.
