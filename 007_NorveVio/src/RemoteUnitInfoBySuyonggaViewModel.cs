@@ -683,6 +683,10 @@ namespace NorveVio
                             var failList = bookmarkRemoveResult.ResultData!.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // After removal, this menu and the metering overview are asked to
                             // reload. This instance also receives the message through
