@@ -871,6 +871,10 @@ namespace NorveVio
                             var successList = interestGroupResult.ResultData.SuccessList;
                             var failList = interestGroupResult.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO, LogSrcType.PC);
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             List<LanvoRix.MenuType> targetTypeList = new List<LanvoRix.MenuType>() {
                             LanvoRix.MenuType.원격단말기검색결과,
