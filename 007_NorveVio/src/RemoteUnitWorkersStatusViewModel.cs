@@ -345,6 +345,10 @@ namespace NorveVio
                             var successList = ret.ResultData.SuccessList;
                             var failList = ret.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // This is a single-entry list, so Distinct has no effect. The same
                             // MenuType is also passed as the target.
