@@ -936,6 +936,10 @@ namespace NorveVio
                             var successList = queryResultContainer.ResultData!.SuccessList;
                             var failList = queryResultContainer.ResultData!.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
 
                             var paramReloadRequest = new DataReloadRequestMessageWithTarget<MenuType>(
