@@ -790,8 +790,7 @@ namespace NorveVio
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_Begin}");
 
-                        // Only the query's success is checked here. Rows listed in failList are
-                        // logged by count and are not reported to the user.
+                        // Rows listed in failList are logged by count and alerted.
                         var result = await this.MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
 
                         if (result.QueryResult.IsSuccess)
@@ -799,6 +798,10 @@ namespace NorveVio
                             IEnumerable<SuyonggaTotalInfoDtoViewModel> successList = result.ResultData.SuccessList;
                             IEnumerable<SuyonggaTotalInfoDtoViewModel> failList = result.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // The reload message targets both this menu and the favourite-customer
                             // menu, with this menu named as the sender.
