@@ -872,6 +872,10 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                         var successList = response.SuccessList;
                         var failList = response.FailList;
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                        }
 
                         var dirtyTypeList = new List<MenuType>
                         {
