@@ -524,6 +524,10 @@ namespace NorveVio
                             var successList = queryResult.ResultData.SuccessList;
                             var failList = queryResult.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                            }
 
                             // 즐겨찾기 메뉴시트 새로고침
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.현장정보_재등록_이력, MenuType.관심그룹 }));
@@ -927,7 +931,10 @@ namespace NorveVio
                                 var failList = queryResult.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-                                DialogManager.DisplayMessage(Overlay, $"승인 성공");//성공확인
+                                if (failList.Any())
+                                    DialogManager.Alert(Overlay, $"승인 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                else
+                                    DialogManager.DisplayMessage(Overlay, $"승인 성공");//성공확인
 
                                 MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.현장정보_재등록_이력 }.Distinct().ToList(), MenuType.현장정보_재등록_이력));
                             }
