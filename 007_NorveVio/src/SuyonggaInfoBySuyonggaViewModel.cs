@@ -785,6 +785,10 @@ namespace NorveVio
 							var successList = result.ResultData.SuccessList;
 							var failList = result.ResultData.FailList;
 							LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+							if (failList.Any())
+							{
+								BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+							}
 
 							// [기본관리 > 마스터데이터 > 수용가정보] 메뉴타입(수용가 관심그룹 배경색 처리를 위하여)
 							DataReloadRequestMessageWithTarget<MenuType> messageWithTarget = new DataReloadRequestMessageWithTarget<MenuType>(
