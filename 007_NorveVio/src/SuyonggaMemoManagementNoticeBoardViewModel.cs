@@ -531,6 +531,10 @@ namespace NorveVio
 							var failList = response.ResultData.FailList;
 
 							AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+							if (failList.Any())
+							{
+								BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+							}
 
 							// The reload targets the current menu, the last accessed menu, the
 							// memo menu and the history menu. Missing menus fall back to NONE.
