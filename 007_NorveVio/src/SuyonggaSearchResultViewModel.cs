@@ -554,6 +554,10 @@ namespace NorveVio
                                     var failList = itemsCRUDResult.ResultData.FailList;
 
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                    if (failList.Any())
+                                    {
+                                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                    }
 
                                     // On success, every listener for the customer info menu is
                                     // asked to reload, and that includes this view through
