@@ -789,6 +789,10 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 						var failList = result.ResultData.FailList;   // 실패 응답한 데이터
 
 						LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+						if (failList.Any())
+						{
+							BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+						}
 
 						// The reload message targets this screen and the map customer view. This
 						// screen reacts through its own InitMessaging registration, which reloads
