@@ -412,6 +412,10 @@ namespace NorveVio
                             var importFailASItemList = import.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={importASItemList.Count()} / failList={importFailASItemList.Count()}");
+                            if (importFailASItemList.Any())
+                            {
+                                DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {importASItemList.Count()} / 실패: {importFailASItemList.Count()}");
+                            }
 
                             // The reload targets the current menu, the last accessed menu and the
                             // grant list screen. Distinct drops duplicates when these are the same
