@@ -1273,6 +1273,10 @@ namespace NorveVio
                                 var successList = queryByAfterServiceResultResult.ResultData.SuccessList;
                                 var failList = queryByAfterServiceResultResult.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LogType.INFO);
+                                if (failList?.Any() == true)
+                                {
+                                    DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList?.Count()} / 실패: {failList?.Count()}");
+                                }
 
                                 //ViewModel 다시 불러오기
                                 var reloadData = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
@@ -1537,6 +1541,10 @@ namespace NorveVio
                             var successList = queryByAfterServiceResultResult.ResultData.SuccessList;
                             var failList = queryByAfterServiceResultResult.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LogType.INFO);
+                            if (failList?.Any() == true)
+                            {
+                                DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList?.Count()} / 실패: {failList?.Count()}");
+                            }
 
                             //ViewModel 다시 불러오기
                             var reloadData = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
@@ -1697,7 +1705,7 @@ namespace NorveVio
                                         // The message states that identical requests are left out
                                         // of registration.
                                         var msgStr = $"AS요청 재접수 처리 완료 되었습니다.(동일건: 접수제외)";
-                                        DialogManager.Alert(Overlay, msgStr);
+                                        DialogManager.Alert(Overlay, failList?.Any() == true ? $"AS요청 재접수 처리 실패: {failList.Count()}건 (성공: {successList?.Count()}건)" : msgStr);
                                     }
                                     else
                                     {
