@@ -138,6 +138,11 @@ namespace NorveVio
 
                             if (rst.IsSuccess)
                             {
+                                // Units in a batch's fail list are alerted through errorLog.
+                                if (result.ResultData.FailList.Any())
+                                {
+                                    errorLog = $"일부 수용가 처리 실패\r\n- 성공: {result.ResultData.SuccessList.Count()} / 실패: {result.ResultData.FailList.Count()}";
+                                }
 
                                 // competeCt rises after every batch, success or failure. So this
                                 // block runs only when the final batch succeeds, and it clears the
