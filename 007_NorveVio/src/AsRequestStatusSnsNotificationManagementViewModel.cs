@@ -512,6 +512,10 @@ namespace NorveVio
 				LogUtil.AddLog(errorLog);
 				DialogManager.Alert(Overlay, $"재전송 요청 실패\r\n{errorLog}");
 			}
+			else if (successCount > 0 && failCount > 0)
+			{
+				DialogManager.Alert(Overlay, $"재전송 요청 일부 실패\r\n- 성공: {successCount:N0}건 / 실패: {failCount:N0}건");
+			}
 			else if (successCount > 0)
 			{
 				DialogManager.DisplayMessage(Overlay, $"재전송 요청 성공: {successCount:N0}건");
