@@ -508,12 +508,16 @@ namespace NorveVio
                         var queryResult = result.QueryResult;
                         if (queryResult.IsSuccess)
                         {
-                            // Success and failure counts are only logged here. Individual failures
-                            // in failList are not shown to the user.
+                            // Success and failure counts are logged here. Individual failures
+                            // in failList set errorLog, which is alerted.
                             var successList = result.ResultData.SuccessList; // 등록 성공 목록
                             var failList = result.ResultData.FailList;       // 등록 실패 목록
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                errorLog = $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                            }
                             // After a successful set, the list is reloaded through QueryAsync,
                             // which returns to page 1.
                             await LoadAsync();
