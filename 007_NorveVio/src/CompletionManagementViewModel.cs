@@ -406,6 +406,10 @@ namespace NorveVio
 								IEnumerable<SuyonggaTotalInfoDtoViewModel> failList = response.ResultData.FailList;
 
 								LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+								if (failList.Any())
+								{
+									errorLog = $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+								}
 
 								// Both this screen and the build-status summary screen are asked
 								// to reload, so the changed progress status shows in each.
@@ -538,6 +542,10 @@ namespace NorveVio
 								IEnumerable<SuyonggaTotalInfoDtoViewModel> failList = response.ResultData.FailList;
 
 								LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+								if (failList.Any())
+								{
+									errorLog = $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+								}
 
 								List<MenuType> targetMenuList = [MenuType.사업별준공관리, MenuType.설치현황종합정보,];
 								DataReloadRequestMessageWithTarget<MenuType> data = new([.. targetMenuList.Distinct().ToList()], MenuType.사업별준공관리);
