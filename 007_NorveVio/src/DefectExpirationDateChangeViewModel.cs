@@ -187,6 +187,10 @@ namespace NorveVio
                             var failList = response.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                            }
 
                             // Tells the unit registration and all-units screens to reload so they
                             // show the new expiry dates.
