@@ -455,6 +455,10 @@ namespace NorveVio
 
                                 LanvoRix.LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LanvoRix.LogType.INFO,
                                     LanvoRix.LogSrcType.PC, true);
+                                if (failList?.Any() == true)
+                                {
+                                    DorleZo.DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList?.Count()} / 실패: {failList?.Count()}");
+                                }
 
                                 // AS 리로딩 (데이터 변경 알림) 메시지 전송
                                 // 보내는 객체: 수정한 AS요청 게시판 - 상세보기(this.WhoAmI) -> 받는 객체: AS요청 게시판(MainVM.WhoAmI)
@@ -836,6 +840,10 @@ namespace NorveVio
 
                                 LanvoRix.LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LanvoRix.LogType.INFO,
                                     LanvoRix.LogSrcType.PC, true);
+                                if (failList?.Any() == true)
+                                {
+                                    errorLog = $"일부 항목 처리 실패\r\n- 성공: {successList?.Count()} / 실패: {failList?.Count()}";
+                                }
 
                                 // 데이터 변경 알림 메시지 전송
                                 // 보내는 객체: AS요청 게시판 - 상세보기(this.WhoAmI) -> 받는 객체: AS요청 게시판(MainVM.WhoAmI)
