@@ -999,6 +999,10 @@ namespace NorveVio
                                 var successList = result.ResultData.SuccessList;
                                 var failList = result.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.DEBUG, LogSrcType.PC, true);
+                                if (failList.Any())
+                                {
+                                    errorLog = $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                                }
 
                                 // Edit mode is left only after a successful save, and leaving it
                                 // makes the section read-only again.
