@@ -597,6 +597,10 @@ namespace NorveVio
                                     var successList = ret1.ResultData.SuccessList;
                                     var failList = ret1.ResultData.FailList;
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
+                                    if (failList.Any())
+                                    {
+                                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 관심그룹 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                    }
                                 }
                                 else
                                 {
@@ -739,6 +743,10 @@ namespace NorveVio
                                     var successList = ret1.ResultData.SuccessList;
                                     var failList = ret1.ResultData.FailList;
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
+                                    if (failList.Any())
+                                    {
+                                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 관심그룹 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                    }
                                 }
                                 else
                                 {
@@ -946,6 +954,10 @@ namespace NorveVio
                                 var successList = ret.ResultData.SuccessList;
                                 var failList = ret.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
+                                if (failList.Any())
+                                {
+                                    BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                                }
 
                                 if (FromMenu != MenuType.NONE)
                                 {
@@ -1383,6 +1395,10 @@ namespace NorveVio
                     var successList = ret1.ResultData.SuccessList;
                     var failList = ret1.ResultData.FailList;
                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
+                    if (failList.Any())
+                    {
+                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                    }
                 }
                 else
                 {
@@ -1426,6 +1442,10 @@ namespace NorveVio
                     var successList = ret1.ResultData.SuccessList;
                     var failList = ret1.ResultData.FailList;
                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
+                    if (failList.Any())
+                    {
+                        BeginInvoke(() => DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"));
+                    }
                 }
                 else
                 {
