@@ -442,6 +442,10 @@ namespace NorveVio
 									var successList = result.ResultData.SuccessList;
 									var failList = result.ResultData.FailList;
 									LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+									if (failList.Any())
+									{
+										DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+									}
 
 									//화면갱신
 									var reloadRequestMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.수용가메모게시판_상세보기 }.Distinct().ToList(),
