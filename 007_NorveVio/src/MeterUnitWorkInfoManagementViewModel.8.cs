@@ -503,8 +503,9 @@ namespace NorveVio
 
                         #endregion 오류리스트 항목에 대한 String 갱신
 
-                        // errorLog is captured by the lambda. It is set only when the query
-                        // reports failure and is checked after the progress run ends.
+                        // errorLog is captured by the lambda. It is set when the query reports
+                        // failure or the item lands in the fail list, and is checked after the
+                        // progress run ends.
                         await RunActionInProgressAsync(async progress =>
                         {
                             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
@@ -524,6 +525,10 @@ namespace NorveVio
                                 var failList = data.FailList;
 
                                 LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}");
+                                if (failList?.Any() == true)
+                                {
+                                    errorLog = $"계량기 작업정보 저장 실패\r\n- 성공: {successList?.Count()} / 실패: {failList?.Count()}";
+                                }
                             }
                             else
                             {
@@ -622,6 +627,10 @@ namespace NorveVio
                                     var failList = data.FailList;
 
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                    if (failList.Any())
+                                    {
+                                        errorLog = $"AS요청 재접수 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                                    }
                                 }
                                 else
                                 {
