@@ -775,7 +775,8 @@ namespace NorveVio
             message: FensaTia.Localization.Res.common_OnQuery);
 
             // An error log means the request itself failed. A successful response with zero
-            // successes falls through to the plain failure alert, and failCount is only logged.
+            // successes falls through to the plain failure alert, and a partial failure is
+            // alerted with both counts.
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
                 LogUtil.AddLog(errorLog, LogType.ERROR);
@@ -783,7 +784,11 @@ namespace NorveVio
             }
             else
             {
-                if (successCount > 0)
+                if (successCount > 0 && failCount > 0)
+                {
+                    DialogManager.Alert(Overlay, $"재전송 요청 일부 실패\r\n- 성공: {successCount:N0}건 / 실패: {failCount:N0}건");
+                }
+                else if (successCount > 0)
                 {
                     DialogManager.DisplayMessage(Overlay, $"재전송 요청 성공: {successCount:N0}건");
                 }
