@@ -496,8 +496,8 @@ namespace NorveVio
                     List<int> suyongIds = new() {SelectedProjectCompanyMapId};
 
                     // The call returns a list of successes and a list of failures. A successful
-                    // query result can still carry failed ids, and these are only counted in the
-                    // log.
+                    // query result can still carry failed ids, and these are counted in the log
+                    // and alerted.
                     var uploadReturn = await MainVM.DataQuerySuyonggaDeregisterManagementDeregisterByBatch(suyongIds);
                     var queryResult2 = uploadReturn.QueryResult;
                     if (queryResult2.IsSuccess)
@@ -505,6 +505,10 @@ namespace NorveVio
                         var 성공리스트 = uploadReturn.ResultData!.SuccessList;
                         var 실패리스트 = uploadReturn.ResultData!.FailList;
                         LogUtil.AddLog($"successList={성공리스트.Count()} / failList={실패리스트.Count()}");
+                        if (실패리스트.Any())
+                        {
+                            errorLog = $"일부 수용가 처리 실패\r\n- 성공: {성공리스트.Count()} / 실패: {실패리스트.Count()}";
+                        }
 
                         //해지된 건으로 수용가 리스트 갱신
                         var message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.설치현황종합정보, MenuType.사업별준공관리}.Distinct().ToList(), MenuType.사업별수용가등록관리_등록취소);
@@ -528,7 +532,7 @@ namespace NorveVio
                         }
                     }
 
-                    // On the success path errorLog stays null, so no alert appears. Failures are
+                    // On full success errorLog stays null, so no alert appears. Failures are
                     // reported only through this alert and are not logged.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
