@@ -294,7 +294,7 @@ namespace NorveVio
                         progress?.Report("유지보수 항목 삭제");
 
                         // Success here means the request as a whole succeeded. Items in failList
-                        // are only counted in the log and do not raise an alert.
+                        // are counted in the log and raise an alert.
                         var dataRes = await MainVM.DataQueryASCompanyManagementMaintenanceRegister(projectCompanyList, setType, true, true);
                         var queryResult = dataRes.QueryResult;
                         if (queryResult.IsSuccess)
@@ -304,6 +304,10 @@ namespace NorveVio
                             var successList = resultData.SuccessList;
                             var failList = resultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                            }
 
                             // 관련 데이터 다시 조회 및 갱신
                             var msg = new DataReloadRequestMessageWithTarget<MenuType>([
@@ -453,6 +457,10 @@ namespace NorveVio
                                 var successList = resultData.SuccessList;
                                 var failList = resultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Any())
+                                {
+                                    errorLog = $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                                }
 
                                 // 7. 관련 데이터 다시 조회 및 갱신
                                 var msg = new DataReloadRequestMessageWithTarget<MenuType>([
