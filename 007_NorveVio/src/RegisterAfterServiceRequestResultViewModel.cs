@@ -829,6 +829,10 @@ namespace NorveVio
 
 
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Any())
+                                {
+                                    DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                }
 
 
 
@@ -1459,6 +1463,10 @@ namespace NorveVio
 
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                            }
 
 
 
@@ -1593,7 +1601,7 @@ namespace NorveVio
 
 
                                     var message = $"AS요청 재접수 처리 완료 되었습니다.(동일건: 접수제외)";
-                                    DialogManager.Alert(this.Overlay, message);
+                                    DialogManager.Alert(this.Overlay, failList.Any() ? $"AS요청 재접수 처리 실패: {failList.Count()}건 (성공: {successList.Count()}건)" : message);
                                 }
                                 else
                                 {
