@@ -48,9 +48,12 @@ namespace NorveVio
                         var successList = res.ResultData.SuccessList;
                         var failList = res.ResultData.FailList;
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
-                        // The success message is shown whenever the request itself succeeds, even
-                        // when the fail list is not empty. The counts are only written to the log.
-                        DialogManager.DisplayMessage(Overlay, "승인 성공", null);
+                        // A non-empty fail list is alerted with its counts; otherwise the success
+                        // message is shown.
+                        if (failList.Any())
+                            BeginInvoke(() => DialogManager.Alert(Overlay, $"승인 처리 실패: {failList.Count()}건 (성공: {successList.Count()}건)"));
+                        else
+                            DialogManager.DisplayMessage(Overlay, "승인 성공", null);
 
                         //Reload
                         var menuList = new List<MenuType> { MenuType.계량기작업결과이력_신설 };
@@ -118,6 +121,10 @@ namespace NorveVio
                         var successList = res.ResultData.SuccessList;
                         var failList = res.ResultData.FailList;
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            errorLog = $"계량기 작업결과 저장 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                        }
 
                         //Reload
                         var menuList = new List<MenuType> { MenuType.계량기작업결과이력_신설, MenuType.계량기작업결과이력_신설_등록 };
