@@ -589,7 +589,7 @@ namespace NorveVio
                             // target changed) or left out, and the message says which.
                             if (IsRequestMergeOrEdit) { message = "AS요청 처리 완료 되었습니다.(동일건: 내용추가/요청대상 변경)"; }
                             else { message = "AS요청 처리 완료 되었습니다.(동일건: 접수제외)"; };
-                            DialogManager.Alert(Overlay, message);
+                            DialogManager.Alert(Overlay, failList.Any() ? $"AS요청 처리 실패: {failList.Count()}건 (성공: {successList.Count()}건)" : message);
                         }
 
                         // 데이터 재조회 요청 메시지 전송
