@@ -456,6 +456,10 @@ namespace NorveVio
                                 var failList = queryResult.ResultData.FailList;
 
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
+                                if (failList.Any())
+                                {
+                                    errorLog = $"대표사진 등록 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                                }
 
                                 var currentMenu = MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE;
                                 var lastMenu = MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE;
