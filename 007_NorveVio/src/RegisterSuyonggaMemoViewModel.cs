@@ -402,6 +402,10 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 						var successList = registerResult.ResultData.SuccessList;
 						var failList = registerResult.ResultData.FailList;
 						LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+						if (failList.Any())
+						{
+							DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+						}
 
 						// Asks the current menu, the last opened menu and the memo lookup board to
 						// reload. Distinct drops repeats, for example when the current and last
