@@ -159,13 +159,17 @@ public class RemoteUnitRecallRegisterViewModel : CommonTextContentsInputViewMode
 					// empty string.
 					var dataQueryRslt = await MainVM.DataQueryRemoteUnitRecallRegister(RmKey, SelectedIsRmUnitRecall, SelectedCommonCodeByRmUnitRecallLocation.MstCode, IsLocationInserMode ? RecallLocation : string.Empty);
 					var rslt = dataQueryRslt.QueryResult;
-					// On success the success and fail counts are only logged. Items in the fail
-					// list do not stop the reload or close.
+					// On success the success and fail counts are logged, and items in the fail
+					// list are alerted. They do not stop the reload or close.
 					if (rslt.IsSuccess)
 					{
 						var suyonggaInfoDTOs = dataQueryRslt.ResultData.SuccessList;
 						var failList = dataQueryRslt.ResultData.FailList;
 						LogUtil.AddLog($"successList={suyonggaInfoDTOs.Count()} / failList={failList.Count()}");
+						if (failList.Any())
+						{
+							DialogManager.Alert(Overlay, $"일부 수용가 처리 실패\r\n- 성공: {suyonggaInfoDTOs.Count()} / 실패: {failList.Count()}");
+						}
 					}
 					else
 					{
