@@ -215,6 +215,10 @@ namespace NorveVio
                     IEnumerable<bool>? failList = data.FailList;
 
                     LogUtil.AddLog($"{nameof(successList)}={successList?.Count()} / {nameof(failList)}={failList?.Count()}", LogType.INFO);
+                    if (failList?.Any() == true)
+                    {
+                        BeginInvoke(() => DialogManager.Alert(Overlay, $"설치정보 저장 실패\r\n- 성공: {successList?.Count()} / 실패: {failList?.Count()}"));
+                    }
 
 
                     // The recall is registered only after the install save succeeds. A recall
@@ -264,6 +268,10 @@ namespace NorveVio
                             // This reuses the first list names as log labels, so this line looks
                             // like the save log but holds the recall counts.
                             LogUtil.AddLog($"{nameof(successList)}={successList2?.Count()} / {nameof(failList)}={failList2?.Count()}", LogType.INFO);
+                            if (failList2?.Any() == true)
+                            {
+                                BeginInvoke(() => DialogManager.Alert(Overlay, $"단말기 설치취소(회수) 처리 실패\r\n- 성공: {successList2?.Count()} / 실패: {failList2?.Count()}"));
+                            }
                         }
                         else
                         {
