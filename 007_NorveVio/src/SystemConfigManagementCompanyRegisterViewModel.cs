@@ -296,9 +296,8 @@ namespace NorveVio
                                                                                         true /* isOutputLog */,
                                                                                         true /* isShowErrorMessage */);
 
-                        // On success only the counts of the success and fail lists are logged. A
-                        // non-empty fail list does not produce an error and still triggers the
-                        // reload below.
+                        // On success the counts of the success and fail lists are logged. A
+                        // non-empty fail list sets errorLog, which is alerted.
                         var queryResult = dret.QueryResult;
                         if (queryResult.IsSuccess)
                         {
@@ -306,6 +305,10 @@ namespace NorveVio
                             var failList = dret.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                errorLog = $"비활성 해제(복구) 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                            }
                         }
                         else
                         {
