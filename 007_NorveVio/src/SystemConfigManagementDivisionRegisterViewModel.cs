@@ -875,6 +875,10 @@ namespace NorveVio
                                 var failList = getDataResult.ResultData!.FailList;
 
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Any())
+                                {
+                                    errorLog = $"비활성 해제(복구) 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                                }
                             }
                             else
                             {
