@@ -1125,6 +1125,10 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                         var successList = x.ResultData.SuccessList;
                         var failList = x.ResultData.FailList;
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        if (failList.Any())
+                        {
+                            errorLog = $"비활성 해제(복구) 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                        }
                     }
                     else
                     {
@@ -1311,7 +1315,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 var x = await MainVM.DataQueryConfigChangeUserPassword(QueryParameterVM, SetType.UPDATE, showMessagePopup: false);
                 if (x.QueryResult.IsSuccess)
                 {
-                    DialogManager.Alert(Overlay, $"비밀번호 변경이 성공했습니다!");
+                    DialogManager.Alert(Overlay, x.ResultData?.IsSuccess == true ? $"비밀번호 변경이 성공했습니다!" : $"비밀번호 변경이 실패했습니다!\r\n{x.ErrorLog}");
                 }
                 else
                 {
