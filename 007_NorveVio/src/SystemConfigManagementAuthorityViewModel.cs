@@ -849,6 +849,10 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                             var failList = qr.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                errorLog = $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                            }
 
                             // This screen also receives the reload message, through the handler in
                             // InitMessaging. That reload refreshes the list.
