@@ -759,10 +759,14 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                             var successList = ret.ResultData.SuccessList;
                             var failList = ret.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.DEBUG);
+                            if (failList.Any())
+                            {
+                                errorLog = $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                            }
 
                             // On success this screen asks every listener for SystemCommonCode to
                             // reload, including itself through InitMessaging. Partial failures in
-                            // FailList are only logged, not shown.
+                            // FailList are logged and alerted.
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>([MenuType.환경설정_공통코드관리]));
 
 
