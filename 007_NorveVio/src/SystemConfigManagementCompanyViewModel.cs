@@ -799,8 +799,8 @@ namespace NorveVio
 
                             progress?.Report($"비활성");
                             // A single batch call deactivates every selected ID. A successful call
-                            // can still report some IDs as failed in FailList; those are only
-                            // logged.
+                            // can still report some IDs as failed in FailList; those are logged
+                            // and alerted.
                             DataQueryResult<SetResponseBaseDTO<int>> res = await MainVM.DataQueryConfigSetCompanyInfoActivation(listIdList, false, SetType.PART_UPDATE);
                             RunResult rr = res.QueryResult;
                             if (rr.IsSuccess)
@@ -808,6 +808,10 @@ namespace NorveVio
                                 var successList = res.ResultData.SuccessList;
                                 var failList = res.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Any())
+                                {
+                                    errorLog = $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                                }
 
                                 // 업체ID 화면 갱신
                                 MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_업체관리 }));
