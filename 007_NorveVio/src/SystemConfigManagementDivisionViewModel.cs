@@ -940,8 +940,12 @@ namespace NorveVio
                                 var failList = rst.ResultData.FailList;
 
                                 // A successful call can still hold failed ids in FailList. They
-                                // are only counted in the log and not shown to the user.
+                                // are counted in the log and alerted after the action.
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
+                                if (failList.Any())
+                                {
+                                    errorLog = $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                                }
                                 // Reload
                                 MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_사업소관리 }));
                                 if (ParentViewModel is not null)
