@@ -643,7 +643,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                         progress?.Report("삭제");
 
                         // All selected entries are sent in one request; success and fail counts
-                        // are only logged.
+                        // are logged, and fails are alerted.
                         DataQueryResult<SetResponseBaseDTO<int>> queryResult = await MainVM.DataQueryConfigRemoveCompanyTypeInfo(companyList, SetType.DELETE);
 
                         var result = queryResult.QueryResult;
@@ -655,6 +655,10 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                             var failList = queryResult.ResultData.FailList;
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                            if (failList.Any())
+                            {
+                                errorLog = $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                            }
 
                             //등록/수정/삭제 후 새로운 검색
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_업체별통신타입관리 }));
