@@ -939,6 +939,10 @@ namespace NorveVio
                                     var successList = queryResult.ResultData.SuccessList;
                                     var failList = queryResult.ResultData.FailList;
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                    if (failList.Any())
+                                    {
+                                        DialogManager.Alert(Overlay, $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                    }
 
                                     if (ParentViewModel is not null)
                                     {
@@ -1252,6 +1256,10 @@ namespace NorveVio
                                     var successList = queryResult.ResultData.SuccessList;
                                     var failList = queryResult.ResultData.FailList;
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                    if (failList.Any())
+                                    {
+                                        errorLog = $"일부 항목 처리 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                                    }
 
                                     //사용자관리 목록 갱신 호출
                                     MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_사용자관리 }));
