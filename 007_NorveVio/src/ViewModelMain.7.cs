@@ -275,6 +275,10 @@ namespace NorveVio
                                 var successList = queryResult.ResultData.SuccessList;
                                 var failList = queryResult.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Any())
+                                {
+                                    errorLog = $"즐겨찾기 일부 저장 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                                }
                                 var successIDs = successList?.Select(i => i.MenuType).ToList();
 
                                 var lst = successIDs ?? Enumerable.Empty<MenuType>();
@@ -316,6 +320,10 @@ namespace NorveVio
                                 var successList = queryResult.ResultData.SuccessList;
                                 var failList = queryResult.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                                if (failList.Any())
+                                {
+                                    errorLog = $"즐겨찾기 일부 저장 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}";
+                                }
                                 var successIDs = successList?.Select(i => i.MenuType).ToList();
 
                                 var lst = successIDs ?? Enumerable.Empty<MenuType>();
