@@ -124,7 +124,10 @@ namespace NorveVio
                                 // alert and goes on without waiting for it.
                                 Invoke(() =>
                                 {
-                                    DialogManager.DisplayMessage(Overlay, "작업 성공!");
+                                    if (failList.Any())
+                                        DialogManager.Alert(Overlay, $"작업 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                    else
+                                        DialogManager.DisplayMessage(Overlay, "작업 성공!");
                                 });
 
                                 allOk = true;
