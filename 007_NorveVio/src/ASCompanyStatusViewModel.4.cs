@@ -134,16 +134,19 @@ namespace NorveVio
                                 var successList = r.ResultData.SuccessList;
                                 var failList = r.ResultData.FailList;
 
-                                // Only the counts of succeeded and failed keys are logged. Items
-                                // in FailList still count as success overall, and the same success
-                                // message is shown.
+                                // The counts of succeeded and failed keys are logged. Items in
+                                // FailList are alerted instead of the success message; the batch
+                                // still counts as done, so the reload follows.
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
 
                                 // Invoke waits for the success message to be dispatched to the UI
                                 // thread before allOk is set.
                                 Invoke(() =>
                                 {
-                                    DialogManager.DisplayMessage(Overlay, "작업 성공!");
+                                    if (failList.Any())
+                                        DialogManager.Alert(Overlay, $"작업 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                    else
+                                        DialogManager.DisplayMessage(Overlay, "작업 성공!");
                                 });
 
                                 allOk = true;
