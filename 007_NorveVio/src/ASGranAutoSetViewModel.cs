@@ -522,7 +522,10 @@ namespace NorveVio
                             var failList = sendResult.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-                            DialogManager.DisplayMessage(Overlay, "자동 승인 설정 저장 성공");
+                            if (failList.Any())
+                                DialogManager.Alert(Overlay, $"자동 승인 설정 일부 저장 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                            else
+                                DialogManager.DisplayMessage(Overlay, "자동 승인 설정 저장 성공");
                         }
                         else
                         {
