@@ -65,8 +65,8 @@ namespace NorveVio
 
 
                             // Both success and fail lists come back in one response. The call as a
-                            // whole succeeds when QueryResult.IsSuccess is true, even if some
-                            // items are in FailList.
+                            // whole succeeds when QueryResult.IsSuccess is true; items in
+                            // FailList are alerted instead of the success message.
                             DataQueryResult<EldaVio.SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> rt = await MainVM.DataQuerySuyonggaUnRegister(SelectedProjectCompanyMapId, TargetSuyonggaList);
                             RunResult dbResult = rt.QueryResult;
 
@@ -78,7 +78,10 @@ namespace NorveVio
 
                                 // The success message is shown before the refreshes below, so it
                                 // does not wait for the re-queries to finish.
-                                DialogManager.DisplayMessage(Overlay, "등록 취소 성공");
+                                if (failList.Any())
+                                    DialogManager.Alert(Overlay, $"등록 취소 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                else
+                                    DialogManager.DisplayMessage(Overlay, "등록 취소 성공");
 
                                 // 사업소 정보 조회
                                 InstallStatusByProjectRefresh(); // 초기화
