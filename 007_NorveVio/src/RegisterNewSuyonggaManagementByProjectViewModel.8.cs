@@ -211,7 +211,10 @@ namespace NorveVio
 
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-                                DialogManager.DisplayMessage(Overlay, "등록 성공");
+                                if (failList.Any())
+                                    DialogManager.Alert(Overlay, $"등록 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                                else
+                                    DialogManager.DisplayMessage(Overlay, "등록 성공");
 
                                 // After a successful registration the selection and target are
                                 // cleared first. The install status and the customer list are then
