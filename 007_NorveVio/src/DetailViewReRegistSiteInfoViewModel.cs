@@ -543,7 +543,10 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                      var failList = queryResult.ResultData.FailList;
                      LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-                     DialogManager.DisplayMessage(Overlay, "승인 성공");
+                     if (failList.Any())
+                        DialogManager.Alert(Overlay, $"승인 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+                     else
+                        DialogManager.DisplayMessage(Overlay, "승인 성공");
 
                      // Tells the history list to reload once approval succeeds.
                      var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.현장정보_재등록_이력 }.Distinct().ToList(), MenuType.현장정보_재등록_이력);
@@ -878,7 +881,10 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                var failList = queryResult.ResultData.FailList;
                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-               DialogManager.DisplayMessage(Overlay, "승인 성공");
+               if (failList.Any())
+                  DialogManager.Alert(Overlay, $"승인 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}");
+               else
+                  DialogManager.DisplayMessage(Overlay, "승인 성공");
 
                // Targets both the history list and this detail view, so the reload handler in
                // InitMessaging queries this dialog again.
