@@ -773,6 +773,10 @@ namespace NorveVio
                         if (runResult.IsSuccess)
                         {
                             LogUtil.AddLog($"isSuccess={uploadResult.ResultData.IsSuccess} / userItem={uploadResult.ResultData.SuccessCount}", LogType.DEBUG);
+                            if (uploadResult.ResultData.IsSuccess != true)
+                            {
+                                errorLog = string.IsNullOrWhiteSpace(uploadResult.ErrorLog) ? "라이선스 정보 업로드에 실패했습니다." : uploadResult.ErrorLog;
+                            }
 
                             //다른 메뉴가 동시에 열려있는 경우 최신화된 상태를 유지하기 위해 메세지를 보냄
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_라이선스관리 }));
