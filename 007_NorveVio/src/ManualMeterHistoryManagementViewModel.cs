@@ -650,6 +650,10 @@ namespace NorveVio
                         var runResult = result.QueryResult;
                         if (runResult.IsSuccess)
                         {
+                            if (result.ResultData?.IsSuccess != true)
+                            {
+                                errorLog = string.IsNullOrWhiteSpace(result.ErrorLog) ? "수기검침 삭제에 실패했습니다." : result.ErrorLog;
+                            }
                             // 삭제된 결과가 있으면, 대상 메뉴에 새로고침 메시지 전달
                             var reloadMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.수기검침내역관리 }.Distinct().ToList(), MenuType.수기검침내역관리);
                             this.MessagingService.SendMessage(reloadMessage);
