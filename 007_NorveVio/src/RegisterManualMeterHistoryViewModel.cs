@@ -724,6 +724,10 @@ namespace NorveVio
                         var qResult = queryResult.QueryResult;
                         if (qResult.IsSuccess)
                         {
+                            if (queryResult.ResultData?.IsSuccess != true)
+                            {
+                                errorLog = string.IsNullOrWhiteSpace(queryResult.ErrorLog) ? "수기검침 등록에 실패했습니다." : queryResult.ErrorLog;
+                            }
                             var result = queryResult.ResultData.Data;
                             LogUtil.AddLog($"result={result}");
                         }
