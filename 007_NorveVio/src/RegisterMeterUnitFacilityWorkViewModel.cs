@@ -1803,6 +1803,10 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				RunResult queryResult = res.QueryResult;
 				if (queryResult.IsSuccess)
 				{
+					if (res.ResultData?.IsSuccess != true)
+					{
+						errorLog = string.IsNullOrWhiteSpace(res.ErrorLog) ? "설비작업 저장에 실패했습니다." : res.ErrorLog;
+					}
 					LogUtil.AddLog($"IsSuccess={res.ResultData?.IsSuccess} / Data={res.ResultData?.Data}", LogType.DEBUG, LogSrcType.PC, callerInfoInNewLine: true, "Ok");
 					// On success, other screens are asked to reload their meter-unit history list
 					// so that the new work shows up there.
