@@ -1494,6 +1494,10 @@ namespace NorveVio
 
                         if (queryResult.IsSuccess)
                         {
+                            if (rawResponseData.ResultData?.IsSuccess != true)
+                            {
+                                errorLog = string.IsNullOrWhiteSpace(rawResponseData.ErrorLog) ? "계량기 작업결과 변경 저장에 실패했습니다." : rawResponseData.ErrorLog;
+                            }
                             var actResModifyResult = rawResponseData.ResultData?.Data;
 
                             // Only the uninstall import screen and the history screen are asked to
