@@ -337,6 +337,10 @@ namespace NorveVio
                                 errorLog += $"\r\n---------------\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
                             }
                         }
+                        else if (res.ResultData?.IsSuccess != true)
+                        {
+                            errorLog = string.IsNullOrWhiteSpace(res.ErrorLog) ? "검침 이력 삭제에 실패했습니다." : res.ErrorLog;
+                        }
 
                         progress?.Report($"{Res.common_End}");
 
