@@ -756,7 +756,10 @@ namespace NorveVio
                             var unlinkResult = await MainVM.DataQueryMeterAssetManagementSetSuyonggaUnLink(unlinkTargetList, SetType.UPDATE);
                             if (unlinkResult.QueryResult.IsSuccess == true)
                             {
-                                DialogManager.DisplayMessage(Overlay, $"해제가 완료 되었습니다");
+                                if (unlinkResult.ResultData?.IsSuccess != true)
+                                    DialogManager.Alert(Overlay, string.IsNullOrWhiteSpace(unlinkResult.ErrorLog) ? "연결 해제에 실패했습니다." : unlinkResult.ErrorLog);
+                                else
+                                    DialogManager.DisplayMessage(Overlay, $"해제가 완료 되었습니다");
 
                                 // Distinct keeps each menu from reloading twice when the current,
                                 // last-accessed and history menus are the same. This screen's
