@@ -956,7 +956,10 @@ namespace NorveVio
                         if (runResult.IsSuccess)
                         {
                             // 성공 메시지 표시
-                            DialogManager.DisplayMessage(Overlay, "연결 완료 되었습니다");
+                            if (r_dqrT.ResultData?.IsSuccess != true)
+                                DialogManager.Alert(Overlay, string.IsNullOrWhiteSpace(r_dqrT.ErrorLog) ? "연결에 실패했습니다." : r_dqrT.ErrorLog);
+                            else
+                                DialogManager.DisplayMessage(Overlay, "연결 완료 되었습니다");
 
                             // 데이터 리로드 메시지 전송: (Target에 명시된 화면들은 지정한 MainMenu를 클릭한 화면과 동일하게 리로드 수행)
                             var rlMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MainVM.CurrentTotalMenuItem.MenuID, MainVM.LastAccessMenuItem.MenuID, MenuType.계량기수용가연결관리_수용가연결 }.Distinct().ToList(), MenuType.계량기수용가연결관리_수용가연결);
@@ -1059,7 +1062,10 @@ namespace NorveVio
                             if (runResult.IsSuccess)
                             {
                                 // 성공 메시지 표시
-                                DialogManager.DisplayMessage(Overlay, "해제가 완료 되었습니다");
+                                if (r_dqrT.ResultData?.IsSuccess != true)
+                                    DialogManager.Alert(Overlay, string.IsNullOrWhiteSpace(r_dqrT.ErrorLog) ? "연결 해제에 실패했습니다." : r_dqrT.ErrorLog);
+                                else
+                                    DialogManager.DisplayMessage(Overlay, "해제가 완료 되었습니다");
 
                                 // 데이터 리로드 메시지 전송: (Target에 명시된 화면들은 지정한 MainMenu를 클릭한 화면과 동일하게 리로드 수행)
                                 var rlMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MainVM.CurrentTotalMenuItem.MenuID, MainVM.LastAccessMenuItem.MenuID, MenuType.계량기수용가연결관리_수용가연결 }.Distinct().ToList(), MenuType.계량기수용가연결관리_수용가연결);
