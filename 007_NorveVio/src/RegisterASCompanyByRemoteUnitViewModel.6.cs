@@ -35,6 +35,8 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 			{
 				var serverResult = await MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(e.FileList, e.IsAdd ? SetType.INSERT : SetType.DELETE);
 				errorLog = serverResult.QueryResult.IsSuccess ? null : serverResult.ErrorLog ?? serverResult.QueryResult.Reason;
+				if (serverResult.QueryResult.IsSuccess && serverResult.ResultData?.IsSuccess != true)
+					errorLog = string.IsNullOrWhiteSpace(serverResult.ErrorLog) ? "첨부파일 저장에 실패했습니다." : serverResult.ErrorLog;
 			}
 			catch (Exception ex)
 			{
