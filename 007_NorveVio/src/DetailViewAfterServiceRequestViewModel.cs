@@ -664,12 +664,12 @@ namespace NorveVio
                 }, FensaTia.Localization.Res.common_OnQuery);
 
 
-                if (!string.IsNullOrWhiteSpace(LogStr))
+                if (!string.IsNullOrWhiteSpace(errorLog))
                 {
                     IsBusy = false;
 
-                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
-                    DorleZo.DialogManager.Alert(Overlay, LogStr);
+                    LanvoRix.LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
+                    DorleZo.DialogManager.Alert(Overlay, errorLog);
                 }
                 else
                 {
@@ -1037,12 +1037,12 @@ namespace NorveVio
                 }, FensaTia.Localization.Res.common_OnQuery);
 
 
-                if (!string.IsNullOrWhiteSpace(LogStr))
+                if (!string.IsNullOrWhiteSpace(errorLog))
                 {
                     IsBusy = false;
 
-                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
-                    DorleZo.DialogManager.Alert(Overlay, LogStr);
+                    LanvoRix.LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
+                    DorleZo.DialogManager.Alert(Overlay, errorLog);
                 }
                 else
                 {
