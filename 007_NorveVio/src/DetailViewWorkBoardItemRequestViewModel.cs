@@ -868,12 +868,12 @@ namespace NorveVio
                     progress?.Report(Res.common_End ?? "");
                 }, Res.common_OnQuery);
 
-                if (!string.IsNullOrWhiteSpace(LogStr))
+                if (!string.IsNullOrWhiteSpace(errorLog))
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, logType: LogType.ERROR, caller: $"OnShowAttatchedFilesByRequest");
-                    DialogManager.Alert(self: Overlay, message: LogStr);
+                    LogUtil.AddLog(errorLog, logType: LogType.ERROR, caller: $"OnShowAttatchedFilesByRequest");
+                    DialogManager.Alert(self: Overlay, message: errorLog);
                 }
 
                 // If neither the local copies nor the query produced any file, a toast is shown
@@ -1048,12 +1048,12 @@ namespace NorveVio
                     progress?.Report(Res.common_End ?? "");
                 }, Res.common_OnQuery);
 
-                if (!string.IsNullOrWhiteSpace(LogStr))
+                if (!string.IsNullOrWhiteSpace(errorLog))
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, logType: LogType.ERROR, caller: $"OnShowAttatchedFilesByReply");
-                    DialogManager.Alert(self: Overlay, message: LogStr);
+                    LogUtil.AddLog(errorLog, logType: LogType.ERROR, caller: $"OnShowAttatchedFilesByReply");
+                    DialogManager.Alert(self: Overlay, message: errorLog);
                 }
 
                 // With an empty file list, the viewer is not opened.
