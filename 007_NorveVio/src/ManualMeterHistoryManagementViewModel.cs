@@ -913,6 +913,10 @@ namespace NorveVio
                 }, Res.common_OnQuery);
                 // 조회 끝
 
+                if (!string.IsNullOrWhiteSpace(errorLog))
+                {
+                    LogStr = errorLog;
+                }
 
                 // 에러 표시(필요하면..)
                 if (!string.IsNullOrWhiteSpace(LogStr))
