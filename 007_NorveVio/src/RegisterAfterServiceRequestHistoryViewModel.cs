@@ -827,15 +827,14 @@ namespace NorveVio
                     progress?.Report(Res.common_End ?? "");
                 }, Res.common_OnQuery);
 
-                // The failure check reads LogStr, not the errorLog built inside the callback. A
-                // query error alone therefore does not stop the viewer from opening.
-                if (string.IsNullOrWhiteSpace(LogStr) == false)
+                // A query error built inside the callback is shown, and the viewer is not opened.
+                if (string.IsNullOrWhiteSpace(errorLog) == false)
                 {
                     IsBusy = false;
 
 
-                    LogUtil.AddLog(LogStr, LogType.ERROR);
-                    DialogManager.Alert(Overlay, LogStr);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                    DialogManager.Alert(Overlay, errorLog);
                     return;
                 }
 
@@ -1026,14 +1025,14 @@ namespace NorveVio
 
 
                 // Unlike the request viewer, this path does not return after the alert, so the
-                // list check and viewer still run when LogStr is set.
-                if (string.IsNullOrWhiteSpace(LogStr) == false)
+                // list check and viewer still run when errorLog is set.
+                if (string.IsNullOrWhiteSpace(errorLog) == false)
                 {
                     IsBusy = false;
 
 
-                    LogUtil.AddLog(LogStr, LogType.ERROR);
-                    DialogManager.Alert(Overlay, LogStr);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                    DialogManager.Alert(Overlay, errorLog);
                 }
 
                 if (AttatchedFilesVM.FileRawDataList.IsNullOrEmpty() == true)
