@@ -1029,11 +1029,11 @@ namespace NorveVio
                         progress?.Report(Res.common_End ?? "");
                     }, message: Res.common_OnQuery);
                 
-                    if (!string.IsNullOrWhiteSpace(LogStr))
+                    if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         this.IsBusy = false;
-                        LogUtil.AddLog(LogStr, logType: LogType.ERROR);
-                        DialogManager.Alert(this.Overlay, LogStr);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
+                        DialogManager.Alert(this.Overlay, errorLog);
                     }
                     else
                     {
@@ -1205,11 +1205,11 @@ namespace NorveVio
                         progress?.Report(Res.common_End ?? "");
                     }, message: Res.common_OnQuery);
 
-                    if (!string.IsNullOrWhiteSpace(LogStr))
+                    if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         this.IsBusy = false;
-                        LogUtil.AddLog(LogStr, logType: LogType.ERROR);
-                        DialogManager.Alert(this.Overlay, LogStr);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
+                        DialogManager.Alert(this.Overlay, errorLog);
                     }
                     
                     if (AttatchedFilesVM.FileRawDataList.IsNullOrEmpty())
