@@ -639,11 +639,11 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
             },
             message: Res.common_OnQuery!);
 
-            if (string.IsNullOrWhiteSpace(LogStr) == false)
+            if (string.IsNullOrWhiteSpace(errorLog) == false)
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
-                DialogManager.Alert(Overlay, LogStr);
+                LogUtil.AddLog(errorLog, logType: LogType.ERROR);
+                DialogManager.Alert(Overlay, errorLog);
             }
 
             // An empty list, whether from the query or the fallback, only shows a toast and does
@@ -797,11 +797,11 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
             },
             message: Res.common_OnQuery!);
 
-            if (string.IsNullOrWhiteSpace(LogStr) == false)
+            if (string.IsNullOrWhiteSpace(errorLog) == false)
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
-                DialogManager.Alert(Overlay, LogStr);
+                LogUtil.AddLog(errorLog, logType: LogType.ERROR);
+                DialogManager.Alert(Overlay, errorLog);
             }
 
             if (AttatchedFilesVM.FileRawDataList.IsNullOrEmpty())
@@ -1119,11 +1119,11 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     }, 
                     message: Res.common_OnQuery!);
 
-                    if (string.IsNullOrWhiteSpace(LogStr) == false)
+                    if (string.IsNullOrWhiteSpace(errorLog) == false)
                     {
                         IsBusy = false;
-                        LogUtil.AddLog(LogStr, logType: LogType.ERROR);
-                        DialogManager.Alert(Overlay, LogStr);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
+                        DialogManager.Alert(Overlay, errorLog);
                     }
 
                     if (AttatchedFilesList.IsNullOrEmpty())
