@@ -1629,13 +1629,13 @@ namespace NorveVio
 
                         #endregion
 
-                        if (!string.IsNullOrWhiteSpace(LogStr))
+                        if (!string.IsNullOrWhiteSpace(errorLog))
                         {
                             IsBusy = false;
-                            LogUtil.AddLog(LogStr, LogType.ERROR);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             if (overlay != null)
                             {
-                                DialogManager.Alert(overlay, LogStr);
+                                DialogManager.Alert(overlay, errorLog);
                             }
                             goto EXIT;
                         }
