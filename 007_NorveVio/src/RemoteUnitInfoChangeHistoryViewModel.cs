@@ -745,13 +745,13 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						progress?.Report(Res.common_End);
 					}, Res.common_OnQuery);
 
-					if (!string.IsNullOrWhiteSpace(LogStr))
+					if (!string.IsNullOrWhiteSpace(errorLog))
 					{
 						IsBusy = false;
 
-						LogUtil.AddLog(LogStr, LogType.ERROR);
+						LogUtil.AddLog(errorLog, LogType.ERROR);
 
-						DialogManager.Alert(Overlay, LogStr);
+						DialogManager.Alert(Overlay, errorLog);
 						return;
 					}
 
