@@ -1426,10 +1426,10 @@ namespace NorveVio
 							progress?.Report($"{Res.common_OnQuery}" + ": " + Res.common_End);
 						}, Res.common_OnQuery, true, false, false, true);
 
-						if(!string.IsNullOrWhiteSpace(LogStr)) {
+						if(!string.IsNullOrWhiteSpace(errorLog)) {
 							IsBusy = false;
-							LogUtil.AddLog(LogStr, LogType.ERROR);
-							DialogManager.Alert(Overlay, LogStr);
+							LogUtil.AddLog(errorLog, LogType.ERROR);
+							DialogManager.Alert(Overlay, errorLog);
 						}
 						else {
 							if(attatchedFilesVM.FileRawDataList.IsNullOrEmpty()) {
@@ -1569,10 +1569,10 @@ namespace NorveVio
 							progress?.Report($"{Res.common_OnQuery}" + ": " + Res.common_End);
 						}, Res.common_OnQuery, true, false, false, true);
 
-						if(!string.IsNullOrWhiteSpace(LogStr)) {
+						if(!string.IsNullOrWhiteSpace(errorLog)) {
 							IsBusy = false;
-							LogUtil.AddLog(LogStr, LogType.ERROR);
-							DialogManager.Alert(Overlay, LogStr);
+							LogUtil.AddLog(errorLog, LogType.ERROR);
+							DialogManager.Alert(Overlay, errorLog);
 						}
 						else {
 							if(attatchedFilesVM.FileRawDataList.IsNullOrEmpty()) {
