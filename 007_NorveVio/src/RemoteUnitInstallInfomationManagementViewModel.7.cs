@@ -365,6 +365,12 @@ namespace NorveVio
 						statusKey?.Report($"{Res.common_End}");
 
 					}, Res.common_OnCheckLog, null, true);
+
+				if (!string.IsNullOrWhiteSpace(errorLog))
+				{
+					LogUtil.AddLog(errorLog);
+					DialogManager.Alert(Overlay, errorLog);
+				}
 			}
 			catch (Exception ex)
 			{
