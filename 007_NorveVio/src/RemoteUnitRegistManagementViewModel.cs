@@ -413,6 +413,12 @@ namespace NorveVio
 
                         progress?.Report(Res.common_End ?? "");
                     }, message: "확인");
+
+                    if (string.IsNullOrWhiteSpace(errorLog) == false)
+                    {
+                        LogUtil.AddLog(errorLog);
+                        DialogManager.Alert(this.Overlay, errorLog);
+                    }
                 }
             }
             catch (Exception ex)
