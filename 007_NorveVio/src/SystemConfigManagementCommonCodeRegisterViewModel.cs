@@ -964,6 +964,11 @@ namespace NorveVio
 
                         progress?.Report(Res.common_End ?? "");
                     }, Res.common_OnQuery);
+
+                    if (!string.IsNullOrWhiteSpace(errorLog))
+                    {
+                        LogStr = errorLog;
+                    }
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
