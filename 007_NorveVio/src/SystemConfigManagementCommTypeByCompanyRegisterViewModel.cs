@@ -767,6 +767,11 @@ namespace NorveVio
 
                         progress?.Report($"{FensaTia.Localization.Res.common_End ?? ""}");
                     }, $"{FensaTia.Localization.Res.common_OnQuery}", true, false, false);
+
+                    if (!string.IsNullOrWhiteSpace(errorLog))
+                    {
+                        LogStr = errorLog;
+                    }
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
