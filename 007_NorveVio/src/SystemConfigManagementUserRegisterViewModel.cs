@@ -2610,6 +2610,8 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                             errorLog +=
                                 $"\r\n---------------\r\n{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
                         }
+
+                        LogStr = errorLog;
                     }
 
                     progress?.Report($"{Res.common_End}");
