@@ -1636,6 +1636,12 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
                                 progress?.Report(Res.common_End ?? "");
                             }, "거절");
+
+                            if (!string.IsNullOrWhiteSpace(errorLog))
+                            {
+                                LogUtil.AddLog(errorLog, logType: LogType.ERROR);
+                                DialogManager.Alert(Overlay, errorLog);
+                            }
                         }
                         else
                         {
