@@ -2810,7 +2810,7 @@ namespace DorleZo
 
         public async override Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             var selectedFileItem = loadParam as FileInfoViewModel;
             if (selectedFileItem != null)
