@@ -1232,9 +1232,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
     {
         try
         {
-            // The base load is not awaited, so it may still be running while the query below
-            // starts.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             IsBusy = true;
 
@@ -1287,7 +1285,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
 
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     protected override void OnCloseRequested()
