@@ -1078,7 +1078,7 @@ namespace NorveVio {
         /// <returns></returns>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = null) {
             // 기본처리 - 로그 기록 등
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             // Clear the dirty flag before any parameters are copied in, so the setters run below
             // do not leave the screen marked as edited.
             IsDirty = false;
@@ -1146,7 +1146,7 @@ namespace NorveVio {
         /// <returns></returns>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = null) {
             // Reload passes on the stored LoadParam, not the argument received.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         #endregion
 
