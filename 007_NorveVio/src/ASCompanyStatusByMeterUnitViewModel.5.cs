@@ -379,7 +379,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             // LogStr is cleared first so that the alert at the end shows only messages produced
             // during this load.
             LogStr = null;
@@ -468,7 +468,7 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
