@@ -299,9 +299,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is not awaited, so the state below is set while it may still be
-            // running.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             #region 권한별 버튼 및 추가 정보 조회 제어
             LogStr = null;
             IsDirtyMessageList = Enumerable.Empty<string>();
@@ -377,8 +375,8 @@ namespace NorveVio
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
             // This passes the stored LoadParam property and not the argument, so a reload repeats
-            // the last load target. The base call is not awaited.
-            base.ReLoadAsync(LoadParam, caller);
+            // the last load target.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
