@@ -616,9 +616,7 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // base.LoadAsync is not awaited, so its work may still be running when the view is
-            // built and the query starts.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // The view wraps the existing collection instance. QueryAsync clears and refills that
             // same instance so the view stays attached, and replacing ASGranAutoSetItemList would
@@ -650,7 +648,7 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
 
