@@ -1670,7 +1670,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
     /// </summary>
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         IsDirtyMessageList = Enumerable.Empty<string>();
         IsDirty = false;
