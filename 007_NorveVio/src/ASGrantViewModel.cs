@@ -489,8 +489,7 @@ namespace NorveVio
         #region 로드
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is not awaited, so the grouping below can run before it has finished.
-            base.LoadAsync(loadParam: loadParam, caller: caller);
+            await base.LoadAsync(loadParam: loadParam, caller: caller);
 
             
             if (loadParam is IEnumerable<SuyonggaTotalInfoDtoViewModel> param)
@@ -606,9 +605,8 @@ namespace NorveVio
         #region 재로드
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The stored LoadParam is reused and the argument is ignored. The base reload is not
-            // awaited.
-            base.ReLoadAsync(this.LoadParam, caller: caller);
+            // The stored LoadParam is reused and the argument is ignored.
+            await base.ReLoadAsync(this.LoadParam, caller: caller);
         }
         #endregion
 
