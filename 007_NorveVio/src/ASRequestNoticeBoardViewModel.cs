@@ -1266,7 +1266,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
     /// <returns></returns>
     public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
         // Each load clears pending bookmark changes and re-evaluates whether the apply command is
         // enabled.
         IsDirtyMessageList = Enumerable.Empty<string>();
@@ -1306,7 +1306,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
     {
         // The argument is ignored. A reload always reuses the load parameter that the base class
         // stored.
-        base.ReLoadAsync(base.LoadParam, caller);
+        await base.ReLoadAsync(base.LoadParam, caller);
     }
 
     /// <summary>
