@@ -1304,7 +1304,7 @@ namespace NorveVio
         {
             // The dirty state and the bookmark message list are cleared on every load. The apply
             // command is then re-evaluated because its CanExecute depends on IsDirty.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // 데이터 초기화
             this.IsDirtyMessageList = Enumerable.Empty<string>();
@@ -1352,7 +1352,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // Reloads with the stored LoadParam. The loadParam argument passed in is not used.
-            base.ReLoadAsync(this.LoadParam, caller);
+            await base.ReLoadAsync(this.LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
