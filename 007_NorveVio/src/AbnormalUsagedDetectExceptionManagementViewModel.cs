@@ -869,7 +869,7 @@ namespace NorveVio
             try
             {
                 IsBusy = true;
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
 
                 // A query runs on load only when the parameter is a query-parameter view model.
@@ -926,7 +926,7 @@ namespace NorveVio
 
         public async override Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         #region 3. Messaging IRecipient
