@@ -919,8 +919,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
     /// </summary>
     /// <param name="loadParam">로드파라미터</param>
     public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "") {
-        // The base load is started without being awaited.
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
         LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}");
 
         await RunActionInProgressAsync(asyncAction: async (progress) => {
@@ -1303,7 +1302,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
     /// VM 재로딩
     /// </summary>
     public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "") {
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
     #endregion
 
