@@ -637,8 +637,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // Not awaited; QueryAsync starts without waiting for the base load to finish.
-            base.LoadAsync(loadParam, caller); // 로드 파라메터가 넘어왔을때, 그 기준으로 로드
+            await base.LoadAsync(loadParam, caller); // 로드 파라메터가 넘어왔을때, 그 기준으로 로드
 
             await QueryAsync(QueryParameterVM);
 
@@ -647,9 +646,8 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // Passes the LoadParam property rather than the loadParam argument, and the base task
-            // is not awaited.
-            base.ReLoadAsync(LoadParam, caller);
+            // Passes the LoadParam property rather than the loadParam argument.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
