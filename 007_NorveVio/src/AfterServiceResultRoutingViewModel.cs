@@ -1781,9 +1781,7 @@ namespace NorveVio
             string errorLog = null;
             try
             {
-                // The base load is not awaited, so its work may still be running when the query
-                // below starts.
-                base.LoadAsync(loadParam, caller: caller);
+                await base.LoadAsync(loadParam, caller: caller);
 
                 errorLog = null;
 
@@ -1903,7 +1901,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(loadParam: LoadParam, caller: caller);
+            await base.ReLoadAsync(loadParam: LoadParam, caller: caller);
         }
 
         #region Messaging
