@@ -268,7 +268,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // The load parameter must be the same tuple sequence this dialog works on; any other
             // type, including null, leaves the target list unset and adds a type-mismatch warning.
@@ -308,7 +308,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
