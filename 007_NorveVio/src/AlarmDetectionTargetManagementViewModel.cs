@@ -816,8 +816,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 
     public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        // The base load is not awaited and runs alongside the query below.
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         // Pending bookmark edits are discarded on load, and the apply command is re-evaluated so
         // it is disabled until new edits are made.
@@ -845,7 +844,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
     {
         // Passes the LoadParam property, not the loadParam argument, so values given by a caller
         // of ReLoadAsync are ignored here.
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
     public override void InitMessaging([CallerMemberName] string caller = "")
     {
