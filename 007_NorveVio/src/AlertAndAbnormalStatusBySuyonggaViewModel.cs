@@ -2304,7 +2304,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
 
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     /// <summary>
