@@ -189,7 +189,7 @@ public class AnalysisByCommunicationStatusPeriodByCompanyViewModel : DialogViewM
 
     public override async Task LoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         // When the screen is opened with a filter parameter, the period is reset to the last 7
         // days through the end of today before querying. This overrides the 93-day default.
@@ -207,7 +207,7 @@ public class AnalysisByCommunicationStatusPeriodByCompanyViewModel : DialogViewM
     }
     public override async Task ReLoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
     {
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
     #endregion
 
