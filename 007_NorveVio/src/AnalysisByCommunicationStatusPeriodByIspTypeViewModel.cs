@@ -235,7 +235,7 @@ namespace NorveVio
         // ReLoadAsync 를 통해서 조회
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // A filter passed in as the load parameter replaces the range with the last 7 days
             // through the end of today. Unlike the constructor default, this range includes today.
