@@ -362,7 +362,7 @@ namespace NorveVio
         // UI 가 화면에 Render 된 후에 호출됨,   ★ ctor 호출 → InitiaizeVM() → XAML Render → Load() → Loaded
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] String? caller = "") // 부모 메서드에서 주입받은 파라메터(object)
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // When opened with a period filter, the range defaults to the last seven days. For
             // example, if today is the 10th, it runs from the 3rd at 00:00 to the end of the 10th.
@@ -386,7 +386,7 @@ namespace NorveVio
         /// <param name="caller"></param>
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] String? caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] String? caller = "") // 현재함수의 호출명 : UI Thread(STA)
