@@ -254,7 +254,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
 
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
         // 조회 파라메터
         if (loadParam is QueryFilterByAnalysisByCommunicationStatusPeriodGridWindowDtoViewModel curQueryFilterWindowViewModel)
         {
@@ -274,7 +274,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
 
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     public override void InitMessaging([CallerMemberName] string caller = "")
