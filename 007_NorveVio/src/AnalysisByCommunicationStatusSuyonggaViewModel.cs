@@ -1337,13 +1337,13 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
         }
 
         // Loaded이벤트 발생후 특정로직을 처리할때 사용 (적용된 로직에서는 Loaded이벤트발생후 바로 ReloadAsync 형태로 사용하지만...)
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(this.LoadParam, caller);
+            await base.ReLoadAsync(this.LoadParam, caller);
         }
 
         // 현재 사용자 화면의 Messaging Request 등 실시간 Messaging과 관련된 등록작업 (ex. LiveMessageReceive 처리기)
