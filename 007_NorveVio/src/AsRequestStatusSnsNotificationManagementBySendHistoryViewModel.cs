@@ -424,9 +424,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null!, [CallerMemberName] string caller = "")
         {
-            // The base LoadAsync is started but not awaited, so its work can overlap with the
-            // filter copy and the query that follow.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             if (loadParam is AsRequestStatusSnsNotificationManagementQueryParameterDtoViewModel qpVM)
             {
@@ -496,7 +494,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null!, [CallerMemberName] string caller = "")
         {
             // 불확실 loadParam 상태로 재조회는 불가
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
 
 
         }
