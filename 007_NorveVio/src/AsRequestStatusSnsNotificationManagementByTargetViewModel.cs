@@ -1427,7 +1427,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] String caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             await QueryAsync(QueryParameterVM);
 
@@ -1440,7 +1440,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] String caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] String caller = "")
