@@ -355,7 +355,7 @@ namespace NorveVio
 
 		public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.LoadAsync(loadParam, caller);
+			await base.LoadAsync(loadParam, caller);
 
 			// A query parameter passed in is queried as given. Anything else, including null,
 			// falls back to this screen's own QueryParameterVM.
@@ -371,7 +371,7 @@ namespace NorveVio
 
 		public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.ReLoadAsync(LoadParam, caller);
+			await base.ReLoadAsync(LoadParam, caller);
 		}
 
 		/// <summary>
