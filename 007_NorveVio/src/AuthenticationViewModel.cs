@@ -551,7 +551,7 @@ namespace NorveVio
         /// <param name="caller">호출자</param>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             var loadParamType = loadParam?.GetType();
 
@@ -565,7 +565,7 @@ namespace NorveVio
         /// </summary>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         #endregion
 
