@@ -971,9 +971,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 
 	public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 	{
-		// The base load is not awaited, so its work can still be running while the side filter is
-		// reset below.
-		base.LoadAsync(loadParam, caller);
+		await base.LoadAsync(loadParam, caller);
 
 		if (this.SidePanelVM != null && this.SidePanelVM.TargetFilterVM != null)
 		{
@@ -1071,9 +1069,8 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 
 	public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 	{
-		// The stored LoadParam is passed instead of the argument, and the base call is not
-		// awaited.
-		base.ReLoadAsync(this.LoadParam, caller);
+		// The stored LoadParam is passed instead of the argument.
+		await base.ReLoadAsync(this.LoadParam, caller);
 	}
 		
 	public override void ResetVM([CallerMemberName] string caller = "")
