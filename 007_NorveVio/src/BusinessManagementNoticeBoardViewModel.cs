@@ -1181,7 +1181,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Pending bookmark state is cleared on every load, so Apply stays disabled until the
             // user marks a customer again.
@@ -1222,7 +1222,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
