@@ -335,12 +335,9 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
         base.InitiaizeVM(caller);
 
     }
-    /// <summary>
-    /// The base LoadAsync is not awaited, so the steps below run while it may still be in progress.
-    /// </summary>
     public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         // Dirty state and the error text are reset on every load, so a message left from a
         // previous load is not shown again.
