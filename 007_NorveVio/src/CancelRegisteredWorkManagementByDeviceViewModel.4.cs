@@ -373,7 +373,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
 
     public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
         // Loading resets the dirty state, so opening the screen never counts as an unsaved change.
         base.IsDirtyMessageList = Enumerable.Empty<string>();
         IsDirty = false;
@@ -424,7 +424,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
     public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
         
-        base.ReLoadAsync(LoadParam,caller);
+        await base.ReLoadAsync(LoadParam,caller);
     }
 
 
