@@ -797,7 +797,7 @@ namespace NorveVio
         {
             try
             {
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 // The query runs first, so the defaults below apply only where the server gave no
                 // value.
@@ -884,7 +884,7 @@ namespace NorveVio
         /// @brief VM 재로드
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         /// @brief Messaging 초기화
         public override void InitMessaging([CallerMemberName] string caller = "")
