@@ -900,7 +900,7 @@ namespace NorveVio
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
             // 베이스 기능 호출
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             #region 화면 로드
             // Only this parameter type loads the screen; anything else is logged, shown in an
@@ -956,9 +956,8 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // Reloads with the stored LoadParam, not the argument passed in, and does not await
-            // the base call.
-            base.ReLoadAsync(LoadParam, caller);
+            // Reloads with the stored LoadParam, not the argument passed in.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
