@@ -729,14 +729,14 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
     }
     public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        // The base load is not awaited. After it starts, the screen runs its own first-page query.
-        base.LoadAsync(loadParam, caller);
+        // After it finishes, the screen runs its own first-page query.
+        await base.LoadAsync(loadParam, caller);
 
         await QueryAsync(null);
     }
     public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
     public override void InitMessaging([CallerMemberName] string caller = "")
     {
