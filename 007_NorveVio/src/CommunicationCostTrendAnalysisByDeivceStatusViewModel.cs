@@ -267,9 +267,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // This call is not awaited, so the base load may still be running while the queries
-            // start.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             await QueryAsync(QueryFilterVM.QueryFilterItems.First());
             await HistoryQueryAsync(QueryFilterVM.QueryFilterItems.First());
@@ -279,7 +277,7 @@ namespace NorveVio
         {
             // LoadParam, the property, is passed instead of the loadParam argument, and nothing is
             // re-queried here.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
