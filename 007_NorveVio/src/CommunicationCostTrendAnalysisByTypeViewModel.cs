@@ -289,7 +289,7 @@ namespace NorveVio
 		/// </summary>
 		public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.LoadAsync(loadParam, caller);
+			await base.LoadAsync(loadParam, caller);
 
 			// Loading runs the same two queries as the query button, so the screen opens with the
 			// current filter year already filled in.
@@ -302,7 +302,7 @@ namespace NorveVio
 		/// </summary>
 		public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.ReLoadAsync(this.LoadParam, caller);
+			await base.ReLoadAsync(this.LoadParam, caller);
 		}
 
 		/// <summary>
