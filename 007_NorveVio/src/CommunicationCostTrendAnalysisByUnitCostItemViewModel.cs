@@ -333,7 +333,7 @@ namespace NorveVio
         }
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             // The first load runs the same two queries as the query button, in the same order.
             await this.QueryAsync(loadParam: this.QueryFilterVM.QueryFilterItems.First());
             await this.HistoryQueryAsync(loadParam: this.QueryFilterVM.QueryFilterItems.First());
@@ -341,7 +341,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(this.LoadParam, caller);
+            await base.ReLoadAsync(this.LoadParam, caller);
         }
         public override void InitMessaging([CallerMemberName] string caller = "")
         {
