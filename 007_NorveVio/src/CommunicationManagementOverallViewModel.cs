@@ -1027,7 +1027,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] String caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
               
             if (SidePanelVM != null && SidePanelVM.TargetFilterVM != null)
             {
@@ -1366,7 +1366,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] String caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] String caller = "")
