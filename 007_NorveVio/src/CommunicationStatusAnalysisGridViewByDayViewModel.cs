@@ -294,8 +294,7 @@ namespace NorveVio {
         }
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "") {
-            // The base load is not awaited, so the code below may run before it has finished.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             if(loadParam is CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel param) {
                 TargetIdList = param.TargetIdList;
@@ -320,7 +319,7 @@ namespace NorveVio {
                                         [CallerMemberName] string caller = "") {
             // This passes the stored LoadParam property rather than the loadParam argument, so the
             // argument is ignored.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging(
