@@ -219,7 +219,7 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Only this parameter type triggers a query on load. Any other value leaves the
             // previous targets and grid unchanged.
@@ -243,7 +243,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
