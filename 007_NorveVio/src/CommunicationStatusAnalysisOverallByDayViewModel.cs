@@ -1401,7 +1401,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Setting IsRecovery on the current filter happens before any query, whichever branch
             // below runs.
@@ -1464,7 +1464,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // This passes the stored LoadParam, not the loadParam argument.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
