@@ -1143,7 +1143,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // When opened from the day-level screen, only the target IDs, the target filter and
             // the display text are taken over. Every other condition keeps this screen's own
@@ -1160,7 +1160,7 @@ namespace NorveVio
         }
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
