@@ -580,7 +580,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             // Every load queries again from page 1 using the current QueryParameterVM.
             await QueryAsync(null);
         }
@@ -590,7 +590,7 @@ namespace NorveVio
         /// </summary>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
 
