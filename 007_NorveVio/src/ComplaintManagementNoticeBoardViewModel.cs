@@ -1120,7 +1120,7 @@ namespace NorveVio
         /// <param name="loadParam"></param>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Clearing the dirty state on every load discards pending bookmark changes, and the
             // command's CanExecute is refreshed so the apply button follows.
@@ -1171,7 +1171,7 @@ namespace NorveVio
         {
             // Reloads with the stored LoadParam, not the argument, so reloads triggered by
             // messages repeat the original entry query.
-            base.ReLoadAsync(base.LoadParam, caller);
+            await base.ReLoadAsync(base.LoadParam, caller);
         }
 
 
