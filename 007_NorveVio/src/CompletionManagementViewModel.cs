@@ -703,7 +703,7 @@ namespace NorveVio
 				IsBusy = true;
 				string? log = null;
 
-				base.LoadAsync(loadParam, caller);
+				await base.LoadAsync(loadParam, caller);
 
 				// Without a parameter the project is taken from the first company: a contractor
 				// user picks the company whose build company matches its own, other users take the
@@ -806,7 +806,7 @@ namespace NorveVio
 
 		public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.ReLoadAsync(LoadParam, caller);
+			await base.ReLoadAsync(LoadParam, caller);
 		}
 
 		public override void ResetVM([CallerMemberName] string caller = "")
