@@ -209,9 +209,7 @@ public class DebugViewModel : DialogViewModel
     /// <returns></returns>
     public override async Task LoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
     {
-        // The base LoadAsync is not awaited, so its work may still be running while the progress
-        // loop starts.
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
         await RunActionInProgressAsync(async (progress) =>
         {
             int i = 0;
