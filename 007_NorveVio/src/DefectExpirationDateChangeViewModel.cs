@@ -324,7 +324,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // Reloads with the stored LoadParam and ignores the argument passed in.
-            base.ReLoadAsync(this.LoadParam, caller);
+            await base.ReLoadAsync(this.LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
