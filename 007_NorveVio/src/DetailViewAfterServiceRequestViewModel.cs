@@ -1354,7 +1354,7 @@ namespace NorveVio
         {
             try
             {
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 string errorLog = null;
 
@@ -1506,7 +1506,7 @@ namespace NorveVio
         {
             // The reload passes the stored LoadParam, not the argument, so a message-driven reload
             // repeats the original load.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         #endregion
 
