@@ -945,8 +945,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
    {
       try
       {
-         // Not awaited, so the base load can still be running while the query below starts.
-         base.LoadAsync(loadParam, caller);
+         await base.LoadAsync(loadParam, caller);
 
          var swTotal = DateTime.Now;
          IsBusy = true;
@@ -996,7 +995,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
    public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string? caller = "")
    {
-      base.ReLoadAsync(LoadParam, caller);
+      await base.ReLoadAsync(LoadParam, caller);
    }
    #endregion 초기화 & 로딩 & 리로딩
 
