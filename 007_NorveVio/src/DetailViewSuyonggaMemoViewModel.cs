@@ -729,7 +729,7 @@ namespace NorveVio
 		/// </summary>
 		public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.LoadAsync(loadParam, caller);
+			await base.LoadAsync(loadParam, caller);
 			try
 			{
 				IsBusy = true;
@@ -782,7 +782,7 @@ namespace NorveVio
 		/// <param name="loadParam"></param>
 		public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.ReLoadAsync(LoadParam, caller);
+			await base.ReLoadAsync(LoadParam, caller);
 		}
 		#endregion
 
