@@ -1180,7 +1180,7 @@ namespace NorveVio
         {
             try
             {
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 IsBusy = true;
 
@@ -1250,7 +1250,7 @@ namespace NorveVio
             // The reload runs with the stored LoadParam property, not the loadParam argument.
             // Callers such as the message handler can therefore pass null and still reload the
             // original target.
-            base.ReLoadAsync(loadParam: LoadParam, caller);
+            await base.ReLoadAsync(loadParam: LoadParam, caller);
         }
 
         /// <summary>
