@@ -1526,7 +1526,7 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             // A load discards any pending bookmark dirty state. The apply command is re-evaluated
             // so the button reflects that.
             IsDirtyMessageList = Enumerable.Empty<string>();
@@ -1563,9 +1563,8 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // This passes the LoadParam property, not the loadParam argument. The base reload is
-            // started without awaiting it.
-            base.ReLoadAsync(LoadParam, caller);
+            // This passes the LoadParam property, not the loadParam argument.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
