@@ -373,8 +373,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // Not awaited, so the rest of this method can run before the base load ends.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}");
 
             // 초기화
@@ -447,7 +446,7 @@ namespace NorveVio
         {
             // Passes the stored LoadParam property, not the loadParam argument, so the value given
             // by the caller is not used.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
