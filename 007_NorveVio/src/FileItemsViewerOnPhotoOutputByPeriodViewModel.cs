@@ -375,9 +375,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is not awaited, so it may still be running while the code below reads
-            // and sets state.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}");
 
@@ -470,9 +468,8 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // This passes the LoadParam property rather than the loadParam argument, and the base
-            // call is not awaited.
-            base.ReLoadAsync(LoadParam, caller);
+            // This passes the LoadParam property rather than the loadParam argument.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
