@@ -1079,7 +1079,7 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Loading clears the unsaved bookmark state and refreshes the apply command before the
             // first query.
@@ -1097,7 +1097,7 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
 
             await QueryAsync(QueryParameterVM);
         }
