@@ -1596,8 +1596,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is started without being awaited before this screen's own query runs.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             if (loadParam is InstallChangeManagementQueryParameterDtoViewModel pageQueryParam)
             {
