@@ -868,7 +868,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
     /// </summary>
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         if (loadParam is MenuType menuType)
         {
@@ -890,7 +890,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
         // The reload always uses the stored LoadParam and ignores the loadParam argument.
-        base.ReLoadAsync(this.LoadParam, caller);
+        await base.ReLoadAsync(this.LoadParam, caller);
     }
 
     //특정 메시지 구독
