@@ -1672,8 +1672,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // Not awaited, so the base load runs concurrently with the steps below.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // A query parameter arrives when another menu opens this one. Its project, task type,
             // base customer and auto-approve flags are copied in before the first query.
@@ -1759,7 +1758,7 @@ namespace NorveVio
         /// </summary>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
