@@ -1384,8 +1384,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string? caller = null)
         {
-            // Not awaited. The base load runs alongside the steps below.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             if (loadParam is InstallChangeManagementQueryParameterDtoViewModel param)
             {
                 var msg = "메뉴 초기 진입";
@@ -1468,12 +1467,11 @@ namespace NorveVio
         }
 
         /// <summary>
-        /// Called by the reload message. It passes the stored LoadParam, not the argument, and the
-        /// base call is not awaited.
+        /// Called by the reload message. It passes the stored LoadParam, not the argument.
         /// </summary>
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string? caller = null)
         {
-            base.ReLoadAsync(loadParam: LoadParam, caller);
+            await base.ReLoadAsync(loadParam: LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string? caller = null)
