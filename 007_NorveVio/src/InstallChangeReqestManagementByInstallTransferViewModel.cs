@@ -1570,9 +1570,7 @@ namespace NorveVio
         /// <param name="caller">호출부 프로퍼티&메소드명</param>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is started but not awaited, so the parameter handling below runs right
-            // away.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // 쿼리 파라미터 세팅
             if (loadParam is InstallChangeManagementQueryParameterDtoViewModel initParam) // 초기 진입
@@ -1674,7 +1672,7 @@ namespace NorveVio
         /// <param name="caller">호출부 프로퍼티&메소드명</param>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
