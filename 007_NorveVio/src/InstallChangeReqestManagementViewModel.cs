@@ -297,7 +297,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}");
             // Opened from its menu: a fresh query parameter (a caller that hands a customer builds one). A parameter
@@ -355,7 +355,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
 
