@@ -422,9 +422,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is not awaited, so the resets below and the query start without
-            // waiting for it to finish.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             LogStr = null;
             IsDirtyMessageList = Enumerable.Empty<string>();
             IsDirty = false;
@@ -519,7 +517,7 @@ namespace NorveVio
         {
             // Reload always reuses the stored LoadParam and ignores the argument. The project
             // handlers update LoadParam so that a reload repeats the last selection.
-            base.ReLoadAsync(base.LoadParam, caller);
+            await base.ReLoadAsync(base.LoadParam, caller);
             // -----
         }
 
