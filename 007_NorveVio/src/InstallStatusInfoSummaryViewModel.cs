@@ -366,7 +366,7 @@ namespace NorveVio
         {
             // Passes the LoadParam property, not the loadParam argument, so a value given to this
             // call is not forwarded.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
