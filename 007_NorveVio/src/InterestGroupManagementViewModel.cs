@@ -1111,9 +1111,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            // The base load is not awaited, so it may still be running when the group query below
-            // starts.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             var userSeqId = UserInfo.UserSeqId;
 
