@@ -541,7 +541,7 @@ base(parentViewModel)
         {
             // A load runs the main query with the current parameters, and its ItemsLoaded handler
             // then starts the detail query for the first block.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             await this.QueryAsync(this.QueryParameterVM);
         }
 
@@ -551,7 +551,7 @@ base(parentViewModel)
         /// <param name="caller"></param>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(base.LoadParam, caller);
+            await base.ReLoadAsync(base.LoadParam, caller);
         }
 
         /// <summary>
