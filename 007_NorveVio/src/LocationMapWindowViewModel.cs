@@ -477,7 +477,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             if (loadParam is LocationMapQueryParameterDtoViewModel param)
             {
@@ -539,7 +539,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(loadParam ?? LoadParam, caller);
+            await base.ReLoadAsync(loadParam ?? LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
