@@ -1281,8 +1281,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 		object loadParam = null,
 		[CallerMemberName] string caller = ""
 	) {
-		// The base load is not awaited, so the steps below run while it may still be going.
-		base.LoadAsync(loadParam, caller);
+		await base.LoadAsync(loadParam, caller);
 
 		LogUtil.AddLog(
 			$"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem}"
@@ -1383,9 +1382,8 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 			object loadParam = null,
 			[CallerMemberName] string caller = ""
 	) {
-		// The stored LoadParam is passed on instead of the loadParam argument, and the call is not
-		// awaited.
-		base.ReLoadAsync(LoadParam, caller);
+		// The stored LoadParam is passed on instead of the loadParam argument.
+		await base.ReLoadAsync(LoadParam, caller);
 	}
 
 	public override void InitMessaging(
