@@ -1462,7 +1462,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Any pending bookmark changes are discarded on every load, so the apply command
             // becomes disabled.
@@ -1506,7 +1506,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(loadParam: this.LoadParam, caller: caller);
+            await base.ReLoadAsync(loadParam: this.LoadParam, caller: caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
