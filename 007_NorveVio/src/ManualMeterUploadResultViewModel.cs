@@ -245,8 +245,7 @@ namespace NorveVio
         {
             try
             {
-                // The base load is not awaited. Code after this line may run before it completes.
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 if (loadParam is ManualMeterUploadResultInfoDtoViewModel item)
                 {
@@ -290,7 +289,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // This forwards the LoadParam property, not the loadParam argument.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
