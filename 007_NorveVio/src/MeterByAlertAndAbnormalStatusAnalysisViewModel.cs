@@ -2016,7 +2016,7 @@ namespace NorveVio
         {
 			// Before each load, the dirty warning is cleared, so bookmark changes made before a
 			// reload are no longer shown as pending.
-			base.LoadAsync(loadParam: loadParam, caller: caller);
+			await base.LoadAsync(loadParam: loadParam, caller: caller);
 
 			IsDirtyMessageList = Enumerable.Empty<string>(); //경고행 숨김
 			IsDirty = false; //경고 표출 스위치
@@ -2052,7 +2052,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
