@@ -1606,7 +1606,7 @@ namespace NorveVio
         }
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             LogUtil.AddLog(log: $"메뉴 초기 진입: loadParam={loadParam}");
 
@@ -1706,7 +1706,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // A reload passes the stored LoadParam property, not the loadParam argument.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         public override void InitMessaging([CallerMemberName] string caller = "")
         {
