@@ -1771,7 +1771,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
         IsDirtyMessageList = Enumerable.Empty<string>();
         // Each load starts clean. Pending bookmark changes and their messages are dropped, and the
         // apply command is re-evaluated just below.
@@ -1815,7 +1815,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
     public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     public override void InitMessaging([CallerMemberName] string caller = "")
