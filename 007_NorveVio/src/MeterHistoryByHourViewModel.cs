@@ -1533,7 +1533,7 @@ namespace NorveVio
         public override async Task LoadAsync(object? loadParam = null,
             [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Each load clears the pending bookmark changes. The Apply command is refreshed so its
             // button turns off.
@@ -1567,7 +1567,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object? loadParam = null,
              [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
