@@ -2105,9 +2105,8 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
     public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        // The base load call is not awaited. Dirty state is cleared before querying so the apply
-        // command starts out disabled.
-        base.LoadAsync(loadParam, caller);
+        // Dirty state is cleared before querying so the apply command starts out disabled.
+        await base.LoadAsync(loadParam, caller);
 
         // DirtyMessage를 비움
         IsDirtyMessageList = Enumerable.Empty<string>();
@@ -2131,7 +2130,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
         //캐쉬 파라메터 사용
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
 
