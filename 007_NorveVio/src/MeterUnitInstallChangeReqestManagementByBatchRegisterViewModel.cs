@@ -1641,7 +1641,7 @@ namespace NorveVio
         /// </summary>
         public async override Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             var inputParam = loadParam as MeterUnitInstallChangeManagementQueryParameterDtoViewModel;
 
