@@ -843,7 +843,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // 진입경로 : 메뉴 최초 진입 커맨드 호출 시
             if (loadParam is MenuType)
@@ -873,7 +873,7 @@ namespace NorveVio
         {
             // Reloads with the parameter the screen was last loaded with. The argument passed in
             // is not used.
-            base.ReLoadAsync(base.LoadParam, caller);
+            await base.ReLoadAsync(base.LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
