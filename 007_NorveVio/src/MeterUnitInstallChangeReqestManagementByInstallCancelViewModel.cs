@@ -1542,8 +1542,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        // The base load is not awaited, so its work can overlap with the query below.
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         //Menu로 진입 시 QueryParameterDataVM(MeterUnitInstallChangeManagementQueryParameterDtoViewModel) 전달
         //전달되는 객체가 있을 때, 값을 속성에 반영해 주고 Binding이 되도록 초기값을 지정해 준다.
@@ -1626,9 +1625,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        // This passes the LoadParam property, not the loadParam argument, and does not await the
-        // base call.
-        base.ReLoadAsync(LoadParam, caller);
+        // This passes the LoadParam property, not the loadParam argument.
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     public override void InitMessaging([CallerMemberName] string caller = "")
