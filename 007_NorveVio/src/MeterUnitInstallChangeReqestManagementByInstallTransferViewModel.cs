@@ -1097,7 +1097,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
 
   public override async System.Threading.Tasks.Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
   {
-    base.LoadAsync(loadParam, caller);
+    await base.LoadAsync(loadParam, caller);
     
     #nullable enable
     // A typed parameter marks the first entry from the menu. It copies project, task type and
@@ -1159,9 +1159,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
 
   public override async System.Threading.Tasks.Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
   {
-    // This always reloads with the stored LoadParam, ignoring the argument, and the base call is
-    // not awaited.
-    base.ReLoadAsync((object) this.LoadParam, caller);
+    // This always reloads with the stored LoadParam, ignoring the argument.
+    await base.ReLoadAsync((object) this.LoadParam, caller);
   }
 
   public override void InitMessaging([CallerMemberName] string caller = "")
