@@ -260,7 +260,7 @@ public class MeterUnitInstallChangeReqestManagementViewModel : BaseOverallViewMo
 	}
 	public override async Task LoadAsync(object loadParam=null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
 	{
-		base.LoadAsync(loadParam, caller);
+		await base.LoadAsync(loadParam, caller);
 		LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}");
 
         #region 메뉴 로딩
@@ -303,7 +303,7 @@ public class MeterUnitInstallChangeReqestManagementViewModel : BaseOverallViewMo
 	}
 	public override async Task ReLoadAsync(object loadParam=null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
 	{
-		base.ReLoadAsync(LoadParam, caller);
+		await base.ReLoadAsync(LoadParam, caller);
 	}
 	public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
 	{
