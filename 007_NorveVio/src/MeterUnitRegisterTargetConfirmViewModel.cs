@@ -233,9 +233,7 @@ namespace NorveVio
         {
             try
             {
-                // Not awaited, so the base load may still be running while the grouping below
-                // executes.
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 string? errorLog = null;
                 IsBusy = true;
@@ -322,7 +320,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
             // Ignores its own loadParam and reloads with the stored base.LoadParam.
-            base.ReLoadAsync(base.LoadParam, caller);
+            await base.ReLoadAsync(base.LoadParam, caller);
         }
         #endregion
         #region Messaging
