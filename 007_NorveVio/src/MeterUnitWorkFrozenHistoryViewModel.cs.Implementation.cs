@@ -122,8 +122,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            // The base load is not awaited.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             IsDirtyMessageList = Enumerable.Empty<string>();
             IsDirty = false;
@@ -282,7 +281,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(base.LoadParam, caller);
+            await base.ReLoadAsync(base.LoadParam, caller);
         }
 
         public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
