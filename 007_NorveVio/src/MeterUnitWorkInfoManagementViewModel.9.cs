@@ -38,7 +38,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             loadAsyncHitCount++;
             LogUtil.AddLog($"loadAsyncHitCount={loadAsyncHitCount}");
@@ -200,7 +200,7 @@ namespace NorveVio
         {
             // This passes the LoadParam property, not the loadParam argument, so a reload reuses
             // the parameter from the last load.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
