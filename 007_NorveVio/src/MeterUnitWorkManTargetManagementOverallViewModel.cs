@@ -276,7 +276,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             if (loadParam is MeterUnitWorkerRegistMngStatusDtoViewModel dto)
             {
 
@@ -291,7 +291,7 @@ namespace NorveVio
         }
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(this.LoadParam, caller);
+            await base.ReLoadAsync(this.LoadParam, caller);
         }
         public override void InitMessaging([CallerMemberName] string caller = "")
         {
