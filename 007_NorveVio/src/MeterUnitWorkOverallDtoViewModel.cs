@@ -309,7 +309,7 @@ namespace NorveVio
         }
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Each load reruns the query with the current search parameters.
             await QueryAsync(QueryParameterVM);
