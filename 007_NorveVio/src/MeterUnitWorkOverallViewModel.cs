@@ -124,11 +124,10 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // The overview and remaining-durability loads run through QueryAsync, which sets and
-            // clears IsBusy around both; the base LoadAsync call is not awaited, so its work may
-            // still be running when the query starts.
+            // clears IsBusy around both.
             await this.QueryAsync(loadParam: null, caller: "LoadAsync");
         }
 
@@ -137,7 +136,7 @@ namespace NorveVio
             // Only the base reload runs here and it is passed the LoadParam property, not the
             // loadParam argument; the two DTO view models are refreshed only by LoadAsync or by a
             // reload message.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
 
