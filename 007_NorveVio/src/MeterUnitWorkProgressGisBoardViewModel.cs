@@ -216,7 +216,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
 
 
@@ -233,7 +233,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
             // 이전 조회조건으로 재조회
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void Destroyed()
