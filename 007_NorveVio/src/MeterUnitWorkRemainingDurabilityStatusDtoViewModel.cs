@@ -625,7 +625,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Opening the screen always runs a fresh page-1 query with the current parameters.
             await QueryAsync(this.QueryParameterVM);
