@@ -391,7 +391,7 @@ namespace NorveVio
         /// <returns></returns>
         public async override Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             // The dirty state is cleared on every load, before the query runs.
             IsDirtyMessageList = Enumerable.Empty<string>();
             IsDirty = false;
@@ -416,7 +416,7 @@ namespace NorveVio
         public async override Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // 이건 커스텀OVERRIDE 영역입니다. 필요시 사용바람.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
