@@ -1623,9 +1623,7 @@ namespace NorveVio
         {
             try
             {
-                // The base load is not awaited, so it can still be running when the code below
-                // continues.
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 LogUtil.AddLog($"파라미터: {loadParam}");
                 IsBusy = true;
@@ -1667,7 +1665,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
