@@ -762,9 +762,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
 	public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
 	{
-		// The base load is called without await, so it may still be running while the lines below
-		// go on.
-		base.LoadAsync(loadParam, caller);
+		await base.LoadAsync(loadParam, caller);
 
 		// Each load starts with no pending bookmark changes and the apply command disabled.
 		IsDirtyMessageList = [];
@@ -809,7 +807,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 	public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
 	{
 		// 이전 데이터 동일하게 조회
-		base.ReLoadAsync(LoadParam, caller);
+		await base.ReLoadAsync(LoadParam, caller);
 	}
 	#endregion
 
