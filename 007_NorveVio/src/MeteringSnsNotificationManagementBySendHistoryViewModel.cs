@@ -423,9 +423,7 @@ namespace NorveVio
         }
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base call is not awaited, so this method continues before the base load
-            // finishes.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Only a query-parameter VM passed in from the calling screen triggers a query. Any
             // other payload, including null, ends up as an error alert.
@@ -483,7 +481,7 @@ namespace NorveVio
         {
             // The saved LoadParam is forwarded rather than the argument, so a reload repeats the
             // last load no matter what value is passed in.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         public override void InitMessaging([CallerMemberName] string caller = "")
         {
