@@ -1079,9 +1079,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
     /// <returns></returns>
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        // Not awaited, so the initial search below starts without waiting for the base load to
-        // finish.
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
 
         // 초기 자료 로드
@@ -1097,7 +1095,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
         // Passes the LoadParam property, not the loadParam argument.
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     // 메시징 수신 준비
