@@ -550,7 +550,7 @@ namespace NorveVio
         {
             // When the load parameter is a query parameter, its customer is copied in before the
             // query runs. Any other value is only logged.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
 
             if (loadParam is MeteringSnsNotificationManagementQueryParameterDtoViewModel param)
@@ -567,7 +567,7 @@ namespace NorveVio
         }
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
