@@ -1131,9 +1131,7 @@ namespace NorveVio
         #region 자료 조회 처리...
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base LoadAsync is not awaited, so the reset and query below start without
-            // waiting for the base load to complete.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             //변경사항 초기화...
             IsDirtyMessageList = [];
@@ -1174,8 +1172,8 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // This passes the stored LoadParam, not the loadParam argument, so a reload triggered
-            // by a message repeats the last load's parameters. The base call is not awaited.
-            base.ReLoadAsync(LoadParam, caller);
+            // by a message repeats the last load's parameters.
+            await base.ReLoadAsync(LoadParam, caller);
         }
         #endregion //자료 조회 처리...
 
