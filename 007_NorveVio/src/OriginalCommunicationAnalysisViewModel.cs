@@ -791,7 +791,7 @@ namespace NorveVio
             // ------------------------
 
             // 사용자가 인자호출 했을 경우,
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // A customer passed in when the screen opens is set both on the search result panel
             // and on this screen, so both show the same selection.
