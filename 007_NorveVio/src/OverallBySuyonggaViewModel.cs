@@ -581,9 +581,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // Base loading is started without being awaited. The steps below run without waiting
-            // for it to finish.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}");
 
@@ -758,7 +756,7 @@ namespace NorveVio
         {
             // The stored LoadParam is passed here, not the loadParam argument. A reload always
             // repeats the last load, whatever the caller supplies.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         #endregion
 
