@@ -199,7 +199,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
             // Passes the LoadParam property on to the base class, not the loadParam argument.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
