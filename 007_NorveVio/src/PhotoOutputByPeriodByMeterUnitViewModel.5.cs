@@ -403,9 +403,8 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The loadParam argument is ignored; the stored LoadParam is passed on, and the base
-            // call is not awaited.
-            base.ReLoadAsync(LoadParam, caller);
+            // The loadParam argument is ignored; the stored LoadParam is passed on.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
