@@ -241,9 +241,7 @@ namespace NorveVio
             {
                 IsBusy = true;
 
-                // The base load is not awaited, so it may still be running while the project query
-                // starts.
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 await Overlay.RunActionInProgressAsync(async (progress) =>
                 {
@@ -322,7 +320,7 @@ namespace NorveVio
         {
             // The stored LoadParam is reused instead of the argument, so a reload always queries
             // the same project as the last load and keeps the search conditions.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         /// <summary>
         /// IViewModel.InitMessaging<br/>
