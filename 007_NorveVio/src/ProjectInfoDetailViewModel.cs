@@ -268,7 +268,7 @@ namespace NorveVio
             try
             {
                 IsBusy = true;
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 await Overlay.RunActionInProgressAsync(async progress =>
                 {
@@ -344,7 +344,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
