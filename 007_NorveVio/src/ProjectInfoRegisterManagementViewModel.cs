@@ -617,7 +617,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             IsBusy = true;
 
@@ -773,7 +773,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
             // 사업정보등록관리 => 사업정보등록관리 화면으로 조회가 아닌 초기랑 상태로 보여주기 위해
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
