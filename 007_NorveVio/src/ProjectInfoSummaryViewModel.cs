@@ -566,9 +566,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is not awaited, so the LogStr check below can run before the base work
-            // finishes.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // LogStr can be filled by CanWorkBoardLink. A non-empty value is logged as an error
             // and shown to the user.
@@ -584,7 +582,7 @@ namespace NorveVio
         {
             // This passes the stored LoadParam, not the loadParam argument, so a reload repeats
             // the last load's parameter.
-            base.ReLoadAsync(loadParam: LoadParam, caller);
+            await base.ReLoadAsync(loadParam: LoadParam, caller);
 
         }
 
