@@ -918,7 +918,7 @@ namespace NorveVio
         public override async Task LoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
             //TIP: loadParam:전환시(타겟메뉴) 넘어온 parameter 처리 in Task *************** [S] ***************
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             #region <하위 VM 데이터 조회 ㅁ>
             if (loadParam is not null and ProjectStatusOverviewTarget queryParam)
@@ -1025,7 +1025,7 @@ namespace NorveVio
         /// </summary>
         public override async Task ReLoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         public override void ResetVM([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
