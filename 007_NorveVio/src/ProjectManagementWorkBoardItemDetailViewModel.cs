@@ -378,9 +378,7 @@ namespace NorveVio
         /// <param name="loadParam"></param>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base LoadAsync is not awaited, so its work may still be running while the checks
-            // below start.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             // This captures the single timestamp that UpdateUserInfo and the save both use as the
             // modification time.
             ModifyTimeBase = DateTime.Now;
