@@ -893,13 +893,10 @@ namespace NorveVio
             base.InitiaizeVM(caller);
         }
 
-        /// <summary>
-        /// The base load is not awaited, so it runs alongside the rest of this method.
-        /// </summary>
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
             // :
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
 
             // : Customer 는 조회 불가능하게 제한
@@ -1039,8 +1036,8 @@ namespace NorveVio
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
             // The stored LoadParam property is passed on, not the argument, so a reload reuses the
-            // last project. The base call is not awaited.
-            base.ReLoadAsync(LoadParam, caller);
+            // last project.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
