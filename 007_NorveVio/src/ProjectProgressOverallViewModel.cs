@@ -1262,7 +1262,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
     {
         // Only a ProjectProgressOverviewQueryType parameter triggers a query on load; any other
         // parameter just goes to the base load.
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
         
         if (loadParam is ProjectProgressOverviewQueryType queryType)
         {
@@ -1273,7 +1273,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
     
     public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName]string caller = "")
     {
-        base.ReLoadAsync(loadParam: LoadParam, caller);
+        await base.ReLoadAsync(loadParam: LoadParam, caller);
     }
     
     /// <summary>
