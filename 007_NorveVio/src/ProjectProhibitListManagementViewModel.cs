@@ -1183,7 +1183,7 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             // A typed parameter requires both a period filter and a filter in the same Group1
             // display group as Supplier1. If either is missing, ArgumentNullException is thrown
             // before any query runs.
@@ -1226,7 +1226,7 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         //================================================================================================
         /// <summary>
