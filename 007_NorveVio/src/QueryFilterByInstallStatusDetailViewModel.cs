@@ -112,7 +112,7 @@ namespace NorveVio
                 LogUtil.AddLog(LogStr);
                 DialogManager.Alert(Overlay, LogStr);
             }
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
         }
     }
