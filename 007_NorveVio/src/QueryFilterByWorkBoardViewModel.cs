@@ -119,7 +119,7 @@ namespace NorveVio
                 LogUtil.AddLog(LogStr);
                 DialogManager.Alert(Overlay, LogStr);
             }
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
         }
     }
