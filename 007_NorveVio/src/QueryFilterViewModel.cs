@@ -480,9 +480,7 @@ namespace NorveVio
         /// <param name="caller"></param>
         public override async Task LoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            // The base task is not awaited, so the refresh below may run before base loading has
-            // finished.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             RefreshFilterItemsStatus();
         }
