@@ -436,9 +436,7 @@ namespace NorveVio
         {
             try
             {
-                // The base load is not awaited, so it can still be running while this method goes
-                // on.
-                base.LoadAsync(loadParam, caller: caller);
+                await base.LoadAsync(loadParam, caller: caller);
 
                 IsBusy = true;
 
@@ -498,9 +496,8 @@ namespace NorveVio
         }
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base reload receives the LoadParam property, not the loadParam argument, and is
-            // not awaited.
-            base.ReLoadAsync(LoadParam, caller: caller);
+            // The base reload receives the LoadParam property, not the loadParam argument.
+            await base.ReLoadAsync(LoadParam, caller: caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
