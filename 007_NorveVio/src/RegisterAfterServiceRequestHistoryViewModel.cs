@@ -1474,9 +1474,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is not awaited, so it can still be running while this method
-            // continues.
-            base.LoadAsync(loadParam: loadParam, caller: caller);
+            await base.LoadAsync(loadParam: loadParam, caller: caller);
 
             try
             {
@@ -1580,12 +1578,11 @@ namespace NorveVio
             }
         }
         /// <summary>
-        /// It forwards the stored LoadParam property, not the loadParam argument, and does not
-        /// await the base reload.
+        /// It forwards the stored LoadParam property, not the loadParam argument.
         /// </summary>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(loadParam: LoadParam, caller: caller);
+            await base.ReLoadAsync(loadParam: LoadParam, caller: caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
