@@ -1682,7 +1682,7 @@ namespace NorveVio
             string? errorLog = null;
             try
             {
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 errorLog = null;
                 IsBusy = true;
@@ -1837,7 +1837,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(this.LoadParam, caller);
+            await base.ReLoadAsync(this.LoadParam, caller);
         }
 
         /// <summary>
