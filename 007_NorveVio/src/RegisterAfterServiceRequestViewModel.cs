@@ -681,7 +681,7 @@ namespace NorveVio
         {            
             try
             {
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
                 IsBusy = true;
 
                 // This token source is never passed anywhere.
@@ -753,7 +753,7 @@ namespace NorveVio
 
         public async override Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary> /// 메시지 송수신할 것 초기화 /// </summary> /// <param name="caller">호출자</param>
