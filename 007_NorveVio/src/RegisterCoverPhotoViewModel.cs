@@ -562,7 +562,7 @@ namespace NorveVio
         {
             try
             {
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 IsBusy = true;
 
@@ -643,7 +643,7 @@ namespace NorveVio
         /// <param name="caller">호출자</param>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
