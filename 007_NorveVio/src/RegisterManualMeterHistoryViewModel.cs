@@ -920,7 +920,7 @@ namespace NorveVio
                 }
 
                 //최종
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
             }
             catch (Exception ex)
             {
@@ -936,7 +936,7 @@ namespace NorveVio
         }
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(this.LoadParam, caller);
+            await base.ReLoadAsync(this.LoadParam, caller);
         }
         public override void InitMessaging([CallerMemberName] string caller = "")
         {
