@@ -2371,7 +2371,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 	{
 		try
 		{
-			base.LoadAsync(loadParam, caller);
+			await base.LoadAsync(loadParam, caller);
 			string? text = null;
 			base.IsBusy = true;
 			new CancellationTokenSource();
@@ -2447,7 +2447,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 
 	public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
 	{
-		base.ReLoadAsync(base.LoadParam, caller);
+		await base.ReLoadAsync(base.LoadParam, caller);
 	}
 
 	public override void InitMessaging([CallerMemberName] string caller = "")
