@@ -135,7 +135,7 @@ namespace NorveVio {
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(base.LoadParam, caller); // UI에서 넘어온 loadParam 으로 처리
+            await base.ReLoadAsync(base.LoadParam, caller); // UI에서 넘어온 loadParam 으로 처리
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
