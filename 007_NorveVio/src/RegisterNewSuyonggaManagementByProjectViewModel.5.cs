@@ -233,7 +233,7 @@ namespace NorveVio
         }
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Each load starts with no pending changes and an empty log text.
             IsDirtyMessageList = Enumerable.Empty<string>();
@@ -347,7 +347,7 @@ namespace NorveVio
         }
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         public override void InitMessaging([CallerMemberName] string caller = "")
         {
