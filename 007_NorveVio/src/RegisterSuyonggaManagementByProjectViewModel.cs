@@ -182,7 +182,7 @@ namespace NorveVio
                 LogUtil.AddLog(LogStr, logType: LogType.ERROR);
             }
 
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
         }
         #endregion
 
@@ -193,7 +193,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // Loading
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         #endregion
 
