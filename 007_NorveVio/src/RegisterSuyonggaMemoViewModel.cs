@@ -561,7 +561,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 
 	public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 	{
-		base.ReLoadAsync(LoadParam, caller);
+		await base.ReLoadAsync(LoadParam, caller);
 	}
 	#endregion
 
