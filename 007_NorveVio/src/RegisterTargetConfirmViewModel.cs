@@ -157,9 +157,7 @@ namespace NorveVio
 		{
 			try
 			{
-				// The base load is not awaited, so it may still be running while the loading below
-				// goes on.
-				base.LoadAsync(loadParam, caller);
+				await base.LoadAsync(loadParam, caller);
 
 				string? errorLog = null;
 
@@ -234,7 +232,7 @@ namespace NorveVio
 		{
 			// The stored LoadParam is passed instead of the loadParam argument, so a reload always
 			// reuses the last load parameter.
-			base.ReLoadAsync(LoadParam, caller);
+			await base.ReLoadAsync(LoadParam, caller);
 		}
 		/******************************************  Base Override 재정의 End  ******************************************/
 
