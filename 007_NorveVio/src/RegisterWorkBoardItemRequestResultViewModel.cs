@@ -1047,7 +1047,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
     {
         try
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             string? errorLog = null;
             IsBusy = true;
             var cancellationTokenSource = new CancellationTokenSource();
@@ -1174,7 +1174,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
     {
         // Passes the stored LoadParam rather than the argument, so a reload always reuses the
         // original parameter.
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     /// <summary>
