@@ -651,8 +651,7 @@ namespace NorveVio
         {
             try
             {
-                // The base load is not awaited, so the code below may run before it completes.
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
                 IsBusy = true;
 
                 if (UserInfo == null)
@@ -723,9 +722,8 @@ namespace NorveVio
         #region < for Navigatable >
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // This passes the LoadParam property rather than the loadParam argument, and the call
-            // is not awaited.
-            base.ReLoadAsync(LoadParam, caller);
+            // This passes the LoadParam property rather than the loadParam argument.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
