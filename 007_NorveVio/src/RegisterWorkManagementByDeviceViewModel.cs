@@ -220,8 +220,7 @@ public class RegisterWorkManagementByDeviceViewModel : DialogViewModel
     public override async Task LoadAsync(object loadParam = null,
                                          [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
     {
-        // The base load is not awaited, so the statements below may run before it finishes.
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
         // Clearing both flags makes the next tab switch do a full load of that child again.
         ResetVMLoadedStatus();
 
@@ -244,7 +243,7 @@ public class RegisterWorkManagementByDeviceViewModel : DialogViewModel
     {
         // This passes the LoadParam property, not the loadParam argument, so a value given to this
         // call is ignored.
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     /// <summary>
