@@ -1186,9 +1186,9 @@ namespace NorveVio
         #region Overriden VM LifeCycle Method
         public override async Task LoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            // The base load is not awaited. The dirty state is reset before any query so that the
-            // apply command starts disabled.
-            base.LoadAsync(loadParam, caller);
+            // The dirty state is reset before any query so that the apply command starts
+            // disabled.
+            await base.LoadAsync(loadParam, caller);
             IsDirtyMessageList = Enumerable.Empty<string>();
             IsDirty = false;
             _applyInterestSuyonggaCommand?.NotifyCanExecuteChanged();
@@ -1225,7 +1225,7 @@ namespace NorveVio
         {
             // Reload always uses the stored LoadParam, not the argument passed in, so a
             // message-driven reload repeats the last load.
-            base.ReLoadAsync(this.LoadParam, caller);
+            await base.ReLoadAsync(this.LoadParam, caller);
         }
         public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
