@@ -254,8 +254,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // Not awaited, so the base load runs concurrently with the rest of this method.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             string? errorLog = null;
             IsBusy = true;
@@ -301,9 +300,8 @@ namespace NorveVio
         /// <param name="caller"></param>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // This passes the LoadParam property, not the loadParam argument, and the call is not
-            // awaited.
-            base.ReLoadAsync(LoadParam, caller);
+            // This passes the LoadParam property, not the loadParam argument.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
