@@ -1687,9 +1687,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            // The base call is not awaited, so its work may still be running when the query below
-            // starts.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             if (loadParam is RemoteUnitAssetManagementQueryParameterDtoViewModel vm)
             {
                 if(vm.FilterStatusInfo is not null)
@@ -1786,9 +1784,8 @@ namespace NorveVio
         }
         public override async Task ReLoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
-            // The argument is ignored. The reload always uses the stored LoadParam, and the base
-            // call is not awaited.
-            base.ReLoadAsync(this.LoadParam, caller);          
+            // The argument is ignored. The reload always uses the stored LoadParam.
+            await base.ReLoadAsync(this.LoadParam, caller);          
         }
         public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
