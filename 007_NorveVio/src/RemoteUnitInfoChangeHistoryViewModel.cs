@@ -797,9 +797,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 	public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
 	{
-		// Not awaited, so the base load may still be running while the code below reads the
-		// parameter.
-		base.LoadAsync(loadParam, caller);
+		await base.LoadAsync(loadParam, caller);
 
 		LogUtil.AddLog("메뉴 초기 진입");
 
@@ -846,7 +844,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 	public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
 	{
-		base.ReLoadAsync(LoadParam, caller);
+		await base.ReLoadAsync(LoadParam, caller);
 	}
 
 	public override void InitMessaging([CallerMemberName] string caller = "")
