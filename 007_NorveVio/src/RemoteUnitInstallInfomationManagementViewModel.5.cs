@@ -287,9 +287,7 @@ namespace NorveVio
         }
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is not awaited, so it may still be running while the steps below go
-            // on.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // The load goes ahead only with the right parameter type, a non-null SuyonggaInfo and
             // a non-blank SuyPkMain. Any other input only records LogStr, which is then alerted.
@@ -420,9 +418,8 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The loadParam argument is ignored; the reload always uses the stored LoadParam. The
-            // base call is not awaited.
-            base.ReLoadAsync(this.LoadParam, caller);
+            // The loadParam argument is ignored; the reload always uses the stored LoadParam.
+            await base.ReLoadAsync(this.LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
