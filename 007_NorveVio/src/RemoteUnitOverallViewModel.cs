@@ -581,9 +581,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base LoadAsync is not awaited, so its work may still be running when the filter
-            // setup below starts.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             if (SidePanelVM is not null && SidePanelVM.TargetFilterVM is not null)
             {
