@@ -241,7 +241,7 @@ public class RemoteUnitRecallRegisterViewModel : CommonTextContentsInputViewMode
 
 	public override async Task ReLoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
 	{
-		base.ReLoadAsync(LoadParam, caller);
+		await base.ReLoadAsync(LoadParam, caller);
 	}
 
 	public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
