@@ -137,7 +137,7 @@ namespace NorveVio
 		//실제 처리 조회(Query) Function
 		public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.LoadAsync(loadParam, caller);
+			await base.LoadAsync(loadParam, caller);
 
 			// Only this type starts a query. Any other parameter leaves the current list and
 			// SuyonggaTotalInfo unchanged.
@@ -151,7 +151,7 @@ namespace NorveVio
 
 		public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.ReLoadAsync(this.LoadParam, caller);
+			await base.ReLoadAsync(this.LoadParam, caller);
 		}
 
 		public override void InitMessaging([CallerMemberName] string caller = "")
