@@ -484,8 +484,8 @@ namespace NorveVio
         }
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is started and not awaited before the query runs.
-            base.LoadAsync(loadParam, caller);
+            // The base load finishes before the query runs.
+            await base.LoadAsync(loadParam, caller);
 
             // A parameter object given at load replaces the current one. It gets its commands
             // rewired because the constructor only wired the object it created itself.
@@ -503,7 +503,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
 
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
