@@ -1729,12 +1729,12 @@ namespace NorveVio
         }
 
         /// <summary>
-        /// The base load is not awaited. Dirty state and its messages are then reset, and the apply
-        /// command re-evaluates so it shows as disabled.
+        /// Dirty state and its messages are then reset, and the apply command re-evaluates so it
+        /// shows as disabled.
         /// </summary>
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             this.IsDirtyMessageList = Enumerable.Empty<string>();
             this.IsDirty = false;
             _applyInterestSuyonggaCommand?.NotifyCanExecuteChanged();
