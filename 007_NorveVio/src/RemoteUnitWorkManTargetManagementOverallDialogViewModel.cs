@@ -224,9 +224,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base call is not awaited, so the selection below can run before the base load
-            // finishes.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             if (loadParam is MeterUnitWorkerRegistMngStatusDtoViewModel dto)
             {
@@ -245,7 +243,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
             // The stored LoadParam is passed on rather than the loadParam argument.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
