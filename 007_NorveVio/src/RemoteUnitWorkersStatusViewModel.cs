@@ -648,9 +648,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // base.LoadAsync is not awaited, so the query below can start before the base load has
-            // finished.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             IsDirtyMessageList = Enumerable.Empty<string>();
             IsDirty = false;
             _applyInterestSuyonggaCommand?.NotifyCanExecuteChanged();
