@@ -1312,7 +1312,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // A load discards pending bookmark changes, so the apply command is disabled until the
             // user changes a bookmark again.
