@@ -1612,7 +1612,7 @@ namespace NorveVio
 		public override async Task LoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "") {
 			// The base load is started before the dirty state is reset. The reset then disables
 			// bookmark applying until something marks the view dirty again.
-			base.LoadAsync(loadParam, caller);
+			await base.LoadAsync(loadParam, caller);
 			IsDirtyMessageList = [];
 			IsDirty = false;
 			_applyInterestSuyonggaCommand?.NotifyCanExecuteChanged();
@@ -1677,7 +1677,7 @@ namespace NorveVio
 		public override async Task ReLoadAsync(object? loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "") {
 			// A reload always reuses the parameter stored from the first load, and the argument
 			// passed in is not used. This lets a reload message bring back the same customer.
-			base.ReLoadAsync(this.LoadParam, caller);
+			await base.ReLoadAsync(this.LoadParam, caller);
 		}
 
 		
