@@ -624,9 +624,8 @@ namespace NorveVio {
         // MainWindowViewModel에서 각 페이지 전환 시 페이지 정보와 매개변수에 의해서 실행됨
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // Called by the main window on page navigation. The base call is not awaited, so it
-            // may still be running when the code below starts.
-            base.LoadAsync(loadParam, caller);
+            // Called by the main window on page navigation.
+            await base.LoadAsync(loadParam, caller);
 
             LogUtil.AddLog("메뉴 초기 진입");
 
@@ -680,12 +679,11 @@ namespace NorveVio {
         }
 
         /// <summary>
-        /// Forwards the stored LoadParam property, not the loadParam argument, and does not await
-        /// the base call.
+        /// Forwards the stored LoadParam property, not the loadParam argument.
         /// </summary>
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
