@@ -798,9 +798,7 @@ namespace NorveVio
         }
         public async override Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base call is not awaited, so the query below can start before the base load
-            // finishes.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             // readData is not used. The query always uses QueryParameterVM.
             var readData = loadParam as SuyonggaLinkHistoryQueryParameterDtoViewModel;
             // QueryAsync clears LogStr in its finally block, so the check below only sees messages
@@ -815,7 +813,7 @@ namespace NorveVio
         }
         public async override Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         public override void InitMessaging([CallerMemberName] string caller = "")
         {
