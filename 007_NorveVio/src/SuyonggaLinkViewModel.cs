@@ -1159,9 +1159,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base call is not awaited, so the query below can start before the base load
-            // finishes.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
 
             // Defaults to the All search mode. A SuyonggaLinkQueryParameterDtoViewModel passed as
@@ -1187,7 +1185,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
 
         }
 
