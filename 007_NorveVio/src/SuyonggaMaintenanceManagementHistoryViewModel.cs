@@ -226,8 +226,7 @@ namespace NorveVio
             try
             {
                 IsBusy = true;
-                // Not awaited, so the base load runs alongside the progress action below.
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 await Overlay.RunActionInProgressAsync(async (progress) => {
                     progress?.Report(Res.common_Begin);
@@ -276,7 +275,7 @@ namespace NorveVio
         {
             // Uses the LoadParam property, not the loadParam argument, so callers that pass null,
             // like the reload message handler, do not clear what gets reloaded.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
