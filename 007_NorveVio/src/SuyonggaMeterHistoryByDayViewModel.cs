@@ -762,9 +762,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base call is not awaited, so the code below can run before the base load
-            // completes.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             if (loadParam is MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel param)
             {
@@ -804,8 +802,8 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // LoadParam here is the stored property, not the loadParam argument, so a reload
-            // repeats the last load and ignores any new argument. The call is not awaited.
-            base.ReLoadAsync(LoadParam, caller);
+            // repeats the last load and ignores any new argument.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitiaizeVM([CallerMemberName] string caller = "")
