@@ -994,7 +994,7 @@ namespace NorveVio
 
 		public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.LoadAsync(loadParam, caller);
+			await base.LoadAsync(loadParam, caller);
 			MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel queryParam = loadParam as MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel;
 			// Only a parameter of the query-parameter type starts a query. Any other value,
 			// including null, is written to LogStr and shown as an alert.
@@ -1035,7 +1035,7 @@ namespace NorveVio
 		{
 			// The loadParam argument is ignored, and the reload always reuses base.LoadParam. That
 			// is why the reload message can pass null.
-			base.ReLoadAsync(base.LoadParam, caller);
+			await base.ReLoadAsync(base.LoadParam, caller);
 		}
 
 		public override void InitMessaging([CallerMemberName] string caller = "")
