@@ -1061,17 +1061,16 @@ namespace NorveVio
 		}
 
 		/// <summary>
-		/// Both load methods pass straight through to the base class without awaiting it. ReLoad
-		/// uses the stored LoadParam rather than its own argument.
+		/// ReLoad uses the stored LoadParam rather than its own argument.
 		/// </summary>
 		public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.LoadAsync(loadParam, caller);
+			await base.LoadAsync(loadParam, caller);
 		}
 
 		public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
 		{
-			base.ReLoadAsync(base.LoadParam, caller);
+			await base.ReLoadAsync(base.LoadParam, caller);
 		}
 
 		public override void InitMessaging([CallerMemberName] string caller = "")
