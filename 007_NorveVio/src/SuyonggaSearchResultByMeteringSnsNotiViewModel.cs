@@ -901,7 +901,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
         }
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
