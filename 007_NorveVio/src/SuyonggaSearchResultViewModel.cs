@@ -1443,7 +1443,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Each load starts from a clean state. Any bookmark marks from an earlier load are no
             // longer counted as dirty.
