@@ -907,7 +907,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
 
     public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         // Every load starts clean, with no dirty messages and no dirty flag.
         IsDirtyMessageList = Enumerable.Empty<string>();
@@ -960,7 +960,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
 
     public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.ReLoadAsync(loadParam:LoadParam, caller: caller);
+        await base.ReLoadAsync(loadParam:LoadParam, caller: caller);
     }
 
     public override void InitMessaging([CallerMemberName] string caller = "")
