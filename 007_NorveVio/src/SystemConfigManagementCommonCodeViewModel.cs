@@ -822,7 +822,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
     /// </summary>
     public override async Task LoadAsync(object loadParam = default, [CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         IsDirtyMessageList = [];
         IsDirty = false;
@@ -883,7 +883,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
 
     public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     public override void InitMessaging([CallerMemberName] string caller = "")
