@@ -870,8 +870,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base call is not awaited, so this method continues before the base load is done.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             IsDirtyMessageList = Enumerable.Empty<string>();
             IsDirty = false;
@@ -938,8 +937,8 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // This passes the LoadParam property, not the loadParam argument, so the argument is
-            // ignored. The base call is not awaited.
-            base.ReLoadAsync(LoadParam, caller);
+            // ignored.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
