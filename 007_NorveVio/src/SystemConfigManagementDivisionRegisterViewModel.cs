@@ -1807,7 +1807,7 @@ namespace NorveVio
         {
             try
             {
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
                 IsBusy = true;
 
                 // The expected parameter is a tuple of the query parameters and the edit mode. On
@@ -1862,7 +1862,7 @@ namespace NorveVio
         public override async Task ReLoadAsync(object loadParam = null,
                                                [CallerMemberName] string caller ="")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         #endregion - ReLoadAsync
