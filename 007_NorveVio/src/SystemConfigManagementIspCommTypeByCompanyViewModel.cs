@@ -730,8 +730,7 @@ partial class SystemConfigManagementIspCommTypeByCompanyViewModel
     /// <param name="caller"></param>
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        // The base load is not awaited, so it can still be running while the code below runs.
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         IsDirtyMessageList = Enumerable.Empty<string>();
         IsDirty = false;
@@ -801,8 +800,8 @@ partial class SystemConfigManagementIspCommTypeByCompanyViewModel
 
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        // The stored LoadParam is used instead of the argument, and the base call is not awaited.
-        base.ReLoadAsync(LoadParam, caller);
+        // The stored LoadParam is used instead of the argument.
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     /// <summary>
