@@ -2163,7 +2163,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
     {
         try
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             IsBusy = true;
 
@@ -2253,7 +2253,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
         // This reloads with the stored LoadParam, not the argument passed in.
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     /// <summary>
