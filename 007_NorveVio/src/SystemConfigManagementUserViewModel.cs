@@ -1390,8 +1390,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is not awaited, so the rest of this method may run before it finishes.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             //변경 감시 대상 프로퍼티 초기화
             IsDirtyMessageList = [];
