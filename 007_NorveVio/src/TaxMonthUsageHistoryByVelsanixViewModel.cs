@@ -524,7 +524,7 @@ namespace NorveVio
         /// <returns></returns>
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             // A load parameter of another type, or a first query filter item that is not the
             // expected type, leaves the screen without querying.
             if (loadParam is TaxMonthUsageHistoryByVelsanixQueryParameterDtoViewModel loadParamVM)
@@ -576,7 +576,7 @@ namespace NorveVio
         }
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         #endregion
 
