@@ -174,9 +174,7 @@ namespace NorveVio
         {
             try
             {
-                // The base load is started but not awaited, so its work can overlap with the
-                // initialization below.
-                base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 string errorLog = null;
 
@@ -266,9 +264,8 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The stored LoadParam property is passed on, not the loadParam argument, and the base
-            // call is not awaited.
-            base.ReLoadAsync(LoadParam, caller);
+            // The stored LoadParam property is passed on, not the loadParam argument.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
 
