@@ -259,9 +259,7 @@ namespace NorveVio
         /// <returns>작업 결과 = 로드결과</returns>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base task is not awaited, so base loading can still be running when the finally
-            // block below executes.
-            base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             try
             {
@@ -291,7 +289,7 @@ namespace NorveVio
         {
             // Passes the LoadParam property, not the loadParam argument, so the value given by the
             // caller is ignored.
-            base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         /// <summary>
