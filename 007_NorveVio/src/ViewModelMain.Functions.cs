@@ -235,7 +235,7 @@ public partial class ViewModelMain
     {
         LogUtil.AddLog($"{CustomerInfoVM} {ProductInfoVM}");
 
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         LogUtil.AddLog($"CurrentTotalMenuItem={CurrentTotalMenuItem} / LastAccessMenuItem={LastAccessMenuItem}", LogType.DEBUG);
 
