@@ -188,7 +188,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
 
     public override async Task LoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         if (loadParam is QueryFilterByWorkProgressGisBoardViewModel queryfilter)
         {
@@ -236,7 +236,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
 
     public override async Task ReLoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
     {
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
