@@ -418,9 +418,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
     /// </summary>
     public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        // This call is not awaited, so the base load can still be running while the query below
-        // starts.
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         if (loadParam != null)
         {
