@@ -118,7 +118,7 @@ public class MeterUnitWorkManTargetRefreshViewModel : DialogViewModel
     /// </summary>
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         //loadParam 있으면 바인딩 시작
         if (loadParam is MeterUnitWorkerManRegistStatusDtoViewModel loadParamType) 
@@ -141,7 +141,7 @@ public class MeterUnitWorkManTargetRefreshViewModel : DialogViewModel
     /// <param name="loadParam"></param>
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
     /// <summary>
     /// 이벤트 수신 메시지 구독
