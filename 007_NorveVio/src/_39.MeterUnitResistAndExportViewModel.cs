@@ -255,9 +255,7 @@ public class MeterUnitResistAndExportViewModel : ServiceBaseViewModel
 
     public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        // The base task is not awaited, so this method finishes before the base load does and
-        // exceptions from it are not observed here.
-        base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
     }
 
 
@@ -265,7 +263,7 @@ public class MeterUnitResistAndExportViewModel : ServiceBaseViewModel
     {
         // Passes the stored LoadParam rather than the loadParam argument, so whatever the caller
         // passes is ignored.
-        base.ReLoadAsync(this.LoadParam, caller);
+        await base.ReLoadAsync(this.LoadParam, caller);
     }
 
     /// <summary>
