@@ -1730,12 +1730,12 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
 
     /// <summary>
-    /// Not awaited. The stored LoadParam is passed and the argument is ignored, so a reload repeats
-    /// the original entry.
+    /// The stored LoadParam is passed and the argument is ignored, so a reload repeats the original
+    /// entry.
     /// </summary>
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        _ = base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
     /// <summary>
     /// Registers on the shared messenger so that dynamically created instances also receive reload
