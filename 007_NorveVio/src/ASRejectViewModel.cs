@@ -75,9 +75,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is not awaited, so TargetCount may be set before the base load has
-            // finished.
-            _ = base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
             // Only a sequence of SuyonggaTotalInfoDtoViewModel sets the count; any other load
             // parameter leaves TargetCount at its previous value.
             if (loadParam is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaViewModels)
@@ -90,7 +88,7 @@ namespace NorveVio
         {
             // The stored LoadParam is passed instead of the incoming argument, so a reload reuses
             // the original parameter.
-            _ = base.ReLoadAsync(this.LoadParam, caller);
+            await base.ReLoadAsync(this.LoadParam, caller);
 
         }
 
