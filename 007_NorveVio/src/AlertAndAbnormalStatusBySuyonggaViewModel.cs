@@ -2251,8 +2251,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
 
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        // The base load is not awaited, so this method continues while it runs.
-        _ = base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         // Pending bookmark marks are discarded on every load, and the apply command is
         // re-evaluated to match.
