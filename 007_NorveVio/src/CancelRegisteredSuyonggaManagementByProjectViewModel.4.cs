@@ -416,11 +416,11 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
     }
 
     /// <summary>
-    /// The reload reuses the stored LoadParam instead of the argument and is not awaited.
+    /// The reload reuses the stored LoadParam instead of the argument.
     /// </summary>
     public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        _ = base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
     public override void InitMessaging([CallerMemberName] string caller = "")
     {
