@@ -1159,8 +1159,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
     /// <returns></returns>
     public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        // The base load is not awaited and runs alongside the queries below.
-        _ = base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         // Loading discards pending bookmark changes and disables the apply command until a
         // bookmark changes again.
@@ -1211,9 +1210,8 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
     public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
-        // This passes the LoadParam property, not the argument, and is not awaited, so the
-        // returned task completes before the reload finishes.
-        _ = base.ReLoadAsync(LoadParam, caller);
+        // This passes the LoadParam property, not the argument.
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     public override void InitMessaging([CallerMemberName] string caller = "")
