@@ -169,15 +169,14 @@ namespace NorveVio
         /// <inheritdoc cref="ServiceBaseViewModel"/>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is started without being awaited.
-            _ = base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
         }
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // Passes the LoadParam property, not the loadParam argument.
-            _ = base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
 
         }
 
