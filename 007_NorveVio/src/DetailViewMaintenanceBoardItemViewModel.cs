@@ -1264,9 +1264,7 @@ namespace NorveVio
         {
             try
             {
-                // The base load is started without awaiting it, so it runs alongside the query
-                // below.
-                _ = base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 base.IsBusy = true;
 
@@ -1315,7 +1313,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            _ = base.ReLoadAsync(base.LoadParam, caller);
+            await base.ReLoadAsync(base.LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
