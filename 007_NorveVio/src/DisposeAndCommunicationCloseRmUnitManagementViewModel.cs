@@ -1522,7 +1522,7 @@ namespace NorveVio
         public async override Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // 아무 수정전/ 중 동작이 없음
-            _ = base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             // Any pending bookmark changes are dropped on load, and the apply command is
             // re-evaluated so that it becomes disabled.
@@ -1592,7 +1592,7 @@ namespace NorveVio
         public async override Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             // 아무 수정전/ 중 동작이 없음
-            _ = base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
 
             await QueryAsync(QueryParameterVM);
         }
