@@ -1630,9 +1630,8 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            // Reload passes the stored LoadParam instead of the loadParam argument, and it is not
-            // awaited.
-            _ = base.ReLoadAsync(LoadParam, caller);
+            // Reload passes the stored LoadParam instead of the loadParam argument.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
