@@ -1302,7 +1302,7 @@ namespace NorveVio
         /// </summary>
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            _ = base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             //IsDirty 플래그 제거 및 변경 사항 메시지 초기화
             IsDirtyMessageList = Enumerable.Empty<string>();
@@ -1338,7 +1338,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
-            _ = base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
