@@ -1450,8 +1450,7 @@ namespace NorveVio
 
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The base load is started but not awaited, so the steps below run alongside it.
-            _ = base.LoadAsync(loadParam, caller);
+            await base.LoadAsync(loadParam, caller);
 
             LogUtil.AddLog($"메뉴 초기 진입: loadParam={loadParam}");
 
