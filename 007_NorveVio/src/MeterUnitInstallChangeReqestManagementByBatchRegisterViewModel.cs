@@ -1680,7 +1680,7 @@ namespace NorveVio
         }
         public async override Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            _ = base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         #endregion
 
