@@ -729,7 +729,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
         // base 에서 LoadParam 설정.
-        _ = base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
 
         // The grid query runs first. The release period and count lookup follows for the release
@@ -746,7 +746,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
     /// <returns></returns>
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        _ = base.ReLoadAsync(LoadParam, caller);        
+        await base.ReLoadAsync(LoadParam, caller);        
     }
 
     public override void InitMessaging([CallerMemberName] string caller = "")
