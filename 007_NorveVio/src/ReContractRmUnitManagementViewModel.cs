@@ -1330,9 +1330,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        // The base load is started without being awaited. The dirty state is reset and the query
-        // runs without waiting for it.
-        _ = base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         // Reloading the screen throws away any unsaved bookmark changes and disables the apply
         // command.
@@ -1364,7 +1362,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        _ = base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
         }
 
     public override void InitMessaging([CallerMemberName] string caller = "")
