@@ -19,7 +19,7 @@ namespace NorveVio {
         {
             try
             {
-                _ = base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
                 this.IsBusy = true;
 
                 DateTime now = DateTime.Now;
