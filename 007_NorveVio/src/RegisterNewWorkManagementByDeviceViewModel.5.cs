@@ -15,12 +15,9 @@ namespace NorveVio;
 
 public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewModel
 {
-    /// <summary>
-    /// The base load is started but not awaited, so the steps below can run before it finishes.
-    /// </summary>
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        _ = base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
 
         // Each load starts with no pending edits, so the save command's state is re-evaluated
         // right after.
