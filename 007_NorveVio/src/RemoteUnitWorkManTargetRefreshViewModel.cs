@@ -67,16 +67,14 @@ public class RemoteUnitWorkManTargetRefreshViewModel : DialogViewModel
 
     public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        // The base load is not awaited, so LoadAsync completes before base loading finishes and
-        // its exceptions are not observed here.
-        _ = base.LoadAsync(loadParam, caller);
+        await base.LoadAsync(loadParam, caller);
     }
 
     public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
         // The stored LoadParam is passed instead of the loadParam argument, so a new argument is
         // ignored on reload.
-        _ = base.ReLoadAsync(LoadParam, caller);
+        await base.ReLoadAsync(LoadParam, caller);
     }
 
     public override void InitMessaging([CallerMemberName] string caller = "")
