@@ -661,12 +661,11 @@ namespace NorveVio
                 await QueryAsync(QueryParameterVM);
         }
         /// <summary>
-        /// The stored LoadParam is passed to the base class, not the loadParam argument, and the
-        /// returned task is not awaited.
+        /// The stored LoadParam is passed to the base class, not the loadParam argument.
         /// </summary>
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            _ = base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
