@@ -1335,7 +1335,7 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            _ = base.ReLoadAsync(LoadParam, caller);// 재조회요청시 기존 조회 조건으로 조회요청
+            await base.ReLoadAsync(LoadParam, caller);// 재조회요청시 기존 조회 조건으로 조회요청
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
