@@ -1128,8 +1128,7 @@ namespace NorveVio
 
 		public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
 		{
-			// The base load is started but not awaited, so the steps below run alongside it.
-			_ = base.LoadAsync(loadParam, caller);
+			await base.LoadAsync(loadParam, caller);
 
 			// Pending bookmark changes are discarded on every load, and the apply command is
 			// refreshed to match.
@@ -1178,7 +1177,7 @@ namespace NorveVio
 		{
 			// The argument is ignored, and the reload always reuses the parameter from the last
 			// load.
-			_ = base.ReLoadAsync(this.LoadParam, caller);
+			await base.ReLoadAsync(this.LoadParam, caller);
 		}
 
 		public override void InitMessaging([CallerMemberName] string caller = "")
