@@ -708,9 +708,7 @@ namespace NorveVio
         {
             try
             {
-                // The base load is started but not awaited, so it runs alongside the queries
-                // below.
-                _ = base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
                 IsBusy = true;
 
                 // On a mismatch, QueryParameterVM keeps its previous value. If that is null, the
@@ -764,9 +762,8 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "") 
         {
-            // Passes the LoadParam property, not the loadParam argument, and does not await the
-            // call.
-            _ = base.ReLoadAsync(LoadParam, caller);
+            // Passes the LoadParam property, not the loadParam argument.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
