@@ -659,9 +659,7 @@ namespace NorveVio
         {
             try
             {
-                // The base load is started without awaiting it, so it runs alongside the rest of
-                // this method. Nothing here waits for it to finish.
-                _ = base.LoadAsync(loadParam, caller);
+                await base.LoadAsync(loadParam, caller);
 
                 IsBusy = true;
 
@@ -719,7 +717,7 @@ namespace NorveVio
         }
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            _ = base.ReLoadAsync(LoadParam, caller);
+            await base.ReLoadAsync(LoadParam, caller);
         }
         public override void InitMessaging([CallerMemberName] string caller = "")
         {
