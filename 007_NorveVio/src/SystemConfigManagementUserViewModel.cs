@@ -1464,9 +1464,8 @@ namespace NorveVio
 
         public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
-            // The reload passes the stored LoadParam rather than the argument, and is started
-            // without being awaited.
-            _ = base.ReLoadAsync(LoadParam, caller);
+            // The reload passes the stored LoadParam rather than the argument.
+            await base.ReLoadAsync(LoadParam, caller);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
