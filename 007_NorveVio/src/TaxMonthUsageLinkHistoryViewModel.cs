@@ -1333,9 +1333,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 	/// <returns></returns>
 	public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
 	{
-		// The base load is started but not awaited. The query below can therefore begin before the
-		// base load finishes.
-		_ = base.LoadAsync(loadParam, caller);
+		await base.LoadAsync(loadParam, caller);
 
 		// DirtyMessageList 리셋
 		IsDirtyMessageList = [];
@@ -1366,7 +1364,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 	/// <returns></returns>
 	public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
 	{
-		_ = base.ReLoadAsync(LoadParam, caller);
+		await base.ReLoadAsync(LoadParam, caller);
 	}
 
 	#endregion (Overrided) ReLoadAsync
