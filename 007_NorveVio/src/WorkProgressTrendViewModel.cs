@@ -514,8 +514,8 @@ public class WorkProgressTrendViewModel : DialogViewModel
     public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
     {
         // The base reload is given the stored LoadParam rather than the argument, so a refresh
-        // repeats the last navigation's selection. The task is not awaited.
-        var task = base.ReLoadAsync(this.LoadParam, caller);
+        // repeats the last navigation's selection.
+        await base.ReLoadAsync(this.LoadParam, caller);
     }
 
     public override void InitMessaging([CallerMemberName] string caller = "")
