@@ -593,36 +593,45 @@ public partial class UcAlarmNotification : UserControl
         // FindResource throws ResourceReferenceKeyNotFoundException when a key is missing, so
         // every key named here must be reachable from this control's resource lookup path, or
         // template application fails.
-        if (ReadLocalValue(DefaultBackgroundBrushProperty) == DependencyProperty.UnsetValue) DefaultBackgroundBrush = (Brush)FindResource("AlarmNoticeBackgroundBrush");
-        if (ReadLocalValue(DefaultBorderBrushProperty) == DependencyProperty.UnsetValue) DefaultBorderBrush = (Brush)FindResource("AlarmNoticeBorderBrush");
+        SetDefaultFromResource<Brush>(DefaultBackgroundBrushProperty, "AlarmNoticeBackgroundBrush");
+        SetDefaultFromResource<Brush>(DefaultBorderBrushProperty, "AlarmNoticeBorderBrush");
 
-        if (ReadLocalValue(DefaultTitleForegroundBrushProperty) == DependencyProperty.UnsetValue) DefaultTitleForegroundBrush = (Brush)FindResource("AlarmNoticeTitleForegroundBrush");
+        SetDefaultFromResource<Brush>(DefaultTitleForegroundBrushProperty, "AlarmNoticeTitleForegroundBrush");
 
-        if (ReadLocalValue(DefaultValueBackgroundBrushProperty) == DependencyProperty.UnsetValue) DefaultValueBackgroundBrush = (Brush)FindResource("AlarmNoticeValueBackgroundBrush");
-        if (ReadLocalValue(DefaultValueBorderBrushProperty) == DependencyProperty.UnsetValue) DefaultValueBorderBrush = (Brush)FindResource("AlarmNoticeValueBorderBrush");
-        if (ReadLocalValue(DefaultValueForegroundBrushProperty) == DependencyProperty.UnsetValue) DefaultValueForegroundBrush = (Brush)FindResource("AlarmNoticeValueForegroundBrush");
+        SetDefaultFromResource<Brush>(DefaultValueBackgroundBrushProperty, "AlarmNoticeValueBackgroundBrush");
+        SetDefaultFromResource<Brush>(DefaultValueBorderBrushProperty, "AlarmNoticeValueBorderBrush");
+        SetDefaultFromResource<Brush>(DefaultValueForegroundBrushProperty, "AlarmNoticeValueForegroundBrush");
 
         // The four fluctuation brushes are loaded as separate resources. Up and down are kept
         // apart from the plain fluctuation foreground, so a theme can colour a rise and a fall
         // differently while a change of unknown direction uses the plain brush.
-        if (ReadLocalValue(FluctuationValueBackgroundBrushProperty) == DependencyProperty.UnsetValue) FluctuationValueBackgroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationBackgroundBrush");
-        if (ReadLocalValue(FluctuationValueForegroundBrushProperty) == DependencyProperty.UnsetValue) FluctuationValueForegroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationForegroundBrush");
-        if (ReadLocalValue(FluctuationValueUpForegroundBrushProperty) == DependencyProperty.UnsetValue) FluctuationValueUpForegroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationUpForegroundBrush");
-        if (ReadLocalValue(FluctuationValueDownForegroundBrushProperty) == DependencyProperty.UnsetValue) FluctuationValueDownForegroundBrush = (Brush)FindResource("AlarmNoticeValueFluctuationDownForegroundBrush");
+        SetDefaultFromResource<Brush>(FluctuationValueBackgroundBrushProperty, "AlarmNoticeValueFluctuationBackgroundBrush");
+        SetDefaultFromResource<Brush>(FluctuationValueForegroundBrushProperty, "AlarmNoticeValueFluctuationForegroundBrush");
+        SetDefaultFromResource<Brush>(FluctuationValueUpForegroundBrushProperty, "AlarmNoticeValueFluctuationUpForegroundBrush");
+        SetDefaultFromResource<Brush>(FluctuationValueDownForegroundBrushProperty, "AlarmNoticeValueFluctuationDownForegroundBrush");
 
         // The lamp has two brushes, one for the idle state and one for when HasNew is true. The
         // choice between them is made in the XAML bindings, not in this class.
-        if (ReadLocalValue(DefaultLampBrushProperty) == DependencyProperty.UnsetValue) DefaultLampBrush = (Brush)FindResource("AlarmNoticeLampBackgroundBrush");
-        if (ReadLocalValue(DefaultLampHasNewBrushProperty) == DependencyProperty.UnsetValue) DefaultLampHasNewBrush = (Brush)FindResource("AlarmNoticeLampHasNewBackgroundBrush");
+        SetDefaultFromResource<Brush>(DefaultLampBrushProperty, "AlarmNoticeLampBackgroundBrush");
+        SetDefaultFromResource<Brush>(DefaultLampHasNewBrushProperty, "AlarmNoticeLampHasNewBackgroundBrush");
         #endregion ~ Default Brush
 
         #region X_001 ~ Default 
         // The casts to CornerRadius and Thickness are unboxing conversions. A resource with the
         // right key but a different type, such as a double, throws InvalidCastException here
         // instead of being converted.
-        if (ReadLocalValue(DefaultCornerRadiusProperty) == DependencyProperty.UnsetValue) DefaultCornerRadius = (CornerRadius)FindResource("DefaultAlarmNotificationCornerRadius");
-        if (ReadLocalValue(DefaultInnerCornerRadiusProperty) == DependencyProperty.UnsetValue) DefaultInnerCornerRadius = (CornerRadius)FindResource("DefaultAlarmNotificationInnerCornerRadius");
-        if (ReadLocalValue(DefaultBorderThicknessProperty) == DependencyProperty.UnsetValue) DefaultBorderThickness = (Thickness)FindResource("DefaultAlarmNotificationBorderThickness");
+        SetDefaultFromResource<CornerRadius>(DefaultCornerRadiusProperty, "DefaultAlarmNotificationCornerRadius");
+        SetDefaultFromResource<CornerRadius>(DefaultInnerCornerRadiusProperty, "DefaultAlarmNotificationInnerCornerRadius");
+        SetDefaultFromResource<Thickness>(DefaultBorderThicknessProperty, "DefaultAlarmNotificationBorderThickness");
         #endregion ~ Default 
+    }
+
+    /// <summary>
+    /// Sets the property to the resource under <paramref name="key"/> unless a local value or
+    /// binding has been set on it.
+    /// </summary>
+    private void SetDefaultFromResource<T>(DependencyProperty property, string key)
+    {
+        if (ReadLocalValue(property) == DependencyProperty.UnsetValue) SetValue(property, (T)FindResource(key));
     }
 }
