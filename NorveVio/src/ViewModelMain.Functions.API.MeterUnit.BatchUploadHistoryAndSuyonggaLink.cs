@@ -87,7 +87,7 @@ namespace NorveVio
             });
         }
 
-        // DataQueryMeterAssetManagementGetSuyonggaLinkList(): the copy built is in ViewModelMain.Functions.API.MeterUnit.10.cs
+        // DataQueryMeterAssetManagementGetSuyonggaLinkList(): the copy built is in ViewModelMain.Functions.API.MeterUnit.SuyonggaLinkList.cs
 
 
         public Task<DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>>> DataQueryMeterAssetManagementGetSuyonggaLinkHistoryList(PaginationQueryItemViewModel<SuyonggaLinkHistoryQueryParameterDtoViewModel> pageQueryParam, bool showMessagePopup = false)

@@ -156,7 +156,7 @@ namespace NorveVio
             });
         #endregion
 
-        // DataQueryMeterUnitWorkResultExportData(): the copy built is in ViewModelMain.Functions.API.Metering.10.cs
+        // DataQueryMeterUnitWorkResultExportData(): the copy built is in ViewModelMain.Functions.API.Metering.TaxMonthUsageLinkAndWorkResultExport.cs
 
         #region QUERY - [5785] 계량기잔업관리/계량기작업결과 등록 쿼리
         /// <summary>

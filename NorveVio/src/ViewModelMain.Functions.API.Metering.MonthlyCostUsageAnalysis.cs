@@ -161,7 +161,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 	#region 검침관리/월간 과소량 사용 분석
 
 	// DataQueryMeterHistoryByTaxMonthUsageLinkHistory(): a repeat of the monthly-billing link history query (same action,
-	// parameter and result); the copy built is DataQueryMeterHistoryByTaxMonthUsageLink in ViewModelMain.Functions.API.Metering.10.cs
+	// parameter and result); the copy built is DataQueryMeterHistoryByTaxMonthUsageLink in ViewModelMain.Functions.API.Metering.TaxMonthUsageLinkAndWorkResultExport.cs
 
 	#endregion
 }

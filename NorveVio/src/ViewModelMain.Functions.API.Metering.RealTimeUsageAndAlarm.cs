@@ -252,7 +252,7 @@ namespace NorveVio
         // 월간비용 사용량 비교분석   -> 기간 검색   MeterHistoryByUsageCompareMonth
 
 
-        // DataQueryMeterHistoryByMonthlyCostUsageAanlysis(): the copy built is in ViewModelMain.Functions.API.Metering.9.cs
+        // DataQueryMeterHistoryByMonthlyCostUsageAanlysis(): the copy built is in ViewModelMain.Functions.API.Metering.MonthlyCostUsageAnalysis.cs
 
         /// <summary>
         /// Fetches one page of alarm and abnormal-status records. Unlike the other queries, the

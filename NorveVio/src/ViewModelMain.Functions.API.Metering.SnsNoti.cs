@@ -381,6 +381,6 @@ public sealed partial class ViewModelMain : WindowViewModel
 		});
 	}
 
-	// DataQueryMeterHistoryByTaxMonthUsageLink(): the copy built is in ViewModelMain.Functions.API.Metering.10.cs
+	// DataQueryMeterHistoryByTaxMonthUsageLink(): the copy built is in ViewModelMain.Functions.API.Metering.TaxMonthUsageLinkAndWorkResultExport.cs
 
 }

@@ -106,7 +106,7 @@ namespace NorveVio
         }
 
 
-        // FundamentalDataQueryProjectContent(): the copy built is in ViewModelMain.Functions.API.Project.6.cs
+        // FundamentalDataQueryProjectContent(): the copy built is in ViewModelMain.Functions.API.Project.ContentAndPriorityWork.cs
 
 
         /// <summary>

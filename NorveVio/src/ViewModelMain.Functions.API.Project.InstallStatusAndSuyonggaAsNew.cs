@@ -172,7 +172,7 @@ public sealed partial class ViewModelMain : WindowViewModel
         });
     }
 
-    // FundamentalDataQueryInstallStatusDetailByPriorityWork(): the copy built is in ViewModelMain.Functions.API.Project.6.cs (its request DTO is the one MakeMessage takes for this action)
+    // FundamentalDataQueryInstallStatusDetailByPriorityWork(): the copy built is in ViewModelMain.Functions.API.Project.ContentAndPriorityWork.cs (its request DTO is the one MakeMessage takes for this action)
 
     /// <summary>
     /// Fetches the installation summary for one project. It follows the same pattern: run on a pool
