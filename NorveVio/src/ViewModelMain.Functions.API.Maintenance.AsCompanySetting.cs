@@ -150,7 +150,6 @@ partial class ViewModelMain
 
 				// The sequence is passed on as given, so a deferred enumerable is enumerated again
 				// when the request is serialized.
-				var dataList = projectSuyonggaMapKeyList;
 				// isTargetAll and pageQueryParam are only logged; the request carries only the key
 				// list, so the call acts on exactly those keys.
 				var requestDto = new AsCompanyMngListSetRequestDTO
@@ -159,7 +158,7 @@ partial class ViewModelMain
 					AllSuccess = allSuccess,
 					ContainsData = containsData,
 					AsCompanyId = asCompanyId,
-					DataList = dataList
+					DataList = projectSuyonggaMapKeyList
 				};
 
 				var queryResultDto = await App.Current.CommunicationService.SendMessage(
@@ -315,7 +314,6 @@ partial class ViewModelMain
 
 				// The sequence is passed on as given, so a deferred enumerable is enumerated again
 				// when the request is serialized.
-				var dataList = suyonggaSuyPkMainList;
 				// isTargetAll and pageQueryParam are only logged; the request carries only the key
 				// list, so the call acts on exactly those keys.
 				var requestDto = new MeterAsCompanyMngListSetRequestDTO
@@ -324,7 +322,7 @@ partial class ViewModelMain
 					AllSuccess = allSuccess,
 					ContainsData = containsData,
 					MeterAsCompanyId = asCompanyId,
-					DataList = dataList
+					DataList = suyonggaSuyPkMainList
 				};
 
 				var queryResultDto = await App.Current.CommunicationService.SendMessage(

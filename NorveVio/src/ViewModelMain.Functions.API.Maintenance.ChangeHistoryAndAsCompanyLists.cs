@@ -79,8 +79,7 @@ public partial class ViewModelMain
                     }
                     else
                     {
-                        var run = runResult;
-                        errorLog = $"수용가 변동이력 조회 {Res.common_Fail}\r\n- {run!.Reason}";
+                        errorLog = $"수용가 변동이력 조회 {Res.common_Fail}\r\n- {runResult!.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // A popup appears only for failures the server reports. Exceptions caught
@@ -167,8 +166,7 @@ public partial class ViewModelMain
                     }
                     else
                     {
-                        var run = runResult;
-                        errorLog = $"수용가 변동이력 조회 {Res.common_Fail}\r\n- {run!.Reason}";
+                        errorLog = $"수용가 변동이력 조회 {Res.common_Fail}\r\n- {runResult!.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 							
                         if (showMessagePopup)
@@ -257,8 +255,7 @@ public partial class ViewModelMain
                     }
                     else
                     {
-                        var run = runResult;
-                        errorLog = $"유지관리/AS업체관리 - 대상관리 - 사업정보 목록 조회 {Res.common_Fail}\r\n- {run!.Reason}";
+                        errorLog = $"유지관리/AS업체관리 - 대상관리 - 사업정보 목록 조회 {Res.common_Fail}\r\n- {runResult!.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         // The popup is raised only for server-reported failures. Exceptions are
                         // only logged.
@@ -338,8 +335,7 @@ public partial class ViewModelMain
                 }
                 else
                 {
-                    var run = runResult;
-                    errorLog = $"유지관리/AS업체관리 - 대상관리 - 유지보수 현황 목록 조회 {Res.common_Fail}\r\n- {run!.Reason}";
+                    errorLog = $"유지관리/AS업체관리 - 대상관리 - 유지보수 현황 목록 조회 {Res.common_Fail}\r\n- {runResult!.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR);
                     if (showMessagePopup)
                     {

@@ -248,13 +248,10 @@ namespace NorveVio
                     // 메인쿼리 예외 체크
                     if (meterSuyonggaMapKeyList.IsNullOrEmpty()) throw new NullReferenceException(nameof(meterSuyonggaMapKeyList));
 
-                    // 비교
-                    var compareList = meterSuyonggaMapKeyList;
-
                     // 전송객체 생성
                     MeterJobApprovalSetRequestDTO dto = new MeterJobApprovalSetRequestDTO()
                     {
-                        DataList = compareList,
+                        DataList = meterSuyonggaMapKeyList,
                         SetType = setType,
                         AllSuccess = allSuccess,
                         ContainsData = containsData

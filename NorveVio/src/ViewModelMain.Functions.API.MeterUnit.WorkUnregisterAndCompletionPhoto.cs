@@ -40,11 +40,10 @@ namespace NorveVio
                     LogUtil.AddLog($"DataQueryMeterUnitWorkUnRegister (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                     string errorLog = null;
 
-                    var requestParams = param;
                     DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
                         DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_DE_REGIST_WORKERS,//[미등록종료처리]
                         DtoDataType.JSON,
-                        requestParams,
+                        param,
                         CancellationToken.None);
 
                     RunResult queryResult = result.QueryResult;
@@ -110,11 +109,10 @@ namespace NorveVio
                     LogUtil.AddLog($"DataQueryMeterUnitWorkUnRegisterReserve (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                     string errorLog = null;
 
-                    var requestParams = param;
                     DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
                         DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_DE_REGIST_WORKERS_RESERV,//[예비장비미등록]
                         DtoDataType.JSON,
-                        requestParams,
+                        param,
                         CancellationToken.None);
 
                     RunResult queryResult = result.QueryResult;

@@ -105,15 +105,13 @@ namespace NorveVio
 
                 // On failure the result still carries whatever payload the cast produced, which
                 // may be null, together with the logged error text.
-                var resultFinal = new DataQueryResult<ProjectContentDtoViewModel>(queryResult, resultData, errorLog);
-                return resultFinal;
+                return new DataQueryResult<ProjectContentDtoViewModel>(queryResult, resultData, errorLog);
             }
             catch (System.Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
-                var resultFinal = new DataQueryResult<ProjectContentDtoViewModel>(
+                return new DataQueryResult<ProjectContentDtoViewModel>(
                     new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
-                return resultFinal;
             }
         }
 
@@ -180,15 +178,13 @@ namespace NorveVio
                     }
                 }
 
-                var resultFinal = new DataQueryResult<SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>>(queryResult, resultData, errorLog);
-                return resultFinal;
+                return new DataQueryResult<SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>>(queryResult, resultData, errorLog);
             }
             catch (System.Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
-                var resultFinal = new DataQueryResult<SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>>(
+                return new DataQueryResult<SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>>(
                     new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
-                return resultFinal;
             }
         }
         #endregion - API - Project

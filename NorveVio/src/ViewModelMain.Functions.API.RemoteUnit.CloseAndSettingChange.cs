@@ -164,11 +164,9 @@ namespace NorveVio {
                     string? errorLog = null;
                     // The caller's request object is sent as is, without copying or validation, so
                     // changes the caller makes before the send completes are sent too.
-                    var sendingParam = requst;
-
                     var data = await App.Current.CommunicationService.SendMessage(
                         DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_UPLOAD_FILE_RM_UNIT_CANCEL, DtoDataType.JSON,
-                        sendingParam, CancellationToken.None, false, false);
+                        requst, CancellationToken.None, false, false);
 
                     var runResult = data.QueryResult;
                     var resultData = data.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
