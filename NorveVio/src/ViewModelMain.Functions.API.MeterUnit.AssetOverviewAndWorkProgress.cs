@@ -26,7 +26,7 @@ namespace NorveVio
                     string errorLog = null;
 
                     //Param To DTO
-                    var dto = ((MeterUnitResistAndExportViewModel)param).ToDtoType2();
+                    var dto = param.ToDtoType2();
 
                     //통신
                     var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METERUNIT_EXPORT_POSSIBLE, DtoDataType.JSON, dto);
@@ -93,7 +93,7 @@ namespace NorveVio
                     string errorLog = null;
 
                     //Param To DTO
-                    var dto = ((MeterUnitResistAndExportViewModel)param).ToDtoType1();
+                    var dto = param.ToDtoType1();
 
                     //통신
                     var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METERUNIT_EXPORT_HALFYEAR_TYPE, DtoDataType.JSON, dto);
