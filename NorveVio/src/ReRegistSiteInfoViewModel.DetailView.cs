@@ -14,7 +14,7 @@ namespace NorveVio
     {
         #region 멤버 함수 정의부
 
-        // OnShowSuyonggaList(object): the copy built is in ReRegistSiteInfoViewModel.3.cs
+        // OnShowSuyonggaList(object): the copy built is in ReRegistSiteInfoViewModel.LocationAndCommands.cs
 
         #endregion
     }

@@ -234,7 +234,7 @@ namespace NorveVio
             }
         }
 
-        // OnMeterUnitInfoFromHistory(object): the copy built is in ReRegistSiteInfoViewModel.4.cs
+        // OnMeterUnitInfoFromHistory(object): the copy built is in ReRegistSiteInfoViewModel.OkAndLifecycle.cs
 
         #endregion
     }

@@ -395,19 +395,19 @@ namespace NorveVio
         {
             return true;
         }
-        // OnEditModeBySuyonggaToggle(object): the copy built is in ReRegistSiteInfoViewModel.7.cs
+        // OnEditModeBySuyonggaToggle(object): the copy built is in ReRegistSiteInfoViewModel.EditModeAndMap.cs
 
         public bool CanEditModeByMeterUnitToggle(object obj)
         {
             return true;
         }
-        // OnEditModeByMeterUnitToggle(object): the copy built is in ReRegistSiteInfoViewModel.7.cs
+        // OnEditModeByMeterUnitToggle(object): the copy built is in ReRegistSiteInfoViewModel.EditModeAndMap.cs
 
         public bool CanEditModeByPhotoToggle(object obj)
         {
             return true;
         }
-        // OnEditModeByPhotoToggle(object): the copy built is in ReRegistSiteInfoViewModel.7.cs
+        // OnEditModeByPhotoToggle(object): the copy built is in ReRegistSiteInfoViewModel.EditModeAndMap.cs
 
         #endregion
 

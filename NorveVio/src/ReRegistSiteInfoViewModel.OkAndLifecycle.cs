@@ -16,7 +16,7 @@ namespace NorveVio
 {
     public partial class ReRegistSiteInfoViewModel : DialogViewModel
     {
-        // MeterUnitTypeSelected: the copy built is in ReRegistSiteInfoViewModel.2.cs
+        // MeterUnitTypeSelected: the copy built is in ReRegistSiteInfoViewModel.Properties.cs
 
         /// <summary>
         /// 저장
@@ -542,6 +542,6 @@ namespace NorveVio
 
         // QueryAsync(object): another program's load of this screen (DataQuerySiteInfo, DataQueryMltReRegistSiteInfo,
         // CodeInfoVM, named nowhere here); the load built is QueryDetaiInfoAsync + BuildTargetMeterUnitInfFrom /
-        // PrepareTargetForEdit (ReRegistSiteInfoViewModel.5.cs / .6.cs), called from LoadAsync above.
+        // PrepareTargetForEdit (ReRegistSiteInfoViewModel.Init.cs / ReRegistSiteInfoViewModel.BuildAndSpreadTargetInfo.cs), called from LoadAsync above.
     }
 }

@@ -15,7 +15,7 @@ namespace NorveVio;
 
 public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 {
-	// OnFileManagement(object): the copy built is in RegisterASCompanyByRemoteUnitViewModel.3.cs (the command handler FileManagementCommand calls)
+	// OnFileManagement(object): the copy built is in RegisterASCompanyByRemoteUnitViewModel.LoadAndQuery.cs (the command handler FileManagementCommand calls)
 
 	/// <summary>
 	/// This is an async void event handler. Failures inside the submit are caught and turned into

@@ -97,7 +97,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                 var r = DialogManager.ConfirmSave(this.Overlay, "승인을 진행하시겠습니까?");
                 if (r == DialogReturnType.YES)
                 {
-                    // The approval goes through the grant API (MultipleGrant in .6.cs), which
+                    // The approval goes through the grant API (MultipleGrant in RegisterMeterUnitWorkResultViewModel.GrantAndSave.cs), which
                     // returns its error text.
                     errorLog = await MultipleGrant(meterSuyonggaMapKeyList);
 
@@ -470,7 +470,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 
             if (result == DialogReturnType.YES)
             {
-                // The save goes through the work-result API (SaveMeterUnitWorkResult in .6.cs).
+                // The save goes through the work-result API (SaveMeterUnitWorkResult in RegisterMeterUnitWorkResultViewModel.GrantAndSave.cs).
                 errorLog = await SaveMeterUnitWorkResult(userInfo);
             }
             else

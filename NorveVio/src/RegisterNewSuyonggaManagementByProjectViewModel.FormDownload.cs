@@ -13,7 +13,7 @@ using Path = System.IO.Path;
 namespace NorveVio;
 public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogViewModel
 {
-    // OnApplyInterestSuyongga(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.3.cs (its remove-only branch now holds the removal this copy stored)
+    // OnApplyInterestSuyongga(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.ListCommands.cs (its remove-only branch now holds the removal this copy stored)
 
     #region 주요 메서드
     private async void OnFormDownload(object obj)
@@ -67,7 +67,7 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
         }
     }
 
-    // OnInstallDoneManagement(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.3.cs
-    // OnInstallChangeManagement(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.3.cs
+    // OnInstallDoneManagement(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.ListCommands.cs
+    // OnInstallChangeManagement(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.ListCommands.cs
     #endregion
 }

@@ -310,11 +310,11 @@ namespace NorveVio
         #endregion
 
         #region [ Event: VM Instance - OnRegisterMemo ] --------
-        // OnRegisterMemo(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.3.cs
+        // OnRegisterMemo(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.ListCommands.cs
         #endregion
 
         #region [ Event: VM Instance - OnRegisterAS ] --------
-        // OnRegisterAS(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.3.cs
+        // OnRegisterAS(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.ListCommands.cs
         #endregion
 
         #region [ Event: VM Instance - OnTargetClear ] --------

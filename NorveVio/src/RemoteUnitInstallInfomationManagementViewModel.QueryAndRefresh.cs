@@ -181,7 +181,7 @@ namespace NorveVio
                             {
                                 try
                                 {
-                                    // The install record is read through the program's API (QueryAsync(progress, suyPkMain) in .9.cs).
+                                    // The install record is read through the program's API (QueryAsync(progress, suyPkMain) in RemoteUnitInstallInfomationManagementViewModel.StepConfirmAndErrorCopy.cs).
                                     await QueryAsync(progress, suyPkMain);
                                 }
                                 catch (Exception ex)

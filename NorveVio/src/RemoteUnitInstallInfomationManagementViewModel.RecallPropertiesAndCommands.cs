@@ -568,7 +568,7 @@ namespace NorveVio
 
 
                         // The photos of the file group are read through the program's API
-                        // (OnShowAttatchedFiles(selectedFileGroupKey, attatchedFilesVM, selectedFileItem) in .7.cs).
+                        // (OnShowAttatchedFiles(selectedFileGroupKey, attatchedFilesVM, selectedFileItem) in RemoteUnitInstallInfomationManagementViewModel.HistoryAndMap.cs).
                         await OnShowAttatchedFiles(selectedFileGroupKey, attatchedFilesVM, selectedFileItem);
 
                         if (string.IsNullOrWhiteSpace(LogStr) == false)
@@ -690,7 +690,7 @@ namespace NorveVio
 
 
                         // The meter's photos of the file group are read through the program's API
-                        // (OnShowAttatchedFilesByMeterUnit(progress, ...) in .8.cs).
+                        // (OnShowAttatchedFilesByMeterUnit(progress, ...) in RemoteUnitInstallInfomationManagementViewModel.MeterUnitFilesCommTestAndSave.cs).
                         if (overlay is not null)
                             await overlay.RunActionInProgressAsync(p => OnShowAttatchedFilesByMeterUnit(p, selectedFileGroupKey, attatchedFilesVM, selectedFileItem), message: Res.common_OnQuery);
 

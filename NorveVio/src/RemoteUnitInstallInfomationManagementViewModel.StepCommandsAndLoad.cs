@@ -21,49 +21,49 @@ namespace NorveVio
     {
         #region 사전단말기 사용
 
-        // OnUseBeforeRemoteUnit(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.11.cs
+        // OnUseBeforeRemoteUnit(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.RemoteUnitUseAndAddress.cs
 
         #endregion 사전단말기 사용
 
         #region 설치 완료 보류 단말기 사용
 
         private bool CanUseInstallOnHoldRemoteUnit(object obj) => true;
-        // OnUseInstallOnHoldRemoteUnit(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.11.cs
+        // OnUseInstallOnHoldRemoteUnit(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.RemoteUnitUseAndAddress.cs
 
         #endregion 설치 완료 보류 단말기 사용
 
         #region 설치 보류 단말기 무시
 
         private bool CanIgnoreInstallOnHoldRemoteUnit(object obj) => true;
-        // OnIgnoreInstallOnHoldRemoteUnit(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.9.cs
+        // OnIgnoreInstallOnHoldRemoteUnit(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.StepConfirmAndErrorCopy.cs
 
         #endregion 설치 보류 단말기 무시
 
         #region 1단계: 점검결과 처리
 
         private bool CanConfirmAndProceedStep1(object obj) => true;
-        // OnConfirmAndProceedStep1(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.9.cs
+        // OnConfirmAndProceedStep1(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.StepConfirmAndErrorCopy.cs
 
         private bool CanInitStep1(object obj) => true;
-        // OnInitStep1(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.10.cs
+        // OnInitStep1(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.StepInitAndSave.cs
 
         private bool CanErrorViewCopyStep1(object obj) => true;
-        // OnErrorViewCopyStep1(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.9.cs
+        // OnErrorViewCopyStep1(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.StepConfirmAndErrorCopy.cs
 
         #endregion 1단계: 점검결과 처리
 
         #region 2단계: 통신시험
         private bool CanConfirmAndProceedStep2(object obj) => true;
-        // OnConfirmAndProceedStep2(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.9.cs
+        // OnConfirmAndProceedStep2(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.StepConfirmAndErrorCopy.cs
 
         private bool CanInitStep2(object obj) => true;
-        // OnInitStep2(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.10.cs
+        // OnInitStep2(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.StepInitAndSave.cs
 
         /// <summary>
         /// Copying is allowed only while a step 2 error flag is set.
         /// </summary>
         private bool CanErrorViewCopyStep2(object obj) => HasErrorByCommTestReceiveFailed || HasErrorByEtcAsStep2;
-        // OnErrorViewCopyStep2(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.9.cs
+        // OnErrorViewCopyStep2(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.StepConfirmAndErrorCopy.cs
 
         private bool CanCommTest(object obj) => true;
         private async void OnCommTest(object obj)
@@ -94,7 +94,7 @@ namespace NorveVio
                 await RunActionInProgressAsync(async p =>
                 {
                     // The test goes through the program's communication-test API
-                    // (OnCommTest(progress, remoteUnitKey) in .8.cs).
+                    // (OnCommTest(progress, remoteUnitKey) in RemoteUnitInstallInfomationManagementViewModel.MeterUnitFilesCommTestAndSave.cs).
                     await OnCommTest(p, remoteUnitKey);
 
                     // Force save becomes enabled after every test attempt, whether it passed or
@@ -173,10 +173,10 @@ namespace NorveVio
         #region 3단계: 수정사항 저장
 
         private bool CanSavePosition(object obj) => true;
-        // OnSavePosition(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.11.cs
+        // OnSavePosition(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.RemoteUnitUseAndAddress.cs
 
         private bool CanSearchAddress(object obj) => true;
-        // OnSearchAddress(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.11.cs
+        // OnSearchAddress(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.RemoteUnitUseAndAddress.cs
 
         #endregion 3단계: 수정사항 저장
 
@@ -277,7 +277,7 @@ namespace NorveVio
 
         #region 저장
         private bool CanSave(object obj) => true;
-        // OnSave(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.10.cs
+        // OnSave(): the copy built is in RemoteUnitInstallInfomationManagementViewModel.StepInitAndSave.cs
 
         #endregion 저장
 

@@ -584,7 +584,7 @@ namespace NorveVio
 
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            // The save goes through the program's API (OnSave(progress, ...) in .8.cs):
+                            // The save goes through the program's API (OnSave(progress, ...) in RemoteUnitInstallInfomationManagementViewModel.MeterUnitFilesCommTestAndSave.cs):
                             // the save type, the customer key, the record, the fault code, the
                             // filtered files, the forced flag and the merged step errors in step
                             // order 1 through 5.
