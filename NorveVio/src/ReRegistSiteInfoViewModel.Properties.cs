@@ -753,7 +753,7 @@ namespace NorveVio
 							DetailViewReRegistSiteInfo.ReRegistSiteInfoItem = new(null);
 						}
 						DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtMeterGuDefine = _selectedCaliberType;
-						DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtCaliber = (int)((_selectedCaliberType?.MeterCaliberNumber) ?? 0);
+						DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtCaliber = _selectedCaliberType?.MeterCaliberNumber ?? 0;
 
 					}
 				}

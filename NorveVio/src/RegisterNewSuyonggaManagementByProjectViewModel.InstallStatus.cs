@@ -68,7 +68,7 @@ namespace NorveVio
 
                     // The count is shown as the Ratio value with the "전" unit, and
                     // IsRatioNumericInteger keeps it displayed as a whole number.
-                    InstallStatusByProject.BuildStatusInfo.RegisteredCountForModLabelVM.Ratio = (double)registeredCountByProject;
+                    InstallStatusByProject.BuildStatusInfo.RegisteredCountForModLabelVM.Ratio = registeredCountByProject;
                     // IsIncreased is three-state. For example, 0 gives null, 5 gives true, and -2
                     // gives false.
                     InstallStatusByProject.BuildStatusInfo.RegisteredCountForModLabelVM.IsIncreased = registeredCountByProject == 0 ? null : (registeredCountByProject > 0 ? true : false);
@@ -80,7 +80,7 @@ namespace NorveVio
                     InstallStatusByProject.BuildStatusInfo.ReplaceReadyForModLabelVM.IsRatioNumericInteger = true;
                     InstallStatusByProject.BuildStatusInfo.ReplaceReadyForModLabelVM.RatioUnit = "전";
 
-                    InstallStatusByProject.BuildStatusInfo.ReplaceReadyForModLabelVM.Ratio = (double)replaceReadyCountByProject;
+                    InstallStatusByProject.BuildStatusInfo.ReplaceReadyForModLabelVM.Ratio = replaceReadyCountByProject;
                     InstallStatusByProject.BuildStatusInfo.ReplaceReadyForModLabelVM.IsIncreased = replaceReadyCountByProject == 0 ? null : (replaceReadyCountByProject > 0 ? true : false);
 
                     //---------------------------
@@ -90,7 +90,7 @@ namespace NorveVio
                     InstallStatusByProject.BuildStatusInfo.InstallPossibleForModLabelVM.IsRatioNumericInteger = true;
                     InstallStatusByProject.BuildStatusInfo.InstallPossibleForModLabelVM.RatioUnit = "전";
 
-                    InstallStatusByProject.BuildStatusInfo.InstallPossibleForModLabelVM.Ratio = (double)installPossibleCountByProject;
+                    InstallStatusByProject.BuildStatusInfo.InstallPossibleForModLabelVM.Ratio = installPossibleCountByProject;
                     InstallStatusByProject.BuildStatusInfo.InstallPossibleForModLabelVM.IsIncreased = installPossibleCountByProject == 0 ? null : (installPossibleCountByProject > 0 ? true : false);
 
                     //---------------------------
@@ -100,7 +100,7 @@ namespace NorveVio
                     InstallStatusByProject.BuildStatusInfo.InstallHoldForModLabelVM.IsRatioNumericInteger = true;
                     InstallStatusByProject.BuildStatusInfo.InstallHoldForModLabelVM.RatioUnit = "전";
 
-                    InstallStatusByProject.BuildStatusInfo.InstallHoldForModLabelVM.Ratio = (double)installHoldCountByProject;
+                    InstallStatusByProject.BuildStatusInfo.InstallHoldForModLabelVM.Ratio = installHoldCountByProject;
                     InstallStatusByProject.BuildStatusInfo.InstallHoldForModLabelVM.IsIncreased = installHoldCountByProject == 0 ? null : (installHoldCountByProject > 0 ? true : false);
 
                     //---------------------------
@@ -110,7 +110,7 @@ namespace NorveVio
                     InstallStatusByProject.BuildStatusInfo.InstalledForModLabelVM.IsRatioNumericInteger = true;
                     InstallStatusByProject.BuildStatusInfo.InstalledForModLabelVM.RatioUnit = "전";
 
-                    InstallStatusByProject.BuildStatusInfo.InstalledForModLabelVM.Ratio = (double)InstallDoneCountByProject;
+                    InstallStatusByProject.BuildStatusInfo.InstalledForModLabelVM.Ratio = InstallDoneCountByProject;
                     InstallStatusByProject.BuildStatusInfo.InstalledForModLabelVM.IsIncreased = InstallDoneCountByProject == 0 ? null : (InstallDoneCountByProject > 0 ? true : false);
 
                     //---------------------------
@@ -120,7 +120,7 @@ namespace NorveVio
                     InstallStatusByProject.BuildStatusInfo.CheckingForModLabelVM.IsRatioNumericInteger = true;
                     InstallStatusByProject.BuildStatusInfo.CheckingForModLabelVM.RatioUnit = "전";
 
-                    InstallStatusByProject.BuildStatusInfo.CheckingForModLabelVM.Ratio = (double)InstalledAndCheckCountByProject;
+                    InstallStatusByProject.BuildStatusInfo.CheckingForModLabelVM.Ratio = InstalledAndCheckCountByProject;
                     InstallStatusByProject.BuildStatusInfo.CheckingForModLabelVM.IsIncreased = InstalledAndCheckCountByProject == 0 ? null : (InstalledAndCheckCountByProject > 0 ? true : false);
                 }
             }
@@ -183,7 +183,7 @@ namespace NorveVio
 
                         // The contractor count goes into Ratio as a double. For example, 12 is
                         // shown as 12 with the "전" unit because integer format is on.
-                        InstallStatusByProjectCompany.BuildStatusInfo.RegisteredCountForModLabelVM.Ratio = (double)registeredCountByCompany;
+                        InstallStatusByProjectCompany.BuildStatusInfo.RegisteredCountForModLabelVM.Ratio = registeredCountByCompany;
                         // A zero count gives null (no direction), a positive count gives true, and
                         // a negative count gives false.
                         InstallStatusByProjectCompany.BuildStatusInfo.RegisteredCountForModLabelVM.IsIncreased = registeredCountByCompany == 0 ?  null : (registeredCountByCompany > 0 ? true : false);
@@ -195,7 +195,7 @@ namespace NorveVio
                         InstallStatusByProjectCompany.BuildStatusInfo.ReplaceReadyForModLabelVM.IsRatioNumericInteger = true;
                         InstallStatusByProjectCompany.BuildStatusInfo.ReplaceReadyForModLabelVM.RatioUnit = "전";
 
-                        InstallStatusByProjectCompany.BuildStatusInfo.ReplaceReadyForModLabelVM.Ratio = (double)replaceReadyCountByCompany;
+                        InstallStatusByProjectCompany.BuildStatusInfo.ReplaceReadyForModLabelVM.Ratio = replaceReadyCountByCompany;
                         InstallStatusByProjectCompany.BuildStatusInfo.ReplaceReadyForModLabelVM.IsIncreased = replaceReadyCountByCompany == 0 ? null : (replaceReadyCountByCompany > 0 ? true : false);
 
                         //---------------------------
@@ -205,7 +205,7 @@ namespace NorveVio
                         InstallStatusByProjectCompany.BuildStatusInfo.InstallPossibleForModLabelVM.IsRatioNumericInteger = true;
                         InstallStatusByProjectCompany.BuildStatusInfo.InstallPossibleForModLabelVM.RatioUnit = "전";
 
-                        InstallStatusByProjectCompany.BuildStatusInfo.InstallPossibleForModLabelVM.Ratio = (double)installPossibleCountByCompany;
+                        InstallStatusByProjectCompany.BuildStatusInfo.InstallPossibleForModLabelVM.Ratio = installPossibleCountByCompany;
                         InstallStatusByProjectCompany.BuildStatusInfo.InstallPossibleForModLabelVM.IsIncreased = installPossibleCountByCompany == 0 ? null : (installPossibleCountByCompany > 0 ? true : false);
 
                         //---------------------------
@@ -215,7 +215,7 @@ namespace NorveVio
                         InstallStatusByProjectCompany.BuildStatusInfo.InstallHoldForModLabelVM.IsRatioNumericInteger = true;
                         InstallStatusByProjectCompany.BuildStatusInfo.InstallHoldForModLabelVM.RatioUnit = "전";
 
-                        InstallStatusByProjectCompany.BuildStatusInfo.InstallHoldForModLabelVM.Ratio = (double)installHoldCountByCompany;
+                        InstallStatusByProjectCompany.BuildStatusInfo.InstallHoldForModLabelVM.Ratio = installHoldCountByCompany;
                         InstallStatusByProjectCompany.BuildStatusInfo.InstallHoldForModLabelVM.IsIncreased = installHoldCountByCompany == 0 ? null : (installHoldCountByCompany > 0 ? true : false);
 
                         //---------------------------
@@ -225,7 +225,7 @@ namespace NorveVio
                         InstallStatusByProjectCompany.BuildStatusInfo.InstalledForModLabelVM.IsRatioNumericInteger = true;
                         InstallStatusByProjectCompany.BuildStatusInfo.InstalledForModLabelVM.RatioUnit = "전";
 
-                        InstallStatusByProjectCompany.BuildStatusInfo.InstalledForModLabelVM.Ratio = (double)InstallDoneCountByCompany;
+                        InstallStatusByProjectCompany.BuildStatusInfo.InstalledForModLabelVM.Ratio = InstallDoneCountByCompany;
                         InstallStatusByProjectCompany.BuildStatusInfo.InstalledForModLabelVM.IsIncreased = InstallDoneCountByCompany == 0 ? null : (InstallDoneCountByCompany > 0 ? true : false);
 
                         //---------------------------
@@ -235,7 +235,7 @@ namespace NorveVio
                         InstallStatusByProjectCompany.BuildStatusInfo.CheckingForModLabelVM.IsRatioNumericInteger = true;
                         InstallStatusByProjectCompany.BuildStatusInfo.CheckingForModLabelVM.RatioUnit = "전";
 
-                        InstallStatusByProjectCompany.BuildStatusInfo.CheckingForModLabelVM.Ratio = (double)InstalledAndCheckCountByCompany;
+                        InstallStatusByProjectCompany.BuildStatusInfo.CheckingForModLabelVM.Ratio = InstalledAndCheckCountByCompany;
                         InstallStatusByProjectCompany.BuildStatusInfo.CheckingForModLabelVM.IsIncreased = InstalledAndCheckCountByCompany == 0 ? null : (InstalledAndCheckCountByCompany > 0 ? true : false);
                     }
                 }

@@ -281,7 +281,7 @@ namespace NorveVio
                         // using the loaded grid, e.g. 1,234 total items gives Ceiling(2.468) = 3
                         // pages. A total of 0 gives 0 pages, so no query runs and an empty table
                         // is written.
-                        int totalpage = (int)Math.Ceiling(this.SuyonggaTotalInfoListVM.TotalItemsCount / (double)500d);
+                        int totalpage = (int)Math.Ceiling(this.SuyonggaTotalInfoListVM.TotalItemsCount / 500d);
                           
                         var pageindices = Enumerable.Range(1, totalpage);
                         foreach (var pageindex in pageindices)

@@ -63,14 +63,14 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
-                                var caliberVM = QueryParameterVM.QueryFilterBySuyonggaVM.CaliberTypeList.Where(c => ((MeterCaliberInfoDtoViewModel)c).MeterCaliberName == row.ItemName).FirstOrDefault();
+                                var caliberVM = QueryParameterVM.QueryFilterBySuyonggaVM.CaliberTypeList.Where(c => c.MeterCaliberName == row.ItemName).FirstOrDefault();
 
                                 if (caliberVM != null)
                                 {
                                     caliberVM.IsSelected = true;
 
                                     if ((QueryParameterVM.QueryFilterBySuyonggaVM.SelectedCaliberType == null) || (QueryParameterVM.QueryFilterBySuyonggaVM.SelectedCaliberType.IsDummy))
-                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedCaliberType = (MeterCaliberInfoDtoViewModel)caliberVM;
+                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedCaliberType = caliberVM;
                                 }
                             }
 
@@ -83,14 +83,14 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
-                                var meterUnitTypeVM = QueryParameterVM.QueryFilterBySuyonggaVM.MeterUnitTypeList.Where(c => ((CommonCodeInfoDtoViewModel)c).MstName == row.ItemName).FirstOrDefault();
+                                var meterUnitTypeVM = QueryParameterVM.QueryFilterBySuyonggaVM.MeterUnitTypeList.Where(c => c.MstName == row.ItemName).FirstOrDefault();
 
                                 if (meterUnitTypeVM != null)
                                 {
                                     meterUnitTypeVM.IsSelected = true;
 
                                     if ((QueryParameterVM.QueryFilterBySuyonggaVM.SelectedMeterUnitType == null) || (QueryParameterVM.QueryFilterBySuyonggaVM.SelectedMeterUnitType.IsDummy))
-                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedMeterUnitType = (CommonCodeInfoDtoViewModel)meterUnitTypeVM;
+                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedMeterUnitType = meterUnitTypeVM;
                                 }
                             }
 
@@ -101,14 +101,14 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
-                                var faucetStatusVM = QueryParameterVM.QueryFilterBySuyonggaVM.FaucetStatusList.Where(c => ((CommonCodeInfoDtoViewModel)c).MstName == row.ItemName).FirstOrDefault();
+                                var faucetStatusVM = QueryParameterVM.QueryFilterBySuyonggaVM.FaucetStatusList.Where(c => c.MstName == row.ItemName).FirstOrDefault();
 
                                 if (faucetStatusVM != null)
                                 {
                                     faucetStatusVM.IsSelected = true;
 
                                     if ((QueryParameterVM.QueryFilterBySuyonggaVM.SelectedFaucetStatus == null) || (QueryParameterVM.QueryFilterBySuyonggaVM.SelectedFaucetStatus.IsDummy))
-                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedFaucetStatus = (CommonCodeInfoDtoViewModel)faucetStatusVM;
+                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedFaucetStatus = faucetStatusVM;
                                 }
                             }
                         }
@@ -119,14 +119,14 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
-                                var businessSectorVM = QueryParameterVM.QueryFilterBySuyonggaVM.BusinessSectorList.Where(c => ((CommonCodeInfoDtoViewModel)c).MstName == row.ItemName).FirstOrDefault();
+                                var businessSectorVM = QueryParameterVM.QueryFilterBySuyonggaVM.BusinessSectorList.Where(c => c.MstName == row.ItemName).FirstOrDefault();
 
                                 if (businessSectorVM != null)
                                 {
                                     businessSectorVM.IsSelected = true;
 
                                     if ((QueryParameterVM.QueryFilterBySuyonggaVM.SelectedBusinessSector == null) || (QueryParameterVM.QueryFilterBySuyonggaVM.SelectedBusinessSector.IsDummy))
-                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedBusinessSector = (CommonCodeInfoDtoViewModel)businessSectorVM;
+                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedBusinessSector = businessSectorVM;
                                 }
                             }
                         }
@@ -137,7 +137,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
-                                var meterManVM = QueryParameterVM.QueryFilterBySuyonggaVM.MeterManList.Where(c => ((MeterManInfoDtoViewModel)c).MeterManName == row.ItemName).FirstOrDefault();
+                                var meterManVM = QueryParameterVM.QueryFilterBySuyonggaVM.MeterManList.Where(c => c.MeterManName == row.ItemName).FirstOrDefault();
 
                                 if (meterManVM != null)
                                 {
@@ -146,7 +146,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                                     // Reader entries have no placeholder flag here, so an id of 0
                                     // is treated as "nothing chosen yet".
                                     if ((QueryParameterVM.QueryFilterBySuyonggaVM.SelectedMeterMan == null) || (QueryParameterVM.QueryFilterBySuyonggaVM.SelectedMeterMan.MeterManId == 0))
-                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedMeterMan = (MeterManInfoDtoViewModel)meterManVM;
+                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedMeterMan = meterManVM;
                                 }
                             }
                         }
@@ -157,14 +157,14 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
-                                var divisionVM = QueryParameterVM.QueryFilterBySuyonggaVM.DivisionList.Where(c => ((TreeViewItemByDivisionInfoViewModel)c).DisplayName == row.ItemName).FirstOrDefault();
+                                var divisionVM = QueryParameterVM.QueryFilterBySuyonggaVM.DivisionList.Where(c => c.DisplayName == row.ItemName).FirstOrDefault();
 
                                 if (divisionVM != null)
                                 {
                                     divisionVM.IsSelected = true;
 
                                     if ((QueryParameterVM.QueryFilterBySuyonggaVM.SelectedDidivison == null) || (QueryParameterVM.QueryFilterBySuyonggaVM.SelectedDidivison.IsDummy))
-                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedDidivison = (TreeViewItemByDivisionInfoViewModel)divisionVM;
+                                        QueryParameterVM.QueryFilterBySuyonggaVM.SelectedDidivison = divisionVM;
                                 }
                             }
                         }

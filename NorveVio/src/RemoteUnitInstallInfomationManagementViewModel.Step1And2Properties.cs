@@ -47,11 +47,11 @@ namespace NorveVio
                             MeteringDate = remoteUnitInstallResultInfo.MeteringDate;
                             ReceiveDate = remoteUnitInstallResultInfo.ReceiveDate;
                             TestDate = remoteUnitInstallResultInfo.TestDate;
-                            // The source values are cast to double?. A null reading sets
-                            // HasErrorByNoMeteringData in the MeteringValue setter.
-                            MeteringValue = (double?)remoteUnitInstallResultInfo.MeteringValue;
+                            // A null reading sets HasErrorByNoMeteringData in the MeteringValue
+                            // setter.
+                            MeteringValue = remoteUnitInstallResultInfo.MeteringValue;
                             // A null manual reading sets HasErrorByManualMeterValue in its setter.
-                            MeteringValueByManual = (double?)remoteUnitInstallResultInfo.MeteringValueByManual;
+                            MeteringValueByManual = remoteUnitInstallResultInfo.MeteringValueByManual;
                             // These four reads discard their results. Any effect comes only from
                             // the getters themselves.
                             _ = _installCompleteInfomationManagementInfo.LastMonthTaxMeterDate;
@@ -71,14 +71,14 @@ namespace NorveVio
                             AddressByOld = remoteUnitInstallResultInfo.OriSuyAddr2;
                             // Latitude is taken from the Y coordinate and longitude from the X
                             // coordinate.
-                            Lat = (double?)remoteUnitInstallResultInfo.OriGisY;
-                            Lon = (double?)remoteUnitInstallResultInfo.OriGisX;
+                            Lat = remoteUnitInstallResultInfo.OriGisY;
+                            Lon = remoteUnitInstallResultInfo.OriGisX;
                             AddressByMod = remoteUnitInstallResultInfo.LastSuyAddr1;
                             AddressByModOld = remoteUnitInstallResultInfo.LastSuyAddr2;
                             // The modified coordinates use the same Y-to-latitude and
                             // X-to-longitude mapping.
-                            LatByMod = (double?)remoteUnitInstallResultInfo.LastGisY;
-                            LonByMod = (double?)remoteUnitInstallResultInfo.LastGisX;
+                            LatByMod = remoteUnitInstallResultInfo.LastGisY;
+                            LonByMod = remoteUnitInstallResultInfo.LastGisX;
                             // The ToList call copies the file list once, so the loop below indexes
                             // a fixed snapshot.
                             var fileList = _installCompleteInfomationManagementInfo.SuyonggaMaintenanceAttatchedFileList.ToList();
