@@ -412,11 +412,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                     RegisterMeterUnitWorkResultItemForSave.TempSuyonggaInfo.SuyPhoneNo = CellPhoneNumber;
                 // The record is marked as masked unless the app config allows showing private
                 // info. A missing config counts as masked.
-                var showPrivateInfo = MainVM.AppConfig?.IsPcShowPrivateInfo ?? false;
-
-                var isPrivateInfoMasked = !showPrivateInfo;
-
-                RegisterMeterUnitWorkResultItemForSave.TempSuyonggaInfo.IsPrivateInfoMasked = isPrivateInfoMasked;
+                RegisterMeterUnitWorkResultItemForSave.TempSuyonggaInfo.IsPrivateInfoMasked = !(MainVM.AppConfig?.IsPcShowPrivateInfo ?? false);
             }
 
             // These lines log the entered, original and modified address and coordinates, so a
