@@ -601,7 +601,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
     /// 수용가 개별 항목
     /// </summary>
     private SuyonggaTotalInfoDtoViewModel _selectedSuyongga;
-    // SelectedSuyongga: the copy built is in RegisterNewWorkManagementByDeviceViewModel.2.cs
+    // SelectedSuyongga: the copy built is in RegisterNewWorkManagementByDeviceViewModel.PropertiesAndCommands.cs
 
 
     private IEnumerable<SuyonggaTotalInfoDtoViewModel> _suyonggaInfoListToBookmarkAdd;
@@ -647,19 +647,19 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
     /// 수용가수(리스트)
     /// </summary>
     private int _selectedSuyonggaCountByList;
-    // SelectedSuyonggaCountByList: the copy built is in RegisterNewWorkManagementByDeviceViewModel.2.cs
+    // SelectedSuyonggaCountByList: the copy built is in RegisterNewWorkManagementByDeviceViewModel.PropertiesAndCommands.cs
     /// <summary>
     /// 출력수용가수
     /// </summary>
     private int _displaySuyonggaCount;
-    // DisplaySuyonggaCount: the copy built is in RegisterNewWorkManagementByDeviceViewModel.2.cs
-    // DisplaySuyonggaCountLabel and its field: the copy built is in RegisterNewWorkManagementByDeviceViewModel.2.cs (computed label)
+    // DisplaySuyonggaCount: the copy built is in RegisterNewWorkManagementByDeviceViewModel.PropertiesAndCommands.cs
+    // DisplaySuyonggaCountLabel and its field: the copy built is in RegisterNewWorkManagementByDeviceViewModel.PropertiesAndCommands.cs (computed label)
 
     /// <summary>
     ///  선택된 수용가수(지도)
     /// </summary>
     private int _selectedSuyonggaCountByMap;
-    // SelectSuyonggaCountLabel and its field: the copy built is in RegisterNewWorkManagementByDeviceViewModel.2.cs (computed label)
+    // SelectSuyonggaCountLabel and its field: the copy built is in RegisterNewWorkManagementByDeviceViewModel.PropertiesAndCommands.cs (computed label)
 
     /// <summary>
     /// 작업수[전체, 전기화재차단기 일체형 제외, 중수도 제외, Lora monitor 제외]

@@ -315,59 +315,59 @@ public partial class RemoteUnitInstallInfomationManagementViewModel : DialogView
 
 
     // [계량기 및 판넬류 점검] 계량기 및 판넬류 작업 정보
-    // _abnormalItemSelect: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _isAbnormalItemNeeded: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _abnormalContent: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _isAbnormalContentNeeded: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _abnormalItemSelect: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _isAbnormalItemNeeded: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _abnormalContent: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _isAbnormalContentNeeded: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
 
     // [원격단말기 점검] 원격단말기 철거 유형
-    // _isRmUnitRecall: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _isRmUnitRecallType: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _selectedIsRmUnitRecall: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _isRmUnitRecall: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _isRmUnitRecallType: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _selectedIsRmUnitRecall: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
     ////  [원격단말기 점검] 원격단말기 철거 위치 선택
-    // _commonCodeByRmUnitRecallLocationList: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _selectedCommonCodeByRmUnitRecallLocation: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _commonCodeByRmUnitRecallLocationList: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _selectedCommonCodeByRmUnitRecallLocation: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
     ////  [원격단말기 점검] 원격단말기 철거 위치 입력 
-    // _isRmUnitRecallLocationEnabled: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _rmUnitRecallLocation: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _isRmUnitRecallLocationEnabled: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _rmUnitRecallLocation: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
 
 
     
     // [공통 - 증적사진 조회 처리]
-    // _showAttatchedFilesCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _showAttatchedFilesByMeterUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _showPhotoExampleByWiringAndResetCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _useBeforeRemoteUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _useInstallOnHoldRemoteUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _ignoreInstallOnHoldRemoteUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _showAttatchedFilesCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _showAttatchedFilesByMeterUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _showPhotoExampleByWiringAndResetCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _useBeforeRemoteUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _useInstallOnHoldRemoteUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _ignoreInstallOnHoldRemoteUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
     // [통합 검색] 단계별 실행 명령
-    // _confirmAndProceedStep1Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _confirmAndProceedStep1Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
-    // _initStep1Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _initStep1Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
-    // _errorViewCopyStep1Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _errorViewCopyStep1Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
     // [통신테스트 관리] 단계별 실행 명령
-    // _confirmAndProceedStep2Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _initStep2Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _errorViewCopyStep2Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _confirmAndProceedStep2Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _initStep2Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _errorViewCopyStep2Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
-    // _commTestCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _viewReceiveDataCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _viewReceiveDataAsRawCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _commTestCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _viewReceiveDataCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _viewReceiveDataAsRawCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
-    // _savePositionCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _searchAddressCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _savePositionCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _searchAddressCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
-    // _showPhotoExampleCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
-    // _photoShowCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _showPhotoExampleCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
+    // _photoShowCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
-    // _saveCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _saveCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.RecallPropertiesAndCommands.cs
 
 
     /// <summary>
