@@ -96,15 +96,15 @@ public static partial class DtoExtensions
             LastUpdateUserInfo = baseDml.Rest.Item1,
 			AutoReceptSettingKey = self.AutoReceptSettingKey,
 			IsUseRcvFail = commAnomalyASRegisterAutoSetItemOnReceiveFail.IsOn,
-			RcvFailContinue = (int)commAnomalyASRegisterAutoSetItemOnReceiveFail.ContinuousSensingDays,
+			RcvFailContinue = commAnomalyASRegisterAutoSetItemOnReceiveFail.ContinuousSensingDays,
 			RcvFailAsTypeCode = commAnomalyASRegisterAutoSetItemOnReceiveFail.AsTypeCodeSelected,
 			RcvFailReqContent = commAnomalyASRegisterAutoSetItemOnReceiveFail.InputText,
 			IsUseMeterFail = commAnomalyASRegisterAutoSetItemOnMeterFail.IsOn,
-			MeterFailContinue = (int)commAnomalyASRegisterAutoSetItemOnMeterFail.ContinuousSensingDays,
+			MeterFailContinue = commAnomalyASRegisterAutoSetItemOnMeterFail.ContinuousSensingDays,
 			MeterFailAsTypeCode = commAnomalyASRegisterAutoSetItemOnMeterFail.AsTypeCodeSelected,
 			MeterFailReqContent = commAnomalyASRegisterAutoSetItemOnMeterFail.InputText,
 			IsUseMeterFailTimeAnomaly = commAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.IsOn,
-			MeterFailTimeAnomalyContinue = (int)commAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.ContinuousSensingDays,
+			MeterFailTimeAnomalyContinue = commAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.ContinuousSensingDays,
 			MeterFailTimeAnomalyAsTypeCode = commAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.AsTypeCodeSelected,
 			MeterFailTimeAnomalyReqContent = commAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.InputText
         };

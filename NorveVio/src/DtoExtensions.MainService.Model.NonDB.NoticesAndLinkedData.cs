@@ -19,13 +19,13 @@ namespace NorveVio
 
             DateTime SendStartDate = self.SendStartDt.TryParseExtractWithFormat("yyyyMMddHHmmss") ?? DateTime.UnixEpoch;
             DateTime SendEndDate = self.SendEndDt.TryParseExtractWithFormat("yyyyMMddHHmmss") ?? DateTime.UnixEpoch;
-            // A record that is not a BaseDmlInsert, or has no parsable register date, shows
-            // UnixEpoch. A missing user shows "-----" for both name and ID.
-            DateTime RegisterDate = (self as BaseDmlInsert)?.RegisterDt.TryParseExtractWithFormat("yyyyMMddHHmmss") ?? DateTime.UnixEpoch;
+            // A record with no parsable register date shows UnixEpoch. A missing user shows
+            // "-----" for both name and ID.
+            DateTime RegisterDate = self.RegisterDt.TryParseExtractWithFormat("yyyyMMddHHmmss") ?? DateTime.UnixEpoch;
             UserItemInfo RegisterUserInfo = new()
             {
-                UserName = (self as BaseDmlInsert)?.RegisterUserInfo?.UserName ?? "-----",
-                UserID = (self as BaseDmlInsert)?.RegisterUserInfo?.UserId ?? "-----",
+                UserName = self.RegisterUserInfo?.UserName ?? "-----",
+                UserID = self.RegisterUserInfo?.UserId ?? "-----",
             };
             List<int> SendConfigTime = [];
             // Only hours that are present are added, so the list holds zero, one or two entries.
@@ -134,7 +134,7 @@ namespace NorveVio
 
             if (self is null) throw new ArgumentNullException(nameof(HisNoticeMeterValue));
 
-            DateTime tempSendDateTime = (self as HisNoticeMeterValue)?.NoticeDt.TryParseExtractWithFormat("yyyyMMddHHmmss") ?? DateTime.UnixEpoch;
+            DateTime tempSendDateTime = self.NoticeDt.TryParseExtractWithFormat("yyyyMMddHHmmss") ?? DateTime.UnixEpoch;
             DateTime tempMeteringDateTime = default;
             string meteringDateTimeDisplayName = "-----";
             // When MeterDt is blank, the metering time stays default(DateTime), not UnixEpoch, and

@@ -177,13 +177,13 @@ public static partial class DtoExtensions {
       // DetailType matches none of the four texts appears in no group, but it is still passed on
       // in DeviceAlarmStatusList.
       meterUnitAlertList =
-        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "계량기 경보");
+        tempList.Where(i => i.ItemValueByEnum?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "계량기 경보");
       meterUnitInfoErrorList =
-        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "계량기 정보오류 경보");
+        tempList.Where(i => i.ItemValueByEnum?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "계량기 정보오류 경보");
       remoteUnitAlertList =
-        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "단말기 경보");
+        tempList.Where(i => i.ItemValueByEnum?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "단말기 경보");
       remoteUnitInfoErrorList =
-        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "단말기 정보오류 경보");
+        tempList.Where(i => i.ItemValueByEnum?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "단말기 정보오류 경보");
     }
     return new BuildStatusOverallByOverviewDtoViewModel(null) {
       InstallStatusInfoSummary = buildStatusInfoSummary,
