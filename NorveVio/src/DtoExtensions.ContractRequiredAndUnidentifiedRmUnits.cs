@@ -113,8 +113,7 @@ namespace NorveVio
             // The wrapper carries only RemoteUnitUnidentifiedReceiveDataDtoVM, and no rows are
             // filtered out.
             var target = self.DataList.Select(i => new SuyonggaTotalInfoDtoViewModel() { RemoteUnitUnidentifiedReceiveDataDtoVM = i.ToQuarelixBasicType() });
-            var result = new PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>(self.FilteredResultCount, self.TotalPageCount, self.PageIndex, target);
-            return result;
+            return new PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>(self.FilteredResultCount, self.TotalPageCount, self.PageIndex, target);
         }
 
         public static UnverifiableServerReceivedDataDtoViewModel ToQuarelixBasicType(this UnidentifiedRmUnitDetailListResponseDTO self)

@@ -137,8 +137,7 @@ public static partial class DtoExtensions
 
         // The returned sequence is deferred, so each enumeration converts again and yields new
         // view model instances.
-        var dtoViewList = self.DataList.Select(i => i.ToQuarelixBasicType());
-        return dtoViewList;
+        return self.DataList.Select(i => i.ToQuarelixBasicType());
     }
 
     public static RmUnitCancelExportInfoDtoViewModel ToQuarelixBasicType(this RmUnitCancelExportInfo self)
@@ -200,8 +199,7 @@ public static partial class DtoExtensions
         if (!IsValidGetResponseBaseDTO(self))
             return [];
 
-        var devicemInfos = self.DataList.Select(i => i.ToQuarelixBasicType());
-        return devicemInfos;
+        return self.DataList.Select(i => i.ToQuarelixBasicType());
     }
 
     public static DeviceInfoDtoViewModel ToQuarelixBasicType(this RefDeviceInfo self)
@@ -248,8 +246,7 @@ public static partial class DtoExtensions
         if (!IsValidGetResponseBaseDTO(self))
             return [];
             
-        var layerInfos = self.DataList.Select(i => i.ToQuarelixBasicType());
-        return layerInfos;
+        return self.DataList.Select(i => i.ToQuarelixBasicType());
     }
     
     public static GisLayerInfoDtoViewModel ToQuarelixBasicType(this GisLayerMap self)
@@ -290,8 +287,7 @@ public static partial class DtoExtensions
         if (!IsValidGetResponseBaseDTO(self))
             return [];
             
-        var layerAttMapInfos = self.DataList.Select(i => i.ToQuarelixBasicType());
-        return layerAttMapInfos;
+        return self.DataList.Select(i => i.ToQuarelixBasicType());
     }
 
     public static GisLayerAttMapInfoDtoViewModel ToQuarelixBasicType(this GisAttIfMap self)

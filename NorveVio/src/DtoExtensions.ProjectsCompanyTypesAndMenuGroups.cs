@@ -270,8 +270,7 @@ public static partial class DtoExtensions
         {
             return Enumerable.Empty<SelectableItemViewModel<MenuGroupItemInfo>>();
         }
-        var result = self.DataList.Select(i => new SelectableItemViewModel<MenuGroupItemInfo>(i.MenuGroupName, false, i.ToQuarelixBasicType(), true));
-        return result;
+        return self.DataList.Select(i => new SelectableItemViewModel<MenuGroupItemInfo>(i.MenuGroupName, false, i.ToQuarelixBasicType(), true));
     }
 
     public static PellaRen.MenuGroupResponseDTO ToDtoType(this IEnumerable<SelectableItemViewModel<MenuGroupItemInfo>> self)
