@@ -321,7 +321,7 @@ namespace NorveVio
 
         #region AS업체설정현황(계량기) 항목선택 Item 설정 관련
 
-        // CreateDataGridColumnFilterListViewModel(): the copy built is in ASCompanyStatusByMeterUnitViewModel.6.cs (returns the ItemsControlViewModel<object, DataColumnItem> that DataGridColumnFilterListVM holds)
+        // CreateDataGridColumnFilterListViewModel(): the copy built is in ASCompanyStatusByMeterUnitViewModel.QueryAndListEvents.cs (returns the ItemsControlViewModel<object, DataColumnItem> that DataGridColumnFilterListVM holds)
         #endregion
     }
 }
