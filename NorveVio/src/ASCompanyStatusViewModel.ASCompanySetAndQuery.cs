@@ -19,7 +19,7 @@ using Res = FensaTia.Localization.Res;
 namespace NorveVio;
 
 public partial class ASCompanyStatusViewModel : DialogViewModel {
-    // OnApplyInterestSuyongga(): the copy built is in ASCompanyStatusViewModel.2.cs
+    // OnApplyInterestSuyongga(): the copy built is in ASCompanyStatusViewModel.PropertiesAndCommands.cs
 
     private async void OnASCompanySet(object obj) {
         try {
@@ -165,5 +165,5 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
         progress?.Report(Res.common_End ?? "");
     }
 
-    // CreateDataGridColumnFilterListViewModel(): the copy built is in ASCompanyStatusViewModel.6.cs (returns the ItemsControlViewModel<object, DataColumnItem> that DataGridColumnFilterListVM holds)
+    // CreateDataGridColumnFilterListViewModel(): the copy built is in ASCompanyStatusViewModel.ColumnFilterAndListEvents.cs (returns the ItemsControlViewModel<object, DataColumnItem> that DataGridColumnFilterListVM holds)
 }

@@ -17,8 +17,8 @@ namespace NorveVio
 {
     public partial class ASCompanyStatusViewModel : DialogViewModel
     {
-        // QueryAsync(): the copy built is in ASCompanyStatusViewModel.7.cs (pages through MainVM.DataQueryMaintenanceManagementASCompanyStatus); this copy called another program's gRPC client (BasicApp.Client.GetASCompanyStatusListAsync)
-        // ShowRemoteUnitDumpAsLostTargetConfirm(): never called; the lost-unit confirmation is OnRemoteUnitDumpAsLost in ASCompanyStatusViewModel.4.cs (this copy opened another program's view through Overlay.ShowWindow)
+        // QueryAsync(): the copy built is in ASCompanyStatusViewModel.ASCompanySetAndQuery.cs (pages through MainVM.DataQueryMaintenanceManagementASCompanyStatus); this copy called another program's gRPC client (BasicApp.Client.GetASCompanyStatusListAsync)
+        // ShowRemoteUnitDumpAsLostTargetConfirm(): never called; the lost-unit confirmation is OnRemoteUnitDumpAsLost in ASCompanyStatusViewModel.ASRegisterAndRemoteUnitDump.cs (this copy opened another program's view through Overlay.ShowWindow)
 
         public ItemsControlViewModel<object, DataColumnItem> CreateDataGridColumnFilterListViewModel(DataGridColumnFilterTarget filterTarget)
         {
