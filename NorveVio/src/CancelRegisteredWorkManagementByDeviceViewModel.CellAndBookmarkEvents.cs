@@ -124,5 +124,5 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         _applyInterestSuyonggaCommand?.NotifyCanExecuteChanged();
     }
 
-    // OnApplyInterestSuyongga(): the copy built is in CancelRegisteredWorkManagementByDeviceViewModel.2.cs (its remove-only branch now holds the removal this copy made)
+    // OnApplyInterestSuyongga(): the copy built is in CancelRegisteredWorkManagementByDeviceViewModel.PropertiesAndCommands.cs (its remove-only branch now holds the removal this copy made)
 }

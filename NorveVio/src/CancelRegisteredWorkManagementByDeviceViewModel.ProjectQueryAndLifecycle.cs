@@ -134,7 +134,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         return true;
     }
 
-    // OnCompanySelectionChanged(): the copy built is in CancelRegisteredWorkManagementByDeviceViewModel.7.cs (takes the MeterJobStatusInfoPerCompany row the status view selects)
+    // OnCompanySelectionChanged(): the copy built is in CancelRegisteredWorkManagementByDeviceViewModel.SelectionMenusAndUnRegister.cs (takes the MeterJobStatusInfoPerCompany row the status view selects)
 
     #endregion CompanySelectionChanged Command Execute Method  
 
@@ -176,7 +176,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         return true;
     }
 
-    // OnUnRegister(): the copy built is in CancelRegisteredWorkManagementByDeviceViewModel.7.cs
+    // OnUnRegister(): the copy built is in CancelRegisteredWorkManagementByDeviceViewModel.SelectionMenusAndUnRegister.cs
 
 
     #endregion UnRegister Command Execute Method
@@ -233,7 +233,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         return true;
     }
 
-    // OnTargetClear(): the copy built is in CancelRegisteredWorkManagementByDeviceViewModel.7.cs (this one only logged)
+    // OnTargetClear(): the copy built is in CancelRegisteredWorkManagementByDeviceViewModel.SelectionMenusAndUnRegister.cs (this one only logged)
 
 
     #endregion TargetClear Command Execute Method
