@@ -26,7 +26,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
     /// info 설치정보 관리 팝업 표시/숨김 토글 Command 명령
     /// </summary>
     /// <param name="obj"></param>
-    // InstallInfoManagementViewCommand: the copy built is in InstallStatusDetailHistoryViewModel.2.cs (with CanInstallInfoManagementView)
+    // InstallInfoManagementViewCommand: the copy built is in InstallStatusDetailHistoryViewModel.PropertiesAndCommands.cs (with CanInstallInfoManagementView)
     private async void OnInstallInfoManagementView(object obj)
     {
         try
@@ -149,7 +149,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
     /// info 설치정보 관리: 원격단말기 설치(신규설치) Command 명령
     /// </summary>
     /// <param name="obj"></param>
-    // InstallInfoManagementByRemoteUnitInstallViewCommand: the copy built is in InstallStatusDetailHistoryViewModel.2.cs (with CanInstallInfoManagementByRemoteUnitInstallView)
+    // InstallInfoManagementByRemoteUnitInstallViewCommand: the copy built is in InstallStatusDetailHistoryViewModel.PropertiesAndCommands.cs (with CanInstallInfoManagementByRemoteUnitInstallView)
     private async void OnInstallInfoManagementByRemoteUnitInstallView(object obj)
     {
         try
@@ -232,7 +232,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
     /// info 설치정보 관리: 설치정보 상세보기 Command 명령
     /// </summary>
     /// <param name="obj"></param>
-    // InstallInfoManagementByInstallInfoDetailCommand: the copy built is in InstallStatusDetailHistoryViewModel.2.cs (with CanInstallInfoManagementByInstallInfoDetail)
+    // InstallInfoManagementByInstallInfoDetailCommand: the copy built is in InstallStatusDetailHistoryViewModel.PropertiesAndCommands.cs (with CanInstallInfoManagementByInstallInfoDetail)
     private async void OnInstallInfoManagementByInstallInfoDetail(object obj)
     {
         try
@@ -310,7 +310,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
     /// info 설치정보 관리: 설치변경 요청(이전/취소) Command 명령
     /// </summary>
     /// <param name="obj"></param>
-    // InstallInfoManagementByInstallChangeRequestCommand: the copy built is in InstallStatusDetailHistoryViewModel.2.cs (with CanInstallInfoManagementByInstallChangeRequest)
+    // InstallInfoManagementByInstallChangeRequestCommand: the copy built is in InstallStatusDetailHistoryViewModel.PropertiesAndCommands.cs (with CanInstallInfoManagementByInstallChangeRequest)
     private async void OnInstallInfoManagementByInstallChangeRequest(object obj)
     {
         try
@@ -393,7 +393,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
     /// info 설치정보 관리: 설치정보 수정 Command 명령
     /// </summary>
     /// <param name="obj"></param>
-    // InstallInfoManagementByInstallInfoChangeCommand: the copy built is in InstallStatusDetailHistoryViewModel.2.cs (with CanInstallInfoManagementByInstallInfoChange)
+    // InstallInfoManagementByInstallInfoChangeCommand: the copy built is in InstallStatusDetailHistoryViewModel.PropertiesAndCommands.cs (with CanInstallInfoManagementByInstallInfoChange)
     private async void OnInstallInfoManagementByInstallInfoChange(object obj)
     {
         try

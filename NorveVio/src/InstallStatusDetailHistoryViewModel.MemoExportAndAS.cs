@@ -94,7 +94,7 @@ namespace NorveVio
             return ret;
         }
 
-        // OnMemoManagement(): the copy built is in InstallStatusDetailHistoryViewModel.9.cs (toggles the memo popup; OnRegisterMemo opens the menu)
+        // OnMemoManagement(): the copy built is in InstallStatusDetailHistoryViewModel.ManagementPopups.cs (toggles the memo popup; OnRegisterMemo opens the menu)
 
         private bool CanShowMemo(object obj)
         {
@@ -474,7 +474,7 @@ namespace NorveVio
             return ret;
         }
 
-        // OnRegisterASManagement(): the copy built is in InstallStatusDetailHistoryViewModel.9.cs (toggles the AS popup; OnRegisterAS opens the menu)
+        // OnRegisterASManagement(): the copy built is in InstallStatusDetailHistoryViewModel.ManagementPopups.cs (toggles the AS popup; OnRegisterAS opens the menu)
 
         private bool CanRegisterAS(object obj)
         {
