@@ -136,7 +136,7 @@ namespace NorveVio
 
         #region 검색 필터 항목 선택(DataGrid Column 항목 선택)
 
-        // CreateDataGridColumnFilterListViewModel(): the copy built is in MeterUnitWorkResultHistoryViewModel.6.cs (built on ItemsControlViewModel's own members)
+        // CreateDataGridColumnFilterListViewModel(): the copy built is in MeterUnitWorkResultHistoryViewModel.QueryAndListEvents.cs (built on ItemsControlViewModel's own members)
         #endregion
 
         #region 계량기 작업정보 관리 (팝업)
