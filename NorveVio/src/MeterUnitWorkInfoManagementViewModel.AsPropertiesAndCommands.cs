@@ -539,7 +539,7 @@ namespace NorveVio
             return true;
         }
 
-        // OnUseBeforeRemoteUnit(): the copy built is in MeterUnitWorkInfoManagementViewModel.16.cs
+        // OnUseBeforeRemoteUnit(): the copy built is in MeterUnitWorkInfoManagementViewModel.RemoteUnitAndPositionCommands.cs
 
         /// <summary>
         /// UseInstallOnHoldRemoteUnitCommand
@@ -551,7 +551,7 @@ namespace NorveVio
             return true;
         }
 
-        // OnUseInstallOnHoldRemoteUnit(): the copy built is in MeterUnitWorkInfoManagementViewModel.16.cs
+        // OnUseInstallOnHoldRemoteUnit(): the copy built is in MeterUnitWorkInfoManagementViewModel.RemoteUnitAndPositionCommands.cs
     
         /// <summary>
         /// IgnoreInstallOnHoldRemoteUnitCommand
@@ -563,7 +563,7 @@ namespace NorveVio
             return true;
         }
 
-        // OnIgnoreInstallOnHoldRemoteUnit(): the copy built is in MeterUnitWorkInfoManagementViewModel.13.cs
+        // OnIgnoreInstallOnHoldRemoteUnit(): the copy built is in MeterUnitWorkInfoManagementViewModel.StepCommands.cs
         
         /// <summary>
         /// ConfirmAndProceedStep1Command
@@ -575,7 +575,7 @@ namespace NorveVio
             return true;
         }
 
-        // OnConfirmAndProceedStep1(): the copy built is in MeterUnitWorkInfoManagementViewModel.13.cs
+        // OnConfirmAndProceedStep1(): the copy built is in MeterUnitWorkInfoManagementViewModel.StepCommands.cs
 
         /// <summary>
         /// InitStep1Command
@@ -587,7 +587,7 @@ namespace NorveVio
             return true;
         }
 
-        // OnInitStep1(): the copy built is in MeterUnitWorkInfoManagementViewModel.13.cs
+        // OnInitStep1(): the copy built is in MeterUnitWorkInfoManagementViewModel.StepCommands.cs
 
         /// <summary>
         /// ErrorViewCopy1Command

@@ -193,8 +193,8 @@ namespace NorveVio
 
         #region [비동기] 기타
 
-        // RunActionInProgressAsync(progress) (work result save, 1699): the copy built is the first progress action of OnSave in MeterUnitWorkInfoManagementViewModel.8.cs
-        // RunActionInProgressAsyncAfterServiceRegister(progress) (AS re-request): the copy built is the second progress action of OnSave in MeterUnitWorkInfoManagementViewModel.8.cs
+        // RunActionInProgressAsync(progress) (work result save, 1699): the copy built is the first progress action of OnSave in MeterUnitWorkInfoManagementViewModel.Save.cs
+        // RunActionInProgressAsyncAfterServiceRegister(progress) (AS re-request): the copy built is the second progress action of OnSave in MeterUnitWorkInfoManagementViewModel.Save.cs
         #endregion
     }
 }
