@@ -168,7 +168,7 @@ namespace NorveVio
                             // example, 1,234 items give Ceiling(2.468) = 3 pages, and 0 items give
                             // 0 pages, so the loop is skipped. The Items.Count check above is what
                             // prevents an empty export.
-                            int totalpage = (int)Math.Ceiling((double)(SuyonggaTotalInfoListVM.TotalItemsCount / (double)500));
+                            int totalpage = (int)Math.Ceiling(SuyonggaTotalInfoListVM.TotalItemsCount / (double)500);
                             foreach (var i in Enumerable.Range(1, totalpage))
                             {
                                 // Pages are numbered from 1, and each one is requested from the

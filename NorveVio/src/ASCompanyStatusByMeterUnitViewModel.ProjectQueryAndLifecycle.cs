@@ -146,14 +146,12 @@ namespace NorveVio
                         SuyonggaTotalInfoListVM.AllCheckToggleCommand.Execute(false);
                         return;
                     }
-                    var selectedCountSuyonggaInfo2 = _selSuyonggaList.Count();
-                    selectedCountSuyonggaInfo = selectedCountSuyonggaInfo2;
+                    selectedCountSuyonggaInfo = _selSuyonggaList.Count();
                     // The "impossible" count is everything checked minus the eligible rows, so it
                     // covers both rows with no SuyonggaInfo and retrieved or cancel-retrieved
                     // rows. For example, 10 checked rows with 3 lacking info and 2 retrieved give
                     // 5 possible and 5 impossible.
-                    var selectedCountNoSuyonggaInfo2 = selectedCount - selectedCountSuyonggaInfo2;
-                    selectedCountNoSuyonggaInfo = selectedCountNoSuyonggaInfo2;
+                    selectedCountNoSuyonggaInfo = selectedCount - selectedCountSuyonggaInfo;
 
                     string command = "가능한 수용가만" + " " + Res.common_RegisterAsk + "";
                     // This is a XAML fragment built by string interpolation. Literal braces for

@@ -106,9 +106,7 @@ namespace NorveVio
                     QueryParameterVM.ToggleFilterVM = multiPurposeInfo;
                 }
 
-                var info = $"신규 데이터 로드: {count}항목 / {(SuyonggaTotalInfoListVM.AttachedData is not null ? "AttachedData" : null)} ";
-
-                SuyonggaTotalInfoListVM.PaginationInfo = info;
+                SuyonggaTotalInfoListVM.PaginationInfo = $"신규 데이터 로드: {count}항목 / {(SuyonggaTotalInfoListVM.AttachedData is not null ? "AttachedData" : null)} ";
             }
         }
 

@@ -458,8 +458,7 @@ namespace NorveVio
             #region Public: AS 상세 유형(미터 종류) 목록 초기화 (완료 시 필요) by CommonCodeByAsList
             // Null entries and entries with a non-blank inner management code are left out. The
             // query is deferred, so it is evaluated again each time the list is enumerated.
-            var asTypeByCommonCodeList = MainVM.CommonCodeByAsTypeList.Where(i => i is not null && string.IsNullOrWhiteSpace(i.MstInnerMngCode));
-            AsTypeByCommonCodeList = asTypeByCommonCodeList;
+            AsTypeByCommonCodeList = MainVM.CommonCodeByAsTypeList.Where(i => i is not null && string.IsNullOrWhiteSpace(i.MstInnerMngCode));
             AsTypeByCommonCodeSelected = null;
             #endregion
 

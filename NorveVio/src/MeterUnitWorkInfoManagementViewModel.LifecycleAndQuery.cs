@@ -54,8 +54,7 @@ namespace NorveVio
                 EditMode = loadParamMeterUnitWorkInfo.EditMode;
 
                 //수용가 대상의 진행상태 (외부주입)
-                var buildStatus = suyonggaTotalInfo.SuyonggaInfo.BuildStatus;
-                BuildStatusNow = buildStatus;
+                BuildStatusNow = suyonggaTotalInfo.SuyonggaInfo.BuildStatus;
 
                 //* 시퀀스 상태값 초기화
                 IsStep1Success = null;

@@ -724,8 +724,7 @@ namespace NorveVio
                 {
                     // The failure list is created empty here; no error types are added to it in
                     // this setter.
-                    var errorList = new List<MeterUnitWorkInfoErrorType>();
-                    ErrorByStep2List = errorList;
+                    ErrorByStep2List = new List<MeterUnitWorkInfoErrorType>();
                 }
 
                 // These read-only properties are computed on read and have no setters, so their

@@ -69,7 +69,7 @@ namespace NorveVio
             return;
           // Rows with status CantOperate are never exported or marked, which matches the "작업불가항목
           // 제외" note in the prompt.
-          IEnumerable<SuyonggaTotalInfoDtoViewModel> exportSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where<SuyonggaTotalInfoDtoViewModel>((Func<SuyonggaTotalInfoDtoViewModel, bool>) (c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가));
+          IEnumerable<SuyonggaTotalInfoDtoViewModel> exportSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where<SuyonggaTotalInfoDtoViewModel>(c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가);
           if (!exportSuyonggaList.Any<SuyonggaTotalInfoDtoViewModel>())
           {
             Overlay.ToastAsync("선택한 이력중 '작업불가'항목을 제외한 출력가능한 이력이 없습니다.");
@@ -79,7 +79,7 @@ namespace NorveVio
           // reason, verification result, first abnormal reason and customer number. ToList fixes
           // the filtered order once, so later enumerations all see the same rows.
           if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "부천")
-            exportSuyonggaList = (IEnumerable<SuyonggaTotalInfoDtoViewModel>) exportSuyonggaList.OrderByDescending<SuyonggaTotalInfoDtoViewModel, DateTime?>((Func<SuyonggaTotalInfoDtoViewModel, DateTime?>) (c => c.MeterUnitInfo?.MeterTransferDate)).ThenBy<SuyonggaTotalInfoDtoViewModel, string>((Func<SuyonggaTotalInfoDtoViewModel, string>) (c => c.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo?.MstDisplayName)).ThenBy<SuyonggaTotalInfoDtoViewModel, VerificationResult?>((Func<SuyonggaTotalInfoDtoViewModel, VerificationResult?>) (c => c.MeterModelInstallRstInfo?.VerificationRst)).ThenBy<SuyonggaTotalInfoDtoViewModel, AbnormalReason>((Func<SuyonggaTotalInfoDtoViewModel, AbnormalReason>) (c => c.MeterModelInstallRstInfo.AbnormalReasons.FirstOrDefault<AbnormalReason>())).ThenBy<SuyonggaTotalInfoDtoViewModel, string>((Func<SuyonggaTotalInfoDtoViewModel, string>) (c => c.SuyonggaInfo?.SuyonggaNumber)).ToList<SuyonggaTotalInfoDtoViewModel>();
+            exportSuyonggaList = exportSuyonggaList.OrderByDescending<SuyonggaTotalInfoDtoViewModel, DateTime?>(c => c.MeterUnitInfo?.MeterTransferDate).ThenBy<SuyonggaTotalInfoDtoViewModel, string>(c => c.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo?.MstDisplayName).ThenBy<SuyonggaTotalInfoDtoViewModel, VerificationResult?>(c => c.MeterModelInstallRstInfo?.VerificationRst).ThenBy<SuyonggaTotalInfoDtoViewModel, AbnormalReason>(c => c.MeterModelInstallRstInfo.AbnormalReasons.FirstOrDefault<AbnormalReason>()).ThenBy<SuyonggaTotalInfoDtoViewModel, string>(c => c.SuyonggaInfo?.SuyonggaNumber).ToList<SuyonggaTotalInfoDtoViewModel>();
           // Builds the row dictionaries off the UI thread. dics and valueList are only read after
           // the await.
           await Task.Run((Action) (() =>
@@ -111,13 +111,13 @@ namespace NorveVio
           DataTable valueDataTable = UtilExcel.ConvertToDataTable(dics);
           // Other sites never fill valueList, so the detail table is passed as null rather than as
           // an empty table.
-          DataTable valueDataTable1 = valueList.Count == 0 ? (DataTable) null : UtilExcel.ConvertToDataTable(valueList);
+          DataTable valueDataTable1 = valueList.Count == 0 ? null : UtilExcel.ConvertToDataTable(valueList);
           // The template is opened read-only and is disposed after each write, so the same
           // template can be reopened for the next file.
           FileStream fileStream = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read);
           try
           {
-            isExported = UtilExcel.MeterDeviceExportResultDown(filepath, (Stream) fileStream, rowindex, valueDataTable, true, valueDataTable1);
+            isExported = UtilExcel.MeterDeviceExportResultDown(filepath, fileStream, rowindex, valueDataTable, true, valueDataTable1);
           }
           finally
           {
@@ -130,8 +130,7 @@ namespace NorveVio
             // The server is sent exportSuyonggaList, which already excludes CantOperate rows, so
             // only exported rows get a reflection date.
             RunResult queryResult = (await MainVM.DataQueryMeterUnitWorkResultExportData(exportSuyonggaList, MeterModNotiType.요금, UserInfo.UserSeqId, false)).QueryResult;
-            bool isSuccess = queryResult.IsSuccess;
-            if (isSuccess)
+            if (queryResult.IsSuccess)
             {
               Overlay.ToastAsync("반영일자 업데이트 성공");
               // Requeries so the grid shows the updated reflection dates.
@@ -153,7 +152,7 @@ namespace NorveVio
             // Fetches the server in pages of 500. For example, 1001 items need ceil(2.002) = 3
             // pages. With 0 items, totalPage is 0 and Enumerable.Range(1, 0) yields no pages, so
             // nothing is exported.
-            int totalPage = (int) Math.Ceiling((double) SuyonggaTotalInfoListVM.TotalItemsCount / 500.0);
+            int totalPage = (int) Math.Ceiling(SuyonggaTotalInfoListVM.TotalItemsCount / 500.0);
             foreach (int pageNumber in Enumerable.Range(1, totalPage))
             {
               PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel> queryTemp = new PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, pageNumber, 500, QueryParameterVM)
@@ -167,7 +166,7 @@ namespace NorveVio
               if (dataQueryResult.QueryResult.IsSuccess)
               {
                 IEnumerable<SuyonggaTotalInfoDtoViewModel> items = dataQueryResult.ResultData.Items;
-                IEnumerable<SuyonggaTotalInfoDtoViewModel> collection = items.Where<SuyonggaTotalInfoDtoViewModel>((Func<SuyonggaTotalInfoDtoViewModel, bool>) (c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가));
+                IEnumerable<SuyonggaTotalInfoDtoViewModel> collection = items.Where<SuyonggaTotalInfoDtoViewModel>(c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가);
                 LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.DEBUG);
                 // Only rows that passed the CantOperate filter are appended. An empty page adds
                 // nothing.
@@ -188,13 +187,13 @@ namespace NorveVio
             // Brief pause so the progress text can render before the heavy save work starts.
             await Task.Delay(10);
             if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "부천")
-              exportSuyonggaList = exportSuyonggaList.OrderByDescending<SuyonggaTotalInfoDtoViewModel, DateTime?>((Func<SuyonggaTotalInfoDtoViewModel, DateTime?>) (c => c.MeterUnitInfo?.MeterTransferDate)).ThenBy<SuyonggaTotalInfoDtoViewModel, string>((Func<SuyonggaTotalInfoDtoViewModel, string>) (c => c.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo?.MstDisplayName)).ThenBy<SuyonggaTotalInfoDtoViewModel, VerificationResult?>((Func<SuyonggaTotalInfoDtoViewModel, VerificationResult?>) (c => c.MeterModelInstallRstInfo?.VerificationRst)).ThenBy<SuyonggaTotalInfoDtoViewModel, AbnormalReason>((Func<SuyonggaTotalInfoDtoViewModel, AbnormalReason>) (c => c.MeterModelInstallRstInfo.AbnormalReasons.FirstOrDefault<AbnormalReason>())).ThenBy<SuyonggaTotalInfoDtoViewModel, string>((Func<SuyonggaTotalInfoDtoViewModel, string>) (c => c.SuyonggaInfo?.SuyonggaNumber)).ToList<SuyonggaTotalInfoDtoViewModel>();
+              exportSuyonggaList = exportSuyonggaList.OrderByDescending<SuyonggaTotalInfoDtoViewModel, DateTime?>(c => c.MeterUnitInfo?.MeterTransferDate).ThenBy<SuyonggaTotalInfoDtoViewModel, string>(c => c.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo?.MstDisplayName).ThenBy<SuyonggaTotalInfoDtoViewModel, VerificationResult?>(c => c.MeterModelInstallRstInfo?.VerificationRst).ThenBy<SuyonggaTotalInfoDtoViewModel, AbnormalReason>(c => c.MeterModelInstallRstInfo.AbnormalReasons.FirstOrDefault<AbnormalReason>()).ThenBy<SuyonggaTotalInfoDtoViewModel, string>(c => c.SuyonggaInfo?.SuyonggaNumber).ToList<SuyonggaTotalInfoDtoViewModel>();
             // Caps each workbook at 20000 rows, so 45000 rows produce 3 files (_0, _1, _2).
             int chunkSize = 20000;
             int fileIndex = 0;
             Dictionary<string, bool> isSuccessed = new Dictionary<string, bool>();
             int fileCount;
-            foreach (SuyonggaTotalInfoDtoViewModel[] chunk in ((IEnumerable<SuyonggaTotalInfoDtoViewModel>) exportSuyonggaList).Chunk<SuyonggaTotalInfoDtoViewModel>(chunkSize))
+            foreach (SuyonggaTotalInfoDtoViewModel[] chunk in exportSuyonggaList.Chunk<SuyonggaTotalInfoDtoViewModel>(chunkSize))
             {
               // Starts fresh lists for each chunk so each file only holds its own rows.
               dics = new List<Dictionary<string, string>>();
@@ -221,7 +220,7 @@ namespace NorveVio
                 }
               }
               DataTable dataTable = UtilExcel.ConvertToDataTable(dics);
-              DataTable valueDataTable2 = valueList.Count == 0 ? (DataTable) null : UtilExcel.ConvertToDataTable(valueList);
+              DataTable valueDataTable2 = valueList.Count == 0 ? null : UtilExcel.ConvertToDataTable(valueList);
               // Each chunk gets its own file: the chosen file name gets _index. For example,
               // "…_전체.xlsx" becomes "…_전체_0.xlsx" for rows 0–19999 and "…_전체_1.xlsx" for rows
               // 20000–39999.
@@ -231,7 +230,7 @@ namespace NorveVio
               FileStream fileStream = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read);
               try
               {
-                bool isSaved = UtilExcel.MeterDeviceExportResultDown(path, (Stream) fileStream, rowindex, dataTable, false, valueDataTable2);
+                bool isSaved = UtilExcel.MeterDeviceExportResultDown(path, fileStream, rowindex, dataTable, false, valueDataTable2);
                 // Keyed by path. With distinct fileIndex values, each chunk adds a unique key.
                 isSuccessed.Add(path, isSaved);
               }
@@ -243,7 +242,7 @@ namespace NorveVio
             }
             fileCount = isSuccessed.Count;
             // Counts the chunks whose save returned true.
-            int successCt = isSuccessed.Where<KeyValuePair<string, bool>>((Func<KeyValuePair<string, bool>, bool>) (c => c.Value)).Count<KeyValuePair<string, bool>>();
+            int successCt = isSuccessed.Where<KeyValuePair<string, bool>>(c => c.Value).Count<KeyValuePair<string, bool>>();
             string message = $"전체 {fileCount}개 파일중 {successCt}개 저장성공";
             Overlay.ToastAsync(message);
             await Task.Delay(100);
