@@ -103,7 +103,7 @@ namespace NorveVio
                     var totalCount = selectedItems.Count();
                     int enabledCount = 0;
                     // This count of null-info rows is only shown if no site is eligible; otherwise
-                    // line 116 replaces it with the total minus the eligible count.
+                    // the subtraction below replaces it with the total minus the eligible count.
                     int disableCount = selectedItems.Count(i => i.SuyonggaInfo == null);
 
                     // Eligible sites have a non-null SuyonggaInfo whose BuildStatus is neither

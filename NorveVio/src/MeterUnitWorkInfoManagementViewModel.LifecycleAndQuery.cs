@@ -75,7 +75,7 @@ namespace NorveVio
                 //조회
                 await QueryAsync(registerMeterUnitWorkResultQueryParameterDtoViewModel);
 
-                // QueryAsync does not replace suyonggaTotalInfo, and the guard on line 49 has
+                // QueryAsync does not replace suyonggaTotalInfo, and the loadParam guard above has
                 // already checked it. This check can only log and does not stop the rest of the
                 // method.
                 if (suyonggaTotalInfo == null || suyonggaTotalInfo.SuyonggaInfo == null || string.IsNullOrWhiteSpace(suyonggaTotalInfo.SuyonggaInfo.SuyPkMain))
