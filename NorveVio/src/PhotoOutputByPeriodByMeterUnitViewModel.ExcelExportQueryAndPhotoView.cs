@@ -238,14 +238,14 @@ namespace NorveVio
         {
             return true;
         }
-        // OnProjectSelectionChanged(): the copy built is in PhotoOutputByPeriodByMeterUnitViewModel.9.cs
+        // OnProjectSelectionChanged(): the copy built is in PhotoOutputByPeriodByMeterUnitViewModel.LoadAndSelectionChange.cs
 
         // 사업자 변경
         private bool CanCompanySelectionChanged(object obj = null)
         {
             return true;
         }
-        // OnCompanySelectionChanged(): the copy built is in PhotoOutputByPeriodByMeterUnitViewModel.9.cs
+        // OnCompanySelectionChanged(): the copy built is in PhotoOutputByPeriodByMeterUnitViewModel.LoadAndSelectionChange.cs
         // 기간별사진저장 : 사진보기
         private bool CanPhotoView(object obj = null)
         {

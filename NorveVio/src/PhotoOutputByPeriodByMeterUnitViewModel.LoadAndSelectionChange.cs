@@ -112,7 +112,7 @@ namespace NorveVio
             }
         }
 
-        // CreateDataGridColumnFilterListViewModel(): the copy built is in PhotoOutputByPeriodByMeterUnitViewModel.7.cs (returns the list its caller assigns)
+        // CreateDataGridColumnFilterListViewModel(): the copy built is in PhotoOutputByPeriodByMeterUnitViewModel.FileSaveAndListEvents.cs (returns the list its caller assigns)
 
 
 

@@ -466,7 +466,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
         return true;
     }
 
-    // OnProjectSelectionChanged(): the copy built is in PhotoOutputByPeriodViewModel.7.cs (this one was empty)
+    // OnProjectSelectionChanged(): the copy built is in PhotoOutputByPeriodViewModel.LoadAndSelectionChange.cs (this one was empty)
     #endregion
 
     #region 기능사 변경
@@ -475,7 +475,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
         return true;
     }
 
-    // OnCompanySelectionChanged(): the copy built is in PhotoOutputByPeriodViewModel.7.cs (this one was empty)
+    // OnCompanySelectionChanged(): the copy built is in PhotoOutputByPeriodViewModel.LoadAndSelectionChange.cs (this one was empty)
     #endregion
 
     #region 사진보기 버튼

@@ -217,6 +217,6 @@ namespace NorveVio
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
-        // CreateDataGridColumnFilterListViewModel(): the copy built is CreateDataGridColumnFilterListViewModel(filterTarget) in PhotoOutputByPeriodViewModel.5.cs
+        // CreateDataGridColumnFilterListViewModel(): the copy built is CreateDataGridColumnFilterListViewModel(filterTarget) in PhotoOutputByPeriodViewModel.FileSaveAndListEvents.cs
     }
 }

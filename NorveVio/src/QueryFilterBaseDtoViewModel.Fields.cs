@@ -1723,108 +1723,108 @@ public partial class QueryFilterBaseDtoViewModel : FensaTia.ServiceBaseViewModel
     /// </summary>
     private int _selectedMeterUnitWorkerListCount;
 
-    // _isDirtyUpdateBySelectedMeterWorker: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isDirtyUpdateBySelectedMeterWorker: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _isDirtyBySelectedMeterUnitWorker: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isDirtyBySelectedMeterUnitWorker: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _isDirtyBySelectedMeterUnitWorkerDisplayName: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isDirtyBySelectedMeterUnitWorkerDisplayName: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
     #endregion
 
     #region AMI AC AM 계량DataInfo 필터
-    // _calculationUnavailableList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _calculationUnavailableList: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _calculationUnavailable: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _calculationUnavailable: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _increaseDecreaseList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _increaseDecreaseList: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _increaseDecrease: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _increaseDecrease: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _increaseDecreaseRatioList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _increaseDecreaseRatioList: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _increaseDecreaseRatio: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _increaseDecreaseRatio: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _abnormalUseList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _abnormalUseList: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _abnormalUse: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _abnormalUse: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _abnormalUseRemark: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _abnormalUseRemark: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _isSuspiciousLeak: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isSuspiciousLeak: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _isSuspiciousReflux: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isSuspiciousReflux: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _isSuspiciousNotUse: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isSuspiciousNotUse: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
     #endregion
 
     #region 업무 처리 정보
-    // _selectedRequestResult: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _selectedRequestResult: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _selectedRequestResultListDisplayName: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _selectedRequestResultListDisplayName: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _selectedRequestType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _selectedRequestType: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _selectedRequestTypeListDisplayName: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _selectedRequestTypeListDisplayName: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _selectedRequestDateType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _selectedRequestDateType: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _selectedRequestDateTypeListDisplayName: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _selectedRequestDateTypeListDisplayName: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _requester: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requester: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _requesterOrganization: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requesterOrganization: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _requestReason: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestReason: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _rejectReason: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _rejectReason: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _requestType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestType: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _requestProgressStatusList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestProgressStatusList: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _requestProgressStatus: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestProgressStatus: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
     #endregion
 
     #region 마스터 정보
 
-    // _authorityType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _authorityType: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _authorityTarget: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _authorityTarget: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
     #endregion
 
     #region 통합 원격 계량기 수신율
-    // _receiveRate: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _receiveRate: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _meterRate: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _meterRate: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _commRate: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _commRate: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
     #endregion
 
     #region 스마트 원격검침 확장 기능
-    // _deviceStatusAlarm: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _deviceStatusAlarm: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _isDirtyByDeviceStatusAlarm: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isDirtyByDeviceStatusAlarm: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _abnormalUsaged: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _abnormalUsaged: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _isDirtyByAbnormalUsaged: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isDirtyByAbnormalUsaged: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _communicationStatus: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _communicationStatus: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _isDirtyByCommunicationStatus: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isDirtyByCommunicationStatus: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _timeBasedType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _timeBasedType: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _faucetByCommTestResultType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _faucetByCommTestResultType: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _isFaucetByCommTestResultTypeDayCount: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isFaucetByCommTestResultTypeDayCount: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _faucetByCommTestResultTypeDayCountDisplay: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _faucetByCommTestResultTypeDayCountDisplay: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _faucetByCommTestResultTypeDayCountTooltip: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _faucetByCommTestResultTypeDayCountTooltip: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _snsNotiReceiveNumber: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _snsNotiReceiveNumber: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
 
-    // _isDirtyBySnsNotiReceiveNumber: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isDirtyBySnsNotiReceiveNumber: the copy built is in QueryFilterBaseDtoViewModel.UsageRequestAndStatusFilters.cs
     #endregion
 
     #region 우편물 필터

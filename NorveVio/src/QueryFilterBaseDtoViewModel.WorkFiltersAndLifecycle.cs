@@ -214,7 +214,7 @@ namespace NorveVio
         /// </summary>
         public virtual bool CanSelectedFilterReset(object obj) => true;
 
-        // OnSelectedFilterReset(object): the copy built is in QueryFilterBaseDtoViewModel.17.cs
+        // OnSelectedFilterReset(object): the copy built is in QueryFilterBaseDtoViewModel.FilterStatusAndDateTimeFilters.cs
 
         /// <summary>
         /// The caller name is passed on explicitly. Otherwise the base would record this override's
