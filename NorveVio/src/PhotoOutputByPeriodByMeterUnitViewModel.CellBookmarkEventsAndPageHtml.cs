@@ -128,7 +128,6 @@ namespace NorveVio
 
                 List<string> isDirtyMessageList = new List<string>();
 
-                //{{ISSUE[C24-001360-015]}}: 즐겨찾기를 메시지에서 제거 [쪽지 33123, 33282, 33380]
                 string interestText = $"- {Res.common_InterestGroup}";
 
                 // With 3 adds and 1 delete the message reads "(All: 4 / Add: 3 / Delete: 1)"; a
@@ -148,7 +147,6 @@ namespace NorveVio
                 }
 
                 interestText += $"({allChangeText}{addText}{deleteText})";
-                //{{/ISSUE[C24-001360-015]}}
 
                 isDirtyMessageList.Add(interestText);
 

@@ -708,7 +708,7 @@ namespace NorveVio
                 // Writing the internal property does not write back to this one.
                 if (SetProperty(ref _suyonggaCustomerNumber, value))
                 {
-                    // (20230306 #3) 수용가 번호에 자동으로 하이폰('-')이 추가되지 않도록 포맷 처리 두번째 버전
+                    // 수용가 번호에 자동으로 하이폰('-')이 추가되지 않도록 포맷 처리
                     // WinForm에서 사용하던 프로퍼티 이름을 Controller 단에서 수용가 번호 검색에 그대로 사용하고 있기 때문에..
                     // SuyonggaCustomerNumber을 표시하고, SuyonggaCustomerNumberInternal을 추가하였다.
                     // 서버 측 또는 다른 클라이언트 측에서 수용가 번호 검색이 하이픈 없이 진행될 수 있도록 조치함.
@@ -839,7 +839,7 @@ namespace NorveVio
             {
                 if (SetProperty(ref _suyonggaManagementNumber, value))
                 {
-                    // (20230306 #3) 관리 번호에 자동으로 하이폰('-')이 추가되지 않도록 포맷 처리 두번째 버전
+                    // 관리 번호에 자동으로 하이폰('-')이 추가되지 않도록 포맷 처리
                     // WinForm에서 사용하던 프로퍼티 이름을 Controller 단에서 수용가 번호 검색에 그대로 사용하고 있기 때문에..
                     // SuyonggaManagementNumber을 표시하고, SuyonggaManagementNumberInternal을 추가하였다.
                     // 서버 측 또는 다른 클라이언트 측에서 수용가 번호 검색이 하이픈 없이 진행될 수 있도록 조치함.
