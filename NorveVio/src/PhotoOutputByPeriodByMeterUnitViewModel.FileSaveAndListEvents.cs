@@ -81,8 +81,8 @@ namespace NorveVio
                 useSuyonggaNumber = true;
             }
 
-            var saveFilePath = (string)null;
-            var newFileName = (string)null;
+            string saveFilePath = null;
+            string newFileName = null;
             var isAllFileSaved = true;
             var saveFailList = new List<string>();
             // This counts attachment files, but the fail list also gets customer and
@@ -163,7 +163,7 @@ namespace NorveVio
                                 // number give "Jung_1234". A duplicated row then gets "_중복_2"
                                 // added; N0 formatting would put group separators in indexes of
                                 // 1,000 or more.
-                                var subFolderName = (string)null;
+                                string subFolderName = null;
 
                                 if (useSiGunGu)
                                 {
@@ -411,7 +411,7 @@ namespace NorveVio
 
             if (!isAllFileSaved)
             {
-                var failFileListStr = (string)null;
+                string failFileListStr = null;
 
                 foreach (var saveItem in saveFailList)
                 {
@@ -560,7 +560,7 @@ namespace NorveVio
 
             if (runResult.IsSuccess == false)
             {
-                var errLog = (string)null;
+                string errLog = null;
 
                 errLog = runResult.Reason;
 
