@@ -30,7 +30,6 @@ namespace NorveVio
         private void ItemCheckedChanged(object sender, ItemsControlViewModel<PhotoOutputByPeriodOnMeterUnitQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
             LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}  / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}");
-            var firstItem = e.Items.FirstOrDefault();
             // The pagination text is rebuilt from all checked items, not only those in this event.
             SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint();
         }
@@ -83,7 +82,6 @@ namespace NorveVio
             var column = e.Cells.FirstOrDefault();
 
             var col = column.Column;
-            var dataItem = column.Item;
             var isFrozen = col.IsFrozen;
             var displayIndex = col.DisplayIndex;
             var displanName = col.Header ?? "TemplateCol";

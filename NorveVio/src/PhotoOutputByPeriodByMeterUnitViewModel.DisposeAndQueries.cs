@@ -106,19 +106,10 @@ namespace NorveVio
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                         progress?.Report(Res.common_Begin ?? "");
 
-                        // The page values read in this block are held in locals that nothing else
-                        // uses.
-                        if (SuyonggaTotalInfoListVM != null)
-                        {
-                            var currentPage = SuyonggaTotalInfoListVM.CurrentPageIndex;
-                            var totalPage = SuyonggaTotalInfoListVM.TotalPagesCount;
-                            var pageQueryDelegateParameter = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
-                        }
-
                         // Paged query always restarts at page 1 with 100 rows; the same object is
                         // kept in LastPageQueryParam so later page moves reuse these query
                         // parameters.
-                        var pageQueryParam = LastPageQueryParam = new PaginationQueryItemViewModel<PhotoOutputByPeriodOnMeterUnitQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                        LastPageQueryParam = new PaginationQueryItemViewModel<PhotoOutputByPeriodOnMeterUnitQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
                         // AsAsync is false here, so the command runs synchronously; Task.Run keeps
                         // that work off the calling thread while the progress overlay stays
                         // responsive.

@@ -104,8 +104,6 @@ namespace NorveVio
                     // each customer.
                     var suyGroup = suyonggaList.GroupBy(i => i.SuyonggaInfo.SuyPkMain);
 
-                    var processedPks = new HashSet<string>();
-
                     await Task.Run(() =>
                     {
                         foreach (var group in suyGroup)
@@ -138,8 +136,6 @@ namespace NorveVio
                                 // history row. This scan goes over the full list once for every
                                 // row.
                                 var isDuplicatedSuyonggaData = suyonggaList.Count(i => i.SuyonggaInfo.SuyPkMain == suyPkMain) > 1;
-
-                                processedPks.Add($"{suyPkMain}_{maintenanceKey}");
 
                                 var duplicateIndex = 0;
 

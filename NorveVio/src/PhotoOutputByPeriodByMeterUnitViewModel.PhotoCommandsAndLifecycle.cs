@@ -434,7 +434,6 @@ namespace NorveVio
                 if (message is not null)
                 {
                     var targetList = message.TargetMenus;
-                    var selectItems = message.Items;
 
                     // Selections aimed at the maintenance board are received but nothing is done
                     // with them yet.

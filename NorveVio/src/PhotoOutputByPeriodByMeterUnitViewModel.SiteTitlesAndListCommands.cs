@@ -177,9 +177,6 @@ namespace NorveVio
                 LanvoRix.LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}");
                 // The logged value is the state before the toggle.
                 ColumnSelectorVisible = !ColumnSelectorVisible;
-                // The filter list is read only to touch the property after the picker visibility
-                // flips; the value itself is not used.
-                var dummy = ColumnSelectorVM.DataGridColumnFilterListVM;
             }
             catch (Exception ex)
             {

@@ -17,11 +17,8 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
     {
         LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}");
 
-        var currentCell = e.Items.FirstOrDefault();
-
         // The status bar text is rebuilt from every checked item in the list on each change, so it
-        // does not depend on which items this event carried. The first item from the event is read
-        // but not used.
+        // does not depend on which items this event carried.
         SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint();  // 체크됨상태바 정보 반영
     }
     private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<PhotoOutputByPeriodQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs e)
@@ -60,11 +57,9 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
         SuyonggaTotalInfoDtoViewModel? rowItem = e.RowItem;
 
         var current = e.Cells.FirstOrDefault();
-        // Validity is read but not checked, so the column reads below assume the event always
-        // carries at least one cell with a column.
-        _ = current.IsValid;
+        // Validity is not checked, so the column reads below assume the event always carries at
+        // least one cell with a column.
         var tmpCol = current.Column;
-        var rowitem = current.Item;
 
         bool isFrozen = tmpCol.IsFrozen;
         int displayIndex = tmpCol.DisplayIndex;

@@ -139,7 +139,6 @@ namespace NorveVio
                 if (message != null)
                 {
                     var targetMenus = message.TargetMenus;
-                    var checkedItems = message.Items;
                     if (targetMenus.Contains(MenuType.준공사진저장_기간별))
                     {
                         
@@ -259,16 +258,6 @@ namespace NorveVio
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
                         progress?.Report(Res.common_Begin ?? "");
-
-                        if (SuyonggaTotalInfoListVM != null)
-                        {
-                            var currentPageIndex = SuyonggaTotalInfoListVM.CurrentPageIndex;
-                            var totalPagesCount = SuyonggaTotalInfoListVM.TotalPagesCount;
-                            if (SuyonggaTotalInfoListVM.PageQueryDelegateParameter != null)
-                            {
-                                var loadParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter?.Payload;
-                            }
-                        }
 
                         // The page request is also stored in LastPageQueryParam, and Execute is
                         // called with that stored instance.

@@ -71,8 +71,6 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
 
             // Each call flips the column selector between shown and hidden.
             ColumnSelectorVisible = (ColumnSelectorVisible == true) ? false : true;
-
-            var temp = ColumnSelectorVM.DataGridColumnFilterListVM;
         }
         catch (Exception ex)
         {

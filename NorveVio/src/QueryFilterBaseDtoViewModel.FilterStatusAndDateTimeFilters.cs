@@ -144,7 +144,6 @@ namespace NorveVio
         {
             WhoAmI = "시작/종료일(DateTime) 조회필터 DTO  VM";
 			QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END;
-			DateTime nDate = DateTime.Now.StartOfDay();
         }
 
 		/// <summary>

@@ -68,8 +68,6 @@ namespace NorveVio
             {
                 SetProperty(ref _dayRangeMax, value, nameof(DayRangeMax));
 
-                var startOfToday = DateTime.Now.StartOfDay();
-
                 // 최대 선택가능 일수에 표시할 일수를 설정한다.
                 SelectableDayRangeMax = _dayRangeMax;
 
@@ -1130,15 +1128,10 @@ namespace NorveVio
                     {
                         // EndDate is moved to the last moment of the new start's day. Example:
                         // end Mar 3 18:00, new start Mar 5 09:00 gives EndDate Mar 5 end of day.
-                        // The gap is the new start minus the current EndDate, so it must be
-                        // taken before EndDate changes.
-                        var monthsDiff = value - EndDate;
-
                         // StartDate is stored before EndDate is moved, so an EndDate setter that
                         // checks against StartDate already sees the new value.
                         SetProperty(ref _startDate, value, nameof(StartDate));
 
-                        var endDateTmp = EndDate;
                         // 종료일자를 기준으로 '+1' 날짜를 정한다.
                         EndDate = value.EndOfDay();
                     }
@@ -1162,8 +1155,6 @@ namespace NorveVio
                     {
                         SetProperty(ref _startDate, value, nameof(StartDate));
 
-                        var endDateTmp = EndDate;
-
                         // 종료일자를 기준으로 '+1' 날짜를 정한다.
                         EndDate = value.AddDays(SelectableDayRangeMax).EndOfDay();
 
@@ -1173,11 +1164,8 @@ namespace NorveVio
                         // Same start-after-end handling as in the unlimited branch. It is reached
                         // only when the span is within the limit, which includes every negative
                         // span.
-                        var monthsDiff = value - EndDate;
-
                         SetProperty(ref _startDate, value, nameof(StartDate));
 
-                        var endDateTmp = EndDate;
                         // 종료일자를 기준으로 '+1' 날짜를 정한다.
                         EndDate = value.EndOfDay();
                     }
