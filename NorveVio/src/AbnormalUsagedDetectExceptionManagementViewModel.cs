@@ -1037,11 +1037,11 @@ namespace NorveVio
                         // 기존 목록 설정 해제
                         if (AbnormalUsageCriteriaItemExceptListVM is not null)
                         {
-                            var x = AbnormalUsageCriteriaItemExceptListVM.CurrentPageIndex;
-                            var xx = AbnormalUsageCriteriaItemExceptListVM.TotalPagesCount;
+                            var currentPageIndex = AbnormalUsageCriteriaItemExceptListVM.CurrentPageIndex;
+                            var totalPagesCount = AbnormalUsageCriteriaItemExceptListVM.TotalPagesCount;
                             if (AbnormalUsageCriteriaItemExceptListVM.PageQueryDelegateParameter is not null)
                             {
-                                var y = AbnormalUsageCriteriaItemExceptListVM.PageQueryDelegateParameter;
+                                var pageQueryParameter = AbnormalUsageCriteriaItemExceptListVM.PageQueryDelegateParameter;
                             }
                         }
 

@@ -74,14 +74,14 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
             // Returns false when there is no data or the series does not have exactly 12 months,
             // so a partial year shows no forecast marks instead of indexing out of range.
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
             // Index 0 is the first of the 12 months in the series; IsForecast_12Month reads index
             // 11.
-            return test.MonthlyData[0].IsForecast;
+            return firstTypeData.MonthlyData[0].IsForecast;
         }
     }
     
@@ -89,10 +89,10 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
-            return test.MonthlyData[1].IsForecast;
+            return firstTypeData.MonthlyData[1].IsForecast;
         }
     }
     
@@ -100,10 +100,10 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
-            return test.MonthlyData[2].IsForecast;
+            return firstTypeData.MonthlyData[2].IsForecast;
         }
     }
     
@@ -111,10 +111,10 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
-            return test.MonthlyData[3].IsForecast;
+            return firstTypeData.MonthlyData[3].IsForecast;
         }
     }
     
@@ -122,10 +122,10 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
-            return test.MonthlyData[4].IsForecast;
+            return firstTypeData.MonthlyData[4].IsForecast;
         }
     }
     
@@ -133,10 +133,10 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
-            return test.MonthlyData[5].IsForecast;
+            return firstTypeData.MonthlyData[5].IsForecast;
         }
     }
     
@@ -144,10 +144,10 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
-            return test.MonthlyData[6].IsForecast;
+            return firstTypeData.MonthlyData[6].IsForecast;
         }
     }
     
@@ -155,10 +155,10 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
-            return test.MonthlyData[7].IsForecast;
+            return firstTypeData.MonthlyData[7].IsForecast;
         }
     }
     
@@ -166,10 +166,10 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
-            return test.MonthlyData[8].IsForecast;
+            return firstTypeData.MonthlyData[8].IsForecast;
         }
     }
     
@@ -177,10 +177,10 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
-            return test.MonthlyData[9].IsForecast;
+            return firstTypeData.MonthlyData[9].IsForecast;
         }
     }
     
@@ -188,10 +188,10 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
-            return test.MonthlyData[10].IsForecast;
+            return firstTypeData.MonthlyData[10].IsForecast;
         }
     }
     
@@ -199,10 +199,10 @@ public class CommunicationCostTrendAnalysisDtoViewModel : ServiceBaseViewModel
     {
         get
         {
-            var test = IspCommTypeData.FirstOrDefault();
-            if (test is null || test.MonthlyData.Count != 12) return false;
+            var firstTypeData = IspCommTypeData.FirstOrDefault();
+            if (firstTypeData is null || firstTypeData.MonthlyData.Count != 12) return false;
 
-            return test.MonthlyData[11].IsForecast;
+            return firstTypeData.MonthlyData[11].IsForecast;
         }
     }
 }

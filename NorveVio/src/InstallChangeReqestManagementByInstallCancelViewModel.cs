@@ -2161,7 +2161,7 @@ namespace NorveVio
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
-                    var aa = InstallChangeRequestListVM.IsLoaded;
+                    var isLoaded = InstallChangeRequestListVM.IsLoaded;
                 }
             }
         }

@@ -1545,7 +1545,7 @@ namespace NorveVio
 
                 // Each current-period point that has abnormal usage gets a marker on the usage
                 // axis at Y = 0.
-                var aa = currentRange.Where(c => c.AbnormalUsageList.Count() != 0).Select(i =>
+                var abnormalUsageMarkers = currentRange.Where(c => c.AbnormalUsageList.Count() != 0).Select(i =>
                 {
                     MarkerAnnotation annotation = new MarkerAnnotation();
                     annotation.X1 = i.MeteringDateTime;
@@ -1566,7 +1566,7 @@ namespace NorveVio
                 result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, currentXData, comp1YData, toolTipData, ChartGraphType.Bar, fillBrush2, fillBrush2.Color, "비교1주기", axisid: "YDataRxMeterRate");
                 result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, currentXData, comp2YData, toolTipData, ChartGraphType.Bar, fillBrush3, fillBrush3.Color, "비교2주기", axisid: "YDataRxMeterRate");
                 result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, currentXData, currentP, toolTipData, ChartGraphType.Line, fillBrush4, fillBrush4.Color, "사용량 패턴", axisid: "YDataRxUsage");
-                result.InsertAnnotaionData(aa);
+                result.InsertAnnotaionData(abnormalUsageMarkers);
 
                 return result;
             }

@@ -1820,10 +1820,10 @@ namespace NorveVio
         }
         private void ItemCollectionChanged(object? sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            var xx = SuyonggaTotalInfoListVM.ItemCollectionView;
-            if (xx != null)
+            var collectionView = SuyonggaTotalInfoListVM.ItemCollectionView;
+            if (collectionView != null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {xx.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {collectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             }
         }
 

@@ -923,18 +923,18 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
         RequestDateTypeList.AddRange(rr);
         SelectedRequestDateType = RequestDateTypeList.FirstOrDefault();
 
-        IEnumerable<SelectableItemViewModel<TaskType>> tt =
+        IEnumerable<SelectableItemViewModel<TaskType>> requestTypeItems =
             [.. new List<TaskType>{TaskType.설치맞교환, TaskType.설치이전, TaskType.설치취소, TaskType.일괄등록}.Select(i =>
                 new SelectableItemViewModel<TaskType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         RequestTypeList = [];
-        RequestTypeList.AddRange(tt);
+        RequestTypeList.AddRange(requestTypeItems);
         SelectedRequestType = RequestTypeList.FirstOrDefault();
 
-        IEnumerable<SelectableItemViewModel<ReqTaskStatus>> vv =
+        IEnumerable<SelectableItemViewModel<ReqTaskStatus>> requestResultItems =
             [.. new List<ReqTaskStatus> {ReqTaskStatus.요청, ReqTaskStatus.거절, ReqTaskStatus.승인}.Select(i =>
                 new SelectableItemViewModel<ReqTaskStatus>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         RequestResultList = [];
-        RequestResultList.AddRange(vv);
+        RequestResultList.AddRange(requestResultItems);
         SelectedRequestResult = RequestResultList.FirstOrDefault();
 
         #endregion

@@ -218,7 +218,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetSuyonggaInfoList)
                 {
                     // 수용가 목록 초기화 후 출력
-                    var kkk = new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, false, this, false)
+                    var suyonggaSearchResultVM = new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, false, this, false)
                     {
                         Title = Res.common_SuyonggaList,
                         OkContents = Res.common_Select,
@@ -238,9 +238,9 @@ namespace NorveVio
 
                     // The list screen gets only the passed customers, and every per-customer
                     // action in it is disabled, so it is view-only.
-                    kkk.SuyonggaTotalInfoListVM.LoadData(targetSuyonggaInfoList);
+                    suyonggaSearchResultVM.SuyonggaTotalInfoListVM.LoadData(targetSuyonggaInfoList);
 
-                    IOverlayExtension.RequestMenu(MainVM, MenuType.수용가검색결과, kkk, false, null, MenuType.NONE, null, nameof(OnShowSuyonggaList));
+                    IOverlayExtension.RequestMenu(MainVM, MenuType.수용가검색결과, suyonggaSearchResultVM, false, null, MenuType.NONE, null, nameof(OnShowSuyonggaList));
                 }
                 else
                 {
@@ -335,9 +335,9 @@ namespace NorveVio
                 // the current unit type.
                 for (int i = 0; i < AttatchedFileSectionVM.FileRawDataList.Count(); i++)
                 {
-                    var aaa = selectedItemsVM.FileRawDataList.ElementAt(i);
-                    var bbb = AttatchedFileSectionVM.FileRawDataList.ElementAt(i);
-                    selectedItemsVM.ReplaceFileItem(bbb, aaa);
+                    var oldItem = selectedItemsVM.FileRawDataList.ElementAt(i);
+                    var newItem = AttatchedFileSectionVM.FileRawDataList.ElementAt(i);
+                    selectedItemsVM.ReplaceFileItem(newItem, oldItem);
                 }
 
                 // After the copy, the viewer is given the item from the new section that matches
