@@ -40,11 +40,11 @@ namespace NorveVio
     }
 
 
-    public class XXXInfo
+    public class MenuTypeInfo
     {
         private MenuType _menuType;
 
-        public XXXInfo()
+        public MenuTypeInfo()
         {
         }
 
