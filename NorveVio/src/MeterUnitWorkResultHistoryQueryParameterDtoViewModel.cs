@@ -53,7 +53,7 @@ public class MeterUnitWorkResultHistoryQueryParameterDtoViewModel : ServiceBaseV
         // 조회조건
         QueryFilterByMeterUnitWorkResultHistoryDtoViewModel queryFilter = new(this)
         {
-            // 기간 nullable 해지에 따른 숨김 처리 - #500319
+            // 기간 nullable 해지에 따른 숨김 처리
             QueryFilterGroupTitle = "조회조건",
             DateTitle = string.Empty
         };
@@ -75,8 +75,8 @@ public class MeterUnitWorkResultHistoryQueryParameterDtoViewModel : ServiceBaseV
         QueryFilterVM.QueryFilterItems.Add(queryFilter);
         QueryFilterVM.CurrentQueryFilterItem = queryFilter;
 
-        // #500338 - 고급 쿼리필터에 미터단위 추가
-        // #510389 - checkBox 저장기능 안되는 문제로 인해 조회대상 조회상의정보 미터정보 VM 인스턴스생성 
+        // 고급 쿼리필터에 미터단위 추가
+        // checkBox 저장기능 안되는 문제로 인해 조회대상 조회상의정보 미터정보 VM 인스턴스생성 
         QueryFilterVM.QueryFilterItems.Add(MainVM.QueryFilterBySuyonggaInfoVM);
         // These filter VMs are shared instances owned by MainVM, so checkbox state set here is the
         // same state other screens see.
