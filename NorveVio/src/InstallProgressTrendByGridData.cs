@@ -8,16 +8,16 @@ namespace NorveVio
         /// Builds the two display strings once, so later changes to BaseDate or the counts never
         /// alter them. An empty days list becomes "0전" rather than an empty string.
         /// </summary>
-        public InstallProgressTrendByGridData(List<StatusInfoPerIspCommType> days, int stackCount, double starkPer)
+        public InstallProgressTrendByGridData(List<StatusInfoPerIspCommType> days, int stackCount, double stackPer)
         {
             // Each entry becomes "count / (type)", for example Cnt 12 with IspCommType X gives "12
             // / (X)". The query is lazy and is enumerated twice below.
             var installCompleteByDays = days.Select(c => IsptypeDisplayConvert(c.Cnt, c.IspCommType));
 
             InstallCompleteByDay = installCompleteByDays.Count() == 0 ? "0전" : string.Join(" / ", installCompleteByDays);
-            // starkPer is formatted with one decimal under the current culture, so 37.25 shows as
+            // stackPer is formatted with one decimal under the current culture, so 37.25 shows as
             // roughly "37.3"; stackCount 120 gives "120전 (37.3%)".
-            InstallCompleteByStack = $"{stackCount}전 ({starkPer.ToString("n1")}%)";
+            InstallCompleteByStack = $"{stackCount}전 ({stackPer.ToString("n1")}%)";
         }
 
         public DateTime BaseDate { get; set; }

@@ -216,7 +216,7 @@ namespace NorveVio
                 {
                     // Items of any other type always pass. An empty or whitespace keyword shows
                     // every company. Matching lowercases both sides, so "ABC" finds "abc".
-                    if (obj is ProjectCompanyInfoDtoViewModel essoNumber)
+                    if (obj is ProjectCompanyInfoDtoViewModel companyInfo)
                     {
                         var keyword = RemoteUnitCompanyInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword))
@@ -225,7 +225,7 @@ namespace NorveVio
                         keyword = keyword.ToLower();
                         // BuildCompanyName is dereferenced directly, so every item shown must have
                         // a name.
-                        return essoNumber.BuildCompanyName.ToLower().Contains(keyword);
+                        return companyInfo.BuildCompanyName.ToLower().Contains(keyword);
                     }
 
                     return true;
