@@ -17,7 +17,7 @@ namespace AlraVio
 {
 	public partial class QuarelixMapViewModel : MapBaseViewModel
 	{
-		// OnMapMouseDoubleClick: the copy built is in QuarelixMapViewModel.8.cs (ends the cross-section line)
+		// OnMapMouseDoubleClick: the copy built is in QuarelixMapViewModel.MarkersAndCommandHandlers.cs (ends the cross-section line)
 
 		/**
 		* @brief    단면도 Polyline Draw 처리
@@ -240,14 +240,14 @@ namespace AlraVio
 			return true;
 		}
 
-		// OnShowAddress: the copy built is in QuarelixMapViewModel.9.cs (this repeat read a resource text that exists nowhere)
+		// OnShowAddress: the copy built is in QuarelixMapViewModel.AddressSearchThemeMapAndSection.cs (this repeat read a resource text that exists nowhere)
 
 		private bool CanCheckElevation((double latitude, double longitude) obj)
 		{
 			return true;
 		}
 
-		// OnCheckElevation: the copy built is in QuarelixMapViewModel.8.cs (this repeat read a resource text that exists nowhere)
+		// OnCheckElevation: the copy built is in QuarelixMapViewModel.MarkersAndCommandHandlers.cs (this repeat read a resource text that exists nowhere)
 
 		private bool CanMapLoad(object obj)
 		{

@@ -55,9 +55,9 @@ namespace AlraVio
             base.Dispose(disposing);
         }
 
-        // AddAddressMarker: the copy built is in QuarelixMapViewModel.8.cs (address annotation, as the location map does; this repeat used pin-layer types that exist nowhere)
+        // AddAddressMarker: the copy built is in QuarelixMapViewModel.MarkersAndCommandHandlers.cs (address annotation, as the location map does; this repeat used pin-layer types that exist nowhere)
 
-        // AddAltitudeMarker: the copy built is in QuarelixMapViewModel.8.cs (altitude annotation, as the location map does)
+        // AddAltitudeMarker: the copy built is in QuarelixMapViewModel.MarkersAndCommandHandlers.cs (altitude annotation, as the location map does)
 
         /// <summary>
         /// 주소 검색 결과를 맵 이동하기

@@ -124,9 +124,9 @@ namespace AlraVio
             return true;
         }
 
-        // OnChangeDisplayItems(IEnumerable<...>): the copy built is in QuarelixMapViewModel.8.cs (fills LegendItems, which SpreadLayerUpdate reads)
+        // OnChangeDisplayItems(IEnumerable<...>): the copy built is in QuarelixMapViewModel.MarkersAndCommandHandlers.cs (fills LegendItems, which SpreadLayerUpdate reads)
 
-        // OnChangeDisplayItems(object): the copy built is in QuarelixMapViewModel.8.cs
+        // OnChangeDisplayItems(object): the copy built is in QuarelixMapViewModel.MarkersAndCommandHandlers.cs
 
         /// <summary>지도 부드럽게 이동 조건</summary>
         /// <param name="obj"></param>

@@ -430,14 +430,14 @@ namespace AlraVio
             return true;
         }
 
-        // OnChangeMapProvider: the copy built is in QuarelixMapViewModel.8.cs (this repeat used a map-provider list, layer list and web-view fields that exist nowhere)
+        // OnChangeMapProvider: the copy built is in QuarelixMapViewModel.MarkersAndCommandHandlers.cs (this repeat used a map-provider list, layer list and web-view fields that exist nowhere)
 
         private bool CanChangeMapType(object obj)
         {
             return true;
         }
 
-        // OnChangeMapType: the copy built is in QuarelixMapViewModel.8.cs (this repeat used provider/map-type fields that exist nowhere)
+        // OnChangeMapType: the copy built is in QuarelixMapViewModel.MarkersAndCommandHandlers.cs (this repeat used provider/map-type fields that exist nowhere)
 
 
         public ICommand ThemeMapToggleCommand
@@ -454,7 +454,7 @@ namespace AlraVio
             return true;
         }
 
-        // OnThemeMapToggle: the copy built is in QuarelixMapViewModel.9.cs (this repeat used a legend download service and provider list that exist nowhere)
+        // OnThemeMapToggle: the copy built is in QuarelixMapViewModel.AddressSearchThemeMapAndSection.cs (this repeat used a legend download service and provider list that exist nowhere)
 
         public ICommand ThemeMapItemToggleCommand
         {
@@ -470,7 +470,7 @@ namespace AlraVio
             return true;
         }
 
-        // OnThemeMapItemToggle: the copy built is in QuarelixMapViewModel.9.cs
+        // OnThemeMapItemToggle: the copy built is in QuarelixMapViewModel.AddressSearchThemeMapAndSection.cs
 
         public ICommand AutoThemeMapToggleCommand
         {
@@ -486,7 +486,7 @@ namespace AlraVio
             return true;
         }
 
-        // OnAutoThemeMapToggle: the copy built is in QuarelixMapViewModel.8.cs
+        // OnAutoThemeMapToggle: the copy built is in QuarelixMapViewModel.MarkersAndCommandHandlers.cs
 
         public ICommand SearchAddressCommand
         {
@@ -502,7 +502,7 @@ namespace AlraVio
             return true;
         }
 
-        // OnSearchAddress: the copy built is in QuarelixMapViewModel.9.cs (opens AddressSearchDialog; this repeat used a document service that exists nowhere)
+        // OnSearchAddress: the copy built is in QuarelixMapViewModel.AddressSearchThemeMapAndSection.cs (opens AddressSearchDialog; this repeat used a document service that exists nowhere)
 
         public ICommand MapClearCommand
         {
@@ -518,7 +518,7 @@ namespace AlraVio
             return true;
         }
 
-        // OnMapClear: the copy built is in QuarelixMapViewModel.8.cs (this repeat used dot-shape and tile-polygon members that exist nowhere)
+        // OnMapClear: the copy built is in QuarelixMapViewModel.MarkersAndCommandHandlers.cs (this repeat used dot-shape and tile-polygon members that exist nowhere)
 
         public ICommand TopographysectionToggleCommand
         {
