@@ -496,12 +496,12 @@ namespace AlraVio
             set { SetProperty(ref _addressSearchResultLayer, value); }
         }
         private VectorLayer _addressSearchResultLayer;
-        public vWorldAddrsyviZa SelectedAddrsyviZa
+        public vWorldAddress SelectedAddress
         {
-            get { return _SelectedAddrsyviZa; }
-            set { SetProperty(ref _SelectedAddrsyviZa, value); }
+            get { return _SelectedAddress; }
+            set { SetProperty(ref _SelectedAddress, value); }
         }
-        private vWorldAddrsyviZa _SelectedAddrsyviZa;
+        private vWorldAddress _SelectedAddress;
 
         private MapLayerLegendType _maplayerlegenttype;
         private bool _isMeterUnitFileterLegend;
