@@ -6,12 +6,12 @@ namespace PellaRen;
 /// Address lookup result for a customer, holding raw and standard addresses, coordinates and the
 /// matched block.
 /// </summary>
-public class AddrsyviZa
+public class Address
 {
     /// <summary>
     /// Parameterless constructor kept so serializers can create the object.
     /// </summary>
-    public AddrsyviZa()
+    public Address()
     {
 
     }
