@@ -4,7 +4,7 @@ using FensaTia;
 
 namespace ObvoTo;
 
-public enum XXXAAA
+public enum MapPointActionType
 {
     /// <summary>
     /// GroupName "RELEASE" and an empty Prompt are the same on every tool; Name is the label shown

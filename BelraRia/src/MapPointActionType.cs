@@ -6,7 +6,7 @@ namespace BelraRia
     /// Each value carries Display metadata, and its Name and Description hold the text for that
     /// option.
     /// </summary>
-    public enum XXXAAA
+    public enum MapPointActionType
     {
         /// <summary>
         /// Db의 입력 코드 값입니다.
