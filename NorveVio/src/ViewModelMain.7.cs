@@ -567,8 +567,8 @@ namespace NorveVio
         /// </summary>
         private void OnExcuteTestCommand(object obj)
         {
-            var xxx1 = XXXType.BBB;
-            var xxx2 = XXXType.CCC;
+            var xxx1 = DisplayAttributeSampleType.BBB;
+            var xxx2 = DisplayAttributeSampleType.CCC;
 
             var str1 = xxx1.GetDisplayAttributeInfo(DisplayAttrType.NAME);
             var str2 = xxx1.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);

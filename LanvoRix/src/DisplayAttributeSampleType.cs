@@ -3,7 +3,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace LanvoRix
 {
-    public enum XXXType
+    public enum DisplayAttributeSampleType
     {
         /// <summary>
         /// Each member carries both [Description] and [Display]; the two description texts differ,
