@@ -50,8 +50,8 @@ namespace AlraVio.Control
                     {
                         // Runs at Render priority through the dispatcher, so the storyboard begins
                         // after the control has been laid out.
-                        var asdf = ((Storyboard)this.Resources["VisibilityAnimation"]);
-                        asdf.Begin();
+                        var storyboard = ((Storyboard)this.Resources["VisibilityAnimation"]);
+                        storyboard.Begin();
                     }), System.Windows.Threading.DispatcherPriority.Render);
                 }
             }
