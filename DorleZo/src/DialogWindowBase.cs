@@ -137,7 +137,7 @@ namespace DorleZo
 
         public object SubTitleBar
         {
-            get => (object)GetValue(SubTitleBarProperty);
+            get => GetValue(SubTitleBarProperty);
             set => SetValue(SubTitleBarProperty, value);
         }
 
@@ -148,7 +148,7 @@ namespace DorleZo
         }
         public object Header
         {
-            get => (object)GetValue(HeaderProperty);
+            get => GetValue(HeaderProperty);
             set => SetValue(HeaderProperty, value);
         }
         public DataTemplate HeaderTemplate
@@ -164,7 +164,7 @@ namespace DorleZo
         }
         public object Footer
         {
-            get => (object)GetValue(FooterProperty);
+            get => GetValue(FooterProperty);
             set => SetValue(FooterProperty, value);
         }
         public DataTemplate FooterTemplate

@@ -105,7 +105,7 @@ namespace DorleZo
 
         public object TitleBarHeader
         {
-            get => (object)GetValue(TitleBarHeaderProperty);
+            get => GetValue(TitleBarHeaderProperty);
             set => SetValue(TitleBarHeaderProperty, value);
         }
         public DataTemplate TitleBarHeaderTemplate
@@ -115,7 +115,7 @@ namespace DorleZo
         }
         public object SubTitleBar
         {
-            get => (object)GetValue(SubTitleBarProperty);
+            get => GetValue(SubTitleBarProperty);
             set => SetValue(SubTitleBarProperty, value);
         }
         public DataTemplate SubTitleBarTemplate
@@ -137,7 +137,7 @@ namespace DorleZo
         }
         public object Header
         { 
-            get => (object)GetValue(HeaderProperty);
+            get => GetValue(HeaderProperty);
             set => SetValue(HeaderProperty, value); 
         }
         public DataTemplate HeaderTemplate
@@ -153,7 +153,7 @@ namespace DorleZo
         }
         public object Footer
         {
-            get => (object)GetValue(FooterProperty);
+            get => GetValue(FooterProperty);
             set => SetValue(FooterProperty, value);
         }
         public DataTemplate FooterTemplate
@@ -163,7 +163,7 @@ namespace DorleZo
         }
         public object AllOverlay
         {
-            get => (object)GetValue(AllOverlayProperty); 
+            get => GetValue(AllOverlayProperty); 
             set => SetValue(AllOverlayProperty, value);
         }
 

@@ -163,7 +163,7 @@ namespace DorleZo
         nameof(PopupHeader), typeof(object), typeof(QuarelixComboBox), new FrameworkPropertyMetadata(null));
         public object PopupHeader
         {
-            get { return (object)GetValue(PopupHeaderProperty); }
+            get { return GetValue(PopupHeaderProperty); }
             set { SetValue(PopupHeaderProperty, value); }
         }
 
@@ -188,7 +188,7 @@ namespace DorleZo
         nameof(PopupFooter), typeof(object), typeof(QuarelixComboBox), new FrameworkPropertyMetadata(null));
         public object PopupFooter
         {
-            get { return (object)GetValue(PopupFooterProperty); }
+            get { return GetValue(PopupFooterProperty); }
             set { SetValue(PopupFooterProperty, value); }
         }
 

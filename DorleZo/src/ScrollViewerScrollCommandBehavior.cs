@@ -42,7 +42,7 @@ public class ScrollViewerScrollCommandBehavior : Behavior<ScrollViewer>
 
     public object ResetScrollKey
     {
-        get => (object)GetValue(ResetScrollKeyProperty);
+        get => GetValue(ResetScrollKeyProperty);
         set => SetValue(ResetScrollKeyProperty, value);
     }
 
