@@ -93,7 +93,6 @@ namespace AlraVio
                 LogUtil.AddLog($"테마 지도 토글: obj={obj}");
 
                 IsBusy = true;
-                var x = IsThemeMapOn;
 
                 IsBusy = false;
 

@@ -121,12 +121,10 @@ public class ListBoxScrollBehavior : Behavior<ListBox>
 
     private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
     {
-        var _ = AssociatedObject;
     }
 
     private void ResetScrollOffset()
     {
-        var _ = AssociatedObject;
     }
 
     private void ScrollIntoView()

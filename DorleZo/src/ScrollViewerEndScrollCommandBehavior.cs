@@ -135,7 +135,6 @@ public class ScrollViewerEndScrollCommandBehavior : Behavior<ScrollViewer>
     }
     private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
     {
-        var _ = AssociatedObject;
     }
 
     private bool CanExecuteEndScrollCommand()
