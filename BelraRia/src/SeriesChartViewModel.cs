@@ -1110,7 +1110,7 @@ namespace BelraRia
 						{
 							renderableSeries = new LineRenderableSeriesViewModel
 							{
-								StrokeThickness = 3,
+								StrokeThickness = ConstLibChart.kChartStrokeThickness,
 								Stroke = chartStrokeColor,
 								DataSeries = dataSeries
 							};
