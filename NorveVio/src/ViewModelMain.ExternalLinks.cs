@@ -39,7 +39,7 @@ namespace NorveVio
 
         #region 명령수행_조건
 
-        // CanExcuteKakaoTalkQueryCommand(): the copy built is in ViewModelMain.7.cs
+        // CanExcuteKakaoTalkQueryCommand(): the copy built is in ViewModelMain.MenuCommands.cs
 
         #endregion
 
@@ -75,7 +75,7 @@ namespace NorveVio
 
         #region 명령수행_조건
 
-        // CanOpenLink(): the copy built is in ViewModelMain.7.cs
+        // CanOpenLink(): the copy built is in ViewModelMain.MenuCommands.cs
 
         #endregion
 

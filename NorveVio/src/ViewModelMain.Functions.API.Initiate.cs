@@ -81,7 +81,7 @@ namespace NorveVio
             }
         }
 
-        // CreateCaptureQueryVM(): the copy built is CreateCaptureQueryViewModel in ViewModelMain.Functions.18.cs
+        // CreateCaptureQueryVM(): the copy built is CreateCaptureQueryViewModel in ViewModelMain.Functions.CommonViewModels.cs
         #endregion [Singleton Method]
         #endregion - API - Initiate
 

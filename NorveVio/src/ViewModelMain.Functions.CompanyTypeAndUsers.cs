@@ -424,7 +424,7 @@ namespace NorveVio
         }
 
 
-        // RefreshUserListByDivision(): the copy built is in ViewModelMain.Functions.21.cs
+        // RefreshUserListByDivision(): the copy built is in ViewModelMain.Functions.SidePanelViewModels.cs
            #endregion 데이터 조회
         
     }

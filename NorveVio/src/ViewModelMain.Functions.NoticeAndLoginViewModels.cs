@@ -43,7 +43,7 @@ namespace NorveVio
         // CreateMeterUnitManagementSidePanelVM(PanelViewModel): the copy built is in ViewModelMain.Functions.cs (PanelViewModel stands nowhere)
         #endregion
 
-        // CreateProjectManagementSidePanelVM(PanelViewModel): the copy built is in ViewModelMain.Functions.21.cs (PanelViewModel stands nowhere)
+        // CreateProjectManagementSidePanelVM(PanelViewModel): the copy built is in ViewModelMain.Functions.SidePanelViewModels.cs (PanelViewModel stands nowhere)
 
         #region noti
         private async void CreateNoticeMessagesViewModel()

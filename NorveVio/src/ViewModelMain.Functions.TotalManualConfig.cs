@@ -543,7 +543,7 @@ namespace NorveVio
 
     #region 기능뷰모델 관련 속성 및 메서드(MainVM)
 
-    // CreateFunctionMenuViewModel(): the copy built is in ViewModelMain.Functions.19.cs (this one called another program's menu service)
+    // CreateFunctionMenuViewModel(): the copy built is in ViewModelMain.Functions.FunctionMenu.cs (this one called another program's menu service)
 
     /// <summary>
     /// 수용가관리 지도 뷰모델을 생성한다.
@@ -582,14 +582,14 @@ namespace NorveVio
       }
     }
 
-    // CreateSystemMessagesViewModel(): the copy built is in ViewModelMain.Functions.21.cs (this one called another program's WCF service)
+    // CreateSystemMessagesViewModel(): the copy built is in ViewModelMain.Functions.SidePanelViewModels.cs (this one called another program's WCF service)
 
-    // CreateNoticeMessagesViewModel(): the copy built is in ViewModelMain.Functions.20.cs (this one called another program's WCF service)
+    // CreateNoticeMessagesViewModel(): the copy built is in ViewModelMain.Functions.NoticeAndLoginViewModels.cs (this one called another program's WCF service)
     #endregion
 
     #region 데이터그리드 필터 목록 뷰모델 생성(MainVM)
 
-    // CreateDataGridColumnFilterListViewModel(): the copy built is in ViewModelMain.Functions.18.cs (this one called another program's WCF service)
+    // CreateDataGridColumnFilterListViewModel(): the copy built is in ViewModelMain.Functions.CommonViewModels.cs (this one called another program's WCF service)
     #endregion
   }
 }

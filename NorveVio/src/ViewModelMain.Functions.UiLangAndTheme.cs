@@ -23,7 +23,7 @@ namespace NorveVio;
 public sealed partial class ViewModelMain : WindowViewModel
 {
     #region  싱글톤 패턴 관련 상수 및 변수 선언
-    // _instance: the copy built is in ViewModelMain.2.cs (with Instance)
+    // _instance: the copy built is in ViewModelMain.AppInfo.cs (with Instance)
     #endregion
 
     #region 자료처리 관련 변수 선언
