@@ -51,10 +51,9 @@ namespace NorveVio
                     requestData.PageRowCount = pageQueryParam.ItemsPerPageCount;
                     requestData.PageIndex = pageQueryParam.TargetPageIndex;
 
-                    var cmdSetPPsInfoListRequestDTO = requestData;
                     // No cancellation token is passed, so once sent the request cannot be
                     // cancelled from here.
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoListRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMMON_CODE_INFO_LIST, DtoDataType.JSON, cmdSetPPsInfoListRequestDTO, System.Threading.CancellationToken.None, false);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoListRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMMON_CODE_INFO_LIST, DtoDataType.JSON, requestData, System.Threading.CancellationToken.None, false);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<CommonCodeInfoDtoViewModel>;
                     // A null QueryResult is treated the same as a reported failure.
@@ -136,8 +135,7 @@ namespace NorveVio
                         ContainsData = containsData,
                     };
 
-                    var cmdSetPPsInfoListRequestDTO = requestData;
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoDeleteSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMMON_CODE_INFO_DELETE, DtoDataType.JSON, cmdSetPPsInfoListRequestDTO, System.Threading.CancellationToken.None, false);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoDeleteSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMMON_CODE_INFO_DELETE, DtoDataType.JSON, requestData, System.Threading.CancellationToken.None, false);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as SetResponseBaseDTO<CommonCodeInfoDtoViewModel>;
                     // Same success rule as the list query: a null QueryResult counts as failure,
@@ -326,8 +324,7 @@ namespace NorveVio
                         ToYear = targetData.EndYear,
                     };
 
-                    var cmdSetPPsInfoListRequestDTO = requestData;
-                    var queryResult = await App.Current.CommunicationService.SendMessage<LicenseStatusRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_LICENSE_STATUS, DtoDataType.JSON, cmdSetPPsInfoListRequestDTO, System.Threading.CancellationToken.None, false);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<LicenseStatusRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_LICENSE_STATUS, DtoDataType.JSON, requestData, System.Threading.CancellationToken.None, false);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<LicenseInfoDtoViewModel>;
                     // Even though the request carries no paging fields, the response is expected

@@ -160,8 +160,6 @@ namespace NorveVio
 					// A null item is kept visible rather than filtered out.
 					if (obj is not null)
 					{
-						var item = obj as DataColumnItem;
-
 						var keyword = DataGridColumnFilterListVM.SearchKeyword;
 						// An empty or whitespace keyword shows every column.
 						if (string.IsNullOrWhiteSpace(keyword))
@@ -172,8 +170,8 @@ namespace NorveVio
 						// Both sides are lower-cased so the match ignores case; for example "Volt"
 						// finds "VOLTAGE".
 						keyword = keyword.ToLower();
-						var itemName = item.ColumnName.ToLower();
-						var itemGroupName = item.ColumnGroup.ToLower();
+						var itemName = obj.ColumnName.ToLower();
+						var itemGroupName = obj.ColumnGroup.ToLower();
 
 						// Only the column name is matched; the group name is lower-cased above but
 						// never used in the test, so typing a group name finds nothing unless it

@@ -95,7 +95,6 @@ public sealed partial class ViewModelMain : WindowViewModel
         // A null item also passes the filter.
         if (obj != null)
         {
-            SystemMessageItemViewModel vm = obj;
             Boolean isEnable = true;
 
             var keyword = NoticeMessagesVM.SearchKeyword;
@@ -110,27 +109,27 @@ public sealed partial class ViewModelMain : WindowViewModel
             keyword = keyword.ToLower();
 
             // when message is null, search in DisplayName
-            if (vm.MessageItem is null)
+            if (obj.MessageItem is null)
             {
                 // A group-style item with neither a message nor a display name always stays
                 // visible while filtering.
-                if (string.IsNullOrWhiteSpace(vm.DisplayName))
+                if (string.IsNullOrWhiteSpace(obj.DisplayName))
                 {
                     return true;
                 }
 
-                isEnable = vm.DisplayName.ToLower().Contains(keyword);
+                isEnable = obj.DisplayName.ToLower().Contains(keyword);
             }
             // search in others
             else
             {
                 // An item matches if any one of the five fields contains the keyword. The level
                 // and category are compared by their display-attribute text, not by enum name.
-                isEnable = vm.MessageItem.Title.ToLower().Contains(keyword) ||
-                           vm.MessageItem.Author.ToLower().Contains(keyword) ||
-                           vm.MessageItem.Message.ToLower().Contains(keyword) ||
-                           vm.MessageItem.MessageLevel.GetDisplayAttributeInfo<NotiLevel>().ToLower().Contains(keyword) ||
-                           vm.MessageItem.Category.GetDisplayAttributeInfo<NotiType>().ToLower().Contains(keyword);
+                isEnable = obj.MessageItem.Title.ToLower().Contains(keyword) ||
+                           obj.MessageItem.Author.ToLower().Contains(keyword) ||
+                           obj.MessageItem.Message.ToLower().Contains(keyword) ||
+                           obj.MessageItem.MessageLevel.GetDisplayAttributeInfo<NotiLevel>().ToLower().Contains(keyword) ||
+                           obj.MessageItem.Category.GetDisplayAttributeInfo<NotiType>().ToLower().Contains(keyword);
             }
             return isEnable;
         }
