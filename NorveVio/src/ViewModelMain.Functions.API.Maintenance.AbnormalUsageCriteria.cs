@@ -22,7 +22,7 @@ public sealed partial class ViewModelMain
 {
     #region 일반 System Method
 
-    // CustomerSite: the copy built is in ViewModelMain.3.cs
+    // CustomerSite: the copy built is in ViewModelMain.SessionState.cs
 
     #endregion
 

@@ -213,7 +213,7 @@ namespace NorveVio
         private BaseFunctionMenuItemViewModel<MenuType> _currentTotalMenuItem;
         private BaseFunctionMenuItemViewModel<MenuType> _lastAccessMenuItem;
         private BaseFunctionMenuItemGroupViewModel<MenuType> _functionMenuItemGroupVM;
-        // _isStatNotiQuerySuccess: the copy built is in ViewModelMain.5.cs (with IsStatNotiQuerySuccess)
+        // _isStatNotiQuerySuccess: the copy built is in ViewModelMain.CodeListsAndPanels.cs (with IsStatNotiQuerySuccess)
         private bool _hasNewStatNoti;
         private CommonMiniViewAlarmDtoViewModel _commonMiniViewAlarmVM;
         private LabelValueItemViewModel _systemStatNotiVM;

@@ -27,7 +27,7 @@ public partial class ViewModelMain
 
     #region OverallVM 생성 및 MinimalVM 생성
 
-    // CreateCommonViewModels(): the copy built is in ViewModelMain.Functions.18.cs
+    // CreateCommonViewModels(): the copy built is in ViewModelMain.Functions.CommonViewModels.cs
 
     /// <summary>
     /// 하위 패널 VM 생성
@@ -73,9 +73,9 @@ public partial class ViewModelMain
         }).ConfigureAwait(false);
     }
 
-    // CreateProjectManagementSidePanelVM(): the copy built is in ViewModelMain.Functions.21.cs
+    // CreateProjectManagementSidePanelVM(): the copy built is in ViewModelMain.Functions.SidePanelViewModels.cs
 
-    // CreateBuildStatusSidePanelVM(): the copy built is in ViewModelMain.Functions.API.8.cs
+    // CreateBuildStatusSidePanelVM(): the copy built is in ViewModelMain.Functions.API.Initiate.cs
 
     /// <summary>
     /// MeterManagement이력 사이드바 VM 생성
@@ -83,7 +83,7 @@ public partial class ViewModelMain
     /// <param name="meterManagementSidePanelVM"></param>
     public async void CreateMeterManagementSidePanelVM(MeterManagementSidePanelViewModel meterManagementSidePanelVM = null)
     {
-        // The panel is made once and set before the caller shows it (as the first commit's copy in ViewModelMain.Functions.20.cs
+        // The panel is made once and set before the caller shows it (as the copy in ViewModelMain.Functions.NoticeAndLoginViewModels.cs
         // did; the categories that copy named stand nowhere in ManagementCategoryFillter, so it holds the one 전체 entry).
         meterManagementSidePanelVM ??= MeterManagementSidePanelVM ??= new MeterManagementSidePanelViewModel([new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ALL)], this) { TargetFilterVM = HierarchicalCustomerInfoVM };
         meterManagementSidePanelVM.InitiaizeVM(nameof(CreateMeterManagementSidePanelVM));
@@ -106,7 +106,7 @@ public partial class ViewModelMain
     /// <param name="communicationManagementSidePanelVM"></param>
     public async void CreateCommunicationManagementSidePanelVM(CommunicationManagementSidePanelViewModel communicationManagementSidePanelVM = null)
     {
-        // Made once and set before the caller shows it, as the meter panel above; the builder in ViewModelMain.Functions.18.cs
+        // Made once and set before the caller shows it, as the meter panel above; the builder in ViewModelMain.Functions.CommonViewModels.cs
         // names its categories and sets it on CommunicationManagementOverallVM.
         CreateCommunicationManagementSidePanelViewModel(communicationManagementSidePanelVM ?? CommunicationManagementSidePanelVM);
         await Task.Run(() =>
@@ -141,9 +141,9 @@ public partial class ViewModelMain
         }).ConfigureAwait(false);
     }
 
-    // CreateRemoteUniitManagementSidePanelVM(): the copy built is in ViewModelMain.Functions.21.cs
+    // CreateRemoteUniitManagementSidePanelVM(): the copy built is in ViewModelMain.Functions.SidePanelViewModels.cs
 
-    // CreateVulnerableClassManagementSidePanelVM(): the copy built is in ViewModelMain.Functions.21.cs
+    // CreateVulnerableClassManagementSidePanelVM(): the copy built is in ViewModelMain.Functions.SidePanelViewModels.cs
 
     /// <summary>
     /// 계량기 관리 기능 좌측 사이드바(MeterUnitOverallSidePanel) VM 생성
@@ -198,9 +198,9 @@ public partial class ViewModelMain
 
     #endregion
 
-    // CreateCaptureQueryViewModel(): the copy built is in ViewModelMain.Functions.18.cs
+    // CreateCaptureQueryViewModel(): the copy built is in ViewModelMain.Functions.CommonViewModels.cs
 
-    // CreateAuthenticationViewModel(): the copy built is in ViewModelMain.Functions.API.8.cs
+    // CreateAuthenticationViewModel(): the copy built is in ViewModelMain.Functions.API.Initiate.cs
 
     /// <summary>
     /// 로그인창 변경 시 로그인창(LoginView) VM 생성
