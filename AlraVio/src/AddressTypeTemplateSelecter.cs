@@ -16,12 +16,12 @@ namespace AlraVio
 		};
 
 		/// <summary>
-		/// The item must be a vWorldAddress, or the null-forgiving cast throws.
+		/// The item must be a vWorldAddressInfo, or the null-forgiving cast throws.
 		/// </summary>
 		public override DataTemplate? SelectTemplate(object? item, DependencyObject? container)
 		{
 			// Place인 경우
-			if ((item as vWorldAddress)!.IsPlace == true)
+			if ((item as vWorldAddressInfo)!.IsPlace == true)
 			{
 				return (DataTemplate)_resourceDictionary["PlaceBoxTemplete"];
 			}

@@ -1155,7 +1155,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
-	public async void SelectAddressMoveMap(double lat, double lon, vWorldAddress info=null) {
+	public async void SelectAddressMoveMap(double lat, double lon, vWorldAddressInfo info=null) {
 		try {
 			if (Map == null) { return; }
 			Map.CenterPoint = new GeoPoint() { Latitude = lat, Longitude = lon };

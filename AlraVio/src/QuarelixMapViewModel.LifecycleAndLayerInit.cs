@@ -64,7 +64,7 @@ namespace AlraVio
         /// </summary>
         /// <param name="lat"></param>
         /// <param name="lon"></param>
-        public void SelectAddressMoveMap(double lat, double lon, vWorldAddress? info = null)
+        public void SelectAddressMoveMap(double lat, double lon, vWorldAddressInfo? info = null)
         {
             try
             {
@@ -103,7 +103,7 @@ namespace AlraVio
             }
         }
 
-        public void SelectAddressSet(vWorldAddress info)
+        public void SelectAddressInfoSet(vWorldAddressInfo info)
         {
             try
             {
@@ -113,10 +113,10 @@ namespace AlraVio
                 }
                 // The selection is stored before the map moves, so it is updated even if a later
                 // step throws.
-                SelectedAddress = info;
+                SelectedAddressInfo = info;
                 // GeoPoint takes latitude first, so yCoord is used as latitude and xCoord as
                 // longitude.
-                Map.CenterPoint = new GeoPoint(SelectedAddress.yCoord, SelectedAddress.xCoord);
+                Map.CenterPoint = new GeoPoint(SelectedAddressInfo.yCoord, SelectedAddressInfo.xCoord);
                 LocationAddMarker(Map.CenterPoint.GetY(), Map.CenterPoint.GetX());
             }
             catch (Exception ex)

@@ -496,12 +496,12 @@ namespace AlraVio
             set { SetProperty(ref _addressSearchResultLayer, value); }
         }
         private VectorLayer _addressSearchResultLayer;
-        public vWorldAddress SelectedAddress
+        public vWorldAddressInfo SelectedAddressInfo
         {
-            get { return _SelectedAddress; }
-            set { SetProperty(ref _SelectedAddress, value); }
+            get { return _SelectedAddressInfo; }
+            set { SetProperty(ref _SelectedAddressInfo, value); }
         }
-        private vWorldAddress _SelectedAddress;
+        private vWorldAddressInfo _SelectedAddressInfo;
 
         private MapLayerLegendType _maplayerlegenttype;
         private bool _isMeterUnitFileterLegend;

@@ -30,7 +30,7 @@ namespace FensaTia
         /// <param name="procName"></param>
         /// <param name="useEtcVersion"></param>
         /// <returns></returns>
-        public static string GetExtProcess(string procName, bool useEtcVersion = false, string etcFilePath = "")
+        public static string GetExtProcessInfo(string procName, bool useEtcVersion = false, string etcFilePath = "")
         {
             try
             {

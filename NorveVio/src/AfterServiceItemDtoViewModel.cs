@@ -63,7 +63,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
     private string _replyReasonCode;
     private string _replyReasonInfo;
     private string _replyProcessCode;
-    private string _replyProcsyviZa;
+    private string _replyProcessInfo;
     private int _replyUserSeqId;
     private UserItemInfo _replyUserInfo;
     private DateTime _replyDateTime;
@@ -418,10 +418,10 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
     /// <summary>
     /// AS 처리 정보
     /// </summary>
-    public string ReplyProcsyviZa
+    public string ReplyProcessInfo
     {
-        get => _replyProcsyviZa;
-        set => SetProperty(ref _replyProcsyviZa, value); // set property
+        get => _replyProcessInfo;
+        set => SetProperty(ref _replyProcessInfo, value); // set property
     }
     /// <summary>
     /// AS 회신 사용자 순번
@@ -730,7 +730,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
         vm.ReplyReasonCode = self.ReplyReasonCode;
         vm.ReplyReasonInfo = self.ReplyReasonInfo;
         vm.ReplyProcessCode = self.ReplyProcessCode;
-        vm.ReplyProcsyviZa = self.ReplyProcsyviZa;
+        vm.ReplyProcessInfo = self.ReplyProcessInfo;
         vm.AsWorkDivision = self.AsWorkDivision;
         vm.CompletePeriodDays = self.CompletePeriodDays;
         vm.LastJobDt = self.LastJobDt;

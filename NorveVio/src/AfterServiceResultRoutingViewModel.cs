@@ -1409,7 +1409,7 @@ namespace NorveVio
                     }
 
                     AfterServiceItem.ReplyProcessCode = this.AsFaultHandleSelected.MstCode;
-                    AfterServiceItem.ReplyProcsyviZa = this.AsFaultHandleSelected.MstDisplayName;
+                    AfterServiceItem.ReplyProcessInfo = this.AsFaultHandleSelected.MstDisplayName;
                 }
 
                 // A second request is needed only for a REJECT whose fault-reason unit type
@@ -1659,7 +1659,7 @@ namespace NorveVio
                                 afterServiceItemForRegister.ReplyReasonCode = null;
                                 afterServiceItemForRegister.ReplyReasonInfo = null;
                                 afterServiceItemForRegister.ReplyProcessCode = null;
-                                afterServiceItemForRegister.ReplyProcsyviZa = null;
+                                afterServiceItemForRegister.ReplyProcessInfo = null;
                                 afterServiceItemForRegister.AttatchedPhotoFileInfoByReplyList = null;
 
                                 /// 클론데이터 수정 - END ///

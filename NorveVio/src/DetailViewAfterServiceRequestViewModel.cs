@@ -1936,7 +1936,7 @@ namespace NorveVio
                     {
                         RequestTitleSectionByReplyVM.SubContents = AfterServiceItem.AsStatus.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.DESCRIPTION);
                         RequestTitleSectionByReplyVM.SubContents2 = AfterServiceItem.ReplyReasonInfo;
-                        RequestTitleSectionByReplyVM.SubContents3 = AfterServiceItem.ReplyProcsyviZa;
+                        RequestTitleSectionByReplyVM.SubContents3 = AfterServiceItem.ReplyProcessInfo;
                         RequestTitleSectionByReplyVM.Contents = AfterServiceItem.ReplyContentAsAggregated;
 
                         AttatchedFilesByReplyList.Clear();

@@ -189,7 +189,7 @@ namespace NorveVio
                 ReplyReasonCode = self.ReplyReasonCode,
                 ReplyReasonInfo = self.ReplyReasonInfo,
                 ReplyProcessCode = self.ReplyProcessCode,
-                ReplyProcsyviZa = self.ReplyProcsyviZa,
+                ReplyProcessInfo = self.ReplyProcsyviZa,
                 AttatchedPhotoFileInfoByReplyList = photoFileInfoByReplyList,
                 AttatchedPhotoFileInfoPreviewByReplyList = photoFileInfoPreviewByReplyList,
             };
@@ -282,7 +282,7 @@ namespace NorveVio
                 ReplyReasonCode = self.ReplyReasonCode,
                 ReplyReasonInfo = self.ReplyReasonInfo,
                 ReplyProcessCode = self.ReplyProcessCode,
-                ReplyProcsyviZa = self.ReplyProcsyviZa,
+                ReplyProcsyviZa = self.ReplyProcessInfo,
                 ReplyAsBoardFileList = replyAsBoardFileList,
                 ReplyAsBoardFileInfo = replyAsBoardFileInfo,
             };

@@ -291,13 +291,13 @@ public static partial class DtoExtensions {
       }
     }
     //업무 서버
-    var accsyviZa = self.AccessServerList.FirstOrDefault();
+    var accessInfo = self.AccessServerList.FirstOrDefault();
     string? accessUrl = null;
     int accessPort = -1;
-    if(accsyviZa != null) {
+    if(accessInfo != null) {
       // Same "url:port" rule as the VPN entry: only the first list entry is read, and the port
       // stays -1 unless the entry splits into exactly two parts.
-      var tempVpnInfoSplit = SplitUrlPort(accsyviZa);
+      var tempVpnInfoSplit = SplitUrlPort(accessInfo);
       if (tempVpnInfoSplit.Length == 2) {
         accessUrl = tempVpnInfoSplit[0];
         // A port text that does not parse sets accessPort to 0, not -1.

@@ -604,7 +604,7 @@ namespace NorveVio
                                 asItem.ReplyReasonCode = null;
                                 asItem.ReplyReasonInfo = null;
                                 asItem.ReplyProcessCode = null;
-                                asItem.ReplyProcsyviZa = null;
+                                asItem.ReplyProcessInfo = null;
                                 asItem.AttatchedPhotoFileInfoByReplyList = null;
 
                                 asItem.UpdateBaseDmlData(userInfo.UserID, userInfo.UserSeqId, now, userInfo, true);

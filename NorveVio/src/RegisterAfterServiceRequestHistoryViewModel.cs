@@ -1191,7 +1191,7 @@ namespace NorveVio
                         return;
                     }
                     AfterServiceItem.ReplyProcessCode = AsFaultHandleSelected.MstCode;
-                    AfterServiceItem.ReplyProcsyviZa = AsFaultHandleSelected.MstDisplayName;
+                    AfterServiceItem.ReplyProcessInfo = AsFaultHandleSelected.MstDisplayName;
                 }
                 else
                 {
@@ -1199,7 +1199,7 @@ namespace NorveVio
                     AfterServiceItem.ReplyReasonInfo = null;
                     //
                     AfterServiceItem.ReplyProcessCode = null;
-                    AfterServiceItem.ReplyProcsyviZa = null;
+                    AfterServiceItem.ReplyProcessInfo = null;
                 }
 
 

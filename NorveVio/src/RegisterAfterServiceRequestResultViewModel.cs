@@ -1305,7 +1305,7 @@ namespace NorveVio
                     }
 
                     AfterServiceItem.ReplyProcessCode = AsFaultHandleSelected.MstCode;
-                    AfterServiceItem.ReplyProcsyviZa = AsFaultHandleSelected.MstDisplayName;
+                    AfterServiceItem.ReplyProcessInfo = AsFaultHandleSelected.MstDisplayName;
                 }
                 else
                 {
@@ -1313,7 +1313,7 @@ namespace NorveVio
                     AfterServiceItem.ReplyReasonInfo = null;
 
                     AfterServiceItem.ReplyProcessCode = null;
-                    AfterServiceItem.ReplyProcsyviZa = null;
+                    AfterServiceItem.ReplyProcessInfo = null;
                 }
 
 
@@ -1562,7 +1562,7 @@ namespace NorveVio
                             afterServiceItemForRegister.ReplyReasonCode = null;
                             afterServiceItemForRegister.ReplyReasonInfo = null;
                             afterServiceItemForRegister.ReplyProcessCode = null;
-                            afterServiceItemForRegister.ReplyProcsyviZa = null;
+                            afterServiceItemForRegister.ReplyProcessInfo = null;
                             afterServiceItemForRegister.AttatchedPhotoFileInfoByReplyList = null;
 
 

@@ -291,18 +291,18 @@ namespace NorveVio
 
 
                         // 검증 결과 ~=  체크 성공 목록 전시
-                        var checkSuccsyviZaList = UploadResultInfo.CheckSuccessSuyonggaInfoList;
+                        var checkSuccessInfoList = UploadResultInfo.CheckSuccessSuyonggaInfoList;
 
                         // Only the passed list is loaded into the grid. Failed and duplicate
                         // entries reach the user only through the export.
-                        if (!checkSuccsyviZaList.IsNullOrEmpty())
+                        if (!checkSuccessInfoList.IsNullOrEmpty())
                         {
-                            var resultCt = checkSuccsyviZaList.Count();
+                            var resultCt = checkSuccessInfoList.Count();
 
                             // N0 adds thousands separators, so 1234 shows as "1,234".
                             this.Overlay?.ToastAsync($"업로드 성공 수용가 목록을 전시합니다({resultCt:N0}전)");
 
-                            this.SuyonggaTotalInfoListVM.LoadData(checkSuccsyviZaList);
+                            this.SuyonggaTotalInfoListVM.LoadData(checkSuccessInfoList);
                             // All passed rows are loaded at once, so paging is turned off and a
                             // single page is declared. For example, 250 rows give TotalItemsCount
                             // 250 and TotalPagesCount 1.

@@ -6,12 +6,12 @@ namespace PellaRen;
 /// Address lookup result for a customer, holding raw and standard addresses, coordinates and the
 /// matched block.
 /// </summary>
-public class Address
+public class AddressInfo
 {
     /// <summary>
     /// Parameterless constructor kept so serializers can create the object.
     /// </summary>
-    public Address()
+    public AddressInfo()
     {
 
     }

@@ -7,7 +7,7 @@ namespace AlraVio
     /// Bindable holder for one address lookup result; every setter goes through SetProperty so
     /// bound views refresh on change.
     /// </summary>
-    public class vWorldAddress : DialogViewModel
+    public class vWorldAddressInfo : DialogViewModel
     {
         private string _title;
         private string _category;
@@ -38,7 +38,7 @@ namespace AlraVio
         /// Passes a null parent to the base dialog view model; this object is used as plain data,
         /// not as a child dialog.
         /// </summary>
-        public vWorldAddress() : base((ViewModelBase)null)
+        public vWorldAddressInfo() : base((ViewModelBase)null)
         {
         }
 
