@@ -89,7 +89,7 @@ namespace NorveVio
             //1. 결과 List
             if (SuyonggaTotalInfoListVM == null)
             {
-                SuyonggaTotalInfoListVM = new ItemsControlViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>((ViewModelBase)this)
+                SuyonggaTotalInfoListVM = new ItemsControlViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>(this)
                 {
                     IsTitleVisible = false,
                     GetItemDisplayNameDelegate = (item) => item.SuyonggaInfo.SuyonggaTitle,
@@ -523,7 +523,7 @@ namespace NorveVio
 
             //3. 컬럼 선택
 
-            ColumnSelectorVM = new ColumnSelectorViewModel((ViewModelBase)this)
+            ColumnSelectorVM = new ColumnSelectorViewModel(this)
             {
                 DataGridColumnFilterListVM = DataGridColumnFilterListVM
             };
@@ -811,25 +811,25 @@ namespace NorveVio
         public ICommand SelectColumnCommand
         {
             get => _selectColumnCommand
-                ??= new RelayCommand<object>(param => OnSelectColumn((object)param), param => CanSelectColumn((object)param));
+                ??= new RelayCommand<object>(param => OnSelectColumn(param), param => CanSelectColumn(param));
         }
 
         public ICommand ApplyInterestSuyonggaCommand
         {
             get => _applyInterestSuyonggaCommand
-                ??= new RelayCommand<object>(param => OnApplyInterestSuyongga((object)param), param => CanApplyInterestSuyongga((object)param));
+                ??= new RelayCommand<object>(param => OnApplyInterestSuyongga(param), param => CanApplyInterestSuyongga(param));
         }
 
         public ICommand ShowMemoCommand
         {
             get => _showMemoCommand
-                ??= new RelayCommand<object>(param => OnShowMemo((object)param), param => CanShowMemo((object)param));
+                ??= new RelayCommand<object>(param => OnShowMemo(param), param => CanShowMemo(param));
         }
 
         public ICommand ExcelExportCommand
         {
             get => _excelExportCommand
-                ??= new RelayCommand<object>(param => OnExcelExport((object)param), param => CanExcelExport((object)param));
+                ??= new RelayCommand<object>(param => OnExcelExport(param), param => CanExcelExport(param));
         }
 
         public ICommand QueryCommand
@@ -841,13 +841,13 @@ namespace NorveVio
         public ICommand MeterHistoryByDayPerSuyonggaCommand
         {
             get => _meterHistoryByDayPerSuyonggaCommand
-                ??= new RelayCommand<object>(param => OnMeterHistoryByDayPerSuyongga((object)param), param => CanMeterHistoryByDayPerSuyongga((object)param));
+                ??= new RelayCommand<object>(param => OnMeterHistoryByDayPerSuyongga(param), param => CanMeterHistoryByDayPerSuyongga(param));
         }
 
         public ICommand RegisterMemoCommand
         {
             get => _registerMemoCommand
-                ??= new RelayCommand<object>(param => OnRegisterMemo((object)param), param => CanRegisterMemo((object)param));
+                ??= new RelayCommand<object>(param => OnRegisterMemo(param), param => CanRegisterMemo(param));
         }
 
         #region private property 관련 부속변수 선언
@@ -1539,7 +1539,7 @@ namespace NorveVio
                 //1. mainmenu에서 이미 가져와있는 공통컬럼필터 목록
                 ItemsControlViewModel<object, DataColumnItem> listVM = new ItemsControlViewModel<object, DataColumnItem>(null);
                 {
-                    listVM = new ItemsControlViewModel<object, DataColumnItem>((ViewModelBase)this)
+                    listVM = new ItemsControlViewModel<object, DataColumnItem>(this)
                     {
                         GetItemDisplayNameDelegate = item => item.ColumnName,
                         GetItemCategoryDelegate = item => item.ColumnGroup

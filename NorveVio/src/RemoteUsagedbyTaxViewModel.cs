@@ -283,7 +283,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                 // Here it is set only when cell selection is active.
                 if (SuyonggaTotalInfoListVM.SelectionUnit == DataGridSelectionUnit.Cell)
                 {
-                    SelectedSuyongga = (SuyonggaTotalInfoDtoViewModel?)rowItem?.Payload;
+                    SelectedSuyongga = rowItem?.Payload;
                 }
             };
             // Double-clicking a generated date column expands that date into hourly sub-columns.

@@ -64,8 +64,8 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                 return true;
             };
 
-            ((ViewModelBase)SystemConfigItemByCompanyListVM).InitiaizeVM();
-            ((ViewModelBase)SystemConfigItemByCompanyListVM).LoadAsync();
+            SystemConfigItemByCompanyListVM.InitiaizeVM();
+            SystemConfigItemByCompanyListVM.LoadAsync();
 
             // Weak handlers let the list be collected without this view unsubscribing first;
             // Dispose still removes them.

@@ -695,7 +695,7 @@ namespace NorveVio
                         // done in double so that the ceiling is not lost to integer division; a
                         // total of 0 gives 0 pages, so no query runs and an empty table is
                         // written.
-                        int total = (int)Math.Ceiling((double)(SystemConfigItemByUserListVM.TotalItemsCount / 500.0));
+                        int total = (int)Math.Ceiling(SystemConfigItemByUserListVM.TotalItemsCount / 500.0);
                         IEnumerable<int> range = Enumerable.Range(1, total);
                         foreach (int item in range)
                         {

@@ -99,10 +99,10 @@ namespace NorveVio
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
-                            BeginInvoke((System.Action)(() =>
+                            BeginInvoke(() =>
                             {
                                 DialogManager.DisplayMessage(this.Overlay, errorLog);
-                            }));
+                            });
                     }
                     return new DataQueryResult<SetResponseBaseDTO<MenuUserFavoritesDtoViewModel>>(requestResult, resultData, errorLog);
                 }
@@ -166,10 +166,10 @@ namespace NorveVio
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
-                            BeginInvoke((System.Action)(() =>
+                            BeginInvoke(() =>
                             {
                                 DialogManager.DisplayMessage(this.Overlay, errorLog);
-                            }));
+                            });
                     }
                     // The error text is null when the call succeeds, so callers can use a non-null
                     // value to mean the call failed.

@@ -76,12 +76,12 @@ namespace NorveVio
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
-                            BeginInvoke((System.Action)(() =>
+                            BeginInvoke(() =>
                             {
                                 // errorLog is captured by the closure and is not reassigned after
                                 // this point, so the popup shows the same text that was logged.
                                 DialogManager.DisplayMessage(this.Overlay, errorLog);
-                            }));
+                            });
                     }
                     // On failure resultData may still be non-null and is passed on as it is;
                     // callers should check the RunResult before using the data.
@@ -149,10 +149,10 @@ namespace NorveVio
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
-                            BeginInvoke((System.Action)(() =>
+                            BeginInvoke(() =>
                             {
                                 DialogManager.DisplayMessage(this.Overlay, errorLog);
-                            }));
+                            });
                     }
 
 
@@ -216,10 +216,10 @@ namespace NorveVio
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
-                            BeginInvoke((System.Action)(() =>
+                            BeginInvoke(() =>
                             {
                                 DialogManager.DisplayMessage(this.Overlay, errorLog);
-                            }));
+                            });
                     }
                     return new DataQueryResult<SuyonggaMaintenanceTotalHistoryResultDtoViewModel>(requestResult, resultData, errorLog);
                 }

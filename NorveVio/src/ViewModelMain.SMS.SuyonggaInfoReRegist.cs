@@ -70,7 +70,7 @@ namespace NorveVio
                         // This code runs off the UI thread, so the popup is handed to BeginInvoke.
                         // It is queued and not awaited, so the result may be returned before the
                         // message is shown.
-                        if (showMessagePopup) BeginInvoke((System.Action)(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); }));
+                        if (showMessagePopup) BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); });
                     }
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(queryResult, resultData, errorLog);
                 }
@@ -125,7 +125,7 @@ namespace NorveVio
                         errorLog = $"계량기자산관리/계량기 현장정보 재등록 이력출력 {Res.common_Fail}{Environment.NewLine}- {queryResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.SERVER, true);
 
-                        if (showMessagePopup) BeginInvoke((System.Action)(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); }));
+                        if (showMessagePopup) BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); });
                     }
                     return new DataQueryResult<SetResponseBaseDTO<int>>(queryResult, resultData, errorLog);
                 }
@@ -177,7 +177,7 @@ namespace NorveVio
                     {
                         errorLog = $"계량기자산관리/계량기 현장정보 재등록 승인 {Res.common_Fail}{Environment.NewLine}- {queryResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.SERVER, true);
-                        if (showMessagePopup) BeginInvoke((System.Action)(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); }));
+                        if (showMessagePopup) BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); });
                     }
                     return new DataQueryResult<SetResponseBaseDTO<string>>(queryResult, resultData, errorLog);
                 }
@@ -235,7 +235,7 @@ namespace NorveVio
                     {
                         errorLog = $"계량기자산관리/현장정보 재등록 상세조회 {Res.common_Fail}{Environment.NewLine}- {queryResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.SERVER, true);
-                        if (showMessagePopup) BeginInvoke((System.Action)(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); }));
+                        if (showMessagePopup) BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); });
                     }
                     return new DataQueryResult<DetailViewReRegistSiteInfoDtoViewModel>(queryResult, resultData, errorLog);
                 }
@@ -302,7 +302,7 @@ namespace NorveVio
                     {
                         errorLog = $"계량기자산관리/현장정보 재등록 저장 {Res.common_Fail}{Environment.NewLine}- {queryResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.SERVER, true);
-                        if (showMessagePopup) BeginInvoke((System.Action)(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); }));
+                        if (showMessagePopup) BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); });
                     }
                     return new DataQueryResult<SetResponseSingleBaseDto<ReRegistSiteInfoItemDtoViewModel>>(queryResult, resultData, errorLog);
                 }
