@@ -892,8 +892,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
-                var ret = new ItemsControlViewModel<object, DataColumnItem>(null);
-                return ret;
+                return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
         }
 

@@ -358,12 +358,11 @@ namespace NorveVio
                     // A null row or a blank keyword lets every row through. Matching ignores case
                     // and looks only at SuyonggaTitle.
                     if (obj == null) return true;
-                    var item = obj;
                     string keyword = SuyonggaTotalInfoListVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(keyword)) return true;
                     keyword = keyword.ToLower();
 
-                    return item.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
+                    return obj.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
                 };
 
                 SuyonggaTotalInfoListVM.InitiaizeVM();
@@ -1423,14 +1422,13 @@ namespace NorveVio
                 listVM.Filter = obj =>
                 {
                     if (obj == null) return true;
-                    var item = obj;
                     string keyword = listVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(keyword)) return true;
                     keyword = keyword.ToLower();
                     // name and group are both lowered, but only the column name is compared with
                     // the keyword.
-                    string name = item.ColumnName.ToLower();
-                    string group = item.ColumnGroup.ToLower();
+                    string name = obj.ColumnName.ToLower();
+                    string group = obj.ColumnGroup.ToLower();
                     return name.Contains(keyword);
                 };
                 listVM.InitiaizeVM(nameof(CreateDataGridColumnFilterListViewModel));

@@ -704,7 +704,6 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             // The value is computed fresh from the current item count on every read. Nothing
             // raises a change notification when the count changes.
             _hasSingleSuyongga = SuyonggaTotalInfoListVM.Items.Count == 1;
-            var count = _hasSingleSuyongga;
 
             return _hasSingleSuyongga;
         }
@@ -882,11 +881,10 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                             MenuType.구역사용량조회_과금,
                             MenuType.관심그룹,
                         };
-                        var menuList = dirtyTypeList;
                         // After a successful delete, this screen and the other listed menu are
                         // told to reload their data. Distinct drops duplicates from the target
                         // list.
-                        var messageObject = new DataReloadRequestMessageWithTarget<MenuType>(menuList.Distinct().ToList(), MenuType.구역사용량조회_과금);
+                        var messageObject = new DataReloadRequestMessageWithTarget<MenuType>(dirtyTypeList.Distinct().ToList(), MenuType.구역사용량조회_과금);
 
                         MessagingService.SendMessage(messageObject);
                     }
@@ -1612,8 +1610,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
 
             listVM.GetItemCategoryDelegate = (item) =>
             {
-                var category = item.ColumnGroup;
-                return category;
+                return item.ColumnGroup;
             };
 
             // An empty or whitespace keyword shows every column; otherwise matching is a

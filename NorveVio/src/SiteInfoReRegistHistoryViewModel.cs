@@ -77,15 +77,13 @@ namespace NorveVio
                 {
                     if (obj is SuyonggaTotalInfoDtoViewModel row)
                     {
-                        var listVM = SuyonggaTotalInfoListVM;
-                        var searchKeyword = listVM.SearchKeyword;
+                        var searchKeyword = SuyonggaTotalInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(searchKeyword))
                             return true;
 
                         searchKeyword = searchKeyword.ToLower();
 
-                        var best = row.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(searchKeyword);
-                        return best;
+                        return row.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(searchKeyword);
                     }
 
                     return true;

@@ -1972,10 +1972,9 @@ namespace NorveVio
 				LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}");
 				if(column is not DataGridBindingTemplateColumn && rowItem is not null) {
 					LogUtil.AddLog("Selected RowItem By DoubleClick:  SuyName=" + rowItem?.MaintenanceKey);
-					var temp = rowItem;
 					var suyonggaInfo = this.QueryParameterVM.SelectedSuyongga;
-					if(temp is not null) {
-						IEnumerable<HistoryBySuyonggaMaintenanceDtoViewModel> targetItems = [temp];
+					if(rowItem is not null) {
+						IEnumerable<HistoryBySuyonggaMaintenanceDtoViewModel> targetItems = [rowItem];
 						// The single row is wrapped in a collection because the detail command
 						// only accepts collections.
 						MaintenanceBoardDetailViewCommand?.Execute(targetItems);

@@ -110,7 +110,6 @@ namespace NorveVio {
                 {
                     if (obj != null)
                     {
-                        var item = obj;
                         var filter = SuyonggaTotalInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(filter))
                             return true;
@@ -119,7 +118,7 @@ namespace NorveVio {
                             filter = filter.ToLower();
                             // SuyonggaInfo and SuyonggaTitle are dereferenced without a check, so
                             // the filter assumes every item carries both.
-                            return item.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(filter);
+                            return obj.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(filter);
                         }
                     }
                     return true;
@@ -838,11 +837,10 @@ namespace NorveVio {
                         {
                             AsAsync = false,
                         };
-                        var paramQueryVM = queryVM;
                         // The parameter is remembered so later code can see which page query
                         // produced the current list. ItemsLoaded overwrites it with the list's own
                         // copy.
-                        LastPageQueryParam = paramQueryVM;
+                        LastPageQueryParam = queryVM;
 
                         // PageQueryCommand runs on a pool thread so the UI thread stays free while
                         // the progress overlay is shown. Results arrive through RunCompleted and

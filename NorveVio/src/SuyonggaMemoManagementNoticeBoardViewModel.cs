@@ -795,9 +795,8 @@ namespace NorveVio
 								AsAsync = true,
 							};
 
-							var last = paramItem;
 							progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
-							var result = await MainVM.DataQueryMaintenanceManagementNoticeBoardBySuyonggaMemo(last, false);
+							var result = await MainVM.DataQueryMaintenanceManagementNoticeBoardBySuyonggaMemo(paramItem, false);
 							if (result.QueryResult.IsSuccess)
 							{
 								var Items = result.ResultData.Items;
@@ -1274,10 +1273,9 @@ namespace NorveVio
 							AsAsync = false,
 						};
 
-						var last = paramItem;
 						// The parameter is stored before it runs, so later page moves and exports
 						// start from this query.
-						LastPageQueryParam = last;
+						LastPageQueryParam = paramItem;
 						// The page query runs on a worker thread so the progress overlay stays
 						// responsive.
 						await Task.Run(() => SuyonggaTotalInfoListVM!.PageQueryCommand.Execute(LastPageQueryParam));

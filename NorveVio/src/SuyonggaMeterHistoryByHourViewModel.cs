@@ -137,11 +137,9 @@ namespace NorveVio
 			DateTime d = DateTime.Now.StartOfDay();
 			QueryFilterBaseDtoViewModel currentQueryFilterItem = this.QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
 			currentQueryFilterItem.DayRangeMax = 93;
-			QueryFilterBaseDtoViewModel queryFilterBaseDtoViewModel = currentQueryFilterItem;
-			QueryFilterBaseDtoViewModel queryFilterBaseDtoViewModel2 = queryFilterBaseDtoViewModel;
 			// The chained assignment gives SelectableDayRangeMax and SelectableDayRangeMaxOrg the
 			// same value as DayRangeMax, which is 93 days.
-			queryFilterBaseDtoViewModel.SelectableDayRangeMaxOrg = (queryFilterBaseDtoViewModel2.SelectableDayRangeMax = queryFilterBaseDtoViewModel2.DayRangeMax);
+			currentQueryFilterItem.SelectableDayRangeMaxOrg = (currentQueryFilterItem.SelectableDayRangeMax = currentQueryFilterItem.DayRangeMax);
 			// The default period runs from the start of today minus 7 days to the end of today.
 			// Opened on the 10th, it covers the 3rd at 00:00 through the end of the 10th, which is
 			// 8 calendar days.
@@ -186,14 +184,13 @@ namespace NorveVio
 					{
 						return true;
 					}
-					MeteringResultItemDtoViewModel meteringResultItemDtoViewModel = obj;
 					string text = this.SuyonggaMeteringResultItemListVM.SearchKeyword;
 					if (string.IsNullOrWhiteSpace(text))
 					{
 						return true;
 					}
 					text = text.ToLower();
-					return meteringResultItemDtoViewModel.MeteringDateTime.Value.ToString("HH:mm").ToLower().Contains(text);
+					return obj.MeteringDateTime.Value.ToString("HH:mm").ToLower().Contains(text);
 				};
 				this.SuyonggaMeteringResultItemListVM.InitiaizeVM(".ctor");
 				// InitiaizeVM must run before LoadAsync. The show-memo command is attached after
@@ -529,10 +526,9 @@ namespace NorveVio
 						await base.RunActionInProgressAsync(async delegate(IProgress<string> progress)
 						{
 							LogUtil.AddLog(string.Format("RunActionInProgressAsync:  (ThreadId: {0} / IsBackground: {1})", Thread.CurrentThread.ManagedThreadId, Thread.CurrentThread.IsBackground), LogType.DEBUG, LogSrcType.PC, true, "OnExcelExport");
-							IProgress<string> progress2 = progress;
-							if (progress2 != null)
+							if (progress != null)
 							{
-								progress2.Report(Res.common_Excel + ": " + Res.common_Begin);
+								progress.Report(Res.common_Excel + ": " + Res.common_Begin);
 							}
 							System.Data.DataTable data;
 							{
@@ -565,14 +561,13 @@ namespace NorveVio
 								}
 							};
 							UtilExcel.PagingExcelExport(filepath, "수용가별종합정보_검침이력_시", second, data, true, false, false, "");
-							IProgress<string> progress3 = progress;
 							// Without a progress sink, only the end report is skipped. The file
 							// has already been written by this point.
-							if (progress3 == null)
+							if (progress == null)
 							{
 								return;
 							}
-							progress3.Report(Res.common_Excel + ": " + Res.common_End);
+							progress.Report(Res.common_Excel + ": " + Res.common_End);
 						}, "", true, false, false, true);
 					}
 				}

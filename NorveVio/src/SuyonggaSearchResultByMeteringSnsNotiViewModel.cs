@@ -68,14 +68,13 @@ namespace NorveVio
                         return true;
                     else
                     {
-                        var si = system;
                         var searchKeyword = SuyonggaTotalInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(searchKeyword))
                             return true;
                         else
                         {
                             searchKeyword = searchKeyword.ToLower();
-                            return si.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(searchKeyword);
+                            return system.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(searchKeyword);
                         }
                     }
                 };

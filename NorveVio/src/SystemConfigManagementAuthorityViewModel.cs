@@ -124,7 +124,6 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                 // Rows of any other type are never hidden.
                 if (obj is AuthorityItemInfo c)
                 {
-                    var srcKey = c;
                     var key = SystemConfigItemByAuthorityListVM.SearchKeyword;
                     // An empty or whitespace keyword shows every row.
                     if (String.IsNullOrWhiteSpace(key))
@@ -133,7 +132,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                     // Both sides are lower-cased, so the match ignores case. It is a substring
                     // match on AuthorityName only, e.g. "adm" matches "SysAdmin".
                     key = key.ToLower();
-                    return srcKey.AuthorityName.ToLower().Contains(key);
+                    return c.AuthorityName.ToLower().Contains(key);
                 }
 
                 return true;

@@ -291,9 +291,7 @@ namespace NorveVio
         #region Methods
         private bool CanCommonIndexSelectionChanged(object? obj)
         {
-            bool canIt = true;
-
-            return canIt;
+            return true;
         }
 
         private async void OnCommonIndexSelectionChanged(object? obj)

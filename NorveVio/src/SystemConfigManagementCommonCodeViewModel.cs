@@ -253,8 +253,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         innerTypeList3.AddRange(innerTypeList1 ?? []);
         innerTypeList3.AddRange(innerTypeList2 ?? []);
         innerTypeList3.Add(CommonCodeInnerType.Amr.GetDisplayAttributeInfo(DisplayAttrType.NAME));
-        IEnumerable<string> innerTypeList4 = innerTypeList3;
-        CommonCodeInnerTypeList = innerTypeList4.Distinct().Order().ToList();
+        CommonCodeInnerTypeList = innerTypeList3.Distinct().Order().ToList();
         CommonCodeInnerTypeSelected = CommonCodeInnerTypeList.FirstOrDefault();
 
         CommonCodeSearchTypeList = Enum.GetValues<CommonCodeSearchType>();

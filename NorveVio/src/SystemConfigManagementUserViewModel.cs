@@ -1171,10 +1171,9 @@ namespace NorveVio
                 if (obj is UserItemInfoExtensionDtoViewModel vm)
                 {
 
-                    var selectedItem = vm;
                     var queryParam = new SystemConfigQueryParameterDtoViewModel(this)
                     {
-                        UserSeqId = selectedItem.UserItem.UserSeqId,
+                        UserSeqId = vm.UserItem.UserSeqId,
                     };
                     // View mode opens the same register form in Read mode, with no result handling
                     // afterwards.

@@ -45,8 +45,7 @@ namespace NorveVio {
             get {
                 // Formatting follows the Velsanix server's customer-number rules. SuyNo may still
                 // be null before it is assigned.
-                var display = Util.FormatBySuyonggaNumber(SuyNo, ServerCode.시흥);
-                return display;
+                return Util.FormatBySuyonggaNumber(SuyNo, ServerCode.시흥);
             }
         }
 

@@ -123,8 +123,7 @@ namespace NorveVio
         {
             get
             {
-                bool result = SuyonggaTotalInfoListVM.Items.Count == 1;
-                _hasSingleSuyongga = result;
+                _hasSingleSuyongga = SuyonggaTotalInfoListVM.Items.Count == 1;
                 return _hasSingleSuyongga;
             }
         }
@@ -136,8 +135,7 @@ namespace NorveVio
         {
             get
             {
-                bool result = SuyonggaTotalInfoListVM.Items.Count <= 0;
-                return result;
+                return SuyonggaTotalInfoListVM.Items.Count <= 0;
             }
         }
 

@@ -162,8 +162,7 @@ namespace NorveVio
 
                     // The keys are forwarded as given. Whether they are approved or rejected
                     // depends on setType together with what the service does with it.
-                    var dataList = reregistList;
-                    var requestDTO = new SuyonggaReRegistApprovalSetRequestDTO() { DataList = dataList, SetType = setType, AllSuccess = allSuccess, ContainsData = containsData };
+                    var requestDTO = new SuyonggaReRegistApprovalSetRequestDTO() { DataList = reregistList, SetType = setType, AllSuccess = allSuccess, ContainsData = containsData };
 
                     var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_RE_REGIST_APPROVAL, DtoDataType.JSON, requestDTO);
 
