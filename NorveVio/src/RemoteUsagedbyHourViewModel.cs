@@ -1058,16 +1058,16 @@ namespace NorveVio
                             // file is written.
                             if (result.QueryResult.IsSuccess)
                             {
-                                var temp = result.ResultData.Items;
+                                var pageItems = result.ResultData.Items;
                                 LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                                 // row : 행 단위 출력
-                                if (temp.IsNullOrEmpty() == false)
+                                if (pageItems.IsNullOrEmpty() == false)
                                 {
                                     // Rows within a page are converted in parallel, so the order
                                     // in which they are added to dics is not fixed; the lock is
                                     // what keeps the shared list consistent.
                                     Parallel.ForEach(
-                                     temp,
+                                     pageItems,
                                         row =>
                                         {
                                             Dictionary<string, string> dic = new Dictionary<string, string>();

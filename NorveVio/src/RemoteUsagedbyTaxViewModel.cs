@@ -805,8 +805,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
     {
         try
         {
-            var d = CanSelectColumn(obj);
-            if (d == false)
+            var canExecute = CanSelectColumn(obj);
+            if (canExecute == false)
             {
                 return;
             }
@@ -844,8 +844,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
     {
         try
         {
-            var t = CanApplyInterestSuyongga(obj);
-            if (t == false)
+            var canExecute = CanApplyInterestSuyongga(obj);
+            if (canExecute == false)
             {
                 return;
             }
@@ -953,8 +953,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
         try
         {
 
-            var d = CanShowMemo(obj);
-            if (d == false)
+            var canExecute = CanShowMemo(obj);
+            if (canExecute == false)
             {
                 return;
             }
@@ -1020,8 +1020,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
     {
         try
         {
-            var c = CanExcelExport(obj);
-            if (c == false)
+            var canExecute = CanExcelExport(obj);
+            if (canExecute == false)
             {
                 return;
             }
@@ -1167,8 +1167,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
     {
         try
         {
-            var t = CanQuery(obj);
-            if (t == false)
+            var canExecute = CanQuery(obj);
+            if (canExecute == false)
             {
                 return;
             }
@@ -1210,8 +1210,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
         try
         {
 
-            var d = CanMeterHistoryByDayPerSuyongga(obj);
-            if (d == false)
+            var canExecute = CanMeterHistoryByDayPerSuyongga(obj);
+            if (canExecute == false)
             {
                 return;
             }
@@ -1274,8 +1274,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
     {
         try
         {
-            var d = CanOriginalCommunicationAnalysis(obj);
-            if (d == false)
+            var canExecute = CanOriginalCommunicationAnalysis(obj);
+            if (canExecute == false)
             {
                 return;
             }
@@ -1325,8 +1325,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
     {
         try
         {
-            var d = CanRegisterMemo(obj);
-            if (d == false)
+            var canExecute = CanRegisterMemo(obj);
+            if (canExecute == false)
             {
                 return;
             }
@@ -1366,8 +1366,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
         try
         {
 
-            var c = CanRegisterAS(obj);
-            if (c == false)
+            var canExecute = CanRegisterAS(obj);
+            if (canExecute == false)
             {
                 return;
             }
@@ -1409,8 +1409,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
     {
         try
         {
-            var c = CanRegisterASHistory(obj);
-            if (c == false)
+            var canExecute = CanRegisterASHistory(obj);
+            if (canExecute == false)
             {
                 return;
             }

@@ -391,14 +391,14 @@ namespace NorveVio
                             // partial file is written.
                             if (queryResult.QueryResult.IsSuccess)
                             {
-                                var exp = queryResult.ResultData.Items;
+                                var pageItems = queryResult.ResultData.Items;
                                 LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", logType: LanvoRix.LogType.ERROR);
 
-                                if (!exp.IsNullOrEmpty())
+                                if (!pageItems.IsNullOrEmpty())
                                 {
                                     await Task.Run(() =>
                                     {
-                                        foreach (var row in exp)
+                                        foreach (var row in pageItems)
                                         {
 
                                             Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -818,9 +818,9 @@ namespace NorveVio
                         // can only jump to the edit screen or cancel.
                         if (!isNew) //재등록 이력정보가 이미 있을때
                         {
-                            var r = DialogManager.Confirm(Overlay, $"선택 된 수용가에 대한 재등록 정보 이력이 있습니다. 변경을 원하시면 수정화면에서 변경해주세요.",
+                            var confirmResult = DialogManager.Confirm(Overlay, $"선택 된 수용가에 대한 재등록 정보 이력이 있습니다. 변경을 원하시면 수정화면에서 변경해주세요.",
                                 altButtonTextList: ["수정 바로가기", "취소"]);
-                            if(r == DialogReturnType.OK)
+                            if(confirmResult == DialogReturnType.OK)
                             {
                                 showParam.EditMode = EditModeType.MODIFY;
                                 await Overlay.RequestMenu(MenuType.현장정보_재등록, loadParam: showParam);
@@ -1207,16 +1207,16 @@ namespace NorveVio
                                 var queryResult = await this.MainVM.DataQuerySiteInfoReRegistHistory(param);
                                 if (queryResult.QueryResult.IsSuccess)
                                 {
-                                    var exp = queryResult.ResultData.Items;
+                                    var pageItems = queryResult.ResultData.Items;
                                     // The approval filter is applied page by page. Only approved
                                     // rows are gathered, so the files can be fewer rows than the
                                     // query total.
-                                    var wait = exp.Where(c => c.ReRegistSiteInfo.ApprovalStatus == ApprovalStatus.승인);
+                                    var approvedItems = pageItems.Where(c => c.ReRegistSiteInfo.ApprovalStatus == ApprovalStatus.승인);
                                     LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", logType: LanvoRix.LogType.ERROR);
 
-                                    if (!exp.IsNullOrEmpty())
+                                    if (!pageItems.IsNullOrEmpty())
                                     {
-                                        ExportSuyonggaList.AddRange(wait);
+                                        ExportSuyonggaList.AddRange(approvedItems);
                                     }
                                 }
                                 else

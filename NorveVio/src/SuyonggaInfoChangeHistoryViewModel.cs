@@ -762,17 +762,17 @@ namespace NorveVio {
                         {
                             // Each attached file view model is disposed, then the list is dropped,
                             // so the sub panel's own Dispose does not see these files.
-                            var db = SubPanelVM.RemoteUnitOnSitePictureInfoItemVM.AttatchedFileList;
-                            if (!db.IsNullOrEmpty())
+                            var attachedFiles = SubPanelVM.RemoteUnitOnSitePictureInfoItemVM.AttatchedFileList;
+                            if (!attachedFiles.IsNullOrEmpty())
                             {
-                                var dbCnt = db.Count();
-                                for (int i = 0; i < dbCnt; i++)
+                                var attachedFileCount = attachedFiles.Count();
+                                for (int i = 0; i < attachedFileCount; i++)
                                 {
-                                    var db2 = db.ElementAtOrDefault(i);
-                                    if (db2 is not null)
+                                    var attachedFile = attachedFiles.ElementAtOrDefault(i);
+                                    if (attachedFile is not null)
                                     {
-                                        db2?.Dispose();
-                                        db2 = null;
+                                        attachedFile?.Dispose();
+                                        attachedFile = null;
                                     }
                                 }
                             }
@@ -780,17 +780,17 @@ namespace NorveVio {
                         }
                         if (SubPanelVM?.MeteringUnitOnSitePictureInfoItemVM is not null)
                         {
-                            var db = SubPanelVM.MeteringUnitOnSitePictureInfoItemVM.AttatchedFileList;
-                            if (!db.IsNullOrEmpty())
+                            var attachedFiles = SubPanelVM.MeteringUnitOnSitePictureInfoItemVM.AttatchedFileList;
+                            if (!attachedFiles.IsNullOrEmpty())
                             {
-                                var dbCnt = db.Count();
-                                for (int i = 0; i < dbCnt; i++)
+                                var attachedFileCount = attachedFiles.Count();
+                                for (int i = 0; i < attachedFileCount; i++)
                                 {
-                                    var db2 = db.ElementAtOrDefault(i);
-                                    if (db2 is not null)
+                                    var attachedFile = attachedFiles.ElementAtOrDefault(i);
+                                    if (attachedFile is not null)
                                     {
-                                        db2?.Dispose();
-                                        db2 = null;
+                                        attachedFile?.Dispose();
+                                        attachedFile = null;
                                     }
                                 }
                             }

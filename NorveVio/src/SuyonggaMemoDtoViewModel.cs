@@ -309,24 +309,24 @@ namespace NorveVio
             // the new memo as its parent.
             if (self.AttatchedPhotoFileInfoList != null)
             {
-                var ol = new System.Collections.ObjectModel.ObservableCollection<FileInfoViewModel>();
-                ol.AddRange(self.AttatchedPhotoFileInfoList.Select(f => f.DeepCopy()).ToList());
-                foreach (var f in ol)
+                var copiedFiles = new System.Collections.ObjectModel.ObservableCollection<FileInfoViewModel>();
+                copiedFiles.AddRange(self.AttatchedPhotoFileInfoList.Select(f => f.DeepCopy()).ToList());
+                foreach (var f in copiedFiles)
                 {
                     f.ChangeParentViewModel(result);
                 }
-                result.AttatchedPhotoFileInfoList = ol;
+                result.AttatchedPhotoFileInfoList = copiedFiles;
             }
 
             if (self.AttatchedPhotoFileInfoPreviewList != null)
             {
-                var ol = new System.Collections.ObjectModel.ObservableCollection<FileInfoViewModel>();
-                ol.AddRange(self.AttatchedPhotoFileInfoPreviewList.Select(f => f.DeepCopy()).ToList());
-                foreach (var f in ol)
+                var copiedFiles = new System.Collections.ObjectModel.ObservableCollection<FileInfoViewModel>();
+                copiedFiles.AddRange(self.AttatchedPhotoFileInfoPreviewList.Select(f => f.DeepCopy()).ToList());
+                foreach (var f in copiedFiles)
                 {
                     f.ChangeParentViewModel(result);
                 }
-                result.AttatchedPhotoFileInfoPreviewList = ol;
+                result.AttatchedPhotoFileInfoPreviewList = copiedFiles;
             }
 
             return result;
@@ -356,17 +356,17 @@ namespace NorveVio
             // SuyonggaMemoDtoViewModel Data
             if (AttatchedPhotoFileInfoList.IsNullOrEmpty() == false)
             {
-                var l = AttatchedPhotoFileInfoList.Select(f =>
+                var copiedFiles = AttatchedPhotoFileInfoList.Select(f =>
                 {
                     return f.DeepCopy();
                 }).ToList();
-                foreach (var f in l)
+                foreach (var f in copiedFiles)
                 {
                     f.ChangeParentViewModel(other);
                 }
                 // The copied list is a plain List, not an ObservableCollection, so the UI will not
                 // see items added later.
-                other.AttatchedPhotoFileInfoList = l;
+                other.AttatchedPhotoFileInfoList = copiedFiles;
             }
             else if (AttatchedPhotoFileInfoList != null)
             {
@@ -376,15 +376,15 @@ namespace NorveVio
             // SuyonggaMemoDtoViewModel Data
             if (AttatchedPhotoFileInfoPreviewList.IsNullOrEmpty() == false)
             {
-                var l = AttatchedPhotoFileInfoPreviewList.Select(f =>
+                var copiedFiles = AttatchedPhotoFileInfoPreviewList.Select(f =>
                 {
                     return f.DeepCopy();
                 }).ToList();
-                foreach (var f in l)
+                foreach (var f in copiedFiles)
                 {
                     f.ChangeParentViewModel(other);
                 }
-                other.AttatchedPhotoFileInfoPreviewList = l;
+                other.AttatchedPhotoFileInfoPreviewList = copiedFiles;
             }
             else if (AttatchedPhotoFileInfoPreviewList != null)
             {

@@ -747,7 +747,7 @@ namespace NorveVio
 						// Rows are sorted descending by the value of each row's second entry,
 						// compared as text. Which column that is depends on the checked columns
 						// and their order.
-						var data1 = dics.OrderByDescending(c => c.ToList()[1].Value).ToList().ConvertToDataTable();
+						var dataTable = dics.OrderByDescending(c => c.ToList()[1].Value).ToList().ConvertToDataTable();
 
 						var dict = new Dictionary<string, string>()
 						{
@@ -755,7 +755,7 @@ namespace NorveVio
 
 						};
 
-						UtilExcel.PagingExcelExport(filepath, "유지관리종합정보_수용가메모관리게시판", dict, data1);
+						UtilExcel.PagingExcelExport(filepath, "유지관리종합정보_수용가메모관리게시판", dict, dataTable);
 
 						progress?.Report($"{Res.common_Excel}: {Res.common_End}");
 
@@ -845,14 +845,14 @@ namespace NorveVio
 						// A brief yield lets the progress text update before the table conversion
 						// starts.
 						await Task.Delay(10);
-						var data1 = await UtilExcel.ConvertToDataTableAsync(dics);
+						var dataTable = await UtilExcel.ConvertToDataTableAsync(dics);
 						var dict = new Dictionary<string, string>()
 						{
 							{ $"조회기간",  QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") +"-"+QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd") },
 
 						};
 
-						await UtilExcel.AllRowExcelExport(data1, filepath, "유지관리종합정보_수용가메모관리게시판", dict, 10000);
+						await UtilExcel.AllRowExcelExport(dataTable, filepath, "유지관리종합정보_수용가메모관리게시판", dict, 10000);
 					});
 
 				}

@@ -184,13 +184,13 @@ namespace NorveVio
 					{
 						return true;
 					}
-					string text = this.SuyonggaMeteringResultItemListVM.SearchKeyword;
-					if (string.IsNullOrWhiteSpace(text))
+					string keyword = this.SuyonggaMeteringResultItemListVM.SearchKeyword;
+					if (string.IsNullOrWhiteSpace(keyword))
 					{
 						return true;
 					}
-					text = text.ToLower();
-					return obj.MeteringDateTime.Value.ToString("HH:mm").ToLower().Contains(text);
+					keyword = keyword.ToLower();
+					return obj.MeteringDateTime.Value.ToString("HH:mm").ToLower().Contains(keyword);
 				};
 				this.SuyonggaMeteringResultItemListVM.InitiaizeVM(".ctor");
 				// InitiaizeVM must run before LoadAsync. The show-memo command is attached after
@@ -1359,20 +1359,20 @@ namespace NorveVio
 				Thread.CurrentThread.ManagedThreadId,
 				Thread.CurrentThread.IsBackground
 			}), LogType.DEBUG, LogSrcType.PC, true, "SelectedCellCollectionChanged");
-			int num = -1;
-			bool flag = false;
-			string text = null;
+			int displayIndex = -1;
+			bool isFrozen = false;
+			string displayName = null;
 			SelectableItemViewModel<MeteringResultItemDtoViewModel> selectableItemViewModel = null;
 			DataGridCellInfo dataGridCellInfo = this.SuyonggaMeteringResultItemListVM.CurrentCell;
 			if (dataGridCellInfo.IsValid)
 			{
 				DataGridColumn column = dataGridCellInfo.Column;
 				selectableItemViewModel = (dataGridCellInfo.Item as SelectableItemViewModel<MeteringResultItemDtoViewModel>);
-				flag = column.IsFrozen;
-				num = column.DisplayIndex;
+				isFrozen = column.IsFrozen;
+				displayIndex = column.DisplayIndex;
 				object header = column.Header;
-				text = (((header != null) ? header.ToString() : null) ?? "TemplateCol");
-				LogUtil.AddLog(string.Format("Selected DataGridCell:  displayIndex={0} / displanName={1} / isFrozen={2}", num, text, flag), LogType.DEBUG, LogSrcType.PC, true, "SelectedCellCollectionChanged");
+				displayName = (((header != null) ? header.ToString() : null) ?? "TemplateCol");
+				LogUtil.AddLog(string.Format("Selected DataGridCell:  displayIndex={0} / displanName={1} / isFrozen={2}", displayIndex, displayName, isFrozen), LogType.DEBUG, LogSrcType.PC, true, "SelectedCellCollectionChanged");
 			}
 			// In cell-selection mode, the selected reading follows the current cell. It becomes
 			// null when there is no valid current cell.

@@ -1036,11 +1036,11 @@ namespace NorveVio
 			{
 				LogUtil.AddLog(" " + base.OkContents);
 				// Asks for confirmation before closing.
-				DialogReturnType? num = DialogManager.Confirm(base.Overlay, Res.common_ExitNoSaveAsk2, null, false, false, false, MessageBoxIconType.INFO);
-				Console.WriteLine($"확인메시지 결과={num}");
-				if (num.HasValue)
+				DialogReturnType? confirmResult = DialogManager.Confirm(base.Overlay, Res.common_ExitNoSaveAsk2, null, false, false, false, MessageBoxIconType.INFO);
+				Console.WriteLine($"확인메시지 결과={confirmResult}");
+				if (confirmResult.HasValue)
 				{
-					num.GetValueOrDefault();
+					confirmResult.GetValueOrDefault();
 				}
 				base.Ok(obj);
 			}
@@ -1141,11 +1141,11 @@ namespace NorveVio
 				// A failed query drops any previous selection so a stale customer cannot be passed
 				// back.
 				this.SelectedSuyongga = null;
-				string text = runResult.Reason;
-				LogUtil.AddLog(text ?? "", LogType.ERROR);
+				string errLog = runResult.Reason;
+				LogUtil.AddLog(errLog ?? "", LogType.ERROR);
 				base.BeginInvoke(delegate
 				{
-					DialogManager.Alert(base.Overlay, text);
+					DialogManager.Alert(base.Overlay, errLog);
 				});
 			}
 			this.IsQueryFinished = true;

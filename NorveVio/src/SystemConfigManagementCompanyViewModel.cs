@@ -1111,11 +1111,11 @@ namespace NorveVio
 
         private void ItemCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            var v = SystemConfigItemByCompanyListVM.ItemCollectionView;
+            var itemCollectionView = SystemConfigItemByCompanyListVM.ItemCollectionView;
 
-            if (v != null)
+            if (itemCollectionView != null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {v.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {itemCollectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             }
         }
 

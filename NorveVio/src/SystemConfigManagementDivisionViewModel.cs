@@ -490,14 +490,14 @@ namespace NorveVio
                             // written.
                             if (queryResult.QueryResult.IsSuccess)
                             {
-                                var result2 = queryResult.ResultData.Items;
+                                var pageItems = queryResult.ResultData.Items;
                                 LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
-                                if (!result2.IsNullOrEmpty())
+                                if (!pageItems.IsNullOrEmpty())
                                 {
                                     // As in the current-page export, the rows of a page are
                                     // converted in parallel and added to dics under its lock, so
                                     // the row order inside a page is not kept.
-                                    Parallel.ForEach(result2, row =>
+                                    Parallel.ForEach(pageItems, row =>
                                     {
                                         var dic = new Dictionary<string, string>();
                                         //SystemConfig

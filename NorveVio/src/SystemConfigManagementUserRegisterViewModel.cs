@@ -1119,11 +1119,11 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                     //사용자 활성화 설정
                     progress?.Report($"비활성 해제(복구)");
-                    var x = await MainVM.DataQueryConfigSetUserInfoActivation(UserIdSeqList, true, SetType.UPDATE, showMessagePopup: false);
-                    if (x.QueryResult.IsSuccess)
+                    var queryResult = await MainVM.DataQueryConfigSetUserInfoActivation(UserIdSeqList, true, SetType.UPDATE, showMessagePopup: false);
+                    if (queryResult.QueryResult.IsSuccess)
                     {
-                        var successList = x.ResultData.SuccessList;
-                        var failList = x.ResultData.FailList;
+                        var successList = queryResult.ResultData.SuccessList;
+                        var failList = queryResult.ResultData.FailList;
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
                         if (failList.Any())
                         {
@@ -1132,16 +1132,16 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                     }
                     else
                     {
-                        errorLog = x.ErrorLog;
+                        errorLog = queryResult.ErrorLog;
                         if (string.IsNullOrWhiteSpace(errorLog))
                         {
                             errorLog =
-                                $"{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                                $"{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                         }
                         else
                         {
                             errorLog +=
-                                $"\r\n---------------\r\n{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                                $"\r\n---------------\r\n{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                         }
                     }
 
@@ -1229,11 +1229,11 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                 //중복 여부 확인
                 progress?.Report($"중복 확인");
-                var x = await MainVM.DataQueryConfigUserInfoDuplicationCheck(QueryParameterVM);
-                if (x.QueryResult.IsSuccess)
+                var queryResult = await MainVM.DataQueryConfigUserInfoDuplicationCheck(QueryParameterVM);
+                if (queryResult.QueryResult.IsSuccess)
                 {
                     // A true result means the id already exists, and the check fails.
-                    if (x.ResultData == true)
+                    if (queryResult.ResultData == true)
                     {
                         IsDuplicationCheckPassed = false;
                         DialogManager.Alert(Overlay, $"중복 사용자ID가 존재합니다.");
@@ -1246,16 +1246,16 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 }
                 else
                 {
-                    errorLog = x.ErrorLog;
+                    errorLog = queryResult.ErrorLog;
                     if (string.IsNullOrWhiteSpace(errorLog))
                     {
                         errorLog =
-                            $"{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                            $"{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                     }
                     else
                     {
                         errorLog +=
-                            $"\r\n---------------\r\n{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                            $"\r\n---------------\r\n{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                     }
 
                     IsDuplicationCheckPassed = false;
@@ -1312,23 +1312,23 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 progress?.Report($"비밀번호 변경");
                 // The request sends QueryParameterVM, which the password setters fill with the
                 // plain text, not UserPasswordEncrypted.
-                var x = await MainVM.DataQueryConfigChangeUserPassword(QueryParameterVM, SetType.UPDATE, showMessagePopup: false);
-                if (x.QueryResult.IsSuccess)
+                var queryResult = await MainVM.DataQueryConfigChangeUserPassword(QueryParameterVM, SetType.UPDATE, showMessagePopup: false);
+                if (queryResult.QueryResult.IsSuccess)
                 {
-                    DialogManager.Alert(Overlay, x.ResultData?.IsSuccess == true ? $"비밀번호 변경이 성공했습니다!" : $"비밀번호 변경이 실패했습니다!\r\n{x.ErrorLog}");
+                    DialogManager.Alert(Overlay, queryResult.ResultData?.IsSuccess == true ? $"비밀번호 변경이 성공했습니다!" : $"비밀번호 변경이 실패했습니다!\r\n{queryResult.ErrorLog}");
                 }
                 else
                 {
-                    errorLog = $"비밀번호 변경이 실패했습니다!\r\n{x.ErrorLog}";
+                    errorLog = $"비밀번호 변경이 실패했습니다!\r\n{queryResult.ErrorLog}";
                     if (string.IsNullOrWhiteSpace(errorLog))
                     {
                         errorLog =
-                            $"{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                            $"{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                     }
                     else
                     {
                         errorLog +=
-                            $"\r\n---------------\r\n{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                            $"\r\n---------------\r\n{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                     }
 
                     IsDuplicationCheckPassed = false;
@@ -2081,13 +2081,13 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                         }
                     }
 
-                    var x = await MainVM.DataQueryConfigSetUserInfo(SystemConfigUserInfoResultItem, setType, showMessagePopup: false);
-                    if (x.QueryResult.IsSuccess)
+                    var queryResult = await MainVM.DataQueryConfigSetUserInfo(SystemConfigUserInfoResultItem, setType, showMessagePopup: false);
+                    if (queryResult.QueryResult.IsSuccess)
                     {
-                        LogUtil.AddLog($"isSuccess={x.ResultData.IsSuccess} / userItem={x.ResultData.Data}", LogType.INFO);
-                        if (x.ResultData.IsSuccess != true)
+                        LogUtil.AddLog($"isSuccess={queryResult.ResultData.IsSuccess} / userItem={queryResult.ResultData.Data}", LogType.INFO);
+                        if (queryResult.ResultData.IsSuccess != true)
                         {
-                            errorLog = string.IsNullOrWhiteSpace(x.ErrorLog) ? "사용자 정보 저장에 실패했습니다." : x.ErrorLog;
+                            errorLog = string.IsNullOrWhiteSpace(queryResult.ErrorLog) ? "사용자 정보 저장에 실패했습니다." : queryResult.ErrorLog;
                         }
 
                         // Only the list screen is told to reload, since this dialog closes right
@@ -2098,16 +2098,16 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                     }
                     else
                     {
-                        errorLog = x.ErrorLog;
+                        errorLog = queryResult.ErrorLog;
                         if (string.IsNullOrWhiteSpace(errorLog))
                         {
                             errorLog =
-                                $"{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                                $"{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                         }
                         else
                         {
                             errorLog +=
-                                $"\r\n---------------\r\n{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                                $"\r\n---------------\r\n{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                         }
                     }
 
@@ -2304,16 +2304,16 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                     progress?.Report($"{Res.common_Begin}");
 
-                    var x = await MainVM.DataQueryConfigGetUserInfo(queryParam);
-                    if (x.QueryResult.IsSuccess)
+                    var queryResult = await MainVM.DataQueryConfigGetUserInfo(queryParam);
+                    if (queryResult.QueryResult.IsSuccess)
                     {
-                        if (x.ResultData == null)
+                        if (queryResult.ResultData == null)
                         {
                             Overlay.ToastAsync($"응답 사용자정보 객체가 NULL입니다.");
                         }
                         else
                         {
-                            SystemConfigUserInfoResultItem = x.ResultData;
+                            SystemConfigUserInfoResultItem = queryResult.ResultData;
 
                             // Target must be set before type. The target setter replaces
                             // AuthorityTypeList and resets the type to its first entry, so setting
@@ -2517,16 +2517,16 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                     }
                     else
                     {
-                        errorLog = x.ErrorLog;
+                        errorLog = queryResult.ErrorLog;
                         if (string.IsNullOrWhiteSpace(errorLog))
                         {
                             errorLog =
-                                $"{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                                $"{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                         }
                         else
                         {
                             errorLog +=
-                                $"\r\n---------------\r\n{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                                $"\r\n---------------\r\n{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                         }
 
                         LogStr = errorLog;
@@ -2581,10 +2581,10 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                         AsAsync = false
                     };
 
-                    var x = await MainVM.DataQueryConfigGetAuthorityInfoList(paginationQuery);
-                    if (x.QueryResult.IsSuccess)
+                    var queryResult = await MainVM.DataQueryConfigGetAuthorityInfoList(paginationQuery);
+                    if (queryResult.QueryResult.IsSuccess)
                     {
-                        if (x.ResultData == null || x.ResultData.Items.IsNullOrEmpty())
+                        if (queryResult.ResultData == null || queryResult.ResultData.Items.IsNullOrEmpty())
                         {
                             Overlay.ToastAsync(
                                 $"응답 권한정보 목록이 없습니다!");
@@ -2594,21 +2594,21 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                             // The list is replaced only for a non-empty result. An empty answer
                             // keeps the previous authorities.
                             AuthorityInfoList.Clear();
-                            AuthorityInfoList.AddRange(x.ResultData.Items);
+                            AuthorityInfoList.AddRange(queryResult.ResultData.Items);
                         }
                     }
                     else
                     {
-                        errorLog = x.ErrorLog;
+                        errorLog = queryResult.ErrorLog;
                         if (string.IsNullOrWhiteSpace(errorLog))
                         {
                             errorLog =
-                                $"{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                                $"{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                         }
                         else
                         {
                             errorLog +=
-                                $"\r\n---------------\r\n{errorLog}\r\n- {x.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {x.QueryResult.ResultErrorCodeDisplay})\r\n- {x.QueryResult.Reason}";
+                                $"\r\n---------------\r\n{errorLog}\r\n- {queryResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
                         }
 
                         LogStr = errorLog;

@@ -1870,12 +1870,12 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 		LogUtil.AddLog($"CellDoubleClick / {TaxMonthUsageLinkHistoryItemListVM.SelectionMode} / {TaxMonthUsageLinkHistoryItemListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 		var rowItem = e.RowItem; // 어떤 ItemControl, 어떤 Column에서도 RowItem에 접근할 수 있으므로, Column별 이벤트 핸들러를 구현할 수 있음
-		var cl = e.Cells.FirstOrDefault(); // SelectionUnit => Cell or FullItem에 관계 없이 접근 가능해짐.
+		var cell = e.Cells.FirstOrDefault(); // SelectionUnit => Cell or FullItem에 관계 없이 접근 가능해짐.
 		// Assumes the event carries at least one cell. FirstOrDefault returns null on an empty
 		// list, and the property reads below would then throw.
-		var valid = cl.IsValid;
-		var column = cl.Column;
-		var item = cl.Item;
+		var valid = cell.IsValid;
+		var column = cell.Column;
+		var item = cell.Item;
 
 		bool isFrozen = column.IsFrozen;
 		int displayIndex = column.DisplayIndex;
@@ -2043,11 +2043,11 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 		LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 		var rowItem = e.RowItem; // 어떤 ItemControl, 어떤 Column에서도 RowItem에 접근할 수 있으므로, Column별 이벤트 핸들러를 구현할 수 있음
-		var cl = e.Cells.FirstOrDefault(); // SelectionUnit => Cell or FullItem에 관계 없이 접근 가능해짐.
+		var cell = e.Cells.FirstOrDefault(); // SelectionUnit => Cell or FullItem에 관계 없이 접근 가능해짐.
 		// Same assumption as the root list: the event carries at least one cell.
-		var valid = cl.IsValid;
-		var column = cl.Column;
-		var item = cl.Item;
+		var valid = cell.IsValid;
+		var column = cell.Column;
+		var item = cell.Item;
 
 		bool isFrozen = column.IsFrozen;
 		int displayIndex = column.DisplayIndex;

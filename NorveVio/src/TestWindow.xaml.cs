@@ -69,19 +69,19 @@ namespace NorveVio
             }
 
 
-            var x = DataContext as TestViewModel;
+            var testVM = DataContext as TestViewModel;
             // With no TestViewModel as DataContext, a new one is made here and never assigned
             // anywhere, so the values set below are lost.
-            if(x is null)
+            if(testVM is null)
             {
-                x = new TestViewModel(null);
+                testVM = new TestViewModel(null);
             }
-            if (x is not null)
+            if (testVM is not null)
             {
-                x.Tmp = "ABCDDF###";
+                testVM.Tmp = "ABCDDF###";
                 // This counts the application's open windows at the moment the line runs, after
                 // the toast loop.
-                x.WinCount = Application.Current.Windows.Count;
+                testVM.WinCount = Application.Current.Windows.Count;
             }
             // WeakReferenceMessenger keeps only a weak reference to this window, so the
             // registration does not keep it alive.

@@ -61,22 +61,22 @@ public sealed partial class ViewModelMain
                                 , dataContentObject: requestParam);
 
 
-                var r = apiResult.QueryResult;
-                var d = apiResult.DtoDataObject as SetResponseBaseDTO<AbnormalUsageCriteriaItemDtoViewModel>;
+                var runResult = apiResult.QueryResult;
+                var resultData = apiResult.DtoDataObject as SetResponseBaseDTO<AbnormalUsageCriteriaItemDtoViewModel>;
 
                 // A successful answer must also carry data of the expected type. If the cast gives
                 // null, the throw sends the call to the catch, so the caller sees a failure rather
                 // than success with no data.
-                if (r != null && r.IsSuccess)
+                if (runResult != null && runResult.IsSuccess)
                 {
-                    if (d == null) throw new ArgumentNullException("resultData is NULL");
+                    if (resultData == null) throw new ArgumentNullException("resultData is NULL");
                 }
                 else
                 {
                     // errorLog stays null on success. Callers can treat a non-null errorLog as the
                     // failure text.
                     errorLog = $"이상사용량감지기준 설정{Res.common_Fail}" +
-                            $"\r\n- {r.Reason}";
+                            $"\r\n- {runResult.Reason}";
 
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -88,7 +88,7 @@ public sealed partial class ViewModelMain
                     }
                 }
 
-                return new DataQueryResult<SetResponseBaseDTO<AbnormalUsageCriteriaItemDtoViewModel>>(r, d, errorLog);
+                return new DataQueryResult<SetResponseBaseDTO<AbnormalUsageCriteriaItemDtoViewModel>>(runResult, resultData, errorLog);
             }
             catch (Exception ex)
             {
@@ -127,18 +127,18 @@ public sealed partial class ViewModelMain
                                 , dataType: DtoDataType.JSON
                                 , dataContentObject: requestParam);
 
-                var r = apiResult.QueryResult;
-                var d = apiResult.DtoDataObject as PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDefaultDtoViewModel>;
+                var runResult = apiResult.QueryResult;
+                var resultData = apiResult.DtoDataObject as PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDefaultDtoViewModel>;
 
-                if (r != null && r.IsSuccess)
+                if (runResult != null && runResult.IsSuccess)
                 {
-                    if (d == null) throw new ArgumentNullException("resultData is NULL");
+                    if (resultData == null) throw new ArgumentNullException("resultData is NULL");
                 }
                 else
                 {
                     errorLog = $"이상사용량감지기준 이력" +
                         $" 조회 {Res.common_Fail}" +
-                        $"\r\n- {r.Reason}";
+                        $"\r\n- {runResult.Reason}";
 
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -148,7 +148,7 @@ public sealed partial class ViewModelMain
                     }
                 }
 
-                return new DataQueryResult<PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDefaultDtoViewModel>>(r, d, errorLog);
+                return new DataQueryResult<PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDefaultDtoViewModel>>(runResult, resultData, errorLog);
             }
             catch (Exception ex)
             {
@@ -180,18 +180,18 @@ public sealed partial class ViewModelMain
                                 , dataType: DtoDataType.JSON
                                 , dataContentObject: requestParam);
 
-                var r = apiResult.QueryResult;
-                var d = apiResult.DtoDataObject as PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDtoViewModel>;
+                var runResult = apiResult.QueryResult;
+                var resultData = apiResult.DtoDataObject as PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDtoViewModel>;
 
-                if (r != null && r.IsSuccess)
+                if (runResult != null && runResult.IsSuccess)
                 {
-                    if (d == null) throw new ArgumentNullException("resultData is NULL");
+                    if (resultData == null) throw new ArgumentNullException("resultData is NULL");
                 }
                 else
                 {
                     errorLog = $"이상사용량감지기준 이력 상세" +
                         $" 조회 {Res.common_Fail}" +
-                        $"\r\n- {r.Reason}";
+                        $"\r\n- {runResult.Reason}";
 
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -201,7 +201,7 @@ public sealed partial class ViewModelMain
                     }
                 }
 
-                return new DataQueryResult<PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDtoViewModel>>(r, d, errorLog);
+                return new DataQueryResult<PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDtoViewModel>>(runResult, resultData, errorLog);
             }
             catch (Exception ex)
             {
@@ -262,17 +262,17 @@ public sealed partial class ViewModelMain
                                 , dataType: DtoDataType.JSON
                                 , dataContentObject: requestParam);
 
-                var r = apiResult.QueryResult;
-                var d = apiResult.DtoDataObject as PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemExceptDtoViewModel>;
+                var runResult = apiResult.QueryResult;
+                var resultData = apiResult.DtoDataObject as PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemExceptDtoViewModel>;
 
-                if (r != null && r.IsSuccess)
+                if (runResult != null && runResult.IsSuccess)
                 {
-                    if (d == null) throw new ArgumentNullException("resultData is NULL");
+                    if (resultData == null) throw new ArgumentNullException("resultData is NULL");
                 }
                 else
                 {
                     errorLog = $"이상사용량감지예외관리 목록 조회 {Res.common_Fail}" +
-                        $"\r\n- {r.Reason}";
+                        $"\r\n- {runResult.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup == true)
@@ -281,7 +281,7 @@ public sealed partial class ViewModelMain
                     }
                 }
 
-                return new DataQueryResult<PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemExceptDtoViewModel>>(r, d, errorLog);
+                return new DataQueryResult<PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemExceptDtoViewModel>>(runResult, resultData, errorLog);
             }
             catch (Exception ex)
             {

@@ -186,16 +186,16 @@ namespace NorveVio
                     // Each block below runs in sequence and on its own: a failed load adds its
                     // message and the next load still runs, so one broken table does not stop the
                     // rest from refreshing.
-                    var result2 = await this.RefreshMeterUnitModelInfo();
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshMeterUnitModelInfo();
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
@@ -204,32 +204,32 @@ namespace NorveVio
                 {
                     // The all-caliber type is passed so every size is reloaded, not just one
                     // caliber group.
-                    var result2 = await this.RefreshMeterCaliberInfo(MeterGuBigType.전체);
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshMeterCaliberInfo(MeterGuBigType.전체);
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
 
                 //통신부구경
                 {
-                    var result2 = await this.RefreshCommChargeInfo();
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshCommChargeInfo();
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
@@ -237,80 +237,80 @@ namespace NorveVio
                 //AMI 계기관리자
                 {
                     // Manager info is limited to the given division.
-                    var result2 = await this.RefreshMeterManInfo(divisionId, true);
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshMeterManInfo(divisionId, true);
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
 
                 //블럭
                 {
-                    var result2 = await this.RefreshBlockInfo(divisionId);
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshBlockInfo(divisionId);
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
 
                 //시군구코드
                 {
-                    var result2 = await this.RefreshSiGunGuCode(divisionId);
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshSiGunGuCode(divisionId);
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
 
                 //법정동코드
                 {
-                    var result2 = await this.RefreshLogGovCode(divisionId);
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshLogGovCode(divisionId);
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
 
                 //프로젝트공사사
                 {
-                    var result2 = await this.RefreshProjectCompanyAllocationInfo();
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshProjectCompanyAllocationInfo();
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
@@ -319,16 +319,16 @@ namespace NorveVio
                 {
                     // The undefined project type is passed here, apparently to ask for projects of
                     // any type.
-                    var result2 = await this.RefreshProjectInfo(ProjectType.전체);
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshProjectInfo(ProjectType.전체);
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
@@ -336,32 +336,32 @@ namespace NorveVio
                 //사
                 {
                     // Companies of all five device types are loaded in a single call.
-                    var result2 = await this.RefreshCompanyInfo([DeviceType.계량기, DeviceType.계량기_단말기, DeviceType.미지정, DeviceType.단말기, DeviceType.운영SW]);
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshCompanyInfo([DeviceType.계량기, DeviceType.계량기_단말기, DeviceType.미지정, DeviceType.단말기, DeviceType.운영SW]);
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
 
                 //사 By Type
                 {
-                    var result2 = await this.RefreshCompanyByTypeInfo();
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshCompanyByTypeInfo();
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
@@ -369,63 +369,63 @@ namespace NorveVio
                 {
                     // 0 is passed where other calls pass a division id; this list is loaded
                     // alongside the division-specific list below.
-                    var result2 = await this.RefreshUserListAll(0);
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshUserListAll(0);
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
                 //사용자 목록
                 {
-                    var result2 = await this.RefreshUserListByDivision(divisionId);
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshUserListByDivision(divisionId);
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
 
                 //RemoteUnit Company List
                 {
-                    var result2 = await this.RefreshUserListByRemoteUnitCompany();
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshUserListByRemoteUnitCompany();
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
 
                 //MeterUnit Company List
                 {
-                    var result2 = await this.RefreshUserListByMeterUnitCompany();
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshUserListByMeterUnitCompany();
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
@@ -434,16 +434,16 @@ namespace NorveVio
                 {
                     // Empty code string with the all-type flag requests the whole common-code
                     // table at once.
-                    var result2 = await this.RefreshCommonCode(CommonIndex.ALL, "", CommonCodeInnerType.ALL);
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshCommonCode(CommonIndex.ALL, "", CommonCodeInnerType.ALL);
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
@@ -452,32 +452,32 @@ namespace NorveVio
                 {
                     // When there is no user, -1 is passed as the user id, so the query runs
                     // without a real user.
-                    var result2 = await this.RefreshInterestGroup(userInfo?.UserSeqId ?? -1);
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshInterestGroup(userInfo?.UserSeqId ?? -1);
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
 
                 //기기정보
                 {
-                    var result2 = await this.RefreshDeviceInfo();
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshDeviceInfo();
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
@@ -486,32 +486,32 @@ namespace NorveVio
                 {
                     // Layer and layer-attribute loads come last, in that order; keep this order
                     // when inserting new steps.
-                    var result2 = await this.RefreshLayerInfo();
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshLayerInfo();
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }
 
                 //만관리도면 - Layer_att
                 {
-                    var result2 = await this.RefreshLayerAttInfo();
-                    if (result2.IsSuccess == false)
+                    var refreshResult = await this.RefreshLayerAttInfo();
+                    if (refreshResult.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
                         {
-                            msgErrorLog = result2.ErrorLog!;
+                            msgErrorLog = refreshResult.ErrorLog!;
                         }
                         else
                         {
-                            msgErrorLog += $"\r\n{result2.ErrorLog!}";
+                            msgErrorLog += $"\r\n{refreshResult.ErrorLog!}";
                         }
                     }
                 }

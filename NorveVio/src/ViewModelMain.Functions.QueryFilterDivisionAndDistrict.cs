@@ -166,16 +166,16 @@ namespace NorveVio
                 {
                     // Upper districts are the grandchildren of the legal node. Lower districts are
                     // one level below those. Each level is deduplicated and copied to a list.
-                    var ls = marketByDivisionNodeVMList.SelectMany(i => i.ChildrenNodeItems).Cast<TreeViewItemByDistrictInfoViewModel>().Distinct();
-                    if (ls.IsNullOrEmpty() == false)
+                    var upperDistricts = marketByDivisionNodeVMList.SelectMany(i => i.ChildrenNodeItems).Cast<TreeViewItemByDistrictInfoViewModel>().Distinct();
+                    if (upperDistricts.IsNullOrEmpty() == false)
                     {
-                        this.QueryFilterByDistrictAndBlockVM.DistrictUpperListByLegalSource = ls.ToList();
-                        var ls2 = ls.SelectMany(i => i.ChildrenNodeItems).Cast<TreeViewItemByDistrictInfoViewModel>().Distinct();
+                        this.QueryFilterByDistrictAndBlockVM.DistrictUpperListByLegalSource = upperDistricts.ToList();
+                        var lowerDistricts = upperDistricts.SelectMany(i => i.ChildrenNodeItems).Cast<TreeViewItemByDistrictInfoViewModel>().Distinct();
                         // If no lower districts exist, the previous lower list is kept while the
                         // upper list is replaced.
-                        if(ls2.IsNullOrEmpty() == false)
+                        if(lowerDistricts.IsNullOrEmpty() == false)
                         {
-                            this.QueryFilterByDistrictAndBlockVM.DistrictLowerListByLegalSource = ls2.ToList();
+                            this.QueryFilterByDistrictAndBlockVM.DistrictLowerListByLegalSource = lowerDistricts.ToList();
                         }
                     }
                 }
@@ -183,14 +183,14 @@ namespace NorveVio
                 marketByDivisionNodeVMList = this.HierarchicalCustomerInfoVM.CustomerByDistrictAsAdminNode.ChildrenNodeItems.Cast<TreeViewItemByDivisionInfoViewModel>();
                 if (marketByDivisionNodeVMList.IsNullOrEmpty() == false)
                 {
-                    var ls = marketByDivisionNodeVMList.SelectMany(i => i.ChildrenNodeItems).Cast<TreeViewItemByDistrictInfoViewModel>().Distinct();
-                    if (ls.IsNullOrEmpty() == false)
+                    var upperDistricts = marketByDivisionNodeVMList.SelectMany(i => i.ChildrenNodeItems).Cast<TreeViewItemByDistrictInfoViewModel>().Distinct();
+                    if (upperDistricts.IsNullOrEmpty() == false)
                     {
-                        this.QueryFilterByDistrictAndBlockVM.DistrictUpperListByAdminSource = ls.ToList();
-                        var ls2 = ls.SelectMany(i => i.ChildrenNodeItems).Cast<TreeViewItemByDistrictInfoViewModel>().Distinct();
-                        if (ls2.IsNullOrEmpty() == false)
+                        this.QueryFilterByDistrictAndBlockVM.DistrictUpperListByAdminSource = upperDistricts.ToList();
+                        var lowerDistricts = upperDistricts.SelectMany(i => i.ChildrenNodeItems).Cast<TreeViewItemByDistrictInfoViewModel>().Distinct();
+                        if (lowerDistricts.IsNullOrEmpty() == false)
                         {
-                            this.QueryFilterByDistrictAndBlockVM.DistrictLowerListByAdminSource = ls2.ToList();
+                            this.QueryFilterByDistrictAndBlockVM.DistrictLowerListByAdminSource = lowerDistricts.ToList();
                         }
                     }
                 }

@@ -331,12 +331,12 @@ namespace NorveVio
                     // check here and in the grid.
                     var installPossibleValues = InstallProgressTrend.Select(i => i.BuildStatusCountInfo.InstallPossibleCnt);
                     var installHoldValues = InstallProgressTrend.Select(i => i.BuildStatusCountInfo.InstallHoldCnt);
-                    var t = InstallProgressTrend.Select(i => new ToolTipMetadata("전"));
+                    var toolTips = InstallProgressTrend.Select(i => new ToolTipMetadata("전"));
                     var gold = (SolidColorBrush)App.Current.FindResource("BaseGoldSeriseBrush");
                     var sun = (SolidColorBrush)App.Current.FindResource("BaseBrightSunSeriseBrush");
                     
-                    _installStatusChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, xValues, installPossibleValues, t, ChartGraphType.Bar, gold, gold.Color, "설치가능 수전", "YDataRxLeft", "");
-                    _installStatusChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, xValues, installHoldValues, t, ChartGraphType.Bar, sun, sun.Color, "설치보류 수전", "YDataRxLeft", "");
+                    _installStatusChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, xValues, installPossibleValues, toolTips, ChartGraphType.Bar, gold, gold.Color, "설치가능 수전", "YDataRxLeft", "");
+                    _installStatusChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, xValues, installHoldValues, toolTips, ChartGraphType.Bar, sun, sun.Color, "설치보류 수전", "YDataRxLeft", "");
                 }
                 return _installStatusChartVM;
             }

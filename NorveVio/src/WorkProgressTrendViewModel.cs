@@ -163,19 +163,19 @@ public class WorkProgressTrendViewModel : DialogViewModel
 
                     foreach (var item in this.WorkProgressTrendDtoVM.InstallProgressTrendByGridData)
                     {
-                        var temp = new Dictionary<string, string>();
+                        var excelRow = new Dictionary<string, string>();
 
                         // These keys become the column headers of the sheet, and their insertion
                         // order sets the column order.
-                        temp.Add("작업일", item.BaseDate.ToString("yyyy-MM-dd"));
-                        temp.Add("[누적] 설치완료(%)", item.InstallCompleteByStack);
-                        temp.Add("[일별] 설치완료(통신타입)", item.InstallCompleteByDay);
+                        excelRow.Add("작업일", item.BaseDate.ToString("yyyy-MM-dd"));
+                        excelRow.Add("[누적] 설치완료(%)", item.InstallCompleteByStack);
+                        excelRow.Add("[일별] 설치완료(통신타입)", item.InstallCompleteByDay);
                         // The counts are exported as text with a unit suffix, not as numbers.
-                        temp.Add("[일별] 설치가능", item.InstallPossibleCount + "전");
-                        temp.Add("[일별] 설치보류", item.InstallHoldCount + "전");
-                        temp.Add("[일별] 작업자수", item.HeadCount + "명");
+                        excelRow.Add("[일별] 설치가능", item.InstallPossibleCount + "전");
+                        excelRow.Add("[일별] 설치보류", item.InstallHoldCount + "전");
+                        excelRow.Add("[일별] 작업자수", item.HeadCount + "명");
 
-                        tempList.Add(temp);
+                        tempList.Add(excelRow);
                     }
 
                     DataTable excelData = UtilExcel.ConvertToDataTable(tempList);
