@@ -2373,15 +2373,13 @@ namespace NorveVio
         private int ListItemCheckToggle(ServiceBaseViewModel targetItem,
                                         bool   isChecked = true)
         {
-            var t = 0;
-
             targetItem.IsSelected = isChecked;
             // This timestamp drives the update path in Ok: a row is sent only when its TouchTime
             // is later than LoadDataTouchTime. Dropping this line would make edits invisible to
             // the save.
             targetItem.TouchTime = DateTime.Now;
 
-            return t;
+            return 0;
         }
 
         #endregion - ListItemCheckToggle
