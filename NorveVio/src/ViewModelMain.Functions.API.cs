@@ -297,8 +297,8 @@ namespace NorveVio
                     // and data type passed alongside it select the query on the server.
                     var resultDataQO = new AlarmMiniViewRequestDTO(); // Action, Qry중 하나만의 파라미터만 필요한 Request는 Action 값을 따로 입력
                     var resultData = await App.Current.CommunicationService.SendMessage<AlarmMiniViewRequestDTO>(
-                        (DtoActionType)4051,
-                            (DtoDataType)3, resultDataQO);
+                        DtoActionType.SMARTMETERING_COMMON_GET_ALARM_MINI_VIEW,
+                            DtoDataType.JSON, resultDataQO);
 
                     var runResult = resultData.QueryResult;
                     var resultDataDtoObject = resultData.DtoDataObject;
@@ -380,12 +380,12 @@ namespace NorveVio
                 {
                     string? errorLog = null;
 
-                    // A new request with default values is sent every time, and the numeric action
+                    // A new request with default values is sent every time, and the action
                     // and data type arguments select the menu-group query.
                     var resultDataQO = new MenuGroupRequestDTO(); // Action, Qry중 하나만의 파라미터만 필요한 Request는 Action 값을 따로 입력
                     var resultData = await App.Current.CommunicationService.SendMessage<MenuGroupRequestDTO>(
-                        (DtoActionType)4011,
-                            (DtoDataType)3, resultDataQO);
+                        DtoActionType.SMARTMETERING_COMMON_GET_MENU_GROUP_TYPE_LIST,
+                            DtoDataType.JSON, resultDataQO);
 
                     var runResult = resultData.QueryResult;
                     var resultDataDtoObject = resultData.DtoDataObject;

@@ -41,7 +41,7 @@ namespace NorveVio
                 // logged.
                 DateTime timeStampCurrent = DateTime.Now;
                 TimeSpan span = timeStampCurrent - _dataRefreshRequestLastTimeStamp;
-                TimeSpan spanPivot = TimeSpan.FromSeconds(3);
+                TimeSpan spanPivot = TimeSpan.FromSeconds(_dataRefreshRequestMinimumInterval);
                 // A refresh needs a selected total menu, whose MenuID is requested again (its
                 // overview reloads in place), and the last timestamp starts at UnixEpoch, so the
                 // first request passes the UnixEpoch check and loads.
