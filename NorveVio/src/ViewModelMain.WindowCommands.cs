@@ -101,7 +101,7 @@ namespace NorveVio
         #endregion
 
         #region 커맨드
-        public ICommand CloseCommand => _closeCommand ?? (_closeCommand = new RelayCommand<object>(OnExcuteCloseCommand, CanExcuteCloseCommand)); // [231218_#338]
+        public ICommand CloseCommand => _closeCommand ?? (_closeCommand = new RelayCommand<object>(OnExcuteCloseCommand, CanExcuteCloseCommand));
         private bool CanExcuteCloseCommand(object obj)
         {
             return true;
@@ -117,7 +117,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"App Shutdown Try...from MainVM", LogType.INFO); // [[[240924_#372]]] 
+                LogUtil.AddLog($"App Shutdown Try...from MainVM", LogType.INFO);
 
                 // The confirmation dialog is queued through BeginInvoke and runs later, so this
                 // try block covers only the queuing. Exceptions raised inside the dialog code are
@@ -127,17 +127,17 @@ namespace NorveVio
                     // An extra shutdown message, when present, goes on its own line above the
                     // standard exit question. A blank or whitespace-only message shows the
                     // question alone.
-                    string template = string.IsNullOrWhiteSpace(ExtraShutdownMessage) ? Res.common_ExitAsk : ExtraShutdownMessage + "\r\n" + Res.common_ExitAsk; // [[231124_#512]]
+                    string template = string.IsNullOrWhiteSpace(ExtraShutdownMessage) ? Res.common_ExitAsk : ExtraShutdownMessage + "\r\n" + Res.common_ExitAsk;
 
-                    var rt = DialogManager.Confirm(this.Overlay, template); // [[230515_#265]] - IDialogService 삭제
+                    var rt = DialogManager.Confirm(this.Overlay, template); // IDialogService 삭제
 
                     Console.WriteLine($"확인메시지 결과={rt}");
 
                     // Only an explicit Yes closes the app. Any other dialog result leaves the
                     // window open and the times unchanged.
-                    if (rt == DialogReturnType.YES) // [[230626_#282]]
+                    if (rt == DialogReturnType.YES)
                     {
-                        // [230525_#207] - 종료시간 및 업타임계산
+                        // 종료시간 및 업타임계산
                         MachineOffTime = DateTime.Now;
                         // The off time is taken before the uptime is computed, so the uptime
                         // covers on-time to this moment. For example, on at 09:00 and off at 17:30
@@ -163,7 +163,7 @@ namespace NorveVio
         /// This is an async command so that the confirmation, the config save and the short delay
         /// run in sequence without blocking the UI thread.
         /// </summary>
-        public ICommand LogOutCommand => _logOutCommand ?? (_logOutCommand = new AsyncRelayCommand<object>(OnExcuteLogOutCommand, CanExcuteLogOutCommand)); // [[250116_#190]]
+        public ICommand LogOutCommand => _logOutCommand ?? (_logOutCommand = new AsyncRelayCommand<object>(OnExcuteLogOutCommand, CanExcuteLogOutCommand));
         private bool CanExcuteLogOutCommand(object obj)
         {
             return true;
@@ -181,16 +181,16 @@ namespace NorveVio
 
                 // The same layout as on exit: any extra logout message sits on the line above the
                 // standard logout question.
-                string template = string.IsNullOrWhiteSpace(ExtraLogOutMessage) ? Res.common_LogoutAsk : ExtraLogOutMessage + "\r\n" + Res.common_LogoutAsk; // [[231124_#512]]
+                string template = string.IsNullOrWhiteSpace(ExtraLogOutMessage) ? Res.common_LogoutAsk : ExtraLogOutMessage + "\r\n" + Res.common_LogoutAsk;
 
-                var rt = DialogManager.Confirm(this.Overlay, template); // [[230515_#265]] - IDialogService 삭제
+                var rt = DialogManager.Confirm(this.Overlay, template); // IDialogService 삭제
 
                 Console.WriteLine($"확인메시지 결과={rt}");
 
                 // Only Yes proceeds. Otherwise the session continues untouched.
-                if (rt == DialogReturnType.YES) // [[230626_#282]]
+                if (rt == DialogReturnType.YES)
                 {
-                    // [230525_#207] - 종료시간 및 업타임계산
+                    // 종료시간 및 업타임계산
                     MachineOffTime = DateTime.Now;
                     UpTime = MachineOffTime - MachineOnTime;
 
@@ -225,7 +225,7 @@ namespace NorveVio
             }
         }
 
-        public ICommand MiniViewCommand => _miniViewCommand ?? (_miniViewCommand = new RelayCommand<object>(OnExcuteMiniViewCommand, CanExcuteMiniViewCommand)); // [231218_#338] 
+        public ICommand MiniViewCommand => _miniViewCommand ?? (_miniViewCommand = new RelayCommand<object>(OnExcuteMiniViewCommand, CanExcuteMiniViewCommand));
         private bool CanExcuteMiniViewCommand(object obj)
         {
             return true;
@@ -248,7 +248,7 @@ namespace NorveVio
                 {
                     // The main window is hidden before the mini view is shown, so only one of the
                     // two is visible at a time.
-                    MainWnd?.HideWindow(); // [[[230406_#313]]]
+                    MainWnd?.HideWindow();
                     // The mini view window opens on its first use.
                     if (MiniViewVM?.MiniViewWnd == null)
                     {
@@ -257,13 +257,13 @@ namespace NorveVio
                     // Every call is null-conditional, so a missing mini view or window makes the
                     // toggle change the flag and nothing else.
                     MiniViewVM?.MiniViewWnd?.ShowWindow();
-                    MiniViewVM?.MiniViewWnd?.ActivateWindow(); // [[[230406_#313]]]
+                    MiniViewVM?.MiniViewWnd?.ActivateWindow();
                 }
                 else
                 {
-                    MiniViewVM?.MiniViewWnd?.HideWindow(); // [[[230406_#313]]]
-                    MainWnd?.ShowWindow(); // [230528_#221] -[[230521_#253]]
-                    MainWnd?.ActivateWindow(); // [[[230406_#313]]]
+                    MiniViewVM?.MiniViewWnd?.HideWindow();
+                    MainWnd?.ShowWindow();
+                    MainWnd?.ActivateWindow();
 
                     // Returning from the mini view while the main window is minimized would leave
                     // it invisible, so a minimized window is maximized instead.
@@ -282,7 +282,7 @@ namespace NorveVio
             }
         }
 
-        public ICommand MoveToScreenCommand => _moveToScreenCommand ?? (_moveToScreenCommand = new RelayCommand<object>(OnExcuteMoveToScreenCommand, CanExcuteMoveToScreenCommand)); // [231218_#338]
+        public ICommand MoveToScreenCommand => _moveToScreenCommand ?? (_moveToScreenCommand = new RelayCommand<object>(OnExcuteMoveToScreenCommand, CanExcuteMoveToScreenCommand));
         private bool CanExcuteMoveToScreenCommand(object obj)
         {
             return true;
@@ -306,15 +306,15 @@ namespace NorveVio
                 var state = vmMain.MainWnd.WindowStateEx;
                 // The window is always set to the normal state before any move. This happens even
                 // when obj is not a bool and no move follows.
-                vmMain.MainWnd.WindowStateEx = WindowStateEx.Normal; // [[240605_#372]]
+                vmMain.MainWnd.WindowStateEx = WindowStateEx.Normal;
 
                 // Only a bool argument moves the window. Any other value, null included, leaves
                 // its position as it is.
-                if (obj is bool) // [[240604_#367]]
+                if (obj is bool)
                 {
                     bool moveToNext = (bool)obj;
 
-                    if (moveToNext) // [[240604_#367]]
+                    if (moveToNext)
                     {
                         // True moves the window to the next screen.
                         vmMain.MainWnd.MoveToNextScreen();
@@ -336,19 +336,19 @@ namespace NorveVio
         /// A MenuType parameter is passed straight to the async refresh handler, and CanExecute
         /// always allows it.
         /// </summary>
-        public ICommand OverviewDataRefreshCommand => _overviewDataRefreshCommand ?? (_overviewDataRefreshCommand = new AsyncRelayCommand<MenuType>(OnExcuteOverviewDataRefreshCommand, CanExcuteOverviewDataRefreshCommand));// [231218_#338]
+        public ICommand OverviewDataRefreshCommand => _overviewDataRefreshCommand ?? (_overviewDataRefreshCommand = new AsyncRelayCommand<MenuType>(OnExcuteOverviewDataRefreshCommand, CanExcuteOverviewDataRefreshCommand));
         private bool CanExcuteOverviewDataRefreshCommand(MenuType obj)
         {
             return true;
         }
 
-        public ICommand ShowSystemMessagesCommand => _showSystemMessagesCommand ?? (_showSystemMessagesCommand = new RelayCommand<object>(OnExcuteShowSystemMessagesCommand, CanExcuteShowSystemMessagesCommand)); // [231218_#338]
+        public ICommand ShowSystemMessagesCommand => _showSystemMessagesCommand ?? (_showSystemMessagesCommand = new RelayCommand<object>(OnExcuteShowSystemMessagesCommand, CanExcuteShowSystemMessagesCommand));
 
         public ICommand MenuPopupVisibleChangedCommand => _menuPopupVisibleChangedCommand ?? (_menuPopupVisibleChangedCommand = new RelayCommand<object>(OnMenuPopupVisibleChanged));
 
-        public ICommand ShowManualCommand => _showManualCommand ?? (_showManualCommand = new RelayCommand<object>(OnExcuteShowManualCommand, CanExcuteShowManualCommand)); // [231218_#338]
+        public ICommand ShowManualCommand => _showManualCommand ?? (_showManualCommand = new RelayCommand<object>(OnExcuteShowManualCommand, CanExcuteShowManualCommand));
 
-        public ICommand ShowManualByWebCommand => _showManualByWebCommand ?? (_showManualByWebCommand = new RelayCommand<object>(OnExcuteShowManualByWebCommand, CanExcuteShowManualByWebCommand)); // [231218_#338]
+        public ICommand ShowManualByWebCommand => _showManualByWebCommand ?? (_showManualByWebCommand = new RelayCommand<object>(OnExcuteShowManualByWebCommand, CanExcuteShowManualByWebCommand));
 
         /// <summary>
         /// This command is static, so all instances and bindings share one command object.
