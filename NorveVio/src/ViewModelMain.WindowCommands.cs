@@ -151,7 +151,7 @@ namespace NorveVio
 
                 });
             }
-            catch (Exception ex) // [[[271189-0428]]] 종료 try-catch
+            catch (Exception ex) // 종료 try-catch
             {
                 // Errors are logged with their type, message and stack trace, and are not
                 // rethrown, so a failing command never takes down the UI.
@@ -177,7 +177,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"로그아웃: obj={obj}", LogType.INFO); // [[[271188-3316]]] [[[[[[271333-0623_후속]]]]]] 
+                LogUtil.AddLog($"로그아웃: obj={obj}", LogType.INFO);
 
                 // The same layout as on exit: any extra logout message sits on the line above the
                 // standard logout question.
@@ -206,7 +206,7 @@ namespace NorveVio
                     ProcessStartInfo startInfo = new ProcessStartInfo
                     {
                         UseShellExecute = true,
-                        FileName = AppModuleName, // [[[[271190-2029_codev4]]]]
+                        FileName = AppModuleName,
                         WorkingDirectory = Environment.CurrentDirectory,
                         Arguments = $"{Start.RESTART_NORMAL}"
                     };
@@ -219,7 +219,7 @@ namespace NorveVio
                     App.Current.Shutdown(2);
                 }
             }
-            catch (Exception ex) // [[[271189-0428]]] 로그아웃 try-catch 
+            catch (Exception ex) // 로그아웃 try-catch
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
@@ -239,12 +239,12 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"미니뷰 토글", LogType.INFO); // [[[[271188_3173]]]]
+                LogUtil.AddLog($"미니뷰 토글", LogType.INFO);
 
                 // The flag is flipped first, and the branch below follows its new value.
-                IsMiniViewVisible = !IsMiniViewVisible; // [[[[271194_3212]]]]
+                IsMiniViewVisible = !IsMiniViewVisible;
 
-                if (IsMiniViewVisible == true) // [[[[271194_3212]]]]
+                if (IsMiniViewVisible == true)
                 {
                     // The main window is hidden before the mini view is shown, so only one of the
                     // two is visible at a time.
@@ -267,16 +267,16 @@ namespace NorveVio
 
                     // Returning from the mini view while the main window is minimized would leave
                     // it invisible, so a minimized window is maximized instead.
-                    if (MainWnd?.WindowStateEx == WindowStateEx.Minimized) // [[[090164_2354]]]
+                    if (MainWnd?.WindowStateEx == WindowStateEx.Minimized)
                     {
                         MainWnd.WindowStateEx = WindowStateEx.Maximized;
                     }
                     // The window is activated again after the state change so that it ends up in
                     // front.
-                    MainWnd?.ActivateWindow(); // [[[[271194_3212]]]]
+                    MainWnd?.ActivateWindow();
                 }
             }
-            catch (Exception ex) // [[[271189-0428]]] 미니뷰 토글 try-catch
+            catch (Exception ex) // 미니뷰 토글 try-catch
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
@@ -297,7 +297,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"스크린 이동 obj = {obj}", LogType.INFO); // [[[[271188_3173]]]]
+                LogUtil.AddLog($"스크린 이동 obj = {obj}", LogType.INFO);
 
                 // This works on the shared instance rather than this object. A null main window
                 // throws here, and the catch below logs it.
@@ -326,7 +326,7 @@ namespace NorveVio
                     }
                 }
             }
-            catch (Exception ex) // [[[271189-0428]]] 스크린 이동 try-catch
+            catch (Exception ex) // 스크린 이동 try-catch
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
@@ -379,7 +379,7 @@ namespace NorveVio
                 try
                 {
                 }
-                catch (Exception ex) // [[[[271189-0428]]]] 
+                catch (Exception ex)
                 {
                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 }
