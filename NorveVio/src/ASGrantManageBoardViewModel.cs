@@ -857,7 +857,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     progress?.Report(Res.common_Begin ?? "");
 
                     // 파일에 500 건어치 씩 한 페이지 기반으로 DataTable을 만들어서 추가 출력
-                    var totalpage = (int)Math.Ceiling((double)(SuyonggaTotalInfoListVM.TotalItemsCount / 500d));
+                    var totalpage = (int)Math.Ceiling(SuyonggaTotalInfoListVM.TotalItemsCount / 500d);
 
                     foreach (int i in Enumerable.Range(1, totalpage))
                     {

@@ -656,7 +656,7 @@ namespace NorveVio
         public override void InitMessaging([CallerMemberName] string caller = "")
         {
             base.InitMessaging(caller);
-            this.MessagingService = (IMessagingService)MessagingManager.Instance;
+            this.MessagingService = MessagingManager.Instance;
 
             // 데이터 리로드
             this.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(

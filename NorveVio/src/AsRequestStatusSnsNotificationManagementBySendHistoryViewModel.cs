@@ -309,7 +309,7 @@ namespace NorveVio
                         // pages, so the last page holds 234 records. The size here must stay equal
                         // to the onePageRecord value passed below, or records would be skipped or
                         // repeated.
-                        int totalpage = (int)Math.Ceiling((double)(AsRequestStatusSnsNotiSendHistoryListVM.TotalItemsCount / 500d));
+                        int totalpage = (int)Math.Ceiling(AsRequestStatusSnsNotiSendHistoryListVM.TotalItemsCount / 500d);
                         // When TotalItemsCount is 0, the range is empty and no page is requested.
                         // An empty table is still converted and written.
                         var pages = Enumerable.Range(1, totalpage);

@@ -336,7 +336,7 @@ namespace NorveVio
                     return;
                 }
                 LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}");
-                var errorLog = (string)null;
+                string errorLog = null;
                 // When changes are only removals, they are deleted directly. Otherwise the
                 // interest group screen is opened with both lists so the user can choose a group.
                 if (HasOnlyRemoveItems)
@@ -1378,7 +1378,7 @@ namespace NorveVio
             var result = e.RunResult;
             if (!result.IsSuccess)
             {
-                var errLog = (string)null;
+                string errLog = null;
                 {
                     errLog = result.Reason;
                     BeginInvoke(() =>
@@ -1595,8 +1595,8 @@ namespace NorveVio
                 var messages = new List<string>();
                 var log = $"- {Res.common_InterestGroup}";
                 var all = $"{Res.common_All}: {srcCount}";
-                var addStr = (string)null;
-                var removeStr = (string)null;
+                string addStr = null;
+                string removeStr = null;
                 if (addCount > 0)
                 {
                     addStr = $" / {Res.common_Add}: {addCount}";

@@ -57,9 +57,9 @@ namespace NorveVio
         /// Commands are created lazily on first get and cached, so bindings always receive the same
         /// instance.
         /// </summary>
-        public ICommand CloseCommand { get { return (ICommand)(_closeCommand ?? (_closeCommand = new RelayCommand<object>(OnClose))); } }
-        public ICommand FileOpenCommand { get { return (ICommand)(_fileOpenCommand ?? (_fileOpenCommand = new RelayCommand<object>(OnFileOpen, CanFileOpen))); } }
-        public ICommand FileDownloadCommand { get { return (ICommand)(_fileDownloadCommand ?? (_fileDownloadCommand = new RelayCommand<object>(OnFileDownload, CanFileDownload))); } }
+        public ICommand CloseCommand { get { return _closeCommand ?? (_closeCommand = new RelayCommand<object>(OnClose)); } }
+        public ICommand FileOpenCommand { get { return _fileOpenCommand ?? (_fileOpenCommand = new RelayCommand<object>(OnFileOpen, CanFileOpen)); } }
+        public ICommand FileDownloadCommand { get { return _fileDownloadCommand ?? (_fileDownloadCommand = new RelayCommand<object>(OnFileDownload, CanFileDownload)); } }
         #endregion
 
         #region Constructors

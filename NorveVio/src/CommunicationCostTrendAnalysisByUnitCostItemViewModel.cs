@@ -580,14 +580,12 @@ namespace NorveVio
 
                 // All four series share these X values, so every Y sequence has exactly one point
                 // per month.
-                var xDatas = dt.Select(i => (DateTime)i.TargetDateTime);
-                // Values are cast to int before plotting, so any fractional part is dropped from
-                // the chart. The export formats the uncast values instead.
-                var yChargeDatas1 = dt.Select(i => (int)i.CurrentYearRmUnitCount);
-                var yChargeDatas2 = dt.Select(i => (int)i.CurrentYearCommCharge);
+                var xDatas = dt.Select(i => i.TargetDateTime);
+                var yChargeDatas1 = dt.Select(i => i.CurrentYearRmUnitCount);
+                var yChargeDatas2 = dt.Select(i => i.CurrentYearCommCharge);
 
-                var yChargeDatas3 = dt.Select(i => (int)i.LastYearRmUnitCount);
-                var yChargeDatas4 = dt.Select(i => (int)i.LastYearCommCharge);
+                var yChargeDatas3 = dt.Select(i => i.LastYearRmUnitCount);
+                var yChargeDatas4 = dt.Select(i => i.LastYearCommCharge);
 
                 // These brushes are looked up as application resources. A missing key throws, and
                 // the catch returns a chart with axes but no series.

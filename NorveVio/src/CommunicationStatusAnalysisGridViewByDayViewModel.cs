@@ -328,7 +328,7 @@ namespace NorveVio {
 
             // The messaging service is set after the base setup, so this assignment replaces
             // anything the base assigned.
-            MessagingService = (IMessagingService)MessagingManager.Instance;
+            MessagingService = MessagingManager.Instance;
         }
 
         public override void Destroyed() {

@@ -159,7 +159,7 @@ namespace NorveVio
                 var normalBrush = (SolidColorBrush)App.Current.FindResource("CommunicationRateItemNormalBackgroundBrush");
                 // Charges are shown in thousands and integer division drops the remainder, e.g.
                 // 12,345,678 becomes 12,345; the right axis and tooltip carry the matching unit.
-                var yDataCharge = CommChargeChangeStatusSeries.Select(i => (int)(i.CommCharge / _baseCurrency));
+                var yDataCharge = CommChargeChangeStatusSeries.Select(i => i.CommCharge / _baseCurrency);
                 var toolTipProviderCommChargeUnit = CommChargeChangeStatusSeries.Select(i => new ToolTipMetadata( "천원"));
                 var toolTipProviderCountUnit = CommChargeChangeStatusSeries.Select(i => new ToolTipMetadata( "EA"));
 
@@ -178,7 +178,7 @@ namespace NorveVio
 
                     // The counts for an item are looked up per date, so an item missing on some
                     // date shows 0 there and the series matches the x values in length.
-                    var yDataCount = CommChargeChangeStatusSeries.Select(i => (int)(i.IspCommTypeRmCountList.FirstOrDefault(c => c.ItemId == type.Key.ItemId)?.Cnt1 ?? 0));
+                    var yDataCount = CommChargeChangeStatusSeries.Select(i => i.IspCommTypeRmCountList.FirstOrDefault(c => c.ItemId == type.Key.ItemId)?.Cnt1 ?? 0);
                     _commChargeChangeStatusChartVM.InsertXyDataSeries<DateTime, int>
                         ( SeriesChartDataType.DateTimeInt, xDatetems, yDataCount, toolTipProviderCountUnit
                         , ChartGraphType.Bar, brush, brush.Color, type.Key.ItemName, "YDataCount", "YDataCount");

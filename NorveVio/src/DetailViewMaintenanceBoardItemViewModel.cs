@@ -1274,7 +1274,7 @@ namespace NorveVio
 
                 if (loadParam is DetailViewMaintenanceBoardItemQueryParameterDtoViewModel queryParam)
                 {
-                    ((WindowViewModel)this).TitleText = queryParam.SelectedMenuType.GetDisplayAttributeInfo(DisplayAttrType.NAME)!;
+                    base.TitleText = queryParam.SelectedMenuType.GetDisplayAttributeInfo(DisplayAttrType.NAME)!;
 
                     if (queryParam.SuyonggaTotalInfo != null)
                     {
