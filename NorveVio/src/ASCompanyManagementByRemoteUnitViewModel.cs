@@ -133,7 +133,6 @@ namespace NorveVio {
                 // 페이지 Parameter가 변경된 경우 안 변경된 Parameter를 가져오게 ...
                 ProjectCompanyInfoListVM.Filter = (obj) => {
                     if (obj != null) {
-                        var dto = obj;
                         var keyword = ProjectCompanyInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword)) {
                             return true;
@@ -144,7 +143,7 @@ namespace NorveVio {
                         // the status name. That makes this a status filter: a case-insensitive
                         // substring match on the record's status name. A blank keyword or a null
                         // item always passes.
-                        return dto.ProjectCompanyInfo.ProgressStatus.ToString().ToLower().Contains(keyword);
+                        return obj.ProjectCompanyInfo.ProgressStatus.ToString().ToLower().Contains(keyword);
                     }
                     return true;
                 };
@@ -208,7 +207,6 @@ namespace NorveVio {
                 // 페이지 Parameter가 변경된 경우 안 변경된 Parameter를 가져오게 ...
                 ProjectCompanyInfoListByMaintenanceVM.Filter = (obj) => {
                     if (obj != null) {
-                        var dto = obj;
                         var keyword = ProjectCompanyInfoListByMaintenanceVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword)) {
                             return true;
@@ -218,7 +216,7 @@ namespace NorveVio {
                         // Unlike the top list, the maintenance list is matched against
                         // ProjectName. Example: "pump" keeps "Pump Station A" and "PUMP-2". A
                         // blank keyword keeps everything.
-                        return dto.ProjectCompanyInfo.ProjectName.ToLower().Contains(keyword);
+                        return obj.ProjectCompanyInfo.ProjectName.ToLower().Contains(keyword);
                     }
                     return true;
                 };

@@ -40,9 +40,8 @@ namespace NorveVio
 
                 LogUtil.AddLog($"AS업체 선택 항목 저장: obj={obj}", LogType.INFO);
 
-                if (obj is CompanyInfoDtoViewModel selectedAsCompany)
+                if (obj is CompanyInfoDtoViewModel asCompany)
                 {
-                    var asCompany = selectedAsCompany;
                     if (asCompany == null)
                     {
                         Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);

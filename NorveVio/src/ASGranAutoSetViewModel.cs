@@ -759,12 +759,11 @@ namespace NorveVio
                     // AsAsync is set to false on the pagination item, while isAsync on the call is
                     // true.
                     pivot.AsAsync = false;
-                    var argumentItem = pivot;
 
 
 
                     // 2-2. 설정 쿼리 응답 수신
-                    var result = await MainVM.DataQueryGetAsAutoApprovalSetting(argumentItem, true);
+                    var result = await MainVM.DataQueryGetAsAutoApprovalSetting(pivot, true);
 
 
 

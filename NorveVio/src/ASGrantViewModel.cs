@@ -193,8 +193,7 @@ namespace NorveVio
         public ICommand ASCompanyStatusCommand => _aSCompanyStatusCommand ?? (_aSCompanyStatusCommand = new RelayCommand<object>(OnASCompanyStatus, CanASCompanyStatus));
         bool CanASCompanyStatus(object obj)
         {
-            bool canRunCmd = true;
-            return canRunCmd;
+            return true;
         }
         async void OnASCompanyStatus(object obj)
         {
@@ -219,8 +218,7 @@ namespace NorveVio
         public ICommand ASCompanyStatusOnMeterUnitCommand => _aSCompanyStatusOnMeterUnitCommand ?? (_aSCompanyStatusOnMeterUnitCommand = new RelayCommand<object>(OnASCompanyStatusOnMeterUnit, CanASCompanyStatusOnMeterUnit));
         bool CanASCompanyStatusOnMeterUnit(object obj)
         {
-            bool canRunCmd = true;
-            return canRunCmd;
+            return true;
         }
         async void OnASCompanyStatusOnMeterUnit(object obj)
         {
@@ -528,10 +526,9 @@ namespace NorveVio
                     
 
                     //AS Group 분리
-                    var groupingBy = aSItemRemoteList;
                     // Items are grouped by the display name of their type code, so two codes
                     // sharing a display name end up in one group.
-                    foreach (var groupItem in groupingBy.GroupBy(i => i.AsTypeCodeInfo.MstDisplayName))
+                    foreach (var groupItem in aSItemRemoteList.GroupBy(i => i.AsTypeCodeInfo.MstDisplayName))
                     {
                         remoteGroupList.Add(new ASGrantRejectGroupItemViewModel(this)
                         {
@@ -555,8 +552,7 @@ namespace NorveVio
                     
 
                     //AS Group 분리
-                    var groupingBy = aSItemMeterList;
-                    foreach (var groupItem in groupingBy.GroupBy(i => i.AsTypeCodeInfo.MstDisplayName))
+                    foreach (var groupItem in aSItemMeterList.GroupBy(i => i.AsTypeCodeInfo.MstDisplayName))
                     {
                         meterGroupList.Add(new ASGrantRejectGroupItemViewModel(this)
                         {
@@ -581,8 +577,7 @@ namespace NorveVio
                     
 
                     //AS Group 분리
-                    var groupingBy = aSItemTotalList;
-                    foreach (var groupItem in groupingBy.GroupBy(i => i.AsTypeCodeInfo.MstDisplayName))
+                    foreach (var groupItem in aSItemTotalList.GroupBy(i => i.AsTypeCodeInfo.MstDisplayName))
                     {
                         totalGroupList.Add(new ASGrantRejectGroupItemViewModel(this)
                         {

@@ -62,12 +62,11 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             {
                 if (obj is SuyonggaTotalInfoDtoViewModel vm)
                 {
-                    var fitem = vm;
                     string? temp = SuyonggaTotalInfoListVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(temp)) return true;
                     temp = temp.ToLower();
 
-                    return fitem.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(temp);
+                    return vm.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(temp);
                 }
                 return true;
             };
@@ -481,8 +480,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 }
                 LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
-                var param = bookmarkTargetItems;
-                MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.유지관리종합정보_AS요청게시판, param);
+                MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.유지관리종합정보_AS요청게시판, bookmarkTargetItems);
             }
 
         }
@@ -1462,13 +1460,12 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             {
                 if (obj is DataColumnItem dataColumnItem)
                 {
-                    var fitem = dataColumnItem;
                     string temp = listVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(temp))
                         return true;
                     temp = temp.ToLower();
-                    string columnName = fitem.ColumnName.ToLower();
-                    string columnGroupName = fitem.ColumnGroup.ToLower();
+                    string columnName = dataColumnItem.ColumnName.ToLower();
+                    string columnGroupName = dataColumnItem.ColumnGroup.ToLower();
                     // The search matches only the column name, not the column group, and ignores
                     // case.
                     return columnName.Contains(temp);

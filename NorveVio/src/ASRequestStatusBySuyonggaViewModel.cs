@@ -392,11 +392,10 @@ namespace NorveVio
                 {
                     if (obj is not null)
                     {
-                        SuyonggaTotalInfoDtoViewModel item = obj;
                         string keyword = this.SuyonggaTotalInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword)) { return true; }
                         keyword = keyword.ToLower();
-                        return (item.SuyonggaInfo.SuyonggaTitle).ToLower().Contains(keyword);
+                        return (obj.SuyonggaInfo.SuyonggaTitle).ToLower().Contains(keyword);
                     }
                     return true;
                 };

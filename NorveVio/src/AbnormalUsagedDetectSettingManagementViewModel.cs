@@ -105,9 +105,8 @@ namespace NorveVio
                 {
                     if (obj is AbnormalUsageCriteriaItemRecordDefaultDtoViewModel item)
                     {
-                        var item2 = item;
                         var keyword = AbnormalUsageCriteriaItemRecordDefaultListVM.SearchKeyword;
-                        return string.IsNullOrWhiteSpace(keyword) || item2.RecordRegisterUser.ToLower().Contains(keyword.ToLower());
+                        return string.IsNullOrWhiteSpace(keyword) || item.RecordRegisterUser.ToLower().Contains(keyword.ToLower());
                     }
                     return true;
                 };

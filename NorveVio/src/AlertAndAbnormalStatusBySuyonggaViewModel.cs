@@ -2581,8 +2581,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         var cellItem = e.RowItem;
 
         //selected cell info
-        var firstCell = e.Cells.FirstOrDefault();
-        var currentCell = firstCell;
+        var currentCell = e.Cells.FirstOrDefault();
         // Assumes the double click reports at least one cell. An empty list throws here.
         var column = currentCell.Column;
         bool currentCellIsFrozen = column.IsFrozen;

@@ -922,11 +922,9 @@ namespace NorveVio
                             var param = new PaginationQueryItemViewModel<AnalysisByCommunicationStatusSuyonggaQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, i, 500, this.QueryParameterVM);
                             param.AsAsync = true;
 
-                            var lastPageQueryParam = param;
-
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
 
-                            var result = await MainVM.DataQueryAnalysisByCommunicationStatusSuyongga(lastPageQueryParam);
+                            var result = await MainVM.DataQueryAnalysisByCommunicationStatusSuyongga(param);
                             if (result.QueryResult.IsSuccess)
                             {
                                 var listalldata = result.ResultData.Items;

@@ -999,9 +999,8 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 		
 		// This line reads SidePanelVM.TargetFilterVM without the null check used above, so both
 		// must be set before LoadAsync runs.
-		var (tokenTargetFilterType, tokenCheckedItems, availableIds) = this.SidePanelVM.TargetFilterVM.RestoreSideFilterSelectionState(this.SidePanelVM, this.SelectedMenuType, this.MainVM);
+		var (tokenTargetFilterType, checkedItems, availableIds) = this.SidePanelVM.TargetFilterVM.RestoreSideFilterSelectionState(this.SidePanelVM, this.SelectedMenuType, this.MainVM);
 		
-		var checkedItems = tokenCheckedItems;
 		if (!checkedItems.IsNullOrEmpty())
 		{
 			var customerChildrenNodeItems = checkedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();

@@ -104,10 +104,9 @@ namespace NorveVio
             {
                 if (SetProperty(ref _suyonggaInfoListToBookmarkAdd, value))
                 {
-                    var list = _suyonggaInfoListToBookmarkAdd;
                     // The group popup is shown exactly when there are customers to add. Null and
                     // empty lists both hide it.
-                    if (list.IsNullOrEmpty())
+                    if (_suyonggaInfoListToBookmarkAdd.IsNullOrEmpty())
                     {
                         ShowBookMarkGroupPopup = false;
                     }
@@ -125,8 +124,7 @@ namespace NorveVio
             {
                 if (SetProperty(ref _suyonggaInfoListToBookmarkRemove, value))
                 {
-                    var list = _suyonggaInfoListToBookmarkRemove;
-                    if (list.IsNullOrEmpty())
+                    if (_suyonggaInfoListToBookmarkRemove.IsNullOrEmpty())
                     {
                         HasOnlyRemoveItems = false;
                     }

@@ -69,11 +69,10 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         // The totals screen gets every row that the current collection view shows, in view order,
         // plus the clicked row to focus on.
         var suyonggaTotalInfoList = SuyonggaTotalInfoListVM.ItemCollectionView.OfType<SuyonggaTotalInfoDtoViewModel>().ToList();
-        var selectedSuyonggaInfo = rowItem;
         var param = new OverallBySuyonggaQueryParameterDtoViewModel()
         {
             SuyonggaTotalInfoList = suyonggaTotalInfoList,
-            SelectedSuyonggaInfo = selectedSuyonggaInfo
+            SelectedSuyonggaInfo = rowItem
         };
         Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: param);
 

@@ -1074,9 +1074,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     }
                     keyword = keyword.ToLower();
 
-                    bool matches =
-                        item.ColumnName.ToLower().Contains(keyword);
-                    return matches;
+                    return item.ColumnName.ToLower().Contains(keyword);
                 }
                 return true;
             };

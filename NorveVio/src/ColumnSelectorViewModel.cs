@@ -198,11 +198,10 @@ namespace NorveVio
             this.UiDispatcher.Invoke(() =>
             {
                 LogUtil.AddLog($"ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
-                var value = obj;
                 // Goes through the filtered view, so only rows that match the current keyword get
                 // the new value; hidden rows keep theirs. The view is read on the UI thread.
                 foreach (DataColumnItem? item in this.ItemCollectionView)
-                    item!.IsSelected = value;
+                    item!.IsSelected = obj;
             });
         }
 

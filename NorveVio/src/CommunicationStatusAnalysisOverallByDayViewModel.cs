@@ -57,7 +57,6 @@ namespace NorveVio
                 {
                     if (obj != null)
                     {
-                        var t = obj;
                         var keyword = SuyonggaTotalInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword))
                         {
@@ -70,7 +69,7 @@ namespace NorveVio
                             // This assumes every row has SuyonggaInfo and a title. A null title
                             // throws here, whereas the display and category delegates above allow
                             // a missing SuyonggaInfo.
-                            return t.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
+                            return obj.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
                         }
                     }
                     return true;
@@ -1639,7 +1638,6 @@ namespace NorveVio
                     {
                         if (obj != null)
                         {
-                            var t = obj;
                             var keyword = listVM.SearchKeyword;
                             if (string.IsNullOrWhiteSpace(keyword))
                             {
@@ -1648,8 +1646,8 @@ namespace NorveVio
                             else
                             {
                                 keyword = keyword.ToLower();
-                                var ColumnName = t.ColumnName.ToLower().Contains(keyword);
-                                var ColumnGroup = t.ColumnGroup.ToLower().Contains(keyword);
+                                var ColumnName = obj.ColumnName.ToLower().Contains(keyword);
+                                var ColumnGroup = obj.ColumnGroup.ToLower().Contains(keyword);
                                 // Only the column name is matched against the search keyword; the
                                 // group is computed but not used in the result.
                                 return ColumnName;

@@ -61,11 +61,10 @@ namespace NorveVio
                 {
                     if (obj != null)
                     {
-                        SuyonggaTotalInfoDtoViewModel item = obj;
                         string keyword = SuyonggaTotalInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword)) { return true; }
                         keyword = keyword.ToLower();
-                        return item.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
+                        return obj.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
                     }
                     return true;
                 };

@@ -102,10 +102,8 @@ namespace NorveVio
                 // row, and non-site objects are never filtered out.
                 this.SuyonggaTotalInfoListVM.Filter = (obj) =>
                 {
-                    if (obj is SuyonggaTotalInfoDtoViewModel _item)
+                    if (obj is SuyonggaTotalInfoDtoViewModel item)
                     {
-                        SuyonggaTotalInfoDtoViewModel item = _item;
-
                         string searchKeyword = SuyonggaTotalInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(searchKeyword))
                         {
@@ -702,9 +700,8 @@ namespace NorveVio
                         }
                     }
                 }
-                else if (obj is SuyonggaTotalInfoDtoViewModel _item)
+                else if (obj is SuyonggaTotalInfoDtoViewModel item)
                 {
-                    var item = _item;
                     if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, item);
@@ -1367,10 +1364,8 @@ namespace NorveVio
                 };
                 listVM.Filter = (obj) =>
                 {
-                    if (obj is DataColumnItem _item)
+                    if (obj is DataColumnItem item)
                     {
-                        DataColumnItem item = _item;
-
                         string searchKeyword = listVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(searchKeyword))
                         {

@@ -76,8 +76,7 @@ namespace NorveVio
                     // out of the list.
                     if (obj != null)
                     {
-                        var itemInfo = obj;
-                        if (itemInfo.SuyonggaInfo == null)
+                        if (obj.SuyonggaInfo == null)
                         {
                             return true;
                         }
@@ -93,7 +92,7 @@ namespace NorveVio
                         // only.
                         keyword = keyword.ToLower();
 
-                        return itemInfo.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
+                        return obj.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
                     }
                     return true;
                 });
@@ -1882,7 +1881,6 @@ namespace NorveVio
                 {
                     if (obj != null)
                     {
-                        var itemInfo = obj;
 
                         var keyword = listVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword))
@@ -1893,7 +1891,7 @@ namespace NorveVio
 
                         // The column search matches the keyword case-insensitively in either the
                         // column name or its group.
-                        return itemInfo.ColumnName.ToLower().Contains(keyword) || itemInfo.ColumnGroup.ToLower().Contains(keyword);
+                        return obj.ColumnName.ToLower().Contains(keyword) || obj.ColumnGroup.ToLower().Contains(keyword);
                     }
                     return true;
                 };

@@ -124,8 +124,7 @@ namespace NorveVio
                     companyInfoList = viewModelEnumerable;
                 }
             }
-            PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel> viewModel = new PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel>(self.FilteredResultCount, self.TotalPageCount, self.PageIndex, companyInfoList);
-            return viewModel;
+            return new PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel>(self.FilteredResultCount, self.TotalPageCount, self.PageIndex, companyInfoList);
         }
 
         public static PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel>? ToQuarelixBasicType(this CompanyTypeListResponseDTO self)
@@ -144,8 +143,7 @@ namespace NorveVio
                     companyInfoList = viewModelEnumerable;
                 }
             }
-            PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel> viewModel = new PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel>(self.FilteredResultCount, self.TotalPageCount, self.PageIndex, companyInfoList);
-            return viewModel;
+            return new PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel>(self.FilteredResultCount, self.TotalPageCount, self.PageIndex, companyInfoList);
         }
 
         public static PaginationQueryResultItemViewModel<CommonCodeInfoDtoViewModel>? ToQuarelixBasicType(this CommonCodeInfoListResponseDTO self)
@@ -162,8 +160,7 @@ namespace NorveVio
                     commonCodeList = viewModelEnumerable;
                 }
             }
-            PaginationQueryResultItemViewModel<CommonCodeInfoDtoViewModel> viewModel = new PaginationQueryResultItemViewModel<CommonCodeInfoDtoViewModel>(self.FilteredResultCount, self.TotalPageCount, self.PageIndex, commonCodeList);
-            return viewModel;
+            return new PaginationQueryResultItemViewModel<CommonCodeInfoDtoViewModel>(self.FilteredResultCount, self.TotalPageCount, self.PageIndex, commonCodeList);
         }
 
         /// <summary>
