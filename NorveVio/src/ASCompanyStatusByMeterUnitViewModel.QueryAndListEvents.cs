@@ -335,26 +335,26 @@ namespace NorveVio
                 this.SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 int removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
-                var s = new List<string>();
-                var s1 = $"- {Res.common_InterestGroup}";
-                var s2 = $"{Res.common_All}: {dirtyCount}";
-                string? s3 = null;
+                var messages = new List<string>();
+                var log = $"- {Res.common_InterestGroup}";
+                var all = $"{Res.common_All}: {dirtyCount}";
+                string? add = null;
                 // Zero counts are left out of the message. For example, 2 added and 1 removed
                 // gives "(All: 3 / Add: 2 / Delete: 1)", while 3 added and none removed gives
                 // "(All: 3 / Add: 3)".
                 if (addCount > 0)
                 {
-                    s3 = $" / {Res.common_Add}: {addCount}";
+                    add = $" / {Res.common_Add}: {addCount}";
                 }
-                string? s4 = null;
+                string? remove = null;
                 if (removeCount > 0)
                 {
-                    s4 = $" / {Res.common_Delete}: {removeCount}";
+                    remove = $" / {Res.common_Delete}: {removeCount}";
                 }
-                s1 = $"{s1}({s2}{s3}{s4})";
+                log = $"{log}({all}{add}{remove})";
 
-                s.Add(s1);
-                this.IsDirtyMessageList = s;
+                messages.Add(log);
+                this.IsDirtyMessageList = messages;
             }
             else
             {

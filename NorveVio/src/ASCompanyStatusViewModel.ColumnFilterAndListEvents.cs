@@ -305,13 +305,13 @@ namespace NorveVio
 
                 var info = $"- {Res.common_InterestGroup}";
 
-                string time;
+                string all;
                 string add = null;
                 string remove = null;
 
                 // Summary example: 2 adds and 1 removal give "- <group>(All: 3 / Add: 2 / Delete:
                 // 1)". A part with a zero count is left out.
-                time = $"{Res.common_All}: {dirtyCount}";
+                all = $"{Res.common_All}: {dirtyCount}";
 
                 if (itemToAdd > 0)
                 {
@@ -322,7 +322,7 @@ namespace NorveVio
                     remove = $" / {Res.common_Delete}: {itemToRemove}";
                 }
 
-                info += $"({time}{add}{remove})";
+                info += $"({all}{add}{remove})";
                 list.Add(info);
 
                 IsDirtyMessageList = list;

@@ -278,13 +278,13 @@ namespace NorveVio
                 var selectedSuyongga = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                 // The whole raw list goes along with the chosen row so the linked screen can work
                 // with every listed site while starting on the selected one.
-                OverallBySuyonggaQueryParameterDtoViewModel tmp = new OverallBySuyonggaQueryParameterDtoViewModel(null)
+                OverallBySuyonggaQueryParameterDtoViewModel param = new OverallBySuyonggaQueryParameterDtoViewModel(null)
                 {
                     SuyonggaTotalInfoList = SuyonggaTotalInfoListVM.RawItems,
                     SelectedSuyonggaInfo = selectedSuyongga
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, default, tmp);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, default, param);
             }
             catch (Exception ex)
             {
@@ -391,14 +391,14 @@ namespace NorveVio
                             Overlay.ToastAsync($"조회 완료: {(curTime - timeCount).TotalSeconds:N1}sec");
                         }
 
-                        var temp = results.ResultData;
+                        var resultData = results.ResultData;
 
-                        if (temp is not null && !temp.Items.IsNullOrEmpty())
+                        if (resultData is not null && !resultData.Items.IsNullOrEmpty())
                         {
                             // The old target list is dropped before the new one is assigned, so
                             // the list only ever holds the result of the latest successful query.
                             AsCompanyTargetSuyonggaList = null;
-                            AsCompanyTargetSuyonggaList = temp.Items;
+                            AsCompanyTargetSuyonggaList = resultData.Items;
                             isSearchAllResultValid = true;
                         }
                         else

@@ -688,7 +688,7 @@ namespace NorveVio
                 // Each execution flips the selector between shown and hidden.
                 ColumnSelectorVisible = !ColumnSelectorVisible;
 
-                var test = ColumnSelectorVM.DataGridColumnFilterListVM;
+                var columnFilterListVM = ColumnSelectorVM.DataGridColumnFilterListVM;
             }
             catch (Exception ex)
             {

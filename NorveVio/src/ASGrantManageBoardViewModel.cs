@@ -686,12 +686,12 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
     private bool CanShowMemo(object? obj)
     {
         // 매개변수가 없거나, IQuarelixItemsControlViewModel이면 CommandParameter가 전달 안된 것으로 간주하고 SelectedItems 조회
-        var ss = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
-        if (ss != null && !ss.IsNullOrEmpty())
+        var suyonggaList = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
+        if (suyonggaList != null && !suyonggaList.IsNullOrEmpty())
         {
             return true;
         }
-        else if (obj is SuyonggaTotalInfoDtoViewModel s && s != null)
+        else if (obj is SuyonggaTotalInfoDtoViewModel suyongga && suyongga != null)
         {
             return true;
         }
@@ -724,14 +724,14 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     return;
                 }
 
-                var s = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
+                var selectedSuyongga = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                 // The memo popup opens only when the row holds a valid memo. Otherwise a toast
                 // says no memo is registered.
-                if(s.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
+                if(selectedSuyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
                     await Overlay.RequestMenu(
                         MenuType.수용가메모게시판_상세보기,
-                        loadParam: s
+                        loadParam: selectedSuyongga
                     );
                 }
                 else
@@ -740,13 +740,13 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 }
 
             }
-            else if (obj is SuyonggaTotalInfoDtoViewModel s && s != null)
+            else if (obj is SuyonggaTotalInfoDtoViewModel selectedSuyongga && selectedSuyongga != null)
             {
-                if (s.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
+                if (selectedSuyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
                     await Overlay.RequestMenu(
                     MenuType.수용가메모게시판_상세보기,
-                        loadParam: s
+                        loadParam: selectedSuyongga
                     );
                 }
                 else
@@ -2123,16 +2123,16 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
         {
             LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.SuyonggaInfo.SuyName}");
 
-            IEnumerable<SuyonggaTotalInfoDtoViewModel> ss = new List<SuyonggaTotalInfoDtoViewModel>() { rowItem }.ToList();
-            AfterServiceItemDetailViewQueryParameterDtoViewModel p = new AfterServiceItemDetailViewQueryParameterDtoViewModel()
+            IEnumerable<SuyonggaTotalInfoDtoViewModel> targetSuyonggaInfoList = new List<SuyonggaTotalInfoDtoViewModel>() { rowItem }.ToList();
+            AfterServiceItemDetailViewQueryParameterDtoViewModel param = new AfterServiceItemDetailViewQueryParameterDtoViewModel()
             {
-                TargetSuyonggaInfoList = ss,
+                TargetSuyonggaInfoList = targetSuyonggaInfoList,
                 TargetSuyonggaInfo = rowItem,
             };
 
             await Overlay.RequestMenu(
                 MenuType.AS요청게시판_상세,
-                loadParam: p
+                loadParam: param
             );
         }
     }
@@ -2153,25 +2153,25 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             var changedItems = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
-            var asbtolen = SuyonggaInfoListToBookmarkAdd.Count();
+            var addCount = SuyonggaInfoListToBookmarkAdd.Count();
             SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
-            var rstolen = SuyonggaInfoListToBookmarkRemove.Count();
+            var removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
             var dirtyMsgs = new List<string>();
-            var p = $"- {Res.common_InterestGroup}";
+            var log = $"- {Res.common_InterestGroup}";
             // Builds the dirty message. For example, 2 adds and 1 remove give "(All: 3 / Add: 2 /
             // Delete: 1)". Zero counts are left out.
-            var c = $"{Res.common_All}: {changedItems}";
-            if (asbtolen > 0)
+            var summary = $"{Res.common_All}: {changedItems}";
+            if (addCount > 0)
             {
-                c += $" / {Res.common_Add}: {asbtolen}";
+                summary += $" / {Res.common_Add}: {addCount}";
             }
-            if (rstolen > 0)
+            if (removeCount > 0)
             {
-                c += $" / {Res.common_Delete}: {rstolen}";
+                summary += $" / {Res.common_Delete}: {removeCount}";
             }
-            p = $"{p}({c})";
-            dirtyMsgs.Add(p);
+            log = $"{log}({summary})";
+            dirtyMsgs.Add(log);
 
             IsDirtyMessageList = dirtyMsgs;
         }

@@ -62,11 +62,11 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             {
                 if (obj is SuyonggaTotalInfoDtoViewModel vm)
                 {
-                    string? temp = SuyonggaTotalInfoListVM.SearchKeyword;
-                    if (string.IsNullOrWhiteSpace(temp)) return true;
-                    temp = temp.ToLower();
+                    string? keyword = SuyonggaTotalInfoListVM.SearchKeyword;
+                    if (string.IsNullOrWhiteSpace(keyword)) return true;
+                    keyword = keyword.ToLower();
 
-                    return vm.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(temp);
+                    return vm.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
                 }
                 return true;
             };
@@ -1460,15 +1460,15 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             {
                 if (obj is DataColumnItem dataColumnItem)
                 {
-                    string temp = listVM.SearchKeyword;
-                    if (string.IsNullOrWhiteSpace(temp))
+                    string keyword = listVM.SearchKeyword;
+                    if (string.IsNullOrWhiteSpace(keyword))
                         return true;
-                    temp = temp.ToLower();
+                    keyword = keyword.ToLower();
                     string columnName = dataColumnItem.ColumnName.ToLower();
                     string columnGroupName = dataColumnItem.ColumnGroup.ToLower();
                     // The search matches only the column name, not the column group, and ignores
                     // case.
-                    return columnName.Contains(temp);
+                    return columnName.Contains(keyword);
                 }
                 return true;
             };
@@ -1688,19 +1688,19 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             List<string> messages = new List<string>();
             //IsDirtyMessageList 항목갱신
             string log = "- " + Res.common_InterestGroup;
-            string txt0, txt1 = null, txt2 = null;
-            txt0 = $"{Res.common_All}: {allItemsInDirty}";
+            string all, add = null, remove = null;
+            all = $"{Res.common_All}: {allItemsInDirty}";
             if (markedItemsCount > 0)
             {
-                txt1 = $" / {Res.common_Add}: {markedItemsCount}";
+                add = $" / {Res.common_Add}: {markedItemsCount}";
             }
             if (unMarkedItemsCount > 0)
             {
-                txt2 = $" / {Res.common_Delete}: {unMarkedItemsCount}";
+                remove = $" / {Res.common_Delete}: {unMarkedItemsCount}";
             }
             // The summary always shows the total. Add and delete counts appear only when they are
             // non-zero.
-            log += $"({txt0}{txt1}{txt2})";
+            log += $"({all}{add}{remove})";
             messages.Add(log);
 
             IsDirtyMessageList = messages;

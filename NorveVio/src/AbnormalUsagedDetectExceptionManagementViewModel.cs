@@ -1274,7 +1274,7 @@ namespace NorveVio
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
-                    var x = AbnormalUsageCriteriaItemExceptListVM.IsLoaded;
+                    var isLoaded = AbnormalUsageCriteriaItemExceptListVM.IsLoaded;
                 }
 
             }
@@ -1422,7 +1422,7 @@ namespace NorveVio
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
-                    var x = AbnormalUsageCriteriaItemExceptDetailListVM.IsLoaded;
+                    var isLoaded = AbnormalUsageCriteriaItemExceptDetailListVM.IsLoaded;
                 }
             }
         }
@@ -1557,7 +1557,7 @@ namespace NorveVio
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
-                    var x = AbnormalUsageCriteriaItemBySuyonggaListVM.IsLoaded;
+                    var isLoaded = AbnormalUsageCriteriaItemBySuyonggaListVM.IsLoaded;
                 }
             }
         }

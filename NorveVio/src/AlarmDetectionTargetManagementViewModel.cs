@@ -1195,16 +1195,16 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
             List<string> tempAry = [];
             string tempMsg = "- " + Res.common_InterestGroup;
 
-            var temp1 = $"{Res.common_All}: {allCnt}";
-            string temp2 = null;
-            string temp3 = null;
+            var all = $"{Res.common_All}: {allCnt}";
+            string add = null;
+            string remove = null;
             if (addCnt > 0)
-                temp2 = $" / {Res.common_Add}: {addCnt}";
+                add = $" / {Res.common_Add}: {addCnt}";
             if (removeCnt > 0)
-                temp3 = $" / {Res.common_Delete}: {removeCnt}";
+                remove = $" / {Res.common_Delete}: {removeCnt}";
             // Produces, e.g., "- group(All: 3 / Add: 2 / Delete: 1)", and a zero add or delete
             // part is omitted.
-            tempMsg += $"({temp1}{temp2}{temp3})";
+            tempMsg += $"({all}{add}{remove})";
 
             tempAry.Add(tempMsg);
             this.IsDirtyMessageList = tempAry;

@@ -434,8 +434,8 @@ namespace NorveVio
                              await MainVM!.DataQueryAnalysisByCommunicationStatusPeriodByProjectCompany(queryParam);
 
 
-                        RunResult rr = queryResult.QueryResult;
-                        if (rr.IsSuccess)
+                        RunResult runResult = queryResult.QueryResult;
+                        if (runResult.IsSuccess)
                         {
                             // A successful result with null data leaves the previous results and
                             // IsOperation unchanged.
@@ -465,11 +465,11 @@ namespace NorveVio
                             // result code, its display code and the reason.
                             if (String.IsNullOrWhiteSpace(errorLog))
                             {
-                                errorLog = $"{errorLog}\r\n- {rr.ResultCode}({Res.common_ErrorCode}: {rr.ResultErrorCodeDisplay})\r\n- {rr.Reason}";
+                                errorLog = $"{errorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                             }
                             else
                             {
-                                errorLog = $"{errorLog}\r\n---------------\r\n{errorLog}\r\n- {rr.ResultCode}({Res.common_ErrorCode}: {rr.ResultErrorCodeDisplay})\r\n- {rr.Reason}";
+                                errorLog = $"{errorLog}\r\n---------------\r\n{errorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                             }
                         }
 
