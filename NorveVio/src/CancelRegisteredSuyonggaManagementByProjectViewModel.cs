@@ -287,11 +287,11 @@ namespace NorveVio
                             }
                             else
                             {
-                                var t = CompanyList.FirstOrDefault();
+                                var firstCompany = CompanyList.FirstOrDefault();
                                 // An empty company list, or a first item with no payload, gives a
                                 // map id of 0 rather than a null dereference.
-                                SelectedProjectCompanyMapId = t?.Payload?.ProjectCompanyMapId ?? 0;
-                                SelectedCompany = t;
+                                SelectedProjectCompanyMapId = firstCompany?.Payload?.ProjectCompanyMapId ?? 0;
+                                SelectedCompany = firstCompany;
                             }
 
                             // 외부 업체 사용자 로그인이면 드랍다운에 첫번째 사업을 초기값으로 설정
@@ -321,9 +321,9 @@ namespace NorveVio
                             }
                             else
                             {
-                                var t = CompanyList.FirstOrDefault();
-                                SelectedProjectCompanyMapId = t?.Payload?.ProjectCompanyMapId ?? 0;
-                                SelectedCompany = t;
+                                var firstCompany = CompanyList.FirstOrDefault();
+                                SelectedProjectCompanyMapId = firstCompany?.Payload?.ProjectCompanyMapId ?? 0;
+                                SelectedCompany = firstCompany;
                             }
                         }
                     }

@@ -77,7 +77,7 @@ namespace NorveVio
                     {
                         foreach (var chunk in Util.SplitList(RegistRequestList, 100))
                         {
-                            MeterJobDeRegistWorkersSetRequestDTO tmp = new MeterJobDeRegistWorkersSetRequestDTO()
+                            MeterJobDeRegistWorkersSetRequestDTO request = new MeterJobDeRegistWorkersSetRequestDTO()
                             {
                                 ProjectId = SelectedProjectId,
                                 ProjectCompanyMapId = SelectedProjectCompanyMapId,
@@ -85,12 +85,12 @@ namespace NorveVio
                                 DataList = chunk.Select(c => c.HistoryByMeterUnitMaintenance.MeterSuyonggaMapKey)
                             };
 
-                            reqs.Add(tmp);
+                            reqs.Add(request);
                         }
                     }
                     else
                     {
-                        MeterJobDeRegistWorkersSetRequestDTO tmp = new MeterJobDeRegistWorkersSetRequestDTO()
+                        MeterJobDeRegistWorkersSetRequestDTO request = new MeterJobDeRegistWorkersSetRequestDTO()
                         {
                             ProjectId = SelectedProjectId,
                             ProjectCompanyMapId = SelectedProjectCompanyMapId,
@@ -99,7 +99,7 @@ namespace NorveVio
                             DataList = RegistRequestList.Select(c => c.HistoryByMeterUnitMaintenance.MeterSuyonggaMapKey)
                         };
 
-                        reqs.Add(tmp);
+                        reqs.Add(request);
                     }
 
 

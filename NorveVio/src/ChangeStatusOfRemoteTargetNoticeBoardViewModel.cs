@@ -690,12 +690,12 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                     // DataTable 생성
                     DataTable dt = ObvoTo.UtilExcel.ConvertToDataTable(dics.OrderByDescending(c => c.ToList()[1].Value).ToList());
-                    Dictionary<string, string> temp = new Dictionary<string, string>();
+                    Dictionary<string, string> parameters = new Dictionary<string, string>();
                     // The header records the filter period in the form "2024-01-01-2024-01-31"
                     // (start and end joined with a hyphen).
-                    temp.Add("조회기간", QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") + "-" + QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd"));
+                    parameters.Add("조회기간", QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") + "-" + QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd"));
 
-                    ObvoTo.UtilExcel.PagingExcelExport(filepath, "유지관리종합정보_원격대상변동현황게시판", temp, dt);
+                    ObvoTo.UtilExcel.PagingExcelExport(filepath, "유지관리종합정보_원격대상변동현황게시판", parameters, dt);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
 
@@ -777,9 +777,9 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     // Unlike the current-page export, this path keeps the server order and applies
                     // no sort.
                     DataTable dt = await ObvoTo.UtilExcel.ConvertToDataTableAsync(dics);
-                    Dictionary<string, string> temp = new Dictionary<string, string>();
-                    temp.Add("조회기간", QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") + "-" + QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd"));
-                    await ObvoTo.UtilExcel.AllRowExcelExport(dt, filepath, "유지관리종합정보_원격대상변동현황게시판", temp);
+                    Dictionary<string, string> parameters = new Dictionary<string, string>();
+                    parameters.Add("조회기간", QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") + "-" + QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd"));
+                    await ObvoTo.UtilExcel.AllRowExcelExport(dt, filepath, "유지관리종합정보_원격대상변동현황게시판", parameters);
 
                 }, message: "");
             }
@@ -1415,8 +1415,8 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                 .Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             int removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
-            List<string> linfo = new List<string>();
-            var item2 = "- " + Res.common_InterestGroup;
+            List<string> messages = new List<string>();
+            var log = "- " + Res.common_InterestGroup;
             string all, add = null, remove = null;
             // Summary line, for example 3 pending with 2 adds and 1 remove gives "(All: 3 / Add: 2
             // / Delete: 1)". The add and delete parts are omitted when their count is zero.
@@ -1431,9 +1431,9 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                 remove = $" / {Res.common_Delete}: {removeCount}";
             }
 
-            item2 += $"({all}{add}{remove})";
-            linfo.Add(item2);
-            IsDirtyMessageList = linfo;
+            log += $"({all}{add}{remove})";
+            messages.Add(log);
+            IsDirtyMessageList = messages;
         }
         else
         {

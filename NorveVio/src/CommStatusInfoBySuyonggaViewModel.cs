@@ -929,14 +929,14 @@ namespace NorveVio
             }
             else
             {
-                var temp = $"loadParam type mismatch: {loadParam}";
+                var message = $"loadParam type mismatch: {loadParam}";
                 if (String.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogStr = temp;
+                    LogStr = message;
                 }
                 else
                 {
-                    LogStr += Environment.NewLine + "---------------" + Environment.NewLine + temp;
+                    LogStr += Environment.NewLine + "---------------" + Environment.NewLine + message;
                 }
             }
 
@@ -1054,14 +1054,14 @@ namespace NorveVio
                 {
                     if (qpVM.SelectedSuyongga == null)
                     {
-                        var temp = Res.common_NoSelectedSuyongga;
+                        var message = Res.common_NoSelectedSuyongga;
                         if (String.IsNullOrWhiteSpace(LogStr))
                         {
-                            LogStr = temp;
+                            LogStr = message;
                         }
                         else
                         {
-                            LogStr += Environment.NewLine + "---------------" + Environment.NewLine + temp;
+                            LogStr += Environment.NewLine + "---------------" + Environment.NewLine + message;
                         }
                     }
                     else
@@ -1103,14 +1103,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    var temp = $"loadParam type mismatch: {loadParam}";
+                    var message = $"loadParam type mismatch: {loadParam}";
                     if (String.IsNullOrWhiteSpace(LogStr))
                     {
-                        LogStr = temp;
+                        LogStr = message;
                     }
                     else
                     {
-                        LogStr += Environment.NewLine + "---------------" + Environment.NewLine + temp;
+                        LogStr += Environment.NewLine + "---------------" + Environment.NewLine + message;
                     }
                 }
 

@@ -545,8 +545,8 @@ namespace NorveVio
             // same sequence branch of OnLinkTo as a multi-selection.
             if(rowItem is not null)
             {
-                var testParam = new List<CommonMiniViewAlarmItemViewModel>() { rowItem };
-                LinkToCommand?.Execute(testParam);
+                var linkParam = new List<CommonMiniViewAlarmItemViewModel>() { rowItem };
+                LinkToCommand?.Execute(linkParam);
             }
         }
         #endregion

@@ -530,23 +530,23 @@ namespace NorveVio
                             // query is made on this path.
                             foreach (var row in SuyonggaTotalInfoListVM.Items.Select(c => c.Payload))
                             {
-                                var temp = new Dictionary<string, string>();
+                                var dic = new Dictionary<string, string>();
 
                                 // The fixed columns are written first, then one entry for each
                                 // column checked in the column selector, so the sheet's column
                                 // order follows the checked order.
-                                ExcelConvertManager.FixColumnAdd(MenuType.통신현황분석_일, temp, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.통신현황분석_일, dic, row);
 
                                 if (ColumnSelectorVM != null)
                                 {
-                                    temp.AddRange
+                                    dic.AddRange
                                     (
                                         from i in ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems
                                         select ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()
                                     );
                                 }
 
-                                dics.Add(temp);
+                                dics.Add(dic);
                             }
                         });
 
@@ -602,20 +602,20 @@ namespace NorveVio
                                     {
                                         foreach (var row in result)
                                         {
-                                            var temp = new Dictionary<string, string>();
+                                            var dic = new Dictionary<string, string>();
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.통신현황분석_일, temp, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.통신현황분석_일, dic, row);
 
                                             if (ColumnSelectorVM != null)
                                             {
-                                                temp.AddRange
+                                                dic.AddRange
                                                 (
                                                     from i in ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems
                                                     select ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()
                                                 );
                                             }
 
-                                            dics.Add(temp);
+                                            dics.Add(dic);
                                         }
                                     });
                                 }
@@ -1556,11 +1556,11 @@ namespace NorveVio
 
                         if (SuyonggaTotalInfoListVM != null)
                         {
-                            var tc = SuyonggaTotalInfoListVM.CurrentPageIndex;
-                            var t1 = SuyonggaTotalInfoListVM.TotalPagesCount;
+                            var currentPageIndex = SuyonggaTotalInfoListVM.CurrentPageIndex;
+                            var totalPagesCount = SuyonggaTotalInfoListVM.TotalPagesCount;
                             if (SuyonggaTotalInfoListVM.PageQueryDelegateParameter != null)
                             {
-                                var t2 = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
+                                var pageQueryParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
                             }
                         }
 
@@ -1683,18 +1683,18 @@ namespace NorveVio
                     listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(false, ",", 1, "항목");
                 };
 
-                var temp = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
+                var columnFilterList = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
 
-                if (temp.IsNullOrEmpty() == false)
+                if (columnFilterList.IsNullOrEmpty() == false)
                 {
                     // After loading, each row's checked state is copied from the stored
                     // configuration, matched by column type.
-                    listVM.LoadData(temp);
+                    listVM.LoadData(columnFilterList);
 
                     #region UI Control
                     foreach (var t in listVM.Items)
                     {
-                        foreach (var m in temp)
+                        foreach (var m in columnFilterList)
                         {
                             if (m.ColumnType == t.Payload.ColumnType)
                             {
@@ -1752,7 +1752,7 @@ namespace NorveVio
                 var itemsCount = SuyonggaTotalInfoListVM.Items.Count();
                 if (SuyonggaTotalInfoListVM.PageQueryDelegateParameter != null)
                 {
-                    var t2 = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
+                    var pageQueryParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
                 }
                 // The toggle filter lists come from data attached to each page result, so they are
                 // refreshed on every load. The cast throws if the attached data is of another

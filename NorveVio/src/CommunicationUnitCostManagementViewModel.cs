@@ -674,10 +674,10 @@ namespace NorveVio
         }
         private void ItemCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            var q = SuyonggaTotalInfoListVM.ItemCollectionView;
-            if (q != null)
+            var collectionView = SuyonggaTotalInfoListVM.ItemCollectionView;
+            if (collectionView != null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {q.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {collectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             }
         }
         private void ItemSelectionChanged(object sender, ItemsControlViewModel<object, CommChargeInfoDtoViewModel>.ItemSelectionChangedEventArgs e)

@@ -1421,18 +1421,18 @@ namespace NorveVio
 
                 // Indexing the dictionary throws if the target has no entry; the catch then
                 // returns an empty list view model.
-                List<DataColumnItem> tmp = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
-                if (tmp.IsNullOrEmpty() == false)
+                List<DataColumnItem> columnFilterList = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
+                if (columnFilterList.IsNullOrEmpty() == false)
                 {
                     //-- 기본 DataGridColumn 선택
-                    listVM.LoadData(tmp, false);
+                    listVM.LoadData(columnFilterList, false);
 
                     // Copies the stored selection onto both the wrapper and the column payload, so
                     // the checkboxes reflect saved settings.
                     foreach (var columnArea in listVM.Items)
                     {
                         //-- 선택된 항목들에 대한 체크
-                        foreach (var item in tmp)
+                        foreach (var item in columnFilterList)
                         {
                             if (item.ColumnType == columnArea.Payload.ColumnType)
                             {
@@ -1621,20 +1621,20 @@ namespace NorveVio
                 List<string> dirtyMessageList = new List<string>();
                 string msg = $"- {Res.common_InterestGroup}";
 
-                string msg01 = $"{Res.common_All}: {totalCount}";
-                string msg02 = null;
-                string msg03 = null;
+                string all = $"{Res.common_All}: {totalCount}";
+                string add = null;
+                string remove = null;
                 // Add and delete parts appear only when non-zero, e.g. 3 total with 2 adds and 1
                 // removal shows "All: 3 / Add: 2 / Delete: 1".
                 if (addCount > 0)
                 {
-                    msg02 = $" / {Res.common_Add}: {addCount}";
+                    add = $" / {Res.common_Add}: {addCount}";
                 }
                 if (removeCount > 0)
                 {
-                    msg03 = $" / {Res.common_Delete}: {removeCount}";
+                    remove = $" / {Res.common_Delete}: {removeCount}";
                 }
-                msg = msg + $"({msg01}{msg02}{msg03})";
+                msg = msg + $"({all}{add}{remove})";
                 dirtyMessageList.Add(msg);
 
                 IsDirtyMessageList = dirtyMessageList;

@@ -2105,7 +2105,7 @@ namespace NorveVio
 
                 var messageList = new List<string>();
                 var message_apply = $"- {Res.common_InterestGroup}";
-                string tmpInfoAdd;
+                string allInfo;
 
                 string addInfo = null;
                 string removeInfo = null;
@@ -2113,14 +2113,14 @@ namespace NorveVio
                 // This builds the summary line; a zero count omits its part. For example, 2 copies
                 // and 1 release give "- {group}({All}: 3 / {Add}: 2 / {Delete}: 1)", and 2 copies
                 // with no release give "({All}: 2 / {Add}: 2)".
-                tmpInfoAdd = $"{Res.common_All}: {updateCount}";
+                allInfo = $"{Res.common_All}: {updateCount}";
                 if (addedCount > 0)
                     addInfo = $" / {Res.common_Add}: {addedCount}";
 
                 if (removedCount > 0)
                     removeInfo = $" / {Res.common_Delete}: {removedCount}";
 
-                message_apply += $"({tmpInfoAdd}{addInfo}{removeInfo})";
+                message_apply += $"({allInfo}{addInfo}{removeInfo})";
 
                 messageList.Add(message_apply);
 

@@ -283,13 +283,13 @@ public static partial class DtoExtensions
 
         // Rows that are null or have a blank maintenance key are dropped before conversion, so the
         // page never shows keyless history rows.
-        IEnumerable<HisRmMaintenanceExtension> testResult = self.DataList.Where(i => i != null && !string.IsNullOrWhiteSpace(i.RmMaintenanceKey));
+        IEnumerable<HisRmMaintenanceExtension> validItems = self.DataList.Where(i => i != null && !string.IsNullOrWhiteSpace(i.RmMaintenanceKey));
 
         // Any, IsNullOrEmpty and later enumeration each re-run the lazy filter and conversion, so
         // the key check is applied again on every pass.
-        if (testResult.Any())
+        if (validItems.Any())
         {
-            IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> preResult = testResult.Select(i => i.ToQuarelixBasicType());
+            IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> preResult = validItems.Select(i => i.ToQuarelixBasicType());
             if (!preResult.IsNullOrEmpty())
             {
                 result = preResult;
@@ -315,11 +315,11 @@ public static partial class DtoExtensions
 
         // Same rule as the request-history page: only non-null rows with a non-blank maintenance
         // key become history entries, and the list is empty rather than null when none qualify.
-        IEnumerable<HisRmMaintenance> testResult = self.DataList.Where(i => i != null && !string.IsNullOrWhiteSpace(i.RmMaintenanceKey));
+        IEnumerable<HisRmMaintenance> validItems = self.DataList.Where(i => i != null && !string.IsNullOrWhiteSpace(i.RmMaintenanceKey));
 
-        if (testResult.Any())
+        if (validItems.Any())
         {
-            IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> preResult = testResult.Select(i => i.ToQuarelixBasicType());
+            IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> preResult = validItems.Select(i => i.ToQuarelixBasicType());
             if (!preResult.IsNullOrEmpty())
             {
                 result = preResult;
