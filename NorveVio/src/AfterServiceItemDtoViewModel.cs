@@ -14,7 +14,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
     #region || Field 필드 ||
 
     // v0.8.7.152 변경된 컬럼까지 반영
-    // CHN-29200 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
+    // 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
     // v0.9.9.1 reqKey 가 기본값으로 uuid 로 셋팅되도록 처리함.
     private string _suyPkMain = "";
     /// <summary>
@@ -92,7 +92,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
     public AfterServiceItemDtoViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
     {
         // v0.8.7.152 변경된 컬럼까지 반영
-        // CHN-29200 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
+        // 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
         WhoAmI = "AS 항목 DTO VM";
         // All four photo lists start as empty ObservableCollections, so bindings see an empty
         // list, not null. Dispose only clears them when they also implement IList.
@@ -525,7 +525,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
     /// <returns>VM 초기화 태스크</returns>
     public override void InitiaizeVM([CallerMemberName] string caller = "")
     {
-        // CHN-29200 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
+        // 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
         base.InitiaizeVM(caller);
     }
 
@@ -537,7 +537,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
     /// <returns>부동 작업</returns>
     public override Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
     {
-        // CHN-29200 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
+        // 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
         return base.LoadAsync(loadParam, caller);
     }
 
@@ -546,7 +546,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
     /// </summary>
     public override void Destroyed()
     {
-        // CHN-29200 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
+        // 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
         Dispose(); // IDisposable means ViewModelBase.Dispose(), not base.Dispose(false)
         base.Destroyed();
     }
@@ -557,7 +557,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
     /// <param name="disposing">Dispose 실행 유무</param>
     protected override void Dispose(bool disposing)
     {
-        // CHN-29200 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
+        // 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
         if (!disposedValue)
         {
             if (disposing) // When it is disposing
@@ -573,7 +573,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
                 RequestUserInfo = null;
                 ReplyUserInfo = null;
                 ApprovalUserInfo = null;
-                // v0.9.9.1 이미지 누수 (CHN-30009) 이슈 수정반영
+                // v0.9.9.1 이미지 누수 수정반영
                 if (!AttatchedPhotoFileInfoByRequestList.IsNullOrEmpty())
                 {
                     // Count and ElementAtOrDefault re-enumerate the source. From materializes its
@@ -596,7 +596,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
                     }
                     AttatchedPhotoFileInfoByRequestList = null;
                 }
-                // v0.9.9.1 이미지 누수 (CHN-30009) 이슈 수정반영
+                // v0.9.9.1 이미지 누수 수정반영
                 if (!AttatchedPhotoFileInfoPreviewByRequestList.IsNullOrEmpty())
                 {
                     int count = AttatchedPhotoFileInfoPreviewByRequestList.Count();
@@ -615,7 +615,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
                     }
                     AttatchedPhotoFileInfoPreviewByRequestList = null;
                 }
-                // v0.9.9.1 이미지 누수 (CHN-30009) 이슈 수정반영
+                // v0.9.9.1 이미지 누수 수정반영
                 if (!AttatchedPhotoFileInfoByReplyList.IsNullOrEmpty())
                 {
                     int count = AttatchedPhotoFileInfoByReplyList.Count();
@@ -634,7 +634,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
                     }
                     AttatchedPhotoFileInfoByReplyList = null;
                 }
-                // v0.9.9.1 이미지 누수 (CHN-30009) 이슈 수정반영
+                // v0.9.9.1 이미지 누수 수정반영
                 if (!AttatchedPhotoFileInfoPreviewByReplyList.IsNullOrEmpty())
                 {
                     int count = AttatchedPhotoFileInfoPreviewByReplyList.Count();

@@ -5,7 +5,7 @@ namespace NorveVio;
 
 /// <summary>
 /// AS업체 대상관리 - 사업 정보  DTO VM
-/// CHN-23776 시설물호기관리 > 사업 대상 관리 AS 업체 추가
+/// 시설물호기관리 > 사업 대상 관리 AS 업체 추가
 /// </summary>
 public class ASCompanyProjectCompanyInfoDtoViewModel : ServiceBaseViewModel
 {
@@ -18,7 +18,7 @@ public class ASCompanyProjectCompanyInfoDtoViewModel : ServiceBaseViewModel
     private ProjectCompanyInfoDtoViewModel _projectCompanyInfo;
 
     // v0.3.33.0 as완료건 수
-    // CHN-28116 AS업체 대상관리 > AS완료건 수
+    // AS업체 대상관리 > AS완료건 수
     private int _completeCount;
     #endregion
 
@@ -30,7 +30,7 @@ public class ASCompanyProjectCompanyInfoDtoViewModel : ServiceBaseViewModel
     /// <param name="parentViewModel">부모 ViewModel</param>
     public ASCompanyProjectCompanyInfoDtoViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
     {
-        // CHN-29200 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
+        // 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
         WhoAmI = "AS업체 대상관리 - 사업 정보  DTO VM";
     }
     #endregion
@@ -73,7 +73,7 @@ public class ASCompanyProjectCompanyInfoDtoViewModel : ServiceBaseViewModel
     /// <param name="caller">호출자</param>
     public override void InitiaizeVM([CallerMemberName] string caller = "")
     {
-        // CHN-29200 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
+        // 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
         base.InitiaizeVM(caller);
     }
 
@@ -127,7 +127,7 @@ public class ASCompanyProjectCompanyInfoDtoViewModel : ServiceBaseViewModel
     /// <param name="companyInfoDto">회사 정보 DTO</param>
     public static ProjectCompanyInfoDtoViewModel From(CompanyInfoDtoViewModel companyInfoDto)
     {
-        // CHN-29200 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
+        // 무선DCU전용 프로젝트 개발 - FensaTia.ViewModelBase 추가
         return new ProjectCompanyInfoDtoViewModel(false, null)
         {
             // 저장/수정 일시
