@@ -232,14 +232,14 @@ namespace NorveVio;
                 InstallCountSubtotalItem.ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.InstallCount);
                 OperationCountSubtotalItem.ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.OperationCount);
                 TotalRemoteUnitCountSubtotalItem.ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.RemoteUnitAssetCount);
-                ((LabelValueItemViewModel)ReserveRemoteUnitCountSubtotalItem).ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.ReserveCount);
+                ReserveRemoteUnitCountSubtotalItem.ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.ReserveCount);
                 // The ratios are the reserve and operation counts over the remote unit asset count
                 // of the checked protocols, as a percentage; a zero count gives 0.
                 double assetSum = ItemsVM.CheckedItems.Sum(i => Convert.ToDouble(i.Payload.RemoteUnitAssetCount));
                 double reserveSum = ItemsVM.CheckedItems.Sum(i => Convert.ToDouble(i.Payload.ReserveCount));
                 double operationSum = ItemsVM.CheckedItems.Sum(i => Convert.ToDouble(i.Payload.OperationCount));
                 ReserveRemoteUnitCountSubtotalItem.Ratio = (reserveSum == 0 || assetSum == 0) ? 0 : (reserveSum / assetSum) * 100;
-                ((LabelValueItemViewModel)OperationRemoteUnitCountSubtotalItem).ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.OperationCount);
+                OperationRemoteUnitCountSubtotalItem.ValueNumeric = ItemsVM.CheckedItems.Sum(i => i.Payload.OperationCount);
                 OperationRemoteUnitCountSubtotalItem.Ratio = (operationSum == 0 || assetSum == 0) ? 0 : (operationSum / assetSum) * 100;
 
                 // The pagination text lists the checked protocol types. It replaces the per-item

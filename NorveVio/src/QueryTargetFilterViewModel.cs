@@ -109,8 +109,7 @@ namespace NorveVio
         public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
         {
             base.InitMessaging(caller);
-            // The cast throws if MessagingManager.Instance does not implement IMessagingService.
-            base.MessagingService = (IMessagingService)FensaTia.MessagingManager.Instance;
+            base.MessagingService = FensaTia.MessagingManager.Instance;
         }
         public override void Destroyed()
         {

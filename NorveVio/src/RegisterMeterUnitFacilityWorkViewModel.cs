@@ -2380,12 +2380,12 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			// and the enable helpers read both sections. They must exist by then.
 			if (AttatchedInputSectionVM != null)
 			{
-				((ViewModelBase)AttatchedInputSectionVM).Dispose();
+				AttatchedInputSectionVM.Dispose();
 				AttatchedInputSectionVM = null;
 			}
 			if (AttatchedInputSectionByBoxVM != null)
 			{
-				((ViewModelBase)AttatchedInputSectionByBoxVM).Dispose();
+				AttatchedInputSectionByBoxVM.Dispose();
 				AttatchedInputSectionByBoxVM = null;
 			}
 			AttatchedInputSectionVM = InitAttatchedFileSectionVM(isBox: false);
@@ -2468,20 +2468,20 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 		// dispose.
 		if (!disposedValue && disposing)
 		{
-			((ViewModelBase)TargetSuyonggaTotalInfo)?.Dispose();
+			TargetSuyonggaTotalInfo?.Dispose();
 			TargetSuyonggaTotalInfo = null;
-			((ViewModelBase)TargetSuyonggaInfo)?.Dispose();
+			TargetSuyonggaInfo?.Dispose();
 			TargetSuyonggaInfo = null;
-			((ViewModelBase)TargetMeterUnitInfo)?.Dispose();
+			TargetMeterUnitInfo?.Dispose();
 			TargetMeterUnitInfo = null;
 			if (AttatchedInputSectionVM != null)
 			{
-				((ViewModelBase)AttatchedInputSectionVM).Dispose();
+				AttatchedInputSectionVM.Dispose();
 				AttatchedInputSectionVM = null;
 			}
 			if (AttatchedInputSectionByBoxVM != null)
 			{
-				((ViewModelBase)AttatchedInputSectionByBoxVM).Dispose();
+				AttatchedInputSectionByBoxVM.Dispose();
 				AttatchedInputSectionByBoxVM = null;
 			}
 		}

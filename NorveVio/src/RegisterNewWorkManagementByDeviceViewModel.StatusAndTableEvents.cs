@@ -255,10 +255,10 @@ namespace NorveVio
 
                 errLog = result.Reason;
 
-                BeginInvoke((Action)(() =>
+                BeginInvoke(() =>
                 {
                     DialogManager.Alert(this.Overlay, errLog);
-                }));
+                });
             }
         }
 

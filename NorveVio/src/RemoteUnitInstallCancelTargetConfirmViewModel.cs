@@ -1935,7 +1935,7 @@ namespace NorveVio
 
             // MessagingService is replaced after base.InitMessaging runs. Ok() sends its reload
             // request through this instance.
-            MessagingService = (IMessagingService)MessagingManager.Instance;
+            MessagingService = MessagingManager.Instance;
         }
     }
 }
