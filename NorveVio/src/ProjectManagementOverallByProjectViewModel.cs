@@ -67,8 +67,7 @@ namespace NorveVio
 							_ = ItemsVM.PageQueryDelegateParameter;
 						}
 						ItemsVM.Items.IsNullOrEmpty();
-						ItemsControlViewModel<ProjectStatusOverviewListRequestDTO, ProjectManagementOverallByProjectDtoViewModel> itemsVM = ItemsVM;
-						itemsVM.PaginationInfo = $"신규 데이터 로드: {count}항목 / {((ItemsVM.AttachedData != null) ? "AttachedData" : null)} ";
+						ItemsVM.PaginationInfo = $"신규 데이터 로드: {count}항목 / {((ItemsVM.AttachedData != null) ? "AttachedData" : null)} ";
 					}
 				};
 				ItemsVM.ItemSelectionChanged += delegate(object sender, ItemsControlViewModel<ProjectStatusOverviewListRequestDTO, ProjectManagementOverallByProjectDtoViewModel>.ItemSelectionChangedEventArgs e)

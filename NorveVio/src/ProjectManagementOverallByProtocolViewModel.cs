@@ -286,8 +286,7 @@ namespace NorveVio;
                                 double dblVal2 = g.Sum(i => i.Cnt2);
                                 string ratioStr = "";
                                 string unitStr = "%";
-                                var ret = new LabelValueRatioChangedDiffItemViewModel(label, value, per, isIncText, ratioStr, value2, 0, "", 0, dblVal, dblVal2, "", unitStr);
-                                return ret;
+                                return new LabelValueRatioChangedDiffItemViewModel(label, value, per, isIncText, ratioStr, value2, 0, "", 0, dblVal, dblVal2, "", unitStr);
                             });
 
                         ObservableCollection<LabelValueRatioChangedDiffItemViewModel> projectChartItemsList = new ObservableCollection<LabelValueRatioChangedDiffItemViewModel>();
@@ -345,8 +344,7 @@ namespace NorveVio;
                                 string ratioStr = "";
                                 string unitStr = "%";
 
-                                var ret = new LabelValueRatioChangedDiffItemViewModel(label, value, per, isIncText, ratioStr, value2, 0, "", 0, dblVal, dblVal2, "", unitStr);
-                                return ret;
+                                return new LabelValueRatioChangedDiffItemViewModel(label, value, per, isIncText, ratioStr, value2, 0, "", 0, dblVal, dblVal2, "", unitStr);
                             });
 
                         if (remoteUnitCommChartItems != null)

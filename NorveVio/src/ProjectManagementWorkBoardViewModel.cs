@@ -249,9 +249,7 @@ namespace NorveVio
         #region *** Override
         public override bool CanManualView(object obj)
         {
-            bool canManVew = base.CanManualView(obj);
-
-            return canManVew;
+            return base.CanManualView(obj);
         }
 
         /// <summary>
@@ -360,8 +358,7 @@ namespace NorveVio
         /// <returns></returns>
         public bool CanQuery(object obj)
         {
-            bool retval = true;
-            return retval;
+            return true;
         }
 
         /// <summary>

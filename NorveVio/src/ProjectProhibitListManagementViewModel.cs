@@ -72,14 +72,13 @@ namespace NorveVio
                 {
                     if (obj is SuyonggaTotalInfoDtoViewModel item)
                     {
-                        SuyonggaTotalInfoDtoViewModel it = item;
                         var filter = SuyonggaTotalInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(filter))
                         {
                             return true;
                         }
                         filter = filter.ToLower();
-                        return it.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(filter);
+                        return item.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(filter);
                     }
                     return true;
                 };
@@ -1616,38 +1615,37 @@ namespace NorveVio
                                         continue;
                                     }
 
-                                    var curFile = fileItem;
-                                    if (string.IsNullOrWhiteSpace(curFile.FileName))
+                                    if (string.IsNullOrWhiteSpace(fileItem.FileName))
                                     {
                                         // When the file name is blank, the name is built from the
                                         // time, the key and the type. For example, key 77 of type
                                         // jpg saved at 14:05:09 on a given day becomes
                                         // "yyyyMMdd140509-77.jpg".
-                                        newFileName = $"{DateTime.Now.ToString("yyyyMMddHHmmss-")}{curFile.FileKey}.{curFile.FileType}";
+                                        newFileName = $"{DateTime.Now.ToString("yyyyMMddHHmmss-")}{fileItem.FileKey}.{fileItem.FileType}";
                                         saveFilePath = System.IO.Path.Combine(currentFolderPath, newFileName);
                                     }
                                     else
                                     {
                                         // DisplayName에 확장자가 없을 시 확장자 추가
-                                        if (string.IsNullOrEmpty(Path.GetExtension(curFile.DisplayName)))
+                                        if (string.IsNullOrEmpty(Path.GetExtension(fileItem.DisplayName)))
                                         {
                                             // FilePath에서 특수문자 변경 -> "/" 기준 파일설명과 파일정보 분리
-                                            saveFilePath = System.IO.Path.Combine(currentFolderPath, curFile.DisplayName.Replace('/', '_'));
+                                            saveFilePath = System.IO.Path.Combine(currentFolderPath, fileItem.DisplayName.Replace('/', '_'));
                                             // When the display name has no extension, FileType is
                                             // appended. For example, "front" with type png becomes
                                             // "front.png".
-                                            saveFilePath += $".{curFile.FileType}";
+                                            saveFilePath += $".{fileItem.FileType}";
                                         }
                                         else
                                         {
                                             // FilePath에서 특수문자 변경 -> "/" 기준 파일설명과 파일정보 분리
-                                            saveFilePath = System.IO.Path.Combine(currentFolderPath, curFile.DisplayName.Replace('/', '_'));
+                                            saveFilePath = System.IO.Path.Combine(currentFolderPath, fileItem.DisplayName.Replace('/', '_'));
                                         }
                                     }
                                     // A null result from the conversion is counted as a failed
                                     // save. Existing files with the same path are handled by that
                                     // utility, not here.
-                                    var fileInfo = Util.ConvertByteArrayToFile(curFile.FileData, saveFilePath, false);
+                                    var fileInfo = Util.ConvertByteArrayToFile(fileItem.FileData, saveFilePath, false);
                                     if (fileInfo == null)
                                     {
                                         isAllFileSaved = false;
@@ -1711,14 +1709,13 @@ namespace NorveVio
                 {
                     if (obj is DataColumnItem item)
                     {
-                        var it = item;
                         var filter = listVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(filter))
                         {
                             return true;
                         }
                         filter = filter.ToLower();
-                        return it.ColumnName.ToLower().Contains(filter) || it.ColumnGroup.ToLower().Contains(filter);
+                        return item.ColumnName.ToLower().Contains(filter) || item.ColumnGroup.ToLower().Contains(filter);
                     }
                     return true;
                 };
@@ -1779,8 +1776,7 @@ namespace NorveVio
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
                 // On any failure an empty list is returned, so the constructor still gets a column
                 // selector and can finish.
-                var list = new ItemsControlViewModel<object, DataColumnItem>(null!);
-                return list;
+                return new ItemsControlViewModel<object, DataColumnItem>(null!);
             }
         }
         //========================================================================================

@@ -1012,9 +1012,7 @@ namespace NorveVio
             {
                 // This query is deferred. Each enumeration reads the IsSelected state current at
                 // that moment.
-                var selectedIspCommTypeList = IspCommTypeList.Where(i => i.IsSelected).Select(i => i.Payload.IspCommType);
-
-                return selectedIspCommTypeList;
+                return IspCommTypeList.Where(i => i.IsSelected).Select(i => i.Payload.IspCommType);
             }
         }
 

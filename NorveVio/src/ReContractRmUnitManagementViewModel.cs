@@ -1452,7 +1452,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
                     // A fresh query always starts at page 1 with 100 rows per page. It is kept as
                     // LastPageQueryParam so later paging reuses the same parameters.
-                    var x = new PaginationQueryItemViewModel<ReContractRmUnitManagementQueryParameterDtoViewModel>(
+                    LastPageQueryParam = new PaginationQueryItemViewModel<ReContractRmUnitManagementQueryParameterDtoViewModel>(
                                            PageMoveType.DesignatedPage
                                            , 0
                                            , 1
@@ -1462,7 +1462,6 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                         AsAsync = false,
                     };
 
-                    LastPageQueryParam = x;
                     // The page command runs off the UI thread, with AsAsync set to false, so it
                     // completes inside the progress overlay.
                     await Task.Run(() =>

@@ -87,8 +87,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             //메뉴얼페이지 열기
-            var url = ManualLinkUrl;
-            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: url);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         #endregion Common Command callback

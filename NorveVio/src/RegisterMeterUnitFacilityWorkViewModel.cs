@@ -1798,8 +1798,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				meterUnitFacilityWorkQueryParameterDtoViewModel.ValveImgList = (IsEnabledMeterUnitAngleValve ? attatchedPhotoFileInfoByRequestList : Enumerable.Empty<FileInfoViewModel>());
 				meterUnitFacilityWorkQueryParameterDtoViewModel.BoxImgList = (IsEnabledMeterUnitBox ? attatchedPhotoFileInfoByBoxRequestList : Enumerable.Empty<FileInfoViewModel>());
 				meterUnitFacilityWorkQueryParameterDtoViewModel.Memo = Memo;
-				MeterUnitFacilityWorkQueryParameterDtoViewModel param = meterUnitFacilityWorkQueryParameterDtoViewModel;
-				var res = await MainVM.DataQueryMeterUnitFacilityWorkRegister(param, EditMode);
+				var res = await MainVM.DataQueryMeterUnitFacilityWorkRegister(meterUnitFacilityWorkQueryParameterDtoViewModel, EditMode);
 				RunResult queryResult = res.QueryResult;
 				if (queryResult.IsSuccess)
 				{

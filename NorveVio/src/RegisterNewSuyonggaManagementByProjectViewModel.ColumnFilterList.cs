@@ -274,12 +274,10 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
             LogUtil.AddLog("Selected RowItem By DoubleClick:  SuyName="+ rowVM?.SuyonggaInfo.SuyName);
             // The overview menu receives the whole raw list as well as the clicked row, so it can
             // move between consumers.
-            SuyonggaTotalInfoDtoViewModel suyongga = rowVM;
-
             OverallBySuyonggaQueryParameterDtoViewModel remoteTableParams = new OverallBySuyonggaQueryParameterDtoViewModel()
             {
                 SuyonggaTotalInfoList = SuyonggaTotalInfoListVM.RawItems,
-                SelectedSuyonggaInfo = suyongga
+                SelectedSuyonggaInfo = rowVM
             };
 
             // An async void handler: an exception thrown here is not returned to the caller.

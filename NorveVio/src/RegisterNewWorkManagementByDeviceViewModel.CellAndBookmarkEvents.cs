@@ -91,11 +91,10 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         // The whole filtered and sorted view is passed along with the clicked row, so the detail
         // screen can move between the rows the user sees.
         List<SuyonggaTotalInfoDtoViewModel> selItemList = SuyonggaTotalInfoListVM.ItemCollectionView.OfType<SuyonggaTotalInfoDtoViewModel>().ToList();
-        SuyonggaTotalInfoDtoViewModel selItem = rowItem;
         Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: new OverallBySuyonggaQueryParameterDtoViewModel()
         {
             SuyonggaTotalInfoList = selItemList,
-            SelectedSuyonggaInfo = selItem
+            SelectedSuyonggaInfo = rowItem
         }, caller: "CellDoubleClick");
 
         if (rowItem != null)

@@ -1925,8 +1925,7 @@ namespace NorveVio
             catch(Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
-                ItemsControlViewModel<object, DataColumnItem> listVM = new ItemsControlViewModel<object, DataColumnItem>(null);
-                return listVM;
+                return new ItemsControlViewModel<object, DataColumnItem>(null);
             }            
         }
         #endregion

@@ -193,8 +193,7 @@ namespace NorveVio
             {
                 // Mirrors the label's IsSelected, and is false while the label is still null,
                 // which is before any list has been loaded.
-                var result = _isRmUnitSpareTargetLabelSelected = RmUnitSpareTargetLabel?.IsSelected ?? false;
-                return result;
+                return _isRmUnitSpareTargetLabelSelected = RmUnitSpareTargetLabel?.IsSelected ?? false;
             }
             set => SetProperty(ref _isRmUnitSpareTargetLabelSelected, value);
         }
@@ -247,8 +246,7 @@ namespace NorveVio
         {
             get
             {
-                var result = _isRmUnitHoldTargetLabelSelected = RmUnitHoldTargetLabel?.IsSelected ?? false;
-                return result;
+                return _isRmUnitHoldTargetLabelSelected = RmUnitHoldTargetLabel?.IsSelected ?? false;
             }
             set => SetProperty(ref _isRmUnitHoldTargetLabelSelected, value);
         }

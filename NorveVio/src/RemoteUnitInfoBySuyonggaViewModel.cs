@@ -2105,13 +2105,12 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName=" + rowItem?.MaintenanceKey, LogType.INFO);
 
-                    var shm = rowItem;
                     var st = QueryParameterVM!.SelectedSuyongga;
 
-                    if (shm != null)
+                    if (rowItem != null)
                     {
-                        var maintenanceKey = shm.MaintenanceKey;
-                        var qp_mngType = shm.MngType;
+                        var maintenanceKey = rowItem.MaintenanceKey;
+                        var qp_mngType = rowItem.MngType;
                         switch (qp_mngType)
                         {
                             case MngType.AS요청:

@@ -110,8 +110,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 			{
 				if (obj is SuyonggaTotalInfoDtoViewModel item)
 				{
-					var viewModel = this;
-					var text = viewModel.SuyonggaTotalInfoListVM.SearchKeyword;
+					var text = SuyonggaTotalInfoListVM.SearchKeyword;
 					if (string.IsNullOrWhiteSpace(text))
 						return true;
 

@@ -137,8 +137,7 @@ namespace NorveVio
                     return;
                 }
 
-                var param = SelectedSuyonggaByRemoteUnitSearch;
-                await Overlay.RequestMenu(MenuType.통신원본분석, loadParam: param);
+                await Overlay.RequestMenu(MenuType.통신원본분석, loadParam: SelectedSuyonggaByRemoteUnitSearch);
             }
             catch (Exception ex)
             {
