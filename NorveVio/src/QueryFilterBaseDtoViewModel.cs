@@ -818,34 +818,34 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
 
         // Every BuildStatus value is offered in ascending order, none selected. The first one
         // becomes the current choice. FirstOrDefault gives null only if the enum had no values.
-        IEnumerable<SelectableItemViewModel<BuildStatus>> aa =
+        IEnumerable<SelectableItemViewModel<BuildStatus>> buildStatusItems =
             [.. Enum.GetValues<BuildStatus>().Order().Select(i =>
              new SelectableItemViewModel<BuildStatus>
                  (i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
-        BuildStatusList.AddRange(aa);
+        BuildStatusList.AddRange(buildStatusItems);
         SelectedBuildStatus = BuildStatusList.FirstOrDefault();
 
         MeterPeriodList = Enum.GetValues<GumchimPeriod>();
 
-        IEnumerable<SelectableItemViewModel<DisplayType>> bb =
+        IEnumerable<SelectableItemViewModel<DisplayType>> remoteUnitTypeItems =
             [.. Enum.GetValues<DisplayType>().Where(i => i != DisplayType.NONE).OrderDescending().Select(i =>
                 new SelectableItemViewModel<DisplayType>
                     (i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
-        RemoteUnitTypeList.AddRange(bb);
+        RemoteUnitTypeList.AddRange(remoteUnitTypeItems);
         SelectedRemoteUnitType = RemoteUnitTypeList.FirstOrDefault();
 
         RemoteUnitPeriodFilterTypeList = Enum.GetValues<RmPeriodFilterType>();
         // Every RemoteUnitUniqueIdType value is listed, in ascending order.
         RemoteUnitUniqueIdTypeList = Enum.GetValues<RemoteUnitUniqueIdType>().Order();
 
-        IEnumerable<SelectableItemViewModel<MngType>> cc =
+        IEnumerable<SelectableItemViewModel<MngType>> managementTypeItems =
             [.. Enum.GetValues<MngType>().Where(i => i != MngType.NONE && i != MngType.전체).OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME)).Select(i =>
                 new SelectableItemViewModel<MngType>
                     (i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         // A new collection with IGNORED as its only item. The sorted rest are appended after it.
         // This keeps IGNORED first no matter how the titles sort.
         ManagementTypeList = [new SelectableItemViewModel<MngType>(MngType.전체.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, MngType.전체)];
-        ManagementTypeList.AddRange(cc);
+        ManagementTypeList.AddRange(managementTypeItems);
         // First() cannot throw, because IGNORED is always in the list.
         SelectedManagementType = ManagementTypeList.First();
 
@@ -855,20 +855,20 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
         #region AS정보
         RequestResponseRegisterTypeList = Enum.GetValues<BoardDmlType>();
 
-        IEnumerable<SelectableItemViewModel<AsReqDateType>> dd =
+        IEnumerable<SelectableItemViewModel<AsReqDateType>> asRequestDateTypeItems =
             [.. Enum.GetValues<AsReqDateType>().Where(i => i != AsReqDateType.NONE).Order().Select(i =>
                 new SelectableItemViewModel<AsReqDateType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         // Each list is replaced with a fresh collection before filling. Items from an earlier
         // assignment therefore do not carry over.
         ASRequestDateTypeList = [];
-        ASRequestDateTypeList.AddRange(dd);
+        ASRequestDateTypeList.AddRange(asRequestDateTypeItems);
         SelectedASRequestDateType = ASRequestDateTypeList.FirstOrDefault();
 
-        IEnumerable<SelectableItemViewModel<AsType>> ee =
+        IEnumerable<SelectableItemViewModel<AsType>> asRequestTypeItems =
             [.. new List<AsType> { AsType.NONE, AsType.수신실패, AsType.검침실패, AsType.기타 }.Select(i =>
                 new SelectableItemViewModel<AsType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         ASRequestTypeList = [];
-        ASRequestTypeList.AddRange(ee);
+        ASRequestTypeList.AddRange(asRequestTypeItems);
         SelectedASRequestType = ASRequestTypeList.FirstOrDefault();
 
         // Fixed order with NULL first. The same pattern is used for work and complaint results
@@ -876,29 +876,29 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
         ASProcessResultList = [AsStatus.전체, AsStatus.대기, AsStatus.처리중, AsStatus.완료, AsStatus.처리불가];
         #endregion
         #region 작업완료
-        IEnumerable<SelectableItemViewModel<WorkReqDateType>> ff =
+        IEnumerable<SelectableItemViewModel<WorkReqDateType>> workRequestDateTypeItems =
             [.. Enum.GetValues<WorkReqDateType>().Where(i => i != WorkReqDateType.NONE).Order().Select(i =>
                 new SelectableItemViewModel<WorkReqDateType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         WorkRequestDateTypeList = [];
-        WorkRequestDateTypeList.AddRange(ff);
+        WorkRequestDateTypeList.AddRange(workRequestDateTypeItems);
         SelectedWorkRequestDateType = WorkRequestDateTypeList.FirstOrDefault();
 
-        IEnumerable<SelectableItemViewModel<WorkItemType>> gg =
+        IEnumerable<SelectableItemViewModel<WorkItemType>> workRequestTypeItems =
             [.. Enum.GetValues<WorkItemType>().Where(i => i != WorkItemType.NONE).Order().Select(i =>
                 new SelectableItemViewModel<WorkItemType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         WorkRequestTypeList = [];
-        WorkRequestTypeList.AddRange(gg);
+        WorkRequestTypeList.AddRange(workRequestTypeItems);
         SelectedWorkRequestType = WorkRequestTypeList.FirstOrDefault();
 
         WorkProcessResultList = [WorkStatus.NONE, WorkStatus.대기, WorkStatus.처리중, WorkStatus.완료, WorkStatus.처리불가];
         #endregion
         #region 민원
-        IEnumerable<SelectableItemViewModel<ComplaintItemType>> hh =
+        IEnumerable<SelectableItemViewModel<ComplaintItemType>> complaintManagementTypeItems =
             [.. Enum.GetValues<ComplaintItemType>().Where(i => i != ComplaintItemType.NONE).Order().Select(
                 i => new SelectableItemViewModel<ComplaintItemType>(
                     i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         ComplaintManagementTypeList = [];
-        ComplaintManagementTypeList.AddRange(hh);
+        ComplaintManagementTypeList.AddRange(complaintManagementTypeItems);
 
         ComplaintProcessResultList = [ComplaintStatus.NONE, ComplaintStatus.대기, ComplaintStatus.처리중, ComplaintStatus.완료, ComplaintStatus.처리불가];
         #endregion
@@ -916,11 +916,11 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
         #endregion
 
         #region 요청/대응
-        IEnumerable<SelectableItemViewModel<ReqDateType>> rr =
+        IEnumerable<SelectableItemViewModel<ReqDateType>> requestDateTypeItems =
             [.. Enum.GetValues<ReqDateType>().Where(i => i != ReqDateType.NONE).Order().Select(i =>
                 new SelectableItemViewModel<ReqDateType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         RequestDateTypeList = [];
-        RequestDateTypeList.AddRange(rr);
+        RequestDateTypeList.AddRange(requestDateTypeItems);
         SelectedRequestDateType = RequestDateTypeList.FirstOrDefault();
 
         IEnumerable<SelectableItemViewModel<TaskType>> requestTypeItems =

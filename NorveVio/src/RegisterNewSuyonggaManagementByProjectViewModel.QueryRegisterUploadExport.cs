@@ -67,9 +67,9 @@ namespace NorveVio
 
                         if (SuyonggaTotalInfoListVM is not null)
                         {
-                            var temp1 = SuyonggaTotalInfoListVM.CurrentPageIndex;
-                            var temp2 = SuyonggaTotalInfoListVM.TotalPagesCount;
-                            var temp3 = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
+                            var currentPageIndex = SuyonggaTotalInfoListVM.CurrentPageIndex;
+                            var totalPagesCount = SuyonggaTotalInfoListVM.TotalPagesCount;
+                            var pageQueryDelegateParameter = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
                         }
 
                         // Every new query starts from page 1 with 100 rows per page, using the
@@ -93,15 +93,15 @@ namespace NorveVio
                 }
                 else
                 {
-                    var temp = $"loadParam type mismatch: {loadParam}";
+                    var message = $"loadParam type mismatch: {loadParam}";
 
                     if (string.IsNullOrWhiteSpace(LogStr))
                     {
-                        LogStr = temp;
+                        LogStr = message;
                     }
                     else
                     {
-                        LogStr += "\r\n---------------\r\n" + temp;
+                        LogStr += "\r\n---------------\r\n" + message;
                     }
                 }
 
@@ -354,12 +354,12 @@ namespace NorveVio
                         {
                             List<SuyonggaUploadInfoDtoViewModel> uploadInfos = [];
 
-                            var temp1 = uploadTable.Rows;
-                            var temp2 = temp1.Count;
+                            var rows = uploadTable.Rows;
+                            var rowCount = rows.Count;
 
                             int invalidRecordCount = 0;
 
-                            foreach (DataRow row in temp1)
+                            foreach (DataRow row in rows)
                             {
                                 SuyonggaUploadInfoDtoViewModel info = new(null);
 

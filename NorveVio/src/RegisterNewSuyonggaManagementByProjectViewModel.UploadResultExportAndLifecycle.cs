@@ -67,18 +67,18 @@ namespace NorveVio
                             // list must not be reloaded while this loop runs.
                             foreach (var row in SuyonggaTotalInfoListVM.Items.Select(c => c.Payload))
                             {
-                                var g = new Dictionary<string, string>();
+                                var dic = new Dictionary<string, string>();
                                 if (ColumnSelectorVM != null)
                                 {
                                     // Only the columns checked in the column selector are taken,
                                     // each converted for this row; with no selector only the fixed
                                     // columns below are added.
-                                    g.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
+                                    dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                 }
                                 // Fixed columns for this menu are added after the checked ones,
                                 // for every row, whether or not a column selector exists.
-                                ExcelConvertManager.FixColumnAdd(MenuType.사업별수용가등록관리_신규등록, g, row);
-                                dics.Add(g);
+                                ExcelConvertManager.FixColumnAdd(MenuType.사업별수용가등록관리_신규등록, dic, row);
+                                dics.Add(dic);
                             }
                         });
 
@@ -140,14 +140,14 @@ namespace NorveVio
                                     {
                                         foreach (var row in result)
                                         {
-                                            var g = new Dictionary<string, string>();
+                                            var dic = new Dictionary<string, string>();
                                             if (ColumnSelectorVM != null)
                                             {
-                                                g.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
+                                                dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                             }
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.사업별수용가등록관리_신규등록, g, row);
-                                            dics.Add(g);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.사업별수용가등록관리_신규등록, dic, row);
+                                            dics.Add(dic);
                                         }
                                     });
                                 }

@@ -178,8 +178,8 @@ namespace NorveVio
                         if (this.SelectedMeterWorkerType == MeterWorkerType.현장작업자)
                         {
                             // 선택된 작업자 별 : 목표량 증가
-                            var tt = this.MeterUnitWorkerManRegistStatusDtoVM.MeterJobWorkerStatusInfoLabels.Where(c => c.IsChecked == true);
-                            foreach ( var item in tt )
+                            var checkedWorkerLabels = this.MeterUnitWorkerManRegistStatusDtoVM.MeterJobWorkerStatusInfoLabels.Where(c => c.IsChecked == true);
+                            foreach ( var item in checkedWorkerLabels )
                             {
                                 item.ChangeCount += countJobTarget;
                             }

@@ -1726,12 +1726,12 @@ namespace NorveVio
         private void RunCompleted(object sender, RunResultEventArgs e)
         {
             LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
-            RunResult rr = e.RunResult;
-            if (!rr.IsSuccess)
+            RunResult runResult = e.RunResult;
+            if (!runResult.IsSuccess)
             {
                 string errLog = null;
 
-                errLog = rr.Reason;
+                errLog = runResult.Reason;
 
                 // The alert is posted to the dispatcher, because this event can arrive on a
                 // background thread.

@@ -131,9 +131,9 @@ namespace NorveVio
 
                 if (string.IsNullOrWhiteSpace(SelectedSuyonggaByRemoteUnitSearch?.RemoteUnitInfo?.RemoteUnitKey))
                 {
-                    var temp = "선택한 단말기가 없습니다! 먼저 단말기를 선택하세요!";
-                    LogUtil.AddLog(temp, LogType.WARN);
-                    Overlay.ToastAsync(temp, NotiLevel.IMPORTANT);
+                    var message = "선택한 단말기가 없습니다! 먼저 단말기를 선택하세요!";
+                    LogUtil.AddLog(message, LogType.WARN);
+                    Overlay.ToastAsync(message, NotiLevel.IMPORTANT);
                     return;
                 }
 

@@ -231,9 +231,9 @@ namespace NorveVio
         public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
         {
             await base.LoadAsync(loadParam, caller);
-            if (loadParam is SuyonggaTotalInfoDtoViewModel hh)
+            if (loadParam is SuyonggaTotalInfoDtoViewModel uploadHistory)
             {
-                UploadHistory = hh;
+                UploadHistory = uploadHistory;
 
                 // Each selection is matched by id in its option list; with no match it becomes
                 // null, which Ok then reports as an unselected field.
@@ -248,7 +248,7 @@ namespace NorveVio
                 // defect expiry date below falls back on bad input.
                 RegistParameter.StartDate = DateTime.ParseExact(UploadHistory.RemoteUnitUploadInfo.ContractStartDate, "yyyyMMdd",null);
                 RegistParameter.EndDate = DateTime.ParseExact(UploadHistory.RemoteUnitUploadInfo.ContractEndDate, "yyyyMMdd", null);
-                RegistParameter.RmunitUploadRegisterCount = hh.RmunitUploadRegisterCount;
+                RegistParameter.RmunitUploadRegisterCount = uploadHistory.RmunitUploadRegisterCount;
 
                 // When the stored expiry date is missing or malformed it defaults to today plus
                 // DefectExpirationYear years, e.g. 3 years from 2025-01-10 gives 2028-01-10.
