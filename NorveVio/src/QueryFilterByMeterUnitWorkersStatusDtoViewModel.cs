@@ -31,8 +31,8 @@ namespace NorveVio
             // Day range limits are 365 days. The primary range runs from today's start to the end
             // of the day one year ahead. The secondary range covers the last month, ending at the
             // end of today.
-            DayRangeMax = (int)365;
-            SelectableDayRangeMaxOrg = SelectableDayRangeMax = (int)365;
+            DayRangeMax = 365;
+            SelectableDayRangeMaxOrg = SelectableDayRangeMax = 365;
             DateTimeRangeEnd = now.AddYears(1).EndOfDay();
             StartDate = now;
             EndDate = DateTimeRangeEnd;

@@ -190,7 +190,7 @@ namespace NorveVio
             get
             {
                 // The cast is redundant, because the field is already of type ServerCode.
-                return (ServerCode)_customerSite;
+                return _customerSite;
             }
             set
             {

@@ -111,7 +111,7 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
             var FilteredItemsCount = SuyonggaTotalInfoListVM.Items.Count();
             
             if(SuyonggaTotalInfoListVM.PageQueryDelegateParameter is not null)
-                LastPageQueryParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter as PaginationQueryItemViewModel<SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel>;
+                LastPageQueryParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
 
             if (!SuyonggaTotalInfoListVM.Items.IsNullOrEmpty())
             {

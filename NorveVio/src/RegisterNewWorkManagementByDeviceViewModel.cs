@@ -51,18 +51,17 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
             };
             // The search keyword is matched case-insensitively against the title only. A null item
             // or a blank keyword lets every row through. A row with a null title would throw here.
-            SuyonggaTotalInfoListVM.Filter = new Predicate<SuyonggaTotalInfoDtoViewModel>(obj =>
+            SuyonggaTotalInfoListVM.Filter = obj =>
             {
                 if (obj != null)
                 {
-                    SuyonggaTotalInfoDtoViewModel customer = obj as SuyonggaTotalInfoDtoViewModel;
                     string keyword = SuyonggaTotalInfoListVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(keyword)) return true;
                     keyword = keyword.ToLower();
-                    return customer.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
+                    return obj.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
                 }
                 return true;
-            });
+            };
             // It is initialized before LoadAsync so that the filter and delegates set above are in
             // place when the first page is requested.
             SuyonggaTotalInfoListVM.InitiaizeVM();

@@ -162,7 +162,7 @@ namespace NorveVio
                     GetItemCategoryDelegate = item => item.SuyonggaInfo.SuyonggaNumber ?? "",
                     PageQueryDelegate = MainVM.DataQueryRemoteUnitWorkRegisterManagementBySuyongga,
                 };
-                SuyonggaTotalInfoListVM.Filter = new Predicate<SuyonggaTotalInfoDtoViewModel>(obj =>
+                SuyonggaTotalInfoListVM.Filter = obj =>
                 {
                     if (obj is SuyonggaTotalInfoDtoViewModel item)
                     {
@@ -177,7 +177,7 @@ namespace NorveVio
                         return item.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
                     }
                     return true;
-                });
+                };
                 SuyonggaTotalInfoListVM.InitiaizeVM();
                 SuyonggaTotalInfoListVM.LoadAsync();
                 SuyonggaTotalInfoListVM.ShowMemoCommand = this.ShowMemoCommand;
@@ -1646,7 +1646,7 @@ namespace NorveVio
                 };
 
                 // Add Filter delegate 
-                listVM.Filter = new Predicate<DataColumnItem>(obj =>
+                listVM.Filter = obj =>
                 {
                     if (obj is DataColumnItem item)
                     {
@@ -1660,7 +1660,7 @@ namespace NorveVio
                     }
 
                     return true;
-                });
+                };
 
                 listVM.InitiaizeVM();
                 listVM.ItemCheckedChanged += (sender, e) =>

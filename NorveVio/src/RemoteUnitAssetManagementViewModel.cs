@@ -2017,7 +2017,7 @@ namespace NorveVio
         {
             LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}");
 
-            var rowItem = e.RowItem as SuyonggaTotalInfoDtoViewModel;
+            var rowItem = e.RowItem;
             var cellItem = e.Cells!.FirstOrDefault();
             // This assumes at least one cell. An empty Cells collection throws here, and async
             // void lets the exception escape.

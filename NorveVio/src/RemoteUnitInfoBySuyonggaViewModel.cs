@@ -441,7 +441,6 @@ namespace NorveVio
                 {
                     if (obj != null)
                     {
-                        var item = obj as HistoryBySuyonggaMaintenanceDtoViewModel;
                         var filter = SuyonggaMaintenanceHistoryListVM.SearchKeyword;
 
                         if (string.IsNullOrWhiteSpace(filter))
@@ -452,7 +451,7 @@ namespace NorveVio
                         // 검색어 토큰 필터링
                         filter = filter.ToLower();
 
-                        return item!.MaintenanceKey.ToLower().Contains(filter);
+                        return obj.MaintenanceKey.ToLower().Contains(filter);
                     }
                     return true;
                 };

@@ -236,7 +236,7 @@ namespace NorveVio
 			}
 			finally
 			{
-				(this as ViewModelBase).LogStr = "";
+				this.LogStr = "";
 				this.IsBusy = false;
 			}
 		}

@@ -521,7 +521,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            (Overlay as IOverlay).RequestMenu(MenuType.MANUAL_WEB, null, false,
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false,
                 null, MenuType.NONE, ManualLinkUrl);
         }
 
