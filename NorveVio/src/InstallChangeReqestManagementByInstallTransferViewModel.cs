@@ -327,7 +327,7 @@ namespace NorveVio
                 if (SetProperty(ref _isIncludeRegulerMeteringValues, value))
                     if (_isIncludeRegulerMeteringValues)
                     {
-                        // 개발요청 211220: 단말기의 정기검침값 전체 이전주의 안내(토스트메시지)
+                        // 단말기의 정기검침값 전체 이전주의 안내(토스트메시지)
                         var ov = ParentViewModel as IOverlay ?? Overlay;
                         // The warning toast appears only when the option is switched on, not when
                         // it is switched off.
@@ -1476,7 +1476,7 @@ namespace NorveVio
                     var result = DialogManager.Confirm(Overlay, $"거절하시겠습니까?\r\n{selTxt}", iconType: MessageBoxIconType.INFO);
                     if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                     {
-                        // 개발요청 273767: 설치거절 사유입력
+                        // 설치거절 사유입력
                         RegisterRejectReasonViewModel vm = new RegisterRejectReasonViewModel(this) // 저장 버튼 명칭 바꿈
                         { 
                             OkContents = Res.common_Save ?? ""
