@@ -409,7 +409,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
   {
     get
     {
-      return (ICommand) (this._selectColumnCommand ?? (this._selectColumnCommand = new RelayCommand<object>(new Action<object>(this.OnSelectColumn), new Predicate<object>(this.CanSelectColumn))));
+      return this._selectColumnCommand ?? (this._selectColumnCommand = new RelayCommand<object>(new Action<object>(this.OnSelectColumn), new Predicate<object>(this.CanSelectColumn)));
     }
   }
 
@@ -417,7 +417,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
   {
     get
     {
-      return (ICommand) (this._showMemoCommand ?? (this._showMemoCommand = new RelayCommand<object>(new Action<object>(this.OnShowMemo), new Predicate<object>(this.CanShowMemo))));
+      return this._showMemoCommand ?? (this._showMemoCommand = new RelayCommand<object>(new Action<object>(this.OnShowMemo), new Predicate<object>(this.CanShowMemo)));
     }
   }
 
@@ -425,7 +425,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
   {
     get
     {
-      return (ICommand) (this._excelExportCommand ?? (this._excelExportCommand = new RelayCommand<object>(new Action<object>(this.OnExcelExport), new Predicate<object>(this.CanExcelExport))));
+      return this._excelExportCommand ?? (this._excelExportCommand = new RelayCommand<object>(new Action<object>(this.OnExcelExport), new Predicate<object>(this.CanExcelExport)));
     }
   }
 
@@ -433,7 +433,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
   {
     get
     {
-      return (ICommand) (this._queryCommand ?? (this._queryCommand = new RelayCommand<object>(new Action<object>(this.OnQuery), new Predicate<object>(this.CanQuery))));
+      return this._queryCommand ?? (this._queryCommand = new RelayCommand<object>(new Action<object>(this.OnQuery), new Predicate<object>(this.CanQuery)));
     }
   }
 
@@ -441,7 +441,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
   {
     get
     {
-      return (ICommand) (this._registerMemoCommand ?? (this._registerMemoCommand = new RelayCommand<object>(new Action<object>(this.OnRegisterMemo), new Predicate<object>(this.CanRegisterMemo))));
+      return this._registerMemoCommand ?? (this._registerMemoCommand = new RelayCommand<object>(new Action<object>(this.OnRegisterMemo), new Predicate<object>(this.CanRegisterMemo)));
     }
   }
 
@@ -449,7 +449,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
   {
     get
     {
-      return (ICommand) (this._requestCommand ?? (this._requestCommand = new RelayCommand<object>(new Action<object>(this.OnRequest), new Predicate<object>(this.CanRequest))));
+      return this._requestCommand ?? (this._requestCommand = new RelayCommand<object>(new Action<object>(this.OnRequest), new Predicate<object>(this.CanRequest)));
     }
   }
 
@@ -457,7 +457,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
   {
     get
     {
-      return (ICommand) (this._approveCommand ?? (this._approveCommand = new RelayCommand<object>(new Action<object>(this.OnApprove), new Predicate<object>(this.CanApprove))));
+      return this._approveCommand ?? (this._approveCommand = new RelayCommand<object>(new Action<object>(this.OnApprove), new Predicate<object>(this.CanApprove)));
     }
   }
 
@@ -465,7 +465,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
   {
     get
     {
-      return (ICommand) (this._rejectCommand ?? (this._rejectCommand = new RelayCommand<object>(new Action<object>(this.OnReject), new Predicate<object>(this.CanReject))));
+      return this._rejectCommand ?? (this._rejectCommand = new RelayCommand<object>(new Action<object>(this.OnReject), new Predicate<object>(this.CanReject)));
     }
   }
 
@@ -477,19 +477,19 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     this.UserInfo = this.MainVM.AppConfig.UserInfo;
     this.CustomerSite = this.MainVM.CustomerSite;
     this.CustomerSiteName = this.MainVM.CustomerSiteName;
-    this.QueryParameterVM = new MeterUnitInstallChangeManagementQueryParameterDtoViewModel((ViewModelBase) this)
+    this.QueryParameterVM = new MeterUnitInstallChangeManagementQueryParameterDtoViewModel(this)
     {
       QueryCommand = this.QueryCommand,
       ExcelExportCommand = this.ExcelExportCommand
     };
-    this.RequestMeterUnitMaintenance = new HistoryByMeterUnitInstallMaintenanceDtoViewModel((ViewModelBase) this)
+    this.RequestMeterUnitMaintenance = new HistoryByMeterUnitInstallMaintenanceDtoViewModel(this)
     {
       TaskType = MeterTaskType.작업이전,
       TaskStatus = ReqTaskStatus.요청,
       ReqUserSeqId = this.UserInfo.UserSeqId,
       ReqUserInfo = this.UserInfo
     };
-    this.BaseSuyonggaSearchVM = new SuyonggaSearchViewModel(this.MainVM.CustomerInfoVM, (ViewModelBase) this, false)
+    this.BaseSuyonggaSearchVM = new SuyonggaSearchViewModel(this.MainVM.CustomerInfoVM, this, false)
     {
       AsCompanyRole = this.MainVM.AppConfig.UserInfo.AsCompanyRole,
       HasUpperRoundCorner = new bool?(true),
@@ -500,7 +500,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.METER_UNIT_PROJECT
     };
     WeakEventManager<SuyonggaSearchViewModel, DataItemSelectedEventArgs>.AddHandler(this.BaseSuyonggaSearchVM, "DataItemSelected", new EventHandler<DataItemSelectedEventArgs>(this.DataItemSelected));
-    this.TargetSuyonggaSearchVM = new SuyonggaSearchViewModel(this.MainVM.CustomerInfoVM, (ViewModelBase) this, false)
+    this.TargetSuyonggaSearchVM = new SuyonggaSearchViewModel(this.MainVM.CustomerInfoVM, this, false)
     {
       AsCompanyRole = this.MainVM.AppConfig.UserInfo.AsCompanyRole,
       HasUpperRoundCorner = new bool?(false),
@@ -526,10 +526,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       this.InstallChangeRequestListVM = new ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>(this.ParentViewModel)
       {
         IsTitleVisible = false,
-        GetItemDisplayNameDelegate = (Func<HistoryByMeterUnitInstallMaintenanceDtoViewModel, string>) (item => item.MeterMaintenanceKey),
+        GetItemDisplayNameDelegate = item => item.MeterMaintenanceKey,
         PageQueryDelegate = new Func<PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>, bool, System.Threading.Tasks.Task<DataQueryResult<PaginationQueryResultItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>>>>(this.MainVM.DataQueryMeterUnitInstallChangeByRequestManagementList)
       };
-      this.InstallChangeRequestListVM.Filter = (Predicate<HistoryByMeterUnitInstallMaintenanceDtoViewModel>) (obj =>
+      this.InstallChangeRequestListVM.Filter = obj =>
       {
         if (obj == null)
           return true;
@@ -541,12 +541,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         // Filtering is a case-insensitive substring match on the request key. A blank keyword or
         // null item passes.
         return model.MeterMaintenanceKey.ToLower().Contains(lower);
-      });
+      };
       // The list is initialized and loading is started without awaiting, from the constructor.
       // Event handlers are attached afterwards, so events raised synchronously by the load could
       // be missed.
       this.InstallChangeRequestListVM.InitiaizeVM(".ctor");
-      this.InstallChangeRequestListVM.LoadAsync((object) null, ".ctor");
+      this.InstallChangeRequestListVM.LoadAsync(null, ".ctor");
       this.InstallChangeRequestListVM.ShowMemoCommand = this.ShowMemoCommand;
       WeakEventManager<ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>, RunResultEventArgs>.AddHandler(this.InstallChangeRequestListVM, "RunCompleted", new EventHandler<RunResultEventArgs>(this.RunCompleted));
       WeakEventManager<ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>, EventArgs>.AddHandler(this.InstallChangeRequestListVM, "ItemsLoaded", new EventHandler<EventArgs>(this.ItemsLoaded));
@@ -560,7 +560,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     // The column list is built from shared AppConfig data for this screen's filter target. On
     // failure an empty list model is returned.
     this.DataGridColumnFilterListVM = this.CreateDataGridColumnFilterListViewModel(DataGridColumnFilterTarget.계량기_설치변경요청관리_설치이전);
-    this.ColumnSelectorVM = new ColumnSelectorViewModel((ViewModelBase) this)
+    this.ColumnSelectorVM = new ColumnSelectorViewModel(this)
     {
       DataGridColumnFilterListVM = this.DataGridColumnFilterListVM,
       ColumnSelectorHeight = 380.0
@@ -652,12 +652,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         // background task, so a second export started during the first would swap the list
         // mid-run.
         this.dics = new System.Collections.Generic.List<Dictionary<string, string>>();
-        DialogReturnType? exportType = DorleZo.DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, (IEnumerable<string>) null, false, false, false, (IEnumerable<string>) new List<string>()
+        DialogReturnType? exportType = DorleZo.DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>()
         {
           "현재",
           "전체",
           "취소"
-        }, (WindowViewModel) null, MessageBoxIconType.INFO);
+        }, null, MessageBoxIconType.INFO);
         // The three dialog buttons map by position: "현재" returns 배치확인 (grid rows only), "전체"
         // returns 배치취소 (all pages from the server), and "취소" falls through with no action.
         if (exportType == DialogReturnType.OK)
@@ -665,15 +665,15 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
           string filepath = UtilExcel.OpenExcelSaveDialog("계량기_설치변경요청관리_설치이전_현재", false);
           if (string.IsNullOrEmpty(filepath))
             return;
-          await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
+          await this.RunActionInProgressAsync(async progress =>
           {
             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_Begin}");
-            await Task.Run((Action) (() =>
+            await Task.Run(() =>
             {
               // Only the rows currently loaded in the grid are exported, meaning the current page
               // after filtering by the client-side search keyword is not applied here.
-              foreach (HistoryByMeterUnitInstallMaintenanceDtoViewModel row in this.InstallChangeRequestListVM.Items.Select<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>, HistoryByMeterUnitInstallMaintenanceDtoViewModel>((Func<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>, HistoryByMeterUnitInstallMaintenanceDtoViewModel>) (c => c.Payload)))
+              foreach (HistoryByMeterUnitInstallMaintenanceDtoViewModel row in this.InstallChangeRequestListVM.Items.Select<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>, HistoryByMeterUnitInstallMaintenanceDtoViewModel>(c => c.Payload))
               {
                 Dictionary<string, string> dic = new Dictionary<string, string>();
                 ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리_설치이전, dic, row);
@@ -682,23 +682,23 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                   // For each checked column there are two passes. The first takes the first
                   // key/value pair that CheckColumnByHistoryDic produces, the second takes the
                   // last pair. When a column yields a single pair, both passes add the same key.
-                  dic.AddRange<KeyValuePair<string, string>>(((IEnumerable<SelectableItemViewModel<DataColumnItem>>) this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems).Select<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>((Func<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>) (i => ExcelConvertManager.CheckColumnByHistoryDic(i.Payload, row, new MenuType?()).FirstOrDefault<KeyValuePair<string, string>>())));
-                  dic.AddRange<KeyValuePair<string, string>>(((IEnumerable<SelectableItemViewModel<DataColumnItem>>) this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems).Select<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>((Func<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>) (i => ExcelConvertManager.CheckColumnByHistoryDic(i.Payload, row, new MenuType?()).LastOrDefault<KeyValuePair<string, string>>())));
+                  dic.AddRange<KeyValuePair<string, string>>(this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>(i => ExcelConvertManager.CheckColumnByHistoryDic(i.Payload, row, new MenuType?()).FirstOrDefault<KeyValuePair<string, string>>()));
+                  dic.AddRange<KeyValuePair<string, string>>(this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>(i => ExcelConvertManager.CheckColumnByHistoryDic(i.Payload, row, new MenuType?()).LastOrDefault<KeyValuePair<string, string>>()));
                 }
                 this.dics.Add(dic);
               }
-            }));
+            });
             System.Data.DataTable dataTable = UtilExcel.ConvertToDataTable(this.dics);
-            UtilExcel.PagingExcelExport(filepath, "계량기_설치변경요청관리_설치이전", (Dictionary<string, string>) null, dataTable, true, false, false, "");
+            UtilExcel.PagingExcelExport(filepath, "계량기_설치변경요청관리_설치이전", null, dataTable, true, false, false, "");
             progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_End}");
-          }));
+          });
         }
         else if (exportType == DialogReturnType.APPLY)
         {
           string filepath = UtilExcel.OpenExcelSaveDialog("계량기_설치변경요청관리_설치이전_전체", false);
           if (string.IsNullOrEmpty(filepath))
             return;
-          await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
+          await this.RunActionInProgressAsync(async progress =>
           {
             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
@@ -722,7 +722,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
               {
                 string errLog = $"{pageResult.ErrorLog}\r\n- {pageResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {pageResult.QueryResult.ResultErrorCodeDisplay})\r\n- {pageResult.QueryResult.Reason}";
                 LogUtil.AddLog(errLog, LogType.ERROR);
-                this.BeginInvoke((Action) (() => DorleZo.DialogManager.Alert(this.Overlay, $"엑셀 출력자료 조회 실패 {p}/{totalpage}\r\n{errLog}")));
+                this.BeginInvoke(() => DorleZo.DialogManager.Alert(this.Overlay, $"엑셀 출력자료 조회 실패 {p}/{totalpage}\r\n{errLog}"));
                 return;
               }
               if (pageResult.QueryResult.IsSuccess)
@@ -731,7 +731,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                 LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                 if (!items.IsNullOrEmpty<HistoryByMeterUnitInstallMaintenanceDtoViewModel>())
                 {
-                  await Task.Run((Action) (() =>
+                  await Task.Run(() =>
                   {
                     foreach (HistoryByMeterUnitInstallMaintenanceDtoViewModel row in items)
                     {
@@ -739,12 +739,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                       ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리_설치이전, dic, row);
                       if (this.ColumnSelectorVM != null)
                       {
-                        dic.AddRange<KeyValuePair<string, string>>(((IEnumerable<SelectableItemViewModel<DataColumnItem>>) this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems).Select<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>((Func<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>) (i => ExcelConvertManager.CheckColumnByHistoryDic(i.Payload, row, new MenuType?()).FirstOrDefault<KeyValuePair<string, string>>())));
-                        dic.AddRange<KeyValuePair<string, string>>(((IEnumerable<SelectableItemViewModel<DataColumnItem>>) this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems).Select<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>((Func<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>) (i => ExcelConvertManager.CheckColumnByHistoryDic(i.Payload, row, new MenuType?()).LastOrDefault<KeyValuePair<string, string>>())));
+                        dic.AddRange<KeyValuePair<string, string>>(this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>(i => ExcelConvertManager.CheckColumnByHistoryDic(i.Payload, row, new MenuType?()).FirstOrDefault<KeyValuePair<string, string>>()));
+                        dic.AddRange<KeyValuePair<string, string>>(this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>(i => ExcelConvertManager.CheckColumnByHistoryDic(i.Payload, row, new MenuType?()).LastOrDefault<KeyValuePair<string, string>>()));
                       }
                       this.dics.Add(dic);
                     }
-                  }));
+                  });
                 }
               }
               // This adds a short pause between page requests, so the progress text updates and
@@ -753,8 +753,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
             }
             progress?.Report("엑셀파일로 저장중...");
             await Task.Delay(10);
-            await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(this.dics), filepath, "계량기_설치변경요청관리_설치이전", (Dictionary<string, string>) null, 10000);
-          }));
+            await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(this.dics), filepath, "계량기_설치변경요청관리_설치이전", null, 10000);
+          });
         }
       }
     }
@@ -773,7 +773,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       if (!this.CanQuery(obj))
         return;
       LogUtil.AddLog($"조회: obj={obj}", LogType.INFO);
-      await this.QueryAsync((object) this.QueryParameterVM);
+      await this.QueryAsync(this.QueryParameterVM);
     }
     catch (Exception ex)
     {
@@ -829,31 +829,31 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         // The confirmation text is assembled from the chosen options. For example, auto-approve
         // plus both items gives "-자동승인-계량기 정보,설치 사진 이전". With only photos it gives "-설치 사진 이전",
         // and with only meter info it leaves a trailing comma: "-계량기 정보, 이전".
-        string autoAuth = this.IsAutoAuthSelected ? "자동승인" : (string) null;
-        string meterInfo = this.IsIncludeMeterUnitInfo ? "계량기 정보" : (string) null;
-        string installPhotos = this.IsIncludeInstallPhotos ? "설치 사진" : (string) null;
-        string transferItems = (string) null;
+        string autoAuth = this.IsAutoAuthSelected ? "자동승인" : null;
+        string meterInfo = this.IsIncludeMeterUnitInfo ? "계량기 정보" : null;
+        string installPhotos = this.IsIncludeInstallPhotos ? "설치 사진" : null;
+        string transferItems = null;
         if (!string.IsNullOrWhiteSpace(meterInfo))
           transferItems = meterInfo + ",";
         if (!string.IsNullOrWhiteSpace(installPhotos))
           transferItems += installPhotos;
         if (!string.IsNullOrWhiteSpace(transferItems))
           transferItems += " 이전";
-        string confirmDetail = (string) null;
+        string confirmDetail = null;
         if (!string.IsNullOrWhiteSpace(autoAuth))
           confirmDetail = "-" + autoAuth;
         if (!string.IsNullOrWhiteSpace(transferItems))
           confirmDetail = confirmDetail + "-" + transferItems;
-        DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "신청하시겠습니까?\r\n" + confirmDetail, (IEnumerable<string>) null, false, false, false, MessageBoxIconType.INFO);
+        DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "신청하시겠습니까?\r\n" + confirmDetail, null, false, false, false, MessageBoxIconType.INFO);
         // Either confirm-type return value counts as consent. Any other value, including a closed
         // dialog, returns without sending.
         if (confirmResult.GetValueOrDefault() == DialogReturnType.OK || confirmResult.GetValueOrDefault() == DialogReturnType.YES)
         {
-          await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
+          await this.RunActionInProgressAsync(async progress =>
           {
             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
-            string errLog = (string) null;
+            string errLog = null;
             DateTime requestDatTime = DateTime.Now;
             // All three keys are regenerated on every submit, so values set earlier by the
             // selection handlers are overwritten. Resubmitting the same pair produces a new
@@ -895,9 +895,9 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                 // and that exception is caught by the outer handler.
                 QueryFilterByDateTimeBeginEndWithInstallChangeManagementDtoViewModel installTransfer = this.QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem as QueryFilterByDateTimeBeginEndWithInstallChangeManagementDtoViewModel;
                 if (installTransfer != null && !installTransfer.RequestResultList.IsNullOrEmpty<SelectableItemViewModel<ReqTaskStatus>>())
-                  installTransfer.SelectedRequestResult = installTransfer.RequestResultList.Where<SelectableItemViewModel<ReqTaskStatus>>((Func<SelectableItemViewModel<ReqTaskStatus>, bool>) (i => i.Payload == ReqTaskStatus.승인)).First<SelectableItemViewModel<ReqTaskStatus>>();
+                  installTransfer.SelectedRequestResult = installTransfer.RequestResultList.Where<SelectableItemViewModel<ReqTaskStatus>>(i => i.Payload == ReqTaskStatus.승인).First<SelectableItemViewModel<ReqTaskStatus>>();
               }
-              this.Invoke((Action) (() => { if (failList.Any()) DorleZo.DialogManager.Alert(this.Overlay, $"작업 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"); else DorleZo.DialogManager.DisplayMessage(this.Overlay, "작업 성공!", null, false, false); }));
+              this.Invoke(() => { if (failList.Any()) DorleZo.DialogManager.Alert(this.Overlay, $"작업 일부 실패\r\n- 성공: {successList.Count()} / 실패: {failList.Count()}"); else DorleZo.DialogManager.DisplayMessage(this.Overlay, "작업 성공!", null, false, false); });
               // Reload is broadcast through the messenger. This screen's own handler in
               // InitMessaging reacts to MN000234 and reloads itself.
               this.MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
@@ -909,10 +909,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
             {
               errLog = $"{result.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
               LogUtil.AddLog(errLog, LogType.ERROR);
-              this.BeginInvoke((Action) (() => DorleZo.DialogManager.Alert(this.Overlay, errLog)));
+              this.BeginInvoke(() => DorleZo.DialogManager.Alert(this.Overlay, errLog));
             }
             progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-          }), "신청");
+          }, "신청");
           return;
         }
       }
@@ -953,14 +953,14 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         {
           int count = this.InstallChangeRequestListVM.CheckedRawItems.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>();
           string str = $"선택 요청: {count}건";
-          DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "승인하시겠습니까?\r\n" + str, (IEnumerable<string>) null, false, false, false, MessageBoxIconType.INFO);
+          DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "승인하시겠습니까?\r\n" + str, null, false, false, false, MessageBoxIconType.INFO);
           if (confirmResult.GetValueOrDefault() == DialogReturnType.OK || confirmResult.GetValueOrDefault() == DialogReturnType.YES)
           {
-            await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
+            await this.RunActionInProgressAsync(async progress =>
             {
               LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
               progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
-              string errLog = (string) null;
+              string errLog = null;
               // Approval applies to every item in the passed list in one call. Per-item outcomes
               // come back as success and fail lists, which are logged; failures are alerted.
               DataQueryResult<SetResponseBaseDTO<HistoryByMeterUnitInstallMaintenanceDtoViewModel>> result = await this.MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.승인);
@@ -983,10 +983,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
               {
                 errLog = $"{result.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                 LogUtil.AddLog(errLog, LogType.ERROR);
-                this.BeginInvoke((Action) (() => DorleZo.DialogManager.Alert(this.Overlay, errLog)));
+                this.BeginInvoke(() => DorleZo.DialogManager.Alert(this.Overlay, errLog));
               }
               progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-            }), "승인");
+            }, "승인");
             return;
           }
         }
@@ -1026,25 +1026,25 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         {
           int count = this.InstallChangeRequestListVM.CheckedRawItems.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>();
           string selectedInfo = $"선택 요청: {count}건";
-          DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "거절하시겠습니까?\r\n" + selectedInfo, (IEnumerable<string>) null, false, false, false, MessageBoxIconType.INFO);
+          DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "거절하시겠습니까?\r\n" + selectedInfo, null, false, false, false, MessageBoxIconType.INFO);
           if (confirmResult.GetValueOrDefault() == DialogReturnType.OK || confirmResult.GetValueOrDefault() == DialogReturnType.YES)
           {
-            RegisterRejectReasonViewModel vm = new RegisterRejectReasonViewModel((ViewModelBase) this);
+            RegisterRejectReasonViewModel vm = new RegisterRejectReasonViewModel(this);
             vm.OkContents = FensaTia.Localization.Res.common_Save ?? "";
             // The reason dialog is shown as modal (true) and awaited. Only an OK result proceeds,
             // and the view model is disposed on both paths.
-            await this.Overlay.RequestMenu(MenuType.계량기_설치변경요청관리_거절사유등록, (ViewModelBase) vm, true);
+            await this.Overlay.RequestMenu(MenuType.계량기_설치변경요청관리_거절사유등록, vm, true);
             if (vm != null)
             {
               if (vm.IsOk)
               {
                 string reason = vm.Contents;
                 LogUtil.AddLog("거절사유=" + reason, LogType.INFO);
-                await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
+                await this.RunActionInProgressAsync(async progress =>
                 {
                   LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                   progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
-                  string errLog = (string) null;
+                  string errLog = null;
                   // Rejection is sent with status 거절신청 together with the typed reason, which may
                   // be empty.
                   DataQueryResult<SetResponseBaseDTO<HistoryByMeterUnitInstallMaintenanceDtoViewModel>> result = await this.MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.거절, reason);
@@ -1067,10 +1067,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                   {
                     errLog = $"{result.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                     LogUtil.AddLog(errLog, LogType.ERROR);
-                    this.BeginInvoke((Action) (() => DorleZo.DialogManager.Alert(this.Overlay, errLog)));
+                    this.BeginInvoke(() => DorleZo.DialogManager.Alert(this.Overlay, errLog));
                   }
                   progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                }), "승인");
+                }, "승인");
               }
               else
                 LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO);
@@ -1105,7 +1105,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     // the current parameters.
     if (!(loadParam is MeterUnitInstallChangeManagementQueryParameterDtoViewModel param))
     {
-      await this.QueryAsync((object) this.QueryParameterVM);
+      await this.QueryAsync(this.QueryParameterVM);
     }
     else
     {
@@ -1148,7 +1148,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       this.QueryParameterVM.IsAutoAuthSelectedByTransfer = param.IsAutoAuthSelectedByTransfer;
       this.QueryParameterVM.IsAutoAuthSelectedByCancel = param.IsAutoAuthSelectedByCancel;
       this.QueryParameterVM.IsAutoAuthSelectedByBatchRegister = param.IsAutoAuthSelectedByBatchRegister;
-      await this.QueryAsync((object) this.QueryParameterVM);
+      await this.QueryAsync(this.QueryParameterVM);
     }
     if (!string.IsNullOrWhiteSpace(this.LogStr))
     {
@@ -1160,23 +1160,23 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
   public override async System.Threading.Tasks.Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
   {
     // This always reloads with the stored LoadParam, ignoring the argument.
-    await base.ReLoadAsync((object) this.LoadParam, caller);
+    await base.ReLoadAsync(this.LoadParam, caller);
   }
 
   public override void InitMessaging([CallerMemberName] string caller = "")
   {
     base.InitMessaging(caller);
-    this.MessagingService = (FensaTia.IMessagingService) MessagingManager.Instance;
-    this.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>((object) this, (CommunityToolkit.Mvvm.Messaging.MessageHandler<object, DataReloadRequestMessageWithTarget<MenuType>>) (async (recipient, message) =>
+    this.MessagingService = MessagingManager.Instance;
+    this.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
     {
       LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.INFO);
       // Reload only for messages targeting MN000234, which is the same menu this screen broadcasts
       // after request, approve and reject.
       if (message != null && message.TargetList.Contains<MenuType>(MenuType.계량기_설치변경요청관리_설치이전))
       {
-        await this.ReLoadAsync((object) null);
+        await this.ReLoadAsync(null);
       }
-    }));
+    });
   }
 
   protected override void OnCloseRequested()
@@ -1209,23 +1209,23 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         WeakEventManager<ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>, ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.CellSelectionChangedEventArgs>.RemoveHandler(this.InstallChangeRequestListVM, "SelectedCellCollectionChanged", new EventHandler<ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.CellSelectionChangedEventArgs>(this.SelectedCellCollectionChanged));
         WeakEventManager<ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>, ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.CellDoubleClickEventArgs>.RemoveHandler(this.InstallChangeRequestListVM, "CellDoubleClick", new EventHandler<ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.CellDoubleClickEventArgs>(this.CellDoubleClick));
         this.BaseSuyonggaSearchVM?.Dispose();
-        this.BaseSuyonggaSearchVM = (SuyonggaSearchViewModel) null;
+        this.BaseSuyonggaSearchVM = null;
         this.TargetSuyonggaSearchVM?.Dispose();
-        this.TargetSuyonggaSearchVM = (SuyonggaSearchViewModel) null;
-        this.ProjectList = (IEnumerable<ProjectInfoDtoViewModel>) null;
-        this.SelectedProject = (ProjectInfoDtoViewModel) null;
+        this.TargetSuyonggaSearchVM = null;
+        this.ProjectList = null;
+        this.SelectedProject = null;
         this.RequestMeterUnitMaintenance?.Dispose();
-        this.RequestMeterUnitMaintenance = (HistoryByMeterUnitInstallMaintenanceDtoViewModel) null;
-        this.ColumnSelectorVM = (ColumnSelectorViewModel) null;
-        this.InstallChangeRequestListVM = (ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>) null;
+        this.RequestMeterUnitMaintenance = null;
+        this.ColumnSelectorVM = null;
+        this.InstallChangeRequestListVM = null;
         this.SelectedInstallChangeRequest?.Dispose();
-        this.SelectedInstallChangeRequest = (HistoryByMeterUnitInstallMaintenanceDtoViewModel) null;
-        this.LastPageQueryParam = (PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>) null;
+        this.SelectedInstallChangeRequest = null;
+        this.LastPageQueryParam = null;
         if (this.QueryParameterVM != null)
-          this.QueryParameterVM = (MeterUnitInstallChangeManagementQueryParameterDtoViewModel) null;
+          this.QueryParameterVM = null;
         // The messenger registration is removed last, after the view models are cleared, so a
         // reload message arriving during teardown finds null state.
-        this.MessagingService.UnregisterAllMessages<DataReloadRequestMessageWithTarget<MenuType>>((object) this);
+        this.MessagingService.UnregisterAllMessages<DataReloadRequestMessageWithTarget<MenuType>>(this);
       }
     }
     base.Dispose(disposing);
@@ -1236,7 +1236,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     try
     {
       if (loadParam is MeterUnitInstallChangeManagementQueryParameterDtoViewModel queryParam)
-        await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
+        await this.RunActionInProgressAsync(async progress =>
         {
           LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
           progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
@@ -1260,15 +1260,15 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
             AsAsync = false
           };
           this.LastPageQueryParam = paginationQueryItemViewModel;
-          await Task.Run((Action) (() =>
+          await Task.Run(() =>
           {
             // The page command runs from a thread-pool task, so handlers raised by the list view
             // model (RunCompleted, ItemsLoaded) may arrive off the UI thread. That is why dialogs
             // go through BeginInvoke.
-            this.InstallChangeRequestListVM.PageQueryCommand.Execute((object) this.LastPageQueryParam);
-          }));
+            this.InstallChangeRequestListVM.PageQueryCommand.Execute(this.LastPageQueryParam);
+          });
           progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-        }), FensaTia.Localization.Res.common_OnQuery);
+        }, FensaTia.Localization.Res.common_OnQuery);
       else
       {
         // A parameter of the wrong type is not thrown. The message accumulates in LogStr,
@@ -1305,13 +1305,13 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
   {
     try
     {
-      ItemsControlViewModel<object, DataColumnItem> listVm = new ItemsControlViewModel<object, DataColumnItem>((ViewModelBase) null);
-      listVm = new ItemsControlViewModel<object, DataColumnItem>((ViewModelBase) this)
+      ItemsControlViewModel<object, DataColumnItem> listVm = new ItemsControlViewModel<object, DataColumnItem>(null);
+      listVm = new ItemsControlViewModel<object, DataColumnItem>(this)
       {
-        GetItemDisplayNameDelegate = (Func<DataColumnItem, string>) (item => item.ColumnName),
-        GetItemCategoryDelegate = (Func<DataColumnItem, string>) (item => item.ColumnGroup)
+        GetItemDisplayNameDelegate = item => item.ColumnName,
+        GetItemCategoryDelegate = item => item.ColumnGroup
       };
-      listVm.Filter = (Predicate<DataColumnItem>) (obj =>
+      listVm.Filter = obj =>
       {
         if (obj == null)
           return true;
@@ -1324,11 +1324,11 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         string columnGroup = dataColumnItem.ColumnGroup.ToLower();
         // Search matches the column name only. The lowercased group is computed but not used.
         return columnName.Contains(lower);
-      });
+      };
       listVm.InitiaizeVM("CreateDataGridColumnFilterListViewModel");
-      listVm.ItemCheckedChanged += (EventHandler<ItemsControlViewModel<object, DataColumnItem>.ItemSelectionChangedEventArgs>) ((sender, e) =>
+      listVm.ItemCheckedChanged += (sender, e) =>
       {
-        this.CheckedDataGridColumnTypeList = listVm.CheckedItems.Select<SelectableItemViewModel<DataColumnItem>, DataColumnItem>((Func<SelectableItemViewModel<DataColumnItem>, DataColumnItem>) (i => i.Payload)).Select<DataColumnItem, DataColumnType>((Func<DataColumnItem, DataColumnType>) (i => i.ColumnType)).ToList<DataColumnType>();
+        this.CheckedDataGridColumnTypeList = listVm.CheckedItems.Select<SelectableItemViewModel<DataColumnItem>, DataColumnItem>(i => i.Payload).Select<DataColumnItem, DataColumnType>(i => i.ColumnType).ToList<DataColumnType>();
         // The shared column configuration in AppConfig is updated in place. Fixed columns always
         // stay selected, so the choice carries over to other screens using the same filter target.
         foreach (DataColumnItem columnItem in this.MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
@@ -1338,16 +1338,16 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
           else
             columnItem.IsSelected = false;
         }
-        int selItemsCount = listVm.Items.Where<SelectableItemViewModel<DataColumnItem>>((Func<SelectableItemViewModel<DataColumnItem>, bool>) (i => i.IsSelected)).Count<SelectableItemViewModel<DataColumnItem>>();
-        int notSelItemsCount = listVm.Items.Where<SelectableItemViewModel<DataColumnItem>>((Func<SelectableItemViewModel<DataColumnItem>, bool>) (i => !i.IsSelected)).Count<SelectableItemViewModel<DataColumnItem>>();
+        int selItemsCount = listVm.Items.Where<SelectableItemViewModel<DataColumnItem>>(i => i.IsSelected).Count<SelectableItemViewModel<DataColumnItem>>();
+        int notSelItemsCount = listVm.Items.Where<SelectableItemViewModel<DataColumnItem>>(i => !i.IsSelected).Count<SelectableItemViewModel<DataColumnItem>>();
         LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count<SelectableItemViewModel<DataColumnItem>>()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.DEBUG);
-        listVm.PaginationInfo = listVm.CheckedItems.Select<SelectableItemViewModel<DataColumnItem>, string>((Func<SelectableItemViewModel<DataColumnItem>, string>) (i => i.DisplayName)).AggregatedPrint<string>(false, ",", 1, "항목");
-      });
+        listVm.PaginationInfo = listVm.CheckedItems.Select<SelectableItemViewModel<DataColumnItem>, string>(i => i.DisplayName).AggregatedPrint<string>(false, ",", 1, "항목");
+      };
       List<DataColumnItem> columnFilterList = this.MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
       if (!columnFilterList.IsNullOrEmpty<DataColumnItem>())
       {
-        listVm.LoadData((IEnumerable<DataColumnItem>) columnFilterList, false, true, false, (Func<DataColumnItem, string>) null, (Func<DataColumnItem, string>) null);
-        foreach (SelectableItemViewModel<DataColumnItem> viewModel in (System.Collections.ObjectModel.Collection<SelectableItemViewModel<DataColumnItem>>) listVm.Items)
+        listVm.LoadData(columnFilterList, false, true, false, null, null);
+        foreach (SelectableItemViewModel<DataColumnItem> viewModel in listVm.Items)
         {
           foreach (DataColumnItem columnItem in columnFilterList)
           {
@@ -1365,7 +1365,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     catch (Exception ex)
     {
       LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
-      return new ItemsControlViewModel<object, DataColumnItem>((ViewModelBase) null);
+      return new ItemsControlViewModel<object, DataColumnItem>(null);
     }
   }
 
@@ -1428,12 +1428,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       string str;
       if (selectedTargetSuyongga == null)
       {
-        str = (string) null;
+        str = null;
       }
       else
       {
         HistoryByMeterUnitMaintenanceDtoViewModel usageMaintenance = selectedTargetSuyongga.HistoryByMeterUnitMaintenance;
-        str = usageMaintenance != null ? usageMaintenance.MeterSuyonggaMapKey : (string) null;
+        str = usageMaintenance != null ? usageMaintenance.MeterSuyonggaMapKey : null;
       }
       meterUnitMaintenance.TgtMeterMapKey = str;
     }
@@ -1475,10 +1475,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     LanvoRix.RunResult runResult = e.RunResult;
     if (runResult.IsSuccess)
       return;
-    string errLog = (string) null;
+    string errLog = null;
     errLog = runResult.Reason;
     // Failures from the list query are shown on the UI thread. Successful runs stay silent.
-    this.BeginInvoke((Action) (() => DorleZo.DialogManager.Alert(this.Overlay, errLog)));
+    this.BeginInvoke(() => DorleZo.DialogManager.Alert(this.Overlay, errLog));
   }
 
   private void ItemsLoaded(object sender, EventArgs e)
@@ -1494,7 +1494,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel> queryDelegateParameter = this.InstallChangeRequestListVM.PageQueryDelegateParameter;
       this.LastPageQueryParam = queryDelegateParameter;
     }
-    this.InstallChangeRequestListVM.PaginationInfo = $"신규 데이터 로드: {count}항목 / {(this.InstallChangeRequestListVM.AttachedData != null ? "AttachedData" : (string) null)} ";
+    this.InstallChangeRequestListVM.PaginationInfo = $"신규 데이터 로드: {count}항목 / {(this.InstallChangeRequestListVM.AttachedData != null ? "AttachedData" : null)} ";
   }
 
   private void ItemCollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
@@ -1522,7 +1522,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.ItemSelectionChangedEventArgs e)
   {
     LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>>()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
-    this.InstallChangeRequestListVM.PaginationInfo = this.InstallChangeRequestListVM.CheckedItems.Select<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>, MeterTaskType>((Func<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>, MeterTaskType>) (i => i.Payload.TaskType)).AggregatedPrint<MeterTaskType>(false, ",", 1, "항목");
+    this.InstallChangeRequestListVM.PaginationInfo = this.InstallChangeRequestListVM.CheckedItems.Select<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>, MeterTaskType>(i => i.Payload.TaskType).AggregatedPrint<MeterTaskType>(false, ",", 1, "항목");
   }
 
   private void SelectedCellCollectionChanged(
@@ -1532,8 +1532,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     LogUtil.AddLog($"SelectedCellCollectionChanged / {this.InstallChangeRequestListVM.SelectionMode} / {this.InstallChangeRequestListVM.SelectionUnit} / {e.Cells.Count<DataGridCellInfo>()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
     int displyIndex = -1;
     bool isFrozen = false;
-    string? displayName = (string) null;
-    SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel> itemViewModel = (SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>) null;
+    string? displayName = null;
+    SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel> itemViewModel = null;
     DataGridCellInfo selectedCell = this.InstallChangeRequestListVM.CurrentCell;
     if (selectedCell.IsValid)
     {
@@ -1565,9 +1565,9 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       DataGridColumn column = cell.Column;
       bool isFrozen = column.IsFrozen;
       int displayIndex = column.DisplayIndex;
-      object headerName = column.Header ?? (object) "TemplateCol";
+      object headerName = column.Header ?? "TemplateCol";
       LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={headerName} / isFrozen={isFrozen}", LogType.INFO);
-      if (column is DataGridBindingTemplateColumn templateColumn && AttachedProperties.GetIsDynamicallyGenerated((DependencyObject) templateColumn))
+      if (column is DataGridBindingTemplateColumn templateColumn && AttachedProperties.GetIsDynamicallyGenerated(templateColumn))
         LogUtil.AddLog($"동적생성컬럼: {headerName}", LogType.INFO);
     }
     if (rowItem != null)
