@@ -1152,7 +1152,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                     XDataDateTime,
                     YDataRxMeterRate,
                     toolTips,
-                    BelraRia.ChartGraphType.Bar, usagePoorBrush, ((SolidColorBrush)usagePoorBrush).Color,
+                    BelraRia.ChartGraphType.Bar, usagePoorBrush, usagePoorBrush.Color,
                     "사용량");
                 vm.InsertXyDataSeries(
                     BelraRia.SeriesChartDataType.DateTimeDouble |
@@ -1163,7 +1163,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                     toolTips,
                     BelraRia.ChartGraphType.Line,
                     usagePatternPoorBrush,
-                    ((SolidColorBrush)usagePatternPoorBrush).Color,
+                    usagePatternPoorBrush.Color,
                     "사용량 패턴");
 
                 return vm;

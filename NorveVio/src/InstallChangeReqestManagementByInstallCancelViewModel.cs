@@ -2116,7 +2116,7 @@ namespace NorveVio
             var runResult = e.RunResult;
             if (!runResult.IsSuccess)
             {
-                var errLog = (string)null;
+                string errLog = null;
                 errLog = runResult.Reason;
 
                 BeginInvoke(() =>

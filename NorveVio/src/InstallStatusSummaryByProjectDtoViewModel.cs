@@ -84,7 +84,7 @@ namespace NorveVio
                         _buildStatusInfo.RegisteredCountForModLabelVM.IsRatioNumericInteger = true;
                         _buildStatusInfo.RegisteredCountForModLabelVM.RatioUnit = "전";
                         _buildStatusInfo.RegisteredCountForModLabelVM.Ratio = 0.0d;
-                        ((LabelValueItemViewModel)_buildStatusInfo.RegisteredCountForModLabelVM).IsIncreased = null;
+                        _buildStatusInfo.RegisteredCountForModLabelVM.IsIncreased = null;
                     }
 
                     // A null plain label skips only its own block; the other counters are still
@@ -95,7 +95,7 @@ namespace NorveVio
                         _buildStatusInfo.ReplaceReadyForModLabelVM.IsRatioNumericInteger = true;
                         _buildStatusInfo.ReplaceReadyForModLabelVM.RatioUnit = "전";
                         _buildStatusInfo.ReplaceReadyForModLabelVM.Ratio = 0.0d;
-                        ((LabelValueItemViewModel)_buildStatusInfo.ReplaceReadyForModLabelVM).IsIncreased = null;
+                        _buildStatusInfo.ReplaceReadyForModLabelVM.IsIncreased = null;
                     }
 
                     // The cast assumes the label object is a LabelValueItemViewModel; any other
@@ -107,7 +107,7 @@ namespace NorveVio
                         _buildStatusInfo.InstallPossibleForModLabelVM.IsRatioNumericInteger = true;
                         _buildStatusInfo.InstallPossibleForModLabelVM.RatioUnit = "전";
                         _buildStatusInfo.InstallPossibleForModLabelVM.Ratio = 0.0d;
-                        ((LabelValueItemViewModel)_buildStatusInfo.InstallPossibleForModLabelVM).IsIncreased = null;
+                        _buildStatusInfo.InstallPossibleForModLabelVM.IsIncreased = null;
                     }
 
                     if (_buildStatusInfo.InstallHoldLabelVM is not null)
@@ -116,7 +116,7 @@ namespace NorveVio
                         _buildStatusInfo.InstallHoldForModLabelVM.IsRatioNumericInteger = true;
                         _buildStatusInfo.InstallHoldForModLabelVM.RatioUnit = "전";
                         _buildStatusInfo.InstallHoldForModLabelVM.Ratio = 0.0d;
-                        ((LabelValueItemViewModel)_buildStatusInfo.InstallHoldForModLabelVM).IsIncreased = null;
+                        _buildStatusInfo.InstallHoldForModLabelVM.IsIncreased = null;
                     }
 
                     if (_buildStatusInfo.InstalledLabelVM is not null)
@@ -125,7 +125,7 @@ namespace NorveVio
                         _buildStatusInfo.InstalledForModLabelVM.IsRatioNumericInteger = true;
                         _buildStatusInfo.InstalledForModLabelVM.RatioUnit = "전";
                         _buildStatusInfo.InstalledForModLabelVM.Ratio = 0.0d;
-                        ((LabelValueItemViewModel)_buildStatusInfo.InstalledForModLabelVM).IsIncreased = null;
+                        _buildStatusInfo.InstalledForModLabelVM.IsIncreased = null;
                     }
 
                     if (_buildStatusInfo.CheckingLabelVM is not null)
@@ -134,7 +134,7 @@ namespace NorveVio
                         _buildStatusInfo.CheckingForModLabelVM.IsRatioNumericInteger = true;
                         _buildStatusInfo.CheckingForModLabelVM.RatioUnit = "전";
                         _buildStatusInfo.CheckingForModLabelVM.Ratio = 0.0d;
-                        ((LabelValueItemViewModel)_buildStatusInfo.CheckingForModLabelVM).IsIncreased = null;
+                        _buildStatusInfo.CheckingForModLabelVM.IsIncreased = null;
                     }
 
 

@@ -542,7 +542,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}", LogType.INFO);
 
-                var errorLog = (string)null;
+                string errorLog = null;
 
                 // If only removals are pending, they are saved directly without the bookmark group
                 // screen. When any additions exist, the combined set goes to the bookmark screen

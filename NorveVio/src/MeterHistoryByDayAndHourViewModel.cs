@@ -2622,7 +2622,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                                 if (result.QueryResult.IsSuccess)
                                 {
                                     selectedSuyonggaTotalInfoItem.MeteringResultSubInfo.DataType = MeteringResultDataType.HOUR;
-                                    var subDataList = (PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>)result.ResultData;
+                                    var subDataList = result.ResultData;
                                     if (!subDataList.Items.IsNullOrEmpty())
                                     {
                                         resultSuyonggaByHourDataList =

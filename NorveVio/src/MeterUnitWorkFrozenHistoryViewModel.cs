@@ -599,7 +599,7 @@ namespace NorveVio
                         // QueryFilterByMeterUnitWorkResultHistoryDtoViewModel. Any other type
                         // gives null, and reading SelectedReqDateType from it throws. The
                         // exception is caught by the outer handler and only logged.
-                        var reqDateType = ((object)currentQueryFilterItem as QueryFilterByMeterUnitWorkResultHistoryDtoViewModel).SelectedReqDateType;
+                        var reqDateType = (currentQueryFilterItem as QueryFilterByMeterUnitWorkResultHistoryDtoViewModel).SelectedReqDateType;
 
                         // This goes in the sheet's special "조회기간" cell. Example: the date type
                         // name, then "2024-01-01-2024-01-31".

@@ -54,7 +54,7 @@ namespace NorveVio
 
             var title = "현장설치 사진";
             var placeholders = placeHoldersByRmUnit;
-            var mutability = (IEnumerable<bool>)null;
+            IEnumerable<bool> mutability = null;
             var maxFileItemCount = 6;
             // Slot counts per type are 5 for MU_NEW, 6 for REPLACE and 4 for CLOSE. Any other type
             // uses the CLOSE placeholders and mutability but keeps the default of 6 slots.
@@ -120,7 +120,7 @@ namespace NorveVio
                                                       placeholders, 
                                                       mutability, 
                                                       true,
-                                                      (IEnumerable<FileInfoViewModel>)null,
+                                                      null,
                                                       true,
                                                       isFileSizeShrinkDisabled,
                                                       this)

@@ -48,15 +48,15 @@ namespace NorveVio
         string dataFormPath = Path.Combine("Data\\서식\\반영결과출력\\", UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString(), filename);
         if (string.IsNullOrWhiteSpace(dataFormPath) || !File.Exists(dataFormPath))
         {
-          DialogManager.Alert(Overlay, "서식정보가 없거나 준비중입니다.", (IEnumerable<string>) null, false, false);
+          DialogManager.Alert(Overlay, "서식정보가 없거나 준비중입니다.", null, false, false);
           return;
         }
-        DialogReturnType? result = DialogManager.ConfirmAlt(Overlay, "<StackPanel xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' \r\n                                                 xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' Orientation='Vertical' Margin='8' \r\n                                                 HorizontalAlignment='Center' VerticalAlignment='Center'>\r\n                                        <TextBlock Margin = '0,0,0,10'\r\n                                            Style = '{StaticResource Header1LeftAlignTextBlockStyle}'\r\n                                            TextTrimming = 'None'\r\n                                            TextWrapping = 'Wrap' >\r\n                                            <Run Text = '요금정보/수용가시스템 반영요청 자료 출력' />\r\n                                        </TextBlock>\r\n                                        <TextBlock FontWeight=\"Bold\" Style=\"{StaticResource Header2LeftAlignTextBlockStyle}\">\r\n                                            <Run Text=' “요금정보/수용가시스템” 반영요청 자료를' /><LineBreak/>\r\n                                            <Run Text='   출력하시겠습니까? (작업불가항목 제외)' />\r\n                                        </TextBlock>\r\n                                        <TextBlock FontWeight=\"Bold\" Style=\"{StaticResource Header3LeftAlignTextBlockStyle}\">\r\n                                            <Run Text='  - “선택”: 선택 다건 수용가 출력' /><LineBreak/>\r\n                                            <Run Text='  - “전체”: 조회결과 전체 수용가 출력' />\r\n                                        </TextBlock>\r\n                                </StackPanel>", (IEnumerable<string>) null, true, false, false, (IEnumerable<string>) new List<string>()
+        DialogReturnType? result = DialogManager.ConfirmAlt(Overlay, "<StackPanel xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' \r\n                                                 xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' Orientation='Vertical' Margin='8' \r\n                                                 HorizontalAlignment='Center' VerticalAlignment='Center'>\r\n                                        <TextBlock Margin = '0,0,0,10'\r\n                                            Style = '{StaticResource Header1LeftAlignTextBlockStyle}'\r\n                                            TextTrimming = 'None'\r\n                                            TextWrapping = 'Wrap' >\r\n                                            <Run Text = '요금정보/수용가시스템 반영요청 자료 출력' />\r\n                                        </TextBlock>\r\n                                        <TextBlock FontWeight=\"Bold\" Style=\"{StaticResource Header2LeftAlignTextBlockStyle}\">\r\n                                            <Run Text=' “요금정보/수용가시스템” 반영요청 자료를' /><LineBreak/>\r\n                                            <Run Text='   출력하시겠습니까? (작업불가항목 제외)' />\r\n                                        </TextBlock>\r\n                                        <TextBlock FontWeight=\"Bold\" Style=\"{StaticResource Header3LeftAlignTextBlockStyle}\">\r\n                                            <Run Text='  - “선택”: 선택 다건 수용가 출력' /><LineBreak/>\r\n                                            <Run Text='  - “전체”: 조회결과 전체 수용가 출력' />\r\n                                        </TextBlock>\r\n                                </StackPanel>", null, true, false, false, new List<string>()
         {
           "선택",
           "전체",
           "취소"
-        }, (WindowViewModel) null, MessageBoxIconType.INFO);
+        }, null, MessageBoxIconType.INFO);
         if (result == DialogReturnType.OK)
         {
           if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty<SuyonggaTotalInfoDtoViewModel>())
@@ -82,7 +82,7 @@ namespace NorveVio
             exportSuyonggaList = exportSuyonggaList.OrderByDescending<SuyonggaTotalInfoDtoViewModel, DateTime?>(c => c.MeterUnitInfo?.MeterTransferDate).ThenBy<SuyonggaTotalInfoDtoViewModel, string>(c => c.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo?.MstDisplayName).ThenBy<SuyonggaTotalInfoDtoViewModel, VerificationResult?>(c => c.MeterModelInstallRstInfo?.VerificationRst).ThenBy<SuyonggaTotalInfoDtoViewModel, AbnormalReason>(c => c.MeterModelInstallRstInfo.AbnormalReasons.FirstOrDefault<AbnormalReason>()).ThenBy<SuyonggaTotalInfoDtoViewModel, string>(c => c.SuyonggaInfo?.SuyonggaNumber).ToList<SuyonggaTotalInfoDtoViewModel>();
           // Builds the row dictionaries off the UI thread. dics and valueList are only read after
           // the await.
-          await Task.Run((Action) (() =>
+          await Task.Run(() =>
           {
             foreach (SuyonggaTotalInfoDtoViewModel item in exportSuyonggaList)
             {
@@ -107,7 +107,7 @@ namespace NorveVio
                 dics.Add(dic);
               }
             }
-          }));
+          });
           DataTable valueDataTable = UtilExcel.ConvertToDataTable(dics);
           // Other sites never fill valueList, so the detail table is passed as null rather than as
           // an empty table.
@@ -146,7 +146,7 @@ namespace NorveVio
           string filepath = UtilExcel.OpenExcelSaveDialog(filename, isSpecialSite);
           if (string.IsNullOrEmpty(filepath))
             return;
-          await RunActionInProgressAsync((Func<IProgress<string>, Task>) (async progress =>
+          await RunActionInProgressAsync(async progress =>
           {
             List<SuyonggaTotalInfoDtoViewModel> exportSuyonggaList = new List<SuyonggaTotalInfoDtoViewModel>();
             // Fetches the server in pages of 500. For example, 1001 items need ceil(2.002) = 3
@@ -259,7 +259,7 @@ namespace NorveVio
               else
                 Overlay.ToastAsync("반영일자 업데이트 실패 -- " + queryResult.ResultErrorCode.ToString());
             }
-          }), "", new bool?(true), false, false, true);
+          }, "", new bool?(true), false, false, true);
         }
       }
       catch (Exception ex)

@@ -56,7 +56,7 @@ namespace NorveVio {
                     // The label is rebuilt only when the count actually changes, so setting the
                     // same value again keeps the existing label instance. The label shows the raw
                     // count with a single-space unit.
-                    TaxSendStatusTotalLabel = new LabelValueItemViewModel("전체", null, _gumchimSendStatusTotalCount, null, " ") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+                    TaxSendStatusTotalLabel = new LabelValueItemViewModel("전체", null, _gumchimSendStatusTotalCount, null, " ") { DataColorType = DataColorType.Default, LabelWidth = 100 };
                 }
             }
         }
@@ -68,7 +68,7 @@ namespace NorveVio {
                 // object, so a new instance is required for the binding to refresh.
                 var IsChanged = SetProperty(ref _gumchimSendNotCompleteTotalCount, value);
                 if (IsChanged) {
-                    TaxSendStatusByRegularDayNotReachedLabel = new LabelValueItemViewModel("정례일 미도래", null, _gumchimSendNotCompleteTotalCount, null, " ") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+                    TaxSendStatusByRegularDayNotReachedLabel = new LabelValueItemViewModel("정례일 미도래", null, _gumchimSendNotCompleteTotalCount, null, " ") { DataColorType = DataColorType.Default, LabelWidth = 100 };
                 }
             }
         }
@@ -102,14 +102,14 @@ namespace NorveVio {
                         // shown with thousands separators. For example, Cnt1 1234 and Cnt2 5 give
                         // "1,234 (수기대체: 5)".
                         labelValue = $"{itemTaxGumChimSendStatus.Payload.Cnt1:N0} (수기대체: {itemTaxGumChimSendStatus.Payload.Cnt2:N0})";
-                        TaxSendStatusByCompleteLabel = new LabelValueItemViewModel(displayName, labelValue, null, null, "") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+                        TaxSendStatusByCompleteLabel = new LabelValueItemViewModel(displayName, labelValue, null, null, "") { DataColorType = DataColorType.Default, LabelWidth = 100 };
                     }
 
                     itemTaxGumChimSendStatus = _taxSendStatusListList.Where(i => (i.Payload.ItemType == ItemType.Enum && i.Payload.ItemId == (ushort)TaxGumChimSendStatus.재전송대기)).FirstOrDefault();
                     if (itemTaxGumChimSendStatus != null) {
                         displayName = (((TaxGumChimSendStatus)itemTaxGumChimSendStatus.Payload.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME));
                         labelValue = $"{itemTaxGumChimSendStatus.Payload.Cnt1:N0} (수기대체: {itemTaxGumChimSendStatus.Payload.Cnt2:N0})";
-                        TaxSendStatusByWaitingReSendLabel = new LabelValueItemViewModel(displayName, labelValue, null, null, "") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+                        TaxSendStatusByWaitingReSendLabel = new LabelValueItemViewModel(displayName, labelValue, null, null, "") { DataColorType = DataColorType.Default, LabelWidth = 100 };
                     }
 
                     itemTaxGumChimSendStatus = _taxSendStatusListList.Where(i => (i.Payload.ItemType == ItemType.Enum && i.Payload.ItemId == (ushort)TaxGumChimSendStatus.재전송실패)).FirstOrDefault();
@@ -117,7 +117,7 @@ namespace NorveVio {
                         displayName = (((TaxGumChimSendStatus)itemTaxGumChimSendStatus.Payload.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME));
                         // This status shows only Cnt1 as a numeric value. Cnt2 is not displayed
                         // for it.
-                        TaxSendStatusByResendFailedLabel = new LabelValueItemViewModel(displayName, null, itemTaxGumChimSendStatus.Payload.Cnt1, null, "") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+                        TaxSendStatusByResendFailedLabel = new LabelValueItemViewModel(displayName, null, itemTaxGumChimSendStatus.Payload.Cnt1, null, "") { DataColorType = DataColorType.Default, LabelWidth = 100 };
                     }
 
                     itemTaxGumChimSendStatus = _taxSendStatusListList.Where(i => (i.Payload.ItemType == ItemType.Enum && i.Payload.ItemId == (ushort)TaxGumChimSendStatus.전송불가)).FirstOrDefault();
@@ -125,7 +125,7 @@ namespace NorveVio {
                         displayName = (((TaxGumChimSendStatus)itemTaxGumChimSendStatus.Payload.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME));
                         // This is the only status label that uses LightViolet, which matches the
                         // initial 전송 불가 label.
-                        TaxSendStatusByCannotSendLabel = new LabelValueItemViewModel(displayName, null, itemTaxGumChimSendStatus.Payload.Cnt1, null, "") { DataColorType = (DataColorType)(DataColorType.CannotSend), LabelWidth = 100 };
+                        TaxSendStatusByCannotSendLabel = new LabelValueItemViewModel(displayName, null, itemTaxGumChimSendStatus.Payload.Cnt1, null, "") { DataColorType = DataColorType.CannotSend, LabelWidth = 100 };
                     }
 
                     // This lookup runs after the SendComplete block and writes to the same
@@ -136,11 +136,11 @@ namespace NorveVio {
                     if (itemTaxGumChimSendStatus != null) {
                         displayName = (((TaxGumChimSendStatus)itemTaxGumChimSendStatus.Payload.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME));
                         labelValue = $"{itemTaxGumChimSendStatus.Payload.Cnt1:N0} (수기대체: {itemTaxGumChimSendStatus.Payload.Cnt2:N0})";
-                        TaxSendStatusByCompleteLabel = new LabelValueItemViewModel(displayName, labelValue, null, null, "") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+                        TaxSendStatusByCompleteLabel = new LabelValueItemViewModel(displayName, labelValue, null, null, "") { DataColorType = DataColorType.Default, LabelWidth = 100 };
                     } else {
                         // When there is no Normal entry, the label falls back to a zero text in
                         // the same shape as the initial 완료 label.
-                        TaxSendStatusByCompleteLabel = new LabelValueItemViewModel("정상", "0(수기대체: 0)", null, null, " ") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+                        TaxSendStatusByCompleteLabel = new LabelValueItemViewModel("정상", "0(수기대체: 0)", null, null, " ") { DataColorType = DataColorType.Default, LabelWidth = 100 };
                     }
 
                     // When an Abnormal entry exists, it writes TaxSendStatusByResendFailedLabel.
@@ -149,9 +149,9 @@ namespace NorveVio {
                     itemTaxGumChimSendStatus = _taxSendStatusListList.Where(i => (i.Payload.ItemType == ItemType.Enum && i.Payload.ItemId == (ushort)TaxGumChimSendStatus.상태이상)).FirstOrDefault();
                     if (itemTaxGumChimSendStatus != null) {
                         displayName = (((TaxGumChimSendStatus)itemTaxGumChimSendStatus.Payload.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME));
-                        TaxSendStatusByResendFailedLabel = new LabelValueItemViewModel(displayName, null, itemTaxGumChimSendStatus.Payload.Cnt1, null, "") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+                        TaxSendStatusByResendFailedLabel = new LabelValueItemViewModel(displayName, null, itemTaxGumChimSendStatus.Payload.Cnt1, null, "") { DataColorType = DataColorType.Default, LabelWidth = 100 };
                     } else {
-                        TaxSendStatusByCannotSendLabel = new LabelValueItemViewModel("상태이상", null, 0, null, "") { DataColorType = (DataColorType)(DataColorType.CannotSend), LabelWidth = 100 };
+                        TaxSendStatusByCannotSendLabel = new LabelValueItemViewModel("상태이상", null, 0, null, "") { DataColorType = DataColorType.CannotSend, LabelWidth = 100 };
                     }
                 }
             }
@@ -162,7 +162,7 @@ namespace NorveVio {
         /// Each label starts with a zero placeholder so the view has something to show before any
         /// list or count is assigned.
         /// </summary>
-        private LabelValueItemViewModel _taxSendStatusListTotalLabel = new LabelValueItemViewModel("전체", null, 0, null, " ") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+        private LabelValueItemViewModel _taxSendStatusListTotalLabel = new LabelValueItemViewModel("전체", null, 0, null, " ") { DataColorType = DataColorType.Default, LabelWidth = 100 };
         /// <summary>
         /// [전송현황(원격검침 운영대상)] (전체) 라벨
         /// </summary>
@@ -175,7 +175,7 @@ namespace NorveVio {
             }
         }
 
-        private LabelValueItemViewModel _taxSendStatusListByRegularDayNotReachedLabel = new LabelValueItemViewModel("정례일 미도래", null, 0, null, " ") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+        private LabelValueItemViewModel _taxSendStatusListByRegularDayNotReachedLabel = new LabelValueItemViewModel("정례일 미도래", null, 0, null, " ") { DataColorType = DataColorType.Default, LabelWidth = 100 };
         /// <summary>
         /// [전송현황(원격검침 운영대상)] (정례일 미도래) 라벨
         /// </summary>
@@ -192,7 +192,7 @@ namespace NorveVio {
         /// The initial value text has no space after the zero. Text built from the list uses the
         /// "{Cnt1:N0} (수기대체: {Cnt2:N0})" form instead.
         /// </summary>
-        private LabelValueItemViewModel _taxSendStatusByCompleteLabel = new LabelValueItemViewModel("완료", "0(수기대체: 0)", null, null, " ") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+        private LabelValueItemViewModel _taxSendStatusByCompleteLabel = new LabelValueItemViewModel("완료", "0(수기대체: 0)", null, null, " ") { DataColorType = DataColorType.Default, LabelWidth = 100 };
         /// <summary>
         /// [전송현황(원격검침 운영대상)] (완료) 라벨
         /// </summary>
@@ -205,7 +205,7 @@ namespace NorveVio {
             }
         }
 
-        private LabelValueItemViewModel _taxSendStatusByWaitingReSendLabel = new LabelValueItemViewModel("재전송 대기", "0(수기대체: 0)", null, null, "") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+        private LabelValueItemViewModel _taxSendStatusByWaitingReSendLabel = new LabelValueItemViewModel("재전송 대기", "0(수기대체: 0)", null, null, "") { DataColorType = DataColorType.Default, LabelWidth = 100 };
         /// <summary>
         /// [전송현황(원격검침 운영대상)] (재전송 대기) 라벨
         /// </summary>
@@ -218,7 +218,7 @@ namespace NorveVio {
             }
         }
 
-        private LabelValueItemViewModel _taxSendStatusByResendFailedLabel = new LabelValueItemViewModel("재전송 실패", null, 0, null, "") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 100 };
+        private LabelValueItemViewModel _taxSendStatusByResendFailedLabel = new LabelValueItemViewModel("재전송 실패", null, 0, null, "") { DataColorType = DataColorType.Default, LabelWidth = 100 };
         /// <summary>
         /// [전송현황(원격검침 운영대상)] (재전송 실패) 라벨
         /// </summary>
@@ -231,7 +231,7 @@ namespace NorveVio {
             }
         }
 
-        private LabelValueItemViewModel _taxSendStatusByCannotSendLabel = new LabelValueItemViewModel("전송 불가", null, 0, null, "") { DataColorType = (DataColorType)(DataColorType.CannotSend), LabelWidth = 100 };
+        private LabelValueItemViewModel _taxSendStatusByCannotSendLabel = new LabelValueItemViewModel("전송 불가", null, 0, null, "") { DataColorType = DataColorType.CannotSend, LabelWidth = 100 };
         /// <summary>
         /// [전송현황(원격검침 운영대상)] (전송 불가) 라벨
         /// </summary>
@@ -270,7 +270,7 @@ namespace NorveVio {
                 
                 // Unlike the other count setters, this one rebuilds the label on every set,
                 // including when the value has not changed.
-                UnableTaxSendStatusTotalLabel = new LabelValueItemViewModel("전체", null, _gumchimSendAbnormalTotalCount, null, " ") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 200 };
+                UnableTaxSendStatusTotalLabel = new LabelValueItemViewModel("전체", null, _gumchimSendAbnormalTotalCount, null, " ") { DataColorType = DataColorType.Default, LabelWidth = 200 };
             }
         }
 
@@ -292,7 +292,7 @@ namespace NorveVio {
         }
 
         #region 전송불가 상세현황 라벨 프로퍼티
-        private LabelValueItemViewModel _unableTaxSendStatusTotalLabel = new LabelValueItemViewModel("전체", null, 0, null, " ") { DataColorType = (DataColorType)(DataColorType.Default), LabelWidth = 200 };
+        private LabelValueItemViewModel _unableTaxSendStatusTotalLabel = new LabelValueItemViewModel("전체", null, 0, null, " ") { DataColorType = DataColorType.Default, LabelWidth = 200 };
         /// <summary>
         /// [전송불가 상세현황] (전체) 라벨
         /// </summary>

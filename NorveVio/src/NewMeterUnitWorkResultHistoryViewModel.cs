@@ -1637,7 +1637,7 @@ namespace NorveVio
                 }
 
                 // for toggle query control
-                QueryParameterVM.ToggleFilterVM = (NewMeterUnitWorkResultHistoryDtoViewModel)(object)SuyonggaTotalInfoListVM.AttachedData;
+                QueryParameterVM.ToggleFilterVM = (NewMeterUnitWorkResultHistoryDtoViewModel)SuyonggaTotalInfoListVM.AttachedData;
 
                 // 페이지 정보
                 this.SuyonggaTotalInfoListVM.PaginationInfo = $"신규 데이터 로드: {selectedItemCount}항목 / {(this.SuyonggaTotalInfoListVM.AttachedData != null ? "AttachedData" : null)} ";
