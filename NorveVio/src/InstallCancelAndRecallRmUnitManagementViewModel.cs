@@ -118,8 +118,7 @@ namespace NorveVio
 
                         // Both sides are lower-cased, so the title search ignores case.
                         serachKeyword = serachKeyword.ToLower();
-                        var result = searchObj.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(serachKeyword);
-                        return result;
+                        return searchObj.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(serachKeyword);
                     }
 
                     return true;
@@ -1345,9 +1344,7 @@ namespace NorveVio
                         if (string.IsNullOrWhiteSpace(serachKeyword)) return true;
 
                         serachKeyword = serachKeyword.ToLower();
-                        var result = searchObj.ColumnName.ToLower().Contains(serachKeyword);
-
-                        return result;
+                        return searchObj.ColumnName.ToLower().Contains(serachKeyword);
                     }
 
                     return true;

@@ -1067,10 +1067,9 @@ namespace NorveVio
                                     dt.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, registTime, UserInfo, true);
                                 }
 
-                                var installChangeRequestListForRegister = installChangeRequestList;
                                 // IsAutoAuthSelected is passed to the server here. The client only
                                 // marks rows as 신청 and does not approve them itself.
-                                DataQueryResult<SetResponseBaseDTO<HistoryByRmUnitMaintenanceDtoViewModel>> installChangeRequestResult = await MainVM.DataQueryInstallChangeByRequest(installChangeRequestListForRegister, IsAutoAuthSelected);
+                                DataQueryResult<SetResponseBaseDTO<HistoryByRmUnitMaintenanceDtoViewModel>> installChangeRequestResult = await MainVM.DataQueryInstallChangeByRequest(installChangeRequestList, IsAutoAuthSelected);
                                 var runResult = installChangeRequestResult.QueryResult;
                                 
                                 if (runResult.IsSuccess)
@@ -2174,10 +2173,9 @@ namespace NorveVio
                 var itemsCount = InstallChangeRequestListVM.Items.Count();
                 if (InstallChangeRequestListVM.PageQueryDelegateParameter is not null)
                 {
-                    var pageQueryDelegateParameter = InstallChangeRequestListVM.PageQueryDelegateParameter;
                     // This keeps LastPageQueryParam equal to the parameter the list really used,
                     // including after paging from the control.
-                    LastPageQueryParam = pageQueryDelegateParameter;
+                    LastPageQueryParam = InstallChangeRequestListVM.PageQueryDelegateParameter;
                 }
 
                 InstallChangeRequestListVM.PaginationInfo = $"신규 데이터 로드: {itemsCount}항목 / {(InstallChangeRequestListVM.AttachedData is not null ? "AttachedData" : null)} ";

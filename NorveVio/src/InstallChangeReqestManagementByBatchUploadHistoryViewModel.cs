@@ -1209,8 +1209,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
             // paging keeps the same filter.
             if (SuyonggaTotalInfoListVM.PageQueryDelegateParameter is not null)
             {
-                var temp = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
-                LastPageQueryParam = temp;
+                LastPageQueryParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
             }
 
             if (!SuyonggaTotalInfoListVM.Items.IsNullOrEmpty())

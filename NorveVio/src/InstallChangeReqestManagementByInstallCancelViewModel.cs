@@ -856,9 +856,7 @@ namespace NorveVio
         /// <returns>View Manual 커맨드의 실행 가능 여부</returns>
         public override bool CanManualView(object obj)
         {
-            var result = base.CanManualView(obj);
-
-            return result;
+            return base.CanManualView(obj);
         }
 
         /// <summary>
@@ -880,10 +878,7 @@ namespace NorveVio
         /// <returns>관심 컬럼 보기 커맨드의 실행 가능 여부</returns>
         private bool CanSelectColumn(object obj)
         {
-            var result = true;
-
-
-            return result;
+            return true;
         }
 
         /// <summary>
@@ -1206,9 +1201,7 @@ namespace NorveVio
         /// <returns>조회 커맨드의 실행 가능 여부</returns>
         private bool CanQuery(object obj)
         {
-            var result = true;
-
-            return result;
+            return true;
         }
 
         /// <summary>
@@ -1289,9 +1282,7 @@ namespace NorveVio
         /// <returns>신청 커맨드의 실행 가능 여부</returns>
         private bool CanRequest(object obj)
         {
-            var result = true;
-
-            return result;
+            return true;
         }
 
         /// <summary>

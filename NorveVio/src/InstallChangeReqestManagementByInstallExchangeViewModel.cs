@@ -175,9 +175,8 @@ namespace NorveVio
                 // Case-insensitive substring match on the maintenance key. A blank keyword, a
                 // non-string keyword or a non-request row always passes the filter.
                 InstallChangeRequestListVM.Filter = (obj) => {
-                    if (obj is HistoryByRmUnitMaintenanceDtoViewModel item1)
+                    if (obj is HistoryByRmUnitMaintenanceDtoViewModel item)
                     {
-                        var item = item1;
                         if (InstallChangeRequestListVM.SearchKeyword is string strFilter)
                         {
                             if (string.IsNullOrWhiteSpace(strFilter))
@@ -1654,9 +1653,8 @@ namespace NorveVio
                 };
                 listVM.Filter = (obj) =>
                 {
-                    if (obj is DataColumnItem item1)
+                    if (obj is DataColumnItem item)
                     {
-                        var item = item1;
                         if (listVM.SearchKeyword is string strFilter)
                         {
                             if (string.IsNullOrWhiteSpace(strFilter))

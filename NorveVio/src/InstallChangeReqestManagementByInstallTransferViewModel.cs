@@ -2203,10 +2203,9 @@ namespace NorveVio
                 var count = InstallChangeRequestListVM.Items.Count();
                 if (InstallChangeRequestListVM.PageQueryDelegateParameter != null)
                 {
-                    var lastPageQueryParam = InstallChangeRequestListVM.PageQueryDelegateParameter;
                     // Keeps LastPageQueryParam in step with the list's own paging, including pages
                     // the user moved to in the grid.
-                    LastPageQueryParam = lastPageQueryParam;
+                    LastPageQueryParam = InstallChangeRequestListVM.PageQueryDelegateParameter;
                 }
 
                 InstallChangeRequestListVM.PaginationInfo = $"신규 데이터 로드: {count}항목 / {(InstallChangeRequestListVM.AttachedData != null ? "AttachedData" : null)} ";

@@ -189,10 +189,9 @@ namespace NorveVio
 
             internal void OnItemSelectionChanged(object sender, ItemSelectionChangedEventArgs e)
             {
-                ItemsControlViewModel<object, DataColumnItem> obj = ListVM;
                 // If ListVM is null, enumerating this query throws when ToList runs, so ListVM
                 // must be set before selection events arrive.
-                IEnumerable<DataColumnItem> enumerable = from i in obj?.CheckedItems
+                IEnumerable<DataColumnItem> enumerable = from i in ListVM?.CheckedItems
                                                          select i.Payload;
                 ParentVM.CheckedDataGridColumnTypeList = (from i in enumerable
                                                           select i.ColumnType).ToList();

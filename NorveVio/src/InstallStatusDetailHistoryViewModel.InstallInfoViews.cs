@@ -352,15 +352,13 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     var rmUnitUserSeqId = projectSuyonggaInfo?.RmUnitUesrSeqId ?? -1;
                     var rmUnitUserInfo = projectSuyonggaInfo?.RmUnitUserInfo;
 
-                    var selectedBaseSuyongga = selectedSuyongga;
-
                     var tmpViewModel = new InstallChangeManagementQueryParameterDtoViewModel(null)
                     {
                         // info : 프로젝트
                         ProjectId = projectId,
                         ProjectCompanyMapId = projectCompanyMapId,
 
-                        SelectedBaseSuyongga = selectedBaseSuyongga
+                        SelectedBaseSuyongga = selectedSuyongga
                     };
                     //////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
                     await MainVM!.RequestMenu(
