@@ -71,11 +71,10 @@ namespace NorveVio
                     PageQueryDelegate = MainVM.DataQueryMaintenanceManagementNoticeBoardByMaintenanceManagement,
                 };
 
-                SuyonggaTotalInfoListVM.Filter = (IRawItem) =>
+                SuyonggaTotalInfoListVM.Filter = (item) =>
                 {
-                    if (IRawItem != null)
+                    if (item != null)
                     {
-                        SuyonggaTotalInfoDtoViewModel item = IRawItem;
                         var keyword = SuyonggaTotalInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword))
                         {
@@ -1779,9 +1778,8 @@ namespace NorveVio
 
                 if (SuyonggaTotalInfoListVM.PageQueryDelegateParameter != null)
                 {
-                    var pagingInfo = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
                     // 마지막으로 호출된 동일한 쿼리 파라미터 호출 방식 저장
-                    LastPageQueryParam = pagingInfo;
+                    LastPageQueryParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
                 }
 
                 // The status line shows the loaded row count and notes when AttachedData is

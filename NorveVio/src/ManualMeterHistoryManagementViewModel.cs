@@ -98,9 +98,7 @@ namespace NorveVio
                         keyword = keyword.ToLower();
                         // MeteringDateTime.Value throws when a row has no date while a keyword is
                         // entered.
-                        var result = item.MeteringDateTime.Value.ToString("yyyy-MM-dd").ToLower().Contains(keyword);
-
-                        return result;
+                        return item.MeteringDateTime.Value.ToString("yyyy-MM-dd").ToLower().Contains(keyword);
                     }
                     else
                     {

@@ -188,11 +188,10 @@ namespace NorveVio
                 };
 
                 //Filter는 항상 메소드로 사용해야 한다.
-                SuyonggaTotalInfoListVM.Filter = obj =>
+                SuyonggaTotalInfoListVM.Filter = item =>
                 {
-                    if (obj != null)
+                    if (item != null)
                     {
-                        var item = obj;
                         var seachKeyword = SuyonggaTotalInfoListVM.SearchKeyword;
 
                         // 검색어가 없으면 모든 항목을 반환
@@ -2249,9 +2248,8 @@ namespace NorveVio
                 };
                 listVM.Filter = obj =>
                 {
-                    if (obj is DataColumnItem customerinfo)
+                    if (obj is DataColumnItem item)
                     {
-                        var item = (DataColumnItem)customerinfo;
 
                         var seachKeyword = listVM.SearchKeyword;
 

@@ -118,9 +118,8 @@ namespace NorveVio
                 // keyword shows every row.
                 SuyonggaTotalInfoListVM.Filter = new Predicate<SuyonggaTotalInfoDtoViewModel>((obj) =>
                 {
-                    if (obj is SuyonggaTotalInfoDtoViewModel vm)
+                    if (obj is SuyonggaTotalInfoDtoViewModel item)
                     {
-                        SuyonggaTotalInfoDtoViewModel item = vm;
                         string keyword = SuyonggaTotalInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword))
                         {
@@ -1593,9 +1592,8 @@ namespace NorveVio
                 };
                 listVM.Filter = new Predicate<DataColumnItem>((obj) =>
                 {
-                    if (obj is DataColumnItem vm)
+                    if (obj is DataColumnItem item)
                     {
-                        DataColumnItem item = vm;
                         string keyword = listVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword))
                         {
@@ -1685,8 +1683,7 @@ namespace NorveVio
                 var itemslength = SuyonggaTotalInfoListVM.Items.Count();
                 if (SuyonggaTotalInfoListVM.PageQueryDelegateParameter != null)
                 {
-                    var newParams = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
-                    LastPageQueryParam = newParams;
+                    LastPageQueryParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
                 }
 
 
@@ -1709,8 +1706,7 @@ namespace NorveVio
                         UsageByPeriodExtraInfo = firstRow.UsageByPeriodExtraInfo;
                     }
                 }
-                ItemsControlViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel> itemsControlViewModel = SuyonggaTotalInfoListVM;
-                itemsControlViewModel.PaginationInfo = $"신규 데이터 로드: {itemslength}항목 / {(SuyonggaTotalInfoListVM.AttachedData != null ? "AttachedData" : null)} ";
+                SuyonggaTotalInfoListVM.PaginationInfo = $"신규 데이터 로드: {itemslength}항목 / {(SuyonggaTotalInfoListVM.AttachedData != null ? "AttachedData" : null)} ";
             }
         }
 

@@ -67,13 +67,12 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             {
                 if (obj is SuyonggaTotalInfoDtoViewModel item)
                 {
-                    var now = item;
                     string keyword = SuyonggaTotalInfoListVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(keyword)) return true;
 
                     keyword = keyword.ToLower();
 
-                    return now.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
+                    return item.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
                 }
 
                 return true;
@@ -2235,13 +2234,12 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             {
                 if (obj is DataColumnItem item)
                 {
-                    var now = item;
                     string keyword = listVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(keyword)) return true;
 
                     keyword = keyword.ToLower();
-                    var columnName = now.ColumnName.ToLower();
-                    var category = now.ColumnGroup.ToLower();
+                    var columnName = item.ColumnName.ToLower();
+                    var category = item.ColumnGroup.ToLower();
 
                     // The column search matches the column name only. The group name is
                     // lower-cased but not used in the match.

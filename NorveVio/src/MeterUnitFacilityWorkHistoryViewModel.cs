@@ -63,9 +63,8 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
         SuyonggaTotalInfoListVM.Filter = (obj) =>
         {
 
-            if (obj is SuyonggaTotalInfoDtoViewModel nowSearchVal)
+            if (obj is SuyonggaTotalInfoDtoViewModel objDisplayItem)
             {
-                var objDisplayItem = nowSearchVal;
                 var keyword = SuyonggaTotalInfoListVM.SearchKeyword;
                 if (string.IsNullOrWhiteSpace(keyword))
                 {
@@ -2374,10 +2373,9 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
             listVM.Filter = (obj) =>
             {
 
-                if (obj is DataColumnItem nowSearchVal)
+                if (obj is DataColumnItem objDisplayItem)
                 {
 
-                    var objDisplayItem = nowSearchVal;
                     var keyword = listVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(keyword))
                     {
@@ -2743,8 +2741,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
             endIdx = html.IndexOf("</body>", StringComparison.OrdinalIgnoreCase);
         }
 
-        var page = html.Substring(startIdx, endIdx - startIdx);
-        return page;
+        return html.Substring(startIdx, endIdx - startIdx);
     }
 
     /// <summary>

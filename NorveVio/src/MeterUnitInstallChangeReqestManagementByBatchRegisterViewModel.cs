@@ -108,11 +108,10 @@ namespace NorveVio
                 };
                 // The search is a case-insensitive substring match on MeterMaintenanceKey. Null
                 // items and a blank keyword let every row through.
-                InstallChangeRequestListVM.Filter = delegate (HistoryByMeterUnitInstallMaintenanceDtoViewModel obj)
+                InstallChangeRequestListVM.Filter = delegate (HistoryByMeterUnitInstallMaintenanceDtoViewModel item)
                 {
-                    if (obj != null)
+                    if (item != null)
                     {
-                        HistoryByMeterUnitInstallMaintenanceDtoViewModel item = obj;
                         if (string.IsNullOrWhiteSpace(InstallChangeRequestListVM.SearchKeyword))
                         {
                             return true;
@@ -1134,10 +1133,9 @@ namespace NorveVio
                                     row.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, reqDate, UserInfo);
                                 }
 
-                                var queryParamVM = rows;
                                 // With auto-approval, the server is asked to approve the requests
                                 // as part of the same call.
-                                var queryResult = await MainVM.DataQueryMeterUnitInstallChangeByRequest(queryParamVM, IsAutoAuthSelected, null, SetType.INSERT);
+                                var queryResult = await MainVM.DataQueryMeterUnitInstallChangeByRequest(rows, IsAutoAuthSelected, null, SetType.INSERT);
                                 RunResult runRes = queryResult.QueryResult;
                                 if (runRes.IsSuccess == true)
                                 {
@@ -2180,11 +2178,10 @@ namespace NorveVio
                     GetItemCategoryDelegate = (DataColumnItem item) => { return item.ColumnGroup; }
                 };
 
-                listVM.Filter = delegate (DataColumnItem obj)
+                listVM.Filter = delegate (DataColumnItem item)
                 {
-                    if (obj != null)
+                    if (item != null)
                     {
-                        DataColumnItem item = obj;
 
                         if (string.IsNullOrWhiteSpace(listVM.SearchKeyword))
                         {

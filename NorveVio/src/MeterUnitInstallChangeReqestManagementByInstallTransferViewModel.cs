@@ -529,11 +529,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         GetItemDisplayNameDelegate = item => item.MeterMaintenanceKey,
         PageQueryDelegate = new Func<PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>, bool, System.Threading.Tasks.Task<DataQueryResult<PaginationQueryResultItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>>>>(this.MainVM.DataQueryMeterUnitInstallChangeByRequestManagementList)
       };
-      this.InstallChangeRequestListVM.Filter = obj =>
+      this.InstallChangeRequestListVM.Filter = model =>
       {
-        if (obj == null)
+        if (model == null)
           return true;
-        HistoryByMeterUnitInstallMaintenanceDtoViewModel model = obj;
         string lower = this.InstallChangeRequestListVM.SearchKeyword;
         if (string.IsNullOrWhiteSpace(lower))
           return true;
@@ -1311,11 +1310,10 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         GetItemDisplayNameDelegate = item => item.ColumnName,
         GetItemCategoryDelegate = item => item.ColumnGroup
       };
-      listVm.Filter = obj =>
+      listVm.Filter = dataColumnItem =>
       {
-        if (obj == null)
+        if (dataColumnItem == null)
           return true;
-        DataColumnItem dataColumnItem = obj;
         string lower = listVm.SearchKeyword;
         if (string.IsNullOrWhiteSpace(lower))
           return true;
@@ -1423,7 +1421,6 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       // The target customer must have SuyonggaInfo here. It is dereferenced without a null check.
       this.RequestMeterUnitMaintenance.TgtSuyPkMain = this.QueryParameterVM.SelectedTargetSuyongga.SuyonggaInfo.SuyPkMain;
       this.RequestMeterUnitMaintenance.TgtMaintenanceKey = LanvoRix.Util.CreateUniqueKeyOnUUID();
-      HistoryByMeterUnitInstallMaintenanceDtoViewModel meterUnitMaintenance = this.RequestMeterUnitMaintenance;
       SuyonggaTotalInfoDtoViewModel selectedTargetSuyongga = this.QueryParameterVM.SelectedTargetSuyongga;
       string str;
       if (selectedTargetSuyongga == null)
@@ -1435,7 +1432,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         HistoryByMeterUnitMaintenanceDtoViewModel usageMaintenance = selectedTargetSuyongga.HistoryByMeterUnitMaintenance;
         str = usageMaintenance != null ? usageMaintenance.MeterSuyonggaMapKey : null;
       }
-      meterUnitMaintenance.TgtMeterMapKey = str;
+      this.RequestMeterUnitMaintenance.TgtMeterMapKey = str;
     }
     if (this.QueryParameterVM.SelectedTargetSuyongga != null)
     {
@@ -1491,8 +1488,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     int count = this.InstallChangeRequestListVM.Items.Count<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>>();
     if (this.InstallChangeRequestListVM.PageQueryDelegateParameter != null)
     {
-      PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel> queryDelegateParameter = this.InstallChangeRequestListVM.PageQueryDelegateParameter;
-      this.LastPageQueryParam = queryDelegateParameter;
+      this.LastPageQueryParam = this.InstallChangeRequestListVM.PageQueryDelegateParameter;
     }
     this.InstallChangeRequestListVM.PaginationInfo = $"신규 데이터 로드: {count}항목 / {(this.InstallChangeRequestListVM.AttachedData != null ? "AttachedData" : null)} ";
   }

@@ -675,14 +675,13 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             {
                 if (obj is SuyonggaTotalInfoDtoViewModel model)
                 {
-                    var _model = model;
                     var keyword = SuyonggaTotalInfoListVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(keyword))
                         return true;
 
                     keyword = keyword.ToLower();
                     // Rows without SuyonggaInfo or a title throw here once a keyword is entered.
-                    return _model.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
+                    return model.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
                 }
                 return true;
             });
