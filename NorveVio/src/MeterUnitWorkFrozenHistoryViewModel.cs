@@ -1177,30 +1177,28 @@ namespace NorveVio
 
 			var rowItem = e.RowItem;
 
-			var bizItem = rowItem;
-
 			// Same screen routing as OnMaintenanceManagementDetailView, but for the double-clicked
 			// row instead of the checked row.
-			if (!(bizItem.HistoryBySuyonggaMaintenance is null))
+			if (!(rowItem.HistoryBySuyonggaMaintenance is null))
 			{
-				var key = bizItem.HistoryBySuyonggaMaintenance.MaintenanceKey;
-				var temp = bizItem.HistoryBySuyonggaMaintenance.MngType;
+				var key = rowItem.HistoryBySuyonggaMaintenance.MaintenanceKey;
+				var temp = rowItem.HistoryBySuyonggaMaintenance.MngType;
 				if (temp == MngType.AS요청 ||
 					temp == MngType.AS승인 ||
 					temp == MngType.AS거절 ||
 					temp == MngType.AS처리 ||
 					temp == MngType.AS이력)
 				{
-					var _bizItems = new List<SuyonggaTotalInfoDtoViewModel>() { bizItem };
+					var _bizItems = new List<SuyonggaTotalInfoDtoViewModel>() { rowItem };
 					AfterServiceItemDetailViewQueryParameterDtoViewModel param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null)
-					{ TargetSuyonggaInfoList = _bizItems, TargetSuyonggaInfo = bizItem, MaintenanceKey = key };
+					{ TargetSuyonggaInfoList = _bizItems, TargetSuyonggaInfo = rowItem, MaintenanceKey = key };
 					await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, null, false, null, default, param);
 				}
 				else
 				{
 					DetailViewMaintenanceBoardItemQueryParameterDtoViewModel param = new DetailViewMaintenanceBoardItemQueryParameterDtoViewModel(null)
 					{
-						SuyonggaTotalInfo = bizItem,
+						SuyonggaTotalInfo = rowItem,
 						MaintenanceKey = key,
 						MngType = temp
 					};

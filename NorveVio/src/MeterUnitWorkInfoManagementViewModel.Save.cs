@@ -98,10 +98,9 @@ namespace NorveVio
                                 if (this.SelectedWorkType == null || this.SelectedWorkType.IsDummy == true)
                                 {
                                     var selected = this.SelectedSuyongga?.HistoryByMeterUnitMaintenance?.WorkDivisionCode;
-                                    var str = selected;
                                     var validItem = this.WorkTypeList.FirstOrDefault(i => i != null && !i.IsDummy);
 
-                                    DialogManager.Alert(Overlay, $"작업구분 항목 미선택! 유효값으로 교체합니다!\r\n- 기존:{str}\r\n- 변경:{validItem.MstDisplayName}");
+                                    DialogManager.Alert(Overlay, $"작업구분 항목 미선택! 유효값으로 교체합니다!\r\n- 기존:{selected}\r\n- 변경:{validItem.MstDisplayName}");
                                     this.SelectedWorkType = validItem;
                                 }
 

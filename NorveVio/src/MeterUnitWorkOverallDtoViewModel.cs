@@ -446,8 +446,7 @@ namespace NorveVio
                 // LastPageQueryParam follows the page the list actually loaded.
                 if (ProjectInfoByMeterUnitListVM.PageQueryDelegateParameter != null)
                 {
-                    var queryParams = ProjectInfoByMeterUnitListVM.PageQueryDelegateParameter;
-                    LastPageQueryParam = queryParams;
+                    LastPageQueryParam = ProjectInfoByMeterUnitListVM.PageQueryDelegateParameter;
                 }
 
                 // Each load overwrites PaginationInfo with the loaded item count, which replaces

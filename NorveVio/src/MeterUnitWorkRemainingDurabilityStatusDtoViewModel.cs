@@ -53,8 +53,7 @@ namespace NorveVio
                     _ => false
                 };
 
-                var vm = new SelectableItemViewModel<MeterDurability>(name, isSelected, i);
-                return vm;
+                return new SelectableItemViewModel<MeterDurability>(name, isSelected, i);
             });
 
             // Items go in through the collection rather than being set directly. The
@@ -776,10 +775,9 @@ namespace NorveVio
 
                 if (this.MeterRemainingDurabilityInfoListVM.PageQueryDelegateParameter != null)
                 {
-                    var lastqueryparam = this.MeterRemainingDurabilityInfoListVM.PageQueryDelegateParameter;
                     // The parameter the list actually used is remembered, so paging done inside
                     // the list is reflected here too.
-                    LastPageQueryParam = lastqueryparam;
+                    LastPageQueryParam = this.MeterRemainingDurabilityInfoListVM.PageQueryDelegateParameter;
                 }
 
                 if (false == this.MeterRemainingDurabilityInfoListVM.Items.IsNullOrEmpty())

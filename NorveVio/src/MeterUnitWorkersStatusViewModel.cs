@@ -60,8 +60,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 						// delegates above that use ?.
 						var title = suyonggaTotalInfo.SuyonggaInfo.SuyonggaTitle.ToLower();
 
-						bool isMatched = title.Contains(keyword);
-						return isMatched;
+						return title.Contains(keyword);
 					}
 				}
 				else

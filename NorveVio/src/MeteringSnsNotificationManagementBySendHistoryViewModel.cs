@@ -628,8 +628,7 @@ namespace NorveVio
                 // the user's paging and not just the initial query.
                 if (MeteringSnsNotiSendHistoryListVM.PageQueryDelegateParameter != null)
                 {
-                    var p = MeteringSnsNotiSendHistoryListVM.PageQueryDelegateParameter;
-                    LastPageQueryParam = p;
+                    LastPageQueryParam = MeteringSnsNotiSendHistoryListVM.PageQueryDelegateParameter;
                 }
 
                 MeteringSnsNotiSendHistoryListVM.PaginationInfo = $"신규 데이터 로드: {newItemsCount}항목 / {(MeteringSnsNotiSendHistoryListVM.AttachedData is not null ? "AttachedData" : null)} ";

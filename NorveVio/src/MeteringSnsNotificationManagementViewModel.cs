@@ -834,8 +834,7 @@ namespace NorveVio
                 // inside the grid.
                 if (MeteringSnsNotiHistoryListVM.PageQueryDelegateParameter != null)
                 {
-                    var pageParam = MeteringSnsNotiHistoryListVM.PageQueryDelegateParameter;
-                    LastPageQueryParam = pageParam;
+                    LastPageQueryParam = MeteringSnsNotiHistoryListVM.PageQueryDelegateParameter;
                 }
 
                 MeteringSnsNotiHistoryListVM.PaginationInfo = $"신규 데이터 로드: {count}항목 / {(MeteringSnsNotiHistoryListVM.AttachedData != null ? $"AttachedData" : null)} ";

@@ -66,13 +66,12 @@ namespace NorveVio
                 {
                     if (obj is SuyonggaTotalInfoDtoViewModel item)
                     {
-                        var viewTarget = item;
                         var keyword = SuyonggaTotalInfoListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword)) return true;
 
                         keyword = keyword.ToLower();
 
-                        return viewTarget.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
+                        return item.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
                     }
 
                     return true;
@@ -1532,13 +1531,12 @@ namespace NorveVio
                 {
                     if (obj is DataColumnItem item)
                     {
-                        var viewTarget = item;
                         var keyword = listVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword)) return true;
 
                         keyword = keyword.ToLower();
 
-                        return viewTarget.ColumnName.ToLower().Contains(keyword);
+                        return item.ColumnName.ToLower().Contains(keyword);
                     }
 
                     return true;
@@ -1711,10 +1709,8 @@ namespace NorveVio
             var rowItem = e.RowItem;
             var selCell = e.Cells.FirstOrDefault();
 
-            var outerSuyongga = rowItem;
-
             // A double-click opens the selected row's detail in read-only mode.
-            var param = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null) { EditMode = EditModeType.VIEW, TargetSuyonggaInfo = outerSuyongga };
+            var param = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null) { EditMode = EditModeType.VIEW, TargetSuyonggaInfo = rowItem };
             _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.계량기작업결과이력_신설_등록, null, false, null, default(MenuType), param);
         }
 

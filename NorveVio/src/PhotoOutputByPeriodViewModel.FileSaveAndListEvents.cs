@@ -544,8 +544,7 @@ namespace NorveVio
                 // The last query parameter is remembered only when the list view model has one.
                 if (this.SuyonggaTotalInfoListVM.PageQueryDelegateParameter != null)
                 {
-                    var queryCondition = this.SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
-                    this.LastPageQueryParam = queryCondition;
+                    this.LastPageQueryParam = this.SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
                 }
 
                 this.SuyonggaTotalInfoListVM.PaginationInfo = $"신규 데이터 로드: {count}항목 / {(this.SuyonggaTotalInfoListVM.AttachedData != null ? "AttachedData" : null)} ";
