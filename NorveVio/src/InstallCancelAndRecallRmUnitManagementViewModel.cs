@@ -1525,7 +1525,7 @@ namespace NorveVio
                 var removeItemsCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 var msgs = new List<string>();
-                var m = $"- {Res.common_InterestGroup}";
+                var interestGroupMsg = $"- {Res.common_InterestGroup}";
                 var allItemsCountStr = $"{Res.common_All}: {itemsCount}";
                 string addItemsCountStr = null;
                 // The add and delete parts appear only when their count is above zero. For
@@ -1533,8 +1533,8 @@ namespace NorveVio
                 if (addItemsCount > 0) addItemsCountStr = $" / {Res.common_Add}: {addItemsCount}";
                 string removeItemsCountStr = null;
                 if (removeItemsCount > 0) removeItemsCountStr = $" / {Res.common_Delete}: {removeItemsCount}";
-                m += $"({allItemsCountStr}{addItemsCountStr}{removeItemsCountStr})";
-                msgs.Add(m);
+                interestGroupMsg += $"({allItemsCountStr}{addItemsCountStr}{removeItemsCountStr})";
+                msgs.Add(interestGroupMsg);
                 IsDirtyMessageList = msgs;
             }
             else

@@ -468,10 +468,10 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                             {
                                 await Task.Run(() =>
                                 {
-                                    foreach (var item2 in data)
+                                    foreach (var row in data)
                                     {
                                         Dictionary<string, string> dic = new Dictionary<string, string>();
-                                        ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_교체목록일괄등록_업로드이력, dic, item2);
+                                        ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_교체목록일괄등록_업로드이력, dic, row);
                                         dics.Add(dic);
                                     }
                                 });
@@ -627,11 +627,11 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                             // Each column list starts with its header text and then holds one
                             // status display name per validation row, in row order.
                             List<string> convertStr0 = new() { "기존 검증결과" };
-                            var temps0 = rmUnitChangeUploadRowInfoList.Select(i => i.OldValidStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                            var oldStatusNames = rmUnitChangeUploadRowInfoList.Select(i => i.OldValidStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
-                            if(temps0.IsNullOrEmpty() == false)
+                            if(oldStatusNames.IsNullOrEmpty() == false)
                             {
-                                convertStr0.AddRange(temps0);
+                                convertStr0.AddRange(oldStatusNames);
                             }
                             else
                             {
@@ -641,11 +641,11 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                             }
 
                             List<string> convertStr1 = new() { "신규 검증결과" };
-                            var temps1 = rmUnitChangeUploadRowInfoList.Select(i => i.NewValidStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                            var newStatusNames = rmUnitChangeUploadRowInfoList.Select(i => i.NewValidStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                             
-                            if (temps1.IsNullOrEmpty() == false)
+                            if (newStatusNames.IsNullOrEmpty() == false)
                             {
-                                convertStr1.AddRange(temps1);
+                                convertStr1.AddRange(newStatusNames);
                             }
                             else
                             {

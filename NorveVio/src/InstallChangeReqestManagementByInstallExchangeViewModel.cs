@@ -993,43 +993,43 @@ namespace NorveVio
                     var regulerMeteringValues = this.IsIncludeRegulerMeteringValues == true ? "정기 검침값" : null;
                     var meteringHistory = this.IsIncludeMeteringHistory == true ? "검침이력" : null;
 
-                    // Builds the option summary. With all four options on, temp1 becomes "단말기
+                    // Builds the option summary. With all four options on, transferItems becomes "단말기
                     // 정보,설치 사진,정기 검침값검침이력 이전". The last two items are joined without a comma
                     // because only the first two parts append one.
-                    var temp1 = null as string;
+                    var transferItems = null as string;
                     if (!String.IsNullOrWhiteSpace(remoteUnitInfo))
                     {
-                        temp1 = remoteUnitInfo + ",";
+                        transferItems = remoteUnitInfo + ",";
                     }
                     if (!String.IsNullOrWhiteSpace(installPhotos))
                     {
-                        temp1 += installPhotos + ",";
+                        transferItems += installPhotos + ",";
                     }
                     if (!String.IsNullOrWhiteSpace(regulerMeteringValues))
                     {
-                        temp1 += regulerMeteringValues;
+                        transferItems += regulerMeteringValues;
                     }
                     if (!String.IsNullOrWhiteSpace(meteringHistory))
                     {
-                        temp1 += meteringHistory;
+                        transferItems += meteringHistory;
                     }
-                    if (!String.IsNullOrWhiteSpace(temp1))
+                    if (!String.IsNullOrWhiteSpace(transferItems))
                     {
-                        temp1 += " 이전";
+                        transferItems += " 이전";
                     }
 
-                    // For example, with auto-approve and temp1 set, temp2 becomes "-자동승인-<temp1>".
-                    // Without auto-approve it becomes "-<temp1>", since null + "-" gives "-".
-                    var temp2 = null as string;
+                    // For example, with auto-approve and transferItems set, confirmDetail becomes "-자동승인-<transferItems>".
+                    // Without auto-approve it becomes "-<transferItems>", since null + "-" gives "-".
+                    var confirmDetail = null as string;
                     if (!String.IsNullOrWhiteSpace(autoApprove))
                     {
-                        temp2 = "-" + autoApprove;
+                        confirmDetail = "-" + autoApprove;
                     }
-                    if (!String.IsNullOrWhiteSpace(temp1))
+                    if (!String.IsNullOrWhiteSpace(transferItems))
                     {
-                        temp2 = temp2 + "-" + temp1;
+                        confirmDetail = confirmDetail + "-" + transferItems;
                     }
-                    var result = DialogManager.Confirm(Overlay, "신청하시겠습니까?" + "\r\n" + temp2);
+                    var result = DialogManager.Confirm(Overlay, "신청하시겠습니까?" + "\r\n" + confirmDetail);
                     if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                     {
                         await RunActionInProgressAsync(async (progress) =>
@@ -1190,9 +1190,9 @@ namespace NorveVio
                     }
 
                     var count = InstallChangeRequestListVM.CheckedRawItems.Count();
-                    var temp2 = $"선택 요청: {count}건";
+                    var selectedInfo = $"선택 요청: {count}건";
 
-                    var result = DialogManager.Confirm(Overlay, "승인하시겠습니까?" + "\r\n" + temp2);
+                    var result = DialogManager.Confirm(Overlay, "승인하시겠습니까?" + "\r\n" + selectedInfo);
                     if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                     {
                         await RunActionInProgressAsync(async (progress) =>
@@ -1288,9 +1288,9 @@ namespace NorveVio
                     }
 
                     var count = InstallChangeRequestListVM.CheckedRawItems.Count();
-                    var temp2 = $"선택 요청: {count}건";
+                    var selectedInfo = $"선택 요청: {count}건";
 
-                    var result = DialogManager.Confirm(Overlay, "거절하시겠습니까?" + "\r\n" + temp2);
+                    var result = DialogManager.Confirm(Overlay, "거절하시겠습니까?" + "\r\n" + selectedInfo);
                     if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                     {
                         // The reason dialog is modal, and the rejection is sent only when it

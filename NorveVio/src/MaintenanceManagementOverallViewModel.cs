@@ -1127,9 +1127,9 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
                 
                 // CurrentTotalMenuItem becomes null when the menu is not in FunctionMenuItemsList.
                 if(!MainVM.FunctionMenuItemsList.IsNullOrEmpty()) {
-					var x = MainVM.FunctionMenuItemsList
+					var selectedMenuItems = MainVM.FunctionMenuItemsList
 						.Where(m => m.MenuID == _selectedMenuType);
-					MainVM.CurrentTotalMenuItem = x.FirstOrDefault();
+					MainVM.CurrentTotalMenuItem = selectedMenuItems.FirstOrDefault();
 				}
 				#endregion 조회의뢰조건 복원
 

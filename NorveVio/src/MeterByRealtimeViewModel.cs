@@ -634,10 +634,10 @@ namespace NorveVio
                             };
 
                             progress?.Report($"엑셀 출력자료 조회중 {row}/{totalpage}");
-                            DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> aa = await MainVM.DataQueryMeterHistoryByRealTime(param, false);
-                            if (aa.QueryResult.IsSuccess)
+                            DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> pageResult = await MainVM.DataQueryMeterHistoryByRealTime(param, false);
+                            if (pageResult.QueryResult.IsSuccess)
                             {
-                                IEnumerable<SuyonggaTotalInfoDtoViewModel> result = aa.ResultData.Items;
+                                IEnumerable<SuyonggaTotalInfoDtoViewModel> result = pageResult.ResultData.Items;
                                 LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
                                 if (!result.IsNullOrEmpty())
@@ -668,7 +668,7 @@ namespace NorveVio
                             }
                             else
                             {
-                                string errorLog = $"{aa.ErrorLog}\r\n- {aa.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {aa.QueryResult.ResultErrorCodeDisplay})\r\n- {aa.QueryResult.Reason}";
+                                string errorLog = $"{pageResult.ErrorLog}\r\n- {pageResult.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {pageResult.QueryResult.ResultErrorCodeDisplay})\r\n- {pageResult.QueryResult.Reason}";
                                 LogUtil.AddLog(errorLog, LogType.ERROR);
                                 BeginInvoke(() => DialogManager.Alert(Overlay, $"엑셀 출력자료 조회 실패 {row}/{totalpage}\r\n{errorLog}"));
                                 return;
@@ -1250,13 +1250,13 @@ namespace NorveVio
         {
             LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
-            var v = e.Items.FirstOrDefault();
+            var itemViewModel = e.Items.FirstOrDefault();
 
-            if (v != null)
+            if (itemViewModel != null)
             {
-                SuyonggaTotalInfoListVM.PaginationInfo = $"{v.Payload.SuyonggaInfo.SuyonggaTitle}/{v.Payload.SuyonggaInfo.MeterManId}";
+                SuyonggaTotalInfoListVM.PaginationInfo = $"{itemViewModel.Payload.SuyonggaInfo.SuyonggaTitle}/{itemViewModel.Payload.SuyonggaInfo.MeterManId}";
 
-                SelectedSuyongga = v.Payload;
+                SelectedSuyongga = itemViewModel.Payload;
             }
         }
 
@@ -1299,7 +1299,7 @@ namespace NorveVio
         {
             LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
-            var v = e.RowItem;
+            var rowItem = e.RowItem;
 
             var cell = e.Cells.FirstOrDefault();
             DataGridColumn column = cell.Column;
@@ -1320,12 +1320,12 @@ namespace NorveVio
                     LogUtil.AddLog($"동적생성컬럼: {displanName}");
                 }
             }
-            else if (v != null)
+            else if (rowItem != null)
             {
                 OverallBySuyonggaQueryParameterDtoViewModel vm2 = new OverallBySuyonggaQueryParameterDtoViewModel(null)
                 {
                     SuyonggaTotalInfoList = SuyonggaTotalInfoListVM.RawItems,
-                    SelectedSuyonggaInfo = v,
+                    SelectedSuyonggaInfo = rowItem,
 
                 };
 
@@ -1343,10 +1343,10 @@ namespace NorveVio
 
         private void SuyonggaTotalInfoListVM_BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)
         {
-            var s = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
-            var t = e.AssignBookmarkGroup;
+            var selectedItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
+            var assignBookmarkGroup = e.AssignBookmarkGroup;
 
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={s?.SuyonggaInfo.IsBookmarked} / BookMarkStat={s?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={t} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 
             IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));

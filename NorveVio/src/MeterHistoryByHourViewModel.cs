@@ -2147,24 +2147,24 @@ namespace NorveVio
                     List<string> isDirtyMessageList = new();
 
                     // "- 관심그룹(모두_변경_항목수/추가_항목수/삭제_항목수)" 문자열 생성
-                    string temp1 = "- " + Res.common_InterestGroup;
+                    string interestGroupMsg = "- " + Res.common_InterestGroup;
                     {
-                        string temp2;
-                        string? temp3 = null;
-                        string? temp4 = null;
-                        temp2 = Res.common_All + $": {itemsCount}";
+                        string allItemsCountStr;
+                        string? addItemsCountStr = null;
+                        string? removeItemsCountStr = null;
+                        allItemsCountStr = Res.common_All + $": {itemsCount}";
                         if (adds > 0)
                         {
-                            temp3 = " / " + Res.common_Add + $": {adds}";
+                            addItemsCountStr = " / " + Res.common_Add + $": {adds}";
                         }
                         if (removes > 0)
                         {
-                            temp4 = " / " + Res.common_Delete + $": {removes}";
+                            removeItemsCountStr = " / " + Res.common_Delete + $": {removes}";
                         }
                         // Builds a message such as "- group(All: 3 / Add: 2 / Delete: 1)". A part
                         // whose count is zero is left out.
-                        temp1 += $"({temp2}{temp3}{temp4})";
-                        isDirtyMessageList.Add(temp1);
+                        interestGroupMsg += $"({allItemsCountStr}{addItemsCountStr}{removeItemsCountStr})";
+                        isDirtyMessageList.Add(interestGroupMsg);
                     }
                     IsDirtyMessageList = isDirtyMessageList;
                 }
