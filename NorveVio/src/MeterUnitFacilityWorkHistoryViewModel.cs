@@ -2560,12 +2560,12 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
         if (SuyonggaTotalInfoListVM != null)
         {
-            var a = SuyonggaTotalInfoListVM.Items.Count();
+            var itemsCount = SuyonggaTotalInfoListVM.Items.Count();
 
             // The list's attached data is cast straight to the DTO type. Any other non-null type
             // throws.
             QueryParameterVM.ToggleFilterVM = (MeterUnitFacilityWorkHistoryDtoViewModel)SuyonggaTotalInfoListVM.AttachedData;
-            SuyonggaTotalInfoListVM.PaginationInfo = $"신규 데이터 로드: {a}항목 / {((SuyonggaTotalInfoListVM.AttachedData != null) ? "AttachedData" : null)} ";
+            SuyonggaTotalInfoListVM.PaginationInfo = $"신규 데이터 로드: {itemsCount}항목 / {((SuyonggaTotalInfoListVM.AttachedData != null) ? "AttachedData" : null)} ";
         }
     }
     private void ItemCollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)

@@ -953,15 +953,15 @@ namespace NorveVio
 				if (!(bizItem.HistoryBySuyonggaMaintenance is null))
 				{
 					var key = bizItem.HistoryBySuyonggaMaintenance.MaintenanceKey;
-					var temp = bizItem.HistoryBySuyonggaMaintenance.MngType;
+					var mngType = bizItem.HistoryBySuyonggaMaintenance.MngType;
 					// These five management types open the AS support item detail screen. Every
 					// other type opens the system meter-reading detail screen. CellDoubleClick
 					// repeats this mapping, so the two must be changed together.
-					if (temp == MngType.AS요청 ||
-						temp == MngType.AS승인 ||
-						temp == MngType.AS거절 ||
-						temp == MngType.AS처리 ||
-						temp == MngType.AS이력)
+					if (mngType == MngType.AS요청 ||
+						mngType == MngType.AS승인 ||
+						mngType == MngType.AS거절 ||
+						mngType == MngType.AS처리 ||
+						mngType == MngType.AS이력)
 					{
 						var _bizItems = new List<SuyonggaTotalInfoDtoViewModel>() { bizItem };
 						AfterServiceItemDetailViewQueryParameterDtoViewModel param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null)
@@ -974,7 +974,7 @@ namespace NorveVio
 						{
 							SuyonggaTotalInfo = bizItem,
 							MaintenanceKey = key,
-							MngType = temp
+							MngType = mngType
 						};
 						await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, null, false, null, default, param);
 					}
@@ -1182,12 +1182,12 @@ namespace NorveVio
 			if (!(rowItem.HistoryBySuyonggaMaintenance is null))
 			{
 				var key = rowItem.HistoryBySuyonggaMaintenance.MaintenanceKey;
-				var temp = rowItem.HistoryBySuyonggaMaintenance.MngType;
-				if (temp == MngType.AS요청 ||
-					temp == MngType.AS승인 ||
-					temp == MngType.AS거절 ||
-					temp == MngType.AS처리 ||
-					temp == MngType.AS이력)
+				var mngType = rowItem.HistoryBySuyonggaMaintenance.MngType;
+				if (mngType == MngType.AS요청 ||
+					mngType == MngType.AS승인 ||
+					mngType == MngType.AS거절 ||
+					mngType == MngType.AS처리 ||
+					mngType == MngType.AS이력)
 				{
 					var _bizItems = new List<SuyonggaTotalInfoDtoViewModel>() { rowItem };
 					AfterServiceItemDetailViewQueryParameterDtoViewModel param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null)
@@ -1200,7 +1200,7 @@ namespace NorveVio
 					{
 						SuyonggaTotalInfo = rowItem,
 						MaintenanceKey = key,
-						MngType = temp
+						MngType = mngType
 					};
 					await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, null, false, null, default, param);
 				}

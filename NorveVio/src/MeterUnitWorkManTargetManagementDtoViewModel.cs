@@ -264,7 +264,7 @@ namespace NorveVio
                     // as a target. Rows without a worker are left out.
                     if (this.SelectedDisplayMeterJobWorkerStatusInfos.WorkerInfo == null)
                     {
-                        var k = (MeterJobWorkerStatusInfos ?? Enumerable.Empty<MeterJobWorkerStatusInfo>()).Where(c => c.WorkerInfo != null).Select(c => new MeterUnitWorkManTargetManagementLabelViewModel
+                        var targetWorkerLabels = (MeterJobWorkerStatusInfos ?? Enumerable.Empty<MeterJobWorkerStatusInfo>()).Where(c => c.WorkerInfo != null).Select(c => new MeterUnitWorkManTargetManagementLabelViewModel
                         {
                             IsPublicWorker = false,
                             WorkManInfo = $"{c.WorkerInfo.UserId}({c.WorkerInfo.UserName})",
@@ -273,7 +273,7 @@ namespace NorveVio
                             NotCompletedCount = c.InCompleteCnt
                         });
 
-                        this.DisplayTargetMeterJobWorkerStatusInfos = new ObservableCollection<MeterUnitWorkManTargetManagementLabelViewModel>(k);
+                        this.DisplayTargetMeterJobWorkerStatusInfos = new ObservableCollection<MeterUnitWorkManTargetManagementLabelViewModel>(targetWorkerLabels);
 
                         this.FilteredCollection = CollectionViewSource.GetDefaultView(this.DisplayTargetMeterJobWorkerStatusInfos);
                     }
@@ -281,7 +281,7 @@ namespace NorveVio
                     {
                         // Leaves out the selected base worker by UserId, so work is never moved
                         // from a worker to the same worker. Rows without a worker are left out.
-                        var k = MeterJobWorkerStatusInfos.Where(c => c.WorkerInfo != null && c.WorkerInfo.UserId != this.SelectedDisplayMeterJobWorkerStatusInfos.WorkerInfo.UserId).Select(c => new MeterUnitWorkManTargetManagementLabelViewModel
+                        var targetWorkerLabels = MeterJobWorkerStatusInfos.Where(c => c.WorkerInfo != null && c.WorkerInfo.UserId != this.SelectedDisplayMeterJobWorkerStatusInfos.WorkerInfo.UserId).Select(c => new MeterUnitWorkManTargetManagementLabelViewModel
                         {
                             IsPublicWorker = false,
                             WorkManInfo = $"{c.WorkerInfo.UserId}({c.WorkerInfo.UserName})",
@@ -290,7 +290,7 @@ namespace NorveVio
                             NotCompletedCount = c.InCompleteCnt
                         });
 
-                        this.DisplayTargetMeterJobWorkerStatusInfos = new ObservableCollection<MeterUnitWorkManTargetManagementLabelViewModel>(k);
+                        this.DisplayTargetMeterJobWorkerStatusInfos = new ObservableCollection<MeterUnitWorkManTargetManagementLabelViewModel>(targetWorkerLabels);
 
                         this.FilteredCollection = CollectionViewSource.GetDefaultView(this.DisplayTargetMeterJobWorkerStatusInfos);
                     }

@@ -184,10 +184,10 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
             $"RunCompleted /" +
             $"  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}"
         );
-        var rr = e.RunResult;
-        if (rr.IsSuccess == false) {
+        var runResult = e.RunResult;
+        if (runResult.IsSuccess == false) {
             string errLog = null;
-            errLog = rr.Reason;
+            errLog = runResult.Reason;
             // The alert is marshalled back through BeginInvoke because this handler can run on the
             // background thread started in QueryAsync.
             BeginInvoke(() => {

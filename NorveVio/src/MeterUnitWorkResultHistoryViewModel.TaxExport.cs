@@ -198,24 +198,24 @@ namespace NorveVio
               // Starts fresh lists for each chunk so each file only holds its own rows.
               dics = new List<Dictionary<string, string>>();
               valueList = new List<Dictionary<string, object>>();
-              foreach (SuyonggaTotalInfoDtoViewModel temp in chunk)
+              foreach (SuyonggaTotalInfoDtoViewModel suyongga in chunk)
               {
                 if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "부천" || UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "개발서버")
                 {
-                  if (temp.MeterModelInstallRstInfo.VerificationRst == VerificationResult.정상)
+                  if (suyongga.MeterModelInstallRstInfo.VerificationRst == VerificationResult.정상)
                   {
                     Dictionary<string, string> value = new Dictionary<string, string>();
-                    ExcelConvertManager.MeterDeviceExportResultTempByTax(MainVM.CustomerSite, value, temp);
+                    ExcelConvertManager.MeterDeviceExportResultTempByTax(MainVM.CustomerSite, value, suyongga);
                     dics.Add(value);
                   }
                   Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                  ExcelConvertManager.MeterDeviceExportResultTempByDetail(MainVM.CustomerSite, dictionary, temp);
+                  ExcelConvertManager.MeterDeviceExportResultTempByDetail(MainVM.CustomerSite, dictionary, suyongga);
                   valueList.Add(dictionary);
                 }
                 else
                 {
                   Dictionary<string, string> dic = new Dictionary<string, string>();
-                  ExcelConvertManager.MeterDeviceExportResultTempByTax(MainVM.CustomerSite, dic, temp);
+                  ExcelConvertManager.MeterDeviceExportResultTempByTax(MainVM.CustomerSite, dic, suyongga);
                   dics.Add(dic);
                 }
               }

@@ -158,12 +158,12 @@ namespace NorveVio
                     }
                     // Prefers the first role whose name contains "계량" or "급수" as the default;
                     // failing that the first role, or null when there are none.
-                    var temp = _meterJobWorkerAuthorityNames.Where(c => c.Contains("계량") || c.Contains("급수")).FirstOrDefault();
-                    if (temp != null)
+                    var defaultAuthorityName = _meterJobWorkerAuthorityNames.Where(c => c.Contains("계량") || c.Contains("급수")).FirstOrDefault();
+                    if (defaultAuthorityName != null)
                     {
                         // Setting the role here also installs the filter, so the list shows
                         // filtered as soon as it is loaded.
-                        this.SelectedMeterJobWorkerAuthorityName = temp;
+                        this.SelectedMeterJobWorkerAuthorityName = defaultAuthorityName;
                     }
                     else
                     {

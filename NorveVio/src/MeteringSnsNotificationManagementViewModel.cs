@@ -204,9 +204,9 @@ namespace NorveVio
 
                 // Three choices are offered: current page, all pages, and cancel. Each branch
                 // below then asks for its own file path, and an empty path ends the export.
-                var r = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
+                var exportType = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
 
-                if (r.Value == DialogReturnType.OK)
+                if (exportType.Value == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("검침값SNS알림관리_현재");
                     if (string.IsNullOrEmpty(filepath))
@@ -243,7 +243,7 @@ namespace NorveVio
                     },
                     message: "");
                 }
-                else if (r.Value == DialogReturnType.CANCEL)
+                else if (exportType.Value == DialogReturnType.CANCEL)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("검침값SNS알림관리_전체");
                     if (string.IsNullOrEmpty(filepath))
@@ -742,9 +742,9 @@ namespace NorveVio
                 progress?.Report($"검침값 SNS 알림관리 - 전체/부분 재전송");
 
                 DataQueryResult<SetResponseBaseDTO<string>> queryResult = await MainVM.DataQueryMeteringSnsNotiReSend(itemPkList);
-                var r = queryResult.QueryResult;
+                var runResult = queryResult.QueryResult;
 
-                if (r.IsSuccess)
+                if (runResult.IsSuccess)
                 {
                     var success = queryResult.ResultData.SuccessList;
                     var fail = queryResult.ResultData.FailList;
@@ -762,11 +762,11 @@ namespace NorveVio
                     // line.
                     if (string.IsNullOrWhiteSpace(errorLog))
                     {
-                        errorLog = $"{errorLog}\r\n- {r.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {r.ResultErrorCodeDisplay})\r\n- {r.Reason}";
+                        errorLog = $"{errorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                     }
                     else
                     {
-                        errorLog += $"\r\n---------------\r\n- {r.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {r.ResultErrorCodeDisplay})\r\n- {r.Reason}";
+                        errorLog += $"\r\n---------------\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                     }
                 }
 
@@ -808,12 +808,12 @@ namespace NorveVio
 
             LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
-            var r = e.RunResult;
-            if (!r.IsSuccess)
+            var runResult = e.RunResult;
+            if (!runResult.IsSuccess)
             {
                 string errLog = null;
 
-                errLog = r.Reason;
+                errLog = runResult.Reason;
 
                 BeginInvoke(() =>
                 {

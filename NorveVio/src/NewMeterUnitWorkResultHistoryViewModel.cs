@@ -1226,12 +1226,12 @@ namespace NorveVio
                                     var items = result.ResultData.Items;
                                     // This is the same approved-and-not-errored rule as the
                                     // selected-rows export, applied to each fetched page.
-                                    var temp = items.Where(c => c.HistoryByMeterUnitMaintenance.ApprovalStatus == ApprovalStatus.승인 && c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가);
+                                    var approvedItems = items.Where(c => c.HistoryByMeterUnitMaintenance.ApprovalStatus == ApprovalStatus.승인 && c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가);
                                     LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
                                     if (!items.IsNullOrEmpty())
                                     {
-                                        ExportSuyonggaList.AddRange(temp);
+                                        ExportSuyonggaList.AddRange(approvedItems);
                                     }
                                 }
                                 await Task.Delay(100);
@@ -1244,7 +1244,7 @@ namespace NorveVio
                             // rows.
                             int max = 20000;
                             int n = 0;
-                            var dic1 = new Dictionary<string, bool>();
+                            var fileSaveResults = new Dictionary<string, bool>();
                             foreach (var ids in ExportSuyonggaList.Chunk(max))
                             {
                                 dics = new List<Dictionary<string, string>>();
@@ -1262,12 +1262,12 @@ namespace NorveVio
                                 using (System.IO.FileStream fs = new FileStream(dataFormPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                                 {
                                     var issuc = UtilExcel.MeterDeviceExportResultDown(FName, fs, rowindex, dt, false);
-                                    dic1.Add(FName, issuc);
+                                    fileSaveResults.Add(FName, issuc);
                                 }
                                 n += 1;
                             }
-                            int allcount = dic1.Count;
-                            int successCt = dic1.Where(c => c.Value == true).Count();
+                            int allcount = fileSaveResults.Count;
+                            int successCt = fileSaveResults.Where(c => c.Value == true).Count();
                             string msg = $"전체 {allcount}개 파일중 {successCt}개 저장성공";
                             Overlay.ToastAsync(msg);
                             await Task.Delay(100);
@@ -1548,15 +1548,15 @@ namespace NorveVio
                     CheckedDataGridColumnTypeList = listVM?.CheckedItems.Select(i=>i.Payload).Select(i => i.ColumnType).ToList();
                     // The column choice is written back into the shared AppConfig list. Columns
                     // fixed as selected always stay selected.
-                    foreach (var x in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
+                    foreach (var columnItem in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
                     {
-                        if (x.IsFixedSelected || CheckedDataGridColumnTypeList.Contains(x.ColumnType))
+                        if (columnItem.IsFixedSelected || CheckedDataGridColumnTypeList.Contains(columnItem.ColumnType))
                         {
-                            x.IsSelected = true;
+                            columnItem.IsSelected = true;
                         }
                         else
                         {
-                            x.IsSelected = false;
+                            columnItem.IsSelected = false;
                         }
                     }
                     int selItemsCount = listVM.Items.Where(i => i.IsSelected == true).Count();
@@ -1573,12 +1573,12 @@ namespace NorveVio
                     listVM.LoadData(dataColumnFilterList, false);
                     foreach (var item in listVM.Items)
                     {
-                        foreach (var item1 in dataColumnFilterList)
+                        foreach (var columnItem in dataColumnFilterList)
                         {
                             // Each row is matched to the saved column by ColumnType. The saved
                             // flag is copied to both the payload and the row.
-                            if (item1.ColumnType == item.Payload.ColumnType)
-                                item.Payload.IsSelected = item.IsSelected = item1.IsSelected;
+                            if (columnItem.ColumnType == item.Payload.ColumnType)
+                                item.Payload.IsSelected = item.IsSelected = columnItem.IsSelected;
                         }
                     }
                 }

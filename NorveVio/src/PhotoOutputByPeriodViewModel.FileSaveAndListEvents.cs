@@ -485,13 +485,13 @@ namespace NorveVio
                     listVM.LoadData(items);
                     foreach (var item in listVM.Items)
                     {
-                        foreach (var item1 in items)
+                        foreach (var columnItem in items)
                         {
-                            if (item1.ColumnType == item.Payload.ColumnType)
+                            if (columnItem.ColumnType == item.Payload.ColumnType)
                             {
                                 // The check state is set on both the view item and its payload, so
                                 // the two agree from the start.
-                                item.Payload.IsSelected = item.IsSelected = item1.IsSelected;
+                                item.Payload.IsSelected = item.IsSelected = columnItem.IsSelected;
                             }
                         }
                     }

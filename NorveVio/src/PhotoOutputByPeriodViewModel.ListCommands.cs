@@ -318,12 +318,12 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                     var dataTable = UtilExcel.ConvertToDataTable(dics);
                     // The query period is written as a header pair, formatted as start date and
                     // end date, e.g. 2024-01-01-2024-01-31.
-                    Dictionary<string, string> dic1 = new Dictionary<string, string>
+                    Dictionary<string, string> subTitle = new Dictionary<string, string>
                     {
                         { "조회기간",QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") +"-"+ QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd") }
                     };
 
-                    UtilExcel.PagingExcelExport(filepath, "기간별사진저장", dic1, dataTable, true, false);
+                    UtilExcel.PagingExcelExport(filepath, "기간별사진저장", subTitle, dataTable, true, false);
                                         
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                 }, "", true, false, false, true);
