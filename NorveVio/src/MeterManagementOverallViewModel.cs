@@ -1187,7 +1187,7 @@ namespace NorveVio
                     var selectedTargetInfo = (TargetFilterType.사업소_검침원, Enumerable.Empty<TreeViewItemViewModel>(), Enumerable.Empty<int>());
                     // Coming from another menu, that menu's saved selection is restored if one
                     // exists. Otherwise the current menu's own saved selection is used.
-                    if (FromMenuType != 0)
+                    if (FromMenuType != MenuType.NONE)
                     {
                         Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> fromMenuTargetNodes = null;
 
