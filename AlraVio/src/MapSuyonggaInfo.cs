@@ -18,7 +18,7 @@ namespace AlraVio
         /// <summary>
         /// Passes null as the owner; this model has no parent view model.
         /// </summary>
-        public MapSuyonggaInfo() : base((ViewModelBase)null)
+        public MapSuyonggaInfo() : base(null)
         {
         }
 

@@ -1061,7 +1061,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			if (wfsdata.DisplayItems.First().Attributes["SUY_PK_1"] == null) {
 				return null;
 			}
-			return wfsdata.DisplayItems.Select(c => ((object)c.Attributes["SUY_PK_1"].Value).ToString()).ToList();
+			return wfsdata.DisplayItems.Select(c => c.Attributes["SUY_PK_1"].Value.ToString()).ToList();
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
@@ -1357,12 +1357,12 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 						}
 						else {
 							if (!attList.ContainsKey(item2.Name)) {
-								attList.Add(item2.Name, ((object)item2.Value).ToString());
+								attList.Add(item2.Name, item2.Value.ToString());
 							}
 						}
 						if (item2.Name == "FTR_IDN") {
-							info.DisplayName = row.DisplayName + " " + ((object)item2.Value).ToString();
-							info.ObjectCode = ((object)item2.Value).ToString();
+							info.DisplayName = row.DisplayName + " " + item2.Value.ToString();
+							info.ObjectCode = item2.Value.ToString();
 						}
 					}
 					if (info.DisplayName.IsNullOrEmpty()) {

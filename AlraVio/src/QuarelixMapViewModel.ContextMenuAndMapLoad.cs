@@ -507,7 +507,7 @@ namespace AlraVio
 
 				if (obj is ViewportChangedEventArgs e)
 				{
-					_currentViewPort = e as ViewportChangedEventArgs;
+					_currentViewPort = e;
 					BoundingBoxTopLeft = e.TopLeft;
 					BoundingBoxBottomRight = e.BottomRight;
 					LogUtil.AddLog($"OnImageLayerViewportChanged: BoundingBoxTopLeft={BoundingBoxTopLeft}/BoundingBoxBottomRight={BoundingBoxBottomRight}");

@@ -44,19 +44,19 @@ namespace AlraVio
             set { SetProperty(ref _lon, value); }
         }
 
-        public TopographysectionInfo() : base((ViewModelBase)null) { }
-        public TopographysectionInfo(double distance, double altitude) : base((ViewModelBase)null)
+        public TopographysectionInfo() : base(null) { }
+        public TopographysectionInfo(double distance, double altitude) : base(null)
         {
             Distance = distance;
             Altitude = altitude;
         }
-        public TopographysectionInfo(double distance, double lat, double lon) : base((ViewModelBase)null)
+        public TopographysectionInfo(double distance, double lat, double lon) : base(null)
         {
             Distance = distance;
             Lat = lat;
             Lon = lon;
         }
-        public TopographysectionInfo(double totaldistance, double distance, double lat, double lon) : base((ViewModelBase)null)
+        public TopographysectionInfo(double totaldistance, double distance, double lat, double lon) : base(null)
         {
             TotalDistance = totaldistance;
             Distance = distance;

@@ -38,7 +38,7 @@ namespace AlraVio
         /// Passes a null parent to the base dialog view model; this object is used as plain data,
         /// not as a child dialog.
         /// </summary>
-        public vWorldAddressInfo() : base((ViewModelBase)null)
+        public vWorldAddressInfo() : base(null)
         {
         }
 

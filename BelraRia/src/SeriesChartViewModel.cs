@@ -70,7 +70,7 @@ namespace BelraRia
 		/// Passes a typed null so the call goes to the single-argument constructor rather than
 		/// being ambiguous. Both tooltip types are left at their defaults.
 		/// </summary>
-		public SeriesChartViewModel() : this((ViewModelBase)null) { }
+		public SeriesChartViewModel() : this(null) { }
 
 		public SeriesChartViewModel(ViewModelBase parent = null) : base(parent)
 		{

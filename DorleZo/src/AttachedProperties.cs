@@ -283,7 +283,7 @@ public static class AttachedProperties
     public static void SetToolTipText( DependencyObject obj, string value ) { obj.SetValue( ToolTipTextProperty, value ); }
 
     // 添加附加属性（DependencyObject Getter/Setter）
-    public static object? GetHeaderToolTip( DependencyObject obj ) { return ( object? )obj.GetValue( HeaderToolTipProperty ); }
+    public static object? GetHeaderToolTip( DependencyObject obj ) { return obj.GetValue(HeaderToolTipProperty); }
     // 添加附加属性（DependencyObject Getter/Setter）
     public static void SetHeaderToolTip( DependencyObject obj, object? value ) { obj.SetValue( HeaderToolTipProperty, value ); }
 
@@ -477,7 +477,7 @@ public static class AttachedProperties
     public static void SetZero( DependencyObject obj, double value ) { obj.SetValue( ZeroProperty, value ); }
 
     // 添加附加属性（DependencyObject Getter/Setter）
-    public static object? GetValue( DependencyObject obj ) { return ( object? )obj.GetValue( ValueProperty ); }
+    public static object? GetValue( DependencyObject obj ) { return obj.GetValue(ValueProperty); }
     // 添加附加属性（DependencyObject Getter/Setter）
     public static void SetValue( DependencyObject obj, object value ) { obj.SetValue( ValueProperty, value ); }
 

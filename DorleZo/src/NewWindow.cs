@@ -216,7 +216,7 @@ public static class NewWindow
 
         TViewModel viewModel = createViewModel();
 
-        window = Create<TWindow>((WindowViewModel)viewModel, (ViewModelBase)overlay?.GetWindowViewModel());
+        window = Create<TWindow>(viewModel, (ViewModelBase)overlay?.GetWindowViewModel());
 
         if (loadAsync != null)
         {

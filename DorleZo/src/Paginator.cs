@@ -314,7 +314,7 @@ public class Paginator : Selector
     private static void OnQueryItemPayloadChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
         var @this = d as Paginator;
-        object? queryItemPayload = (object?)e.NewValue;
+        object? queryItemPayload = e.NewValue;
         if (@this is not null)
         {
         }

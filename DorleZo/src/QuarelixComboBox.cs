@@ -280,7 +280,7 @@ namespace DorleZo
             else
             {
                 bool isChecked = (bool)e.NewValue;
-                foreach (var item in (IEnumerable)control.Items)
+                foreach (var item in control.Items)
                 {
                     if (control.ItemContainerGenerator.ContainerFromItem(item) is QuarelixComboBoxItem container)
                     {

@@ -590,7 +590,7 @@ public class RequestTitleSectionViewModel : ViewModelBase
                         {
                             // The cast lets elements of any type be visited. Only elements that
                             // implement IDisposable are disposed; the rest are left untouched.
-                            foreach (var item2 in (IEnumerable<object>?)item.AttatchedDataList ?? [])
+                            foreach (var item2 in item.AttatchedDataList ?? [])
                             {
                                 (item2 as IDisposable)?.Dispose();
                             }

@@ -37,7 +37,7 @@ namespace DorleZo
             DependencyProperty.RegisterAttached("VerticalOffsetSync",
                                                 typeof(double),
                                                 typeof(ScrollViewerProperties),
-                                                new FrameworkPropertyMetadata((double)double.MinValue, OnVerticalOffsetSyncChanged));
+                                                new FrameworkPropertyMetadata(double.MinValue, OnVerticalOffsetSyncChanged));
 
 
         public static readonly DependencyProperty HorizontalOffsetSyncProperty =

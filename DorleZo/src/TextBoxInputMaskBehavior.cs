@@ -236,7 +236,7 @@ namespace DorleZo
 		/// </summary>
 		void AssociatedObject_TextChanged(object sender, TextChangedEventArgs e)
 		{
-			TextBox textBox = (TextBox)this.AssociatedObject;
+			TextBox textBox = AssociatedObject;
 
 			string tb = textBox.Text;
 			int idx = textBox.CaretIndex;

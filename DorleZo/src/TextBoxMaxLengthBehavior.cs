@@ -107,7 +107,7 @@ namespace DorleZo
 
             try
             {
-                var dataObject = e.DataObject as IDataObject;
+                var dataObject = e.DataObject;
                 // Unicode text is tried first, then plain Text; clipboard reads can throw, so any
                 // failure is logged and the paste cancelled.
                 if (dataObject.GetDataPresent(DataFormats.UnicodeText, false))

@@ -82,7 +82,7 @@ namespace DorleZo
                 "BackgroundBrush",
                 typeof(Brush),
                 typeof(UcFileListVertical),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
         public Brush BackgroundBrush
         {
             get { return (Brush)GetValue(BackgroundBrushProperty); }
@@ -288,7 +288,7 @@ namespace DorleZo
                 "FileRawDataList",
                 typeof(ObservableCollection<FileInfoViewModel>),
                 typeof(UcFileListVertical),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ObservableCollection<FileInfoViewModel> FileRawDataList
         {
@@ -307,7 +307,7 @@ namespace DorleZo
                 "DroppedFileList",
                 typeof(IEnumerable<string>),
                 typeof(UcFileListVertical),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public IEnumerable<string> DroppedFileList
         {
@@ -327,7 +327,7 @@ namespace DorleZo
                 "FileDownloadCommand",
                 typeof(ICommand),
                 typeof(UcFileListVertical),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand FileDownloadCommand
         {
@@ -346,7 +346,7 @@ namespace DorleZo
                 "MultiFilesDownloadCommand",
                 typeof(ICommand),
                 typeof(UcFileListVertical),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand MultiFilesDownloadCommand
         {
@@ -365,7 +365,7 @@ namespace DorleZo
                 "FileAddCommand",
                 typeof(ICommand),
                 typeof(UcFileListVertical),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand FileAddCommand
         {
@@ -383,7 +383,7 @@ namespace DorleZo
                 "FileDeleteCommand",
                 typeof(ICommand),
                 typeof(UcFileListVertical),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand FileDeleteCommand
         {
@@ -402,7 +402,7 @@ namespace DorleZo
                 "MultiFilesDeleteCommand",
                 typeof(ICommand),
                 typeof(UcFileListVertical),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand MultiFilesDeleteCommand
         {
@@ -421,7 +421,7 @@ namespace DorleZo
                 "SelectAllItemsCommand",
                 typeof(ICommand),
                 typeof(UcFileListVertical),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand SelectAllItemsCommand
         {

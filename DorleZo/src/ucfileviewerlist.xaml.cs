@@ -244,7 +244,7 @@ namespace DorleZo
                 "FileRawDataList",
                 typeof(ObservableCollection<FileInfoViewModel>),
                 typeof(UcFileViewerList),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ObservableCollection<FileInfoViewModel> FileRawDataList
         {
@@ -262,7 +262,7 @@ namespace DorleZo
                 "DroppedFileList",
                 typeof(IEnumerable<string>),
                 typeof(UcFileViewerList),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public IEnumerable<string> DroppedFileList
         {
@@ -282,7 +282,7 @@ namespace DorleZo
                 "FileDownloadCommand",
                 typeof(ICommand),
                 typeof(UcFileViewerList),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand FileDownloadCommand
         {
@@ -298,7 +298,7 @@ namespace DorleZo
                 "MultiFilesDownloadCommand",
                 typeof(ICommand),
                 typeof(UcFileViewerList),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand MultiFilesDownloadCommand
         {
@@ -313,7 +313,7 @@ namespace DorleZo
                 "FileAddCommand",
                 typeof(ICommand),
                 typeof(UcFileViewerList),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand FileAddCommand
         {
@@ -328,7 +328,7 @@ namespace DorleZo
                 "FileDeleteCommand",
                 typeof(ICommand),
                 typeof(UcFileViewerList),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand FileDeleteCommand
         {
@@ -344,7 +344,7 @@ namespace DorleZo
                 "MultiFilesDeleteCommand",
                 typeof(ICommand),
                 typeof(UcFileViewerList),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand MultiFilesDeleteCommand
         {
@@ -360,7 +360,7 @@ namespace DorleZo
                 "SelectAllItemsCommand",
                 typeof(ICommand),
                 typeof(UcFileViewerList),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         public ICommand SelectAllItemsCommand
         {

@@ -476,7 +476,7 @@ namespace FensaTia
                 {
                     // Cloneable items are copied; others, or clones that are not bookmarks, fall
                     // back to the same instance shared with the source.
-                    IBookMark newItem = (item as ICloneable)?.Clone() as IBookMark ?? item as IBookMark;
+                    IBookMark newItem = (item as ICloneable)?.Clone() as IBookMark ?? item;
                     items.Add(newItem);
                 }
             }

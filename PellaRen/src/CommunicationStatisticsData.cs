@@ -46,7 +46,7 @@ namespace PellaRen
                 {
                     // Rounded to one decimal place. For example, 37 successes out of 40 operations
                     // gives 92.5.
-                    return Math.Round(((double)ReceiveSuccessCount / (double)TotalOperationCount) * 100, 1);
+                    return Math.Round((ReceiveSuccessCount / (double)TotalOperationCount) * 100, 1);
                 }
                 // With no operations, whatever value was last set is returned, and 0 if none was
                 // set.
@@ -76,7 +76,7 @@ namespace PellaRen
                 // For example, 7 successes out of 9 operations gives 77.777…, which is rounded to
                 // 77.8.
                 if (TotalOperationCount > 0)
-                    return Math.Round(((double)GumchimSuccessCount / (double)TotalOperationCount) * 100, 1);
+                    return Math.Round((GumchimSuccessCount / (double)TotalOperationCount) * 100, 1);
 
                 return _gumchimSuccessRate;
             }

@@ -35,7 +35,7 @@ public class RefBlockUsageResult : RefBlockUsage
         ? 0
         : SuyonggaCount == 0
             ? 0
-            : (double)SuyonggaCount / (double)AllSuyonggaCount * 100;
+            : SuyonggaCount / (double)AllSuyonggaCount * 100;
 
     public string? BlockCode { get; set; }
     public BlockInfo? BlockInfo { get; set; }

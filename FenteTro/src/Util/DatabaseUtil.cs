@@ -1069,7 +1069,7 @@ namespace FenteTro.Util
                             case DatabaseType.Tibero:
                                 if (descriptor.PropertyType == typeof(byte[]))
                                 {
-                                    lParam.Add(new TiberoParameter(columnName, (object)SqlDbType.VarBinary) {
+                                    lParam.Add(new TiberoParameter(columnName, SqlDbType.VarBinary) {
                                         Value = value
                                     });
                                 } else
@@ -1093,7 +1093,7 @@ namespace FenteTro.Util
                             case DatabaseType.Postgresql:
                                 if (descriptor.PropertyType == typeof(byte[]))
                                 {
-                                    lParam.Add(new NpgsqlParameter(columnName, (object)SqlDbType.VarBinary)
+                                    lParam.Add(new NpgsqlParameter(columnName, SqlDbType.VarBinary)
                                     {
                                         Value = value
                                     });
@@ -1173,7 +1173,7 @@ namespace FenteTro.Util
 
             for (int i = 0; i < paramList.Count; i++)
             {
-                var paramNm = ((DbParameter)paramList[i]).ParameterName;
+                var paramNm = paramList[i].ParameterName;
 
                 if (String.IsNullOrWhiteSpace(aliasA))
                 {
@@ -1201,7 +1201,7 @@ namespace FenteTro.Util
 
             for (int i = 0; i < paramList.Count; i++)
             {
-                var paramNm = ((DbParameter)paramList[i]).ParameterName;
+                var paramNm = paramList[i].ParameterName;
 
                 if (String.IsNullOrWhiteSpace(aliasA))
                 {
