@@ -42,7 +42,7 @@ namespace NorveVio
                         return;
                     }
 
-                    SuyonggaTotalInfoDtoViewModel selectData = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault() as SuyonggaTotalInfoDtoViewModel;
+                    SuyonggaTotalInfoDtoViewModel selectData = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                     // A memo view is opened only for a row whose memo is valid. Otherwise the user
                     // sees a toast and nothing else happens.
                     if (!selectData.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
@@ -275,7 +275,7 @@ namespace NorveVio
                 }
 
                 // 선택된 수용가 정보 가져오기
-                SuyonggaTotalInfoDtoViewModel selectedSuyonggaInfo = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault() as SuyonggaTotalInfoDtoViewModel;
+                SuyonggaTotalInfoDtoViewModel selectedSuyonggaInfo = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
 
                 // 수용가별 계량기(단말기)종합정보 조회 조건 파라미터 DTO 구성
                 OverallBySuyonggaQueryParameterDtoViewModel overallBySuyonggaQueryParameterDtoVM = new OverallBySuyonggaQueryParameterDtoViewModel(null)

@@ -1621,10 +1621,10 @@ namespace NorveVio
 
         private void CellDoubleClick(object? sender, ItemsControlViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {(e as ItemsControlViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs).Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             var clickedRowItem = e.RowItem;
-            var clickedCell = (e as ItemsControlViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs).Cells.FirstOrDefault();
+            var clickedCell = e.Cells.FirstOrDefault();
             var column = clickedCell.Column;
             var args = clickedCell.Item;
             bool isFrozen = column.IsFrozen;

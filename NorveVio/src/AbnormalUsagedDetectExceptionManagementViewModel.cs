@@ -1348,7 +1348,7 @@ namespace NorveVio
         {
             LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
-            var rowItem = e.RowItem as AbnormalUsageCriteriaItemExceptDtoViewModel;
+            var rowItem = e.RowItem;
 
             var cell = e.Cells.FirstOrDefault();
             var isValid = cell.IsValid;
@@ -1478,7 +1478,7 @@ namespace NorveVio
         {
             LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
-            var rowItem = e.RowItem as AbnormalUsageCriteriaItemExceptDetailDtoViewModel;
+            var rowItem = e.RowItem;
 
             var cell = e.Cells.FirstOrDefault();
             var isValid = cell.IsValid;
@@ -1619,7 +1619,7 @@ namespace NorveVio
         {
             LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
-            var rowItem = e.RowItem as AbnormalUsageCriteriaItemBySuyonggaDtoViewModel;
+            var rowItem = e.RowItem;
 
             var cell = e.Cells.FirstOrDefault();
             var isValid = cell.IsValid;

@@ -1054,10 +1054,10 @@ namespace NorveVio
         /// </summary>
         private async void CellDoubleClick(object sender, ItemsControlViewModel<MaintenanceManagementAbnormalUsageCriteriaHistoryQueryParameterDtoViewModel, AbnormalUsageCriteriaItemRecordDefaultDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemRecordDefaultListVM.SelectionMode} / {AbnormalUsageCriteriaItemRecordDefaultListVM.SelectionUnit} / {((ItemsControlViewModel<MaintenanceManagementAbnormalUsageCriteriaHistoryQueryParameterDtoViewModel, AbnormalUsageCriteriaItemRecordDefaultDtoViewModel>.CellSelectionChangedEventArgs)e).Cells.Count()} / ThreadId={Environment.CurrentManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemRecordDefaultListVM.SelectionMode} / {AbnormalUsageCriteriaItemRecordDefaultListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Environment.CurrentManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             var selectedItem = e.RowItem;
 
-            var currentCell = ((ItemsControlViewModel<MaintenanceManagementAbnormalUsageCriteriaHistoryQueryParameterDtoViewModel, AbnormalUsageCriteriaItemRecordDefaultDtoViewModel>.CellSelectionChangedEventArgs)e).Cells.FirstOrDefault();
+            var currentCell = e.Cells.FirstOrDefault();
             if (currentCell.IsValid)
             {
                 var column = currentCell.Column;

@@ -1147,7 +1147,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
         // invalid current cell clears it to null.
         if (SuyonggaTotalInfoListVM.SelectionUnit == DataGridSelectionUnit.Cell)
         {
-            SelectedSuyongga = (cellItem as SelectableItemViewModel<SuyonggaTotalInfoDtoViewModel>)?.Payload;
+            SelectedSuyongga = cellItem?.Payload;
         }
     }
     private async void CellDoubleClick(object sender, ItemsControlViewModel<AlarmDetectionTargetManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellDoubleClickEventArgs e)

@@ -907,7 +907,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Begin}");
 
                         int pageSize = 500;
-                        int totalElementsCnt = (int)this.SuyonggaTotalInfoListVM.TotalItemsCount;
+                        int totalElementsCnt = SuyonggaTotalInfoListVM.TotalItemsCount;
                         // This is the number of pages for the full export, rounded up. For
                         // example, 1234 items at 500 per page gives 2.468, which becomes 3 pages.
                         // With 0 items the range is empty, so no page is queried and an empty

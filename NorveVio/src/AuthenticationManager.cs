@@ -45,7 +45,7 @@ namespace NorveVio
 				};
 
 				// Sends with no cancellation, so the call waits for the service to answer or fail.
-				var res = await (App.Current as App)
+				var res = await App.Current
 					.CommunicationService
 					.SendMessage<AuthenticationRequestDtoMessage>(DtoActionType.COMMON_SERVER_LOGIN, DtoDataType.JSON, dtoObj, CancellationToken.None, true, false);
 

@@ -399,7 +399,7 @@ namespace NorveVio
                         // The authentication window is made MainWindow before the login menu is
                         // requested. If the property were left pointing at a closed window, WPF
                         // could shut the app down once the last window closes.
-                        Application.Current.MainWindow = (Window)authWnd;
+                        Application.Current.MainWindow = authWnd;
                     }
 
                     // MainWindow is replaced with the window returned for the login menu before

@@ -210,7 +210,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
 
             // For example, with 30 reserved against 40+50+30 = 120 pending, the share is 25.0. The
             // share can go above 100 when the reserved count is larger than the pending total.
-            _reservedRemoteUnitRatio = 100.0 * (double)count / (double)totalCount;
+            _reservedRemoteUnitRatio = 100.0 * count / totalCount;
 
             return _reservedRemoteUnitRatio;
         }

@@ -134,7 +134,7 @@ namespace NorveVio
                             null,
 
                             0d,
-                            (double)i.Cnt2,  //원격검침 세대수
+                            i.Cnt2,  //원격검침 세대수
                             null,
                             "명",
                             "건",
@@ -428,7 +428,7 @@ namespace NorveVio
                             ((TaskType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION),
                             null,
 
-                            (double)i.Cnt2, // 건수
+                            i.Cnt2, // 건수
                             null,
                             "건",
 
@@ -490,8 +490,8 @@ namespace NorveVio
                         _civilComplaintStatusList.Select(i => new LabelValueItemViewModel(
                             ((ComplaintType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION),
                             null,
-                       
-                            (double)i.Cnt2, // 건수
+
+                            i.Cnt2, // 건수
                             null,
                             "건",
 
@@ -553,7 +553,7 @@ namespace NorveVio
                             var dsiaplayVM = g.Select(i => new LabelValueItemViewModel(
                             ((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION),// 설비장애 요약항목 명칭
                             null,
-                            (double)i.Cnt1, // 건수
+                            i.Cnt1, // 건수
                             null,
                             "건",
 

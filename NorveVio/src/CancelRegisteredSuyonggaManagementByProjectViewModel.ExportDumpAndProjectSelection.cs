@@ -310,7 +310,7 @@ namespace NorveVio
                     // The confirm view model is created here and passed in, so its IsOk and result
                     // can be read after the overlay closes. The handler's name is passed as the
                     // caller tag.
-                    await (Overlay as IOverlay)?.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, true, null, MenuType.NONE, selectedSuyongga, nameof(OnRemoteUnitDumpAsNotAvailable));
+                    await Overlay?.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, true, null, MenuType.NONE, selectedSuyongga, nameof(OnRemoteUnitDumpAsNotAvailable));
 
                     // vm is never null at this point. Both the OK path and the close path only
                     // log; the disposal itself is not done in this handler.
@@ -378,7 +378,7 @@ namespace NorveVio
                     };
                     // Same flow as the unusable case, but it opens the lost-unit confirmation
                     // menu. The OK text is the same.
-                    await (Overlay as IOverlay)?.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, true, null, MenuType.NONE, selectedSuyongga, nameof(OnRemoteUnitDumpAsLost));
+                    await Overlay?.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, true, null, MenuType.NONE, selectedSuyongga, nameof(OnRemoteUnitDumpAsLost));
 
                     if (vm != null)
                     {
@@ -444,7 +444,7 @@ namespace NorveVio
                     };
                     // Same flow as the disposal handlers, but the OK text is cancel-install with
                     // retrieve instead of cancel-registered with delete.
-                    await (Overlay as IOverlay)?.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, true, null, MenuType.NONE, selectedSuyongga, nameof(OnRemoteUnitInstallCancelRetrieve));
+                    await Overlay?.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, true, null, MenuType.NONE, selectedSuyongga, nameof(OnRemoteUnitInstallCancelRetrieve));
 
                     if (vm != null)
                     {

@@ -891,7 +891,7 @@ namespace NorveVio
         {
             base.InitMessaging(caller);
             //서비스 목록 초기화
-            MessagingService = MessagingManager.Instance as IMessagingService;
+            MessagingService = MessagingManager.Instance;
         }
 
         /// @brief VM 자원제거

@@ -1134,7 +1134,7 @@ namespace NorveVio
                     {
                         foreach (var node in projectNodeList)
                         {
-                            var treeItem = node as TreeViewItemByProjectCompanyInfoViewModel;
+                            var treeItem = node;
 
                             if (treeItem != null)
                             {

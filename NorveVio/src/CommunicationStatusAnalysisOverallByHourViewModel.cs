@@ -448,7 +448,7 @@ namespace NorveVio
                         progress?.Report(FensaTia.Localization.Res.common_Begin);
 
                         // 페이지 계산 한번 싹
-                        int totalpage = (int)Math.Ceiling((double)SuyonggaTotalInfoListVM.TotalItemsCount / (double)500);
+                        int totalpage = (int)Math.Ceiling(SuyonggaTotalInfoListVM.TotalItemsCount / (double)500);
                         foreach (int param in Enumerable.Range(1, totalpage))
                         {
                             // The page size here must stay 500, the same number used in the
@@ -1331,7 +1331,7 @@ namespace NorveVio
                 {
                     if (obj != null)
                     {
-                        DataColumnItem item = (DataColumnItem)obj;
+                        DataColumnItem item = obj;
                         string keyword = listVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword)) { return true; }
                         keyword = keyword.ToLower();

@@ -1489,7 +1489,7 @@ namespace NorveVio
                 {
                     // Keeps the last page query in step with paging done inside the list, so later
                     // queries know the current page.
-                    LastPageQueryParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter as PaginationQueryItemViewModel<NoticeBoardByCivilComplaintManagementQueryParameterDtoViewModel>;
+                    LastPageQueryParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
                 }
 
                 SuyonggaTotalInfoListVM.PaginationInfo = $"신규 데이터 로드: {currentItemsCount}항목 / {(SuyonggaTotalInfoListVM.AttachedData != null ? "AttachedData" : null)} ";
@@ -1568,7 +1568,7 @@ namespace NorveVio
         private async void CellDoubleClick(object sender, ItemsControlViewModel<NoticeBoardByCivilComplaintManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellDoubleClickEventArgs e)
         {
             LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
-            var suyonggaTotalInfo = e.RowItem as SuyonggaTotalInfoDtoViewModel;
+            var suyonggaTotalInfo = e.RowItem;
 
 
 

@@ -123,7 +123,7 @@ namespace NorveVio
                     .AddHandler(SuyonggaTotalInfoListVM, nameof(SuyonggaTotalInfoListVM.BookMarkStatusChanged), BookMarkStatusChanged);
 
                 // Takes whatever row the list already has selected when it is built.
-                SelectedSuyongga = (SuyonggaTotalInfoListVM.SelectedItem?.Payload) as SuyonggaTotalInfoDtoViewModel; // 최초 BookmarkVM.SelectedItem을 최초 세팅
+                SelectedSuyongga = (SuyonggaTotalInfoListVM.SelectedItem?.Payload); // 최초 BookmarkVM.SelectedItem을 최초 세팅
             }
             #endregion
 
@@ -2079,7 +2079,7 @@ namespace NorveVio
         {
             // This uses the grid's selected item, not the row that raised the event, and logs its
             // bookmark state.
-            var selectedItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload as SuyonggaTotalInfoDtoViewModel;
+            var selectedItem = SuyonggaTotalInfoListVM.SelectedItem?.Payload;
             bool isWithBookmarkGroup = e.AssignBookmarkGroup;
 
             LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem?.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem?.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={isWithBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");

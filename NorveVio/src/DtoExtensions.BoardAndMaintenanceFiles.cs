@@ -271,7 +271,7 @@ namespace NorveVio
             if (self is HisProjectMaintenanceMapFileInfo baseInfo)
             {
                 // The cast to AbsFileMetaInfo binds the metadata overload rather than this method.
-                info = (baseInfo as AbsFileMetaInfo)!.ToQuarelixBasicType();
+                info = baseInfo!.ToQuarelixBasicType();
                 info.CustomKey = baseInfo.ProjectMaintenaceMapKey;
 
                 byte[]? filedata = null;

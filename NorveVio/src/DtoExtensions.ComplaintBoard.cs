@@ -115,7 +115,7 @@ public static partial class DtoExtensions
                     continue;
                 }
 
-                var fileInfo = ((AbsFile)file).ToQuarelixBasicType();
+                var fileInfo = file.ToQuarelixBasicType();
                 // The board key is copied into CustomKey so each file can be traced back to the
                 // request or reply it belongs to.
                 fileInfo.CustomKey = file.ComplaintReqReplyBoardKey;

@@ -321,7 +321,7 @@ public static partial class DtoExtensions
         // The cast to AbsFile picks that overload of ToQuarelixBasicType for the upload file. If
         // RmUnitChangeUploadFile is null, the later ChangeUploadKey read is only reached when
         // fileInfo is non-null.
-        var fileInfo = ((PellaRen.AbsFile)self.RmUnitChangeUploadFile).ToQuarelixBasicType();
+        var fileInfo = self.RmUnitChangeUploadFile.ToQuarelixBasicType();
         if (fileInfo != null)
         {
             fileInfo.CustomKey = self.RmUnitChangeUploadFile.ChangeUploadKey;

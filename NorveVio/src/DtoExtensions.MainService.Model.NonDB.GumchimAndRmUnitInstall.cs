@@ -24,7 +24,7 @@ public static partial class DtoExtensions
 
         // The alarm record is converted through its TargetInfo form to get the customer summary,
         // and the alarm fields are then laid on top of that summary.
-        var suyonggaTotalInfoDtoVM = ((PellaRen.TargetInfo)(self ?? throw new InvalidCastException(nameof(AbnormalGumchimData)))).ToQuarelixBasicSuyonggaTotalInfoType();
+        var suyonggaTotalInfoDtoVM = (self ?? throw new InvalidCastException(nameof(AbnormalGumchimData))).ToQuarelixBasicSuyonggaTotalInfoType();
         // If the summary conversion gives null, the alarm fields are dropped and null is returned
         // after a log line, rather than throwing.
         if (suyonggaTotalInfoDtoVM is null)
@@ -383,13 +383,13 @@ public static partial class DtoExtensions
         // A missing or unparsable month falls back to DateTime.UnixEpoch, so the model never holds
         // a null date here. For example "202403" becomes 1 March 2024, while "" becomes 1 January
         // 1970.
-        var notificationMonth = ((PellaRen.OnsiteGumchim)(self ?? throw new InvalidCastException(nameof(OnsiteGumchim)))).NotificationMonth.TryParseExtractWithFormat("yyyyMM") ?? DateTime.UnixEpoch;
-        var meteringDateTime = ((PellaRen.OnsiteGumchim)(self ?? throw new InvalidCastException(nameof(OnsiteGumchim)))).GumchimDt.TryParseExtractWithFormat("yyyyMMdd") ?? DateTime.UnixEpoch;
+        var notificationMonth = (self ?? throw new InvalidCastException(nameof(OnsiteGumchim))).NotificationMonth.TryParseExtractWithFormat("yyyyMM") ?? DateTime.UnixEpoch;
+        var meteringDateTime = (self ?? throw new InvalidCastException(nameof(OnsiteGumchim))).GumchimDt.TryParseExtractWithFormat("yyyyMMdd") ?? DateTime.UnixEpoch;
 
         // The register time is read through the BaseDmlInsert view of the record and needs all
         // fourteen digits, e.g. "20240315093000" for 15 March 2024 09:30:00; anything shorter
         // falls back to the epoch.
-        var registerDateTime = ((PellaRen.BaseDmlInsert)self).RegisterDt.TryParseExtractWithFormat("yyyyMMddHHmmss") ?? DateTime.UnixEpoch;
+        var registerDateTime = self.RegisterDt.TryParseExtractWithFormat("yyyyMMddHHmmss") ?? DateTime.UnixEpoch;
 
         FensaTia.FileInfoViewModel? onsiteGumchimImg = null;
         // A record without a photo leaves EvidenceRegisterPhotoFileInfo null.

@@ -179,7 +179,7 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(i.SuyPkMain))
                     continue;
 
-                var objSuyonga = ((SuyonggaInfo)i).ToQuarelixBasicType();
+                var objSuyonga = i.ToQuarelixBasicType();
                 // The conditional accesses leave name and address fields null if the suyongga
                 // conversion returns null, while the row is still added.
                 var result = new MeteringSnsNotificationHistoryInfoDtoViewModel(null)

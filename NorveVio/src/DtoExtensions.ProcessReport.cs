@@ -44,8 +44,8 @@ namespace NorveVio
                 GumChimPeriodCondition = GumChimPeriodCondition.전체,
                 RegularDay = "01",
                 TaxStatusCondition = queryFilterParameterV1.SelectedTaxStatusCondition,
-                OverExponents = (double)queryFilterParameterV1.FilterErrorMaxValue,
-                BelowExponents = (double)queryFilterParameterV1.FilterErrorMinValue
+                OverExponents = queryFilterParameterV1.FilterErrorMaxValue,
+                BelowExponents = queryFilterParameterV1.FilterErrorMinValue
             };
 
             return result;

@@ -248,11 +248,11 @@ namespace NorveVio
                     // The fourth argument is true for a rise, false for a fall and null for no
                     // change; the magnitude travels separately through Math.Abs, so the sign lives
                     // only in that flag.
-                    communicationTotal.Add(new LabelValueRatioChangedDiffItemViewModel("수신율", "", 0, diffReceive != 0 ? diffReceive > 0 : (bool?)null, "", "", 0, "", Math.Abs(diffReceive), terminalPercent, null, "%", "%", false, false, false, true, false));
+                    communicationTotal.Add(new LabelValueRatioChangedDiffItemViewModel("수신율", "", 0, diffReceive != 0 ? diffReceive > 0 : null, "", "", 0, "", Math.Abs(diffReceive), terminalPercent, null, "%", "%", false, false, false, true, false));
 
-                    communicationTotal.Add(new LabelValueRatioChangedDiffItemViewModel("검침율", "", 0, diffMeter != 0 ? diffMeter > 0 : (bool?)null, "", "", 0, "", Math.Abs(diffMeter), repeater0Percent, null, "%", "%", false, false, false, true, false));
+                    communicationTotal.Add(new LabelValueRatioChangedDiffItemViewModel("검침율", "", 0, diffMeter != 0 ? diffMeter > 0 : null, "", "", 0, "", Math.Abs(diffMeter), repeater0Percent, null, "%", "%", false, false, false, true, false));
 
-                    communicationTotal.Add(new LabelValueRatioChangedDiffItemViewModel("통신율", "", 0, diffCommun != 0 ? diffCommun > 0 : (bool?)null, "", "", 0, "", Math.Abs(diffCommun), deviceMeterPercent, null, "%", "%", false, false, false, true, false));
+                    communicationTotal.Add(new LabelValueRatioChangedDiffItemViewModel("통신율", "", 0, diffCommun != 0 ? diffCommun > 0 : null, "", "", 0, "", Math.Abs(diffCommun), deviceMeterPercent, null, "%", "%", false, false, false, true, false));
 
                     // totalList is copied before the three earlier-value rows are appended, so
                     // ChartItems holds only the three current rows while CommChartItems holds all

@@ -386,8 +386,8 @@ namespace NorveVio
                             IsPublicWorker = true,
                             WorkManInfo = MeterWorkerType.공동작업자.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                             UserSeqId = 0,
-                            CompletedCount = (double)MeterUnitWorkerManRegistStatusDtoVM.PublicMeterJobStatusList.Sum(c => c.CompleteCnt),
-                            NotCompletedCount = (double)MeterUnitWorkerManRegistStatusDtoVM.PublicMeterJobStatusList.Sum(c => c.InCompleteCnt),
+                            CompletedCount = MeterUnitWorkerManRegistStatusDtoVM.PublicMeterJobStatusList.Sum(c => c.CompleteCnt),
+                            NotCompletedCount = MeterUnitWorkerManRegistStatusDtoVM.PublicMeterJobStatusList.Sum(c => c.InCompleteCnt),
                             AuthorityName = string.Empty
                         });
 

@@ -85,7 +85,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
         // Lists every WorkStatus except ALL and the member whose value is 0, ordered by enum value
         // and turned into display names. The resulting names fill the status combo.
         var workStatusNames = Enum.GetValues<WorkStatus>()
-        .Where(i => i != WorkStatus.전체 && (int)i != 0)
+        .Where(i => i != WorkStatus.전체 && i != 0)
         .OrderBy(i => i)
         .Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         .ToList();

@@ -1929,7 +1929,7 @@ namespace NorveVio
                 // columns always stay selected regardless of the check state.
                 listVM.ItemCheckedChanged += (sender, e) =>
                     {
-                        var checkedItems = (IEnumerable<DataColumnItem>?)listVM?.CheckedItems.Select(i => i.Payload);
+                        var checkedItems = listVM?.CheckedItems.Select(i => i.Payload);
                         var checkedTypeList = checkedItems.Select(i => i.ColumnType).ToList();
 
                         this.CheckedDataGridColumnTypeList = checkedTypeList;

@@ -106,7 +106,7 @@ namespace NorveVio
                             return true;
 
                         keyword = keyword.ToLower();
-                        return ((SuyonggaTotalInfoDtoViewModel)item).SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
+                        return item.SuyonggaInfo.SuyonggaTitle.ToLower().Contains(keyword);
                     }
                     return true;
                 };
@@ -248,7 +248,7 @@ namespace NorveVio
                         LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
                         SelectableItemViewModel<SuyonggaTotalInfoDtoViewModel>? selectedRow =
-                            e.Items.FirstOrDefault() as SelectableItemViewModel<SuyonggaTotalInfoDtoViewModel>;
+                            e.Items.FirstOrDefault();
 
                         if(selectedRow != null)
                         {
@@ -269,8 +269,7 @@ namespace NorveVio
                             + $" / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}");
 
 
-                        var container = e.Items.FirstOrDefault()
-                            as SelectableItemViewModel<SuyonggaTotalInfoDtoViewModel>;
+                        var container = e.Items.FirstOrDefault();
 
                         SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint();
                     });

@@ -79,7 +79,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
 
                 if (obj is not null)
                 {
-                    var item = (SuyonggaTotalInfoDtoViewModel)obj;
+                    var item = obj;
 
                     string searchKeyworkd = SuyonggaTotalInfoListVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(searchKeyworkd)) return true;
@@ -294,7 +294,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
 
                 // This direct cast throws when the row is not a customer item. The exception
                 // escapes this async void handler.
-                var rowItem = (SuyonggaTotalInfoDtoViewModel)e.RowItem;
+                var rowItem = e.RowItem;
 
                 var currentCell = e.Cells.FirstOrDefault();
                 // FirstOrDefault on a struct cell gives a default cell when nothing is selected,
@@ -1539,8 +1539,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             var XDataDateTime = rowItem.Payload.MeteringResultInfo.MeteringResultItemList.Select(c => c.MeteringDateTime);
             // A missing usage becomes NaN rather than zero, so the line shows a gap for that slot
             // instead of a drop to zero.
-            var YDataRxMeterRate = rowItem.Payload.MeteringResultInfo.MeteringResultItemList.Select(c => c.MeteringUsage.HasValue ? (double?)c.MeteringUsage.GetValueOrDefault() : (double?)double.NaN); // 정상자료값
-            var YDataRxMeterRate2 = rowItem.Payload.MeteringResultInfo.MeteringResultItemList.Select(c => c.MeteringPattern.HasValue ? (double?)c.MeteringPattern.GetValueOrDefault() : (double?)double.NaN); // 패턴자료값
+            var YDataRxMeterRate = rowItem.Payload.MeteringResultInfo.MeteringResultItemList.Select(c => c.MeteringUsage.HasValue ? c.MeteringUsage.GetValueOrDefault() : (double?)double.NaN); // 정상자료값
+            var YDataRxMeterRate2 = rowItem.Payload.MeteringResultInfo.MeteringResultItemList.Select(c => c.MeteringPattern.HasValue ? c.MeteringPattern.GetValueOrDefault() : (double?)double.NaN); // 패턴자료값
 
             // One tooltip entry per reading, kept aligned with the X values; an empty
             // abnormal-usage string is turned into null so no tooltip text is shown for that
@@ -1620,7 +1620,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
 
                 if (obj is not null)
                 {
-                    var item = (DataColumnItem)obj;
+                    var item = obj;
 
                     string searchKeyworkd = listVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(searchKeyworkd)) return true;

@@ -545,7 +545,7 @@ namespace NorveVio
                                 LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                                 progress?.Report(Res.common_Delete + ": " + Res.common_Begin);
 
-                                var itemsCRUDResult = (DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>)
+                                var itemsCRUDResult =
                                                             await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
                                 var result = itemsCRUDResult.QueryResult;
                                 if (result.IsSuccess)
@@ -1468,7 +1468,7 @@ namespace NorveVio
                             // reloaded.
                             if (SuyonggaTotalInfoListVM.PageQueryDelegateParameter != null)
                             {
-                                var parameter = (PaginationQueryItemViewModel<SuyonggaSearchRequestConditionDtoViewModel>)SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
+                                var parameter = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
                                 SuyonggaTotalInfoListVM.PageQueryCommand.Execute(parameter);
 
                                 // After a reload the marks are refetched from the server, so the

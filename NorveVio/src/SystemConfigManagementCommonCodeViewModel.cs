@@ -293,7 +293,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
             {
                 if (obj != null)
                 {
-                    var info = obj as CommonCodeInfoDtoViewModel;
+                    var info = obj;
                     string searchText = SystemConfigItemByCommonCodeListVM.SearchKeyword;
                     if (string.IsNullOrWhiteSpace(searchText))
                         return true;
@@ -1123,7 +1123,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
     {
         LogUtil.AddLog($"CellDoubleClick / {SystemConfigItemByCommonCodeListVM.SelectionMode} / {SystemConfigItemByCommonCodeListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
-        CommonCodeInfoDtoViewModel rowItem = e.RowItem as CommonCodeInfoDtoViewModel;
+        CommonCodeInfoDtoViewModel rowItem = e.RowItem;
         var cell = e.Cells.FirstOrDefault();
         if (cell.IsValid)
         {

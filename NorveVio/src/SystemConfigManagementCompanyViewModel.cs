@@ -86,8 +86,8 @@ namespace NorveVio
                 {
                     if (obj is CompanyInfoDtoViewModel item)
                     {
-                        var comName = item as CompanyInfoDtoViewModel;
-                        var keyword = SystemConfigItemByCompanyListVM.SearchKeyword as string;
+                        var comName = item;
+                        var keyword = SystemConfigItemByCompanyListVM.SearchKeyword;
 
                         if (string.IsNullOrWhiteSpace(keyword))
                             return true;

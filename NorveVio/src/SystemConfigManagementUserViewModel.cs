@@ -648,7 +648,7 @@ namespace NorveVio
                             // here, which is the loaded page, not the full result set. Rows are
                             // built in parallel, so their order in the sheet can differ from the
                             // on-screen order.
-                            Parallel.ForEach(SystemConfigItemByUserListVM.Items.Select(c => c.Payload as UserItemInfoExtensionDtoViewModel), (row) =>
+                            Parallel.ForEach(SystemConfigItemByUserListVM.Items.Select(c => c.Payload), (row) =>
                             {
                                 Dictionary<string, string> headerDic = new();
 

@@ -327,8 +327,8 @@ namespace NorveVio
                             // example, 1234 rows gives Ceiling(2.468) = 3 queries for pages 1, 2
                             // and 3. A total of 0 gives an empty range, and an empty sheet is
                             // written.
-                            double total = (double)(SuyonggaTotalInfoListVM.TotalItemsCount);
-                            int totalpage = (int)(Math.Ceiling(total / (double)500));
+                            double total = SuyonggaTotalInfoListVM.TotalItemsCount;
+                            int totalpage = (int)(Math.Ceiling(total / 500));
                             var range = Enumerable.Range(1, totalpage);
                             foreach (int a in range)
                             {

@@ -69,7 +69,7 @@ namespace NorveVio
 
                     // The server reply is untyped. A QueryResult that is not a RunResult gives
                     // null here, which is handled the same way as a failed run.
-                    var runResult = resp.QueryResult as RunResult;
+                    var runResult = resp.QueryResult;
                     var resultData = resp.DtoDataObject as InstallChangeManagementByBatchUploadResultDtoViewModel;
                     // Success needs both a RunResult with IsSuccess and a payload of the expected
                     // view-model type. A successful run with a payload of another type throws, so
@@ -162,7 +162,7 @@ namespace NorveVio
                         LanvoRix.DtoDataType.JSON,
                         req);
 
-                    var runResult = resp.QueryResult as RunResult;
+                    var runResult = resp.QueryResult;
                     var resultData = resp.DtoDataObject as PaginationQueryResultItemViewModel<RemoteUnitChangeUploadInfoDtoViewModel>;
                     if (runResult != null && runResult.IsSuccess)
                     {
@@ -230,7 +230,7 @@ namespace NorveVio
 
                     // The same success rule applies: a successful RunResult with a payload of a
                     // different type is turned into a failure through the exception below.
-                    var runResult = resp.QueryResult as RunResult;
+                    var runResult = resp.QueryResult;
                     var resultData = resp.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
                     if (runResult != null && runResult.IsSuccess)
                     {
@@ -318,7 +318,7 @@ namespace NorveVio
                     // The reply handling matches the other queries. The payload must be
                     // PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>, and a
                     // null runResult ends in the catch block.
-                    var runResult = resp.QueryResult as RunResult;
+                    var runResult = resp.QueryResult;
                     var resultData = resp.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
                     if (runResult != null && runResult.IsSuccess)
                     {

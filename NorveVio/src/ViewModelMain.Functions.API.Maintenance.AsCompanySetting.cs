@@ -53,7 +53,7 @@ partial class ViewModelMain
 				// The cast uses "as" with "!", so a Payload of another type surfaces as a
 				// NullReferenceException here and is returned as a failed result by the catch
 				// below, not thrown to the caller.
-				var dtoType = (pageQueryParam.Payload as ASCompanyStatusQueryParameterDtoViewModel)!.ToDtoType();
+				var dtoType = pageQueryParam.Payload!.ToDtoType();
 
 				// Paging comes from the wrapper, not the payload, and is written after ToDtoType,
 				// so it replaces any page values carried by the payload.
@@ -225,7 +225,7 @@ partial class ViewModelMain
 				// The cast uses "as" with "!", so a Payload of another type surfaces as a
 				// NullReferenceException here and is returned as a failed result by the catch
 				// below, not thrown to the caller.
-				var dtoType = (pageQueryParam.Payload as ASCompanyStatusByMeterUnitQueryParameterDtoViewModel)!.ToDtoType();
+				var dtoType = pageQueryParam.Payload!.ToDtoType();
 
 				// Paging comes from the wrapper, not the payload, and is written after ToDtoType,
 				// so it replaces any page values carried by the payload.

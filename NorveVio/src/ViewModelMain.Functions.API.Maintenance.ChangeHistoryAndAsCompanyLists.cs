@@ -35,7 +35,7 @@ public partial class ViewModelMain
 
                 // A null argument throws here inside the try, so the catch below turns it into a
                 // failed result instead of a faulted task.
-                var iPageQueryParam = (PaginationQueryItemViewModel<MaintenanceManagementChangeHistoryQueryParameterDtoViewModel>?)pageQueryParam ?? throw new NullReferenceException(nameof(pageQueryParam));
+                var iPageQueryParam = pageQueryParam ?? throw new NullReferenceException(nameof(pageQueryParam));
                 var iPayload = iPageQueryParam.Payload;
 							
               //api 설명
@@ -126,7 +126,7 @@ public partial class ViewModelMain
 
                 // A null argument throws here inside the try, so it becomes a failed result
                 // instead of a faulted task.
-                var iPageQueryParam = (PaginationQueryItemViewModel<MaintenanceManagementChangeHistoryQueryParameterDtoViewModel>?)pageQueryParam ?? throw new NullReferenceException(nameof(pageQueryParam));
+                var iPageQueryParam = pageQueryParam ?? throw new NullReferenceException(nameof(pageQueryParam));
                 var iPayload = iPageQueryParam.Payload;
 							
               //api 설명
@@ -206,7 +206,7 @@ public partial class ViewModelMain
                 LogUtil.AddLog($"DataQueryASCompanyManagementProjectList: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 String errorLog = null;
 
-                var iPageQueryParam = (PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>?)pageQueryParam ?? throw new NullReferenceException(nameof(pageQueryParam));
+                var iPageQueryParam = pageQueryParam ?? throw new NullReferenceException(nameof(pageQueryParam));
                 var iPayload = iPageQueryParam.Payload;
                 
                 #region [조회조건]
@@ -292,7 +292,7 @@ public partial class ViewModelMain
                 LogUtil.AddLog($"DataQueryASCompanyManagementMaintenanceList: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 String errorLog = null;
 
-                var iPageQueryParam = (PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>?)pageQueryParam ?? throw new NullReferenceException(nameof(pageQueryParam));
+                var iPageQueryParam = pageQueryParam ?? throw new NullReferenceException(nameof(pageQueryParam));
                 var iPayload = iPageQueryParam.Payload;
                 
                 #region [조회조건]

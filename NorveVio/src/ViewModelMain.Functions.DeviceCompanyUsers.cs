@@ -112,7 +112,7 @@ namespace NorveVio
                             var groupByCompanyID = tempList.GroupBy(i => i.CompanyID);
                             foreach (var eachPrj in projectUserNodeItems)
                             {
-                                var companyNodeItems = eachPrj.ChildrenNodeItems as QuarelixObservableCollection<TreeViewItemViewModel>;
+                                var companyNodeItems = eachPrj.ChildrenNodeItems;
                                 var companyNodes = companyNodeItems
                                         ?.Cast<TreeViewItemByProjectCompanyInfoViewModel>();
                                 // Only company nodes that have a user group are cleared and
@@ -280,7 +280,7 @@ namespace NorveVio
                             var groupByCompanyID = tempList.GroupBy(i => i.CompanyID);
                             foreach (var eachPrj in projectUserNodeItems)
                             {
-                                var companyNodeItems = eachPrj.ChildrenNodeItems as QuarelixObservableCollection<TreeViewItemViewModel>;
+                                var companyNodeItems = eachPrj.ChildrenNodeItems;
                                 var companyNodes = companyNodeItems
                                         ?.Cast<TreeViewItemByProjectCompanyInfoViewModel>();
                                 if (!companyNodes.IsNullOrEmpty())

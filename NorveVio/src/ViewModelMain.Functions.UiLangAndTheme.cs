@@ -172,7 +172,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             {
                 var unreadNotiCount = ViewModelMain.Instance.NoticeMessagesVM.RawItems
                     .Where(p => p is SystemMessageItemViewModel)
-                    .Select(p => p as SystemMessageItemViewModel)
+                    .Select(p => p)
                     .Where(x => x != null)
                     .Count(p => p!.MessageItem != null && p.MessageItem.IsRead == false);
 

@@ -401,7 +401,7 @@ namespace NorveVio
                                             .Select(i => new MarkerAnnotation
                                             {
                                                 X1 = i.MeteringDateTime,
-                                                Y1 = i.MeteringPattern == null? (double?)(0) : i.MeteringPattern,
+                                                Y1 = i.MeteringPattern == null? 0 : i.MeteringPattern,
                                                 Note = i.AbnormalUsageListString,
                                             })
                                             );
