@@ -808,7 +808,7 @@ namespace NorveVio
                 {
                     if (obj is not null)
                     {
-                        var item = obj as HistoryByRmUnitMaintenanceDtoViewModel;
+                        var item = obj;
                         var keyword = InstallChangeRequestListVM.SearchKeyword;
                         if (string.IsNullOrWhiteSpace(keyword))
                         {
@@ -1951,7 +1951,7 @@ namespace NorveVio
                 {
                     if (obj is not null)
                     {
-                        var item = obj as DataColumnItem;
+                        var item = obj;
                         var keyword = listVM.SearchKeyword;
 
                         if (string.IsNullOrWhiteSpace(keyword))

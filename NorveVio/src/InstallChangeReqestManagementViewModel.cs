@@ -33,7 +33,7 @@ namespace NorveVio
             {
                 // Each child node is cast to TreeViewItemByProjectInfoViewModel; a child of any
                 // other type makes the enumeration throw an InvalidCastException when Select runs.
-                var projectNodes = ((System.Collections.IEnumerable)MainVM.HierarchicalCustomerInfoVM.CustomerByCompanyNode.ChildrenNodeItems)
+                var projectNodes = MainVM.HierarchicalCustomerInfoVM.CustomerByCompanyNode.ChildrenNodeItems
                     .Cast<TreeViewItemByProjectInfoViewModel>();
                 if (!projectNodes.IsNullOrEmpty())
                 {

@@ -396,7 +396,7 @@ namespace NorveVio
                                 // ItemStatusInfo. Any other FilterStatusInfo type throws
                                 // InvalidCastException, which the catch below logs, leaving the
                                 // earlier items already changed.
-                                if (((ItemStatusInfo)item.Payload).ItemId == 3 || ((ItemStatusInfo)item.Payload).ItemId == 4)
+                                if (item.Payload.ItemId == 3 || item.Payload.ItemId == 4)
                                 {
                                     item.Payload.IsChecked = false;
                                 }

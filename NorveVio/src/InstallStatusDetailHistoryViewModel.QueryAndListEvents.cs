@@ -464,7 +464,7 @@ namespace NorveVio
             var loadParam = new OverallBySuyonggaQueryParameterDtoViewModel(null)
             {
                    SuyonggaTotalInfoList = SuyonggaTotalInfoListVM.RawItems,
-                   SelectedSuyonggaInfo = rowItem as SuyonggaTotalInfoDtoViewModel,
+                   SelectedSuyonggaInfo = rowItem,
             };
 
             _ = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;

@@ -211,7 +211,7 @@ namespace NorveVio
 
                 // The parsed id is not used below; the query takes its project and map ids from
                 // RemoteUnitCompanyInfo, not from the command argument.
-                int? projectId = (obj is int id) ? id : (int?)null;
+                int? projectId = (obj is int id) ? id : null;
 
                 // The query parameter is owned by this view model and carries the selected project
                 // and company map so the target screen opens already filtered.

@@ -757,7 +757,7 @@ namespace NorveVio
                     // accepted only when the target list names MenuType.설치완료수량트렌드. A
                     // message that does not list that menu is ignored, even if it carries a
                     // category.
-                    SelectedCategory = message.Payload as ManagementCategoryFilterViewModel;
+                    SelectedCategory = message.Payload;
                 }
             });
 

@@ -68,7 +68,7 @@ public partial class LoginViewModel : DialogViewModel
                 LogUtil.AddLog("targetAddress=" + targetAddress, LogType.INFO);
                 // If switching the address fails, the method does not stop. The key-lock setting,
                 // assets, tree nodes and notices are still applied for this customer.
-                if (((App)App.Current).CommunicationService.ChangeServiceConnectionAddress(targetAddress) == false)
+                if (App.Current.CommunicationService.ChangeServiceConnectionAddress(targetAddress) == false)
                 {
                     string errLog = "고객사 서버에 접속할 수 없습니다";
                     LoginResultMessage = errLog;

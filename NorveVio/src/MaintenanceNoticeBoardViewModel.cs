@@ -1512,7 +1512,7 @@ namespace NorveVio
         {
             base.InitMessaging(caller);
 
-            this.MessagingService = MessagingManager.Instance as IMessagingService;
+            this.MessagingService = MessagingManager.Instance;
 
             // 메시지 수신 처리 ...
             this.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>

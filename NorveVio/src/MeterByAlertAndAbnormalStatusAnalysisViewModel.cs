@@ -2475,7 +2475,7 @@ namespace NorveVio
 				rowItem = cell.Item as SelectableItemViewModel<SuyonggaTotalInfoDtoViewModel>; //선택된 행 항목(Raw + Filtering뷰 기준) - 태그, 검침시간 등의 컬럼 포함
 				selectedColumnIsFrozen = column.IsFrozen; //select할 cell 기준, xaml서 수기로변경되있음
 				selectedColumnDisplayIndex = column.DisplayIndex;
-				selectedColumnHeaderName = column.Header?.ToString() as string ?? "TemplateCol"; //없을 수 있음 LazyColumn은 수도미터 관련 정보로 간주 - Template Template이라적힘
+				selectedColumnHeaderName = column.Header?.ToString() ?? "TemplateCol"; //없을 수 있음 LazyColumn은 수도미터 관련 정보로 간주 - Template Template이라적힘
 				LogUtil.AddLog($"Selected DataGridCell:  displayIndex={selectedColumnDisplayIndex} / displanName={selectedColumnHeaderName} / isFrozen={selectedColumnIsFrozen}");
 			}
 
@@ -2502,7 +2502,7 @@ namespace NorveVio
             var rowItem = cell.Item; //선택된 행 항목(Raw + Filtering뷰 기준) - 태그, 검침시간 등의 컬럼 포함
             var isFrozen = column.IsFrozen; //select할 cell 기준, xaml서 수기로변경되있음
             var displayIndex = column.DisplayIndex;
-            var displanName = column.Header?.ToString() as string ?? "TemplateCol"; //없을 수 있음 LazyColumn은 수도미터 관련 정보로 간주 - Template Template이라적힘
+            var displanName = column.Header?.ToString() ?? "TemplateCol"; //없을 수 있음 LazyColumn은 수도미터 관련 정보로 간주 - Template Template이라적힘
             LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}");
 
             // Template columns do not open the overall screen, so controls inside them can handle

@@ -856,7 +856,7 @@ namespace NorveVio
 
                         // 1) 서버 데이터 긁기 (N회 * 500건)
                         // 페이지 전체 항목 순회: 엑셀출력 전송 Start ~ END
-                        var totalpage = (int)Math.Ceiling(((double)SuyonggaTotalInfoListVM.TotalItemsCount / (double)500));
+                        var totalpage = (int)Math.Ceiling((SuyonggaTotalInfoListVM.TotalItemsCount / (double)500));
                         var pagelist = Enumerable.Range(1, totalpage);
                         foreach (int p in pagelist)
                         {
@@ -1472,7 +1472,7 @@ namespace NorveVio
                 // Same 500-row paging as the all-pages export, but the count comes from the toggle
                 // filter's total label and not from the list. For example, a total of 1,001 gives
                 // 3 pages.
-                var totalpage = (int)Math.Ceiling(((double)total.Value / (double)500));
+                var totalpage = (int)Math.Ceiling(((double)total.Value / 500));
                 var pagelist = Enumerable.Range(1, totalpage);
 
                 await MainVM.RunActionInProgressAsync(async progress =>

@@ -757,7 +757,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Begin}");
                         // Full export pages at 500 rows. For example, TotalItemsCount 1234 gives
                         // Ceiling(2.468) = 3 pages, numbered from 1.
-                        int totalpage = (int)Math.Ceiling((double)SuyonggaTotalInfoListVM.TotalItemsCount / (double)500);
+                        int totalpage = (int)Math.Ceiling(SuyonggaTotalInfoListVM.TotalItemsCount / (double)500);
                         foreach (var pageIndex in Enumerable.Range(1, totalpage))
                         {
                             // Page indexes are absolute, so each request fetches its own page with
@@ -1537,8 +1537,8 @@ namespace NorveVio
                 var toolTipData = currentRange.Select(c =>
                 {
                     var abnormaltext = c.AbnormalUsageList.Count() == 0 ? null : c.AbnormalUsageListString;
-                    var m = c.MeteringUsage.HasValue ? c.MeteringUsage : (double?)null;
-                    var i = c.MeteringPattern.HasValue ? c.MeteringPattern : (double?)null;
+                    var m = c.MeteringUsage.HasValue ? c.MeteringUsage : null;
+                    var i = c.MeteringPattern.HasValue ? c.MeteringPattern : null;
                     return new ToolTipMetadata(abnormaltext, m, i);
                 });
 

@@ -704,7 +704,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
             // This is the page count for the full export at 500 rows per page, e.g. 1,234 total
             // items gives ceil(2.468) = 3 pages. With zero items, Range(1, 0) is empty and an
             // empty table is written.
-            int totalpage = (int) Math.Ceiling((double) this.InstallChangeRequestListVM.TotalItemsCount / 500.0);
+            int totalpage = (int) Math.Ceiling(InstallChangeRequestListVM.TotalItemsCount / 500.0);
             IEnumerable<int> PageList = Enumerable.Range(1, totalpage);
             foreach (int p in PageList)
             {

@@ -629,7 +629,7 @@ namespace NorveVio
                     // pages. A total of 0 gives an empty range, so no query is made.
                     int totalpage = (int)Math.Ceiling(this.SuyonggaTotalInfoListVM.TotalItemsCount / (double)pageSize);
 
-                    var pages = Enumerable.Range(1, (int)totalpage);
+                    var pages = Enumerable.Range(1, totalpage);
 					foreach (int page in pages)
 					{
 						// Pages are 1-based, matching Enumerable.Range starting at 1. Each request

@@ -288,7 +288,7 @@ namespace NorveVio
         {
             base.InitMessaging(caller);
 
-            IMessagingService service = (IMessagingService)MessagingManager.Instance;
+            IMessagingService service = MessagingManager.Instance;
             MessagingService = service;
         }
 

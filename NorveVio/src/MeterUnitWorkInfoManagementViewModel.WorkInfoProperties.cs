@@ -125,7 +125,7 @@ namespace NorveVio
                         // The cast throws if any child node is not a company item.
                         CompanyList = _selectedTargetProject.ChildrenNodeItems
                                                 .Cast<TreeViewItemByProjectCompanyInfoViewModel>()?
-                                                .ToList() as IEnumerable<TreeViewItemByProjectCompanyInfoViewModel>;
+                                                .ToList();
 
                         if (CompanyList.IsNullOrEmpty())
                         {

@@ -457,7 +457,7 @@ namespace NorveVio
 
         private void ItemCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            ListCollectionView clv = ProjectInfoByMeterUnitListVM.ItemCollectionView as ListCollectionView;
+            ListCollectionView clv = ProjectInfoByMeterUnitListVM.ItemCollectionView;
             if (clv != null)
             {
                 LogUtil.AddLog($"ItemCollectionChanged / Total Count: {clv.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");

@@ -702,7 +702,7 @@ namespace NorveVio
                         {
                             var pageindex = this.MeterRemainingDurabilityInfoListVM.CurrentPageIndex;
                             var totalpages = this.MeterRemainingDurabilityInfoListVM.TotalPagesCount;
-                            var lastqueryparam = this.MeterRemainingDurabilityInfoListVM.PageQueryDelegateParameter as PaginationQueryItemViewModel<MeterRemainingDurabilityQueryParameterDtoViewModel>;
+                            var lastqueryparam = MeterRemainingDurabilityInfoListVM.PageQueryDelegateParameter;
                         }
 
                         // PageMoveType.FirstPage with page 1 makes each new query start from the top.

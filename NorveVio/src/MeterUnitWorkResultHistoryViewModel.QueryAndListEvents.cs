@@ -142,7 +142,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
             };
             // The filter target must be a key in the config dictionary, or the indexer throws and
             // the catch returns an empty list model.
-            var selected = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget] as List<DataColumnItem>;
+            var selected = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
             if (selected.IsNullOrEmpty() == false) {
                 listVM.LoadData(selected, false, true);
                 // Each stored column setting is matched to the loaded row by ColumnType. Both the

@@ -829,23 +829,23 @@ namespace NorveVio
                     ExtraInfoDeliveryQueryFilterItemByHour = null;
 
                     SubPanelVM = null;
-                    (SuyonggaSearchVM as SuyonggaSearchViewModel)?.Dispose();
+                    SuyonggaSearchVM?.Dispose();
                     SuyonggaSearchVM = null;
-                    (SuyonggaInfoVM as SuyonggaInfoBySuyonggaViewModel)?.Dispose();
+                    SuyonggaInfoVM?.Dispose();
                     SuyonggaInfoVM = null;
-                    (RemoteUnitInfoVM as RemoteUnitInfoBySuyonggaViewModel)?.Dispose();
+                    RemoteUnitInfoVM?.Dispose();
                     RemoteUnitInfoVM = null;
-                    (SuyonggaMeterHistoryByDayVM as SuyonggaMeterHistoryByDayViewModel)?.Dispose();
+                    SuyonggaMeterHistoryByDayVM?.Dispose();
                     SuyonggaMeterHistoryByDayVM = null;
-                    (SuyonggaMeterHistoryByHourVM as SuyonggaMeterHistoryByHourViewModel)?.Dispose();
+                    SuyonggaMeterHistoryByHourVM?.Dispose();
                     SuyonggaMeterHistoryByHourVM = null;
-                    (MonthlyCostLinkHistoryBySuyonggaVM as MonthlyCostLinkHistoryBySuyonggaViewModel)?.Dispose();
+                    MonthlyCostLinkHistoryBySuyonggaVM?.Dispose();
                     MonthlyCostLinkHistoryBySuyonggaVM = null;
-                    (AlertAndAbnormalStatusInfoVM as AlertAndAbnormalStatusBySuyonggaViewModel)?.Dispose();
+                    AlertAndAbnormalStatusInfoVM?.Dispose();
                     AlertAndAbnormalStatusInfoVM = null;
-                    (ASRequestStatusInfoVM as ASRequestStatusBySuyonggaViewModel)?.Dispose();
+                    ASRequestStatusInfoVM?.Dispose();
                     ASRequestStatusInfoVM = null;
-                    (CommStatusInfoVM as CommStatusInfoBySuyonggaViewModel)?.Dispose();
+                    CommStatusInfoVM?.Dispose();
                     CommStatusInfoVM = null;
 
 
