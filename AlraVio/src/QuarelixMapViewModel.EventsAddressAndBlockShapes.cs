@@ -81,16 +81,15 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         try
         {
             var requestUrl = string.Empty;
-            // The satellite map type and other providers use https, while the VWORLD provider uses http; the
-            // query is otherwise identical and takes the point as longitude first, then latitude,
-            // in EPSG:4326.
+            // Each map type and provider sends the same https query; it takes the point as longitude
+            // first, then latitude, in EPSG:4326.
             if (MapStyle == MapType.SATELLITE)
             {
                 requestUrl = $@"https://api.vworld.kr/req/address?service=address&version=2.0&request=getaddress&key=YOUR_VWORLD_API_KEY&format=json&point={lon},{lat}&crs=epsg:4326&type=both&zipcode=true&simple=True";
             }
             else if (MapProviderType == MapProviderType.VWORLD)
             {
-                requestUrl = $@"http://api.vworld.kr/req/address?service=address&version=2.0&request=getaddress&key=YOUR_VWORLD_API_KEY&format=json&point={lon},{lat}&crs=epsg:4326&type=both&zipcode=true&simple=True";
+                requestUrl = $@"https://api.vworld.kr/req/address?service=address&version=2.0&request=getaddress&key=YOUR_VWORLD_API_KEY&format=json&point={lon},{lat}&crs=epsg:4326&type=both&zipcode=true&simple=True";
             }
             else
             {
