@@ -353,7 +353,7 @@ namespace NorveVio
             // messages above have been set.
             await Task.Delay(600);
             UpdateManager.Instance.SetIsTopMost(false);
-            UpdateManager.Instance.UpdateCheck(MainVM.AppConfig.UpdateServerUrl ?? "http://www.meter-vendor.example:5120/appUpdate", "UpdateInfo.xml", null, null, null, true);
+            UpdateManager.Instance.UpdateCheck(MainVM.AppConfig.UpdateServerUrl ?? "https://www.meter-vendor.example:5120/appUpdate", "UpdateInfo.xml", null, null, null, true);
             if (!MainVM.AppConfig.IsIntact)
             {
                 _ = MainVM.AppConfig.ConfigFileValidDayCount;

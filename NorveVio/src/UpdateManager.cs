@@ -103,7 +103,7 @@ namespace NorveVio
         /// <param name="id"></param>
         /// <param name="password"></param>
         /// <param name="asSyncJob"></param>
-        public void UpdateCheck(string updateServerBaseAddress = "http://updates.example:5120/appUpdate",
+        public void UpdateCheck(string updateServerBaseAddress = "https://updates.example:5120/appUpdate",
                 string updateInfoFileName = "UpdateInfo.xml", string? appName = null,
                 string? id = null, string? password = null, bool asSyncJob = true
             )
