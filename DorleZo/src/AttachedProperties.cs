@@ -449,7 +449,7 @@ public static class AttachedProperties
     // 添加附加属性（DependencyObject Getter/Setter）
     public static DataTemplate? GetDataTemplate( DependencyObject obj ) { return ( DataTemplate? )obj.GetValue( DataTemplateProperty ); }
     // 添加附加属性（DependencyObject Getter/Setter）
-    public static void SetDataTemplate( DependencyObject obj, FrameworkElement value ) { obj.SetValue( DataTemplateProperty, value ); }
+    public static void SetDataTemplate( DependencyObject obj, DataTemplate value ) { obj.SetValue( DataTemplateProperty, value ); }
 
     // 添加附加属性（DependencyObject Getter/Setter）
     public static Style? GetTextStyle( DependencyObject obj ) { return ( Style? )obj.GetValue( TextStyleProperty ); }
