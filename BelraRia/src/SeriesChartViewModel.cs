@@ -985,6 +985,8 @@ namespace BelraRia
 			try
 			{
 				IDataSeries dataSeries = null;
+				// Data is appended as given without sorting first, so each series allows unsorted X
+				// values from its creation, or the append fails.
 				switch (dataType)
 				{
 					case SeriesChartDataType.DoubleDouble:
@@ -992,7 +994,8 @@ namespace BelraRia
 							// Create the data-source. We're using a type-safe XyDataSeries with X and Y values.
 							var dataS = new XyDataSeries<double, double>
 							{
-								SeriesName = seriesName
+								SeriesName = seriesName,
+								AcceptsUnsortedData = true
 							};
 							// Cast only unboxes each value. The element type must exactly match
 							// the series type (for example, an int sequence cannot pass as
@@ -1013,7 +1016,8 @@ namespace BelraRia
 							// Create the data-source. We're using a type-safe XyDataSeries with X and Y values.
 							var dataS = new XyDataSeries<double, double>
 							{
-								SeriesName = seriesName
+								SeriesName = seriesName,
+								AcceptsUnsortedData = true
 							};
 							var xCast = xData.Cast<double>();
 							var yCast = yData.Cast<double>();
@@ -1025,7 +1029,8 @@ namespace BelraRia
 						{
 							var dataS = new XyDataSeries<int, int>
 							{
-								SeriesName = seriesName
+								SeriesName = seriesName,
+								AcceptsUnsortedData = true
 							};
 							var xCast = xData.Cast<int>();
 							var yCast = yData.Cast<int>();
@@ -1038,7 +1043,8 @@ namespace BelraRia
 							// Create the data-source. We're using a type-safe XyDataSeries with X and Y values.
 							var dataS = new XyDataSeries<int, double>
 							{
-								SeriesName = seriesName
+								SeriesName = seriesName,
+								AcceptsUnsortedData = true
 							};
 							var xCast = xData.Cast<int>();
 							var yCast = yData.Cast<double>();
@@ -1053,7 +1059,8 @@ namespace BelraRia
 						{
 							var dataS = new XyDataSeries<DateTime, double>
 							{
-								SeriesName = seriesName
+								SeriesName = seriesName,
+								AcceptsUnsortedData = true
 							};
 							var xCast = xData.Cast<DateTime>();
 							var yCast = yData.Cast<double>();
@@ -1069,7 +1076,8 @@ namespace BelraRia
 							// Create the data-source. We're using a type-safe XyDataSeries with X and Y values.
 							var dataS = new XyDataSeries<DateTime, double>
 							{
-								SeriesName = seriesName
+								SeriesName = seriesName,
+								AcceptsUnsortedData = true
 							};
 							var xCast = xData.Cast<DateTime>();
 							var yCast = yData.Cast<double>();
@@ -1084,7 +1092,8 @@ namespace BelraRia
 						{
 							var dataS = new XyDataSeries<DateTime, int>
 							{
-								SeriesName = seriesName
+								SeriesName = seriesName,
+								AcceptsUnsortedData = true
 							};
 							var xCast = xData.Cast<DateTime>();
 							var yCast = yData.Cast<int>();
@@ -1098,10 +1107,6 @@ namespace BelraRia
 							return false;
 						}
 				}
-
-				// Data is appended as given without sorting first, so unsorted X values must be
-				// allowed or the append can fail.
-				dataSeries.AcceptsUnsortedData = true;
 
 				IRenderableSeriesViewModel renderableSeries = null;
 				switch (chartType)
