@@ -6,7 +6,7 @@ namespace PellaRen;
 /// Record-side copy of threshold settings by business type and meter size. It inherits the
 /// meter-size base columns and adds its own ID and the shared record fields.
 /// </summary>
-[Table("WTIABNORMAL_THRES_SETTING_SUYONGGA_TB")]
+[Table("WTIRECORD_ABNORMAL_THRES_SETTING_UPJONG_GU_TB")]
 public class RecordAbnormalThresSettingUpJongGu : AbnormalThresSettingMeterGu
 {
     /// <summary>

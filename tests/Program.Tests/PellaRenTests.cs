@@ -297,5 +297,10 @@ public class PellaRenTests
         Assert.Empty(tax.CheckChanges(ref info));
     }
 
+    /// <summary>The record copy of the business-type and meter-size thresholds has its own table, not the customer settings' one.</summary>
+    [Fact]
+    public void RecordUpJongGuThresholdsMapToTheirOwnRecordTable()
+        => Assert.Equal("WTIRECORD_ABNORMAL_THRES_SETTING_UPJONG_GU_TB", FenteTro.Util.DatabaseUtil.GetTableName<RecordAbnormalThresSettingUpJongGu>());
+
     #endregion
 }
