@@ -161,7 +161,7 @@ public class FenteTroTests
 
     /// <summary>
     /// Database values become property values: "Y"/"TRUE" are true and any other text false, an enum
-    /// comes from its name or a decimal, a decimal becomes a double (or a byte).
+    /// comes from its name or number or a decimal, a decimal becomes a double (or a byte).
     /// </summary>
     public static TheoryData<object, Type, object> DatabaseValues() => new()
     {
@@ -170,6 +170,7 @@ public class FenteTroTests
         { "1", typeof(bool), false },
         { "Gas", typeof(MeterKind), MeterKind.Gas },
         { 2m, typeof(MeterKind), 2 },
+        { "31", typeof(DataPeriodType), DataPeriodType.Day },
         { 2.5m, typeof(double?), 2.5 },
         { 5m, typeof(byte), (byte)5 },
         { "12", typeof(int), 12 },

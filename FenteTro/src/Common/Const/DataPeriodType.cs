@@ -8,7 +8,7 @@ namespace FenteTro.Common.Const
         RealTime = 0,
         Minute = 11,
         Hour = 21,
-        Day = 33,
+        Day = 31,
         Week = 41,
         Month = 51,
         Quarter = 61,
