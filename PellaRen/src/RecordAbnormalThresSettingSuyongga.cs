@@ -6,7 +6,7 @@ namespace PellaRen;
 /// Record-side copy of threshold settings per customer. It inherits the except-type columns and
 /// adds its own ID plus the shared record key, registration date and registering user.
 /// </summary>
-[Table("WTIABNORMAL_THRES_SETTING_SUYONGGA_TB")]
+[Table("WTIRECORD_ABNORMAL_THRES_SETTING_SUYONGGA_TB")]
 public class RecordAbnormalThresSettingSuyongga : AbnormalThresSettingExceptType
 {
     /// <summary>

@@ -297,10 +297,13 @@ public class PellaRenTests
         Assert.Empty(tax.CheckChanges(ref info));
     }
 
-    /// <summary>The record copy of the business-type and meter-size thresholds has its own table, not the customer settings' one.</summary>
+    /// <summary>The record copies of the threshold settings have their own tables, not the customer settings' one.</summary>
     [Fact]
-    public void RecordUpJongGuThresholdsMapToTheirOwnRecordTable()
-        => Assert.Equal("WTIRECORD_ABNORMAL_THRES_SETTING_UPJONG_GU_TB", FenteTro.Util.DatabaseUtil.GetTableName<RecordAbnormalThresSettingUpJongGu>());
+    public void RecordThresholdsMapToTheirOwnRecordTables()
+    {
+        Assert.Equal("WTIRECORD_ABNORMAL_THRES_SETTING_UPJONG_GU_TB", FenteTro.Util.DatabaseUtil.GetTableName<RecordAbnormalThresSettingUpJongGu>());
+        Assert.Equal("WTIRECORD_ABNORMAL_THRES_SETTING_SUYONGGA_TB", FenteTro.Util.DatabaseUtil.GetTableName<RecordAbnormalThresSettingSuyongga>());
+    }
 
     #endregion
 }
