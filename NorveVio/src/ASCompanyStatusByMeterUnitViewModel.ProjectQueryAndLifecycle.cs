@@ -398,11 +398,13 @@ namespace NorveVio
                 int selectedProjectId = newParam.SelectedProjectId;
                 int selectedProjectCompanyMapId = newParam.SelectedProjectCompanyMapId;
 
-                // The first entry of the project list becomes the default selection.
-                var findItem = TargetProjectList.FirstOrDefault();
+                // The requested project is selected; if it is not in the list, the first entry
+                // becomes the default selection.
+                var findItem = TargetProjectList.FirstOrDefault(i => i.Payload != null && i.Payload.ProjectId == selectedProjectId)
+                    ?? TargetProjectList.FirstOrDefault();
                 selectedProjectId = findItem?.Payload?.ProjectId ?? 0;
 
-                // An empty list, or a dummy or select-all first entry, means "all projects" with
+                // An empty list, or a dummy or select-all entry, means "all projects" with
                 // id 0.
                 if (findItem == null || findItem.IsDummy || findItem.IsSelectAllDummy)
                 {
@@ -416,6 +418,7 @@ namespace NorveVio
 
                 SelectedTargetProject = findItem;
                 QueryParameterVM.SelectedProjectId = selectedProjectId;
+                QueryParameterVM.SelectedProjectCompanyMapId = selectedProjectCompanyMapId;
 
                 LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
             }
@@ -423,7 +426,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog("사업을 지정하세요-> loadParam is Null -> 목록 기본값 지정", LogType.WARN, LogSrcType.PC);
 
-                // Without a typed load parameter the same defaulting applies: the first project,
+                // Without a typed load parameter the first entry is the default: the first project,
                 // or all projects when it is a dummy.
                 var findItem = TargetProjectList.FirstOrDefault();
                 int selectedProjectId = findItem?.Payload?.ProjectId ?? 0;
