@@ -1403,7 +1403,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 progress?.Report($"{Res.common_Begin}");
 
                 //PaginationQueryItemViewModel Default
-                var queryParam = new PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                var queryParam = new PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, _queryParam) { AsAsync = false };
                 // The parameter is kept so that a sort or page change can re-run the same query.
                 this.LastPageQueryParam = queryParam; //Sort 이벤트 발생시 이전 쿼리조건으로 재조회 할수 있게 쿼리조건 보관
                 await Task.Run(() =>
