@@ -737,6 +737,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                     throw new Exception("유효하지 않은 메뉴타입입니다!");
                 }
 
+                bool isSaved = false;
                 await RunActionInProgressAsync(asyncAction: async (progress) => {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
@@ -751,6 +752,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                     var dataQueryResult = await MainVM.DataQueryMaintenanceManagementAbnormalUsagedDetectExceptionSave(list, AsNew ? SetType.INSERT : SetType.UPDATE, true, true);
                     var result = dataQueryResult.QueryResult;
                     if (result.IsSuccess) {
+                        isSaved = true;
                         // After a successful save, later saves from this dialog go out as Modify
                         // and the dialog is no longer dirty.
                         QueryParameterVM.AsNew = false;
@@ -786,8 +788,11 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                     progress?.Report(Res.common_End);
                 }, message: "이상 사용량 감지 예외 등록");
 
-                // This runs after the progress action whatever the server result was.
-                base.Ok(obj);
+                // The dialog closes only after a successful save. After a failure it stays open
+                // with the alert, so the entries are kept for another try.
+                if (isSaved) {
+                    base.Ok(obj);
+                }
             }
         }
     }
