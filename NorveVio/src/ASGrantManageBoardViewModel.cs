@@ -392,7 +392,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
     /// </summary>
     private SuyonggaTotalInfoDtoViewModel? _selectedSuyongga;
     /// <summary>
-    /// The getter overrides the stored selection whenever the visible list holds exactly one row.
+    /// The getter overrides the stored selection whenever the loaded list holds exactly one row.
     /// That single row is then always the selected customer, whatever the user clicked last.
     /// </summary>
     public SuyonggaTotalInfoDtoViewModel? SelectedSuyongga
@@ -421,8 +421,8 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
     /// </summary>
     private bool _hasSingleSuyongga;
     /// <summary>
-    /// Counts the filtered Items view, not RawItems. A search keyword that leaves one visible row
-    /// therefore counts as single.
+    /// Counts Items, the loaded rows, not the keyword-filtered view. A search keyword that leaves
+    /// one visible row out of several therefore does not count as single.
     /// </summary>
     public bool HasSingleSuyongga
     {
