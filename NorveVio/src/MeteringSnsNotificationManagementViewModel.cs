@@ -243,7 +243,7 @@ namespace NorveVio
                     },
                     message: "");
                 }
-                else if (exportType.Value == DialogReturnType.CANCEL)
+                else if (exportType.Value == DialogReturnType.APPLY)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("검침값SNS알림관리_전체");
                     if (string.IsNullOrEmpty(filepath))
