@@ -224,13 +224,16 @@ namespace NorveVio
 
                         await Overlay.RunActionInProgressAsync(Delegate, "", true, false, false, true);
                     }
-                    IsBusy = false;
                 }
                 #endregion 엑셀 저장처리
             }
             catch (Exception exc)
             {
                 LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 

@@ -235,11 +235,14 @@ namespace NorveVio
                         await UtilExcel.AllRowExcelExport(await dics.ConvertToDataTableAsync(), filepath, "설치현황상세내역");
                     }));
                 }
-                IsBusy = false;
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 

@@ -510,11 +510,14 @@ namespace NorveVio
                     }, message: "");
 
                 }
-                IsBusy = false;
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, logSrcType: LogSrcType.PC);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 

@@ -262,8 +262,7 @@ namespace NorveVio
                 if (exportChoose == DialogReturnType.OK)
                 {
                     string? filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("유지관리종합정보_AS접수현황SNS알림관리_전송이력_현재");
-                    // Cancelling the save dialog returns here. IsBusy has already been set to true
-                    // at this point and is not cleared on this path.
+                    // Cancelling the save dialog returns here; finally clears IsBusy.
                     if (string.IsNullOrEmpty(filepath)) { return; }
                     await RunActionInProgressAsync(async (progress) =>
                     {
@@ -371,11 +370,14 @@ namespace NorveVio
 
                     }, message: string.Empty);
                 }
-                IsBusy = false;
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 

@@ -644,11 +644,14 @@ namespace NorveVio
                         await UtilExcel.AllRowExcelExport(st, filepath, "통신현황분석(일)");
                     });
                 }
-                IsBusy = false;
             }
             catch(Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
         #endregion

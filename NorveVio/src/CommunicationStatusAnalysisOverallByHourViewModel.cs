@@ -514,6 +514,7 @@ namespace NorveVio
 
             }
             catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
+            finally { IsBusy = false; }
         }
         #endregion
         #region >>>>>> 조회

@@ -872,11 +872,14 @@ namespace NorveVio
                     });
                     #endregion
                 }
-                IsBusy = false;
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
         #endregion

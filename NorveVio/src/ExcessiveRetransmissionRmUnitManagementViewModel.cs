@@ -1105,11 +1105,14 @@ namespace NorveVio
                     }
                     , "");
                 }
-                IsBusy = false;
             }
             catch (Exception exc)
             {
                 LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}");
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 

@@ -775,11 +775,14 @@ namespace NorveVio
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "관리필요단말기현황_설치취소회수단말관리", null, 10000);
                     }, "");
                 }
-                IsBusy = false;
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
         /// <summary>

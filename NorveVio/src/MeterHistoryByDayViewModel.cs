@@ -970,11 +970,14 @@ namespace NorveVio
 
                     });
                 }
-                this.IsBusy = false;
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+            finally
+            {
+                this.IsBusy = false;
             }
         }
 

@@ -765,11 +765,14 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
                 }, "", true, false, false);
             }
-            IsBusy = false;
         }
         catch (Exception ex)
         {
             LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
+        }
+        finally
+        {
+            IsBusy = false;
         }
     }
 

@@ -277,11 +277,14 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                 #endregion
                 progress?.Report(common_Excel + ": " + common_End);
             });            
-            IsBusy = false;
         }
         catch (Exception ex)
         {
             LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+        }
+        finally
+        {
+            IsBusy = false;
         }
 
     }
@@ -440,12 +443,15 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                     await UtilExcel.AllRowExcelExport(dataTable, filepath, $"계량기등록반출관리", data);
                 });
             }
-            IsBusy = false;
 
         }
         catch (Exception ex)
         {
             LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+        }
+        finally
+        {
+            IsBusy = false;
         }
     }
 

@@ -692,12 +692,15 @@ namespace NorveVio
 				}, "", true);
 
                 }
-				IsBusy = false;
 
             }
 			catch (Exception ex)
 			{
 				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DEBUG);
+			}
+			finally
+			{
+				IsBusy = false;
 			}
 		}
 

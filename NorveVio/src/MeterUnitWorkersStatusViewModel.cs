@@ -563,11 +563,14 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
 				return;
 			}
-			IsBusy = false;
 		}
 		catch(Exception ex)
 		{
 			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}" , LogType.ERROR , LogSrcType.PC , true);
+		}
+		finally
+		{
+			IsBusy = false;
 		}
 	}
 	#endregion

@@ -316,11 +316,14 @@ namespace NorveVio
                     });
                 }
                 #endregion
-                IsBusy = false;
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
         private bool CanQuery(object? obj)

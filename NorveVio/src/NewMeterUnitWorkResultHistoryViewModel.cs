@@ -627,12 +627,15 @@ namespace NorveVio
                         ""
                     );
                 }
-                IsBusy = false;
             }
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
                 LogUtil.AddLog($"{msg}", LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 

@@ -499,12 +499,15 @@ namespace NorveVio
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                 });
-                IsBusy = false;
             }
             catch (Exception ex)
             {
                 string log = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
                 LogUtil.AddLog(log, LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 

@@ -102,8 +102,8 @@ namespace NorveVio
             {
                 if (!CanExcelExport(obj)) return;
                 LogUtil.AddLog($"{common_Excel} 내보내기: obj={obj}");
-                // IsBusy is set before the choice dialog is shown. Returning early after an empty
-                // file path leaves this flag as it is.
+                // IsBusy is set before the choice dialog is shown and cleared in finally on every
+                // exit, an early return after an empty file path included.
                 IsBusy = true;
                 // The three button labels map to option1 (current page), option2 (all pages) and a
                 // cancel option. Cancel, or closing the dialog, matches neither branch, so nothing
@@ -177,11 +177,14 @@ namespace NorveVio
                         }
                     });
                 }
-                IsBusy = false;
             }
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 

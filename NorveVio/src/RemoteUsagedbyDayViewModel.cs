@@ -1209,11 +1209,14 @@ namespace NorveVio
                     }, "", true, false, false, true);
                     return;
                 }
-                IsBusy = false;
             }
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 

@@ -432,12 +432,15 @@ namespace NorveVio
 
                     });
                 }
-                IsBusy = false;
 
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 

@@ -702,11 +702,14 @@ namespace NorveVio
                         },
                         $"");
                 }
-                IsBusy = false;
             }
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
         /// <summary>

@@ -379,12 +379,15 @@ namespace NorveVio
                             await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, $"관리필요단말기현황_확인불가서버수신단말관리", null);
                         });
                     }
-                    IsBusy = false;
                 }
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}");
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 
@@ -501,13 +504,16 @@ namespace NorveVio
                         UtilExcel.PagingExcelExport(filepath, $"관리필요단말기현황_확인불가서버수신단말관리_분석내용", null, dataTable, true, false, false);
                         progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
                     });
-                    IsBusy = false;
 
                 }
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}");
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
         #endregion [Command]

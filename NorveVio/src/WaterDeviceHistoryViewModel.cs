@@ -167,6 +167,7 @@ namespace NorveVio
          
                      progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                  });
+                IsBusy = false;
              
             }
             catch (Exception exc)
