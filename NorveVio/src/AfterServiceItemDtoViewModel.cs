@@ -566,8 +566,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
                 // infos are only dropped, because From shares those references between copies.
                 AsTypeCodeInfo?.Dispose();
                 AsTypeCodeInfo = null;
-                // From copies CompanyInfo by reference, so disposing one copy also disposes the
-                // CompanyInfo that the other copy still holds.
+                // From deep copies CompanyInfo, so each copy disposes only its own instance.
                 CompanyInfo?.Dispose();
                 CompanyInfo = null;
                 RequestUserInfo = null;
@@ -700,13 +699,13 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
         vm.AsBoardId = self.AsBoardId;
         vm.AsBoardKey = self.AsBoardKey;
         vm.AsTypeCode = self.AsTypeCode;
-        // Only the type code info is deep copied. The company info and user infos below share
+        // Only the type code info and company info are deep copied. The user infos below share
         // references with the source.
         vm.AsTypeCodeInfo = self.AsTypeCodeInfo?.DeepCopy();
         // Assigning the status recomputes IsDone on the copy, so IsDone is never copied directly.
         vm.AsStatus = self.AsStatus;
         vm.CompanyId = self.CompanyId;
-        vm.CompanyInfo = self.CompanyInfo;
+        vm.CompanyInfo = self.CompanyInfo?.DeepCopy();
         vm.RecentMaintenanceKey = self.RecentMaintenanceKey;
         vm.ReqKey = self.ReqKey;
         // The aggregated content is assigned after ReqContent, so it keeps the source's aggregated
