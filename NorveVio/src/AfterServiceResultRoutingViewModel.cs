@@ -1838,11 +1838,9 @@ namespace NorveVio
 
                                 }
                                 this.AfterServiceItem = asItem;
-                                // After a successful read, the list holds only the single re-read
-                                // item. Whatever else the caller passed in will not be saved or
-                                // deleted by this dialog.
-                                this.AfterServiceItemList.Clear();
-                                this.AfterServiceItemList.Add(AfterServiceItem);
+                                // After a successful read, the re-read item replaces the first
+                                // entry. The other requests the caller passed in stay in the list.
+                                this.AfterServiceItemList[0] = AfterServiceItem;
                             }
                             else
                             {

@@ -1759,12 +1759,10 @@ namespace NorveVio
                                         }
                                         else
                                         {
-                                            // The freshly queried item replaces the whole list.
-                                            // From here on AfterServiceItemList holds exactly one
-                                            // entry, even if several customers were passed in.
+                                            // The freshly queried item replaces the first entry.
+                                            // The other customers' entries stay in the list.
                                             AfterServiceItem = item2;
-                                            AfterServiceItemList.Clear();
-                                            AfterServiceItemList.Add(AfterServiceItem);
+                                            AfterServiceItemList[0] = AfterServiceItem;
                                         }
                                     }
                                 }
