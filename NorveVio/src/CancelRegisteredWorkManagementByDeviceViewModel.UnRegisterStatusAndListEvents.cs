@@ -44,6 +44,8 @@ namespace NorveVio
         public async Task UnRegisterAsync(object loadParam = null)
         {
 
+            bool rejectedAsBusy = false;
+            string priorLogStr = null;
             try
             {
 
@@ -51,6 +53,8 @@ namespace NorveVio
 
                 if (IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = Res.common_IsBusy ?? "";
                 }
                 else if (TargetDataVM == null)
@@ -206,7 +210,7 @@ namespace NorveVio
                 // written to the log file and is shown as an alert.
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
 
                     LogUtil.AddLog(LogStr, LogType.ERROR);
 
@@ -228,10 +232,11 @@ namespace NorveVio
             finally
             {
                 // Runs on every path, including the early return on No and after an exception. The
-                // screen is never left busy, and no stale message carries over to the next call.
-                LogStr = "";
+                // screen is never left busy, and no stale message carries over to the next call. A
+                // call rejected as busy restores the running operation's state instead.
+                LogStr = rejectedAsBusy ? priorLogStr : "";
 
-                IsBusy = false;
+                if (!rejectedAsBusy) IsBusy = false;
 
             }
 
@@ -246,12 +251,16 @@ namespace NorveVio
         {
 
 
+            bool rejectedAsBusy = false;
+            string priorLogStr = null;
             try
             {
                 string errorLog = null;
 
                 if (IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = Res.common_IsBusy ?? "";
                 }
                 else
@@ -372,7 +381,7 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
 
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                 }
@@ -389,9 +398,9 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
+                LogStr = rejectedAsBusy ? priorLogStr : "";
 
-                IsBusy = false;
+                if (!rejectedAsBusy) IsBusy = false;
 
             }
 

@@ -1782,6 +1782,8 @@ namespace NorveVio
         public async Task UploadAsync(string filePath)
         {
             #region == [오버레이어 사용 설정(프로그레스 처리)] ==
+            bool rejectedAsBusy = false;
+            string priorLogStr = null;
             try
             {
                 string errorLog = null;
@@ -1791,6 +1793,8 @@ namespace NorveVio
                 // not queued.
                 if (IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = FensaTia.Localization.Res.common_IsBusy ?? "";
                 }
                 else
@@ -1910,7 +1914,7 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -1922,8 +1926,8 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
-                IsBusy = false;
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
             #endregion
         }

@@ -665,15 +665,18 @@ namespace NorveVio
             // Reads the sheet, converts rows, and sends them for server validation. On success the
             // result is stored in ManualMeterUploadResultInfoDtoVM, which stays null on every
             // failure path. Problems are collected in LogStr and shown once at the end.
+            bool rejectedAsBusy = false;
+            string priorLogStr = LogStr;
             try
             {
                 string errorLog = null;
 
                 LogStr = null;
-                // Refuses to start while another operation holds IsBusy. The finally block always
-                // releases it again.
+                // Refuses to start while another operation holds IsBusy. The finally block releases
+                // it again, except for a call rejected as busy.
                 if (IsBusy)
                 {
+                    rejectedAsBusy = true;
                     LogStr = $"{Res.common_IsBusy}";
                 }
                 else if (string.IsNullOrWhiteSpace(filePath))
@@ -788,8 +791,8 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
-                IsBusy = false;
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
         }
 

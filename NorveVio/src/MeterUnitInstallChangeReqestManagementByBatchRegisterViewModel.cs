@@ -1855,10 +1855,13 @@ namespace NorveVio
         /// <summary>
         /// Reads the chosen workbook from sheet 1, converts each row for the current site, and
         /// sends both the rows and the raw file bytes to the server for validation. Any message
-        /// left in LogStr becomes an alert, and LogStr is always cleared in finally.
+        /// left in LogStr becomes an alert, and LogStr is cleared in finally (a call rejected as busy
+        /// restores the running upload's LogStr).
         /// </summary>
         public async Task UploadAsync(string filePath)
         {
+            bool rejectedAsBusy = false;
+            string? priorLogStr = null;
             try
             {
                 string? errorLog = null;
@@ -1867,6 +1870,8 @@ namespace NorveVio
                 // running concurrently.
                 if (IsBusy == true)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = Res.common_IsBusy ?? "";
                 }
                 else if (string.IsNullOrWhiteSpace(filePath) == true)
@@ -2004,7 +2009,7 @@ namespace NorveVio
 
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -2017,8 +2022,8 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
-                IsBusy = false;
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
         }
         /// <summary>

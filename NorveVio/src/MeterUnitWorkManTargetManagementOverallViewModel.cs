@@ -310,14 +310,18 @@ namespace NorveVio
         /// </summary>
         public async Task ProjectWorkRegistMngStatusAsync(object? loadParam = null)
         {
+            bool rejectedAsBusy = false;
+            string? priorLogStr = null;
             try
             {
                 string? errorLog = null;
                 // Only one query runs at a time. A call made while busy only writes the busy
                 // message into LogStr. The check below then logs that message as an error, and the
-                // finally block clears it.
+                // finally block restores the running query's LogStr.
                 if (this.IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = this.LogStr;
                     this.LogStr = Res.common_IsBusy;
                 }
                 else
@@ -386,7 +390,7 @@ namespace NorveVio
 
                 if (string.IsNullOrWhiteSpace(this.LogStr) == false)
                 {
-                    this.IsBusy = false;
+                    if (!rejectedAsBusy) this.IsBusy = false;
                     LogUtil.AddLog(this.LogStr, LogType.ERROR);
                 }
             }
@@ -398,9 +402,10 @@ namespace NorveVio
             finally
             {
                 // LogStr and IsBusy are reset on every exit path, including after an exception, so
-                // the next query is never blocked.
-                this.LogStr = "";
-                this.IsBusy = false;
+                // the next query is never blocked. A call rejected as busy leaves them to the running
+                // query.
+                this.LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) this.IsBusy = false;
             }
         }
         /// <summary>
@@ -409,12 +414,16 @@ namespace NorveVio
         /// </summary>
         public async Task CompanyWorkManRegistStatusAsync(object? loadParam = null)
         {
+            bool rejectedAsBusy = false;
+            string? priorLogStr = null;
             //하위 UI들 LoadAsync호출
             try
             {
                 string? errorLog = null;
                 if (this.IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = this.LogStr;
                     this.LogStr = Res.common_IsBusy;
                 }
                 else
@@ -455,7 +464,7 @@ namespace NorveVio
 
                 if (string.IsNullOrWhiteSpace(this.LogStr) == false)
                 {
-                    this.IsBusy = false;
+                    if (!rejectedAsBusy) this.IsBusy = false;
                     LogUtil.AddLog(this.LogStr, LogType.ERROR);
                 }
             }
@@ -466,8 +475,8 @@ namespace NorveVio
             }
             finally
             {
-                this.LogStr = "";
-                this.IsBusy = false;
+                this.LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) this.IsBusy = false;
             }
         }
     }

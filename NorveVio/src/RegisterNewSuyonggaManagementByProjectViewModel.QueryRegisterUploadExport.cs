@@ -285,6 +285,8 @@ namespace NorveVio
             string? errorLog = default!;
             IOverlay overlay = default!;
 
+            bool rejectedAsBusy = false;
+            string? priorLogStr = LogStr;
             try
             {
                 // Both are reset at the start so a message left from an earlier action cannot be
@@ -294,6 +296,7 @@ namespace NorveVio
 
                 if (IsBusy)
                 {
+                    rejectedAsBusy = true;
                     LogStr = Res.common_IsBusy ?? "";
                 }
                 else if (string.IsNullOrWhiteSpace(filePath))
@@ -472,8 +475,8 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
-                IsBusy = false;
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
         }
 

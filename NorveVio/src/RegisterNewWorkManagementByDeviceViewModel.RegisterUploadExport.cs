@@ -24,10 +24,14 @@ namespace NorveVio
         {
             string? errorLog = null;
 
+            bool rejectedAsBusy = false;
+            string? priorLogStr = null;
             try
             {
                 if (this.IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = this.LogStr;
                     this.LogStr = Res.common_IsBusy ?? "";
                     return;
                 }
@@ -69,7 +73,8 @@ namespace NorveVio
 
 
                     // Set only after every early exit above. Those returns still pass through the
-                    // finally block, which clears LogStr and IsBusy.
+                    // finally block, which clears LogStr and IsBusy unless the call was rejected as
+                    // busy.
                     this.IsBusy = true;
 
                 // Uses the parent's overlay when the parent implements IOverlay, otherwise this
@@ -161,10 +166,10 @@ namespace NorveVio
             }
             finally
             {
-                // Runs on every exit path, early returns included. LogStr and IsBusy are always
-                // left cleared.
-                this.LogStr = "";
-                this.IsBusy = false;
+                // Runs on every exit path, early returns included. LogStr and IsBusy are left
+                // cleared, except that a call rejected as busy restores the running call's state.
+                this.LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) this.IsBusy = false;
             }
         }
 
@@ -177,10 +182,14 @@ namespace NorveVio
         {
             string? errorLog = null;
 
+            bool rejectedAsBusy = false;
+            string? priorLogStr = null;
             try
             {
                 if (this.IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = this.LogStr;
                     this.LogStr = Res.common_IsBusy ?? "";
                     return;
                 }
@@ -358,8 +367,8 @@ namespace NorveVio
             }
             finally
             {
-                this.LogStr = "";
-                this.IsBusy = false;
+                this.LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) this.IsBusy = false;
             }
         }
 

@@ -29,12 +29,16 @@ namespace NorveVio
         /// </summary>
         public async Task ProjectWorkRegistMngStatusAsync(object loadParam = null)
         {
+            bool rejectedAsBusy = false;
+            string priorLogStr = null;
             try
             {
                 string errorLog = null;
 
                 if (this.IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = this.LogStr;
                     this.LogStr = Res.common_IsBusy ?? "";
                 }
                 else
@@ -152,10 +156,10 @@ namespace NorveVio
                 }
 
                 // IsBusy is released here only on error. The finally block releases it in every
-                // case anyway.
+                // case anyway, except for a call rejected as busy.
                 if (string.IsNullOrWhiteSpace(this.LogStr) == false)
                 {
-                    this.IsBusy = false;
+                    if (!rejectedAsBusy) this.IsBusy = false;
                     LogUtil.AddLog(this.LogStr, LogType.ERROR);
                 }
             }
@@ -167,9 +171,10 @@ namespace NorveVio
             finally
             {
                 // Runs on every exit, including the early return for a missing project, so IsBusy
-                // is always released and LogStr is cleared for the next query.
-                this.LogStr = "";
-                this.IsBusy = false;
+                // is always released and LogStr is cleared for the next query. A call rejected as
+                // busy restores the running query's state instead.
+                this.LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) this.IsBusy = false;
             }
 
         }

@@ -1383,12 +1383,16 @@ namespace NorveVio
         {
             string errorLog = null;
 
+            bool rejectedAsBusy = false;
+            string priorLogStr = null;
             try
             {
 
                 // A call made while busy is reported instead of running a second registration.
                 if (this.IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = Res.common_IsBusy;
                 }
                 else if (this.TargetDataVM == null)
@@ -1423,7 +1427,7 @@ namespace NorveVio
 
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, this.LogStr);
                 }
@@ -1436,8 +1440,8 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
-                IsBusy = false;
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
         }
         public async Task ExcelExportAsync(string filePath)
@@ -1526,10 +1530,14 @@ namespace NorveVio
         public async Task ProjectWorkRegistMngStatusAsync(object loadParam = null)
         {
             string errorLog = null;
+            bool rejectedAsBusy = false;
+            string priorLogStr = null;
             try
             {
                 if (this.IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = Res.common_IsBusy;
                 }
                 else
@@ -1565,7 +1573,7 @@ namespace NorveVio
                 }
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                 }
             }
@@ -1576,8 +1584,8 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
-                IsBusy = false;
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
         }
         public async Task CompanyWorkManRegistStatusAsync(object loadParam = null)

@@ -268,12 +268,16 @@ namespace NorveVio
         /// </summary>
         public async Task ProjectWorkRegistMngStatusAsync(object? loadParam = null)
         {
+            bool rejectedAsBusy = false;
+            string? priorLogStr = null;
             try
             {
                 string? errorLog = null;
 
                 if (this.IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = FensaTia.Localization.Res.common_IsBusy ?? "";
                 }
                 else
@@ -308,10 +312,10 @@ namespace NorveVio
                 }
 
                 // A non-empty LogStr is taken as a failure and logged as an error; the finally
-                // block clears it afterwards.
+                // block clears it afterwards (or restores the running query's, if rejected as busy).
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                 }
 
@@ -326,9 +330,10 @@ namespace NorveVio
             finally
             {
                 // The finally block always resets LogStr and IsBusy, including after an early
-                // return or an exception, so the next call is not blocked.
-                LogStr = "";
-                IsBusy = false;
+                // return or an exception, so the next call is not blocked. A call rejected as busy
+                // restores the running query's state instead.
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
         }
 
