@@ -305,16 +305,17 @@ namespace NorveVio
                             IsDefaultNoteIdxType = false;
                         }
 
-                        // The smart-meter test wins over the faucet test, and each true branch
-                        // sets only its own flag. The other flag keeps whatever value it already
-                        // had, so moving from the smart-meter code straight to the faucet code
-                        // leaves IsSmartMeterUnitType true.
+                        // The smart-meter test wins over the faucet test. Each true branch sets
+                        // its own flag and clears the other, so moving from the smart-meter code
+                        // straight to the faucet code (or back) leaves only one of them true.
                         if (_mstInnerMngCode == this.smartType && MstIndex != CommonIndex.NONE)
                         {
                             IsSmartMeterUnitType = true;
+                            IsGaugeSuyClosure = false;
                         }
                         else if (_mstInnerMngCode == this.faucetType && MstIndex != CommonIndex.NONE)
                         {
+                            IsSmartMeterUnitType = false;
                             IsGaugeSuyClosure = true;
                         }
                         else
@@ -357,18 +358,20 @@ namespace NorveVio
                         {
                             IsAsReqTypeBySiteAsRemoteUnit = null;
                         }
-                        // The valve branch sets only the valve sub-flag and the box branch sets
-                        // only the box sub-flag. Switching directly from the valve code to the box
-                        // code leaves both sub-flags true, and only a non-equipment code resets
+                        // The valve branch sets the valve sub-flag and clears the box sub-flag,
+                        // and the box branch the other way round, so switching directly between
+                        // the two codes leaves only one sub-flag true. A non-equipment code resets
                         // all three.
                         if(_mstInnerMngCode == this.asReqMeterUnitEquipValveType)
                         {
                             IsAsReqTypeMeterUnitEquip = true;
                             IsAsReqTypeMeterUnitEquipByValve = true;
+                            IsAsReqTypeMeterUnitEquipByBox = false;
                         }
                         else if(_mstInnerMngCode == this.asReqMeterUnitEquipBoxType)
                         {
                             IsAsReqTypeMeterUnitEquip = true;
+                            IsAsReqTypeMeterUnitEquipByValve = false;
                             IsAsReqTypeMeterUnitEquipByBox = true;
                         }
                         else
