@@ -82,7 +82,7 @@ public class CommunicationHistoryTotalDtoViewModel : ServiceBaseViewModel
 	public DayOfWeek DayOfWeek { get => _dayOfWeek; set => SetProperty(ref _dayOfWeek, value); }
 
 	/// <summary>
-	/// Only yearly rows can count as dawn. This holds when the base hour falls in 0 to 5 inclusive.
+	/// Only hourly rows can count as dawn. This holds when the base hour falls in 0 to 5 inclusive.
 	/// </summary>
 	public bool IsDawn
 	{
