@@ -2293,8 +2293,9 @@ namespace NorveVio
             newInstance.SuyonggaMemo = this.SuyonggaMemo?.DeepCopy();
             newInstance.SuyonggaMemo?.ChangeParentViewModel(newInstance);
 
-            // BookMarkGroup is not deep-copied here. The copy still references the same group
-            // object as the source, so disposing one record's group affects the other.
+            // BookMarkGroup is deep-copied through its field, so the setter's bookmark fields are
+            // not rewritten and disposing the copy does not clear the source's group.
+            newInstance._bookMarkGroup = this._bookMarkGroup?.DeepCopy();
             newInstance.SuyonggaMemoAsHistory = this.SuyonggaMemoAsHistory?.DeepCopy();
             newInstance.SuyonggaMemoAsHistory?.ChangeParentViewModel(newInstance);
 
