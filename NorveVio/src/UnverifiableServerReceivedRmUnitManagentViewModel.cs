@@ -282,9 +282,9 @@ namespace NorveVio
                 dics = new List<Dictionary<string, string>>();
                 {
                     IsBusy = true;
-                    // The three labels map to dialog results. "현재" comes back as Yes and exports
-                    // only the rows already loaded. A Cancel result starts the full export that
-                    // queries every page from the server.
+                    // The three labels map to dialog results. "현재" comes back as OK and exports
+                    // only the rows already loaded. "전체" comes back as Apply and starts the full
+                    // export that queries every page from the server; "취소" matches neither.
                     DialogReturnType? dialogReturnType = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
                     if (dialogReturnType == DialogReturnType.OK)
                     {
