@@ -121,7 +121,7 @@ namespace NorveVio
                 var select = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion,
                                                              null, false, false, false, new List<string>() { "현재", "전체", "취소" });
 
-                // Button order maps to the return value: "현재" is One and "전체" is Three; "취소"
+                // Button order maps to the return value: "현재" is OK and "전체" is Apply; "취소"
                 // matches neither branch and ends the export with nothing written.
                 if (select.Value == DialogReturnType.OK) // 현재 
                 {

@@ -795,7 +795,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
             dics = new List<Dictionary<string, string>>();
 
-            // The three buttons map to Yes, No and the remaining result: current, all, cancel.
+            // The three buttons map to OK, Apply and the remaining result: current, all, cancel.
             // Cancel falls through both branches and does nothing.
             var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
 

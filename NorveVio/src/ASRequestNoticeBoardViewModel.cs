@@ -611,7 +611,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             // into the next file.
             dics = new List<Dictionary<string, string>>();
             // Button order is current, all, cancel. In the code, OK exports the loaded page and
-            // Cancel exports every page. Any other answer, including the third button, exports
+            // Apply exports every page. Any other answer, including the third button, exports
             // nothing.
             var answer = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
                                                                       isDefault: false, altButtonTextList: new List<string> { "현재", "전체", "취소" },

@@ -672,7 +672,7 @@ namespace NorveVio
                 }
                 LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
                 dics = new List<Dictionary<string, string>>();
-                // The three buttons map to YES for "current", OK for "all" and the rest for
+                // The three buttons map to OK for "current", APPLY for "all" and the rest for
                 // cancel. Any other result exports nothing.
                 var dialogSelect = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
                 if (dialogSelect.Value == DialogReturnType.OK)

@@ -387,7 +387,7 @@ namespace NorveVio
                 IsBusy = true;
 
                 // The dialog offers three labelled buttons. The current-page export runs on
-                // Button1 and the all-pages export on Button3. Any other result falls through and
+                // OK and the all-pages export on Apply. Any other result falls through and
                 // nothing is exported.
                 var res = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: new List<string> { "현재", "전체", "취소" });
                 if (res == DialogReturnType.OK)

@@ -527,7 +527,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
             // dics is reset on every export so rows from an earlier export never carry over into
             // the next file.
             dics = new();
-            // Yes exports the rows currently shown, No fetches every page from the server, and
+            // OK exports the rows currently shown, Apply fetches every page from the server, and
             // Cancel or closing the dialog falls through with nothing done.
             var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: ["현재", "전체", "취소"]);
             #region checkBit 사용한 버전

@@ -253,7 +253,7 @@ namespace NorveVio
                 // The row buffer is replaced at the start of every export, so rows from an earlier
                 // export never carry over into the next file.
                 dics = [];
-                // ConfirmAlt has three buttons. Left means the current page and Right3 means all
+                // ConfirmAlt has three buttons. OK means the current page and Apply means all
                 // records. Any other result, including the cancel button, leaves the method
                 // without exporting.
                 var exportChoose = DialogManager.ConfirmAlt(this.Overlay!, NorveVio.Localization.Res.app_ExcelExportTypeQuestion/*"현재 페이지만 출력 하시겠습니까?"*/,

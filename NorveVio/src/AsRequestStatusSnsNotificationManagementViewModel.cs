@@ -698,7 +698,7 @@ namespace NorveVio
 				dics = new List<Dictionary<string, string>>();
 
 				// The buttons read current, all and cancel. Ok selects the current-page export
-				// below, and the Cancel branch further down runs the all-pages export.
+				// below, and the Apply branch further down runs the all-pages export.
 				var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, isDefault: false, altButtonTextList: new List<string> { "현재", "전체", "취소" }, iconType: MessageBoxIconType.INFO);
 
 				//-- 현재 페이지

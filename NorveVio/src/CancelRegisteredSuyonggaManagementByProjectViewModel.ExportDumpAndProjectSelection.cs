@@ -60,8 +60,8 @@ namespace NorveVio
                 DialogReturnType? dialogReturnType = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
 
                 // A null result here throws InvalidOperationException, which the catch below only
-                // logs. Any answer other than Second or Third, including the "취소" button, falls
-                // through and does nothing. Second maps to "현재" and Third to "전체" in the button
+                // logs. Any answer other than OK or Apply, including the "취소" button, falls
+                // through and does nothing. OK maps to "현재" and Apply to "전체" in the button
                 // list above.
                 if (dialogReturnType.Value == DialogReturnType.OK) // Original, 현재 페이지의 데이터만 Excel 저장 요청한 경우
                 {

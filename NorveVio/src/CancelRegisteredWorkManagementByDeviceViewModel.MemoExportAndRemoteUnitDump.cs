@@ -128,7 +128,7 @@ namespace NorveVio
                 // the save dialog is cancelled.
                 IsBusy = true;
 
-                // The buttons map by order to the results: "현재" gives Ok, "전체" gives Other1, and
+                // The buttons map by order to the results: "현재" gives Ok, "전체" gives Apply, and
                 // "취소" gives anything else, which ends the method without exporting.
                 var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
                 if (result == DialogReturnType.OK) //현재

@@ -647,7 +647,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
             DialogReturnType? result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
                 isDefault: false, altButtonTextList: ["현재", "전체", "취소"]);
-            // The ConfirmAlt buttons map in order to Yes for the current page, SpecialA for
+            // The ConfirmAlt buttons map in order to OK for the current page, Apply for
             // everything and the remaining result for cancel. The cancel case falls through and
             // nothing is exported.
             if (result.Value == DialogReturnType.OK)

@@ -196,7 +196,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
             LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
 
             // The three buttons are read by position: "현재" (current) maps to OK, "전체" (all) maps
-            // to CANCEL, and "취소" (cancel) maps to neither, so that choice does nothing.
+            // to APPLY, and "취소" (cancel) maps to neither, so that choice does nothing.
             DialogReturnType? result = DialogManager.ConfirmAlt(base.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null);
             // The current-page export writes only the rows already loaded in HistoryVM, with no
             // new server query, into the single file the user chose.

@@ -506,8 +506,8 @@ namespace NorveVio
                 );
 
 
-                // The three buttons map to dialog results as follows: "현재" returns Primary and
-                // exports only the rows on the current page; "전체" returns Cancel and re-queries
+                // The three buttons map to dialog results as follows: "현재" returns OK and
+                // exports only the rows on the current page; "전체" returns Apply and re-queries
                 // every page; "취소" falls through with no export. Changing the button order changes
                 // which result comes back.
                 if ((int)rst == (int)DialogReturnType.OK)

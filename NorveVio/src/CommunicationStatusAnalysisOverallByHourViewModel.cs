@@ -396,7 +396,7 @@ namespace NorveVio
                 IsBusy = true;
                 DialogReturnType? res = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
                 // The dialog shows three buttons: "현재", "전체" and "취소". The first comes back as OK
-                // and exports the current page. The second comes back as Cancel and exports
+                // and exports the current page. The second comes back as Apply and exports
                 // everything. Any other result, including the third button, leaves the method
                 // without writing a file.
                 if (res == DialogReturnType.OK) // 현재 화면 = 현재 페이지..

@@ -738,7 +738,7 @@ namespace NorveVio
                 IsBusy = true;
 
                 // The three custom captions map to dialog results. OK runs the current-page export
-                // and Cancel runs the full export. Any other result exports nothing.
+                // and Apply runs the full export. Any other result exports nothing.
                 var result = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
 
                 if (result == DialogReturnType.OK)

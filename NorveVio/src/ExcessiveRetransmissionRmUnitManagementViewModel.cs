@@ -969,7 +969,7 @@ namespace NorveVio
                 // not written again. The property is shared by both export branches.
                 dics = new List<Dictionary<string, string>>();
 
-                // The three buttons map in order to Yes ("현재", current), No ("전체", all) and a
+                // The three buttons map in order to OK ("현재", current), Apply ("전체", all) and a
                 // third ("취소", cancel). Any other result falls through both branches and exports
                 // nothing.
                 var result = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);

@@ -662,9 +662,9 @@ namespace NorveVio
                 var dlgResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, iconType: MessageBoxIconType.WARN);
 
                 // The three buttons map as follows: "현재" comes back as OK and exports only the
-                // rows now loaded in the list, and "전체" comes back as No and re-queries every page
-                // from the server. Any other result, including "취소", ends the export with no file
-                // written.
+                // rows now loaded in the list, and "전체" comes back as Apply and re-queries every
+                // page from the server. Any other result, including "취소", ends the export with no
+                // file written.
                 if (dlgResult == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("관리필요단말기현황_설치취소회수단말관리_현재");

@@ -365,8 +365,8 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
     private bool CanExcelExport(object obj) => true;
 
     /// <summary>
-    /// The dialog offers "현재", "전체" and "취소". Primary exports only the rows already loaded,
-    /// Tertiary re-queries every page from the server, and any other result does nothing. A missing
+    /// The dialog offers "현재", "전체" and "취소". OK exports only the rows already loaded,
+    /// Apply re-queries every page from the server, and any other result does nothing. A missing
     /// or empty save path ends the export before any work starts. Exceptions are only logged.
     /// </summary>
     private async void OnExcelExport(object obj)

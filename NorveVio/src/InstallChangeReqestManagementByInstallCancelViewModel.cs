@@ -1016,7 +1016,7 @@ namespace NorveVio
                 dics = new List<Dictionary<string, string>>();
 
                 // The button order maps to results: "현재" (current page) returns Ok, "전체" (all
-                // pages) returns None, and "취소" (cancel) matches neither branch, so it ends
+                // pages) returns Apply, and "취소" (cancel) matches neither branch, so it ends
                 // without exporting.
                 var excelChoice = DorleZo.DialogManager.ConfirmAlt(
                     Overlay,

@@ -760,7 +760,7 @@ namespace NorveVio
                     Localization.Res.app_ExcelExportTypeQuestion,
                     altButtonTextList: new List<String> { "현재", "전체", "취소" },
                     iconType: MessageBoxIconType.INFO);
-                // Button1 is the first caption, "현재", and runs the current-page export.
+                // OK is the first caption, "현재", and runs the current-page export.
                 if (result == DialogReturnType.OK)
                 {// "현재 출력"
                     String filepath = UtilExcel.OpenExcelSaveDialog("설치변경요청관리_설치맞교환_현재", false);

@@ -915,7 +915,7 @@ namespace NorveVio
                     Localization.Res.app_ExcelExportTypeQuestion, altButtonTextList: new List<string> { "현재", "전체", "취소" },
                     iconType: MessageBoxIconType.INFO);
 
-                // First corresponds to the first button, "현재", which exports only the rows
+                // OK corresponds to the first button, "현재", which exports only the rows
                 // currently loaded in the list.
                 if (result.Value == DialogReturnType.OK)
                 {
@@ -965,7 +965,7 @@ namespace NorveVio
                 else if (result.Value == DialogReturnType.APPLY)
                 {
                     #region 전체
-                    // This path exports every page. It runs when the dialog returns Cancel.
+                    // This path exports every page. It runs when the dialog returns Apply.
                     string filepath = UtilExcel.OpenExcelSaveDialog("설치변경요청관리_설치이전_전체");
                     if (String.IsNullOrEmpty(filepath))
                         return;

@@ -212,7 +212,7 @@ namespace NorveVio
 
                 IsBusy = true;
 
-                // The three buttons map to Left = current page, Right = full history, and the
+                // The three buttons map to OK = current page, Apply = full history, and the
                 // remaining choice (cancel) falls through both branches, exports nothing and clears IsBusy.
                 var selectRes = DorleZo.DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
                 if (selectRes == DialogReturnType.OK) //현재

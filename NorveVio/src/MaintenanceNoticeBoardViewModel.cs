@@ -739,7 +739,7 @@ namespace NorveVio
 
                 var retval = DialogManager.ConfirmAlt(Overlay, app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
 
-                // Button1 exports only the rows already loaded on screen. Button3 queries every
+                // OK exports only the rows already loaded on screen. Apply queries every
                 // page from the server again. Any other result, such as cancel, does nothing.
                 if (retval == DialogReturnType.OK)
                 {

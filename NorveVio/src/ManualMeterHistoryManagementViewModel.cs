@@ -291,8 +291,8 @@ namespace NorveVio
                 // repeat the first one's rows.
                 dics = new List<Dictionary<string, string>>();
 
-                // The three buttons map in order to Ok, No and the remaining result. Ok takes the
-                // current-page branch, No takes the all-pages branch, and anything else does
+                // The three buttons map in order to Ok, Apply and the remaining result. Ok takes
+                // the current-page branch, Apply takes the all-pages branch, and anything else does
                 // nothing.
                 var isOk = DialogManager.ConfirmAlt(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
 

@@ -217,7 +217,7 @@ namespace NorveVio
 
 
                 // Three buttons: the OK branch writes only the rows already on screen, and the
-                // Cancel branch re-queries every page from the server. The third button matches
+                // Apply branch re-queries every page from the server. The third button matches
                 // neither branch, so nothing happens.
                 DialogReturnType? ret = DialogManager.ConfirmAlt(Overlay,
                                 Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false,

@@ -1062,7 +1062,7 @@ namespace NorveVio
 	                        , null, false, false, false, ["현재", "전체", "취소"]
 	                        , null, MessageBoxIconType.WARN);
 
-					// One maps to the first button (current screen) and Both to the second (all
+					// OK maps to the first button (current screen) and Apply to the second (all
 					// rows). Any other result, including cancel, ends with no export.
 					if (result.Value == DialogReturnType.OK)
 					{

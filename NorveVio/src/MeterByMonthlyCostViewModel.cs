@@ -781,7 +781,7 @@ namespace NorveVio
                 // 엑셀 파일 출력 준비
                 dics = new List<Dictionary<string, string>>();
 
-                // The result decides the export: OK exports the current page and Cancel exports
+                // The result decides the export: OK exports the current page and Apply exports
                 // every page. Any other result falls through both branches and exports nothing, so
                 // changing the button order in buttonItems changes which export runs.
                 if (result == DialogReturnType.OK)
@@ -840,7 +840,7 @@ namespace NorveVio
                     return;
                 }
 
-                // Cancel here means the all-pages export, not an abort. It re-queries the server
+                // Apply here means the all-pages export, not an abort. It re-queries the server
                 // page by page instead of using the rows already loaded in the grid.
                 if (result == DialogReturnType.APPLY)
                 {

@@ -699,7 +699,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
 
-                // Three buttons: Yes exports the rows currently loaded, No re-queries and exports
+                // Three buttons: OK exports the rows currently loaded, Apply re-queries and exports
                 // every page, and the third cancels and falls through.
                 var result = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
                 // The row buffer is replaced on every export so earlier runs do not leak rows.

@@ -968,7 +968,7 @@ namespace NorveVio
                 // into the next file.
                 dics = new List<Dictionary<string, string>>();
 
-                // Button order maps to results: "현재" gives Yes (current page), "전체" gives No
+                // Button order maps to results: "현재" gives OK (current page), "전체" gives Apply
                 // (every page), and "취소" matches neither branch, so nothing happens.
                 var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
                 if (result!.Value == DialogReturnType.OK)

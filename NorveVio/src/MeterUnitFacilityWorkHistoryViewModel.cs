@@ -638,7 +638,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
             var dialogExcelExportAction = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
 
-            // Secondary is "현재", which exports only the rows already loaded. Tertiary is "전체",
+            // OK is "현재", which exports only the rows already loaded. Apply is "전체",
             // which re-queries the server with the current filter.
             if (dialogExcelExportAction.Value == DialogReturnType.OK)
             {
@@ -1317,7 +1317,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                 bool? selectType = null;
 
                 var dialogAction = DialogManager.ConfirmAlt(Overlay, dialogMessage, null, false, false, false, new List<string>() { "선택", "전체", "취소" });
-                // The dialog buttons map as 선택 to Secondary, 전체 to Tertiary, and 취소 or any other
+                // The dialog buttons map as 선택 to OK, 전체 to Apply, and 취소 or any other
                 // result to an immediate return.
                 if (dialogAction.GetValueOrDefault() == DialogReturnType.OK)
                 {

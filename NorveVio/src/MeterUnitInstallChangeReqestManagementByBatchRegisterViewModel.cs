@@ -852,7 +852,7 @@ namespace NorveVio
                     // appended again.
                     dics = new List<Dictionary<string, string>>();
 
-                    // The three buttons map to Default for current page, Alt for all pages, and
+                    // The three buttons map to OK for current page, Apply for all pages, and
                     // anything else for cancel. Cancel does nothing.
                     var dialogRes = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
 

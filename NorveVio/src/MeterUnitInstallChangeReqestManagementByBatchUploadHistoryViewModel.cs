@@ -476,8 +476,8 @@ namespace NorveVio
                 // leak into the next file.
                 dics = new List<Dictionary<string, string>>();
 
-                // The three buttons map in order: the first (현재) returns Yes, the second (전체)
-                // returns Other, and the third (취소) matches neither branch, so the method simply
+                // The three buttons map in order: the first (현재) returns OK, the second (전체)
+                // returns Apply, and the third (취소) matches neither branch, so the method simply
                 // ends.
                 var result_Type = DialogManager.ConfirmAlt(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
                 if (result_Type.Value == DialogReturnType.OK)

@@ -944,7 +944,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
             // do not carry over.
             dics = new List<Dictionary<string, string>>();
 
-            // The three buttons map to UserDefine1 (current page), UserDefine2 (all pages) and
+            // The three buttons map to OK (current page), Apply (all pages) and
             // cancel. Cancel or closing the dialog falls through and does nothing.
             var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
             if (result == DialogReturnType.OK)

@@ -657,8 +657,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
           "전체",
           "취소"
         }, null, MessageBoxIconType.INFO);
-        // The three dialog buttons map by position: "현재" returns 배치확인 (grid rows only), "전체"
-        // returns 배치취소 (all pages from the server), and "취소" falls through with no action.
+        // The three dialog buttons map by position: "현재" returns OK (grid rows only), "전체"
+        // returns Apply (all pages from the server), and "취소" falls through with no action.
         if (exportType == DialogReturnType.OK)
         {
           string filepath = UtilExcel.OpenExcelSaveDialog("계량기_설치변경요청관리_설치이전_현재", false);

@@ -320,7 +320,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             var result = Overlay.ConfirmAlt(NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, ["현재", "전체", "취소"]);
 
 
-            // FIRST exports only the rows already loaded in the grid, with no further server
+            // OK exports only the rows already loaded in the grid, with no further server
             // calls.
             if (result.Value == DialogReturnType.OK)
             {

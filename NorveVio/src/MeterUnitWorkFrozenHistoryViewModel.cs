@@ -549,7 +549,7 @@ namespace NorveVio
 				DialogReturnType? excelExportType = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
 				null, false, false, false, new List<string> { "현재", "전체", "취소" });
 
-				// Primary is the first button ("현재"), Auxiliary the second ("전체"). Any other
+				// OK is the first button ("현재"), Apply the second ("전체"). Any other
 				// result, including cancel, exports nothing and clears IsBusy.
 				if(excelExportType == DialogReturnType.OK)
 				{

@@ -401,8 +401,8 @@ namespace NorveVio
 
                 dics = new List<Dictionary<string, string>>();
 
-                // The button order fixes the results: 현재 returns CustomAction1, 전체 returns
-                // CustomAction3, and 취소 matches neither branch, so nothing happens.
+                // The button order fixes the results: 현재 returns OK, 전체 returns
+                // Apply, and 취소 matches neither branch, so nothing happens.
                 var selitems = new List<string> { "현재", "전체", "취소" };
                 var result = DialogManager.ConfirmAlt(this.MainVM, Res.app_ExcelExportTypeQuestion, null, false, false, false, selitems);
                 if (result == DialogReturnType.OK)

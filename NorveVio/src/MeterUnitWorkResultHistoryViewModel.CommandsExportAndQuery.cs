@@ -180,7 +180,7 @@ namespace NorveVio
 
                 //excel 출력을 선택, status 있는지 조회후 선택
                 this.IsBusy = true;
-                // The buttons map in order to Yes = current page, Ok = all pages, and anything
+                // The buttons map in order to OK = current page, Apply = all pages, and anything
                 // else = cancel. Cancel matches neither branch and exports nothing.
                 var okCancel = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
                 if (okCancel == DialogReturnType.OK) //  현재 페이지

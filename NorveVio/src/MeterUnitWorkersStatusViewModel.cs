@@ -425,8 +425,8 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
 			IsBusy = true;
 
-			// The three button labels map, in order, to Positive (current page), Neutral (all
-			// pages) and the remaining result (cancel). Any result other than Positive or Neutral
+			// The three button labels map, in order, to OK (current page), Apply (all
+			// pages) and the remaining result (cancel). Any result other than OK or Apply
 			// falls through and nothing is exported.
 			var dialogResult = DialogManager.ConfirmAlt ( Overlay , NorveVio.Localization.Res.app_ExcelExportTypeQuestion , null , false , false , false , new List < string > { "현재" , "전체" , "취소" } );
 

@@ -201,8 +201,8 @@ namespace NorveVio
                 #region 리스트 데이터 엑셀 변환
                 var dialog = DialogManager.ConfirmAlt(Overlay!, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
 
-                // DialogOption1 is the first button, "현재" (current page only), and DialogOption3
-                // is the third button, "전체" (every matching record). The second button, "취소", and
+                // OK is the first button, "현재" (current page only), and Apply
+                // is the second button, "전체" (every matching record). The third button, "취소", and
                 // any other result fall through and export nothing.
                 if (dialog == DialogReturnType.OK)
                 {

@@ -530,7 +530,7 @@ namespace NorveVio
                 dics = new List<Dictionary<string, string>>();
                 IsBusy = true;
                 var ret = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
-                // 선택1 is "현재", the page now shown, and 선택3 is "전체", every page re-queried from the
+                // OK is "현재", the page now shown, and Apply is "전체", every page re-queried from the
                 // server. "취소" falls through.
                 if (ret == DialogReturnType.OK)
                 {
@@ -1141,7 +1141,7 @@ namespace NorveVio
                                         </TextBlock>
                                 </StackPanel>";
                 DialogReturnType? result = DialogManager.ConfirmAlt(Overlay, xaml, null, true, false, false, new List<string>() { "선택", "전체", "취소" });
-                // 선택1 is the first button, "선택", and covers checked rows only. 선택3 is "전체" and
+                // OK is the first button, "선택", and covers checked rows only. Apply is "전체" and
                 // covers the whole query result. "취소" falls through and does nothing.
                 if (result == DialogReturnType.OK)
                 {

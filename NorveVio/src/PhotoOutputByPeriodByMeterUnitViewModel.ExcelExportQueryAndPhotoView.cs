@@ -48,11 +48,11 @@ namespace NorveVio
                 dics = new List<Dictionary<string, string>>();
 
                 // The three buttons map to the dialog's return values by position: "현재" returns
-                // Yes, "전체" returns Cancel and "취소" falls through, so the "all" export is handled
-                // in the Cancel branch below.
+                // OK, "전체" returns Apply and "취소" falls through, so the "all" export is handled
+                // in the Apply branch below.
                 var result = DialogManager.ConfirmAlt(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
 
-                // Yes means "현재": only the rows already loaded in the grid are exported.
+                // OK means "현재": only the rows already loaded in the grid are exported.
                 if (result.Value == DialogReturnType.OK)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("기간별사진저장_현재");

@@ -706,7 +706,7 @@ namespace NorveVio
                 var answer = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
 
                 // The button labels are current, all, and cancel. Here OK runs the current-page
-                // export and No runs the full export. Any other answer exports nothing.
+                // export and Apply runs the full export. Any other answer exports nothing.
                 if (answer.Value == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("원격사업_지정금지_목록관리_현재", false);

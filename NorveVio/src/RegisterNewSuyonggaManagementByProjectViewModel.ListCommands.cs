@@ -224,7 +224,7 @@ namespace NorveVio
                 var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
                     altButtonTextList: new List<string>() { currentPageOut, allPageOut, cancel });
 
-                // In the three-answer dialog, Yes maps to the first answer (current page) and No
+                // In the three-answer dialog, OK maps to the first answer (current page) and Apply
                 // to the second (all pages). Anything else, including cancel, falls through and
                 // does nothing.
                 if (result!.Value == DialogReturnType.OK) // 현재페이지

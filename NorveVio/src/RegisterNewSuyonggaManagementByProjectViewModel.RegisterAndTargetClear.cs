@@ -54,7 +54,7 @@ namespace NorveVio
                 DialogReturnType? dialogResult = null;
                 // Only when at least one selected customer has closed service is the three-way
                 // dialog offered. Otherwise a plain confirm is shown, which can never return
-                // Option2.
+                // Apply.
                 if (faucetClosureCount > 0)
                 {
                     contents += $"\r\n운영불가(조정코드: 폐전류)인 수용가가 {faucetClosureCount}전입니다";
@@ -71,7 +71,7 @@ namespace NorveVio
                     dialogResult = DialogManager.Confirm(Overlay, message: contents, subMessages: null);
                 }
 
-                // Ok (Yes from the plain confirm) means register everything and Option2 means leave the closed-service
+                // Ok (Yes from the plain confirm) means register everything and Apply means leave the closed-service
                 // customers out. Any other result, including cancel or null, skips registration
                 // and leaves the selection untouched.
                 if (dialogResult == DialogReturnType.OK || dialogResult == DialogReturnType.YES

@@ -216,7 +216,7 @@ namespace NorveVio
                                             altButtonTextList: new List<String> { "현재", "전체", "취소" }
                                        );
                 // The dialog buttons map in order to the return values checked below: "현재" gives
-                // No (current page), "전체" gives ExtendOne (all results). "취소" matches neither
+                // OK (current page), "전체" gives Apply (all results). "취소" matches neither
                 // branch, so nothing is exported.
                 if (exportType.Value == DialogReturnType.OK)
                 {

@@ -451,7 +451,7 @@ namespace NorveVio
                 // This is reset before the dialog, so a cancelled export still clears the previous
                 // rows.
                 this.dics = new List<Dictionary<string, string>>();
-                // In this dialog, Yes means the current rows, OK means all rows, and any other
+                // In this dialog, OK means the current rows, Apply means all rows, and any other
                 // result, including the third button, exports nothing.
                 var result = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
                 if (result == DialogReturnType.OK) //현재.

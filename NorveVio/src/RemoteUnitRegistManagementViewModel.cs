@@ -182,8 +182,8 @@ namespace NorveVio
                 // A fresh list each run, so rows from an earlier export never carry into this
                 // file.
                 dics = new List<Dictionary<string, string>>();
-                // Three buttons: current page, all records, cancel. The Yes branch exports the
-                // current page, and the Cancel result branch below exports all records. Any other
+                // Three buttons: current page, all records, cancel. The OK branch exports the
+                // current page, and the Apply result branch below exports all records. Any other
                 // result writes nothing.
                 var yeOrNoTypeResult = DialogManager.ConfirmAlt(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
                 if (yeOrNoTypeResult.Value == DialogReturnType.OK)

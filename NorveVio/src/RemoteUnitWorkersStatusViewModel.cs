@@ -105,7 +105,7 @@ namespace NorveVio
                 // IsBusy is set before the choice dialog is shown and cleared in finally on every
                 // exit, an early return after an empty file path included.
                 IsBusy = true;
-                // The three button labels map to option1 (current page), option2 (all pages) and a
+                // The three button labels map to OK (current page), Apply (all pages) and a
                 // cancel option. Cancel, or closing the dialog, matches neither branch, so nothing
                 // is exported.
                 DialogReturnType? ret = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });

@@ -1073,7 +1073,7 @@ namespace NorveVio
 
 
                 // DialogReturnType.OK is the first button ("현재"), which exports only the rows
-                // already loaded in the grid. ButtonX, checked below, is the "전체" branch that
+                // already loaded in the grid. APPLY, checked below, is the "전체" branch that
                 // queries every page again. Any other answer, including "취소", falls through,
                 // exports nothing and clears IsBusy.
                 if (excelType.Value == DialogReturnType.OK)

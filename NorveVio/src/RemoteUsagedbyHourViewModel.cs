@@ -975,7 +975,7 @@ namespace NorveVio
                 // never carry over into a new file.
                 dics = new List<Dictionary<string, string>>();
 
-                // The button list maps Lhs to "현재" (current rows only) and Cancel to "전체" (all
+                // The button list maps OK to "현재" (current rows only) and Apply to "전체" (all
                 // pages). The third button falls through both branches and exports nothing.
                 var hlr_1 = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: new List<string> { "현재", "전체", "취소" });
 

@@ -1013,7 +1013,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
         return true;
     }
     /// <summary>
-    /// This exports to Excel. BTN1 exports the rows currently loaded. BTN3 queries every page from
+    /// This exports to Excel. OK exports the rows currently loaded. Apply queries every page from
     /// the server and exports all of them.
     /// </summary>
     private async void OnExcelExport(object? obj)

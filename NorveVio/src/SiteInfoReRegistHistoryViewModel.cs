@@ -310,8 +310,8 @@ namespace NorveVio
                 // thread waits on the await.
                 dics = new List<Dictionary<string, string>>();
                 IsBusy = true;
-                // Y maps to the "현재" button (rows already loaded) and N to "전체" (every page from
-                // the server). Any other result, including cancel, ends the method without
+                // OK maps to the "현재" button (rows already loaded) and Apply to "전체" (every page
+                // from the server). Any other result, including cancel, ends the method without
                 // exporting.
                 var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
                 if (result.Value == DialogReturnType.OK)
@@ -1090,8 +1090,8 @@ namespace NorveVio
                                         "</StackPanel>";
 
                 var moveResult = DialogManager.ConfirmAlt(Overlay, warnmsg, null, true, isDefault: false, altButtonTextList: new List<string>() { "예", "아니오", "취소" });
-                // Y opens the meter replacement history screen and ends the export, N continues to
-                // the form export, and any other answer cancels.
+                // OK opens the meter replacement history screen and ends the export, Apply
+                // continues to the form export, and any other answer cancels.
                 if (moveResult.Value == DialogReturnType.OK) // 예: 메뉴이동 - > 계량기 교체결과 이력
                 {
                     await Overlay.RequestMenu(MenuType.계량기작업결과이력);
@@ -1116,8 +1116,8 @@ namespace NorveVio
                                         "</StackPanel>";
 
                     var dcre = DialogManager.ConfirmAlt(Overlay, s, null, true, isDefault: false, altButtonTextList: new List<string>() { "선택", "전체", "취소" });
-                    // Y exports the checked rows and N exports every page of the current query.
-                    // Any other answer does nothing.
+                    // OK exports the checked rows and Apply exports every page of the current
+                    // query. Any other answer does nothing.
                     if (dcre.Value == DialogReturnType.OK) // 선택: 선택된 수용가 Export
                     {
                         if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())

@@ -455,7 +455,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                                 new List<string>() { "현재", "전체", "취소" }
                                 );
 
-            // BTN1 is the first button ("현재"). It exports only the rows currently loaded in the
+            // OK is the first button ("현재"). It exports only the rows currently loaded in the
             // grid, which is one page.
             if (ret.Value == DialogReturnType.OK)
             {

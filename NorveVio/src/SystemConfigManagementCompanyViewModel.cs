@@ -309,8 +309,8 @@ namespace NorveVio
                 // carry over into the next file.
                 dics = new List<Dictionary<string, string>>();
 
-                // The dialog has three buttons: current page, all pages, cancel. FirstButton means
-                // the current page and ThirdButton means all pages. The cancel choice and a
+                // The dialog has three buttons: current page, all pages, cancel. OK means
+                // the current page and Apply means all pages. The cancel choice and a
                 // dismissed dialog match neither branch, so nothing is exported. result is read
                 // through .Value, so a null result throws here and ends up in the catch block
                 // below.

@@ -420,8 +420,8 @@ namespace NorveVio
                 // never carried into this one.
                 dics = new List<Dictionary<string, string>>();
 
-                // The three buttons map, in order, to First (current page), Second (all pages) and
-                // Third (cancel). The branches below follow that order, so changing the button
+                // The three buttons map, in order, to OK (current page), Apply (all pages) and
+                // Cancel (cancel). The branches below follow that order, so changing the button
                 // list means changing the DialogReturnType checks as well.
                 var result = DorleZo.DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
                 // This branch exports only the rows already in the grid (Items), so it does not go
@@ -460,7 +460,7 @@ namespace NorveVio
                 }
                 else if (result == DialogReturnType.APPLY)
                 {
-                    // This is the branch for the third result.
+                    // This is the branch for the Apply result.
                     await ((ParentViewModel as DorleZo.IOverlay)!).RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);

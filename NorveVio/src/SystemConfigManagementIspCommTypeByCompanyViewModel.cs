@@ -270,8 +270,8 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
             LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
 
-            // The three buttons map in order to DialogReturnType One (current page), Two (cancel)
-            // and Three (all); any other result exports nothing.
+            // The three buttons map in order to DialogReturnType OK (current page), Apply (all)
+            // and Cancel (cancel); any other result exports nothing.
             var excelType = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { $"현재", "전체", "취소" });
 
             if (excelType == DialogReturnType.OK)

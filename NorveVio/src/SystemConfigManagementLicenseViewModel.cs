@@ -429,7 +429,7 @@ namespace NorveVio
                 if (ret == DialogReturnType.OK)
                 {
                     // In the export dialog, "현재" maps to DialogReturnType.OK and "전체" maps to
-                    // Third. "취소" and any other result fall through and do nothing.
+                    // APPLY. "취소" and any other result fall through and do nothing.
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
                         var reportCurrentPath = UtilExcel.OpenExcelSaveDialog($"환경설정_라이선스관리_현재");

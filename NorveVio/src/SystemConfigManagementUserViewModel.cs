@@ -622,7 +622,7 @@ namespace NorveVio
                 // written again; both export paths append into this same list.
                 dics = new();
 
-                // The three buttons map to Yes for the current page, Cancel for the full list, and
+                // The three buttons map to OK for the current page, Apply for the full list, and
                 // the remaining result for abort; the branches below rely on that mapping, so
                 // changing the button order changes which export runs.
                 var resultType =
@@ -674,7 +674,7 @@ namespace NorveVio
                 }
                 else if (resultType == DialogReturnType.APPLY)
                 {
-                    // The full export is chosen through the Cancel result because it is the second
+                    // The full export is chosen through the Apply result because it is the second
                     // button of the custom dialog.
                     await (ParentViewModel as IOverlay)
                     .RunActionInProgressAsync(async progress =>
