@@ -1935,6 +1935,8 @@ namespace NorveVio
         public async Task ExcelExportAsync(string filePath)
         {
             #region == [오버레이어 사용 설정(프로그레스 처리)] ==
+            bool rejectedAsBusy = false;
+            string priorLogStr = null;
             try
             {
                 string errorLog = null;
@@ -1942,6 +1944,8 @@ namespace NorveVio
                 #region == [사전 유효성 체크] ==
                 if (IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = FensaTia.Localization.Res.common_IsBusy ?? "";
                 }
                 else
@@ -2037,7 +2041,7 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -2049,8 +2053,8 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
-                IsBusy = false;
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
             #endregion
         }

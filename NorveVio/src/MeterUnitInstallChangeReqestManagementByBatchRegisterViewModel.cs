@@ -2029,16 +2029,21 @@ namespace NorveVio
         /// <summary>
         /// Writes the old and new validation results back into a copy of the uploaded workbook. It
         /// needs UploadExcelDataRows and UploadResultInfo from a successful UploadAsync. Any
-        /// message left in LogStr is shown as an alert, and LogStr is cleared in finally.
+        /// message left in LogStr is shown as an alert, and LogStr is cleared in finally (a call
+        /// rejected as busy restores the running call's LogStr).
         /// </summary>
         public async Task ExcelExportAsync(string filePath)
         {
+            bool rejectedAsBusy = false;
+            string? priorLogStr = null;
             try
             {
                 string? errorLog = null;
 
                 if (IsBusy == true)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = Res.common_IsBusy ?? "";
                 }
                 else if (string.IsNullOrWhiteSpace(filePath) == true)
@@ -2147,7 +2152,7 @@ namespace NorveVio
 
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -2160,8 +2165,8 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
-                IsBusy = false;
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
         }
         #endregion

@@ -484,12 +484,16 @@ namespace NorveVio
         {
             string? errorLog = default!;
 
+            bool rejectedAsBusy = false;
+            string? priorLogStr = null;
             try
             {
                 errorLog = default!;
 
                 if (IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = Res.common_IsBusy ?? "";
                 }
                 else if (string.IsNullOrWhiteSpace(filePath))
@@ -709,7 +713,7 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
 
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
@@ -722,8 +726,8 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
-                IsBusy = false;
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
         }
 

@@ -380,10 +380,14 @@ namespace NorveVio
         {
             string? errorLog = null;
 
+            bool rejectedAsBusy = false;
+            string? priorLogStr = null;
             try
             {
                 if (this.IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = this.LogStr;
                     this.LogStr = Res.common_IsBusy ?? "";
                     return;
                 }
@@ -628,8 +632,8 @@ namespace NorveVio
             }
             finally
             {
-                this.LogStr = "";
-                this.IsBusy = false;
+                this.LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) this.IsBusy = false;
             }
         }
     }

@@ -1447,10 +1447,14 @@ namespace NorveVio
         public async Task ExcelExportAsync(string filePath)
         {
             string errorLog = null;
+            bool rejectedAsBusy = false;
+            string priorLogStr = null;
             try
             {
                 if (IsBusy)
                 {
+                    rejectedAsBusy = true;
+                    priorLogStr = LogStr;
                     LogStr = Res.common_IsBusy;
                 }
                 else if (string.IsNullOrWhiteSpace(filePath))
@@ -1510,7 +1514,7 @@ namespace NorveVio
                 }
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
-                    IsBusy = false;
+                    if (!rejectedAsBusy) IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, this.LogStr);
                 }
@@ -1523,8 +1527,8 @@ namespace NorveVio
             }
             finally
             {
-                LogStr = "";
-                IsBusy = false;
+                LogStr = rejectedAsBusy ? priorLogStr : "";
+                if (!rejectedAsBusy) IsBusy = false;
             }
         }
         public async Task ProjectWorkRegistMngStatusAsync(object loadParam = null)
