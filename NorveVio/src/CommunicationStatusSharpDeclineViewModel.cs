@@ -129,8 +129,6 @@ namespace NorveVio
                 else
                 {
                     LogUtil.AddLog($"Communication DropThread Value Set Error. Value : {Value}, {communicationDropThreadSetResult.ErrorLog}", LogType.ERROR);
-                    // DBValue takes the entered value even when the server reports a failure.
-                    DBValue = Double.Parse(Value);
                 }
                 // The reload request goes out whether or not the save succeeded.
                 var message = new DataReloadRequestMessageWithTarget<MenuType>
