@@ -222,11 +222,15 @@ namespace NorveVio
             if (IsDirty)
             {
                 // When IsDirty, the dialog closes only if the save prompt returns something other
-                // than Yes. When nothing is dirty, this method closes nothing.
+                // than Yes. When nothing is dirty, it closes at once.
                 if (DialogManager.ConfirmSaveIsDirty(Overlay) != DialogReturnType.YES)
                 {
                     base.Cancel(obj);   // 다이얼로그 닫기
                 }
+            }
+            else
+            {
+                base.Cancel(obj);   // 다이얼로그 닫기
             }
         }
 
