@@ -191,19 +191,18 @@ namespace NorveVio
                 return false;
             }
 
-            // Count() throws ArgumentNullException if either list is null, so a response with
-            // exactly one null list fails here even though the check above lets it through.
-            LogUtil.AddLog($"SuccessCount={self.SuccessCount} / FailCount={self.FailCount} / SuccessList.Count={self.SuccessList.Count()} / FailList.Count={self.FailList.Count()}");
+            // A null list (only one can be, after the check above) counts as empty.
+            LogUtil.AddLog($"SuccessCount={self.SuccessCount} / FailCount={self.FailCount} / SuccessList.Count={self.SuccessList?.Count() ?? 0} / FailList.Count={self.FailList?.Count() ?? 0}");
 
             // A mismatch between the reported counts and the actual list sizes is logged only, and
             // the result stays true.
-            if (self.SuccessCount != self.SuccessList.Count())
+            if (self.SuccessCount != (self.SuccessList?.Count() ?? 0))
             {
-                LogUtil.AddLog($"Items Count Mismatch(SuccessCount != SuccessList.Count): SuccessCount={self.SuccessCount} / SuccessList.Count={self.SuccessList.Count()}", LogType.ERROR);
+                LogUtil.AddLog($"Items Count Mismatch(SuccessCount != SuccessList.Count): SuccessCount={self.SuccessCount} / SuccessList.Count={self.SuccessList?.Count() ?? 0}", LogType.ERROR);
             }
-            if (self.FailCount != self.FailList.Count())
+            if (self.FailCount != (self.FailList?.Count() ?? 0))
             {
-                LogUtil.AddLog($"Items Count Mismatch(FailCount != FailList.Count): FailCount={self.FailCount} / FailList.Count={self.FailList.Count()}", LogType.ERROR);
+                LogUtil.AddLog($"Items Count Mismatch(FailCount != FailList.Count): FailCount={self.FailCount} / FailList.Count={self.FailList?.Count() ?? 0}", LogType.ERROR);
             }
 
             return true;

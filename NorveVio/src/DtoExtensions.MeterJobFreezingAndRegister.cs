@@ -182,8 +182,8 @@ namespace NorveVio
                 SuccessCount = self.SuccessCount,
                 FailCount = self.FailCount,
 
-                SuccessList = self.SuccessList.Select(i => ToQuarelixBasicSuyonggaTotalInfoType(i)),
-                FailList = self.FailList.Select(i => ToQuarelixBasicSuyonggaTotalInfoType(i)),
+                SuccessList = (self.SuccessList ?? []).Select(i => ToQuarelixBasicSuyonggaTotalInfoType(i)),
+                FailList = (self.FailList ?? []).Select(i => ToQuarelixBasicSuyonggaTotalInfoType(i)),
 
                 CheckSuccessCount = self.CheckOkSuyCount,
                 CheckFailCount = self.CheckFailSuyCount,

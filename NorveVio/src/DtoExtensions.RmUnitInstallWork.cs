@@ -149,8 +149,8 @@ public static partial class DtoExtensions
         {
             SuccessCount = self.SuccessCount,
             FailCount = self.FailCount,
-            SuccessList = self.SuccessList.Select(i => i.ToQuarelixBasicSuyonggaTotalInfoType()),
-            FailList = self.FailList.Select(i => i.ToQuarelixBasicSuyonggaTotalInfoType()),
+            SuccessList = (self.SuccessList ?? []).Select(i => i.ToQuarelixBasicSuyonggaTotalInfoType()),
+            FailList = (self.FailList ?? []).Select(i => i.ToQuarelixBasicSuyonggaTotalInfoType()),
             CheckSuccessCount = self.CheckOkSuyCount,
             CheckFailCount = self.CheckFailSuyCount,
             CheckDuplicateCount = self.DupSuyCount,
