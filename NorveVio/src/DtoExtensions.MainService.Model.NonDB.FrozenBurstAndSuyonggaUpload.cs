@@ -573,7 +573,7 @@ namespace NorveVio
 					// SuyPk2.
 					siGunGuCode = self.SuyonggaInfo?.SuyPk1;
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
-					if (String.IsNullOrWhiteSpace(siGunGuCode) && String.IsNullOrWhiteSpace(suyonggaManagementNumber))
+					if (String.IsNullOrWhiteSpace(siGunGuCode) || String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
 						return null!;
 					}
@@ -602,7 +602,7 @@ namespace NorveVio
 					siGunGuCode = self.SuyonggaInfo?.SuyPk1;
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
 
-					if (String.IsNullOrWhiteSpace(siGunGuCode) && String.IsNullOrWhiteSpace(suyonggaManagementNumber))
+					if (String.IsNullOrWhiteSpace(siGunGuCode) || String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
 						return null!;
 					}
@@ -622,7 +622,7 @@ namespace NorveVio
 					// For the other groups in this method it stays null.
 					thingNumber = self.SuyonggaInfo?.SuyPk3;
 
-					if (String.IsNullOrWhiteSpace(siGunGuCode) && String.IsNullOrWhiteSpace(suyonggaManagementNumber))
+					if (String.IsNullOrWhiteSpace(siGunGuCode) || String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
 						return null!;
 					}
@@ -639,7 +639,7 @@ namespace NorveVio
 					siGunGuCode = self.SuyonggaInfo?.SuyPk1;
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
 
-					if (String.IsNullOrWhiteSpace(siGunGuCode) && String.IsNullOrWhiteSpace(suyonggaManagementNumber))
+					if (String.IsNullOrWhiteSpace(siGunGuCode) || String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
 						return null!;
 					}
@@ -667,7 +667,7 @@ namespace NorveVio
 					siGunGuCode = self.SuyonggaInfo?.SuyPk1;
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
 
-					if (String.IsNullOrWhiteSpace(siGunGuCode) && String.IsNullOrWhiteSpace(suyonggaManagementNumber))
+					if (String.IsNullOrWhiteSpace(siGunGuCode) || String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
 						return null!;
 					}
@@ -683,7 +683,7 @@ namespace NorveVio
 					// 예외 처리 (개별, 기타 지자체, 높은 버전 http 지자체)
 					siGunGuCode = self.SuyonggaInfo?.SuyPk1;
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
-					if (String.IsNullOrWhiteSpace(siGunGuCode) && String.IsNullOrWhiteSpace(suyonggaManagementNumber))
+					if (String.IsNullOrWhiteSpace(siGunGuCode) || String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
 						return null!;
 					}
