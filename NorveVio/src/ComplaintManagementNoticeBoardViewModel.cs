@@ -374,8 +374,7 @@ namespace NorveVio
             {
                 if (HasSingleSuyongga)
                 {
-                    // Safe only because HasSingleSuyongga guarantees one visible item;
-                    // RawItems.First() throws if the raw list is empty.
+                    // Safe only because HasSingleSuyongga guarantees one item in the list.
                     _selectedSuyongga = SuyonggaTotalInfoListVM.RawItems.First();
                 }
                 return _selectedSuyongga;
@@ -399,8 +398,8 @@ namespace NorveVio
         {
             get
             {
-                // Counts the filtered Items, not RawItems, so the keyword search can also produce
-                // the single-row case.
+                // Items is the unfiltered list (the keyword filter applies only to its view), so
+                // this counts the rows the query returned.
                 _hasSingleSuyongga = SuyonggaTotalInfoListVM.Items.Count == 1;
 
                 return _hasSingleSuyongga;
@@ -413,7 +412,7 @@ namespace NorveVio
         /// </summary>
         public bool HasNoSuyongga
         {
-            // True when the current filter leaves no rows, even if raw data exists.
+            // True when the query returned no rows; the keyword filter does not change Items.
             get => SuyonggaTotalInfoListVM.Items.Count <= 0;
         }
         #endregion
