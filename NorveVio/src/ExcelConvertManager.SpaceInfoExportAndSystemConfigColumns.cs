@@ -72,7 +72,7 @@ namespace NorveVio
 
                 if (vm.MstInnerMngCode == CommonCodeInnerType.MeterNew.GetDisplayAttributeInfo(DisplayAttrType.NAME))
                     str = "신규";
-                else if (vm.MstInnerMngCode == CommonCodeInnerType.MeterNew.GetDisplayAttributeInfo(DisplayAttrType.NAME))
+                else if (vm.MstInnerMngCode == CommonCodeInnerType.MeterClose.GetDisplayAttributeInfo(DisplayAttrType.NAME))
                     str = "폐전";
                 else
                     str = "교체";
