@@ -73,8 +73,8 @@ namespace NorveVio
                 // null; setting the same instance again, or null, leaves the counters untouched.
                 if (SetProperty(ref _buildStatusInfo, value) && _buildStatusInfo is not null)
                 {
-                    // Each ForMod label is made the same object as its plain label, not a copy, so
-                    // the settings below also change the plain label.
+                    // Each plain label getter builds a new item on every read, so each ForMod label
+                    // takes its own item and the settings below leave the plain label untouched.
                     if (_buildStatusInfo.RegisteredCountLabelVM is not null)
                     {
                         _buildStatusInfo.RegisteredCountForModLabelVM = _buildStatusInfo.RegisteredCountLabelVM;
@@ -98,9 +98,6 @@ namespace NorveVio
                         _buildStatusInfo.ReplaceReadyForModLabelVM.IsIncreased = null;
                     }
 
-                    // The cast assumes the label object is a LabelValueItemViewModel; any other
-                    // runtime type throws InvalidCastException here and the remaining counters are
-                    // left unreset.
                     if (_buildStatusInfo.InstallPossibleLabelVM is not null)
                     {
                         _buildStatusInfo.InstallPossibleForModLabelVM = _buildStatusInfo.InstallPossibleLabelVM;
