@@ -485,10 +485,10 @@ namespace NorveVio
                         {
                             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
-                            // The pending customers are saved into InterestGroupSelect, not into
-                            // the clicked group passed as obj, and without a popup so the failure
-                            // is shown once by the Alert below.
-                            var result = await SaveInterestGroupItem(BookmarkItemListToAdd, InterestGroupSelect, showPopup: false).ConfigureAwait(true);
+                            // The pending customers are saved into the clicked group passed as
+                            // obj, and without a popup so the failure is shown once by the Alert
+                            // below.
+                            var result = await SaveInterestGroupItem(BookmarkItemListToAdd, bookmarkGroup, showPopup: false).ConfigureAwait(true);
                             if (result != null && result.IsSuccess)
                             {
                                 if (FromMenu != MenuType.NONE)
