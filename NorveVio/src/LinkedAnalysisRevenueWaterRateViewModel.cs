@@ -908,9 +908,9 @@ base(parentViewModel)
                     // Supply and usage are drawn as columns, and the usage rate is drawn as a line
                     // on the right-hand percent axis.
                     _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.IntPercent, xData, yData_left, tips,
-                            ChartGraphType.Bar, ReceiveRateItemNormalBackgroundBrush, ReceiveRateItemNormalBackgroundBrush.Color, "공급량", "0", "YDataLeft");
+                            ChartGraphType.Bar, ReceiveRateItemNormalBackgroundBrush, ReceiveRateItemNormalBackgroundBrush.Color, "공급량", "0", "DefaultAxisId");
                     _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.IntPercent, xData, yData_left2, tips,
-                            ChartGraphType.Bar, MeterRateItemNormalBackgroundBrush, MeterRateItemNormalBackgroundBrush.Color, "사용량", "1", "YDataLeft");
+                            ChartGraphType.Bar, MeterRateItemNormalBackgroundBrush, MeterRateItemNormalBackgroundBrush.Color, "사용량", "1", "DefaultAxisId");
                     _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.IntPercent, xData, yData_right, tips2,
                             ChartGraphType.Line, CommunicationRateItemNormalBackgroundBrush, CommunicationRateItemNormalBackgroundBrush.Color, "사용률", "", "YDataRight");
 
@@ -967,9 +967,9 @@ base(parentViewModel)
                     _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yData_right, tips2,
                             ChartGraphType.Line, CommunicationRateItemNormalBackgroundBrush, CommunicationRateItemNormalBackgroundBrush.Color, "사용률", "", "YDataRight");
                     _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xData, yData_left2, tips,
-                            ChartGraphType.Line, MeterRateItemNormalBackgroundBrush, MeterRateItemNormalBackgroundBrush.Color, "사용량", "", "YDataLeft");
+                            ChartGraphType.Line, MeterRateItemNormalBackgroundBrush, MeterRateItemNormalBackgroundBrush.Color, "사용량", "", "DefaultAxisId");
                     _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xData, yData_left, tips,
-                            ChartGraphType.Line, ReceiveRateItemNormalBackgroundBrush, ReceiveRateItemNormalBackgroundBrush.Color, "공급량", "", "YDataLeft");
+                            ChartGraphType.Line, ReceiveRateItemNormalBackgroundBrush, ReceiveRateItemNormalBackgroundBrush.Color, "공급량", "", "DefaultAxisId");
                 }
             }
 
