@@ -1931,7 +1931,7 @@ namespace NorveVio
 
 								break;
 							}
-						case SettingTypeDetail.PerUpjong:
+						case SettingTypeDetail.PerMeterGu:
 							{
 								menuType = MenuType.이상사용량감지예외관리;//114
 								currentQueryFilterItem.SettingType = SettingType.PerUpjongMetergu;
@@ -1941,7 +1941,7 @@ namespace NorveVio
 
 								break;
 							}
-						case SettingTypeDetail.PerMeterGu:
+						case SettingTypeDetail.PerUpjong:
 							{
 								menuType = MenuType.이상사용량감지예외관리;//114
 								currentQueryFilterItem.SettingType = SettingType.PerUpjongMetergu;
