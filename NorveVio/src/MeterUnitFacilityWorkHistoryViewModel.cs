@@ -2223,7 +2223,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                         currentPageIndex: 0,
                         targetPageIndex: 1,
                         itemsPerPageCount: 100, // 기본값 default 페이지 100건 
-                        payload: QueryParameterVM
+                        payload: Vm
                     )
                     { AsAsync = false };
 
