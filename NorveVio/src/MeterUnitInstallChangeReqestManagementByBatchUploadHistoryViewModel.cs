@@ -958,7 +958,7 @@ namespace NorveVio
             try
             {
                 // 실행
-                if (loadParam is InstallChangeManagementByBatchUploadQueryParameterDtoViewModel)
+                if (loadParam is MeterUnitInstallChangeManagementByBatchUploadQueryParameterDtoViewModel)
                 {
                     // 비동기 작업 시작 (TaskCompleteNotification 이용)
                     await this.RunActionInProgressAsync
