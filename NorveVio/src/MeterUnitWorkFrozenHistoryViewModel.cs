@@ -1108,9 +1108,9 @@ namespace NorveVio
 				this.BeginInvoke(() => DialogManager.Alert(this.Overlay, errLog));
 			}
 
-			// The result of this call is not used. A row whose HistoryBySuyonggaMaintenance is
-			// null makes this line throw.
-			SuyonggaTotalInfoListVM.Items.Select(i => i.Payload.HistoryBySuyonggaMaintenance.BaseDateTime).AggregatedPrint(true, separator: $"\r\n", displayItemCount: 1, unit: "항목");
+			// The result of this call is not used. A row without HistoryBySuyonggaMaintenance
+			// yields an empty entry.
+			SuyonggaTotalInfoListVM.Items.Select(i => i.Payload.HistoryBySuyonggaMaintenance?.BaseDateTime).AggregatedPrint(true, separator: $"\r\n", displayItemCount: 1, unit: "항목");
 		}
 
 		private async void ItemsLoaded(object? sender, EventArgs e)
