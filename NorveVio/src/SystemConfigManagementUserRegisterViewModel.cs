@@ -1477,13 +1477,16 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             else
             {
                 UserPasswordPatternByCellPhoneNumber = null;
+                // A password that is wiped here opens the fields again in Modify too, so Ok checks
+                // a new password instead of saving an empty one.
+                var isPasswordCleared = !string.IsNullOrEmpty(UserPassword);
                 // The chained assignment clears UserPassword first, which also clears
                 // UserPasswordEncrypted, and then clears the confirmation.
                 UserPasswordConfirm = UserPassword = null;
 
                 UseMobilePatternPassword = false;
 
-                if (EditMode == EditModeType.NEW)
+                if (EditMode == EditModeType.NEW || isPasswordCleared)
                 {
                     IsUserPasswordEnabled = true;
                 }
