@@ -441,6 +441,15 @@ namespace NorveVio
             try
             {
                 LogUtil.AddLog($" {OkContents}");
+
+                // In ReadOnly the button reads "Modify": it only switches to Modify mode, and
+                // the next press saves as an update.
+                if (EditMode == EditModeType.VIEW)
+                {
+                    EditMode = EditModeType.MODIFY;
+                    return;
+                }
+
                 // Taken when OK is pressed, before the confirmation dialog. That means the audit
                 // time passed to UpdateBaseDmlData is not the moment the save actually runs.
                 DateTime todayEnd = DateTime.Now;
