@@ -10,7 +10,7 @@ namespace NorveVio
 {
     /// <summary>
     /// Summary revenue-water filter. The year span is limited to YearRangeMax, the month span to
-    /// MonthRangeMax, and the day span to SelectableDayRangeMax for the chosen period type.
+    /// MonthRangeMax, and, in Range mode only, the day span to SelectableDayRangeMax.
     /// </summary>
     public class QueryFilterByBlockUsagedStatusDtoViewModel : QueryFilterBaseDtoViewModel
     {
@@ -81,10 +81,12 @@ namespace NorveVio
             set
             {
                 SetProperty(ref _selectedDayFileter, value);
-                // Switching to Month trims spans over 180 days back to six months before the end
-                // month.
+                // Month and Period lift the Range-mode day limit, so the dates follow the chosen
+                // months or years. Switching to Month trims spans over 180 days back to six months
+                // before the end month.
                 if (SelectedDayFileter == PeriodType.월별)
                 {
+                    SelectableDayRangeMax = int.MaxValue;
                     var pivotStart = new DateTime(StartYear, StartMonth, 1);
                     var pivotEnd = new DateTime(EndYear, EndMonth, 1).EndOfDay();
                     var distance = pivotEnd - pivotStart;
@@ -121,6 +123,7 @@ namespace NorveVio
                 }
                 else if (SelectedDayFileter == PeriodType.연별)
                 {
+                    SelectableDayRangeMax = int.MaxValue;
                     var yearLength = EndYear - StartYear;
                     // At most 5 years apart here, while AdjustRange allows only YearRangeMax-1 =
                     // 4. AdjustRange runs on the StartYear write and tightens the span further.
