@@ -274,8 +274,8 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
             //전체 | 현재 
             var isResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, altButtonTextList: ["현재", "전체", "취소"]);
 
-            // The dialog offers "current", "all" and "cancel"; SelectOne is "current" (the rows
-            // already loaded) and SelectThree is "all" (every page fetched again from the server).
+            // The dialog offers "current", "all" and "cancel"; OK is "current" (the rows
+            // already loaded) and APPLY is "all" (every page fetched again from the server).
             // Anything else, cancel included, falls to the final return.
             if (isResult == DialogReturnType.OK)
             {
