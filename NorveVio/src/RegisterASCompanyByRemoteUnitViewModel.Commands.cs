@@ -559,12 +559,13 @@ namespace NorveVio
                         }
                     }
 
-                    // The query parameters are taken from this screen's ProjectTypeList and
-                    // ProgressStatus, not from fields of the selected item.
+                    // The query parameters take this screen's ProjectTypeList and ProgressStatus,
+                    // and the selected contractor whose history is shown.
                     var queryParameters = new ASCompanyManagementQueryParameterDtoViewModel(null)
                     {
                         ProjectTypeList = ProjectTypeList,
                         ProgressStatus = ProgressStatus,
+                        ASCompanyProjectCompanyInfo = projectCompanyList.First(),
                     };
     
                     await this.Overlay.RequestMenu(MenuType.AS업체_유지관리이력_단말기, loadParam: queryParameters);
