@@ -958,14 +958,12 @@ namespace NorveVio
                     {
                         remoteAsCompanyId = suyonggaInfo?.ProjectSuyonggaInfo?.AsCompanyId ?? -1;
                         meterAsCompanyId = suyonggaInfo?.SuyonggaInfo?.MeterAsCompanyId ?? -1;
-                        // With several targets in Edit mode, each existing request gets new board
-                        // and request keys and the current user as requester. Ok saves them under
-                        // the edit mode's board action.
+                        // With several targets in Edit mode, each existing request keeps its board
+                        // and request keys, so the update matches its record, and gets the current
+                        // user as requester. Ok saves them under the edit mode's board action.
                         if (editMode == EditModeType.MODIFY) // 수정
                         {
                             AfterServiceRequest = AfterServiceItemDtoViewModel.From(suyonggaInfo.AfterServiceItemEdit);
-                            AfterServiceRequest.AsBoardKey = CreateUniqueKeyOnUUID(); // AS요청게시판 고유키
-                            AfterServiceRequest.ReqKey = CreateUniqueKeyOnUUID(); // 처리접수 고유키
                             AfterServiceRequest.RequestUserInfo = userInfo;
                             AfterServiceRequest.ReqUserSeqId = userInfo.UserSeqId;
                         }
