@@ -26,9 +26,9 @@ namespace NorveVio
         public RemoteUnitOverallViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
         {
             WhoAmI = "원격단말기 종합정보화면 VM";
-            MainVM = parentViewModel as ViewModelMain;
-            // MainVM comes from casting the parent, so a parent that is not a ViewModelMain, or
-            // the parameterless call from Instance, makes it null, and this line throws.
+            // A parent that is not a ViewModelMain, or the parameterless call from Instance, falls
+            // back to the shared main view model.
+            MainVM = parentViewModel as ViewModelMain ?? ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;
 
             //단말정보 종합현황 초기화
