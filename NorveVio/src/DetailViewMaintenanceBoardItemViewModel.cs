@@ -1484,7 +1484,7 @@ namespace NorveVio
 
                                     // Distinct is needed because some columns can be added twice.
                                     // CONTROL_CODE comes from both the calibration and the IMEI
-                                    // paths, and the display type is checked twice.
+                                    // paths.
                                     ListRowTypeVisibleList = listRowTypeVisibleList.Distinct().ToList();
                                 }
                             }
@@ -1843,7 +1843,7 @@ namespace NorveVio
                     if (curItem.RemoteUnitInfo.IsChangedByDisplayType) AddIfListed(DataColumnType.단말기타입);
                     if (curItem.RemoteUnitInfo.IsChangedBySerialNumber) AddIfListed(DataColumnType.일련번호);
                     if (curItem.RemoteUnitInfo.IsChangedByImeiUuid) AddIfListed(DataColumnType.IMEI_UUID, DataColumnType.조정코드);
-                    if (curItem.RemoteUnitInfo.IsChangedByDisplayType) AddIfListed(DataColumnType.DEVICE_LOGGER_KEY);
+                    if (curItem.RemoteUnitInfo.IsChangedByDeviceLoggerKey) AddIfListed(DataColumnType.DEVICE_LOGGER_KEY);
                     if (curItem.RemoteUnitInfo.IsChangedByCtn) AddIfListed(DataColumnType.CTN);
                     if (curItem.RemoteUnitInfo.IsChangedByDefectExpirationDate) AddIfListed(DataColumnType.하자만료일시_단말기);
                     if (curItem.RemoteUnitInfo.IsChangedByDefectExpirationDateByApply) AddIfListed(DataColumnType.하자만료일시_단말기_적용);

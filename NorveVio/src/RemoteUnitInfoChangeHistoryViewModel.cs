@@ -1820,9 +1820,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 									}
 								}
 
-								// IsChangedByDisplayType drives both the type column above and
-								// this column, so a single display-type change shows two columns.
-								if (item.RemoteUnitInfo.IsChangedByDisplayType)
+								if (item.RemoteUnitInfo.IsChangedByDeviceLoggerKey)
 								{
 									targetDataColumnType = DataColumnType.DEVICE_LOGGER_KEY;
 									if (ListRowTypeList.Contains(targetDataColumnType))

@@ -1580,7 +1580,7 @@ namespace NorveVio {
                                             tmpDataList.Add(targetDataColumnType);
                                         }
                                     }
-                                    if (item.RemoteUnitInfo.IsChangedByDisplayType)
+                                    if (item.RemoteUnitInfo.IsChangedByDeviceLoggerKey)
                                     {
                                         targetDataColumnType = DataColumnType.DEVICE_LOGGER_KEY;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
