@@ -1416,7 +1416,7 @@ namespace NorveVio
                         // 전체페이지가 갱신되지 않은 상태에서 마지막 페이지를 요청해서 추가 요청이 발생하지 않도록 print count 조회가 필요함 
                         LastPageQueryParam = new PaginationQueryItemViewModel<SiteInfoReRegistHistoryQueryParameterDtoViewModel>(
                                 PageMoveType.FirstPage, 0, 1, itemsPerPageCount: 100,
-                                QueryParameterVM)
+                                param)
                         { AsAsync = false };
                         // The page command runs on a worker thread. AsAsync is false, so the call
                         // returns once the first page of 100 rows is loaded.
