@@ -1267,7 +1267,7 @@ namespace NorveVio
 							0,
 							1,
 							100,
-							QueryParameterVM
+							param
 							)
 						{
 							AsAsync = false,
