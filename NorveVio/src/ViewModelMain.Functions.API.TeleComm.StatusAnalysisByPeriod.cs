@@ -77,9 +77,8 @@ namespace NorveVio
                            .AddDays(-1);
                     }
 
-                    // The action type picks the server-side query. This one uses
-                    // OfficeDataAnalyze, while the other period queries in this file use their own
-                    // OfficeCommAnalyze actions.
+                    // The action type picks the server-side query. This one uses the per-carrier
+                    // action, as the other period queries in this file use their own actions.
                     var ret = await App.Current.CommunicationService
                         .SendMessage<CommunicationStatusAnalysisTrendByIspCommTypeRequestDTO>(
                             DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_ISP_COMM_TYPE,
