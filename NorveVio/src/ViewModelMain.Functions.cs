@@ -343,6 +343,7 @@ public partial class ViewModelMain
     /// <param name="caller"> 호출하는 함수의 이름 </param>
     public Task LoadWithMenuTypeAsync<T>(MenuType menuType=0, DeliveredItem<T> loadParam=null, [CallerMemberName] string caller = "")
     {
+        loadParam ??= new DeliveredItem<T>(menuType.ToString(), default);
         LogUtil.AddLog($"{menuType} / {loadParam} / {loadParam.Payload?.GetType()}");
         if ( !FunctionMenuItemsList.IsNullOrEmpty() )
         {
