@@ -2111,6 +2111,7 @@ namespace NorveVio
                         return;
                     },
                     message: Res.common_OnQuery);
+                    LogStr = errorLog;
                 }
 
                 //오류출력

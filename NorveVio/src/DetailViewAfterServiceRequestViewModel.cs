@@ -1721,6 +1721,7 @@ namespace NorveVio
 
                         progress?.Report(FensaTia.Localization.Res.common_End);
                     }, FensaTia.Localization.Res.common_OnQuery);
+                    LogStr = errorLog;
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))

@@ -1921,6 +1921,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_End ?? "");
                     }, Res.common_OnQuery);
+                    LogStr = errorLog;
                 }
 
                 if (string.IsNullOrWhiteSpace(LogStr) == false)

@@ -2018,6 +2018,7 @@ namespace NorveVio
                         }
                         progress?.Report(Res.common_End ?? "");
                     }, message: Res.common_OnQuery);
+                    LogStr = errorLog;
                 }
 
 
