@@ -366,11 +366,9 @@ namespace NorveVio
 
 					}, Res.common_OnCheckLog, null, true);
 
-				if (!string.IsNullOrWhiteSpace(errorLog))
-				{
-					LogUtil.AddLog(errorLog);
-					DialogManager.Alert(Overlay, errorLog);
-				}
+				// The caller, OnShowAttatchedFiles(object), logs and shows LogStr and then keeps the
+				// viewer closed; a fetch that succeeds clears it.
+				LogStr = errorLog;
 			}
 			catch (Exception ex)
 			{

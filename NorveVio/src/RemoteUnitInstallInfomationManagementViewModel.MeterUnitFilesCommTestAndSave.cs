@@ -35,6 +35,10 @@ namespace NorveVio
 
             progress?.Report($"{common_Begin}");
 
+            // The failure text of an earlier photo fetch is cleared, so the caller reports only
+            // this fetch's failure and opens the viewer after a success.
+            this.LogStr = null;
+
             // This loads the images attached to the maintenance record identified by
             // selectedFileGroupKey. The waiting overlay is hidden because the caller reports its
             // own progress.
