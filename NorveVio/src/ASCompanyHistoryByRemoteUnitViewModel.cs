@@ -242,8 +242,8 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         {
             if (HasSingleSuyongga)
             {
-                // The count check uses Items but the value is taken from RawItems. The two agree
-                // only while nothing is filtered out.
+                // RawItems projects Items, so the count and the value read the same full list;
+                // the search keyword filters only the grid's view, not Items.
                 _selectedSuyongga = SuyonggaTotalInfoListVM.RawItems.First();
             }
             return _selectedSuyongga;
