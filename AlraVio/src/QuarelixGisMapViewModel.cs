@@ -843,7 +843,9 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 				};
 				marker.Location = line.Points.First();
 				marker.Tag= menuTag;
-				TopographicalSectionLayerStorage.Items.Add(line);
+				if (!TopographicalSectionLayerStorage.Items.Contains(line)) {
+					TopographicalSectionLayerStorage.Items.Add(line);
+				}
 				TopographicalSectionLayerStorage.Items.Add(marker);
 
 				DrawLine = null;
