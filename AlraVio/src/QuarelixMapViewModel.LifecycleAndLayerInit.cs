@@ -241,6 +241,7 @@ namespace AlraVio
                 Map.CenterPoint = new GeoPoint(lat, lon);
 
                 // 현재 위치 마커 표시
+                AddressSearchResultLayerInit(true);
                 MapCustomElement startMarker = new MapCustomElement();
                 startMarker.Location = Map.CenterPoint;
                 startMarker.Content = new Image()
@@ -249,6 +250,7 @@ namespace AlraVio
                     Source = _resourceDictionary[MainImages.AddressResultPointMarkerImage] as BitmapImage
                 };
                 startMarker.Location = Map.CenterPoint;
+                AddressSearchResultLayerData?.Items.Add(startMarker);
             }
             catch (Exception ex)
             {
